@@ -1,0 +1,134 @@
+using EldeLin.Blazor.Shared.Authorization.Helper;
+using EldeLin.Blazor.Shared.Services.Accounting.Interfaces;
+using EldeLin.Blazor.Shared.ViewModels.Accounting;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Administration;
+using EldeLin.Blazor.Shared.ViewModels.Main;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
+using Syncfusion.Blazor.Grids;
+using Syncfusion.Blazor.RichTextEditor;
+using System.Net.Http.Json;
+using HttpClientInterceptor;
+using EldeLin.Blazor.Shared.Handlers;
+using EldeLin.Blazor.Shared.Services.Accounting.Services;
+using System.Linq;
+using EldeLin.Blazor.Shared.ViewModels.Sales.SalesCommission;
+using EldeLin.Blazor.Shared.Services.Purchasing.Interfaces;
+using EldeLin.Blazor.Shared.Exceptions;
+using EldeLin.Blazor.Shared.IService.Localization;
+using EldeLin.Blazor.Shared.Services.Main;
+using Syncfusion.Pdf;
+using Syncfusion.Pdf.Grid;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Primitives;
+using System;
+using Microsoft.AspNetCore.Http;
+using Syncfusion.EJ2.PivotView;
+using Syncfusion.Blazor.PivotView;
+using EldeLin.Blazor.Shared.ViewModels.Main.PivotView;
+using EldeLin.Blazor.Shared.Reports.MainReport;
+using static EldeLin.Blazor.Shared.Reports.MainReport.MainReport;
+using EldeLin.Blazor.Shared.IService.Configuration;
+using EldeLin.Blazor.Shared.IService.Main.Account;
+
+namespace EldeLin.Blazor.Shared.AccountingPages.Reports
+{
+    public partial class BalanceSheet:ComponentBase
+    {
+        /// <summary>
+        /// Static as well; a value set by one page instance is seen by all others.
+        /// </summary>
+        public static  string? CurrencyName { get; set; }= null;
+        public static string? CompanyName { get; set; } = null;
+
+        protected override async Task OnInitializedAsync()
+        {
+
+
+            CompanyName = SharedAuthService.ActiveCompany.CompanyName;
+            CompanyLangCode = SharedAuthService.ActiveCompany.LanguageCode;
+
+
+
+            CurrentLangISDefault = SharedAuthService.ActiveCompany.LanguageCode.ToLower() == _languageHelper.LangCode;
+
+            SetReportParameters();
+
+     
+
+            try
+            {
+
+                var templates = await ReportTemplateService.GetReportTemplates();
+                Templates = templates.Where(r => r.ReportTypeId == ReportTypeId).ToList();
+                // Uses the first template flagged Default; when none is flagged the id falls back
+                // to 0 rather than throwing.
+                ReportParameters.ReportTemplateId = Templates.FirstOrDefault(r => r.Default)?.Id ?? 0;
+                CostCenters = await CostCenterSevice.GetCostCenters();
+                await financialReportViewModel.GetTBReport(ReportParameters);
+                CurrencyName = financialReportViewModel.CurrencyName ?? null;
+                CurrencyFormat = financialReportViewModel.CurrencyFormat ?? null;
+                // Keeps the previous FinancialReport when the service returns null Lines, so the
+                // Where calls below never run on null.
+                FinancialReport = financialReportViewModel.Lines ?? FinancialReport;
+
+                // Lines are split by RootAccountId: those under RootId form the first section and
+                // every other root forms the second, so each line appears in exactly one section.
+                FirstReport = FinancialReport.Where(x => x.RootAccountId == RootId).ToList();
+                SecondReport = FinancialReport.Where(x => x.RootAccountId != RootId).ToList();
+                CalculateSummery();
+                BDictionary = await DictionarySrv.GetDictionary(75 );
+                dic = true;
+
+                Console.WriteLine(ReportTypeId+" the id code report");
+                // Maps report types 1, 2 and 3 to customization codes 188, 189 and 190; any other
+                // type gets 0.
+                switch (ReportTypeId)
+                {
+                    case 1:
+                        custId = 188;
+                        break;
+                    case 2:
+                        custId = 189;
+                        break;
+                    case 3:
+                        custId = 190;
+                        break;
+                    default:
+                        custId = 0;
+                        break;
+                }
+
+
+            }
+            catch (Exception EX)
+            {
+
+                // Any failure while loading is rethrown with only the inner message appended, so
+                // the original stack trace and exception type are lost.
+                throw new Exception("an internal error occured please refresh" + EX.Message);
+            }
+
+
+
+
+
+
+
+
+
+
+        }
+
+        /// <summary>
+        /// Static, so the lines are shared by every instance of this component and persist between
+        /// page loads until reassigned.
+        /// </summary>
+        static IEnumerable<FinancialReportView> FinancialReport = new List<FinancialReportView>();
+    }
+
+
+
+}

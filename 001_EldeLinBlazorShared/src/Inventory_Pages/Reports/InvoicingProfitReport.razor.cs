@@ -1,0 +1,27 @@
+using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Inventory_Pages.Reports.LocalFiles;
+using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+
+namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
+{
+    /// <summary>
+    /// Profit report page with a screen check and no screen explanation.
+    /// </summary>
+    [Route("/InvoicingProfitReport")]
+    [Layout(typeof(InventoryLayout))]
+    public class InvoicingProfitReport : ComponentBase
+    {
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenComponent<HasScreen>(0);
+            // Screen code checked by HasScreen before the report content.
+            builder.AddAttribute(1, "ReqScreenCode", "RJFQX");
+            builder.CloseComponent();
+            builder.AddMarkupContent(2, "\n");
+            builder.OpenComponent<ReportComponets.InvoicingProfitReport>(3);
+            builder.CloseComponent();
+        }
+    }
+}

@@ -1,0 +1,1 @@
+namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;

@@ -1,0 +1,15 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using EldeLin.Blazor.Shared.Layout;
+
+
+namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup;
+
+
+[Authorize]
+[Layout(typeof(InventoryLayout))]
+[Route("/BarcodeSetups")]
+public partial class InventoryBarcodeSetup 
+{
+
+}

@@ -1,0 +1,8 @@
+using Microsoft.AspNetCore.Components;
+
+namespace EldeLin.Blazor.Shared.Inventory_Pages
+{
+    public partial class SharedTransactionsDetailsStyles
+    {
+    }
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components;
+using Microsoft.JSInterop;
+using Syncfusion.Blazor.Grids;
+using EldeLin.Application.DTOs;
+using EldeLin.Blazor.Shared.Extensions;
+using EldeLin.Domain.Enums;
+using static EldeLin.Blazor.Shared.Constants.Policy.Permissions;
+using Microsoft.AspNetCore.Components.Forms;
+using EldeLin.Blazor.Shared.Managers.Logistics.ShipmentTypes;
+using EldeLin.Blazor.Shared.Managers.Preferences;
+using EldeLin.Blazor.Shared.Constants.Application;
+using EldeLin.Application.Responses.Logistics.ShipmentTypes;
+using Syncfusion.Blazor.Popups;
+using Microsoft.AspNetCore.Components.Rendering;
+
+namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
+{
+    /// <summary>
+    /// This is a hand-built render tree. A details view is picked from IsAssets and the document
+    /// type given to OpenModal, then shown inside a modal Syncfusion dialog.
+    /// </summary>
+    public class TransactionDetailsModal : ComponentBase
+    {
+        /// <summary>
+        /// These hold the document chosen by the last OpenModal call. They are read only while
+        /// rendering, and they start at zero or false until the first call.
+        /// </summary>
+        int POId { get; set; }
+        byte DocumentTypeId { get; set; }
+        bool Show { get; set; }
+
+
+        [Parameter] public EventCallback DialogClosed { get; set; }
+        [Parameter] public bool IsAssets { get; set; }
+
+        /// <summary>
+        /// This is meant to be called imperatively, for example through a component reference held
+        /// by the parent, rather than through parameters. The explicit StateHasChanged is therefore
+        /// required, because no parameter change will trigger a render. The call must run on the
+        /// renderer's synchronization context, or StateHasChanged throws. Calling it again while
+        /// open swaps the shown document in place.
+        /// </summary>
+        public void OpenModal(int entryId,byte  documentTypeId)
+        {
+            POId = entryId;
+            DocumentTypeId = documentTypeId;
+            Show = true;
+            StateHasChanged();
+        }
+
+        /// <summary>
+        /// This only invokes the parent's callback. It does not touch Show, POId or DocumentTypeId,
+        /// so a later OpenModal overwrites them.
+        /// </summary>
+        public async Task HandleClose()
+        {
+            await DialogClosed.InvokeAsync();
+        }
+        /// <summary>
+        /// The numbers passed to OpenComponent, AddAttribute and AddMarkupContent are render-tree
+        /// sequence numbers. Blazor diffs successive renders by them, so each must stay fixed to
+        /// its source position and keep rising through the method. Add new entries with new, higher
+        /// numbers rather than renumbering existing ones, or the diff can mismatch frames between
+        /// renders.
+        /// </summary>
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        {
+            // While Show is false, nothing is rendered at all, not even a hidden dialog. Each open
+            // therefore creates fresh child components, which load their document anew.
+            if (Show)
+            {
+                __builder.OpenComponent<SfDialog>(0);
+                __builder.AddAttribute(1, "ShowCloseIcon", (object)true);
+                __builder.AddAttribute(2, "IsModal", (object)true);
+                __builder.AddAttribute(3, "Visible", (object)Show);
+                // This two-way binding is what sets Show back to false when the dialog hides
+                // itself, for example through its close icon. The guard at the top then drops the
+                // whole dialog from the tree on the next render. Nothing else in this class clears
+                // Show, so the dialog only comes back through another OpenModal call.
+                __builder.AddAttribute(4, "VisibleChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => Show = __value, Show)));
+                __builder.AddAttribute(5, "ChildContent", (RenderFragment)(__builder2 =>
+                {
+                    __builder2.OpenComponent<DialogEvents>(6);
+                    // The dialog raises OnClose with BeforeCloseEventArgs. HandleClose ignores
+                    // them and only forwards the notification, so the parent hears about the close
+                    // but cannot cancel it here. Resetting Show is left to the VisibleChanged
+                    // binding above.
+                    __builder2.AddAttribute(7, "OnClose", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<BeforeCloseEventArgs>((object)this, new Func<Task>(HandleClose)));
+                    __builder2.CloseComponent();
+                    __builder2.AddMarkupContent(8, "\n         ");
+                    __builder2.OpenComponent<DialogTemplates>(9);
+                    __builder2.AddAttribute(10, "Content", (RenderFragment)(__builder3 =>
+                    {
+                        if (Show)
+                        {
+                            // IsAssets is read at render time, not at OpenModal. A parent that
+                            // changes it while the dialog is open re-dispatches the same
+                            // DocumentTypeId to the other switch. PurchaseInvoice appears in both
+                            // switches, and this flag alone decides between AssetsGrnDetails with
+                            // the AssetsReceipts route and GrnDetailsComponent with the Grns
+                            // route.
+                            if (IsAssets)
+                            {
+                                switch (DocumentTypeId)
+                                {
+                                    // In every case the DocumentTypeId handed to the child is a
+                                    // literal byte rather than the DocumentTypeId field. Changing
+                                    // an enum value will not update these literals, so each case
+                                    // has to be kept in step by hand.
+                                    case (byte)DocumentType.AssetsPO:
+                                        __builder3.OpenComponent<AssetsPOBatch>(11);
+                                        __builder3.AddAttribute(12, "POId", (object)POId);
+                                        __builder3.AddAttribute(13, "BaseRoute", (object)"AssetsPO");
+                                        __builder3.AddAttribute(14, "DocumentTypeId", (object)(byte)2);
+                                        __builder3.AddAttribute(15, "ScreenCode", (object)"KZODT");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.PurchaseInvoice:
+                                        __builder3.OpenComponent<AssetsGrnDetails>(16);
+                                        __builder3.AddAttribute(17, "DocumentTypeId", (object)(byte)3);
+                                        __builder3.AddAttribute(18, "POId", (object)POId);
+                                        __builder3.AddAttribute(19, "ScreenCode", (object)"PGRN");
+                                        __builder3.AddAttribute(20, "BaseRoute", (object)"AssetsReceipts");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    // The asset quotation and sales-order cases reuse
+                                    // AssetsPOBatch, as the asset PO case does. They differ from
+                                    // it in route, screen code and document type, and they also
+                                    // pass ModuleCode "FA", which the PO case omits.
+                                    case (byte)DocumentType.AssetsSalesQuotation:
+                                        __builder3.OpenComponent<AssetsPOBatch>(21);
+                                        __builder3.AddAttribute(22, "BaseRoute", (object)"AssetsSaleQoutation");
+                                        __builder3.AddAttribute(23, "ScreenCode", (object)"NYJUN");
+                                        __builder3.AddAttribute(24, "DocumentTypeId", (object)(byte)21);
+                                        __builder3.AddAttribute(25, "POId", (object)POId);
+                                        __builder3.AddAttribute(26, "ModuleCode", (object)"FA");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.AssetsSalesOrder:
+                                        __builder3.OpenComponent<AssetsPOBatch>(27);
+                                        __builder3.AddAttribute(28, "DocumentTypeId", (object)(byte)25);
+                                        __builder3.AddAttribute(29, "BaseRoute", (object)"AssetsSalesOrders");
+                                        __builder3.AddAttribute(30, "POId", (object)POId);
+                                        __builder3.AddAttribute(31, "ScreenCode", (object)"LLHXC");
+                                        __builder3.AddAttribute(32, "ModuleCode", (object)"FA");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.AssetsDelivery:
+                                        __builder3.OpenComponent<AssetsGrnDetails>(33);
+                                        __builder3.AddAttribute(34, "DocumentTypeId", (object)(byte)27);
+                                        __builder3.AddAttribute(35, "POId", (object)POId);
+                                        // Of the asset views, only the delivery view sets
+                                        // IsReturn. It is also the only one opened through
+                                        // AssetsGrnDetails with a ModuleCode.
+                                        __builder3.AddAttribute(36, "IsReturn", (object)true);
+                                        __builder3.AddAttribute(37, "ModuleCode", (object)"FA");
+                                        __builder3.AddAttribute(38, "ScreenCode", (object)"VUAFV");
+                                        __builder3.AddAttribute(39, "BaseRoute", (object)"/AssetsDeliveryNote");
+                                        __builder3.CloseComponent();
+                                        break;
+                                }
+                            }
+                            else
+                            {
+                                switch (DocumentTypeId)
+                                {
+                                    case (byte)DocumentType.Cash:
+                                    case (byte)DocumentType.Card:
+                                    case (byte)DocumentType.CurrentAdjustment:
+                                    case (byte)DocumentType.CreditMemo:
+                                    case (byte)DocumentType.CashMemo:
+                                    case (byte)DocumentType.DebitMemo:
+                                    case (byte)DocumentType.Advance:
+                                    case (byte)DocumentType.Pdc:
+                                    case (byte)DocumentType.Quotere:
+                                    case (byte)DocumentType.Packing:
+                                    case (byte)DocumentType.Shipment:
+                                    case (byte)DocumentType.Purchase:
+                                    case (byte)DocumentType.PurchaseQuote:
+                                    case (byte)DocumentType.SalesInvoice:
+                                    case (byte)DocumentType.CreditCard:
+                                        // Returning here exits only the Content fragment lambda,
+                                        // not BuildRenderTree. The dialog still opens, but its
+                                        // body is empty for these document types. Any type not
+                                        // listed in either switch gets the same empty body,
+                                        // because neither switch has a default branch.
+                                        return;
+                                    // Only the add adjustment opens OpeningBalanceDetailsComp,
+                                    // with document type 13. The subtract adjustment below uses a
+                                    // different component with document type 14.
+                                    case (byte)DocumentType.AdjustmentsAdd:
+                                        __builder3.OpenComponent<OpeningBalanceDetailsComp>(40);
+                                        __builder3.AddAttribute(41, "POId", (object)POId);
+                                        __builder3.AddAttribute(42, "ScreenCode", (object)"IOP");
+                                        __builder3.AddAttribute(43, "BaseRoute", (object)"OpeningBalance");
+                                        __builder3.AddAttribute(44, "DocumentTypeId", (object)(byte)13);
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.PurchaseInvoice:
+                                        __builder3.OpenComponent<GrnDetailsComponent>(45);
+                                        __builder3.AddAttribute(46, "DocumentTypeId", (object)(byte)3);
+                                        __builder3.AddAttribute(47, "POId", (object)POId);
+                                        __builder3.AddAttribute(48, "ScreenCode", (object)"PGRN");
+                                        __builder3.AddAttribute(49, "BaseRoute", (object)"Grns");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.SalesDelivery:
+                                        __builder3.OpenComponent<GrnDetailsComponent>(50);
+                                        __builder3.AddAttribute(51, "DocumentTypeId", (object)(byte)27);
+                                        __builder3.AddAttribute(52, "POId", (object)POId);
+                                        __builder3.AddAttribute(53, "ScreenCode", (object)"DLVN");
+                                        __builder3.AddAttribute(54, "BaseRoute", (object)"DeliveryNote");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.PurchaseReturn:
+                                        __builder3.OpenComponent<GrnDetailsComponent>(55);
+                                        __builder3.AddAttribute(56, "DocumentTypeId", (object)(byte)19);
+                                        __builder3.AddAttribute(57, "POId", (object)POId);
+                                        __builder3.AddAttribute(58, "BaseRoute", (object)"PurchaseReturn");
+                                        __builder3.AddAttribute(59, "ScreenCode", (object)"PPR");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.ReturnNote:
+                                        __builder3.OpenComponent<GrnDetailsComponent>(60);
+                                        __builder3.AddAttribute(61, "DocumentTypeId", (object)(byte)30);
+                                        __builder3.AddAttribute(62, "POId", (object)POId);
+                                        __builder3.AddAttribute(63, "BaseRoute", (object)"SReturns");
+                                        __builder3.AddAttribute(64, "ScreenCode", (object)"SRTN");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.AdjustmentsSubtract:
+                                        // The fully qualified name picks AdjustmentsDetailsComp
+                                        // from the Inventory namespace. This namespace does not
+                                        // import it.
+                                        __builder3.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory.AdjustmentsDetailsComp>(65);
+                                        __builder3.AddAttribute(66, "DocumentTypeId", (object)(byte)14);
+                                        __builder3.AddAttribute(67, "POId", (object)POId);
+                                        __builder3.AddAttribute(68, "ScreenCode", (object)"IIA");
+                                        __builder3.AddAttribute(69, "BaseRoute", (object)"Adjustments");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.Transfer:
+                                    case (byte)DocumentType.TransferRequest:
+                                    case (byte)DocumentType.TransferReturn:
+                                    case (byte)DocumentType.ReturnRequest:
+                                        // All four transfer-related types share one view, and the
+                                        // child always receives document type 12 and the same
+                                        // route and screen code. It never receives the value that
+                                        // was passed to OpenModal. If one of these types needs its
+                                        // own id or route, it must be split into its own case.
+                                        __builder3.OpenComponent<GrnDetails_Transfer>(70);
+                                        __builder3.AddAttribute(71, "DocumentTypeId", (object)(byte)12);
+                                        __builder3.AddAttribute(72, "POId", (object)POId);
+                                        __builder3.AddAttribute(73, "ScreenCode", (object)"IIT");
+                                        __builder3.AddAttribute(74, "BaseRoute", (object)"TransfersReturn");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    // Point-of-sale documents get their own PosDetails view, with
+                                    // document type 44.
+                                    case (byte)DocumentType.PosSales:
+                                        __builder3.OpenComponent<PosDetails>(75);
+                                        __builder3.AddAttribute(76, "DocumentTypeId", (object)(byte)44);
+                                        __builder3.AddAttribute(77, "POId", (object)POId);
+                                        __builder3.AddAttribute(78, "BaseRoute", (object)"PoSInvoices");
+                                        __builder3.AddAttribute(79, "ScreenCode", (object)"SPOS");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    // Five order and quotation types share
+                                    // PurchaseOrdersDetailsBatch. Only DocumentTypeId, ScreenCode
+                                    // and BaseRoute tell them apart, so all three must be set
+                                    // consistently for each case.
+                                    case (byte)DocumentType.PreparePurchaseOrder:
+                                        __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(80);
+                                        __builder3.AddAttribute(81, "DocumentTypeId", (object)(byte)2);
+                                        __builder3.AddAttribute(82, "POId", (object)POId);
+                                        __builder3.AddAttribute(83, "BaseRoute", (object)"PurchaseOrders");
+                                        __builder3.AddAttribute(84, "ScreenCode", (object)"PPO");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.PlannedPurchaseOrder:
+                                        __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(85);
+                                        __builder3.AddAttribute(86, "DocumentTypeId", (object)(byte)28);
+                                        __builder3.AddAttribute(87, "POId", (object)POId);
+                                        __builder3.AddAttribute(88, "ScreenCode", (object)"PPPO");
+                                        __builder3.AddAttribute(89, "BaseRoute", (object)"PlannedPurchaseOrders");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.SalesOrder:
+                                        __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(90);
+                                        __builder3.AddAttribute(91, "DocumentTypeId", (object)(byte)25);
+                                        __builder3.AddAttribute(92, "POId", (object)POId);
+                                        __builder3.AddAttribute(93, "BaseRoute", (object)"SalesOrders");
+                                        __builder3.AddAttribute(94, "ScreenCode", (object)"SORD");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.SaleQoutation:
+                                        __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(95);
+                                        __builder3.AddAttribute(96, "DocumentTypeId", (object)(byte)21);
+                                        __builder3.AddAttribute(97, "POId", (object)POId);
+                                        __builder3.AddAttribute(98, "ScreenCode", (object)"SQOT");
+                                        __builder3.AddAttribute(99, "BaseRoute", (object)"SaleQoutation");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.PurchaseOrderRequest:
+                                        __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(100);
+                                        __builder3.AddAttribute(101, "DocumentTypeId", (object)(byte)31);
+                                        __builder3.AddAttribute(102, "POId", (object)POId);
+                                        __builder3.AddAttribute(103, "ScreenCode", (object)"PRR");
+                                        __builder3.AddAttribute(104, "BaseRoute", (object)"PurchaseOrderRequests");
+                                        __builder3.CloseComponent();
+                                        break;
+                                    case (byte)DocumentType.RequestForQoutation:
+                                        __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(105);
+                                        __builder3.AddAttribute(106, "DocumentTypeId", (object)(byte)1);
+                                        __builder3.AddAttribute(107, "POId", (object)POId);
+                                        __builder3.AddAttribute(108, "BaseRoute", (object)"RequestForQoutation");
+                                        __builder3.AddAttribute(109, "ScreenCode", (object)"PQR");
+                                        __builder3.CloseComponent();
+                                        break;
+                                }
+                            }
+                        }
+                    }));
+                    __builder2.CloseComponent();
+                }));
+                __builder.CloseComponent();
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using EldeLin.Blazor.Shared.AuthProvider;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+
+namespace EldeLin.Blazor.Shared.Purchase
+{
+    [Authorize]
+    [Layout(typeof(PurchaseLayout))]
+    [Route("/PurchasesPlannedPO")]
+    public partial class PurchasesPlannedPO
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+
+namespace EldeLin.Blazor.Shared.Purchase.Setup
+{
+    /// <summary>
+    /// Only signed-in users can reach this route. The page wraps the shared tags screen for the
+    /// purchase module.
+    /// </summary>
+    [Authorize()]
+    [Route("/PUR/ProductTags")]
+    [Microsoft.AspNetCore.Components.LayoutAttribute(typeof(PurchaseLayout))]
+    public class PurProductTags : ComponentBase
+    {
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        {
+            __builder.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Masters.Tags>(0);
+            // ModuleCode "PUR" scopes the shared tags screen. The help panel uses Screenid 304 and
+            // Customid 205.
+            __builder.AddAttribute(1, "ModuleCode", "PUR");
+            __builder.CloseComponent();
+            __builder.AddMarkupContent(2, "\n");
+            __builder.OpenComponent<EldeLin.Blazor.Shared.Components.ScreenExplantionComp>(3);
+            __builder.AddAttribute(4, "Screenid", 304);
+            __builder.AddAttribute(5, "Customid", 205);
+            __builder.AddAttribute(6, "CallerId", 3);
+            __builder.CloseComponent();
+        }
+    }
+}

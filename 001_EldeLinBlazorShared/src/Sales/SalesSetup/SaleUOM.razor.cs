@@ -1,0 +1,35 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Json;
+
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+
+using EldeLin.Blazor.Shared.Authorization;
+
+namespace EldeLin.Blazor.Shared.Sales.SalesSetup
+{
+    /// <summary>
+    /// Hosts the shared units-of-measure component for the "SAL" module, followed by its
+    /// explanation panel.
+    /// </summary>
+    [Authorize]
+    [Layout(typeof(SalesLayout))]
+    [Route("/SAL/UOM")]
+    public class SaleUOM : ComponentBase
+    {
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        {
+            // The full namespace is given so UnitsOfMeasure is found without a matching using.
+            __builder.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.UOM.UnitsOfMeasure>(0);
+            __builder.AddAttribute(1, "ModuleCode", "SAL");
+            __builder.CloseComponent();
+            __builder.AddMarkupContent(2, "\r\n");
+            __builder.OpenComponent<EldeLin.Blazor.Shared.Components.ScreenExplantionComp>(3);
+            __builder.AddAttribute(4, "Screenid", 27);
+            __builder.AddAttribute(5, "Customid", (Int32?)200);
+            __builder.AddAttribute(6, "CallerId", 7);
+            __builder.CloseComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace EldeLin.Domain.SeenCRM.SupportTicket;
+
+/// <summary>
+/// A file stored against a ticket, and optionally against one comment on it.
+/// </summary>
+public class Attachment
+{
+    public byte Id { get; set; }
+    public byte SupportTicketId { get; set; }
+    /// <summary>
+    /// Null means the file belongs to the ticket itself rather than to a comment.
+    /// </summary>
+    public byte? CommentId { get; set; }
+    public string? AttachmentPath { get; set; }
+}
