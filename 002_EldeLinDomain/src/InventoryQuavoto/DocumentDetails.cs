@@ -1,5 +1,4 @@
 using EldeLin.Domain.InventoryQuavoto.Product;
-using EldeLin.Domain.Shared.Common;
 
 namespace EldeLin.Domain.InventoryQuavoto;
 

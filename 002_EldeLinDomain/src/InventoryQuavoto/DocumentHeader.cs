@@ -1,6 +1,5 @@
 using EldeLin.Domain.InventoryQuavoto.Product;
 using EldeLin.Domain.InventoryQuavoto.Transactions;
-using EldeLin.Domain.Shared.Common;
 
 namespace EldeLin.Domain.InventoryQuavoto;
 

@@ -1,5 +1,4 @@
 using EldeLin.Domain.AccountingQuavoto.Vouchers;
-using EldeLin.Domain.Shared.Common;
 
 namespace EldeLin.Domain.InventoryQuavoto;
 

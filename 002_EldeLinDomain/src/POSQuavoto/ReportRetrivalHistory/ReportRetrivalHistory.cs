@@ -1,4 +1,3 @@
-using EldeLin.Domain.AccountingQuavoto.PosPayments;
 using EldeLin.Domain.Entities;
 
 namespace EldeLin.Domain.POSQuavoto.ReportRetrivalHistory;

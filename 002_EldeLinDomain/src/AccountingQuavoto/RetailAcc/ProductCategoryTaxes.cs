@@ -1,0 +1,9 @@
+namespace EldeLin.Domain.AccountingQuavoto.RetailAcc
+{
+    /// <summary>
+    /// Tax assigned to a product category.
+    /// </summary>
+    public class ProductCategoryTaxes
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace EldeLin.Domain.Entities
+{
+    /// <summary>
+    /// Read-only view of an application user.
+    /// </summary>
+    public class ApplicationUserView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace EldeLin.Domain.Entities
+{
+    /// <summary>
+    /// Stock location (store or warehouse).
+    /// </summary>
+    public class Location
+    {
+    }
+}

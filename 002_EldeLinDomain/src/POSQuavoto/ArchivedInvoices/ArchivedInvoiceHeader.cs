@@ -1,0 +1,9 @@
+namespace EldeLin.Domain.POSQuavoto.ArchivedInvoices
+{
+    /// <summary>
+    /// Archived point of sale invoice.
+    /// </summary>
+    public class ArchivedInvoiceHeader
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace EldeLin.Domain.POSQuavoto.Invoices
+{
+    /// <summary>
+    /// Point of sale invoice.
+    /// </summary>
+    public class InvoiceHeader
+    {
+    }
+}
