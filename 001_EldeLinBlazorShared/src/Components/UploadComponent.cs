@@ -67,7 +67,7 @@ namespace EldeLin.Blazor.Shared.Components
     {
       builder.OpenElement(0, "div");
       builder.AddAttribute(1, "class", "col-md-10");
-      builder.OpenComponent<InputFile>(2);
+      builder.OpenComponent<Microsoft.AspNetCore.Components.Forms.InputFile>(2);
       builder.AddAttribute(3, "class", "custom-file-input");
       builder.AddAttribute(4, "multiple", true);
       builder.AddAttribute(5, "OnChange", EventCallback.Factory.Create<InputFileChangeEventArgs>(this, OnChange));

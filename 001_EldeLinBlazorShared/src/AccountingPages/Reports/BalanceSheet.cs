@@ -10,7 +10,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.RichTextEditor;
 using System.Net.Http.Json;
-using HttpClientInterceptor;
 using EldeLin.Blazor.Shared.Handlers;
 using EldeLin.Blazor.Shared.Services.Accounting.Services;
 using System.Linq;

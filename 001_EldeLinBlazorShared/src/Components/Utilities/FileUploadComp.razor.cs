@@ -33,7 +33,7 @@ namespace EldeLin.Blazor.Shared.Components.Utilities
             builder.AddAttribute(2, "style", "width: 18rem;");
             builder.OpenElement(3, "div");
             builder.AddAttribute(4, "class", "card-body");
-            builder.OpenComponent<InputFile>(5);
+            builder.OpenComponent<BlazorInputFile.InputFile>(5);
             builder.AddAttribute(6, "OnChange", EventCallback.Factory.Create<IFileListEntry[]>(this, HandleFileSelected));
             // The browser's file dialog filter comes from CallerId, so CallerId must stay within
             // 0..1.

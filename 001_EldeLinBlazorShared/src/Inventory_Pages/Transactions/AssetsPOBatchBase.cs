@@ -18,7 +18,6 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
-using Neodynamic.SDK.Web;
 using Newtonsoft.Json;
 using Syncfusion.XlsIO.Implementation.Collections;
 using System.Collections.Generic;

@@ -79,7 +79,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
     using Neodynamic.Blazor.JSPrintManager;
     using Toolbelt.Blazor.HttpClientInterceptor;
     using System.Web;
-    using Blazor_ApexCharts;
     using Microsoft.AspNetCore.SignalR.Client;
     using ApexCharts;
     using EldeLin.Domain.CashierSessionV2Aggregate;

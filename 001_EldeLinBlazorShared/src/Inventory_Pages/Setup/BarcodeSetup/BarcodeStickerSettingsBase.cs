@@ -8,7 +8,6 @@ using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
 using Syncfusion.Blazor.Grids;
 using ISO3166;
-using Neodynamic.SDK.Blazor;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Inputs;
 using System.Web;

@@ -8,7 +8,6 @@ using EldeLin.Blazor.Shared.Helpers.HttpServiceHelpper;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using Neodynamic.SDK.Blazor;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Grids;
 using System.Linq.Expressions;
