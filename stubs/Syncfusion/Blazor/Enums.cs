@@ -16,9 +16,13 @@ namespace Syncfusion.Blazor
     {
         None,
         Equal,
+        NotEqual,
+        LessThan,
         LessThanOrEqual,
+        GreaterThan,
         GreaterThanOrEqual,
         StartsWith,
+        EndsWith,
         Contains
     }
 
@@ -29,5 +33,14 @@ namespace Syncfusion.Blazor
         SlideLeftIn,
         SlideLeftOut,
         SlideTopIn
+    }
+}
+
+namespace Syncfusion.Blazor
+{
+    public static class OperatorNames
+    {
+        /// <summary>The operator's name as requests carry it ("equal", "contains", ...).</summary>
+        public static string ToName(this Operator op) => op == Operator.None ? "equal" : op.ToString().ToLowerInvariant();
     }
 }
