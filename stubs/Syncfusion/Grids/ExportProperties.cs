@@ -62,6 +62,7 @@ namespace Syncfusion.Blazor.Grids
         public bool IncludeTemplateColumn { get; set; }
         public bool IsRepeatHeader { get; set; } = true;
         public bool DisableAutoFitWidth { get; set; }
+        public bool AllowHorizontalOverflow { get; set; } = true;
         public PageOrientation PageOrientation { get; set; }
         public PdfTheme Theme { get; set; }
         public PdfHeader Header { get; set; }

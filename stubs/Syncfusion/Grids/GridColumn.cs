@@ -11,6 +11,8 @@ namespace Syncfusion.Blazor.Grids
 
         [CascadingParameter] internal IGridParent Grid { get; set; }
 
+        [CascadingParameter] internal GridColumn ParentColumn { get; set; }
+
         [Parameter] public string Field { get; set; }
         [Parameter] public string HeaderText { get; set; }
         [Parameter] public string Width { get; set; }
@@ -58,6 +60,9 @@ namespace Syncfusion.Blazor.Grids
 
         internal List<GridCommandColumn> Commands { get; } = new List<GridCommandColumn>();
 
+        /// <summary>The columns stacked under this one's header; null when there are none.</summary>
+        public List<GridColumn> Columns { get; private set; }
+
         /// <summary>A name of the column that stays the same while it lives.</summary>
         public string Uid { get; } = "grid-column" + System.Threading.Interlocked.Increment(ref lastUid);
 
@@ -77,6 +82,11 @@ namespace Syncfusion.Blazor.Grids
             if (Grid != null && !Grid.Parts.Columns.Contains(this))
             {
                 Grid.Parts.Columns.Add(this);
+            }
+            if (ParentColumn != null)
+            {
+                ParentColumn.Columns ??= new List<GridColumn>();
+                ParentColumn.Columns.Add(this);
             }
         }
 
@@ -126,6 +136,7 @@ namespace Syncfusion.Blazor.Grids
         public void Dispose()
         {
             Grid?.Parts.Columns.Remove(this);
+            ParentColumn?.Columns?.Remove(this);
         }
     }
 

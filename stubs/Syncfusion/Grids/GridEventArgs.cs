@@ -107,6 +107,7 @@ namespace Syncfusion.Blazor.Grids
     {
         public T Data { get; set; }
         public Row Row { get; set; }
+        public bool PreventRender { get; set; }
     }
 
     public class QueryCellInfoEventArgs<T>
@@ -176,12 +177,17 @@ namespace Syncfusion.Blazor.Grids
     /// <summary>A cell of a batch-edited row being saved: the handler may change Value or cancel.</summary>
     public class CellSaveArgs<T>
     {
+        /// <summary>"Add" for a row added in this batch, else "Edit".</summary>
+        public string Action { get; set; }
         public string ColumnName { get; set; }
         public object Value { get; set; }
         public object PreviousValue { get; set; }
         public T RowData { get; set; }
         public T Data { get; set; }
         public bool Cancel { get; set; }
+
+        /// <summary>Whether the cell's value differs from the value it had before the edit.</summary>
+        public bool IsChangeHappend() => !Syncfusion.Blazor.StandIn.FieldReader.SameValue(Value, PreviousValue);
     }
 
     public class BeforeBatchAddArgs<T>
@@ -194,6 +200,9 @@ namespace Syncfusion.Blazor.Grids
     public class BeforeBatchDeleteArgs<T>
     {
         public T RowData { get; set; }
+
+        /// <summary>The condition that picks the row out by its primary key.</summary>
+        public List<Syncfusion.Blazor.Data.WhereFilter> Where { get; set; }
         public int RowIndex { get; set; }
         public bool Cancel { get; set; }
     }
@@ -215,6 +224,8 @@ namespace Syncfusion.Blazor.Grids
     public class ContextMenuItemModel
     {
         public string Id { get; set; }
+        public bool Disabled { get; set; }
+        public bool Separator { get; set; }
         public string Text { get; set; }
         public string Target { get; set; }
         public string IconCss { get; set; }

@@ -5,6 +5,11 @@ using Syncfusion.Blazor.StandIn;
 
 namespace Syncfusion.Blazor.Grids
 {
+    public class GridValueProperty
+    {
+        public string Identifier { get; set; }
+    }
+
     public partial class SfGrid<TValue>
     {
         private readonly List<TValue> selected = new List<TValue>();
@@ -472,6 +477,13 @@ namespace Syncfusion.Blazor.Grids
             }
             return Task.FromResult(DisplayRecords().FindIndex(r => FieldReader.SameValue(FieldReader.Get(r, key), value)));
         }
+
+        public Task<List<(int rowIndex, int cellIndex)>> GetSelectedRowCellIndexes() => GetSelectedRowCellIndexesAsync();
+
+        public Task<List<string>> GetColumnFieldNames() => GetColumnFieldNamesAsync();
+
+        /// <summary>The grid's primary key field, or null when no column is the primary key.</summary>
+        public GridValueProperty ValueProperty => PrimaryKeyField is string key ? new GridValueProperty { Identifier = key } : null;
 
         public Task ShowSpinnerAsync() => Task.CompletedTask;
 

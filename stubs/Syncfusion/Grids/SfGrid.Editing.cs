@@ -595,6 +595,8 @@ namespace Syncfusion.Blazor.Grids
             StateHasChanged();
         }
 
+        public Task EditCell(int rowIndex, string field) => EditCellAsync(rowIndex, field);
+
         /// <summary>Ends the edit of the open batch cell, raising OnCellSave and CellSaved.</summary>
         private async Task SaveCellAsync()
         {
@@ -605,7 +607,7 @@ namespace Syncfusion.Blazor.Grids
             }
             batchCell = null;
             var value = FieldReader.Get(cell.Record, cell.Field);
-            var args = new CellSaveArgs<TValue> { ColumnName = cell.Field, Value = value, PreviousValue = cell.Previous, RowData = cell.Record, Data = cell.Record };
+            var args = new CellSaveArgs<TValue> { Action = batchAdded.Contains(cell.Record) ? "Add" : "Edit", ColumnName = cell.Field, Value = value, PreviousValue = cell.Previous, RowData = cell.Record, Data = cell.Record };
             if (Events?.OnCellSave.HasDelegate == true)
             {
                 await Events.OnCellSave.InvokeAsync(args);
@@ -691,7 +693,13 @@ namespace Syncfusion.Blazor.Grids
 
         private async Task BatchDeleteAsync(TValue shown)
         {
-            var args = new BeforeBatchDeleteArgs<TValue> { RowData = shown, RowIndex = DisplayRecords().IndexOf(shown) };
+            var key = PrimaryKeyField;
+            var args = new BeforeBatchDeleteArgs<TValue>
+            {
+                RowData = shown,
+                RowIndex = DisplayRecords().IndexOf(shown),
+                Where = key == null ? null : new List<Data.WhereFilter> { new Data.WhereFilter { Field = key, Operator = "equal", value = FieldReader.Get(shown, key) } }
+            };
             if (Events?.OnBatchDelete.HasDelegate == true)
             {
                 await Events.OnBatchDelete.InvokeAsync(args);

@@ -745,6 +745,10 @@ namespace Syncfusion.Blazor.Grids
             {
                 b.AddAttribute(5, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => CellClickAsync(record, column, rowIndex, cellIndex)));
             }
+            if (!cellEditing)
+            {
+                b.AddContent(20, CellPrefix(column, record));
+            }
             if (cellEditing)
             {
                 b.AddAttribute(6, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, e => BatchCellKeyAsync(e)));
@@ -783,6 +787,9 @@ namespace Syncfusion.Blazor.Grids
             }
             b.CloseElement();
         }
+
+        /// <summary>Drawn at the start of a cell before its content (a tree grid's indent and expander).</summary>
+        private protected virtual RenderFragment CellPrefix(GridColumn column, TValue record) => null;
 
         private void RenderCommands(RenderTreeBuilder b, GridColumn column, TValue record)
         {

@@ -378,7 +378,7 @@ namespace Syncfusion.Blazor.Grids
             var records = LocalRecords().Cast<object>();
             var request = BuildRequest(false);
             var result = DataOperations.Execute(records, request);
-            var all = result.Result.Cast<TValue>().ToList();
+            var all = ArrangeRecords(result.Result.Cast<TValue>().ToList());
             total = all.Count;
             if (AllowPaging && currentPage > PageCount)
             {
@@ -391,6 +391,19 @@ namespace Syncfusion.Blazor.Grids
             view = AllowPaging && chosenPageSize != 0 ? all.Skip((currentPage - 1) * PageSize).Take(PageSize).ToList() : all;
             RaiseRowDataBound();
         }
+
+        /// <summary>Recomputes the rows from the records the grid holds and draws them again.</summary>
+        private protected void Redraw()
+        {
+            if (!IsRemote)
+            {
+                ComputeLocalView();
+            }
+            StateHasChanged();
+        }
+
+        /// <summary>Puts the filtered and sorted records into the order they are shown in (a tree grid nests them).</summary>
+        private protected virtual List<TValue> ArrangeRecords(List<TValue> records) => records;
 
         /// <summary>Raises RowDataBound once for each record that has not been bound yet.</summary>
         private void RaiseRowDataBound()
