@@ -107,7 +107,7 @@ namespace Syncfusion.Blazor.Grids
         public PdfContentStyle Style { get; set; }
         public bool IsTrueType { get; set; }
         public string Font { get; set; }
-        public PdfTextDirection TextDirection { get; set; }
+        public Syncfusion.PdfExport.PdfTextDirection TextDirection { get; set; }
     }
 
     public class PdfPosition
@@ -155,13 +155,6 @@ namespace Syncfusion.Blazor.Grids
         Dash
     }
 
-    public enum PdfTextDirection
-    {
-        None,
-        LeftToRight,
-        RightToLeft
-    }
-
     public class PdfTheme
     {
         public PdfThemeStyle Header { get; set; }
@@ -196,6 +189,27 @@ namespace Syncfusion.Blazor.Grids
     public class ExcelCellInfo
     {
         public object Value { get; set; }
+    }
+
+    /// <summary>A cell being written to the PDF table: the handler may change its Value and format.</summary>
+    public class PdfQueryCellInfoEventArgs<T>
+    {
+        public GridColumn Column { get; set; }
+        public T Data { get; set; }
+        public Syncfusion.PdfExport.PdfGridCell Cell { get; set; }
+    }
+
+    public class PdfHeaderQueryCellInfoEventArgs
+    {
+        public GridColumn Column { get; set; }
+        public Syncfusion.PdfExport.PdfGridCell Cell { get; set; }
+        public Syncfusion.PdfExport.PdfGridColumn PdfGridColumn { get; set; }
+    }
+
+    public class PdfAggregateEventArgs
+    {
+        public GridColumn Column { get; set; }
+        public Syncfusion.PdfExport.PdfGridCell Cell { get; set; }
     }
 
     /// <summary>A summary cell being written to Excel: the handler may change its Value.</summary>

@@ -221,6 +221,13 @@ namespace Syncfusion.Blazor.Grids
         public List<T> DeletedRecords { get; set; } = new List<T>();
     }
 
+    /// <summary>A key pressed in a grid cell.</summary>
+    public class CellKeyDownEventArgs
+    {
+        public int KeyCode { get; set; }
+        public string ColumnName { get; set; }
+    }
+
     public class ContextMenuItemModel
     {
         public string Id { get; set; }

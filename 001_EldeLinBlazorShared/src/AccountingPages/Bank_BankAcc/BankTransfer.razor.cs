@@ -18,7 +18,6 @@ using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.Configuration;
 using Microsoft.JSInterop;
 using Syncfusion.Blazor.Grids;
-using Syncfusion.XlsIO.Implementation;
 using System.Collections;
 using System.Dynamic;
 using System.Linq.Expressions;

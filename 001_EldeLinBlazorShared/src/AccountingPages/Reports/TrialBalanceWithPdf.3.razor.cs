@@ -17,7 +17,6 @@ using Microsoft.AspNetCore.Components;
 using Neodynamic.Blazor.JSPrintManager;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;
-using Syncfusion.ExcelExport;
 using Syncfusion.PdfExport;
 using Toolbelt.Blazor;
 

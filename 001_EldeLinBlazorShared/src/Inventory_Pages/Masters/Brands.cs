@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.Logging;
 using System.Net.Http.Headers;
 using Syncfusion.Blazor.Grids;
-using Syncfusion.Blazor.Grids.Internal;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Notifications;
 using Syncfusion.Blazor.Inputs;

@@ -5,7 +5,6 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
 using EldeLin.Mediator.Queries.GetDataCollection;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Syncfusion.Pdf.Graphics;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
 {

@@ -19,7 +19,6 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using Newtonsoft.Json;
-using Syncfusion.XlsIO.Implementation.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 

@@ -22,7 +22,6 @@ using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.Services.Components;
 using ISO3166;
 using System.Text.Json;
-using Syncfusion.Blazor.Grids.Export;
 using EldeLin.Blazor.Shared.ViewModels.ProductConversionModels;
 using Microsoft.AspNetCore.SignalR.Client;
 using EldeLin.Blazor.Shared.Services.Helper;

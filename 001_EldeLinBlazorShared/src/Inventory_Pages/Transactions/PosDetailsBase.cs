@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.SignalR.Client;
 using Syncfusion.Blazor.Grids;
-using Syncfusion.Blazor.Grids.Export;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.SplitButtons;

@@ -16,8 +16,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Newtonsoft.Json.Linq;
 using Syncfusion.Blazor.Grids;
-using Syncfusion.Blazor.Grids.LayoutColumn;
-using Syncfusion.Blazor.Grids.PivotColumn;
 using Syncfusion.Blazor.Navigations;
 using Blazored.Toast.Services;
 using System.Security.Claims;

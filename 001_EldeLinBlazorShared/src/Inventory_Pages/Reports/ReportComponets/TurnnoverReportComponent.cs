@@ -30,7 +30,6 @@ using Microsoft.Extensions.Caching.Memory;
 using Newtonsoft.Json;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Notifications;
-using Syncfusion.XlsIO.Parser.Biff_Records;
 using ProductMasterDetails = EldeLin.Blazor.Shared.ViewModels.Inventory.ProductMasterDetails;
 using FinancialService = EldeLin.Blazor.Shared.Services.Administration.FinancialService;
 using Operator = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator;
