@@ -23,6 +23,14 @@ namespace Syncfusion.Blazor.Data
         public IDictionary<string, object> Params { get; set; }
     }
 
+    /// <summary>The computed summaries of a column, as formatted text.</summary>
+    public class AggregateResult
+    {
+        public string Sum { get; set; }
+        public string Count { get; set; }
+        public string Custom { get; set; }
+    }
+
     /// <summary>A page of records with the count of all records that match.</summary>
     public class DataResult
     {

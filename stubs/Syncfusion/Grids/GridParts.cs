@@ -26,6 +26,7 @@ namespace Syncfusion.Blazor.Grids
         public GridTemplates Templates { get; set; }
         public List<GridSortColumn> SortColumns { get; } = new List<GridSortColumn>();
         public List<GridAggregate> Aggregates { get; } = new List<GridAggregate>();
+        public GridKeySettings KeySettings { get; set; }
         public object Events { get; set; }
     }
 
@@ -233,6 +234,27 @@ namespace Syncfusion.Blazor.Grids
         }
     }
 
+    /// <summary>The keys that move the edited cell in batch editing ("Tab", "Enter", "shiftTab", ...; empty turns a move off).</summary>
+    public class GridKeySettings : GridPart
+    {
+        [Parameter] public string MoveRightCell { get; set; }
+        [Parameter] public string MoveLeftCell { get; set; }
+        [Parameter] public string MoveDownCell { get; set; }
+        [Parameter] public string MoveUpCell { get; set; }
+
+        internal override void Register(GridParts parts, bool add)
+        {
+            if (add)
+            {
+                parts.KeySettings = this;
+            }
+            else if (parts.KeySettings == this)
+            {
+                parts.KeySettings = null;
+            }
+        }
+    }
+
     public class GridTextWrapSettings : GridPart
     {
         [Parameter] public WrapMode WrapMode { get; set; }
@@ -423,12 +445,9 @@ namespace Syncfusion.Blazor.Grids
     }
 
     /// <summary>What an aggregate footer template receives: the computed values of its column.</summary>
-    public class AggregateTemplateContext
+    public class AggregateTemplateContext : Syncfusion.Blazor.Data.AggregateResult
     {
         public string Field { get; set; }
-        public string Sum { get; set; }
-        public string Count { get; set; }
-        public string Custom { get; set; }
 
         /// <summary>The value of the group a group footer belongs to.</summary>
         public object Key { get; set; }
@@ -441,6 +460,13 @@ namespace Syncfusion.Blazor.Grids
         {
             Field = field;
         }
+    }
+
+    /// <summary>What a column's filter item template receives.</summary>
+    public class FilterItemTemplateContext
+    {
+        public string Field { get; set; }
+        public object Value { get; set; }
     }
 
     public class ValidationRules

@@ -627,6 +627,19 @@ namespace Syncfusion.Blazor.Grids
             }
         }
 
+        /// <summary>Whether a key press is the move named in the key settings ("Tab", "shiftTab", "Enter", ...).</summary>
+        private static bool IsKey(KeyboardEventArgs e, string setting, string fallback)
+        {
+            var name = setting ?? fallback;
+            if (string.IsNullOrEmpty(name))
+            {
+                return false;
+            }
+            bool shift = name.StartsWith("shift", StringComparison.OrdinalIgnoreCase);
+            var key = shift ? name.Substring(5) : name;
+            return string.Equals(e.Key, key, StringComparison.OrdinalIgnoreCase) && e.ShiftKey == shift;
+        }
+
         private async Task BatchCellKeyAsync(KeyboardEventArgs e)
         {
             if (batchCell == null)
@@ -639,7 +652,12 @@ namespace Syncfusion.Blazor.Grids
                 batchCell = null;
                 return;
             }
-            if (e.Key != "Enter" && e.Key != "Tab")
+            var keys = Parts.KeySettings;
+            bool right = IsKey(e, keys?.MoveRightCell, "Tab");
+            bool left = IsKey(e, keys?.MoveLeftCell, "shiftTab");
+            bool down = IsKey(e, keys?.MoveDownCell, EditSettings.AllowNextRowEdit ? "Enter" : null);
+            bool up = IsKey(e, keys?.MoveUpCell, "shiftEnter");
+            if (!right && !left && !down && !up && e.Key != "Enter" && e.Key != "Tab")
             {
                 return;
             }
@@ -648,21 +666,21 @@ namespace Syncfusion.Blazor.Grids
             var editable = ShownColumns().Where(c => !string.IsNullOrEmpty(c.Field) && c.Commands.Count == 0 && !c.IsCheckBox && (c.AllowEditing || c.EditTemplate != null)).ToList();
             int col = editable.FindIndex(c => c.Field == batchCell.Field);
             await SaveCellAsync();
-            if (e.Key == "Tab")
+            if (right || left)
             {
-                int next = col + (e.ShiftKey ? -1 : 1);
+                int next = col + (right ? 1 : -1);
                 if (next >= 0 && next < editable.Count)
                 {
                     await EditCellAsync(row, editable[next].Field);
                 }
-                else if (!e.ShiftKey && row + 1 < rows.Count && editable.Count > 0)
+                else if (right && row + 1 < rows.Count && editable.Count > 0)
                 {
                     await EditCellAsync(row + 1, editable[0].Field);
                 }
             }
-            else if (EditSettings.AllowNextRowEdit && row + 1 < rows.Count)
+            else if ((down && row + 1 < rows.Count) || (up && row > 0))
             {
-                await EditCellAsync(row + 1, batchCell?.Field ?? editable.ElementAtOrDefault(col)?.Field);
+                await EditCellAsync(row + (down ? 1 : -1), editable.ElementAtOrDefault(col)?.Field);
             }
         }
 
