@@ -31,6 +31,9 @@ namespace Syncfusion.Blazor.Grids
         [Parameter] public bool AllowGrouping { get; set; } = true;
         [Parameter] public bool AllowSearching { get; set; } = true;
         [Parameter] public bool AllowResizing { get; set; } = true;
+
+        /// <summary>Whether a double click on this column's cells opens the row for editing.</summary>
+        [Parameter] public bool AllowEditOnDblClick { get; set; } = true;
         [Parameter] public bool AutoFit { get; set; }
         [Parameter] public bool ShowInColumnChooser { get; set; } = true;
         [Parameter] public bool DisplayAsCheckBox { get; set; }

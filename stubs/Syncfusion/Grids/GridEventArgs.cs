@@ -52,12 +52,12 @@ namespace Syncfusion.Blazor.Grids
     }
 
     /// <summary>Lets a RowDataBound handler add classes and styles to a row.</summary>
-    public class Row
+    public class RowDOM
     {
         private readonly List<string> classes;
         private readonly List<string> styles;
 
-        internal Row(List<string> classes, List<string> styles)
+        internal RowDOM(List<string> classes, List<string> styles)
         {
             this.classes = classes;
             this.styles = styles;
@@ -81,7 +81,7 @@ namespace Syncfusion.Blazor.Grids
     }
 
     /// <summary>Lets a QueryCellInfo handler add classes and styles to a cell.</summary>
-    public class Cell
+    public class CellDOM
     {
         internal List<string> Classes { get; } = new List<string>();
         internal List<string> Styles { get; } = new List<string>();
@@ -106,7 +106,7 @@ namespace Syncfusion.Blazor.Grids
     public class RowDataBoundEventArgs<T>
     {
         public T Data { get; set; }
-        public Row Row { get; set; }
+        public RowDOM Row { get; set; }
         public bool PreventRender { get; set; }
     }
 
@@ -114,7 +114,7 @@ namespace Syncfusion.Blazor.Grids
     {
         public T Data { get; set; }
         public GridColumn Column { get; set; }
-        public Cell Cell { get; set; }
+        public CellDOM Cell { get; set; }
     }
 
     public class RowSelectingEventArgs<T>

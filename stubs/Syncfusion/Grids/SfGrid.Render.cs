@@ -708,7 +708,7 @@ namespace Syncfusion.Blazor.Grids
         private void RenderCell(RenderTreeBuilder b, GridColumn column, TValue record, int rowIndex, int cellIndex)
         {
             bool cellEditing = batchCell != null && ReferenceEquals(batchCell.Record, record) && batchCell.Field == column.Field;
-            var cell = new Cell();
+            var cell = new CellDOM();
             var cellHandler = Events?.QueryCellInfo;
             if (cellHandler?.HasDelegate == true && !cellEditing)
             {

@@ -421,7 +421,7 @@ namespace Syncfusion.Blazor.Grids
                     continue;
                 }
                 state.Bound = true;
-                var args = new RowDataBoundEventArgs<TValue> { Data = record, Row = new Row(state.Classes, state.Styles) };
+                var args = new RowDataBoundEventArgs<TValue> { Data = record, Row = new RowDOM(state.Classes, state.Styles) };
                 _ = handler.Value.InvokeAsync(args);
             }
         }

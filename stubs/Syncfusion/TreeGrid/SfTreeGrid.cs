@@ -28,6 +28,9 @@ namespace Syncfusion.Blazor.TreeGrid
 
         [Parameter] public int TreeColumnIndex { get; set; }
         [Parameter] public bool EnableCollapseAll { get; set; }
+
+        /// <summary>Starts with every row open (the default unless EnableCollapseAll).</summary>
+        [Parameter] public bool ExpandAll { get; set; }
         [Parameter] public bool AllowSearching { get; set; }
 
         private TreeGridEvents<TValue> TreeEvents => Parts.Events as TreeGridEvents<TValue>;
@@ -45,7 +48,7 @@ namespace Syncfusion.Blazor.TreeGrid
             {
                 return state;
             }
-            return !EnableCollapseAll;
+            return ExpandAll || !EnableCollapseAll;
         }
 
         private bool HasChildren(TValue record)

@@ -24,8 +24,18 @@ namespace Syncfusion.Blazor.TreeGrid
     {
     }
 
+    public enum FilterHierarchyMode
+    {
+        Parent,
+        Child,
+        Both,
+        None
+    }
+
     public class TreeGridSearchSettings : GridSearchSettings
     {
+        /// <summary>Which relatives of a matching record stay shown; the stand-in keeps the parents.</summary>
+        [Parameter] public FilterHierarchyMode HierarchyMode { get; set; }
     }
 
     public class TreeGridSortSettings : GridSortSettings
