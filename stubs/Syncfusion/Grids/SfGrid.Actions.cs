@@ -244,7 +244,7 @@ namespace Syncfusion.Blazor.Grids
             {
                 await SelectAsync(rows[index], index, false, false);
             }
-            StateHasChanged();
+            Rerender();
         }
 
         public async Task SelectRowsAsync(int[] rowIndexes)
@@ -259,14 +259,14 @@ namespace Syncfusion.Blazor.Grids
                     first = false;
                 }
             }
-            StateHasChanged();
+            Rerender();
         }
 
         public async Task ClearSelectionAsync()
         {
             await DeselectAsync(selected.ToList(), false);
             selectedCell = null;
-            StateHasChanged();
+            Rerender();
         }
 
         // ---------------------------------------------------------------- paging, sorting, filtering, searching
@@ -287,7 +287,7 @@ namespace Syncfusion.Blazor.Grids
             selected.Clear();
             await LoadAsync(false);
             await CompleteAsync(args);
-            StateHasChanged();
+            Rerender();
         }
 
         private async Task ChangePageSizeAsync(string value)
@@ -299,7 +299,7 @@ namespace Syncfusion.Blazor.Grids
             chosenPageSize = size;
             currentPage = 1;
             await LoadAsync(false);
-            StateHasChanged();
+            Rerender();
         }
 
         public async Task SortByColumnAsync(string columnName, bool isMultiSort = false)
@@ -332,14 +332,14 @@ namespace Syncfusion.Blazor.Grids
             }
             await LoadAsync(false);
             await CompleteAsync(args);
-            StateHasChanged();
+            Rerender();
         }
 
         public async Task ClearSortingAsync()
         {
             sorts.Clear();
             await LoadAsync(false);
-            StateHasChanged();
+            Rerender();
         }
 
         /// <summary>Filters a column; the filter replaces the column's earlier one. A null value removes it.</summary>
@@ -356,7 +356,7 @@ namespace Syncfusion.Blazor.Grids
             };
             if (!await BeginAsync(args))
             {
-                StateHasChanged();
+                Rerender();
                 return;
             }
             var filters = FilterSettings.Columns ??= new List<GridFilterColumn>();
@@ -376,7 +376,7 @@ namespace Syncfusion.Blazor.Grids
             currentPage = 1;
             await LoadAsync(false);
             await CompleteAsync(args);
-            StateHasChanged();
+            Rerender();
         }
 
         private static Operator ParseOperator(string name)
@@ -398,7 +398,7 @@ namespace Syncfusion.Blazor.Grids
             FilterSettings.Columns?.Clear();
             currentPage = 1;
             await LoadAsync(false);
-            StateHasChanged();
+            Rerender();
         }
 
         public async Task ClearFilteringAsync(string fieldName)
@@ -406,7 +406,7 @@ namespace Syncfusion.Blazor.Grids
             FilterSettings.Columns?.RemoveAll(f => f.Field == fieldName);
             currentPage = 1;
             await LoadAsync(false);
-            StateHasChanged();
+            Rerender();
         }
 
         public void ClearFiltering()
@@ -425,7 +425,7 @@ namespace Syncfusion.Blazor.Grids
             currentPage = 1;
             await LoadAsync(false);
             await CompleteAsync(args);
-            StateHasChanged();
+            Rerender();
         }
 
         public void Search(string searchString)
@@ -447,14 +447,14 @@ namespace Syncfusion.Blazor.Grids
             await LoadAsync(true);
             await CompleteAsync(args);
             preventRender = false;
-            StateHasChanged();
+            Rerender();
         }
 
         public Task RefreshAsync() => Refresh();
 
         public Task RefreshColumnsAsync()
         {
-            StateHasChanged();
+            Rerender();
             return Task.CompletedTask;
         }
 
@@ -504,7 +504,7 @@ namespace Syncfusion.Blazor.Grids
             {
                 column.ShownByGrid = shown;
             }
-            StateHasChanged();
+            Rerender();
             return Task.CompletedTask;
         }
 
@@ -519,7 +519,7 @@ namespace Syncfusion.Blazor.Grids
         public Task ShowColumnChooserAsync()
         {
             columnChooserOpen = true;
-            StateHasChanged();
+            Rerender();
             return Task.CompletedTask;
         }
 
@@ -531,7 +531,7 @@ namespace Syncfusion.Blazor.Grids
             {
                 StateOf(record).Expanded = true;
             }
-            StateHasChanged();
+            Rerender();
             return Task.CompletedTask;
         }
 
@@ -541,7 +541,7 @@ namespace Syncfusion.Blazor.Grids
             {
                 StateOf(record).Expanded = false;
             }
-            StateHasChanged();
+            Rerender();
             return Task.CompletedTask;
         }
 

@@ -139,7 +139,7 @@ namespace Syncfusion.Blazor.Grids
                 await InsertAsync(args.Data, index);
                 await LoadAsync(false);
                 await CompleteAsync(args);
-                StateHasChanged();
+                Rerender();
                 return;
             }
             if (editing != null && !await SaveEditAsync())
@@ -155,7 +155,7 @@ namespace Syncfusion.Blazor.Grids
             editing = new EditState { IsAdd = true, Record = addArgs.Data ?? record, RowIndex = index ?? (EditSettings.NewRowPosition == NewRowPosition.Top ? 0 : view.Count) };
             validationMessage = null;
             await CompleteAsync(addArgs);
-            StateHasChanged();
+            Rerender();
         }
 
         public void AddRecord()
@@ -203,7 +203,7 @@ namespace Syncfusion.Blazor.Grids
             editing = new EditState { Original = record, Record = args.Data ?? copy, RowIndex = index };
             validationMessage = null;
             await CompleteAsync(args);
-            StateHasChanged();
+            Rerender();
         }
 
         /// <summary>Saves the open edit (or, in batch mode, the pending batch changes).</summary>
@@ -217,7 +217,7 @@ namespace Syncfusion.Blazor.Grids
             {
                 await SaveEditAsync();
             }
-            StateHasChanged();
+            Rerender();
         }
 
         /// <summary>Closes the open edit without saving (in batch mode, drops the pending changes).</summary>
@@ -229,7 +229,7 @@ namespace Syncfusion.Blazor.Grids
                 batchClones.Clear();
                 batchAdded.Clear();
                 batchDeleted.Clear();
-                StateHasChanged();
+                Rerender();
                 return;
             }
             if (editing == null)
@@ -244,7 +244,7 @@ namespace Syncfusion.Blazor.Grids
             editing = null;
             validationMessage = null;
             await CompleteAsync(args);
-            StateHasChanged();
+            Rerender();
         }
 
         /// <summary>Checks the columns' ValidationRules and the record's data annotations.</summary>
@@ -305,7 +305,7 @@ namespace Syncfusion.Blazor.Grids
             var state = editing;
             if (!Validate(state.Record, EditContextFor(state.Record)))
             {
-                StateHasChanged();
+                Rerender();
                 return false;
             }
             var args = new ActionEventArgs<TValue>
@@ -459,13 +459,13 @@ namespace Syncfusion.Blazor.Grids
                 {
                     await BatchDeleteAsync(record);
                 }
-                StateHasChanged();
+                Rerender();
                 return;
             }
             if (ask && EditSettings.ShowDeleteConfirmDialog)
             {
                 deleteConfirm = records;
-                StateHasChanged();
+                Rerender();
                 return;
             }
             foreach (var record in records)
@@ -480,7 +480,7 @@ namespace Syncfusion.Blazor.Grids
                 await LoadAsync(false);
                 await CompleteAsync(args);
             }
-            StateHasChanged();
+            Rerender();
         }
 
         // ---------------------------------------------------------------- changing rows from code
@@ -502,7 +502,7 @@ namespace Syncfusion.Blazor.Grids
                 state.Bound = false;
                 RaiseRowDataBound();
             }
-            StateHasChanged();
+            Rerender();
             return Task.CompletedTask;
         }
 
@@ -529,7 +529,7 @@ namespace Syncfusion.Blazor.Grids
             {
                 ComputeLocalView();
             }
-            StateHasChanged();
+            Rerender();
         }
 
         /// <summary>Sets one field of the row at index; in batch mode the change stays pending.</summary>
@@ -546,7 +546,7 @@ namespace Syncfusion.Blazor.Grids
                 row = BatchCopyOf(row);
             }
             FieldReader.Set(row, field, value);
-            StateHasChanged();
+            Rerender();
             return Task.CompletedTask;
         }
 
@@ -592,7 +592,7 @@ namespace Syncfusion.Blazor.Grids
             }
             var record = BatchCopyOf(rows[rowIndex]);
             batchCell = new BatchCell { Record = record, Field = field, Previous = FieldReader.Get(record, field) };
-            StateHasChanged();
+            Rerender();
         }
 
         public Task EditCell(int rowIndex, string field) => EditCellAsync(rowIndex, field);
@@ -706,7 +706,7 @@ namespace Syncfusion.Blazor.Grids
             {
                 await EditCellAsync(DisplayRecords().IndexOf(args.DefaultData), first.Field);
             }
-            StateHasChanged();
+            Rerender();
         }
 
         private async Task BatchDeleteAsync(TValue shown)

@@ -166,7 +166,7 @@ namespace Syncfusion.Blazor.Grids
                 {
                     ComputeLocalView();
                 }
-                StateHasChanged();
+                Rerender();
             });
         }
 
@@ -182,7 +182,7 @@ namespace Syncfusion.Blazor.Grids
                 _ = InvokeAsync(async () =>
                 {
                     await LoadAsync(true);
-                    StateHasChanged();
+                    Rerender();
                 });
             }
         }
@@ -223,7 +223,7 @@ namespace Syncfusion.Blazor.Grids
                 {
                     await Events.Created.InvokeAsync(null);
                 }
-                StateHasChanged();
+                Rerender();
             }
         }
 
@@ -390,6 +390,12 @@ namespace Syncfusion.Blazor.Grids
             }
             view = AllowPaging && chosenPageSize != 0 ? all.Skip((currentPage - 1) * PageSize).Take(PageSize).ToList() : all;
             RaiseRowDataBound();
+        }
+
+        /// <summary>Asks for a new render, from the renderer's thread or from outside it.</summary>
+        private protected void Rerender()
+        {
+            _ = InvokeAsync(StateHasChanged);
         }
 
         /// <summary>Recomputes the rows from the records the grid holds and draws them again.</summary>
