@@ -1,0 +1,222 @@
+// Stand-in store: every resource (the first segment after api/) is a list of JSON records, kept in memory and seeded from seed/*.json.
+using System.Globalization;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace EldeLin.Api;
+
+public class JsonStore
+{
+    private readonly Dictionary<string, List<JsonObject>> resources = new(StringComparer.OrdinalIgnoreCase);
+    private readonly object sync = new();
+
+    /// <summary>Answer kinds per route ("R Resource/Action/*" for reads, "W ..." for writes).</summary>
+    public Dictionary<string, string> RouteKinds { get; } = new(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>Raised after a record is added or changed, with the resource name and the record.</summary>
+    public event Action<string, JsonObject>? Changed;
+
+    public static JsonStore Load(string seedFolder)
+    {
+        var store = new JsonStore();
+        if (!Directory.Exists(seedFolder))
+        {
+            return store;
+        }
+        foreach (string file in Directory.GetFiles(seedFolder, "*.json").OrderBy(f => f, StringComparer.Ordinal))
+        {
+            string name = Path.GetFileNameWithoutExtension(file);
+            JsonNode? node = JsonNode.Parse(File.ReadAllText(file));
+            if (name == "_routes" && node is JsonObject kinds)
+            {
+                foreach (var pair in kinds)
+                {
+                    store.RouteKinds[pair.Key] = pair.Value!.GetValue<string>();
+                }
+            }
+            else if (node is JsonArray array)
+            {
+                foreach (JsonObject record in array.OfType<JsonObject>())
+                {
+                    store.Add(name, (JsonObject)record.DeepClone(), raise: false);
+                }
+            }
+        }
+        return store;
+    }
+
+    /// <summary>
+    /// Resource names are matched without case and without a plural "s", so api/Location and
+    /// api/Locations share one list.
+    /// </summary>
+    public static string Key(string resource)
+    {
+        return resource.Length > 3 && resource.EndsWith('s') && !resource.EndsWith("ss", StringComparison.OrdinalIgnoreCase)
+            ? resource[..^1]
+            : resource;
+    }
+
+    public List<JsonObject> All(string resource)
+    {
+        lock (sync)
+        {
+            return resources.TryGetValue(Key(resource), out var list)
+                ? list.Select(r => (JsonObject)r.DeepClone()).ToList()
+                : new List<JsonObject>();
+        }
+    }
+
+    public JsonObject? Find(string resource, string id)
+    {
+        lock (sync)
+        {
+            return resources.TryGetValue(Key(resource), out var list)
+                ? (JsonObject?)list.FirstOrDefault(r => SameId(r, id))?.DeepClone()
+                : null;
+        }
+    }
+
+    public JsonObject Add(string resource, JsonObject record, bool raise = true)
+    {
+        JsonObject stored;
+        lock (sync)
+        {
+            if (!resources.TryGetValue(Key(resource), out var list))
+            {
+                resources[Key(resource)] = list = new List<JsonObject>();
+            }
+            string? idName = IdName(record);
+            JsonNode? id = idName is null ? null : record[idName];
+            if (idName is null || IsEmptyId(id))
+            {
+                long next = list.Select(r => NumericId(r)).DefaultIfEmpty(0).Max() + 1;
+                record[idName ?? "id"] = next;
+            }
+            else if (list.Any(r => SameId(r, IdText(id))))
+            {
+                list.RemoveAll(r => SameId(r, IdText(id)));
+            }
+            list.Add(record);
+            stored = (JsonObject)record.DeepClone();
+        }
+        if (raise)
+        {
+            Changed?.Invoke(resource, stored);
+        }
+        return stored;
+    }
+
+    /// <summary>Replaces the record with the same id, keeping the fields the new one leaves out; adds it when none has that id.</summary>
+    public JsonObject Upsert(string resource, JsonObject record)
+    {
+        string? idName = IdName(record);
+        if (idName is null || IsEmptyId(record[idName]))
+        {
+            return Add(resource, record);
+        }
+        JsonObject? existing = Find(resource, IdText(record[idName]));
+        if (existing is not null)
+        {
+            foreach (var pair in record.ToList())
+            {
+                existing[FieldName(existing, pair.Key) ?? pair.Key] = pair.Value?.DeepClone();
+            }
+            record = existing;
+        }
+        return Add(resource, record);
+    }
+
+    public JsonObject? Delete(string resource, string id)
+    {
+        lock (sync)
+        {
+            if (!resources.TryGetValue(Key(resource), out var list))
+            {
+                return null;
+            }
+            JsonObject? found = list.FirstOrDefault(r => SameId(r, id));
+            if (found is not null)
+            {
+                list.Remove(found);
+            }
+            return found;
+        }
+    }
+
+    /// <summary>
+    /// Keeps the records whose fields equal every given value. A value whose name no record
+    /// carries is not a filter; "SearchString" matches any text field that contains it.
+    /// </summary>
+    public static IEnumerable<JsonObject> Filter(IEnumerable<JsonObject> records, IEnumerable<KeyValuePair<string, string>> values)
+    {
+        var list = records.ToList();
+        foreach (var (name, value) in values)
+        {
+            if (string.IsNullOrWhiteSpace(value) || value == "null")
+            {
+                continue;
+            }
+            if (name.Equals("SearchString", StringComparison.OrdinalIgnoreCase) || name.Equals("search", StringComparison.OrdinalIgnoreCase))
+            {
+                list = list.Where(r => r.Any(p => p.Value is JsonValue v && v.GetValueKind() == JsonValueKind.String
+                    && v.GetValue<string>().Contains(value, StringComparison.OrdinalIgnoreCase))).ToList();
+                continue;
+            }
+            if (!list.Any(r => FieldName(r, name) is not null))
+            {
+                continue;
+            }
+            list = list.Where(r => FieldName(r, name) is string field && Matches(r[field], value)).ToList();
+        }
+        return list;
+    }
+
+    public static bool Matches(JsonNode? node, string value)
+    {
+        if (node is JsonArray array)
+        {
+            return array.Any(item => Matches(item, value));
+        }
+        if (node is not JsonValue v)
+        {
+            return false;
+        }
+        string text = v.GetValueKind() == JsonValueKind.String ? v.GetValue<string>() : v.ToJsonString();
+        if (decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var a)
+            && decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out var b))
+        {
+            return a == b;
+        }
+        if (DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d1)
+            && DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d2))
+        {
+            return d1.Date == d2.Date;
+        }
+        return string.Equals(text, value, StringComparison.OrdinalIgnoreCase);
+    }
+
+    public static string? FieldName(JsonObject record, string name)
+    {
+        return record.Select(p => p.Key).FirstOrDefault(k => k.Equals(name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    public static string? IdName(JsonObject record) => FieldName(record, "id");
+
+    public static string IdText(JsonNode? id) => id is JsonValue v && v.GetValueKind() == JsonValueKind.String ? v.GetValue<string>() : id?.ToJsonString() ?? "";
+
+    private static bool IsEmptyId(JsonNode? id)
+    {
+        string text = IdText(id);
+        return text is "" or "0" or "null" or "00000000-0000-0000-0000-000000000000";
+    }
+
+    private static long NumericId(JsonObject record)
+    {
+        return IdName(record) is string name && long.TryParse(IdText(record[name]), out long id) ? id : 0;
+    }
+
+    private static bool SameId(JsonObject record, string id)
+    {
+        return IdName(record) is string name && string.Equals(IdText(record[name]), id, StringComparison.OrdinalIgnoreCase);
+    }
+}

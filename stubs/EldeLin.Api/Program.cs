@@ -1,0 +1,62 @@
+// Stand-in for the product's own server: hosts the Blazor client and answers its api/ routes and hubs from an in-memory JSON store.
+using System.Text.Json.Nodes;
+using EldeLin.Api;
+using Microsoft.AspNetCore.SignalR;
+
+var builder = WebApplication.CreateBuilder(args);
+// The client's files (index.html, _framework/) come from the static web assets manifest in
+// every environment, not only in Development.
+builder.WebHost.UseStaticWebAssets();
+
+string seed = Path.Combine(builder.Environment.ContentRootPath, "seed");
+builder.Services.AddSingleton(_ => JsonStore.Load(Directory.Exists(seed) ? seed : Path.Combine(AppContext.BaseDirectory, "seed")));
+builder.Services.AddSingleton<Accounts>();
+builder.Services.AddSignalR();
+// A client served from another origin (ApplicationSettings.BaseAddress pointing here) may call
+// the routes and read the token headers.
+builder.Services.AddCors(options => options.AddDefaultPolicy(policy => policy
+    .SetIsOriginAllowed(_ => true).AllowAnyHeader().AllowAnyMethod().AllowCredentials()
+    .WithExposedHeaders("token", "refreshToken", "X-Pagination", "Content-Disposition")));
+
+var app = builder.Build();
+
+var store = app.Services.GetRequiredService<JsonStore>();
+foreach (StandInUser user in app.Services.GetRequiredService<Accounts>().Users)
+{
+    store.Add("User", AuthEndpoints.UserRecord(user), raise: false);
+}
+var hub = app.Services.GetRequiredService<IHubContext<NotificationsHub>>();
+store.Changed += (resource, record) =>
+{
+    if (JsonStore.Key(resource).Equals("notification", StringComparison.OrdinalIgnoreCase))
+    {
+        string? userId = JsonStore.FieldName(record, "UserId") is string f ? JsonStore.IdText(record[f]) : null;
+        var clients = string.IsNullOrEmpty(userId) || userId == "0" ? hub.Clients.All : hub.Clients.Group(NotificationsHub.Group(int.Parse(userId)));
+        _ = clients.SendAsync("notify", record);
+    }
+};
+
+app.UseCors();
+app.UseBlazorFrameworkFiles();
+app.UseStaticFiles();
+app.UseRouting();
+
+app.MapAuth();
+app.MapHub<NotificationsHub>("/Notifications");
+// The culture fallback the client navigates to when it cannot set the culture in the browser.
+app.MapGet("Culture/SetCulture", (HttpContext context, string? culture, string? redirectUri) =>
+{
+    if (!string.IsNullOrEmpty(culture))
+    {
+        context.Response.Cookies.Append(".AspNetCore.Culture", $"c={culture}|uic={culture}", new CookieOptions { Path = "/", Expires = DateTimeOffset.UtcNow.AddYears(1) });
+    }
+    string target = string.IsNullOrEmpty(redirectUri) || !redirectUri.StartsWith('/') ? "/" : redirectUri;
+    return Results.LocalRedirect(target);
+});
+app.Map("api/{**path}", (HttpContext context, JsonStore data, string path) => StoreEndpoint.Handle(context, data, path));
+app.MapFallbackToFile("index.html");
+
+app.Run();
+
+/// <summary>Entry point type, named so tests can host the stand-in in-process.</summary>
+public partial class Program;
