@@ -58,6 +58,11 @@ public static class StoreEndpoint
         }
 
         JsonNode? body = await ReadBody(context);
+        if (DataManagerQuery.IsRequestBody(body))
+        {
+            var records = JsonStore.Filter(store.All(resource), query).ToList();
+            return Json(DataManagerQuery.RequestPage(records, (JsonObject)body!));
+        }
         if (HttpMethods.IsDelete(context.Request.Method) || StartsWithAny(action, DeleteVerbs))
         {
             return Delete(store, resource, id, kind, body, query);
@@ -126,9 +131,9 @@ public static class StoreEndpoint
         var records = JsonStore.Filter(store.All(resource), filters).ToList();
         var odata = context.Request.Query;
 
-        if (odata.ContainsKey("$top") || odata.ContainsKey("$skip") || odata.ContainsKey("$inlinecount"))
+        if (DataManagerQuery.IsODataQuery(odata))
         {
-            return DataManagerPage(records, odata);
+            return Json(DataManagerQuery.ODataPage(records, odata));
         }
         if (kind is null)
         {
@@ -250,39 +255,6 @@ public static class StoreEndpoint
                 ["hasNext"] = page < pages,
             },
         };
-    }
-
-    /// <summary>Answers a data manager's $skip/$top/$orderby/$filter query as { Items, Count }.</summary>
-    private static IResult DataManagerPage(List<JsonObject> records, IQueryCollection odata)
-    {
-        IEnumerable<JsonObject> rows = records;
-        string filter = odata["$filter"].ToString();
-        foreach (Match m in Regex.Matches(filter, @"(substringof|contains|startswith|endswith)\(\s*(?:'([^']*)'\s*,\s*(?:tolower\()?(\w+)\)?|(?:tolower\()?(\w+)\)?\s*,\s*'([^']*)')\s*\)", RegexOptions.IgnoreCase))
-        {
-            string field = m.Groups[3].Success && m.Groups[3].Value != "" ? m.Groups[3].Value : m.Groups[4].Value;
-            string text = m.Groups[2].Success && m.Groups[2].Value != "" ? m.Groups[2].Value : m.Groups[5].Value;
-            rows = rows.Where(r => JsonStore.FieldName(r, field) is string f && (r[f]?.ToString() ?? "").Contains(text, StringComparison.OrdinalIgnoreCase));
-        }
-        foreach (Match m in Regex.Matches(filter, @"(\w+)\s+eq\s+'?([^')\s]*)'?", RegexOptions.IgnoreCase))
-        {
-            string field = m.Groups[1].Value, value = m.Groups[2].Value;
-            rows = rows.Where(r => JsonStore.FieldName(r, field) is string f && JsonStore.Matches(r[f], value));
-        }
-        string order = odata["$orderby"].ToString();
-        if (order != "")
-        {
-            string[] parts = order.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            Func<JsonObject, string> keyOf = r => JsonStore.FieldName(r, parts[0]) is string f ? r[f]?.ToString() ?? "" : "";
-            rows = parts.Length > 1 && parts[1].Equals("desc", StringComparison.OrdinalIgnoreCase) ? rows.OrderByDescending(keyOf) : rows.OrderBy(keyOf);
-        }
-        var all = rows.ToList();
-        int skip = int.TryParse(odata["$skip"], out int s) ? s : 0;
-        int top = int.TryParse(odata["$top"], out int t) ? t : all.Count;
-        return Json(new JsonObject
-        {
-            ["Items"] = new JsonArray(all.Skip(skip).Take(top).Cast<JsonNode>().ToArray()),
-            ["Count"] = all.Count,
-        });
     }
 
     private static async Task<JsonNode?> ReadBody(HttpContext context)
