@@ -141,7 +141,10 @@ public static class StoreEndpoint
                 : id is not null && (action == "" || Regex.IsMatch(action, "^(Get)?(By)?Id$|^Get$|^Details?$", RegexOptions.IgnoreCase)) ? "object"
                 : "list";
         }
-        switch (kind)
+        // A printable document is answered as a Base64 PDF of the asked record (or records).
+        bool print = query.Any(q => (q.Key.Equals("IsPrint", StringComparison.OrdinalIgnoreCase) || q.Key.Equals("PrintReport", StringComparison.OrdinalIgnoreCase))
+            && q.Value.Equals("true", StringComparison.OrdinalIgnoreCase));
+        switch (print ? "string" : kind)
         {
             case "paged":
                 return Paged(context, records, query);
@@ -164,7 +167,12 @@ public static class StoreEndpoint
             case "number":
                 return Json(JsonValue.Create(action.Contains("Count", StringComparison.OrdinalIgnoreCase) || query.Any(q => q.Key.Equals("Count", StringComparison.OrdinalIgnoreCase)) ? records.Count : 0));
             case "string":
-                return Json(JsonValue.Create(""));
+                if (!print && !Regex.IsMatch(action, "Pdf|Recipt|Receipt|Print", RegexOptions.IgnoreCase))
+                {
+                    return Json(JsonValue.Create(""));
+                }
+                var printed = id is not null && store.Find(resource, id) is JsonObject one ? new List<JsonObject> { one } : records;
+                return Json(JsonValue.Create(Convert.ToBase64String(SimplePdf.Of(string.Join(" ", new[] { resource, action, id }.Where(t => !string.IsNullOrEmpty(t))), printed))));
             default:
                 return Json(new JsonArray(records.Cast<JsonNode>().ToArray()));
         }
