@@ -1,4 +1,4 @@
-// Stand-in routes of sign-in and of what the signed-in user may see: api/Auth/*, api/Company/UserCompanies and ActiveCompany, api/UserLocationAccess/GetDefaultLocation.
+// Stand-in routes of sign-in and of what the signed-in user may see: api/Auth/*, api/Company/UserCompanies and ActiveCompany, api/UserLocationAccess/GetDefaultLocation, the screen dictionaries.
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -31,6 +31,19 @@ public static class AuthEndpoints
             JsonObject? company = (companyId != "" ? s.Find("Company", companyId) : null) ?? s.All("Company").FirstOrDefault();
             return company is null ? Results.NotFound("The user has no company.") : StoreEndpoint.Json(company);
         }));
+        // The words of a screen, each standing for itself: the ScreenWord record of that screen, or the shared one (screenId 0).
+        app.MapGet("api/Dictionaries/ScreenDictionary/{screenId}", (JsonStore s, string screenId) =>
+        {
+            var all = s.All("ScreenWord");
+            JsonObject? entry = JsonStore.Filter(all, new[] { KeyValuePair.Create("ScreenId", screenId) }).FirstOrDefault()
+                ?? JsonStore.Filter(all, new[] { KeyValuePair.Create("ScreenId", "0") }).FirstOrDefault();
+            var words = new JsonObject();
+            foreach (JsonNode? word in (entry?["words"] as JsonArray) ?? new JsonArray())
+            {
+                words[word!.GetValue<string>()] = word.GetValue<string>();
+            }
+            return StoreEndpoint.Json(words);
+        });
         app.MapGet("api/UserLocationAccess/GetDefaultLocation", (HttpContext c, Accounts a, JsonStore s) => Signed(c, a, user =>
         {
             var mine = JsonStore.Filter(s.All("UserLocationAccess"), new[] { KeyValuePair.Create("UserId", user.Id.ToString()) }).ToList();
