@@ -183,6 +183,12 @@ public static class StoreEndpoint
         var stored = new List<JsonObject>();
         if (body is JsonObject record)
         {
+            // PUT api/Brands/7 { name } updates record 7.
+            string idName = JsonStore.IdName(record) ?? "id";
+            if (id is not null && JsonStore.IdText(record[idName]) is "" or "0" or "null")
+            {
+                record[idName] = long.TryParse(id, out long number) ? JsonValue.Create(number) : JsonValue.Create(id);
+            }
             stored.Add(store.Upsert(resource, record));
         }
         else if (body is JsonArray array)
