@@ -27,6 +27,28 @@ namespace Syncfusion.Blazor.Inputs
         [Parameter] public EventCallback<FocusOutEventArgs> Blur { get; set; }
 
         private string current;
+        private readonly List<(string Position, string Icon)> icons = new List<(string, string)>();
+
+        /// <summary>Adds an icon before ("prepend") or after ("append") the input.</summary>
+        public Task AddIconAsync(string position, string icons, Dictionary<string, object> events = null)
+        {
+            foreach (var icon in (icons ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (!this.icons.Contains((position, icon.Trim()))) this.icons.Add((position, icon.Trim()));
+            }
+            Refresh();
+            return Task.CompletedTask;
+        }
+
+        private void RenderIcons(RenderTreeBuilder b, string position)
+        {
+            foreach (var (_, icon) in icons.Where(i => i.Position == position))
+            {
+                b.OpenElement(0, "span");
+                b.AddAttribute(1, "class", "e-input-group-icon " + icon);
+                b.CloseElement();
+            }
+        }
 
         protected override void OnParametersSet() => current = Value;
 
@@ -86,6 +108,9 @@ namespace Syncfusion.Blazor.Inputs
         protected override void BuildRenderTree(RenderTreeBuilder b)
         {
             OpenWrapper(b, "e-textbox" + (Multiline ? " e-multi-line-input" : ""));
+            b.OpenRegion(6);
+            RenderIcons(b, "prepend");
+            b.CloseRegion();
             b.OpenElement(7, Multiline ? "textarea" : "input");
             InnerAttributes(b, 8);
             var valid = ValueExpression != null && EditContext != null ? " " + EditContext.FieldCssClass(FieldIdentifier.Create(ValueExpression)) : "";
@@ -107,6 +132,9 @@ namespace Syncfusion.Blazor.Inputs
             b.CloseElement();
             RenderFloatLabel(b, !string.IsNullOrEmpty(current));
             RenderClear(b, !string.IsNullOrEmpty(current), () => SetAsync(null, true));
+            b.OpenRegion(220);
+            RenderIcons(b, "append");
+            b.CloseRegion();
             b.CloseElement();
         }
     }

@@ -226,6 +226,8 @@ namespace Syncfusion.Blazor.Popups
         [Parameter] public RenderFragment Header { get; set; }
         [Parameter] public RenderFragment Content { get; set; }
         [Parameter] public RenderFragment FooterTemplate { get; set; }
+        /// <summary>Other tags (the footer buttons) placed inside the templates tag.</summary>
+        [Parameter] public RenderFragment ChildContent { get; set; }
 
         protected override void OnParametersSet() => Dialog?.SetTemplates(Header != null, FooterTemplate != null);
 
@@ -253,6 +255,7 @@ namespace Syncfusion.Blazor.Popups
                 b.AddContent(33, FooterTemplate);
                 b.CloseElement();
             }
+            b.AddContent(40, ChildContent);
         }
     }
 

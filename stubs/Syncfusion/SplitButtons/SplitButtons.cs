@@ -19,11 +19,6 @@ namespace Syncfusion.Blazor.SplitButtons
         public bool Cancel { get; set; }
     }
 
-    public class ClickEventArgs
-    {
-        public string Name { get; set; } = "Clicked";
-    }
-
     public class DropDownMenuItems : ComponentBase
     {
         [Parameter] public RenderFragment ChildContent { get; set; }
@@ -87,17 +82,7 @@ namespace Syncfusion.Blazor.SplitButtons
         }
     }
 
-    public class SplitButtonEvents : DropDownButtonEvents
-    {
-        [CascadingParameter] private DropDownButtonBase Owner { get; set; }
-        [Parameter] public EventCallback<ClickEventArgs> Clicked { get; set; }
-
-        protected override void OnParametersSet()
-        {
-            base.OnParametersSet();
-            if (Owner is SfSplitButton split) split.Clicked = Clicked;
-        }
-    }
+    public class SplitButtonEvents : DropDownButtonEvents { }
 
     /// <summary>A button opening a menu of DropDownMenuItem tags; choosing one raises ItemSelected.</summary>
     public abstract class DropDownButtonBase : SfStandInComponent
@@ -173,9 +158,10 @@ namespace Syncfusion.Blazor.SplitButtons
         }
     }
 
+    /// <summary>A button with its own action (OnClick) beside the arrow that opens the menu.</summary>
     public class SfSplitButton : DropDownButtonBase
     {
-        [Parameter] public EventCallback<ClickEventArgs> Clicked { get; set; }
+        [Parameter] public EventCallback<MouseEventArgs> OnClick { get; set; }
 
         protected override void BuildRenderTree(RenderTreeBuilder b)
         {
@@ -185,7 +171,7 @@ namespace Syncfusion.Blazor.SplitButtons
             b.AddAttribute(11, "type", "button");
             b.AddAttribute(12, "class", "e-control e-split-btn e-lib e-btn");
             b.AddAttribute(13, "disabled", Disabled);
-            b.AddAttribute(14, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Clicked.InvokeAsync(new ClickEventArgs())));
+            b.AddAttribute(14, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, e => OnClick.InvokeAsync(e)));
             RenderCaption(b);
             b.CloseElement();
             b.OpenElement(20, "button");
