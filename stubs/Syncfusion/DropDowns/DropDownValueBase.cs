@@ -30,7 +30,15 @@ namespace Syncfusion.Blazor.DropDowns
         private string typedText;
 
         /// <summary>The text of the chosen item.</summary>
-        public string Text => SelectedItem != null ? ItemText(SelectedItem) : (Value == null ? null : Convert.ToString(Value));
+        public string Text
+        {
+            get
+            {
+                // The field settings tag may arrive after the value: look the item up again.
+                if (SelectedItem == null && Value != null) SelectedItem = FindItem(Value);
+                return SelectedItem != null ? ItemText(SelectedItem) : (Value == null ? null : Convert.ToString(Value));
+            }
+        }
 
         protected override async Task AfterParametersAsync()
         {
@@ -195,7 +203,8 @@ namespace Syncfusion.Blazor.DropDowns
             OpenRoot(b, 0, "span", "e-input-group e-control-wrapper " + RootClass + (disabled ? " e-disabled" : "") + (FloatLabelType != Inputs.FloatLabelType.Never ? " e-float-input" : ""), WrapperStyle);
             b.AddAttribute(6, "onfocusout", EventCallback.Factory.Create<FocusEventArgs>(this, OnBlurAsync));
             var typing = Editable || AllowFiltering;
-            var shown = typedText ?? (PopupOpen && FilterText != null ? FilterText : Text);
+            var text = Text;
+            var shown = typedText ?? (PopupOpen && FilterText != null ? FilterText : text);
             if (Templates?.ValueTemplate != null && SelectedItem != null && typedText == null)
             {
                 b.OpenElement(10, "span");

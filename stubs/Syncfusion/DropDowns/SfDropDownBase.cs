@@ -12,7 +12,7 @@ using Syncfusion.Blazor.StandIn;
 namespace Syncfusion.Blazor.DropDowns
 {
     /// <summary>Lists its DataSource (or what its SfDataManager fetches) through the field settings.</summary>
-    public abstract class SfDropDownBase<TItem> : SfStandInComponent, IDropDownOwner
+    public abstract class SfDropDownBase<TItem> : SfStandInComponent, IDropDownOwner, IDataManagerHost
     {
         [Parameter] public IEnumerable<TItem> DataSource { get; set; }
         [Parameter] public Query Query { get; set; }
@@ -54,21 +54,39 @@ namespace Syncfusion.Blazor.DropDowns
         protected ElementReference InputElement;
 
         private IEnumerable<TItem> lastDataSource;
-        private Query lastQuery;
+        private string lastQuery;
         private bool dataLoaded;
         private List<TItem> addedItems = new List<TItem>();
 
-        /// <summary>Reads from the enclosing data manager; set by SfDataManager when the drop-down holds one.</summary>
-        public Func<DataManagerRequest, Task<object>> RemoteRead { get; set; }
+        /// <summary>Reads through the SfDataManager the drop-down holds, if any.</summary>
+        protected Func<DataManagerRequest, Task<object>> RemoteRead { get; private set; }
+
+        /// <summary>The SfDataManager inside the drop-down, if any.</summary>
+        public DataManager DataManager { get; private set; }
+
+        public void SetDataManager(DataManager dataManager)
+        {
+            DataManager = dataManager;
+            RemoteRead = dataManager == null ? null : async request => await dataManager.ExecuteAsync(request, typeof(TItem));
+            _ = InvokeAsync(DataManagerReadyAsync);
+        }
+
+        public void DataManagerChanged() => _ = InvokeAsync(DataManagerReadyAsync);
 
         protected string TextFieldName => !string.IsNullOrEmpty(Fields.Text) ? Fields.Text : (TextField ?? Fields.Value ?? ValueField);
         protected string ValueFieldName => !string.IsNullOrEmpty(Fields.Value) ? Fields.Value : (ValueField ?? Fields.Text ?? TextField);
 
         public void SetFields(FieldSettingsModel fields)
         {
-            Fields = fields ?? new FieldSettingsModel();
+            fields ??= new FieldSettingsModel();
+            if (fields.Text == Fields.Text && fields.Value == Fields.Value && fields.GroupBy == Fields.GroupBy && fields.IconCss == Fields.IconCss) return;
+            Fields = fields;
+            OnFieldsChanged();
             Refresh();
         }
+
+        /// <summary>Lets a drop-down match its value to the items again once the field names are known.</summary>
+        protected virtual void OnFieldsChanged() { }
 
         public void SetEvents(object events)
         {
@@ -77,16 +95,20 @@ namespace Syncfusion.Blazor.DropDowns
 
         public void SetTemplates(object templates)
         {
+            // The templates tag is kept by reference: its fragments are read when the list is drawn, so
+            // the drop-down re-renders only when the tag first arrives (re-rendering on each of its updates would loop).
+            var first = !ReferenceEquals(Templates, templates);
             Templates = templates as DropDownTemplatesBase<TItem>;
-            Refresh();
+            if (first) Refresh();
         }
 
         protected override async Task OnParametersSetAsync()
         {
-            if (!ReferenceEquals(DataSource, lastDataSource) || !ReferenceEquals(Query, lastQuery) || !dataLoaded)
+            var queryKey = QueryKey(Query);
+            if (!ReferenceEquals(DataSource, lastDataSource) || queryKey != lastQuery || !dataLoaded)
             {
                 lastDataSource = DataSource;
-                lastQuery = Query;
+                lastQuery = queryKey;
                 if (DataSource != null || RemoteRead != null)
                 {
                     await LoadAsync(FilterText);
@@ -97,12 +119,39 @@ namespace Syncfusion.Blazor.DropDowns
 
         protected virtual Task AfterParametersAsync() => Task.CompletedTask;
 
-        /// <summary>Called by the data manager once it is ready: fetch the first page.</summary>
-        public async Task DataManagerReadyAsync()
+        /// <summary>What a query asks for, so that a new but equal Query object each render doesn't read again.</summary>
+        private static string QueryKey(Query query)
+        {
+            if (query == null) return string.Empty;
+            try
+            {
+                return System.Text.Json.JsonSerializer.Serialize(new
+                {
+                    Where = query.WhereFilters.Select(Describe).ToList(),
+                    query.TakeCount,
+                    query.SkipCount,
+                    Sorts = query.Sorts.Select(x => x.Name + " " + x.Direction).ToList(),
+                    Searches = query.Searches.Select(x => x.Key + ":" + string.Join(",", x.Fields ?? new List<string>())).ToList(),
+                    Params = query.Params.ToDictionary(p => p.Key, p => Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture)),
+                    query.Selects
+                });
+            }
+            catch (NotSupportedException)
+            {
+                return Guid.NewGuid().ToString();
+            }
+        }
+
+        private static string Describe(WhereFilter f) => f == null ? string.Empty
+            : f.IsComplex ? "(" + string.Join(" " + f.Condition + " ", (f.predicates ?? new List<WhereFilter>()).Select(Describe)) + ")"
+            : $"{f.Field} {f.Operator} {Convert.ToString(f.value, System.Globalization.CultureInfo.InvariantCulture)}";
+
+        /// <summary>Reads the first page once the data manager is in place or its source changed.</summary>
+        private async Task DataManagerReadyAsync()
         {
             await LoadAsync(FilterText);
             await AfterParametersAsync();
-            Refresh();
+            StateHasChanged();
         }
 
         /// <summary>Fills ListData from the local data or the data manager, narrowed by the query and the filter text.</summary>
@@ -414,10 +463,17 @@ namespace Syncfusion.Blazor.DropDowns
         protected void RenderChildTags(RenderTreeBuilder b)
         {
             if (ChildContent == null) return;
-            b.OpenComponent<CascadingValue<IDropDownOwner>>(400);
-            b.AddAttribute(401, "Value", (IDropDownOwner)this);
+            b.OpenComponent<CascadingValue<IDataManagerHost>>(400);
+            b.AddAttribute(401, "Value", (IDataManagerHost)this);
             b.AddAttribute(402, "IsFixed", true);
-            b.AddAttribute(403, "ChildContent", ChildContent);
+            b.AddAttribute(403, "ChildContent", (RenderFragment)(inner =>
+            {
+                inner.OpenComponent<CascadingValue<IDropDownOwner>>(0);
+                inner.AddAttribute(1, "Value", (IDropDownOwner)this);
+                inner.AddAttribute(2, "IsFixed", true);
+                inner.AddAttribute(3, "ChildContent", ChildContent);
+                inner.CloseComponent();
+            }));
             b.CloseComponent();
         }
 

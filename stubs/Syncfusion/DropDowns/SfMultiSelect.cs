@@ -43,21 +43,26 @@ namespace Syncfusion.Blazor.DropDowns
 
         protected override Task AfterParametersAsync()
         {
-            if (!initialized || !ReferenceEquals(Value, knownValue) || chosen.Count != Count(Value))
+            if (!initialized || !ReferenceEquals(Value, knownValue) || chosen.Count != Count(Value)) MatchValue();
+            return Task.CompletedTask;
+        }
+
+        protected override void OnFieldsChanged() => MatchValue();
+
+        /// <summary>The chosen items are the known items whose values Value holds.</summary>
+        private void MatchValue()
+        {
+            knownValue = Value;
+            initialized = true;
+            chosen.Clear();
+            if (Value is IEnumerable values)
             {
-                knownValue = Value;
-                initialized = true;
-                chosen.Clear();
-                if (Value is IEnumerable values)
+                foreach (var v in values)
                 {
-                    foreach (var v in values)
-                    {
-                        var item = v is TItem whole && ElementType == typeof(TItem) ? whole : FindItem(v);
-                        if (item != null) chosen.Add(item);
-                    }
+                    var item = v is TItem whole && ElementType == typeof(TItem) ? whole : FindItem(v);
+                    if (item != null) chosen.Add(item);
                 }
             }
-            return Task.CompletedTask;
         }
 
         private static int Count(TValue value) => value is IEnumerable e ? e.Cast<object>().Count() : 0;
