@@ -20,7 +20,6 @@ global using Syncfusion.Blazor.Popups;
 global using Syncfusion.Blazor.Notifications;
 global using Syncfusion.Blazor.Navigations;
 global using Syncfusion.Blazor.Buttons;
-global using Syncfusion.Blazor.Lists;
 global using Syncfusion.Blazor.DropDowns;
 global using Syncfusion.Blazor.Cards;
 global using Syncfusion.Blazor.Spinner;

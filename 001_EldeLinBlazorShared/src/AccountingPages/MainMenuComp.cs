@@ -12,7 +12,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 
 using Syncfusion.Blazor;
-using Syncfusion.Blazor.Kanban;
 using Syncfusion.Blazor.PivotView;
 
 

@@ -13,7 +13,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Grids;
-using Syncfusion.Blazor.Lists;
 using Syncfusion.Blazor.Navigations;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
-using Syncfusion.Blazor.Lists;
 using System.Net.Http.Json;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages

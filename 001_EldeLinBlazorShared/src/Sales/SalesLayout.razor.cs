@@ -16,7 +16,6 @@ using EldeLin.Blazor.Shared.DTOs;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 
-using Orientation = Syncfusion.Blazor.Navigations.Orientation;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Notifications;

@@ -22,7 +22,6 @@ using Syncfusion.Blazor.Data;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Net.Sockets;
-using Syncfusion.Blazor.Kanban;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
 {

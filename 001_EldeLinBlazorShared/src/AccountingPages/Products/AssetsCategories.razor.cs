@@ -13,7 +13,6 @@ using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Pages;
 using Syncfusion.Blazor.Grids;
 using Action = Syncfusion.Blazor.Grids.Action;
-using DialogEventArgs = Syncfusion.Blazor.Popups.DialogEventArgs;
 using Syncfusion.Blazor.Notifications;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Inputs;

@@ -19,7 +19,6 @@ using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
-using Syncfusion.Blazor.Lists;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Navigations;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;

@@ -7,7 +7,6 @@ using Syncfusion.Blazor.Calendars;
 using Syncfusion.Blazor.Grids;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
 using Action = Syncfusion.Blazor.Grids.Action;
-using Syncfusion.Blazor.Queries;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.helper;
 

@@ -6,7 +6,6 @@ using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using ISO3166;
 using Syncfusion.Blazor.DropDowns;
-using Syncfusion.Blazor.Progress;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
 using Syncfusion.Blazor.Data;
 using Microsoft.JSInterop;

@@ -89,7 +89,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
     using Syncfusion.Blazor.DropDowns;
     using Syncfusion.Blazor.Grids;
     using Syncfusion.Blazor.Inputs;
-    using Syncfusion.Blazor.IconPicker;
     using Syncfusion.Blazor.Notifications;
     using Syncfusion.Blazor.Spinner;
     using Syncfusion.Blazor.Buttons;

@@ -10,7 +10,6 @@ using EldeLin.Domain.Entities.EmployeeStructure;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Grids;
-using Syncfusion.Blazor.InPlaceEditor;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
 using EldeLin.Blazor.Shared.helper;

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Inputs;
-using Syncfusion.Blazor.Messages;
 using Syncfusion.Blazor.Popups;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails

@@ -9,7 +9,6 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Calendars;
-using Syncfusion.Blazor.Dropdowns;
 using Syncfusion.Blazor.Grids;
 using System;
 using System.Collections.Generic;

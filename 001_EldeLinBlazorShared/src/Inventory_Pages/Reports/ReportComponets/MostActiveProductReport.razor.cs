@@ -4,7 +4,6 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using EldeLin.Blazor.Shared.ViewModels.SaleQuavoto.Reports;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.DropDowns;
-using Syncfusion.Blazor.Kanban.Internal;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

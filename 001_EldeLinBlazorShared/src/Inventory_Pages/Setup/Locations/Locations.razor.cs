@@ -34,7 +34,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.Locations
     using EldeLin.Blazor.Shared.Models.SystemModels;
     using PSC.Blazor.Components.BrowserDetect;
     using System.IO;
-    using Syncfusion.Blazor.CircularGauge;
     using Syncfusion.Blazor.Popups;
     using static EldeLin.Blazor.Shared.helper.CompanySettings;
     using EldeLin.Blazor.Shared.Components.inputs;

@@ -18,7 +18,6 @@ using static System.Net.WebRequestMethods;
 using Syncfusion.Blazor.Data;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Dtos.Sales;
-using Syncfusion.Blazor.Kanban.Internal;
 using EldeLin.Models.Administration;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory

@@ -18,7 +18,6 @@ using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Buttons;
 using EldeLin.Blazor.Shared.Data.HttpRepository;
 using EldeLin.Blazor.Shared.ApplicationQuavoto.SpListCaller;
-using Syncfusion.Blazor.LinearGauge;
 using Header = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrderHeader;
 using EventColumn = EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdGridColumn.EventColumn;
 

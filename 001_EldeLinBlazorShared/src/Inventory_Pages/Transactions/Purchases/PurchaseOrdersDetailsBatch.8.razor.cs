@@ -8,7 +8,6 @@ using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Navigations;
-using Syncfusion.Blazor.Splitter;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Notifications;
 using Syncfusion.Blazor.Popups;

@@ -50,7 +50,6 @@ using Syncfusion.Blazor.Calendars;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Data;
-using Syncfusion.Blazor.Spreadsheet;
 using System.Net.Sockets;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Utilities.Services.Barcode;

@@ -13,7 +13,6 @@ using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Finance.TaxOperations;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.JSInterop;
-using Syncfusion.Blazor.Kanban;
 using Syncfusion.Blazor.Spinner;
 using System.Linq.Expressions;
 using System.Net.Http;

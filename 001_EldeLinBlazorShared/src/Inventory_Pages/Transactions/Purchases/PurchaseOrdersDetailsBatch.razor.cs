@@ -10,7 +10,6 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.Grids;
-using Syncfusion.Blazor.Lists;
 using static EldeLin.Blazor.Shared.Helpers.Enums;
 using static EldeLin.Blazor.Shared.Services.ApiService;
 
