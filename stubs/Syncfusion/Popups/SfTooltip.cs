@@ -83,7 +83,8 @@ namespace Syncfusion.Blazor.Popups
             await Closed.InvokeAsync(new TooltipEventArgs { Type = "Close", Name = "afterClose" });
         }
 
-        public void Open() => _ = OpenAsync();
+        /// <summary>Opens over its content (the stand-in has one target, whatever element is given).</summary>
+        public void Open(object target = null) => _ = OpenAsync();
 
         public void Close() => _ = CloseAsync();
 
