@@ -112,6 +112,8 @@ namespace Syncfusion.Blazor.Buttons
     /// <summary>A check box bound to Checked (Value is the same binding under another name).</summary>
     public class SfCheckBox<TChecked> : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "Checked", "Value" };
+
         [Parameter] public TChecked Checked { get; set; }
         [Parameter] public EventCallback<TChecked> CheckedChanged { get; set; }
         [Parameter] public Expression<Func<TChecked>> CheckedExpression { get; set; }
@@ -208,6 +210,8 @@ namespace Syncfusion.Blazor.Buttons
     /// <summary>A radio button: checked while the bound Checked value equals its Value; choosing it sets Checked to Value.</summary>
     public class SfRadioButton<TChecked> : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "Checked" };
+
         [Parameter] public TChecked Checked { get; set; }
         [Parameter] public EventCallback<TChecked> CheckedChanged { get; set; }
         [Parameter] public Expression<Func<TChecked>> CheckedExpression { get; set; }
@@ -270,6 +274,8 @@ namespace Syncfusion.Blazor.Buttons
     /// <summary>An on/off switch bound to Checked.</summary>
     public class SfSwitch<TChecked> : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "Checked" };
+
         [Parameter] public TChecked Checked { get; set; }
         [Parameter] public EventCallback<TChecked> CheckedChanged { get; set; }
         [Parameter] public Expression<Func<TChecked>> CheckedExpression { get; set; }

@@ -80,6 +80,8 @@ namespace Syncfusion.Blazor.Calendars
     /// <summary>A date input bound to Value; raises ValueChange (events tag) and OnChange.</summary>
     public abstract class DatePickerBase<TValue> : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "Value" };
+
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public Expression<Func<TValue>> ValueExpression { get; set; }
@@ -197,6 +199,8 @@ namespace Syncfusion.Blazor.Calendars
     /// <summary>Two date inputs bound to StartDate and EndDate.</summary>
     public class SfDateRangePicker<TValue> : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "StartDate", "EndDate" };
+
         [Parameter] public TValue StartDate { get; set; }
         [Parameter] public EventCallback<TValue> StartDateChanged { get; set; }
         [Parameter] public Expression<Func<TValue>> StartDateExpression { get; set; }

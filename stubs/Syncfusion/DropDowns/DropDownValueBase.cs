@@ -12,6 +12,8 @@ namespace Syncfusion.Blazor.DropDowns
     /// <summary>An input with a popup list: shows the chosen item's text, binds Value, raises OnValueSelect and ValueChange.</summary>
     public abstract class DropDownValueBase<TValue, TItem> : SfDropDownBase<TItem>
     {
+        protected override string[] StateParameters => new[] { "Value" };
+
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public Expression<Func<TValue>> ValueExpression { get; set; }

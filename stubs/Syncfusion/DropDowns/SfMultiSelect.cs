@@ -13,6 +13,8 @@ namespace Syncfusion.Blazor.DropDowns
     [CascadingTypeParameter(nameof(TItem))]
     public class SfMultiSelect<TValue, TItem> : SfDropDownBase<TItem>
     {
+        protected override string[] StateParameters => new[] { "Value" };
+
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public Expression<Func<TValue>> ValueExpression { get; set; }

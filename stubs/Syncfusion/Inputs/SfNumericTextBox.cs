@@ -11,6 +11,8 @@ namespace Syncfusion.Blazor.Inputs
 {
     public class SfNumericTextBox<TValue> : SfInputBase
     {
+        protected override string[] StateParameters => new[] { "Value" };
+
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public Expression<Func<TValue>> ValueExpression { get; set; }

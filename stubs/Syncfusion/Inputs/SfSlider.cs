@@ -78,6 +78,8 @@ namespace Syncfusion.Blazor.Inputs
 
     public class SfSlider<TValue> : SfStandInComponent, ISliderParts
     {
+        protected override string[] StateParameters => new[] { "Value" };
+
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public double Min { get; set; }

@@ -9,6 +9,8 @@ namespace Syncfusion.Blazor.Inputs
 {
     public class SfTextBox : SfInputBase
     {
+        protected override string[] StateParameters => new[] { "Value" };
+
         [Parameter] public string Value { get; set; }
         [Parameter] public EventCallback<string> ValueChanged { get; set; }
         [Parameter] public Expression<Func<string>> ValueExpression { get; set; }
@@ -50,7 +52,15 @@ namespace Syncfusion.Blazor.Inputs
             }
         }
 
-        protected override void OnParametersSet() => current = Value;
+        private string shownValue;
+
+        protected override void OnParametersSet()
+        {
+            // Text being typed stays until the bound value itself changes.
+            if (shownValue == Value && current != null) return;
+            shownValue = Value;
+            current = Value;
+        }
 
         private async Task SetAsync(string value, bool interacted)
         {
@@ -58,6 +68,7 @@ namespace Syncfusion.Blazor.Inputs
             current = value;
             if (value == previous) return;
             Value = value;
+            shownValue = value;
             await ValueChanged.InvokeAsync(value);
             if (ValueExpression != null) EditContext?.NotifyFieldChanged(FieldIdentifier.Create(ValueExpression));
             await ValueChange.InvokeAsync(new ChangedEventArgs { Value = value, PreviousValue = previous, IsInteracted = interacted });

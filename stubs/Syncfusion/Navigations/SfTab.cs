@@ -28,6 +28,8 @@ namespace Syncfusion.Blazor.Navigations
 
     public class SfTab : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "SelectedItem" };
+
         [Parameter] public RenderFragment ChildContent { get; set; }
         [Parameter] public int SelectedItem { get; set; }
         [Parameter] public EventCallback<int> SelectedItemChanged { get; set; }

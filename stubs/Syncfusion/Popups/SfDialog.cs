@@ -44,6 +44,8 @@ namespace Syncfusion.Blazor.Popups
 
     public class SfDialog : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "Visible" };
+
         [Parameter] public bool Visible { get; set; } = true;
         [Parameter] public EventCallback<bool> VisibleChanged { get; set; }
         [Parameter] public RenderFragment ChildContent { get; set; }

@@ -69,6 +69,8 @@ namespace Syncfusion.Blazor.RichTextEditor
 
     public class SfRichTextEditor : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "Value" };
+
         [Parameter] public string Value { get; set; }
         [Parameter] public EventCallback<string> ValueChanged { get; set; }
         [Parameter] public Expression<Func<string>> ValueExpression { get; set; }
@@ -89,7 +91,15 @@ namespace Syncfusion.Blazor.RichTextEditor
         private string current;
         private bool preview;
 
-        protected override void OnParametersSet() => current = Value;
+        private string shownValue;
+
+        protected override void OnParametersSet()
+        {
+            // Text being typed stays until the bound value itself changes.
+            if (shownValue == Value && current != null) return;
+            shownValue = Value;
+            current = Value;
+        }
 
         /// <summary>Re-draws the editor (after it was hidden and shown).</summary>
         public Task RefreshUIAsync()
@@ -108,6 +118,7 @@ namespace Syncfusion.Blazor.RichTextEditor
             current = value;
             if (value == Value) return;
             Value = value;
+            shownValue = value;
             await ValueChanged.InvokeAsync(value);
             if (ValueExpression != null) EditContext?.NotifyFieldChanged(FieldIdentifier.Create(ValueExpression));
             if (Events != null) await Events.ValueChange.InvokeAsync(new ChangeEventArgs { Value = value, IsInteracted = true });

@@ -9,6 +9,8 @@ namespace Syncfusion.Blazor.Spinner
 
     public class SfSpinner : SfStandInComponent
     {
+        protected override string[] StateParameters => new[] { "Visible" };
+
         [Parameter] public bool Visible { get; set; }
         [Parameter] public EventCallback<bool> VisibleChanged { get; set; }
         [Parameter] public string Label { get; set; }

@@ -14,6 +14,30 @@ namespace Syncfusion.Blazor.StandIn
         [Parameter] public string Locale { get; set; }
         [Parameter(CaptureUnmatchedValues = true)] public Dictionary<string, object> HtmlAttributes { get; set; }
 
+        private readonly Dictionary<string, object> lastParameters = new();
+
+        /// <summary>
+        /// Parameters that also change from inside (a value the user picked, a dialog shown through ShowAsync):
+        /// when the parent passes the same value again as last time, the component keeps its own.
+        /// </summary>
+        protected virtual string[] StateParameters => Array.Empty<string>();
+
+        public override Task SetParametersAsync(ParameterView parameters)
+        {
+            var names = StateParameters;
+            if (names.Length == 0) return base.SetParametersAsync(parameters);
+            var props = names.Select(n => GetType().GetProperty(n)).ToArray();
+            var saved = props.Select(p => p.GetValue(this)).ToArray();
+            parameters.SetParameterProperties(this);
+            for (var i = 0; i < names.Length; i++)
+            {
+                if (!parameters.TryGetValue<object>(names[i], out var incoming)) continue;
+                if (lastParameters.TryGetValue(names[i], out var last) && Equals(last, incoming)) props[i].SetValue(this, saved[i]);
+                lastParameters[names[i]] = incoming;
+            }
+            return base.SetParametersAsync(ParameterView.Empty);
+        }
+
         /// <summary>Attributes that stay on the outer element when the others go onto an inner input.</summary>
         private static readonly HashSet<string> OuterNames = new(StringComparer.OrdinalIgnoreCase) { "style", "hidden", "title", "dir" };
 
