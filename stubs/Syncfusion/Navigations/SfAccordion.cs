@@ -41,6 +41,7 @@ namespace Syncfusion.Blazor.Navigations
             }
             else Open.Remove(item);
             StateHasChanged();
+            foreach (var each in Items) each.Redraw();
             await Expanded.InvokeAsync(args);
         }
 
@@ -77,6 +78,8 @@ namespace Syncfusion.Blazor.Navigations
         [Parameter] public string CssClass { get; set; }
 
         private bool? lastExpanded;
+
+        internal void Redraw() => _ = InvokeAsync(StateHasChanged);
 
         protected override void OnInitialized() => Accordion?.Items.Add(this);
 

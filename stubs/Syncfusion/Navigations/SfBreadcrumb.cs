@@ -56,10 +56,14 @@ namespace Syncfusion.Blazor.Navigations
         [Parameter] public string IconCss { get; set; }
         [Parameter] public bool Disabled { get; set; }
 
+        internal void Redraw() => _ = InvokeAsync(StateHasChanged);
+
         protected override void OnInitialized()
         {
-            Breadcrumb?.Items.Add(this);
-            Breadcrumb?.Refresh();
+            if (Breadcrumb == null) return;
+            Breadcrumb.Items.Add(this);
+            // The item before it is no longer the last one (its class and the separator depend on that).
+            foreach (var item in Breadcrumb.Items) item.Redraw();
         }
 
         private async Task ClickAsync(MouseEventArgs e)

@@ -23,6 +23,7 @@ namespace Syncfusion.Blazor.Navigations
             SelectedIndex = ((SelectedIndex + step) % Items.Count + Items.Count) % Items.Count;
             await SelectedIndexChanged.InvokeAsync(SelectedIndex);
             StateHasChanged();
+            foreach (var item in Items) item.Redraw();
         }
 
         protected override void BuildRenderTree(RenderTreeBuilder b)
@@ -72,6 +73,8 @@ namespace Syncfusion.Blazor.Navigations
         [CascadingParameter] private SfCarousel Carousel { get; set; }
         [Parameter] public RenderFragment ChildContent { get; set; }
         [Parameter] public string CssClass { get; set; }
+
+        internal void Redraw() => _ = InvokeAsync(StateHasChanged);
 
         protected override void OnInitialized()
         {

@@ -59,6 +59,15 @@ namespace Syncfusion.Blazor.Navigations
 
         internal void HeaderChanged() => header?.Update();
 
+        private int shownItem = -1;
+
+        protected override void OnParametersSet()
+        {
+            if (shownItem == SelectedItem) return;
+            shownItem = SelectedItem;
+            foreach (var item in Items) item.Redraw();
+        }
+
         internal bool IsSelected(TabItem item) => Items.IndexOf(item) == SelectedItem;
 
         /// <summary>Selects the tab at index, asking the Selecting handler first.</summary>
@@ -72,7 +81,9 @@ namespace Syncfusion.Blazor.Navigations
             SelectedItem = index;
             await SelectedItemChanged.InvokeAsync(index);
             if (Events != null) await Events.Selected.InvokeAsync(new SelectEventArgs { SelectedIndex = index, PreviousIndex = previous, IsInteracted = true });
+            shownItem = index;
             StateHasChanged();
+            foreach (var item in Items) item.Redraw();
         }
 
         public Task SelectAsync(int index, bool isInteracted) => SelectAsync(index);
@@ -156,6 +167,8 @@ namespace Syncfusion.Blazor.Navigations
         [Parameter] public bool Disabled { get; set; }
         [Parameter] public bool Visible { get; set; } = true;
         [Parameter] public string CssClass { get; set; }
+
+        internal void Redraw() => _ = InvokeAsync(StateHasChanged);
 
         internal void SetHeader(TabHeader header)
         {

@@ -39,7 +39,8 @@ namespace Syncfusion.Blazor.SplitButtons
 
         protected override void BuildRenderTree(RenderTreeBuilder b)
         {
-            if (Menu == null || !Menu.Open) return;
+            // Drawn whether open or not: the menu list around it is hidden while closed.
+            if (Menu == null) return;
             b.OpenElement(0, "li");
             if (HtmlAttributes != null) b.AddMultipleAttributes(1, HtmlAttributes);
             b.AddAttribute(2, "id", Id);
