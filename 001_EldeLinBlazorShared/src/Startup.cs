@@ -7,7 +7,6 @@ using Blazored.Toast;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Services.Components;
 using Microsoft.AspNetCore.Components.Forms;
-using Microsoft.AspNetCore.Hosting;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
@@ -55,6 +54,8 @@ namespace EldeLin.Blazor.Shared
             services.TryAddScoped<HttpClientHelper>();
             //toast
             services.AddBlazoredToast();
+            //local storage: the sign-in token, the chosen company and location
+            services.AddBlazoredLocalStorage();
 
             //jsprintmanager
             services.AddJSPrintManager();

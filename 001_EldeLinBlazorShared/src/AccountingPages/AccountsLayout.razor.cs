@@ -1,8 +1,6 @@
 using System;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.Components.Sections.Main;
-using EldeLin.Blazor.Shared.Components.Sections.Side;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels;

@@ -5,7 +5,6 @@ using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.ViewModels.Reports;
 using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Forms;
@@ -426,6 +425,13 @@ namespace EldeLin.Blazor.Shared.AuthProvider
             }
             return ActiveCompany;
             
+        }
+        /// <summary>
+        /// The active company's name, loading the company first when needed.
+        /// </summary>
+        public async Task<string> GetCompanyName()
+        {
+            return (await GetActiveUserCompany()).CompanyName;
         }
         public async Task<ComanySettings> GetActiveCompanySettings()
         {

@@ -56,7 +56,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets
                 builder.AddAttribute(3, "MainMenuColor", MainMenuColor);
                 builder.AddAttribute(4, "MainMenu", (RenderFragment)(menuBuilder =>
                 {
-                    menuBuilder.OpenComponent<helper.MainMenuDropDownComp>(5);
+                    menuBuilder.OpenComponent<MainMenuDropDownComp>(5);
                     menuBuilder.AddAttribute(6, "ModuleCode", "FA");
                     menuBuilder.CloseComponent();
                 }));

@@ -1,7 +1,5 @@
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.Components.Layouts.Menus;
-using EldeLin.Blazor.Shared.Helper_Class;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels;
 using Microsoft.AspNetCore.Authorization;

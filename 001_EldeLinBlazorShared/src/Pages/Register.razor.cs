@@ -1,6 +1,5 @@
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Mapper;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services;
@@ -59,8 +58,9 @@ namespace EldeLin.Blazor.Shared.Pages
                 }
 
                 // The navigation stays client-side (forceLoad false) and adds a history entry
-                // (replace false), so Back returns to this form.
-                navigation.NavigateTo("/ThankYou", false,false);
+                // (replace false), so Back returns to this form. The thank-you page shows only
+                // to an address that names this page.
+                navigation.NavigateTo("/ThankYou?from=Registeration", false,false);
 
             }
             catch (Exception ex)

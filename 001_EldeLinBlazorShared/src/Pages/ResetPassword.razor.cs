@@ -48,7 +48,7 @@ namespace EldeLin.Blazor.Shared.Pages
             // keep the flag and this table in step afterwards.
             ChosenDictionary = languageService.LoginIsEnglish ? english : arabic;
         }
-        public void CheckPasswordsMatch(ChangeEventArgs e)
+        public void CheckPasswordsMatch(Microsoft.AspNetCore.Components.ChangeEventArgs e)
         {
             // The event value is ignored. The two bound model properties are compared instead.
             passwordsMatch = resetPassword.Password == resetPassword.ConfirmPassword;
@@ -182,7 +182,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.AddAttribute(61, "Type", InputType.Password);
                 builder.AddAttribute(62, "Placeholder", ChosenDictionary["ConfirmPassword"]);
                 builder.AddAttribute(63, "maxlength", "200");
-                builder.AddAttribute(64, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, CheckPasswordsMatch));
+                builder.AddAttribute(64, "oninput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, CheckPasswordsMatch));
                 builder.AddAttribute(65, "Value", resetPassword.ConfirmPassword);
                 builder.AddAttribute(66, "ValueChanged", EventCallback.Factory.Create<string>(this, value => resetPassword.ConfirmPassword = value));
                 builder.AddAttribute(67, "ValueExpression", (Expression<Func<string>>)(() => resetPassword.ConfirmPassword));

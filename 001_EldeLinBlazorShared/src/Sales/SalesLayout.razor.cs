@@ -11,8 +11,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.JSInterop;
 
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.Authorization;
-using EldeLin.Blazor.Shared.DTOs;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 
@@ -91,7 +89,7 @@ namespace EldeLin.Blazor.Shared.Sales
                 __builder.AddAttribute(2, "SideBarId", (Byte)7);
                 __builder.AddAttribute(3, "MainMenuColor", "linear-gradient(to bottom right, #5a9646, #aadc82)");
                 __builder.AddAttribute(4, "MainMenu", (RenderFragment)((__builder2) => {
-                    __builder2.OpenComponent<EldeLin.Blazor.Shared.helper.MainMenuDropDownComp>(5);
+                    __builder2.OpenComponent<EldeLin.Blazor.Shared.Components.Layouts.MainMenuDropDownComp>(5);
                     __builder2.AddAttribute(6, "ModuleCode", "SAL");
                     __builder2.CloseComponent();
                 }));

@@ -37,7 +37,7 @@ namespace EldeLin.Blazor.Shared.Services
         public Action<Notification> OnNotificationReceived { get; set; }
         public Action<List<Notification>> OnNewNotificationsReceived { get; set; }
         public Action<bool> OnGridRefreshReceived { get; set; }
-        public Action OnShowNotificationChanged { get; set; }
+        public System.Action OnShowNotificationChanged { get; set; }
 
         /// <summary>
         /// Absolute URI of the HttpClient base address. Assignments are ignored.

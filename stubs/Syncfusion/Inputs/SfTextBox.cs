@@ -80,8 +80,10 @@ namespace Syncfusion.Blazor.Inputs
             current = Convert.ToString(e.Value);
             await Input.InvokeAsync(new InputEventArgs { Value = current, PreviousValue = previous, Event = e });
             await OnInput.InvokeAsync(e);
-            await InvokeAttributeAsync("oninput", e);
+            // With ValidateOnInput the bound value follows each keystroke, and a page's own
+            // oninput handler then reads it already updated.
             if (ValidateOnInput) await SetAsync(current, true);
+            await InvokeAttributeAsync("oninput", e);
         }
 
         private async Task OnChangeAsync(Microsoft.AspNetCore.Components.ChangeEventArgs e)

@@ -1,10 +1,8 @@
 using Blazored.LocalStorage;
 
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.Models.SubModels;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.Services.Http.RefreshTokenService;
 using EldeLin.Blazor.Shared.ViewModels;
 
 using Microsoft.AspNetCore.Components;
@@ -15,14 +13,11 @@ using Microsoft.Extensions.Configuration;
 using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Models.Abstract;
 using Microsoft.JSInterop;
 using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.AspNetCore.Components.Authorization;
 using System.Security.Claims;
-using EldeLin.Domain.Enums;
-using static EldeLin.Blazor.Shared.helper.Enums;
 
 namespace EldeLin.Blazor.Shared.Components.Layouts;
 

@@ -1,3 +1,12 @@
+using System.Globalization;
+using Blazored.LocalStorage;
+using EldeLin.Blazor.Shared.AuthProvider;
+using EldeLin.Blazor.Shared.helper;
+using EldeLin.Blazor.Shared.Services;
+using EldeLin.Blazor.Shared.Services.Contracts;
+using Microsoft.JSInterop;
+using Syncfusion.Blazor;
+
 namespace EldeLin.Blazor.Shared.Components.Layouts;
 
 public partial class LayoutTemplate

@@ -1,3 +1,5 @@
+using EldeLin.Blazor.Shared.helper;
+using Microsoft.AspNetCore.Components.Web;
 namespace EldeLin.Blazor.Shared.Components.Layouts;
 
 public partial class NavItemComp

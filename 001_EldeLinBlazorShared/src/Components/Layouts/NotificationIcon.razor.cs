@@ -1,3 +1,5 @@
+using EldeLin.Blazor.Shared.helper;
+using EldeLin.Blazor.Shared.Services;
 namespace EldeLin.Blazor.Shared.Components.Layouts;
 
 public partial class NotificationIcon : IDisposable

@@ -1,4 +1,5 @@
 using EldeLin.Blazor.Shared.Services;
+using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Components;
 using System;

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using EldeLin.Blazor.Shared.Models;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -455,7 +455,7 @@ namespace EldeLin.Blazor.Shared.Components.inputs
             // A fixed id means that several CheckBox instances on one page share the same element
             // id.
             __builder.AddAttribute(4, "id", "flexCheckDefault");
-            __builder.AddAttribute(5, "onchange", new Action<ChangeEventArgs>(handleClick));
+            __builder.AddAttribute(5, "onchange", new Action<Microsoft.AspNetCore.Components.ChangeEventArgs>(handleClick));
             __builder.CloseElement();
         }
         [Parameter]
@@ -467,7 +467,7 @@ namespace EldeLin.Blazor.Shared.Components.inputs
         }
         [Parameter]
         public EventCallback<bool> OnClick { get; set; }
-        public void handleClick(ChangeEventArgs e)
+        public void handleClick(Microsoft.AspNetCore.Components.ChangeEventArgs e)
         {
             // The value sent is the negation of the last parameter value, so it reports the
             // intended new state.

@@ -37,5 +37,9 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
             // IsDue is always sent and is "False" unless the caller asks for due bills.
             return await httpClientHelper.Get<PagedList<Voucher>>($"api/Bill?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}&IsDue={IsDue}");
         }
+        public async Task<VoucherHeader> DeleteVoucher(int Id)
+        {
+            return await httpClientHelper.Delete<VoucherHeader>($"api/Voucher/{Id}");
+        }
     }
 }

@@ -1,3 +1,4 @@
+using EldeLin.Domain.Entities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
@@ -20,6 +21,13 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
             // A null Id sends "DivisionId=" with an empty value instead of leaving the parameter
             // out.
             return await httpClientHelper.Get<IEnumerable<CostCenterView>>($"api/CostCenter?DivisionId={Id}");
+        }
+        /// <summary>
+        /// The first count cost centres, for pickers that show only a few before a search.
+        /// </summary>
+        public async Task<IEnumerable<CostCenterView>> GetFirstNCostCentersAsync(int count)
+        {
+            return await httpClientHelper.Get<IEnumerable<CostCenterView>>($"api/CostCenter/First?Count={count}");
         }
 
         public async Task<IEnumerable<Partner>> GetPartners()

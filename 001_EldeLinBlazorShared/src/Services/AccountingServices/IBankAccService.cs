@@ -1,8 +1,6 @@
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.Enums;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
-using EldeLin.Blazor.Shared.Services.GeneralServices;
 using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Http;
@@ -12,7 +10,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
-using EldeLin.Blazor.Shared.AuthenticationServices;
 
 namespace EldeLin.Blazor.Shared.Services.AccountingServices
 {

@@ -1,3 +1,5 @@
+using EldeLin.Domain.Entities;
+using EldeLin.Domain.SeenCRM.Entities;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels;

@@ -15,10 +15,10 @@ namespace EldeLin.Blazor.Shared.Services.Contracts
         Task<UserLocationAccessView> SetDefaultLocation(short locationId);
         Task<UserLocationAccessView> GetLocationById(short LocationAccessId);
         /// <summary>
-        /// isInventoryOnly defaults to false, so a call without it lists every location of the
+        /// justWithInventory defaults to false, so a call without it lists every location of the
         /// user.
         /// </summary>
-        Task<IEnumerable<UserLocationAccessView>> GetUserLocations(bool isInventoryOnly= false);
+        Task<IEnumerable<UserLocationAccessView>> GetUserLocations(bool justWithInventory= false);
         /// <summary>
         /// Add and delete take the whole access view rather than an id.
         /// </summary>

@@ -14,8 +14,8 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
     public class CustomRouteService : ICustomRouteService
     {
         private readonly HttpClient _httpClient;
-        private readonly Blazor.Shared.helper.HttpClientHelper httpClientHelper;
-        public CustomRouteService(HttpClient http, Blazor.Shared.helper.HttpClientHelper httpClientHelper)
+        private readonly global::EldeLin.Blazor.Shared.helper.HttpClientHelper httpClientHelper;
+        public CustomRouteService(HttpClient http, global::EldeLin.Blazor.Shared.helper.HttpClientHelper httpClientHelper)
         {
             this._httpClient = http;
             this.httpClientHelper = httpClientHelper;

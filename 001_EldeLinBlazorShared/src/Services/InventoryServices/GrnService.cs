@@ -3,7 +3,6 @@ using EldeLin.Application.Shared.SharedClasses;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Domain.Accounting;
 
 namespace EldeLin.Blazor.Shared.Services.InventoryServices;
 

@@ -63,7 +63,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
 
         Task<int> CreateDeliveryNoteVoucher(AssetsGrnHeader newGrn);
 
-        Task<TaxesView> GetProductPurchaseAndSaleTaxPercentage(int productId, bool isPurchase);
+        Task<TaxesView> GetProductPurchaseAndSaleTaxPercentage(int productId, bool isForPurchase);
         Task<IEnumerable<AssetsGrnHeader>> GetAllHeadersUseReference(string referenceNumber);
         Task<AssetsGrnHeader> DuplicateStockHeader(int id);
         Task<AssetsGrnHeader> UnPostStockHeader(AssetsGrnHeader header);

@@ -1,9 +1,7 @@
 using EldeLin.Application.Shared;
-using EldeLin.Application.Shared.Dots;
 using EldeLin.Application.Shared.SharedClasses;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.SuppliersCustomers;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using System.Text.Json;
 
@@ -86,7 +84,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         /// Adds an optional supplier filter beyond the asset variant; every filter argument
         /// defaults to null.
         /// </summary>
-        Task<StockSummary> GetProductStockSummary(int productId, short? locationid, DateTime dateTime,int? headerId=null,int? ExcludeHeaderId=null,int? supplierId=null);
+        Task<StockSummary> GetProductStockSummary(int productId, short? locationid, DateTime dateTime,int? headerId=null,int? ExcludeHeaderId=null,int? documentSupplierId=null);
         Task<GrnHeader> DuplicateStockHeader(int stockHeaderId);
         Task<IEnumerable<GrnHeader>> GetAllHeadersUseReference(string documentReferenceNumber);
         /// <summary>

@@ -1,3 +1,4 @@
+using PricingEntryHeader = EldeLin.Domain.InventoryQuavoto.PricingEntryHeader;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 

@@ -1,3 +1,4 @@
+using EldeLin.Domain.InventoryQuavoto.Product;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
 using System.Net.Http.Json;

@@ -15,8 +15,8 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         /// Starts as an empty list, so it can be enumerated before the first GetLocations call.
         /// </summary>
         public List<LocationViewModel> locations { get; set; } = new();
-        private readonly Blazor.Shared.helper.HttpClientHelper httpClientHelper;
-        public LocationService(HttpClient http,Blazor.Shared.helper.HttpClientHelper httpClientHelper)
+        private readonly global::EldeLin.Blazor.Shared.helper.HttpClientHelper httpClientHelper;
+        public LocationService(HttpClient http,global::EldeLin.Blazor.Shared.helper.HttpClientHelper httpClientHelper)
         {
             this._httpClient = http;
             this.httpClientHelper = httpClientHelper;

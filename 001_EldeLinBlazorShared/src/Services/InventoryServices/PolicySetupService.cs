@@ -9,8 +9,8 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
     /// </summary>
     public class PolicySetupService : IPolicySetupService
     {
-        private readonly Blazor.Shared.helper.HttpClientHelper httpClientHelper;
-        public PolicySetupService(Blazor.Shared.helper.HttpClientHelper httpClientHelper)
+        private readonly global::EldeLin.Blazor.Shared.helper.HttpClientHelper httpClientHelper;
+        public PolicySetupService(global::EldeLin.Blazor.Shared.helper.HttpClientHelper httpClientHelper)
         {
             this.httpClientHelper = httpClientHelper;
         }

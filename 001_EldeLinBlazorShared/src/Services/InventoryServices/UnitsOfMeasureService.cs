@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Services.InventoryServices.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using EldeLin.Domain;
 using Microsoft.Extensions.Logging;

@@ -1,3 +1,4 @@
+using EldeLin.Domain.POSQuavoto.Reports;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels.Machines;
-using EldeLin.Domain.Machines;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -1,6 +1,5 @@
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.POS;
-using EldeLin.Blazor.Shared.ViewModels.Sales;
 
 
 namespace EldeLin.Blazor.Shared.Services.POSServices

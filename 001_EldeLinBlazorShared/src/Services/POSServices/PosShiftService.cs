@@ -40,12 +40,12 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
             return shiftView;
         }
 
-        public async Task<IEnumerable<Blazor.Shared.ViewModels.POS.PosLoginView>> GetConnectionStrings(int ShiftId)
+        public async Task<IEnumerable<global::EldeLin.Blazor.Shared.ViewModels.POS.PosLoginView>> GetConnectionStrings(int ShiftId)
         {
             IEnumerable<PosLoginView> posLoginViews = await httpClientHelper.Get<IEnumerable<PosLoginView>>($"api/Shifts/PosLogins?ShiftId={ShiftId}", true);
             return posLoginViews;
         }
-        public async Task<IEnumerable<Blazor.Shared.ViewModels.POS.PosLoginView>> RemoveDuplicateConnectionStrings(int ShiftId)
+        public async Task<IEnumerable<global::EldeLin.Blazor.Shared.ViewModels.POS.PosLoginView>> RemoveDuplicateConnectionStrings(int ShiftId)
         {
             // A zero id never reaches the server here: the caller gets null and must handle it.
             // GetConnectionStrings has no such check and sends zero through.

@@ -1,7 +1,6 @@
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
-using EldeLin.Blazor.Shared.ViewModels.ERP;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using System.Net.Http;
 using System.Net.Http.Json;

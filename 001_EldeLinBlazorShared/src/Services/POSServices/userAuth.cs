@@ -1,5 +1,3 @@
-using EldeLin.Application.Shared.TokenDecodeHelper;
-
 namespace EldeLin.Blazor.Shared.Services.POSServices;
 
 /// <summary>

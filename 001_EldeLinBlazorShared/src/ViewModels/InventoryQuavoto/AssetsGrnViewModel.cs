@@ -1,6 +1,5 @@
 using EldeLin.Application.Shared.Custom_Exceptions;
 using EldeLin.Application.Shared.Helpers;
-using EldeLin.Aplication.Shared.Dtos.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using System;
 using System.Collections.Generic;
@@ -179,7 +178,7 @@ public class AssetsGrnDetail : StockDetailParent
     public double? OldStockQuantity { get; set; }
     public string ReasonName { get; set; }
 
-    public EldeLin.Blazor.Shared.ViewModels.Accounting.AssetMasterView Products { get; set; }
+    public global::EldeLin.Blazor.Shared.ViewModels.Accounting.AssetMasterView Products { get; set; }
     /// <summary>
     /// Resets the line to an empty state for reuse: package ratio and unit type go back to 1, and
     /// the product links are cleared.

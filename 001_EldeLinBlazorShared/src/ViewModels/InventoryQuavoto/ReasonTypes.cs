@@ -1,4 +1,3 @@
-using EldeLin.Blazor.Shared.ViewModels.FinancialQuavoto;
 using System.ComponentModel.DataAnnotations;
 
 namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto

@@ -1,6 +1,5 @@
 using EldeLin.Application.Shared.Custom_Exceptions;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Aplication.Shared.Dtos.Accounting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,5 +91,5 @@ public class AssetsDocumentDetailView : TransactionDetailParentView
     public double? PrevPrice { get; set; }
 
     // References
-    public EldeLin.Blazor.Shared.ViewModels.Accounting.AssetMasterView Products { get; set; }
+    public global::EldeLin.Blazor.Shared.ViewModels.Accounting.AssetMasterView Products { get; set; }
 }

@@ -1,5 +1,4 @@
 using EldeLin.Application.Shared.Helpers;
-using EldeLin.Blazor.Shared.ViewModels.CommonQuavoto;
 
 namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
 {
@@ -77,18 +76,19 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         /// </summary>
         public string DocumnetStatusName { get; set; } = "Draft";
 
-        public double? DiscountAmount { get; set; }
+        public virtual double? DiscountAmount { get; set; }
 
-        public double? FxTotalAmount { get; set; }
+        public virtual double? FxTotalAmount { get; set; }
 
         public double? TotalAmountForList { get; set; }
 
         #region Income Statment
-        public double? TotalAmount { get; set; }
+        public virtual double? TotalAmount { get; set; }
 
-        public double? SubTotal { get; set; }
+        public virtual double? SubTotal { get; set; }
 
-        public double? TaxAmount { get; set; }
+        public virtual double? TaxAmount { get; set; }
+        public virtual double? ProductsTaxAmount { get; set; }
 
         public double? ItemsDiscount { get; set; }
         #endregion

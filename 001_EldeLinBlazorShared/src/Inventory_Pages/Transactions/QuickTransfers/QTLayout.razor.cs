@@ -95,7 +95,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.QuickTransfers
             // The toasts sit outside the page div, so its RTL direction does not reach them.
             // Timeout is in seconds.
             builder.OpenComponent<BlazoredToasts>(30);
-            builder.AddAttribute(31, "Position", ToastPosition.TopCenter);
+            builder.AddAttribute(31, "Position", Blazored.Toast.Configuration.ToastPosition.TopCenter);
             builder.AddAttribute(32, "Timeout", 10);
             builder.AddAttribute(33, "IconType", IconType.FontAwesome);
             builder.AddAttribute(34, "SuccessClass", "success-toast-override");

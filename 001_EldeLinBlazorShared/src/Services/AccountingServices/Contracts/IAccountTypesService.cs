@@ -307,11 +307,11 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices.Contracts
     interface ILedgerService
     {
 
-        Task<IEnumerable<LedgerItemVm>> GetLedgers(int accountId, Shared.ViewModels.Accounting.Reports.ReportParams reportParameters);
+        Task<IEnumerable<LedgerItemVm>> GetLedgers(int accountId, ViewModels.Accounting.Reports.ReportParams reportParameters);
         /// <summary>
         /// Returns an untyped object whose shape depends on IsPrint; it defaults to false.
         /// </summary>
-        Task<object> GetLedgersPrint(int accountId, Shared.ViewModels.Accounting.Reports.ReportParams reportParameters, bool? IsPrint = false);
+        Task<object> GetLedgersPrint(int accountId, ViewModels.Accounting.Reports.ReportParams reportParameters, bool? IsPrint = false);
 
     }
 }

@@ -11,15 +11,15 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices.Contracts
         /// <summary>
         /// ServiceType is written fully qualified to pin it to the Accounting view model.
         /// </summary>
-        Task AddServiceType(EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType newSetup);
+        Task AddServiceType(global::EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType newSetup);
         Task DeleteService(int id);
         Task DeleteServiceType(int id);
         Task<IEnumerable<Service>> GetAllServices();
-        Task<IEnumerable<EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType>> GetAllServiceTypess();
+        Task<IEnumerable<global::EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType>> GetAllServiceTypess();
         /// <summary>
         /// Returns the updated service.
         /// </summary>
         Task<Service> UpdateService(Service newPolicy);
-        Task<EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType> UpdateServiceType(EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType serviceType);
+        Task<global::EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType> UpdateServiceType(global::EldeLin.Blazor.Shared.ViewModels.Accounting.ServiceType serviceType);
     }
 }

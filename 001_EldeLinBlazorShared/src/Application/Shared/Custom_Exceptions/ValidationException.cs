@@ -1,0 +1,16 @@
+namespace EldeLin.Application.Shared.Custom_Exceptions
+{
+    /// <summary>
+    /// Input that fails a rule; FieldName names the field and the message is the given parts
+    /// joined in order.
+    /// </summary>
+    public class ValidationException : Exception
+    {
+        public string FieldName { get; }
+
+        public ValidationException(string fieldName, params string[] messageParts) : base(string.Concat(messageParts))
+        {
+            FieldName = fieldName;
+        }
+    }
+}

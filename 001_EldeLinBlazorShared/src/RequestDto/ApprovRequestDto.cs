@@ -1,0 +1,9 @@
+namespace EldeLin.Blazor.Shared.RequestDto
+{
+    public class ApprovRequestDto
+    {
+        public string ContactNo { get; set; }
+        public int RoleId { get; set; }
+        public int userId { get; set; }
+    }
+}

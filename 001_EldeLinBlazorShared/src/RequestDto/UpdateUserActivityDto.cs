@@ -1,0 +1,7 @@
+namespace EldeLin.Blazor.Shared.RequestDto
+{
+    public class UpdateUserActivityDto
+    {
+        public List<int> UserId { get; set; }
+    }
+}

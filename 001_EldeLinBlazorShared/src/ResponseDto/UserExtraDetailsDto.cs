@@ -1,0 +1,6 @@
+namespace EldeLin.Blazor.Shared.ResponseDto
+{
+    public class UserExtraDetailsDto
+    {
+    }
+}

@@ -1,0 +1,51 @@
+using EldeLin.Blazor.Shared.helper;
+using EldeLin.Blazor.Shared.ViewModels.Accounting;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.Services.AccountingServices;
+
+/// <summary>
+/// Client for api/AdvancedVoucher: bills, invoices and their returns share one create, update,
+/// post and receive route. Each derived service keeps its own VoucherCount; creating adds the new
+/// id to it when it is loaded.
+/// </summary>
+public class AdvancedVoucherService
+{
+    private readonly HttpClientHelper httpClientHelper;
+
+    public ListCount VoucherCount { get; set; }
+
+    public AdvancedVoucherService(HttpClientHelper httpClientHelper)
+    {
+        this.httpClientHelper = httpClientHelper;
+    }
+
+    public async Task<BillHeader> CreateBill(BillHeader bill)
+    {
+        var created = await httpClientHelper.Add<BillHeader, BillHeader>("api/AdvancedVoucher", bill, true);
+        if (VoucherCount != null)
+        {
+            VoucherCount.count++;
+            VoucherCount.ints.Add(created.Id);
+        }
+        return created;
+    }
+
+    public async Task<BillHeader> UpdateBill(BillHeader bill)
+    {
+        return await httpClientHelper.Update<BillHeader, BillHeader>("api/AdvancedVoucher", bill, true);
+    }
+
+    public async Task<VoucherHeader> PostVoucher(int Id)
+    {
+        return await httpClientHelper.Update<VoucherHeader>($"api/AdvancedVoucher/Post/{Id}", true);
+    }
+
+    /// <summary>
+    /// Marks the goods of the voucher as received; the reply carries the receipt's reference.
+    /// </summary>
+    public async Task<VoucherHeader> ReceieveVoucher(int Id)
+    {
+        return await httpClientHelper.Update<VoucherHeader>($"api/AdvancedVoucher/Receive/{Id}", true);
+    }
+}

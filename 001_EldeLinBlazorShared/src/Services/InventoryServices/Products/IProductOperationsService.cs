@@ -1,0 +1,21 @@
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+
+namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products
+{
+    /// <summary>
+    /// Operations that turn products into other products: bundles, manufactured (combined)
+    /// products and splits, with the stock adjustments they cause.
+    /// </summary>
+    public interface IProductOperationsService
+    {
+        Task<List<CombinedProduct>> GetCombinedProducts(int MainProductId, short? LocationId = null, List<CombinedProduct> products = null);
+        Task<List<CombinedProduct>> CombineProducts(CombineProductRequest request);
+        Task<CreatedAdjustment> CreateBundleProduct(CombineProductRequest request);
+        Task BundleAdjustment(int MainProductId, double Quantity);
+        Task MultipleLocationsBundleAdjustment(int MainProductId, List<LocationAdjustment> locationBundles);
+        Task<CreatedAdjustment> SplitProduct(ProductOperationRequestVM request);
+        Task<ProductOperationRequestVM> GetProductOperationRequestDetail(int RequestId);
+        Task<ProductOperationRequestVM> UpdateSplitRequest(ProductOperationRequestVM request, bool IsApproved);
+    }
+}

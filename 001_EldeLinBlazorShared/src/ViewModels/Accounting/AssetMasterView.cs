@@ -1,0 +1,43 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class AssetMasterView
+    {
+        public string ArabicDepreciationTypeName { get; set; }
+        public int AssetCategoryId { get; set; }
+        public string AssetCategoryName { get; set; }
+        public string? AssetCode { get; set; }
+        public string AssetMasterName { get; set; }
+        public List<AssetView> Assets { get; set; } = new();
+        public double? AvailableQty { get; set; }
+        public byte? CategoryUsefulLife { get; set; }
+        public double DepreciationAmount { get; set; }
+        public int? DepreciationTypeId { get; set; }
+        public string DepreciationTypeName { get; set; }
+        public int DepreciationYears { get; set; }
+        public int Id { get; set; }
+        public bool IsGroupWiseDepreciation { get; set; }
+        public bool IsLinearDepreciation { get; set; }
+        public decimal NetValue { get; set; }
+        public int PurchaseTaxId { get; set; }
+        public decimal SalvageValue { get; set; }
+    }
+}

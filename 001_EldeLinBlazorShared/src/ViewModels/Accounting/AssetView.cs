@@ -1,0 +1,39 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class AssetView
+    {
+        public string AccountCode { get; set; }
+        public int? AccountId { get; set; }
+        public string AccountName { get; set; }
+        public string? AssetName { get; set; }
+        public decimal AssetValue { get; set; }
+        public string Barcode { get; set; }
+        public decimal DepreciationAmount { get; set; }
+        public int Id { get; set; }
+        public DateTime? LastDepreciationDate { get; set; }
+        public decimal PossesionQty { get; set; }
+        public int? PurchaseValue { get; set; }
+        public double Qty { get; set; }
+        public decimal? SalesTax { get; set; }
+        public DateTime StartDepreciationDate { get; set; }
+    }
+}

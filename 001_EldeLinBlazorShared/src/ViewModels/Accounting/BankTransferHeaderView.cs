@@ -1,0 +1,45 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class BankTransferHeaderView
+    {
+        public int? AccountId { get; set; }
+        public string AccountName { get; set; }
+        public double Amount { get; set; }
+        public BankTransferHeaderView Clone() => (BankTransferHeaderView)MemberwiseClone();
+        public byte CurrencyId { get; set; }
+        public string ExternalCode { get; set; }
+        public int Id { get; set; }
+        public bool IsBank { get; set; }
+        public bool IsPosted { get; set; }
+        public bool IsReversed { get; set; }
+        public int StatusId { get; set; }
+        public string StatusName { get; set; }
+        public int? ToAccountId { get; set; }
+        public string ToAccountName { get; set; }
+        public string ToIsBank { get; set; }
+        public string VoucherCode { get; set; }
+        public string VoucherComments { get; set; }
+        public DateTime VoucherDate { get; set; }
+        public string VoucherDescription { get; set; }
+        public List<VoucherDetail> VoucherDetails { get; set; } = new();
+    }
+}

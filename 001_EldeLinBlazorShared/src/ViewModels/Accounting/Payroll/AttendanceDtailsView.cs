@@ -1,0 +1,34 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll
+{
+    public class AttendanceDtailsView
+    {
+        public int? AbsentByHours { get; set; }
+        public int DayWorkHours { get; set; }
+        public int? EmployeeId { get; set; }
+        public string EmployeeName { get; set; }
+        public int Id { get; set; }
+        public int PayablesAccountId { get; set; }
+        public string PayslipsView { get; set; }
+        public decimal? Salary { get; set; }
+        public byte WorkingDays { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class ReportTemplate
+    {
+        public bool Default { get; set; }
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public byte? ReportTypeId { get; set; }
+
+        /// <summary>
+        /// A copy to restore when an edit is discarded.
+        /// </summary>
+        /// </summary>
+        public ReportTemplate Clone() => (ReportTemplate)MemberwiseClone();
+    }
+}

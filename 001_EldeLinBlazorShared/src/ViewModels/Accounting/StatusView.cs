@@ -1,0 +1,8 @@
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class StatusView
+    {
+        public byte Id { get; set; }
+        public string StatusName { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class TaxDeclarationDto
+    {
+    }
+}

@@ -1,0 +1,51 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class VoucherDetail
+    {
+        public string AccountCode { get; set; }
+        public int? AccountId { get; set; }
+        public string AccountName { get; set; }
+        public byte? AccountTypeId { get; set; }
+        public double Amount { get; set; }
+        public double? AmountPaid { get; set; }
+        public VoucherDetail Copy() => (VoucherDetail)MemberwiseClone();
+        public string CostCenterName { get; set; }
+        public int? CostCentreId { get; set; }
+        public decimal Credit { get; set; }
+        public byte CurrencyId { get; set; }
+        public string CurrencyName { get; set; }
+        public int Debit { get; set; }
+        public int DecimalPlaces { get; set; }
+        public string Description { get; set; }
+        public string FuncAccountName { get; set; }
+        public int FundAccountId { get; set; }
+        public string FxAccountName { get; set; }
+        public decimal FxAmount { get; set; }
+        public int Id { get; set; }
+        public bool IsBank { get; set; }
+        public int? PartnerId { get; set; }
+        public string PartnerName { get; set; }
+        public double? Rate { get; set; }
+        public Guid TempKey { get; set; }
+        public bool IsDebit { get; set; }
+    }
+}

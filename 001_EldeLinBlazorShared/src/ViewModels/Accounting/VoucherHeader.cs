@@ -1,0 +1,44 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.ViewModels.Accounting
+{
+    public class VoucherHeader
+    {
+        public VoucherHeader Clone() => (VoucherHeader)MemberwiseClone();
+        public string CostCenterName { get; set; }
+        public int? CostCentreId { get; set; }
+        public byte CurrencyId { get; set; }
+        public string DocumentName { get; set; }
+        public byte DocumentTypeId { get; set; }
+        public int Id { get; set; }
+        public bool IsDeleted { get; set; }
+        public bool IsDraft { get; set; }
+        public bool IsPosted { get; set; }
+        public bool IsReversed { get; set; }
+        public int StatusId { get; set; }
+        public string StatusName { get; set; }
+        public string VoucherCode { get; set; }
+        public string VoucherComments { get; set; }
+        public DateTime VoucherDate { get; set; }
+        public string VoucherDescription { get; set; }
+        public List<VoucherDetail> VoucherDetails { get; set; } = new();
+        public string VoucherReference { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace EldeLin.Blazor.Shared.ViewModels
+{
+    public class BackUpFrequencyType
+    {
+        public byte Id { get; set; }
+        public List<FrequencyOption> Options { get; set; }
+        public string TypeName { get; set; }
+    }
+}

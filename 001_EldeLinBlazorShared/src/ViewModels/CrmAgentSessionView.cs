@@ -1,0 +1,7 @@
+namespace EldeLin.Blazor.Shared.ViewModels
+{
+    public class CrmAgentSessionView
+    {
+        public int UserId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace EldeLin.Blazor.Shared.ViewModels
+{
+    public class CrmDashBoardCountView
+    {
+        public int ClosedTickets { get; set; }
+        public int TotalLevelTicket { get; set; }
+    }
+}

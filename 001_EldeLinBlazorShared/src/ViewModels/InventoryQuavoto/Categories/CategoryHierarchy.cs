@@ -1,0 +1,8 @@
+namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories
+{
+    public class CategoryHierarchy
+    {
+        public int Id { get; set; }
+        public int? ParentId { get; set; }
+    }
+}

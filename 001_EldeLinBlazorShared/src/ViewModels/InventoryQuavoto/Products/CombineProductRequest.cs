@@ -1,0 +1,9 @@
+namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
+{
+    public class CombineProductRequest
+    {
+        public List<CombinedProduct> CombinedProducts { get; set; }
+        public List<LocationAdjustment> Locations { get; set; }
+        public MainBundleProduct MasterProduct { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
+{
+    public class ProductOperationRequestDetailVM
+    {
+        public string Barcode { get; set; }
+        public double Cost { get; set; }
+        public int Id { get; set; }
+        public double Price { get; set; }
+        public string ProductName { get; set; }
+        public string UnitName { get; set; }
+        public byte UnitOfMeasureId { get; set; }
+    }
+}

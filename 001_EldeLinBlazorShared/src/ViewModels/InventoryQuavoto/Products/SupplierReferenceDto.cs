@@ -1,0 +1,13 @@
+namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
+{
+    public class SupplierReferenceDto
+    {
+        public byte? CompanyId { get; set; }
+        public int Id { get; set; }
+        public bool IsMain { get; set; }
+        public int ProductId { get; set; }
+        public string ProductReference { get; set; }
+        public int? SupplierId { get; set; }
+        public string SupplierName { get; set; }
+    }
+}

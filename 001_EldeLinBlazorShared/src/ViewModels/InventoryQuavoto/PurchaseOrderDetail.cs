@@ -1,0 +1,34 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+
+namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
+{
+    public class PurchaseOrderDetail : StockDetailParent
+    {
+        public decimal DiscountPercentageCtrl { get; set; }
+        public double PrevPrice { get; set; }
+        public double PrevStock { get; set; }
+        public double PrevStockConverted { get; set; }
+        public int? ProductUnitId { get; set; }
+        public ProductPO Products { get; set; }
+        public decimal QtyCtrl { get; set; }
+        public int DocumentHeaderId { get; set; }
+        public ProductUnitPO ProductUnit { get; set; }
+    }
+}

@@ -1,0 +1,49 @@
+using EldeLin.Application.Shared;
+using EldeLin.Blazor.Shared.RequestDto;
+using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.ViewModels;
+using EldeLin.Blazor.Shared.ViewModels.Accounting;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using EldeLin.Blazor.Shared.ViewModels.Assets;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
+using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+using EldeLin.Domain.InventoryQuavoto;
+
+namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
+{
+    public class PurchaseOrderHeader : TransactionHeaderParentView
+    {
+        public string CurrencyName { get; set; }
+        public string DocumentCyCode { get; set; }
+        public List<PurchaseOrderDetail> DocumentDetails { get; set; } = new();
+        public List<DocumentServiceDetailView> DocumentServiceDetails { get; set; } = new();
+        public byte DocumentStatusId { get; set; }
+        public byte DocumentTypeId { get; set; }
+        public double? ExchangeRate { get; set; }
+        public byte? Frequency { get; set; }
+        public PurchaseOrderHeader GetClone() => (PurchaseOrderHeader)MemberwiseClone();
+        public int Id { get; set; }
+        public bool? IsPartial { get; set; }
+        public int PriceRetrieveMethodId { get; set; }
+        public List<PurchaseOrderPivot> PurchaseOrderPivots { get; set; }
+        public string ReferenceNumber { get; set; }
+        public DateTime RetrieveDate { get; set; }
+        public double ServiceNetAmount { get; set; }
+        public decimal ServiceNetSum { get; set; }
+        public double? ServiceSubTotal { get; set; }
+        public decimal ServiceTax { get; set; }
+        public byte SourceType { get; set; }
+        public string SupplierName { get; set; }
+        public string? TargetLocationName { get; set; }
+        public double? TotalAmountForList { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace EldeLin.Blazor.Shared.ViewModels
+{
+    public class ModuleView
+    {
+        public string ModuleCode { get; set; }
+        public string ModuleName { get; set; }
+    }
+}

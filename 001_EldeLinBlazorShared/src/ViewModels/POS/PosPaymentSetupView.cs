@@ -1,0 +1,8 @@
+namespace EldeLin.Blazor.Shared.ViewModels.POS
+{
+    public class PosPaymentSetupView
+    {
+        public int Id { get; set; }
+        public int LocationId { get; set; }
+    }
+}

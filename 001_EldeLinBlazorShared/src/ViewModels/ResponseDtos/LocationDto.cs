@@ -1,0 +1,6 @@
+namespace EldeLin.Blazor.Shared.ViewModels.ResponseDtos
+{
+    public class LocationDto
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace EldeLin.Blazor.Shared.ViewModels
+{
+    public class SupportTicketTimelineView
+    {
+        public AssignmentRecordView AssignmentRecord { get; set; }
+        public SupportTicketCommentView CommentRecord { get; set; }
+        public DateTime CreationDate { get; set; }
+        public int Id { get; set; }
+        public PriorityRecordView PriorityRecord { get; set; }
+        public int SupportTicketid { get; set; }
+        public string TimelineStatusForeignName { get; set; }
+        public int TimelineStatusId { get; set; }
+        public string TimelineStatusName { get; set; }
+    }
+}
