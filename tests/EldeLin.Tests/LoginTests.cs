@@ -1,0 +1,48 @@
+using Bunit;
+using EldeLin.Blazor.Shared.Pages;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace EldeLin.Tests;
+
+public class LoginTests : IClassFixture<StandInHost>
+{
+    private readonly StandInHost host;
+
+    public LoginTests(StandInHost host) => this.host = host;
+
+    private static IRenderedComponent<Login> SignIn(BunitContext context, string user, string password)
+    {
+        context.Services.GetRequiredService<NavigationManager>().NavigateTo("/Login");
+        var login = context.Render<Login>();
+        var inputs = login.FindAll("input");
+        inputs[0].Change(user);
+        inputs[1].Change(password);
+        login.Find("form").Submit();
+        return login;
+    }
+
+    [Fact]
+    public void The_stand_ins_user_signs_in_and_reaches_the_home_page()
+    {
+        using var context = host.CreateContext();
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+
+        var login = SignIn(context, "admin", "Admin@123");
+
+        login.WaitForAssertion(() => Assert.Equal(navigation.BaseUri, navigation.Uri), TimeSpan.FromSeconds(10));
+        Assert.Contains(context.JSInterop.Invocations, call => call.Identifier == "localStorage.setItem" && Equals(call.Arguments[0], "token"));
+    }
+
+    [Fact]
+    public void A_wrong_password_is_refused_with_the_pages_message()
+    {
+        using var context = host.CreateContext();
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+
+        var login = SignIn(context, "admin", "wrong");
+
+        login.WaitForAssertion(() => Assert.Contains("Invalid Email/UserName or Password", login.Find("h6").TextContent), TimeSpan.FromSeconds(10));
+        Assert.NotEqual(navigation.BaseUri, navigation.Uri);
+    }
+}
