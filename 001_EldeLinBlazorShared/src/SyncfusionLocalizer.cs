@@ -1,6 +1,5 @@
 using System.Resources;
 using EldeLin.Blazor.Shared.Resources;
-using Syncfusion.Blazor;
 
 namespace EldeLin.Blazor.Shared
 {

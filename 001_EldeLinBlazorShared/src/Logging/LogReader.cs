@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace EldeLin.Blazor.Shared.Logging
 {
     /// <summary>

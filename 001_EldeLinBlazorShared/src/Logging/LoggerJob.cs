@@ -1,9 +1,3 @@
-using System;
-using System.Net.Http;
-using System.Net.Http.Json;
-using System.Threading;
-using System.Threading.Tasks;
-
 namespace EldeLin.Blazor.Shared.Logging
 {
     /// <summary>

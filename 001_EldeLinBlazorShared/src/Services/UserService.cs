@@ -2,8 +2,6 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
-using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 
 namespace EldeLin.Blazor.Shared.Services
 {

@@ -1,5 +1,3 @@
-using Blazored.Toast.Services;
-using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
 

@@ -1,11 +1,4 @@
-using System;
 using System.Net;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text;
-using System.Text.Json;
-using System.Threading.Tasks;
-using Blazored.LocalStorage;
 
 namespace EldeLin.Blazor.Shared.helper
 {

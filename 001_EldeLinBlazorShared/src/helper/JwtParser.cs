@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using System.Security.Claims;
-using System.Text.Json;
 
 namespace EldeLin.Blazor.Shared.helper
 {

@@ -1,6 +1,3 @@
-using System;
-using Microsoft.AspNetCore.Components;
-
 namespace EldeLin.Blazor.Shared.helper
 {
     public static class NavigationManagerExtensions

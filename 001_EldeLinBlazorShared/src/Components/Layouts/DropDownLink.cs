@@ -1,8 +1,5 @@
-using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels;
-using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.AspNetCore.Components.Web;
 
 namespace EldeLin.Blazor.Shared.Components.Layouts
 {

@@ -1,8 +1,6 @@
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.Components;
-using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Syncfusion.Blazor.Popups;
 
 namespace EldeLin.Blazor.Shared.Components.Modals
 {

@@ -1,6 +1,5 @@
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Services.Components;
-using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace EldeLin.Blazor.Shared.Components.Modals

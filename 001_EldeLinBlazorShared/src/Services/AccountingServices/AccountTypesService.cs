@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Http.Json;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 

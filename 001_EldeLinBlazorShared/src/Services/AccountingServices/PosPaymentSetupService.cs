@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 
 namespace EldeLin.Blazor.Shared.Services.AccountingServices;

@@ -1,7 +1,4 @@
-using Blazored.LocalStorage;
 using EldeLin.Blazor.Shared.helper;
-using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.SignalR.Client;
 
 namespace EldeLin.Blazor.Shared.Services.CRMServices
 {

@@ -1,7 +1,3 @@
-using System;
-using System.Threading.Tasks;
-using Microsoft.JSInterop;
-
 namespace EldeLin.Blazor.Shared.Services.Components
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 
 namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products

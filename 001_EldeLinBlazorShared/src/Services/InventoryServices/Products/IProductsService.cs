@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 
 namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products

@@ -1,6 +1,5 @@
 using System.Globalization;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 
 namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products

@@ -1,5 +1,3 @@
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-
 namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
 {
     public class CombinedProduct
