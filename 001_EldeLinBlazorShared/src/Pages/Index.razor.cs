@@ -13,7 +13,6 @@ using System.Globalization;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.Services.CRMServices;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
 

@@ -78,11 +78,12 @@ namespace Syncfusion.Blazor.Inputs
         {
             var previous = current;
             current = Convert.ToString(e.Value);
+            // With ValidateOnInput the bound value follows each keystroke, and the page's input
+            // handlers (Input, OnInput, which an "oninput" attribute also binds to) then read it
+            // already updated.
+            if (ValidateOnInput) await SetAsync(current, true);
             await Input.InvokeAsync(new InputEventArgs { Value = current, PreviousValue = previous, Event = e });
             await OnInput.InvokeAsync(e);
-            // With ValidateOnInput the bound value follows each keystroke, and a page's own
-            // oninput handler then reads it already updated.
-            if (ValidateOnInput) await SetAsync(current, true);
             await InvokeAttributeAsync("oninput", e);
         }
 
