@@ -1,4 +1,4 @@
-// Stand-in routes of sign-in and of what the signed-in user may see: api/Auth/*, api/Company/UserCompanies and ActiveCompany, api/UserLocationAccess/GetDefaultLocation, the screen dictionaries.
+// Stand-in routes of sign-in and of what the signed-in user may see: api/Auth/*, api/Company/UserCompanies and ActiveCompany, api/UserLocationAccess/GetDefaultLocation, api/CRMAgents/Current, the screen dictionaries.
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -23,8 +23,15 @@ public static class AuthEndpoints
         auth.MapGet("GetUserScreens", (HttpContext c, Accounts a, JsonStore s, string? moduleCode) => Signed(c, a, user => StoreEndpoint.Json(Screens(s, user, moduleCode))));
         auth.MapGet("GetUserScreenPerms", (HttpContext c, Accounts a, JsonStore s, string? screenCode) => Signed(c, a, user => StoreEndpoint.Json(Perms(s, user))));
 
-        app.MapGet("api/Company/UserCompanies", (HttpContext c, Accounts a, JsonStore s) =>
-            Signed(c, a, user => StoreEndpoint.Json(new JsonArray(s.All("Company").Cast<JsonNode>().ToArray()))));
+        // The companies the user is linked to ("Company/UserCompanies" list); all of them for a user with no links.
+        app.MapGet("api/Company/UserCompanies", (HttpContext c, Accounts a, JsonStore s) => Signed(c, a, user =>
+        {
+            var links = JsonStore.Filter(s.All("Company/UserCompanies"), new[] { KeyValuePair.Create("UserId", user.Id.ToString()) })
+                .Where(l => JsonStore.FieldName(l, "UserId") is not null)
+                .Select(l => Text(l, "CompanyId")).ToHashSet();
+            var companies = s.All("Company").Where(co => links.Count == 0 || links.Contains(Text(co, "Id"))).Cast<JsonNode>().ToArray();
+            return StoreEndpoint.Json(new JsonArray(companies));
+        }));
         app.MapGet("api/Company/ActiveCompany", (HttpContext c, Accounts a, JsonStore s) => Signed(c, a, user =>
         {
             string companyId = c.Request.Headers["CompanyId"].ToString();
@@ -44,6 +51,10 @@ public static class AuthEndpoints
             }
             return StoreEndpoint.Json(words);
         });
+        // The support agent record of the signed-in user; none when the user is no agent.
+        app.MapGet("api/CRMAgents/Current", (HttpContext c, Accounts a, JsonStore s) => Signed(c, a, user =>
+            JsonStore.Filter(s.All("CRMAgents"), new[] { KeyValuePair.Create("UserId", user.Id.ToString()) }).FirstOrDefault() is JsonObject agent
+                && JsonStore.FieldName(agent, "UserId") is not null ? StoreEndpoint.Json(agent) : Results.NoContent()));
         app.MapGet("api/UserLocationAccess/GetDefaultLocation", (HttpContext c, Accounts a, JsonStore s) => Signed(c, a, user =>
         {
             var mine = JsonStore.Filter(s.All("UserLocationAccess"), new[] { KeyValuePair.Create("UserId", user.Id.ToString()) }).ToList();
@@ -52,10 +63,16 @@ public static class AuthEndpoints
         }));
     }
 
-    /// <summary>Runs the answer for the user of the request's "token" header; 401 without a valid one.</summary>
+    /// <summary>Runs the answer for the user of the request's "token" header (or bearer Authorization); 401 without a valid one.</summary>
     private static IResult Signed(HttpContext context, Accounts accounts, Func<StandInUser, IResult> answer)
     {
-        StandInUser? user = accounts.Read(context.Request.Headers["token"].ToString());
+        string token = context.Request.Headers["token"].ToString();
+        string authorization = context.Request.Headers.Authorization.ToString();
+        if (token == "" && authorization.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
+        {
+            token = authorization["Bearer ".Length..];
+        }
+        StandInUser? user = accounts.Read(token);
         return user is null ? Results.Text("The token is missing, invalid or expired.", statusCode: StatusCodes.Status401Unauthorized) : answer(user);
     }
 

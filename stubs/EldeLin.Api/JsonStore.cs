@@ -25,7 +25,8 @@ public class JsonStore
         }
         foreach (string file in Directory.GetFiles(seedFolder, "*.json").OrderBy(f => f, StringComparer.Ordinal))
         {
-            string name = Path.GetFileNameWithoutExtension(file);
+            // Service.Types.json seeds the list "Service/Types" that api/Service/Types reads.
+            string name = Path.GetFileNameWithoutExtension(file).Replace('.', '/');
             JsonNode? node = JsonNode.Parse(File.ReadAllText(file));
             if (name == "_routes" && node is JsonObject kinds)
             {
@@ -36,6 +37,7 @@ public class JsonStore
             }
             else if (node is JsonArray array)
             {
+                store.Create(name);
                 foreach (JsonObject record in array.OfType<JsonObject>())
                 {
                     store.Add(name, (JsonObject)record.DeepClone(), raise: false);
@@ -54,6 +56,23 @@ public class JsonStore
         return resource.Length > 3 && resource.EndsWith('s') && !resource.EndsWith("ss", StringComparison.OrdinalIgnoreCase)
             ? resource[..^1]
             : resource;
+    }
+
+    /// <summary>Whether the list has been seeded or written to.</summary>
+    public bool Has(string resource)
+    {
+        lock (sync)
+        {
+            return resources.ContainsKey(Key(resource));
+        }
+    }
+
+    private void Create(string resource)
+    {
+        lock (sync)
+        {
+            resources.TryAdd(Key(resource), new List<JsonObject>());
+        }
     }
 
     public List<JsonObject> All(string resource)
@@ -92,11 +111,17 @@ public class JsonStore
                 long next = list.Select(r => NumericId(r)).DefaultIfEmpty(0).Max() + 1;
                 record[idName ?? "id"] = next;
             }
-            else if (list.Any(r => SameId(r, IdText(id))))
+            int at = idName is null ? -1 : list.FindIndex(r => SameId(r, IdText(record[idName])));
+            if (at >= 0)
             {
-                list.RemoveAll(r => SameId(r, IdText(id)));
+                // A changed record keeps its place in the list.
+                list.RemoveAll(r => SameId(r, IdText(record[idName!])));
+                list.Insert(Math.Min(at, list.Count), record);
             }
-            list.Add(record);
+            else
+            {
+                list.Add(record);
+            }
             stored = (JsonObject)record.DeepClone();
         }
         if (raise)

@@ -26,8 +26,14 @@ foreach (StandInUser user in app.Services.GetRequiredService<Accounts>().Users)
     store.Add("User", AuthEndpoints.UserRecord(user), raise: false);
 }
 var hub = app.Services.GetRequiredService<IHubContext<NotificationsHub>>();
+var agents = app.Services.GetRequiredService<IHubContext<CRMAgentHub>>();
 store.Changed += (resource, record) =>
 {
+    // A new support ticket is a new session for the agents to pick up.
+    if (JsonStore.Key(resource).Equals("SupportTicket", StringComparison.OrdinalIgnoreCase))
+    {
+        _ = agents.Clients.All.SendAsync("NewSession", true);
+    }
     if (JsonStore.Key(resource).Equals("notification", StringComparison.OrdinalIgnoreCase))
     {
         string? userId = JsonStore.FieldName(record, "UserId") is string f ? JsonStore.IdText(record[f]) : null;
@@ -43,6 +49,19 @@ app.UseRouting();
 
 app.MapAuth();
 app.MapHub<NotificationsHub>("/Notifications");
+app.MapHub<CRMAgentHub>("/CRMAgentHub");
+// The client's log job posts the entries its logger queued; they go to this server's log and the "Logs" list.
+app.MapPost("api/Logs", (JsonArray entries, JsonStore data, ILogger<Program> log) =>
+{
+    foreach (JsonObject entry in entries.OfType<JsonObject>())
+    {
+        string Text(string name) => JsonStore.FieldName(entry, name) is string f ? JsonStore.IdText(entry[f]) : "";
+        LogLevel level = Enum.TryParse(Text("Level"), true, out LogLevel parsed) ? parsed : LogLevel.Information;
+        log.Log(level, "Client {Time} {Category}: {Message} {Exception}", Text("Time"), Text("Category"), Text("Message"), Text("Exception"));
+        data.Add("Logs", (JsonObject)entry.DeepClone(), raise: false);
+    }
+    return Results.Ok();
+});
 // The culture fallback the client navigates to when it cannot set the culture in the browser.
 app.MapGet("Culture/SetCulture", (HttpContext context, string? culture, string? redirectUri) =>
 {

@@ -20,17 +20,34 @@ public static class StoreEndpoint
         {
             return Results.NotFound();
         }
-        string resource = segments[0];
         bool read = HttpMethods.IsGet(context.Request.Method) || HttpMethods.IsHead(context.Request.Method);
-        (string? kind, string?[] names) = Lookup(store, read ? "R " : "W ", segments);
-        string action = segments.Skip(1).Where((s, i) => names[i + 1] is null).FirstOrDefault() ?? "";
+        bool delete = HttpMethods.IsDelete(context.Request.Method);
+        (string? kind, string?[] names, string? place) = Lookup(store, read ? "R " : delete ? "D " : "W ", segments);
+        if (kind is null && place is null && delete)
+        {
+            (kind, names, place) = Lookup(store, "W ", segments);
+        }
+        // The records live in the route's list: the first segment, or the one the route table names
+        // (api/Service/Types/3 in "Service/Types"). A read of a list that nothing has filled yet
+        // reads the resource's own records.
+        string resource = place ?? segments[0];
+        if (read && place is not null && !store.Has(place))
+        {
+            resource = segments[0];
+        }
+        var listWords = resource.Split('/').Skip(1).ToHashSet(StringComparer.OrdinalIgnoreCase);
+        string action = segments.Skip(1).Where((s, i) => names[i + 1] is null && !listWords.Remove(s)).FirstOrDefault() ?? "";
         var query = context.Request.Query
             .Where(q => !q.Key.StartsWith('$'))
             .Select(q => new KeyValuePair<string, string>(q.Key, q.Value.ToString()))
             .ToList();
         // A value in the path is the record's id when it is named so (or unnamed and numeric);
         // a value with another name (companyId, Tag, ...) filters the records.
+        // In a list under a resource, a value named for that list's records is their id
+        // (api/Product/Units/{UnitId}); others filter (api/Supplier/{PartnerId}/Currencies).
         string? id = null;
+        var pathValues = new List<KeyValuePair<string, string>>();
+        string[] listPath = resource.Split('/');
         for (int i = 1; i < segments.Length; i++)
         {
             string? name = names[i];
@@ -41,13 +58,16 @@ public static class StoreEndpoint
             }
             if (name == "" ? IsId(segments[i]) && !list
                 : name.Equals("id", StringComparison.OrdinalIgnoreCase) ? !list
-                : name.Equals(JsonStore.Key(resource) + "Id", StringComparison.OrdinalIgnoreCase) || action == "" && !list)
+                : name.Equals(JsonStore.Key(listPath[0]) + "Id", StringComparison.OrdinalIgnoreCase) && (listPath.Length == 1 || !list)
+                    || !list && (listPath.Length == 1 ? action == ""
+                        : name.EndsWith("Id", StringComparison.Ordinal) && name.Length > 2 && JsonStore.Key(listPath[^1]).EndsWith(name[..^2], StringComparison.OrdinalIgnoreCase)))
             {
                 id = segments[i];
             }
             else if (name != "" && !name.Equals("id", StringComparison.OrdinalIgnoreCase))
             {
                 query.Add(new KeyValuePair<string, string>(name, segments[i]));
+                pathValues.Add(query[^1]);
             }
         }
         id ??= query.FirstOrDefault(q => q.Key.Equals("id", StringComparison.OrdinalIgnoreCase)).Value;
@@ -63,7 +83,7 @@ public static class StoreEndpoint
             var records = JsonStore.Filter(store.All(resource), query).ToList();
             return Json(DataManagerQuery.RequestPage(records, (JsonObject)body!));
         }
-        if (HttpMethods.IsDelete(context.Request.Method) || StartsWithAny(action, DeleteVerbs))
+        if (delete || StartsWithAny(action, DeleteVerbs))
         {
             return Delete(store, resource, id, kind, body, query);
         }
@@ -74,15 +94,37 @@ public static class StoreEndpoint
             var filters = query.Concat(Scalars(body)).ToList();
             return Read(context, store, resource, action, null, kind ?? "list", filters);
         }
+        if (body is null)
+        {
+            // A write that carries its values in the route (PUT api/Product/7/ActiveState?IsDisabled=true,
+            // POST api/Supplier/3/Currencies/2) sets them on the record with that id (or the one record
+            // the route's values name), or, in a list under a resource, on a new record.
+            var values = query.Where(q => !q.Key.Equals("id", StringComparison.OrdinalIgnoreCase)).ToList();
+            var all = store.All(resource);
+            var named = pathValues.Count > 0 && pathValues.Any(v => all.Any(r => JsonStore.FieldName(r, v.Key) is not null))
+                ? JsonStore.Filter(all, pathValues).Take(2).ToList() : new List<JsonObject>();
+            JsonObject? target = id is not null ? store.Find(resource, id)
+                : !resource.Contains('/') ? (named.Count == 1 ? named[0] : null)
+                : new JsonObject();
+            if (values.Count > 0 && target is not null)
+            {
+                foreach (var (name, value) in values)
+                {
+                    target[JsonStore.FieldName(target, name) ?? name] = Scalar(value);
+                }
+                body = target;
+            }
+        }
         return Write(store, resource, id, kind, body);
     }
 
     /// <summary>
-    /// Finds the route in the answer-kind table: same number of segments, each either a "*" or the
-    /// same word. Segments under "*" are values (ids, codes), named after the table's "kind|names".
-    /// Without a table entry, numbers and guids are unnamed values. Words get a null name.
+    /// Finds the route in the route table: same number of segments, each either a "*" or the
+    /// same word. Segments under "*" are values (ids, codes), named after the table's
+    /// "kind|names|list". Without a table entry, numbers and guids are unnamed values. Words get a
+    /// null name.
     /// </summary>
-    private static (string? kind, string?[] names) Lookup(JsonStore store, string prefix, string[] segments)
+    private static (string? kind, string?[] names, string? place) Lookup(JsonStore store, string prefix, string[] segments)
     {
         string? best = null;
         int bestScore = -1;
@@ -116,12 +158,14 @@ public static class StoreEndpoint
         }
         if (best is null)
         {
-            return (null, segments.Select((s, i) => i > 0 && IsId(s) ? "" : null).ToArray());
+            return (null, segments.Select((s, i) => i > 0 && IsId(s) ? "" : null).ToArray(), null);
         }
         string[] pattern = best[prefix.Length..].Split('/');
         string[] entry = store.RouteKinds[best].Split('|');
-        var valueNames = new Queue<string>(entry.Length > 1 ? entry[1].Split(',') : Array.Empty<string>());
-        return (entry[0], pattern.Select(p => p == "*" ? (valueNames.Count > 0 ? valueNames.Dequeue() : "") : null).ToArray());
+        var valueNames = new Queue<string>(entry.Length > 1 && entry[1] != "" ? entry[1].Split(',') : Array.Empty<string>());
+        string? kind = entry[0] == "" ? null : entry[0];
+        string? place = entry.Length > 2 && entry[2] != "" ? entry[2] : null;
+        return (kind, pattern.Select(p => p == "*" ? (valueNames.Count > 0 ? valueNames.Dequeue() : "") : null).ToArray(), place);
     }
 
     private static IResult Read(HttpContext context, JsonStore store, string resource, string action, string? id, string? kind,
@@ -165,7 +209,34 @@ public static class StoreEndpoint
                 bool asked = filters.Any(f => !string.IsNullOrWhiteSpace(f.Value) && all.Any(r => JsonStore.FieldName(r, f.Key) is not null));
                 return Json(JsonValue.Create(asked && records.Count > 0));
             case "number":
-                return Json(JsonValue.Create(action.Contains("Count", StringComparison.OrdinalIgnoreCase) || query.Any(q => q.Key.Equals("Count", StringComparison.OrdinalIgnoreCase)) ? records.Count : 0));
+                // A count counts the records; a value of one record (api/Product/MasterId/7) is its field of that name.
+                if (action.Contains("Count", StringComparison.OrdinalIgnoreCase) || query.Any(q => q.Key.Equals("Count", StringComparison.OrdinalIgnoreCase)))
+                {
+                    return Json(JsonValue.Create(records.Count));
+                }
+                JsonObject? owner = id is not null ? store.Find(resource, id) : null;
+                string? field = owner?.Select(p => p.Key).FirstOrDefault(k => action != "" && k.EndsWith(action, StringComparison.OrdinalIgnoreCase));
+                return Json(field is not null && owner![field] is JsonValue number && number.GetValueKind() == JsonValueKind.Number ? number.DeepClone() : JsonValue.Create(0));
+            case "count":
+                // ListCount: how many records there are, and their ids.
+                return Json(new JsonObject
+                {
+                    ["count"] = records.Count,
+                    ["ints"] = new JsonArray(records.Select(r => JsonStore.IdName(r) is string n && long.TryParse(JsonStore.IdText(r[n]), out long v) ? JsonValue.Create(v) : null)
+                        .Where(v => v is not null).Cast<JsonNode>().ToArray()),
+                });
+            case "iddict":
+            case "idmap":
+                // Keyed by id: each record's name (Dictionary<byte, string>) or the record itself.
+                var byId = new JsonObject();
+                foreach (JsonObject r in records.Where(r => JsonStore.IdName(r) is not null))
+                {
+                    string key = JsonStore.IdText(r[JsonStore.IdName(r)!]);
+                    string? nameField = r.Select(p => p.Key).FirstOrDefault(k => k.EndsWith("Name", StringComparison.OrdinalIgnoreCase) && r[k] is JsonValue v && v.GetValueKind() == JsonValueKind.String)
+                        ?? r.Select(p => p.Key).FirstOrDefault(k => r[k] is JsonValue v && v.GetValueKind() == JsonValueKind.String);
+                    byId[key] = kind == "idmap" ? r.DeepClone() : JsonValue.Create(nameField is null ? key : JsonStore.IdText(r[nameField]));
+                }
+                return Json(byId);
             case "string":
                 if (!print && !Regex.IsMatch(action, "Pdf|Recipt|Receipt|Print", RegexOptions.IgnoreCase))
                 {
@@ -209,11 +280,15 @@ public static class StoreEndpoint
 
     private static IResult Delete(JsonStore store, string resource, string? id, string? kind, JsonNode? body, List<KeyValuePair<string, string>> query)
     {
-        if (id is null && body is JsonObject sent && JsonStore.IdName(sent) is string idName)
+        if (id is null && body is JsonObject sent && JsonStore.IdName(sent) is string idName && JsonStore.IdText(sent[idName]) is not ("" or "0" or "null"))
         {
             id = JsonStore.IdText(sent[idName]);
         }
         var deleted = new List<JsonObject>();
+        var all = store.All(resource);
+        // Without an id, the records that match the route's values or the sent record's (a user and
+        // a company, say); values that no record carries match nothing.
+        var values = query.Concat(Scalars(body)).Where(v => !v.Key.Equals("id", StringComparison.OrdinalIgnoreCase)).ToList();
         if (id is not null)
         {
             if (store.Delete(resource, id) is JsonObject one)
@@ -221,9 +296,9 @@ public static class StoreEndpoint
                 deleted.Add(one);
             }
         }
-        else if (query.Count > 0)
+        else if (values.Any(v => all.Any(r => JsonStore.FieldName(r, v.Key) is not null)))
         {
-            foreach (var match in JsonStore.Filter(store.All(resource), query).ToList())
+            foreach (var match in JsonStore.Filter(all, values).ToList())
             {
                 if (JsonStore.IdName(match) is string name && store.Delete(resource, JsonStore.IdText(match[name])) is JsonObject gone)
                 {
@@ -331,6 +406,20 @@ public static class StoreEndpoint
             }
         }
         return result;
+    }
+
+    /// <summary>A value from the route as JSON: a number or true/false when it reads as one (a code such as "007" stays text), else text.</summary>
+    private static JsonNode? Scalar(string value)
+    {
+        if (bool.TryParse(value, out bool flag))
+        {
+            return JsonValue.Create(flag);
+        }
+        if (decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal number) && !(value.Length > 1 && value[0] == '0' && value[1] != '.'))
+        {
+            return JsonValue.Create(number);
+        }
+        return value == "" || value == "null" ? null : JsonValue.Create(value);
     }
 
     private static bool StartsWithAny(string action, string[] verbs) => verbs.Any(v => action.StartsWith(v, StringComparison.OrdinalIgnoreCase));

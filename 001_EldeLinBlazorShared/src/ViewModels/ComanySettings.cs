@@ -17,7 +17,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public string SalesAccountName { get; set; }
         public decimal? SalesTax { get; set; }
         public DateTime StartDate { get; set; }
-        public string VATApplicable { get; set; }
+        public bool VATApplicable { get; set; }
         public string salesAccountCode { get; set; }
     }
 }

@@ -1,29 +1,51 @@
-# Stand-in helper: lists, for each api/ route the client calls, the kind of answer it reads (list, paged, object, bool, ...) into seed/_routes.json,
-# and the words the screens look up in their screen dictionaries into seed/ScreenWord.json.
-# Run from the repository root: python3 stubs/EldeLin.Api/tools/route-kinds.py
+# Stand-in helper: lists, for each api/ route the client calls, the kind of answer it reads (list, paged, object, bool, ...) and the
+# store list that holds its records into seed/_routes.json, and the words the screens look up in their screen dictionaries into
+# seed/ScreenWord.json. Run from the repository root after the library's services change: python3 stubs/EldeLin.Api/tools/route-kinds.py
+#
+# _routes.json maps "R|W|D Resource/Action/*" (read, write, delete; "*" a value in the path) to "kind|value names|store":
+# - kind: list, paged (PagedList {list, metaData}), object, bool, number, string, count (ListCount {count, ints}),
+#   dict (text by text), iddict (id to name), idmap (id to record);
+# - value names: the names of the values under each "*" (empty for a literal number);
+# - store: the list the records live in, when it is not the first segment: "Resource/Word" for records of another type
+#   kept under the resource (api/Service/Types), or another resource whose records have that type (api/Transfer/TodaysDrafts).
 import json, os, re
+from collections import Counter, defaultdict
 
-ROOT = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', '..', '..')
-SOURCES = [os.path.join(ROOT, '001_EldeLinBlazorShared', 'src')]
-OUT = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', 'seed', '_routes.json')
-WORDS = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', 'seed', 'ScreenWord.json')
+HERE = os.path.dirname(os.path.abspath(__file__))
+SOURCES = [os.path.join(HERE, '..', '..', '..', '001_EldeLinBlazorShared', 'src')]
+OUT = os.path.join(HERE, '..', 'seed', '_routes.json')
+WORDS = os.path.join(HERE, '..', 'seed', 'ScreenWord.json')
 
+GENERIC = r'(?:<((?:[^<>()]|<(?:[^<>]|<[^<>]*>)*>)*)>)?'
 CALL = re.compile(r'\.(Get|Update|Add|Delete|GetFromJsonAsync|PostAsJsonAsync|PutAsJsonAsync|GetAsync|PostAsync|PutAsync|DeleteAsync)\s*'
-                  r'(?:<((?:[^<>()]|<(?:[^<>]|<[^<>]*>)*>)*)>)?\s*\(\s*\$?@?"(/?api/[^"]*)"', re.S)
+                  + GENERIC + r'\s*\(\s*(?:url\s*:\s*)?\$?@?"(/?api/[^"]*)"', re.S)
 READS = {'Get', 'GetFromJsonAsync', 'GetAsync'}
-# Raw HttpClient calls name the answer's type where they read the body, a few lines further on.
+DELETES = {'Delete', 'DeleteAsync'}
+# Raw HttpClient calls name the answer's type where they read the body, a few lines further on,
+# or in a reading wrapper around the call: Read<T>(await http.GetAsync(...)).
 READ_BODY = re.compile(r'(?:ReadFromJsonAsync|DeserializeObject|Deserialize)\s*<((?:[^<>()]|<(?:[^<>]|<[^<>]*>)*>)*)>')
+WRAPPER = re.compile(r'<((?:[^<>()]|<(?:[^<>]|<[^<>]*>)*>)*)>\s*\(\s*await\s+[\w.]+\s*$')
+SIMPLE = {'bool', 'Boolean', 'int', 'long', 'double', 'decimal', 'short', 'byte', 'float', 'uint', 'string', 'String', 'object', 'T'}
 
 
-def first_type(args):
-    depth, out = 0, ''
+def split_args(args):
+    depth, parts, out = 0, [], ''
     for ch in args or '':
         depth += ch == '<'
         depth -= ch == '>'
         if ch == ',' and depth == 0:
-            break
+            parts.append(out.strip().rstrip('?'))
+            out = ''
+            continue
         out += ch
-    return out.strip().rstrip('?')
+    if out.strip():
+        parts.append(out.strip().rstrip('?'))
+    return parts
+
+
+def bare(t):
+    """The type's own name, without namespace and nullability."""
+    return re.sub(r'^.*\.', '', (t or '').strip().rstrip('?')) if t else None
 
 
 def kind(t):
@@ -34,14 +56,31 @@ def kind(t):
     if re.match(r'(System\.Collections\.Generic\.)?(IEnumerable|List|ICollection|IList|IReadOnlyList|ObservableCollection|HashSet)\b', t) or t.endswith('[]'):
         return 'list'
     if re.match(r'I?Dictionary\b', t):
-        return 'dict'
+        key, value = (split_args(t[t.index('<') + 1:-1]) + ['', ''])[:2]
+        if key in ('string', 'String'):
+            return 'dict'
+        return 'iddict' if value in ('string', 'String') else 'idmap'
     if t in ('bool', 'Boolean'):
         return 'bool'
     if t in ('int', 'long', 'double', 'decimal', 'short', 'byte', 'float', 'uint'):
         return 'number'
     if t in ('string', 'String'):
         return 'string'
+    if bare(t) == 'ListCount':
+        return 'count'
     return 'object'
+
+
+def record_type(t):
+    """The type of the records a reply carries: the element of a list or page, or the object itself."""
+    if not t:
+        return None
+    m = re.match(r'^[\w.]*?(?:PagedList|IEnumerable|List|ICollection|IList|IReadOnlyList|ObservableCollection|HashSet)\s*<(.*)>$', t)
+    if m:
+        t = m.group(1)
+    t = t[:-2] if t.endswith('[]') else t
+    t = bare(t)
+    return None if not t or t in SIMPLE or '<' in t or t in ('ListCount',) else t
 
 
 def pattern(route):
@@ -55,39 +94,124 @@ def pattern(route):
 texts = []
 for src in SOURCES:
     for folder, _, files in os.walk(src):
-        for name in files:
+        for name in sorted(files):
             if name.endswith(('.cs', '.razor')):
                 texts.append(open(os.path.join(folder, name), encoding='utf-8', errors='ignore').read())
 
-table = {}
+calls = []  # (prefix, path, kind, names, record type)
 for text in texts:
     for match in CALL.finditer(text):
         method, args, route = match.groups()
-        if not args and method.endswith('Async'):
+        types = split_args(args)
+        if not types and method.endswith('Async'):
+            before = WRAPPER.search(text[max(0, match.start() - 300):match.start()])
             later = READ_BODY.search(text, match.end(), match.end() + 800)
-            args = later.group(1) if later else None
-        k = kind(first_type(args))
-        if k is None:
-            continue
+            types = [before.group(1)] if before else [later.group(1)] if later else []
+        reply = types[0] if types else None
+        body = types[1] if len(types) > 1 else reply if method in ('Add', 'Update') else None
         path, names = pattern(route)
-        key = ('R ' if method in READS else 'W ') + path
-        table.setdefault(key, k + ('|' + ','.join(names) if any(names) else ''))
+        prefix = 'R ' if method in READS else 'D ' if method in DELETES else 'W '
+        # What the route holds: for a write the record it sends, else the records it reads back.
+        rtype = record_type(body) if prefix == 'W ' and record_type(body) else record_type(reply) if prefix != 'D ' else None
+        calls.append((prefix, path, kind(reply), names, rtype, reply, body))
+
+# A route handed to a constructor (: this(http, "api/Disbursement/PurchaseCount"), or
+# : base(http, "api/Disbursement/SaleCount") in a class made from it) is read where the class
+# that takes it calls Get<T>(that parameter).
+ROUTE_ARG = re.compile(r'\b(this|base)\s*\([^()]*"(/?api/[^"]*)"\s*\)')
+VAR_CALL = re.compile(r'\.(Get|Update|Add|Delete)\s*' + GENERIC + r'\s*\(\s*([A-Za-z_]\w*)\s*[,)]')
+classes = {name: text for text in texts for name in re.findall(r'\bclass\s+(\w+)', text)}
+for text in texts:
+    for chain, route in ROUTE_ARG.findall(text):
+        parent = re.search(r'\bclass\s+\w+\s*:\s*(\w+)', text) if chain == 'base' else None
+        target = classes.get(parent.group(1), '') if parent else text
+        for method, args, var in VAR_CALL.findall(target):
+            if re.search(r'\bstring\s+%s\b' % var, target):
+                path, names = pattern(route)
+                reply = (split_args(args) or [None])[0]
+                calls.append(({'Get': 'R ', 'Delete': 'D '}.get(method, 'W '), path, kind(reply), names, record_type(reply), reply, None))
+
+# The record types of each resource's own routes: api/X and api/X/{id}; for a resource without
+# those, the routes named for what they do to its records (GetAll..., AddX, UpdateX/{id}, ...).
+ACTION = re.compile(r'^(?i:Get|Add|Update|Delete|Remove|Search|Edit|Save|Create|Insert)(?=[A-Z0-9_]|$)|^(?:get|add|update|delete|remove|search|edit|save|create|insert)[a-z0-9]*$')
+own = defaultdict(Counter)
+for plain in (True, False):
+    rest = set(own)
+    for prefix, path, k, names, rtype, reply, body in calls:
+        segs = path.split('/')
+        if not rtype or not plain and segs[0] in rest:
+            continue
+        if plain and (len(segs) == 1 or (len(segs) == 2 and segs[1] == '*')) \
+                or not plain and len(segs) > 1 and ACTION.match(segs[1]):
+            own[segs[0]][rtype] += 1
+owner = defaultdict(set)
+for resource, types in own.items():
+    for t in types:
+        owner[t].add(resource)
+
+# Under api/X/Word, records of a type that is not X's own live in their own list "X/Word", or in
+# the one other resource that owns that type; the other routes under that word share the list. A
+# word is such a list when a read under it returns those records, or a write sends one and gets it
+# back; a word that says what is done (Approve, Batch, ChangePassword...) acts on X's records.
+VERBS = ('Get|Add|Update|Delete|Remove|Search|Edit|Save|Creat|Insert|New|Set|Change|Switch|Post|UnPost|Approve|UnApprove|'
+         'Activate|Deactivate|Disable|Enable|Upload|Make|Duplicate|Check|Generate|Calculate|Print|Validate|Void|Send|Receive|'
+         'Pay|Accept|Deny|Reverse|Combine|Bundle|Split|Import|Export|Download|Is|Has|Can|Find|Filter|Load|List|Count|Batch')
+VERB = re.compile(r'^(?i:%s)(?=[A-Z0-9_]|$)|^(?:%s)[a-z0-9]*$' % (VERBS, VERBS.lower()))
+# The types that api/X/Word/{id} and api/X/Word carry; a deeper word with records of yet another
+# type (api/Location/Locations/Types) is a list of its own.
+word_types = defaultdict(set)
+for prefix, path, k, names, rtype, reply, body in calls:
+    segs = path.split('/')
+    words = [s for s in segs[1:] if s != '*']
+    if rtype and len(words) == 1:
+        word_types[segs[0] + '/' + words[0]].add(rtype)
+sub = {}
+for prefix, path, k, names, rtype, reply, body in calls:
+    segs = path.split('/')
+    words = [s for s in segs[1:] if s != '*']
+    if not rtype or not words or rtype in own[segs[0]] or VERB.match(words[0]):
+        continue
+    if prefix == 'W ' and record_type(reply) != record_type(body):
+        continue
+    name = segs[0] + '/' + words[0]
+    if len(words) > 1 and not VERB.match(words[1]) and word_types[name] and rtype not in word_types[name]:
+        name += '/' + words[1]
+    others = owner[rtype] - {segs[0]}
+    sub.setdefault(name, next(iter(others)) if len(others) == 1 else name)
+
+table = {}
+for prefix, path, k, names, rtype, reply, body in calls:
+    segs = path.split('/')
+    words = [s for s in segs[1:] if s != '*']
+    store = sub.get('/'.join(segs[:1] + words[:2]), sub.get('/'.join(segs[:1] + words[:1]), '')) if words else ''
+    if k is None and not store and not any(names):
+        continue
+    value = (k or '') + ('|' + ','.join(names) if any(names) or store else '') + ('|' + store if store else '')
+    key = prefix + path
+    if key not in table or (not table[key].split('|')[0] and k):
+        table[key] = value
 
 with open(OUT, 'w', encoding='utf-8') as f:
     json.dump(dict(sorted(table.items(), key=lambda kv: kv[0].lower())), f, indent=0)
     f.write('\n')
 print(len(table), 'routes')
 
-# The variables a screen fills from its screen dictionary, and the keys it reads from them.
+# The variables a screen fills from its screen dictionary, and the keys it reads from them: written
+# out ("Status"), or held in a property the code sets to a written-out value (dictionary[result.Status]
+# with Status = "Closed" set where result is made).
 holders = set()
 for text in texts:
     holders.update(re.findall(r'([A-Za-z_]\w*)\s*=\s*await\s+[\w.]+\.(?:GetDictionary|GetScreenDictionary\w*|GetDictionaryAsync)\(', text))
-words = set()
+words, properties = set(), set()
 if holders:
     names = '|'.join(sorted(holders))
     for text in texts:
         words.update(re.findall(r'\b(?:%s)\s*\??\[\s*"([^"]+)"\s*\]' % names, text))
         words.update(re.findall(r'\b(?:%s)\.GetValueOrDefault\(\s*"([^"]+)"' % names, text))
+        properties.update(re.findall(r'\b(?:%s)\s*\??\[\s*@?\(?\s*\w+\??\.(\w+)\s*\)?\s*\]' % names, text))
+    for text in texts:
+        for prop in properties:
+            words.update(re.findall(r'\bnew\s+\w+\s*\{[^{}]*\b%s\s*=\s*"([^"]+)"' % prop, text))
 with open(WORDS, 'w', encoding='utf-8') as f:
     json.dump([{'id': 1, 'screenId': 0, 'words': sorted(words)}], f, ensure_ascii=False, indent=0)
     f.write('\n')

@@ -3,6 +3,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
     public class SupplierDto
     {
         public int Id { get; set; }
-        public Task<string> SupplierName { get; set; }
+        public string SupplierName { get; set; }
     }
 }
