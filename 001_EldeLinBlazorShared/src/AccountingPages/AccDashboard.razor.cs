@@ -659,7 +659,7 @@ public class AccDashboard : AccDashboardBase
                     columns.AddAttribute(362, "Template", (RenderFragment<object>)(context => statusCell =>
                     {
                         var transaction = context as RecentTransactionsView;
-                        statusCell.OpenComponent<Components.Utilities.Status>(363);
+                        statusCell.OpenComponent<global::EldeLin.Blazor.Shared.Components.Utilities.Status>(363);
                         // The status text is translated the same way as Type. StatusId falls back
                         // to 0 when the row is missing, and ModuleCode pins the status component
                         // to the accounting module.

@@ -1,5 +1,3 @@
-using EldeLin.Application.Constants;
-using EldeLin.Application.Constants.Resource;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;

@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Blazored.Toast.Services;
 using EldeLin.Application.Shared.Custom_Exceptions;
-using EldeLin.Application.Shared.Shared.Exceptions;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;

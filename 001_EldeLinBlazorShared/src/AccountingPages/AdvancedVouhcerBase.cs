@@ -743,13 +743,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         {
             voucherHeader.DiscountByLine = !voucherHeader.DiscountByLine;
             voucherHeader.DiscountPercent = 0;
-            await HandleDiscountByVoucherApplied(new ChangeEventArgs());
+            await HandleDiscountByVoucherApplied(new Microsoft.AspNetCore.Components.ChangeEventArgs());
             var ActiveGrid = GetActiveGrid();
             if (ActiveGrid != null)
                 await ActiveGrid.Refresh();
         }
 
-        public async Task HandleDiscountByVoucherApplied(ChangeEventArgs args)
+        public async Task HandleDiscountByVoucherApplied(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
 
             // Keeps the voucher discount within 0..100. Every line then takes that value and is

@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.Components.SearchSuppliers;
+using static EldeLin.Blazor.Shared.Components.SearchSuppliers;
 using Syncfusion.Blazor.Grids;
 namespace EldeLin.Blazor.Shared.AccountingPages
 {

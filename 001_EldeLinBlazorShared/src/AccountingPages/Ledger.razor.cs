@@ -1,7 +1,6 @@
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.Components.Reports;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
@@ -28,6 +27,7 @@ using System.Linq;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
 using Syncfusion.XlsIO;
+using EldeLin.Domain.Entities;
 
 namespace EldeLin.Blazor.Shared.AccountingPages;
 

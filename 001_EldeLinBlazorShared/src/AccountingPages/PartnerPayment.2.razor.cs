@@ -5,7 +5,6 @@ using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.ViewModels.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;

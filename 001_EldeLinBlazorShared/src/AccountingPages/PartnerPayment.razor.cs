@@ -8,8 +8,6 @@ using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.ViewModels.reports;
-using EldeLin.Domain.Accounting;
 using Syncfusion.Blazor.Grids;
 using System;
 using System.Collections.Generic;
@@ -134,7 +132,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         {
             batch.AccountTypeId = account?.AccountTypeId;
             batch.IsBank = account?.IsBank ?? true;
-            if (batch.AccountTypeId == (byte)AccountTypes.Cash)
+            if (batch.AccountTypeId == (byte)AccountType.Cash)
                 batch.PaymentTypeId = (byte)PaymentTypes.Cash;
         }
 
@@ -305,7 +303,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         }
 
 
-        public void HandleAmountChanged(ChangeEventArgs args)
+        public void HandleAmountChanged(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             if (batch.CurrencyId != comanySettings.MainCurrencyId)
                 batch.AmountInMainCurr = ((decimal)(args.Value ?? 0)) * batch.Rate;

@@ -233,7 +233,7 @@ __builder4.AddContent(64,
 __builder4.CloseElement();
 __builder4.CloseElement();
 __builder4.AddMarkupContent(65, "\n\t\t\t\t\t\t");
-__builder4.OpenComponent<EldeLin.Blazor.Shared.Components.Cards.TableItem>(66);
+__builder4.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(66);
 __builder4.AddAttribute(67, "Label", 
                                     langDictionary["Description"]
 );
@@ -312,7 +312,7 @@ __builder4.AddContent(93,
 __builder4.CloseElement();
 __builder4.CloseElement();
 __builder4.AddMarkupContent(94, "\n\t\t\t\t\t\t");
-__builder4.OpenComponent<EldeLin.Blazor.Shared.Components.Cards.TableItem>(95);
+__builder4.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(95);
 __builder4.AddAttribute(96, "Label", 
                                     DictionaryExtension.GetValueOrDefault(langDictionary, "Account")
 );
@@ -326,7 +326,7 @@ __builder4.CloseComponent();
 }
 ));
 __builder3.AddAttribute(99, "ThirdTable", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
-__builder4.OpenComponent<EldeLin.Blazor.Shared.Components.Cards.TableItem>(100);
+__builder4.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(100);
 __builder4.AddAttribute(101, "Label", 
                                     langDictionary["External Code"]
 );

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Syncfusion.Blazor.Buttons;
-using Action = EldeLin.Blazor.Shared.ViewModels.SAction;
 
 namespace EldeLin.Blazor.Shared.AccountingPages;
 

@@ -4,7 +4,6 @@ using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
-using Action = EldeLin.Blazor.Shared.ViewModels.SAction;
 
 namespace EldeLin.Blazor.Shared.AccountingPages
 {

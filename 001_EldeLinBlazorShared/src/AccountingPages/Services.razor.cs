@@ -10,8 +10,6 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.CustomModels;
-using EldeLin.Domain.Accounting;
 using System;
 using System.Collections.Generic;
 using System.Linq;

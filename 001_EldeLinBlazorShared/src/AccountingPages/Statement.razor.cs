@@ -1,15 +1,6 @@
-using EldeLin.Application.Features.Accounting.Requests.Queries;
-using EldeLin.Application.Parameters;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.Components.Scripts;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.ViewModels.Administration;
-using EldeLin.Blazor.Shared.ViewModels.Administration.Currency.Requests;
-using EldeLin.Blazor.Shared.ViewModels.Administration.Periodicity.Responses;
-using EldeLin.Blazor.Shared.ViewModels.Auth;
-using EldeLin.Blazor.Shared.ViewModels.Base.Common;
-using EldeLin.Blazor.Shared.ViewModels.GeneralLedger;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Forms;
@@ -76,7 +67,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
 
         private void BuildTopLeft(RenderTreeBuilder builder)
         {
-            builder.OpenComponent<Components.Layouts.Title>(5);
+            builder.OpenComponent<global::EldeLin.Blazor.Shared.Components.Layouts.Title>(5);
             builder.AddAttribute(6, "ChildContent", (RenderFragment)(titleBuilder =>
             {
                 titleBuilder.OpenElement(7, "a");
@@ -209,7 +200,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 gridBuilder.CloseComponent();
 
                 gridBuilder.OpenComponent<GridFilterSettings>(83);
-                gridBuilder.AddAttribute(84, "Type", FilterType.CheckBox);
+                gridBuilder.AddAttribute(84, "Type", Syncfusion.Blazor.Grids.FilterType.CheckBox);
                 gridBuilder.CloseComponent();
 
                 gridBuilder.OpenComponent<GridGroupSettings>(86);
@@ -363,7 +354,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             builder.AddAttribute(158, "Template", new RenderFragment<object>(context => cellBuilder =>
             {
                 var voucher = context as StatementVoucher;
-                cellBuilder.OpenComponent<Components.Utilities.Status>(159);
+                cellBuilder.OpenComponent<global::EldeLin.Blazor.Shared.Components.Utilities.Status>(159);
                 cellBuilder.AddAttribute(160, "ModuleCode", "ACC");
                 cellBuilder.AddAttribute(161, "StatusId", voucher.StatusId);
                 // StatusName is used as a key into the language dictionary. An unknown status name

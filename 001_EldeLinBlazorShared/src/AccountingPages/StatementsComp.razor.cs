@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Blazored.LocalStorage;
 using Ljbc1994.Blazor.IntersectionObserver;
 using Ljbc1994.Blazor.IntersectionObserver.Components;
-using EldeLin.Blazor.Shared.AccountingService;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;

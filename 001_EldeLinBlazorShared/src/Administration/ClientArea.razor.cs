@@ -77,7 +77,7 @@ namespace EldeLin.Blazor.Shared.Administration
         /// reads them back. Moving away from reason 4 clears any typed text, so it cannot be sent
         /// under another reason.
         /// </summary>
-        private void ValueChange(ChangeEventArgs args)
+        private void ValueChange(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
 
             string value = args.Value.ToString();           
@@ -449,7 +449,7 @@ namespace EldeLin.Blazor.Shared.Administration
             builder.AddAttribute(3, "Value", reason.Id.ToString());
             // onchange drives ValueChange, which toggles the text box and clears the reason.
             // CheckedChanged below only writes the selected id.
-            builder.AddAttribute(4, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, ValueChange));
+            builder.AddAttribute(4, "onchange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, ValueChange));
             builder.AddAttribute(5, "Checked", TenantDetails.RefundReasonId);
             builder.AddAttribute(6, "CheckedChanged", EventCallback.Factory.Create<int>(this, value => TenantDetails.RefundReasonId = value));
             builder.AddAttribute(7, "CheckedExpression", (Expression<Func<int>>)(() => TenantDetails.RefundReasonId));

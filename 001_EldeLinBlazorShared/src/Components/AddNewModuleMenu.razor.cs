@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using EldeLin.Blazor.Shared.FormModels;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
@@ -30,7 +29,6 @@ using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Microsoft.JSInterop;
-using EldeLin.Blazor.Shared.ValidationModels;
 using Syncfusion.Blazor.TreeGrid;
 using Syncfusion.XlsIO;
 

@@ -7,11 +7,7 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Popups;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Pages;
-using EldeLin.Domain.Enums;
-using EldeLin.Domain.Helpers;
-using EldeLin.Blazor.Shared.Pages.Customers;
 using System;
-using EldeLin.Blazor.Shared.Pages.Supplier;
 
 namespace EldeLin.Blazor.Shared.Components
 {
@@ -100,7 +96,7 @@ namespace EldeLin.Blazor.Shared.Components
 			builder.CloseComponent();
 		}
 
-		private void RenderPartnerTypeButton(RenderTreeBuilder builder, string screenCode, string englishText, string arabicText, Action onClick)
+		private void RenderPartnerTypeButton(RenderTreeBuilder builder, string screenCode, string englishText, string arabicText, System.Action onClick)
 		{
 			builder.OpenComponent<Perm>(0);
 			builder.AddAttribute(1, "RequiredPerm", "ADD");

@@ -1,4 +1,3 @@
-using EldeLin.Blazor.Shared.Guards;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Grids;

@@ -14,7 +14,6 @@ using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Application.Shared.ViewModels.Requests;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;

@@ -24,7 +24,7 @@ namespace EldeLin.Blazor.Shared.Components
             builder.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<int?>(this, valueChanged));
             // A Contains filter matches the typed text anywhere in CodeAndName, not only at its
             // start.
-            builder.AddAttribute(9, "FilterType", FilterType.Contains);
+            builder.AddAttribute(9, "FilterType", Syncfusion.Blazor.DropDowns.FilterType.Contains);
             builder.AddAttribute(10, "ChildContent", (RenderFragment)(content =>
             {
                 content.OpenComponent<ComboBoxFieldSettings>(11);

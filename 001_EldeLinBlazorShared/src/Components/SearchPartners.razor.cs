@@ -6,6 +6,7 @@ using Syncfusion.Blazor.DropDowns;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.helper;
+using EldeLin.Domain.Entities;
 
 namespace EldeLin.Blazor.Shared.Components;
 /// <summary>

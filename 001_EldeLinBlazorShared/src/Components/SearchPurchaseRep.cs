@@ -5,14 +5,11 @@ using Syncfusion.Blazor;
 using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Application.Models.DTOs;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Models.DTOs;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 using System.Collections.Generic;
 using System.Linq;
-using EldeLin.Application.Models;
 using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.Components.inputs;
 

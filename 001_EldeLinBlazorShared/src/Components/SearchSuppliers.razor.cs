@@ -9,6 +9,7 @@ using Syncfusion.Blazor.Data;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
+using EldeLin.Blazor.Shared.Pages;
 
 namespace EldeLin.Blazor.Shared.Components;
 

@@ -8,12 +8,12 @@ using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.CRMServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.JSInterop;
 using Syncfusion.Blazor.DropDowns;
+using EldeLin.Blazor.Shared.ViewModels;
 
 namespace EldeLin.Blazor.Shared.CustomerRelationships;
 

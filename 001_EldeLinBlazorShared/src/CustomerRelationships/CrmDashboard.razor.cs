@@ -1,18 +1,11 @@
-using EldeLin.Application.Shared.Contracts.Persistence.IFieldConfigurationRepository;
 using EldeLin.Blazor.Shared.Components.Cards;
-using EldeLin.Blazor.Shared.CustomerRelationships.Components.Shared;
-using EldeLin.Domain.Seen.CRM.Commands.Agents;
-using EldeLin.Domain.Seen.CRM.Queries.Agent;
 using EldeLin.Blazor.Shared.CustomerRelationships.Components;
 using EldeLin.Blazor.Shared.CustomerRelationships;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.helper.FormField.ViewModels;
 using Microsoft.AspNetCore.Authorization;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.Services.CRMServices;
-using EldeLin.Blazor.Shared.Components.Sections.FloatingLabel;
 using EldeLin.Blazor.Shared.AuthProvider;
 using Syncfusion.Blazor.Navigations;
 using EldeLin.Blazor.Shared.Components.Layouts;
@@ -20,7 +13,6 @@ using Syncfusion.Blazor.Notifications;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.Charts;
-using static EldeLin.Blazor.Shared.CustomerRelationships.LeaderBoardLayout;
 
 namespace EldeLin.Blazor.Shared.CustomerRelationships;
 

@@ -3,7 +3,6 @@ using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.CRMServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
@@ -15,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EldeLin.Blazor.Shared.ViewModels;
 
 namespace EldeLin.Blazor.Shared.CustomerRelationships
 {

@@ -9,7 +9,6 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services.CRMServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Syncfusion.Blazor.Cards;
 using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.DropDowns;
@@ -18,6 +17,7 @@ using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
 using System.Linq.Expressions;
 using System.Security.Claims;
+using EldeLin.Blazor.Shared.ViewModels;
 using DropDownFilterType = Syncfusion.Blazor.DropDowns.FilterType;
 using GridTextAlign = Syncfusion.Blazor.Grids.TextAlign;
 

@@ -133,7 +133,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            builder.OpenComponent<Components.Utilities.Perm>(0);
+            builder.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.Perm>(0);
             builder.AddAttribute(1, "RedirectRoute", "");
             builder.AddAttribute(2, "ScreenCode", "CJQTC");
             // Perm supplies the caller's permission keys. Only the presence of the keys EDIT and
@@ -150,7 +150,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
                 }
                 if (IsRender)
                 {
-                    permBuilder.OpenComponent<Components.Layouts.PageTemplate>(4);
+                    permBuilder.OpenComponent<EldeLin.Blazor.Shared.Components.Layouts.PageTemplate>(4);
                     permBuilder.AddAttribute(5, "BodyPadding", "1rem");
                     permBuilder.AddAttribute(6, "TopLeft", new RenderFragment(RenderTopLeft));
                     permBuilder.AddAttribute(25, "BottomLeft", new RenderFragment(RenderBottomLeft));
@@ -188,7 +188,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
             }));
             builder.CloseComponent();
 
-            builder.OpenComponent<Components.Layouts.Title>(20);
+            builder.OpenComponent<EldeLin.Blazor.Shared.Components.Layouts.Title>(20);
             builder.AddAttribute(21, "ChildContent", new RenderFragment(titleBuilder =>
             {
                 titleBuilder.OpenElement(22, "h1");
@@ -271,7 +271,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
                         itemBuilder.AddAttribute(71, "Align", Syncfusion.Blazor.Navigations.ItemAlign.Right);
                         itemBuilder.AddAttribute(72, "Template", new RenderFragment(searchBuilder =>
                         {
-                            searchBuilder.OpenComponent<Components.inputs.SearchBar2>(73);
+                            searchBuilder.OpenComponent<EldeLin.Blazor.Shared.Components.inputs.SearchBar2>(73);
                             searchBuilder.AddAttribute(74, "PlaceHolder", Translate("Search"));
                             searchBuilder.AddAttribute(75, "OnChange", EventCallback.Factory.Create<string>(this, OnSearch));
                             searchBuilder.CloseComponent();

@@ -1,6 +1,4 @@
-using EldeLin.Application.Shared.Models.CRM.LeaderBoard;
 using EldeLin.Blazor.Shared.Components.Cards;
-using EldeLin.Blazor.Shared.Components.Cards.Agents;
 using EldeLin.Blazor.Shared.CustomerRelationships.Components;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;

@@ -17,6 +17,7 @@ using Syncfusion.Blazor.DropDowns;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using Syncfusion.Blazor.Data;
 using EldeLin.Blazor.Shared.helper;
+using EldeLin.Blazor.Shared.ViewModels.ECommerce;
 
 namespace EldeLin.Blazor.Shared.ECommerce;
 

@@ -1,6 +1,5 @@
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Domain.Entities.CRM;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.ECommerce;
 using Microsoft.AspNetCore.Authorization;
@@ -13,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EldeLin.Domain.Entities.ECommerce;
 using EldeLin.Blazor.Shared.ECommerce.Component;
 
 namespace EldeLin.Blazor.Shared.ECommerce

@@ -23,30 +23,13 @@ using Syncfusion.Blazor.Popups;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Components.ApplicantsOffcanvas;
-using EldeLin.Blazor.Shared.Components.AttachementOffcanvas;
-using EldeLin.Blazor.Shared.Components.Dialogs;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.Components.NoteOffcanvas;
-using EldeLin.Blazor.Shared.Components.SellerProductDetailsOffcanvas;
 using EldeLin.Blazor.Shared.ECommerce;
-using EldeLin.Blazor.Shared.IService.Common;
-using EldeLin.Blazor.Shared.RequestDto.Common;
-using EldeLin.Blazor.Shared.RequestDto.POS;
-using EldeLin.Blazor.Shared.RequestDto.Varient;
-using EldeLin.Blazor.Shared.RequestDto.Warehouse;
-using EldeLin.Blazor.Shared.ResponseDto.Common;
-using EldeLin.Blazor.Shared.Services.Common;
-using EldeLin.Blazor.Shared.Services.Mouhasabaty;
-using EldeLin.Blazor.Shared.ViewModels.Common;
-using EldeLin.Blazor.Shared.ViewModels.Mouhasabaty;
-using EldeLin.Blazor.Shared.ViewModels.VarientViewModels;
 using Microsoft.AspNetCore.Components.Forms;
 using Newtonsoft.Json.Serialization;
 using PSC.Blazor.Components.BrowserDetect;
 using Syncfusion.Blazor.Spinner;
 using Microsoft.JSInterop;
-using static EldeLin.Blazor.Shared.helper.Pallete;
 
 
 

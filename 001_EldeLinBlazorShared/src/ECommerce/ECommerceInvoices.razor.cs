@@ -22,7 +22,6 @@ using Syncfusion.Blazor.SplitButtons;
 using EldeLin.Blazor.Shared.PointofSales.Components;
 using Ljbc1994.Blazor.IntersectionObserver.Components;
 using Syncfusion.Blazor.Navigations;
-using EldeLin.Blazor.Shared.Services.Responses;
 
 namespace EldeLin.Blazor.Shared.ECommerce
 {

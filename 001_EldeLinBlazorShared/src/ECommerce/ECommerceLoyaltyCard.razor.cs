@@ -1,6 +1,5 @@
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.DataServices;
 using EldeLin.Blazor.Shared.ECommerce.Component;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.ECommerce;

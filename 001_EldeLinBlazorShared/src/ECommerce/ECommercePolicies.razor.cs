@@ -2,10 +2,8 @@ using Blazored.Toast.Services;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
-using Microsoft.Extensions.Hosting;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.RichTextEditor;
-using EldeLin.Blazor.Shared.Brokers.WebApiBrokers;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
@@ -14,11 +12,8 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.ECommerce;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.ECommerce;
-using EldeLin.Blazor.Shared.ViewModels.Flags;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using System.Security.Claims;
-using static EldeLin.Blazor.Shared.helper.CommonEnums;
-using static EldeLin.Blazor.Shared.ViewModels.Flags.ActivityReason;
 
 namespace EldeLin.Blazor.Shared.ECommerce;
 

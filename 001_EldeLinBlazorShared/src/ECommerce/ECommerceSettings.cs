@@ -1,6 +1,5 @@
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.CustomValidators;
 using EldeLin.Blazor.Shared.ECommerce.Component;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services;
@@ -8,7 +7,6 @@ using EldeLin.Blazor.Shared.Services.ECommerce;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.POSServices;
 using EldeLin.Blazor.Shared.ViewModels.ECommerce;
-using EldeLin.Blazor.Shared.ViewModels.LoginViewModels;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

@@ -6,16 +6,12 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Authorization;
 using Syncfusion.Blazor.Grids;
-using EldeLin.Domain.Models.Audit;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.ViewModels.Audit;
 using Syncfusion.Blazor.DropDowns;
-using EldeLin.Blazor.Shared.ViewModels.UserDefineDefaults;
 using Microsoft.Extensions.DependencyInjection;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
-using EldeLin.Blazor.Shared.AccountingPages.Components.ViewModels;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.RequestDto;
 

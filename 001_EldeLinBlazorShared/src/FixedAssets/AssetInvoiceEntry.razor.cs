@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Inventory_Pages;
-using static EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
 using Microsoft.JSInterop;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Inputs;
@@ -67,7 +66,7 @@ public class AssetInvoiceEntry:ComponentBase
     /// <summary>
     /// Does not set bill.PartnerId. That value arrives separately through CustomerIdValueChanged.
     /// </summary>
-    public async Task ClientChosen(CustomerDTO ClientDto,BillHeader bill)
+    public async Task ClientChosen(SearchCustomers.CustomerDTO ClientDto,BillHeader bill)
     {
         bill.PartnerName = ClientDto.CustomerName;
         bill.PaymentTemplateName = ClientDto.PaymentTemplateName;
@@ -301,7 +300,7 @@ public class AssetInvoiceEntry:ComponentBase
             {
                 editBuilder.OpenComponent<SearchCustomers>(25);
                 editBuilder.AddAttribute(26, "CustomerChosen",
-                    EventCallback.Factory.Create<CustomerDTO>(this, customer => ClientChosen(customer, context)));
+                    EventCallback.Factory.Create<SearchCustomers.CustomerDTO>(this, customer => ClientChosen(customer, context)));
                 editBuilder.AddAttribute(27, "CustomerIdValue", context.PartnerId);
                 editBuilder.AddAttribute(28, "CustomerIdValueChanged",
                     EventCallback.Factory.Create<int?>(this, value => { context.PartnerId = value; }));

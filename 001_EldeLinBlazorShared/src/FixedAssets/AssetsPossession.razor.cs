@@ -62,7 +62,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets
         }
         async Task EmpChanged(EmployeeViewModel emp)
         {
-            await AssetsPossessionsComponent.ShowByEmployee(emp.Id);
+            await AssetsPossessionsComponent.ShowByEmployee(emp.Id ?? 0);
         }
     }
 }

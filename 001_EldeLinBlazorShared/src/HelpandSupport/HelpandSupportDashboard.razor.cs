@@ -317,7 +317,7 @@ namespace EldeLin.Blazor.Shared.HelpandSupport
             // The toast host lives inside the dashboard, so toasts such as the live chat notice
             // only appear once the dashboard content has rendered.
             builder.OpenComponent<BlazoredToasts>(108);
-            builder.AddAttribute(109, "Position", ToastPosition.TopCenter);
+            builder.AddAttribute(109, "Position", Blazored.Toast.Configuration.ToastPosition.TopCenter);
             builder.AddAttribute(110, "Timeout", 10);
             builder.AddAttribute(111, "IconType", IconType.Material);
             builder.AddAttribute(112, "SuccessClass", "success-toast-override");

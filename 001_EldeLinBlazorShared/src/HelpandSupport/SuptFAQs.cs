@@ -1,4 +1,3 @@
-using EldeLin.Application.Interfaces.CRMServices;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Utilities;
@@ -6,7 +5,6 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.CRMServices;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -164,6 +162,6 @@ namespace EldeLin.Blazor.Shared.HelpandSupport
         /// <summary>
         /// Starting as an empty list gives RenderFaqs a non-null list before the load completes.
         /// </summary>
-        public List<FrequentlyAskedQuestionView> FAQsDictionary { get; set; } = new List<FrequentlyAskedQuestionView>();
+        public List<FaqsDictionaryView> FAQsDictionary { get; set; } = new List<FaqsDictionaryView>();
     }
 }

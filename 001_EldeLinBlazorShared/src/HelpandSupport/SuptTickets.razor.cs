@@ -1,16 +1,8 @@
-using EldeLin.Application.Models;
-using EldeLin.Application.Orders.Queries.GetOrders;
-using EldeLin.Application.StockTransferences.Dtos;
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.Components.IxsaliaComponents.DynamicForm;
-using EldeLin.Blazor.Shared.Components.IxsaliaComponents.IxsaliaGenericGrid;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.POSServices;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.ViewModels.Filters;
-using EldeLin.Blazor.Shared.ViewModels.ICModule;
 using EldeLin.Blazor.Shared.ViewModels.POS;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -221,7 +213,7 @@ namespace EldeLin.Blazor.Shared.HelpandSupport
                 SupportTicket.SupportCategoryForeignName = selectedValue.ForeignSupportCategoryName;
             }
         }
-        public void AssignType(Syncfusion.Blazor.DropDowns.ChangeEventArgs<byte, Shared.ViewModels.SeenCRM.SupportTicketTypeView> args)
+        public void AssignType(Syncfusion.Blazor.DropDowns.ChangeEventArgs<byte, SupportTicketTypeView> args)
         {
             var selectedValue = TypeStatuses.Where(v => v.Id == args.Value).FirstOrDefault();
             if (selectedValue != null)

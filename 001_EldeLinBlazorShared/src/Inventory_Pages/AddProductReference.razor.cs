@@ -115,7 +115,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
         }
 
-        public void CheckInput(ChangeEventArgs args)
+        public void CheckInput(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             // Runs on every keystroke so the button enables as soon as two characters are typed,
             // before binding updates ProductReference.

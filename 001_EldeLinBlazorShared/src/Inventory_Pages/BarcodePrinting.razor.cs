@@ -1,5 +1,4 @@
 using Blazored.Toast.Services;
-using EldeLin.Application.Shared.Models.InventoryModels;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
@@ -10,7 +9,6 @@ using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transactions;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.DropDowns;

@@ -1,6 +1,6 @@
 using System.Linq;
 
-namespace EldeLin.Blazor.Shared.Inventory_Pages
+namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {
     /// <summary>
     /// This page lists the transaction headers of one document type inside InventoryLayout. Data

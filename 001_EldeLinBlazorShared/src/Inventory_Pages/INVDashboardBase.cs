@@ -1,9 +1,7 @@
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Models.Settings;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Domain.Entities.Accounting;
 using Microsoft.AspNetCore.Components;
 using System;
 using System.Collections.Generic;

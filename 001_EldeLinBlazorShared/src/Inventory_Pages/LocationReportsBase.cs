@@ -1,11 +1,9 @@
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Models;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;
-using ReportExport.Excel;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using System.Collections;

@@ -16,10 +16,8 @@ using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Notifications;
 using System.Text.RegularExpressions;
 using static EldeLin.Blazor.Shared.helper.DictionaryExtension;
-using static EldeLin.Blazor.Shared.helper.StringExtensions;
 using Syncfusion.Blazor.ProgressBar;
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.ViewModels.Accounting.AccConfig;
 using EldeLin.Blazor.Shared.helper;
 
 
@@ -254,7 +252,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                     Args.Cancel = true;
                     // The name is cleaned before the duplicate check, so the check and the stored
                     // value both use the cleaned text.
-                    Args.Data.LocationName = RemoveSpecialCharacters(Args.Data.LocationName, false);
+                    Args.Data.LocationName = Args.Data.LocationName.RemoveSpecialCharacters(false);
                     // Names match only within the same location type and when the row is a
                     // different record (Id differs), so an edit that keeps its own name is not
                     // refused. Only the incoming name has Arabic diacritic marks (U+064B to

@@ -1,4 +1,3 @@
-using Accounting_POS.Pages;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 using EldeLin.Blazor.Shared.Services.Contracts;

@@ -1,6 +1,4 @@
 using Blazored.Toast.Services;
-using EldeLin.Domain.Entities.Accounting;
-using EldeLin.Domain.Entities.Inventory.Setups;
 using EldeLin.Application.Shared;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Utilities;
@@ -11,7 +9,6 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using Syncfusion.Blazor.Grids;
 using static EldeLin.Blazor.Shared.Leadsource.LeadsourceComp;
-using EldeLin.Blazor.Shared.ViewModels.AccountingViewModels;
 using UnitIndexComp = EldeLin.Blazor.Shared.Components.Inventory.Dialogs.UnitIndexComp;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Components.inputs;
@@ -23,6 +20,7 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Cards;
 using EldeLin.Blazor.Shared.Services;
+using EldeLin.Domain.InventoryQuavoto.Product;
 using SupplierComp = EldeLin.Blazor.Shared.Sales.SupplierComp;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages;

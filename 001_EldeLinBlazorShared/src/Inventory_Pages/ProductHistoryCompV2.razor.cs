@@ -8,7 +8,6 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Application.Shared.Dtos.Inventory.Sales;
 using System.Net.Http.Json;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages

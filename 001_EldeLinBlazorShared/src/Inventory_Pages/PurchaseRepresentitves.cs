@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using EldeLin.Blazor.Shared.Inventory_Pages;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages
 {

@@ -8,6 +8,7 @@ using Syncfusion.Blazor.DropDowns;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using EldeLin.Blazor.Shared.Pages;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages
 {

@@ -149,8 +149,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                             item.OpenComponent<SfTextBox>(44);
                             // Both input and change events rebuild the query, so the grid
                             // refilters while typing and again on blur.
-                            item.AddAttribute(45, "OnInput", EventCallback.Factory.Create<ChangeEventArgs>(this, SearchHandler));
-                            item.AddAttribute(46, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, SearchHandler));
+                            item.AddAttribute(45, "OnInput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, SearchHandler));
+                            item.AddAttribute(46, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, SearchHandler));
                             item.AddAttribute(47, "Value", productFilterColumns.ProductReference);
                             item.AddAttribute(48, "ValueChanged", EventCallback.Factory.Create<string>(this, value => productFilterColumns.ProductReference = value));
                             item.AddAttribute(49, "ValueExpression", (Expression<Func<string>>)(() => productFilterColumns.ProductReference));
@@ -248,8 +248,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                             columns.AddAttribute(106, "FilterTemplate", (RenderFragment<object>)(context => filter =>
                             {
                                 filter.OpenComponent<SfTextBox>(107);
-                                filter.AddAttribute(108, "OnInput", EventCallback.Factory.Create<ChangeEventArgs>(this, SearchHandler));
-                                filter.AddAttribute(109, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, SearchHandler));
+                                filter.AddAttribute(108, "OnInput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, SearchHandler));
+                                filter.AddAttribute(109, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, SearchHandler));
                                 filter.AddAttribute(110, "Value", productFilterColumns.ProductBarcode);
                                 filter.AddAttribute(111, "ValueChanged", EventCallback.Factory.Create<string>(this, value => productFilterColumns.ProductBarcode = value));
                                 filter.AddAttribute(112, "ValueExpression", (Expression<Func<string>>)(() => productFilterColumns.ProductBarcode));

@@ -3,17 +3,8 @@ using Microsoft.AspNetCore.Components;
 using EldeLin.Application.Shared.Helpers;
 using EldeLin.Blazor.Shared.Services.Components;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
-using EldeLin.Blazor.Shared.ViewModels.Identity;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.Payments;
-using EldeLin.Domain.Entities.Inventory;
-using EldeLin.Blazor.Shared.Headers;
-using EldeLin.Application.Shared.Constants.Permissions;
 using System.Net.Http.Json;
-using static EldeLin.Blazor.Shared.Pages.ReceivableDocs.Transactions.PaymentReceipts;
-using EldeLin.Blazor.Shared.Pages.SalesTransactions.Customers;
-using EldeLin.Application.Responses.Identity;
-using EldeLin.Domain.Entities.Procurement;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 using Syncfusion.Blazor.Data;
@@ -216,7 +207,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                     ids.Add((byte)DocumentTypes.CW_InventoryReceive);
                     // Only the purchase order and planned purchase order tabs pass
                     // DocumentStatusIdToFilter, so this status limits just those two lists.
-                    DocumentStatusIdToFilter.Add(DocStatuses.approved);
+                    DocumentStatusIdToFilter.Add(DocStatuses.Approved);
                     ids.Add((byte)DocumentTypes.PurchaseOrder);
                     ids.Add((byte)DocumentTypes.PlannedPurchaseOrder);
                     break;
@@ -240,7 +231,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                     ids.Add((byte)DocumentTypes.DeliveryNote);
                     break;
                 case (byte)DocumentTypes.PrincingPO:
-                    DocumentStatusIdToFilter.Add(DocStatuses.posted);
+                    DocumentStatusIdToFilter.Add(DocStatuses.Posted);
                     ids.Add((byte)DocumentTypes.DeliveryNote);
                     ids.Add((byte)DocumentTypes.InventoryReceive);
                     ids.Add((byte)DocumentTypes.PricingEntries);

@@ -16,8 +16,6 @@ using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
-using EldeLin.Blazor.Shared.Shared.Modal;
-using EldeLin.Blazor.Shared.Services.Contracts.Session;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Buttons;
@@ -271,7 +269,7 @@ namespace EldeLin.Blazor.Shared.Pages
         /// <summary>
         /// Any typing in the email box hides the duplicate-email tooltip until the next blur check.
         /// </summary>
-        public async void OnFoucus(ChangeEventArgs args)
+        public async void OnFoucus(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             await MyToolTip.CloseAsync();
         }

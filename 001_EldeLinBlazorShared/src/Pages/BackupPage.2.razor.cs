@@ -1,8 +1,6 @@
-using EldeLin.Application.Shared.BackUp;
 using EldeLin.Domain.Entities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Authorization;
-using EldeLin.Blazor.Shared.Models.ApplicationFormSettings;
 using EldeLin.Blazor.Shared.Shared;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Navigations;

@@ -10,7 +10,6 @@ using Syncfusion.Blazor.Navigations;
 using EldeLin.Blazor.Shared.Components.Modals;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using Microsoft.AspNetCore.Components.Rendering;
-using static EldeLin.Blazor.Shared.InterfaceSAccess.AppInterfaces;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Components.Layouts;

@@ -1,4 +1,3 @@
-using EldeLin.Application.Shared.ViewModels;
 using EldeLin.Blazor.Shared.Components.inputs;
 using Microsoft.AspNetCore.Authorization;
 using Syncfusion.Blazor.DropDowns;

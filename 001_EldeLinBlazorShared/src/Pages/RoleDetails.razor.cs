@@ -5,6 +5,7 @@ using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Components;
 using System.Net.Http.Json;
+using EldeLin.Blazor.Shared.ViewModels;
 
 
 namespace EldeLin.Blazor.Shared.Pages

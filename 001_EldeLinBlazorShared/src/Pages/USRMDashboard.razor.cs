@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
+using EldeLin.Blazor.Shared.ResponseDto;
 
 namespace EldeLin.Blazor.Shared.Pages
 {

@@ -1,6 +1,5 @@
 using Blazored.Toast.Services;
 using Microsoft.AspNetCore.Components;
-using EldeLin.Blazor.Shared.Authentication;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services;

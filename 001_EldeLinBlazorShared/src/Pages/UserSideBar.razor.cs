@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components.Authorization;
-using EldeLin.Blazor.Shared.Models;
 
 namespace EldeLin.Blazor.Shared.Pages
 {

@@ -281,7 +281,7 @@ public class AllConcilReport : ComponentBase
         }));
         builder.CloseComponent();
 
-        builder.OpenComponent<Components.Layouts.Title>(28);
+        builder.OpenComponent<EldeLin.Blazor.Shared.Components.Layouts.Title>(28);
         builder.AddAttribute(29, "ChildContent", (RenderFragment)(title =>
         {
             title.OpenElement(30, "h1");

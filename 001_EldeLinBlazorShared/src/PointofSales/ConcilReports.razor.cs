@@ -1,34 +1,21 @@
 namespace EldeLin.Blazor.Shared.PointofSales;
 
-using EldeLin.Application.Features.Products.Queries.GetAll;
-using EldeLin.Application.Features.PurchaseOrders.Queries.GetAll;
-using EldeLin.Application.Interfaces.Services;
-using EldeLin.Application.Interfaces.Services.Identity;
-using EldeLin.Application.Interfaces.Services.Reports;
-using EldeLin.Application.Pipeline;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.Services.Settings;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using Microsoft.AspNetCore.Components;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.Services.ErpSetup;
 using EldeLin.Blazor.Shared.Services.POSServices;
 using Microsoft.AspNetCore.Authorization;
-using EldeLin.Blazor.Shared.PointofSales.Layout;
-using EldeLin.Blazor.Shared.ViewModels.Common;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Buttons;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.RequestDto;
 using Syncfusion.Blazor.DropDowns;
-using static EldeLin.Application.Enums.Constants;
 using Syncfusion.Blazor.Calendars;
 using EldeLin.Blazor.Shared.Extensions;
 using Syncfusion.Blazor.Inputs;
 using EldeLin.Blazor.Shared.helper;
 using Syncfusion.Blazor;
-using EldeLin.Blazor.Shared.Extensions.POS;
 using Syncfusion.Blazor.Popups;
 
 [Authorize]

@@ -1,21 +1,9 @@
 using BlazorInputFile;
 
-using EldeLin.Blazor.Shared.Authentication.Utilities;
-using EldeLin.Blazor.Shared.Dialogs;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.ReportService;
-using EldeLin.Blazor.Shared.Services.AttachmentServices;
-using EldeLin.Blazor.Shared.Services.Common;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.Services.CustomerServices;
-using EldeLin.Blazor.Shared.Services.EmployeeServices;
 using EldeLin.Blazor.Shared.Services.POSServices;
-using EldeLin.Blazor.Shared.ViewModels.AttachmentsViewModel;
-using EldeLin.Blazor.Shared.ViewModels.Common;
 using EldeLin.Blazor.Shared.ViewModels.POS;
-using EldeLin.Blazor.Shared.ViewModels.Sales;
-using EldeLin.Domain.POS;
-using EldeLin.Domain.Sales;
 
 using Microsoft.AspNetCore.Components;
 

@@ -8,7 +8,6 @@ using Syncfusion.Blazor.Grids;
 using System.Text.Json;
 using EldeLin.Blazor.Shared.helper;
 using Newtonsoft.Json;
-using EldeLin.Blazor.Shared.ViewModels.Stock;
 using EldeLin.Blazor.Shared.PointofSales.Components;
 
 namespace EldeLin.Blazor.Shared.PointofSales

@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.HelperModels;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;

@@ -8,8 +8,6 @@ using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
 
 namespace EldeLin.Blazor.Shared.PointofSales;
-[Authorize]
-[Layout(typeof(PointofSalesLayout))]
 [Route("/PosProfile/{Id:int}")]
 public partial class PosProfile : PosProfileBase
 {
@@ -76,12 +74,11 @@ public partial class PosProfile : PosProfileBase
 
                 content.OpenComponent<MdButton>(32);
                 content.AddAttribute(33, "IconClass", "fa-solid fa-minus");
-                content.AddAttribute(34, "OnClick", EventCallback.Factory.Create(this, new Action(() =>
+                content.AddAttribute(34, "OnClick", EventCallback.Factory.Create(this, new System.Action(() =>
                 {
                     // Each pass of the foreach captures its own `currency`, so every button
-                    // changes only its row. The returned task is discarded, so the callback
-                    // finishes without waiting for it.
-                    _ = MinusorPlusCurrencyCount(currency, -1);
+                    // changes only its row.
+                    MinusorPlusCurrencyCount(currency, -1);
                 })));
                 content.CloseComponent();
 
@@ -89,9 +86,9 @@ public partial class PosProfile : PosProfileBase
                 content.AddAttribute(36, "ShowSpinButton", false);
                 content.AddAttribute(37, "ShowClearButton", false);
                 content.AddAttribute(38, "onkeypress", EventCallback.Factory.Create<KeyboardEventArgs>(this, new Action<KeyboardEventArgs>(Enter)));
-                content.AddAttribute(39, "OnBlur", EventCallback.Factory.Create<FocusEventArgs>(this, new Action(() =>
+                content.AddAttribute(39, "OnBlur", EventCallback.Factory.Create<FocusEventArgs>(this, new System.Action(() =>
                 {
-                    _ = CountDenomination();
+                    CountDenomination();
                 })));
                 content.AddAttribute(40, "Placeholder", (string)Dictionary["Count"]);
                 // Min 0 stops a negative count from being entered.
@@ -108,7 +105,7 @@ public partial class PosProfile : PosProfileBase
 
                 content.OpenComponent<MdButton>(45);
                 content.AddAttribute(46, "IconClass", "fa-solid fa-plus");
-                content.AddAttribute(47, "OnClick", EventCallback.Factory.Create(this, new Action(() =>
+                content.AddAttribute(47, "OnClick", EventCallback.Factory.Create(this, new System.Action(() =>
                 {
                     _ = MinusorPlusCurrencyCount(currency, 1);
                 })));

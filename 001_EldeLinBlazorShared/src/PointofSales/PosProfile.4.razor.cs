@@ -1,17 +1,9 @@
-using EldeLin.Application.Command.POS;
-using EldeLin.Application.Queries.System;
-using EldeLin.Application.Queries.POS;
-using EldeLin.Application.Shared.Enums.POS;
-using EldeLin.Application.Shared.Models.POS;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Models.Common;
-using EldeLin.Blazor.Shared.ViewModels.System;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.ViewModels.POS;
-using EldeLin.Blazor.Shared.ViewModels.CMS;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -19,8 +11,6 @@ using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Buttons;
 using Microsoft.Extensions.Configuration;
 using System.Collections.Generic;
-using EldeLin.Application.Queries.General;
-using EldeLin.Application.Queries.CMS;
 
 # nullable disable
 

@@ -1,10 +1,6 @@
 using System;
 using System.Linq.Expressions;
-using EldeLin.Blazor.Shared.ViewModels.Common;
-using EldeLin.Blazor.Shared.ViewModels.Inv;
 using EldeLin.Blazor.Shared.ViewModels.POS;
-using EldeLin.SharedModels.Models.Inv;
-using EldeLin.SharedModels.Models.POSInvoice;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -7,14 +7,11 @@ using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Extensions;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.AppStates;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Domain.Core.KnowledgeBase;
 using EldeLin.Blazor.Shared.PointofSales.Components;
 using EldeLin.Blazor.Shared.Services.POSServices;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.ViewModels.Core;
 using Syncfusion.Blazor.Notifications;
 using Syncfusion.Blazor.Navigations;
 

@@ -6,7 +6,6 @@ using Syncfusion.Blazor.Grids;
 using EldeLin.Blazor.Shared.helper;
 using Microsoft.AspNetCore.Authorization;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Layout;
 using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;

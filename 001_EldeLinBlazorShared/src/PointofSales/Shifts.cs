@@ -1,4 +1,3 @@
-using _365.Blazor.Webapp.Components.Layouts;
 using Ljbc1994.Blazor.IntersectionObserver;
 using Ljbc1994.Blazor.IntersectionObserver.Components;
 using EldeLin.Blazor.Shared.Components;
@@ -307,7 +306,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             builder.AddAttribute(61, "ChildContent", (RenderFragment)(editSettings =>
             {
                 editSettings.OpenComponent<GridFilterSettings>(62);
-                editSettings.AddAttribute(63, "Type", FilterType.Menu);
+                editSettings.AddAttribute(63, "Type", Syncfusion.Blazor.Grids.FilterType.Menu);
                 editSettings.CloseComponent();
             }));
             builder.CloseComponent();

@@ -1,4 +1,3 @@
-using EldeLin.Blazor.Shared.Layouts;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.POSServices;
 using EldeLin.Blazor.Shared.ViewModels.POS;
@@ -10,7 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.ViewModels.Enums;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
 

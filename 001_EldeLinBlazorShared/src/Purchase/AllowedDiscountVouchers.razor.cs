@@ -15,7 +15,6 @@ using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
-using EldeLin.Blazor.Shared.Shared.SettingsPages;
 using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;

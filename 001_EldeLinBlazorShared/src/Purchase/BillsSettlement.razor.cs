@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Generic;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;

@@ -4,7 +4,6 @@ using EldeLin.Blazor.Shared;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Purchase;
-using EldeLin.Blazor.Shared.ViewModels.Common;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

@@ -1,8 +1,6 @@
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.Shared.Dashboards;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
-using EldeLin.Blazor.Shared.SessionVariables;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Syncfusion.Blazor.Charts;

@@ -4,6 +4,7 @@ namespace EldeLin.Blazor.Shared.ResponseDto
     {
         public string ClaimName { get; set; }
         public bool HasPerm { get; set; }
-        public int Id { get; set; }
+        public byte Id { get; set; }
+        public string ToolTip { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace EldeLin.Blazor.Shared.ResponseDto
         public string DepartmentName { get; set; }
         public string DisplayName { get; set; }
         public string Email { get; set; }
+        public bool HasTransaction { get; set; }
         public int Id { get; set; }
         public bool IsPosUser { get; set; }
         public string PhoneNumber { get; set; }

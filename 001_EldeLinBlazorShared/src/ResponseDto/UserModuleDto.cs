@@ -4,5 +4,6 @@ namespace EldeLin.Blazor.Shared.ResponseDto
     {
         public bool Active { get; set; }
         public string ModuleCode { get; set; }
+        public string ModuleName { get; set; }
     }
 }

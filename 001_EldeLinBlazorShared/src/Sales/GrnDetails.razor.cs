@@ -2,9 +2,7 @@ using System;
 using System.Net.Http;
 using System.Net.Http.Json;
 
-using EldeLin.Blazor.Shared.Authorization;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Infrastructure;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 
@@ -13,7 +11,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.JSInterop;
 
-using static EldeLin.Blazor.Shared.Components.FileUploaderComp;
 
 namespace EldeLin.Blazor.Shared.Sales
 {

@@ -1,17 +1,13 @@
-using EldeLin.Blazor.Shared.Reports.Finance;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.LanguageQuavoto;
 using Newtonsoft.Json;
 using Syncfusion.Blazor.Grids;
 using System;
 using System.Net.Http.Json;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.ViewModels.FinanceQuavoto;
 using Syncfusion.Blazor;
 using EldeLin.Blazor.Shared.Components.inputs;
-using Grp = EldeLin.Blazor.Shared.Controllers.GRP;
 using EldeLin.Blazor.Shared.Services;
 
 namespace EldeLin.Blazor.Shared.Sales

@@ -7,6 +7,7 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
 using EldeLin.Domain.Entities;
 using EldeLin.Domain.SeenCRM.Entities;
+using UserCompanyView = EldeLin.Blazor.Shared.ViewModels.UserCompanyView;
 
 namespace EldeLin.Blazor.Shared.Services
 {

@@ -1,12 +1,21 @@
 namespace EldeLin.Blazor.Shared.ViewModels
 {
+    /// <summary>
+    /// An additional cost of a received document (freight, customs...): the cost setup, the
+    /// partner it is owed to, and its amount in the cost's currency and in local currency.
+    /// </summary>
     public class AdditionalCostView
     {
-        public int AdditionalCostSetupId { get; set; }
+        public byte Id { get; set; }
+        public byte AdditionalCostSetupId { get; set; }
         public byte CurrencyId { get; set; }
         public double CurrencyRate { get; set; }
-        public int NetAmount { get; set; }
-        public int PartnerId { get; set; }
-        public Guid TempKey { get; set; }
+        public double FxAmount { get; set; }
+        public double NetAmount { get; set; }
+        public int? PartnerId { get; set; }
+        public bool IsSupplierLinked { get; set; }
+        public string DebitAccountName { get; set; }
+        public string CreditAccountName { get; set; }
+        public Guid TempKey { get; set; } = Guid.NewGuid();
     }
 }

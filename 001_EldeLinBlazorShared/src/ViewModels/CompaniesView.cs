@@ -10,12 +10,12 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public byte DecimalPlaces { get; set; }
         public bool EnableCostCenteres { get; set; }
         public DateTime EndDate { get; set; }
-        public byte? Id { get; set; }
+        public byte Id { get; set; }
         public string LanguageCode { get; set; }
         public byte LanguageId { get; set; }
-        public int? MainCurrencyId { get; set; }
-        public decimal MaxTaxAdjustment { get; set; }
-        public decimal MinTaxAdjustment { get; set; }
+        public byte? MainCurrencyId { get; set; }
+        public double MaxTaxAdjustment { get; set; }
+        public double MinTaxAdjustment { get; set; }
         public byte? PurchaseTaxId { get; set; }
         public double PurchaseTaxPercentage { get; set; }
         public byte? SalesTaxId { get; set; }

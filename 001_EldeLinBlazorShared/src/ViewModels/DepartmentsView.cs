@@ -4,5 +4,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
     {
         public int Id { get; set; }
         public string Name { get; set; }
+        public short LocationId { get; set; }
+        public string LocationName { get; set; }
     }
 }

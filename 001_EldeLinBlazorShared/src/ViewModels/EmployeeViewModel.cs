@@ -4,8 +4,8 @@ namespace EldeLin.Blazor.Shared.ViewModels
     {
         public string Address { get; set; }
         public byte CompanyId { get; set; }
-        public int CurrencyId { get; set; }
-        public int DepartmentId { get; set; }
+        public byte CurrencyId { get; set; }
+        public int? DepartmentId { get; set; }
         public string Email { get; set; }
         public string EmployeeCode { get; set; }
         public string EmployeeName { get; set; }
@@ -14,5 +14,10 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public string? Mobile { get; set; }
         public byte PartnerTypeId { get; set; }
         public string Phone { get; set; }
+        public byte? CountryId { get; set; }
+        public short? CreditLimit { get; set; }
+        public bool IsActive { get; set; } = true;
+        public int PayablesAccountId { get; set; }
+        public int ReceivablesAccountId { get; set; }
     }
 }

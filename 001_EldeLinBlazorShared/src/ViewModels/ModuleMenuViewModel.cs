@@ -7,8 +7,8 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public string MenuPath { get; set; }
         public string ModuleCode { get; set; }
         public byte? Ordinal { get; set; }
-        public int ParentId { get; set; }
-        public int ScreenId { get; set; }
+        public int? ParentId { get; set; }
+        public int? ScreenId { get; set; }
         public string ScreenName { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public double Debt60 { get; set; }
         public double Debt90 { get; set; }
         public double Debt91 { get; set; }
+        public int Transactions { get; set; }
         public double TransactionsAmount { get; set; }
     }
 }

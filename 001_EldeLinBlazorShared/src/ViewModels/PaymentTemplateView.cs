@@ -2,6 +2,8 @@ namespace EldeLin.Blazor.Shared.ViewModels
 {
     public class PaymentTemplateView
     {
-        public int Id { get; set; }
+        public byte Id { get; set; }
+        public string PaymentTemplateName { get; set; }
+        public bool IsSupplier { get; set; }
     }
 }

@@ -1,7 +1,13 @@
 namespace EldeLin.Blazor.Shared.ViewModels
 {
+    /// <summary>
+    /// A signature line on a screen's reports: the role that signs and the name printed.
+    /// </summary>
     public class ReportsSignatureViewModel
     {
-        public int Id { get; set; }
+        public short Id { get; set; }
+        public int? RoleId { get; set; }
+        public string ScreenCode { get; set; }
+        public string SignatureName { get; set; }
     }
 }

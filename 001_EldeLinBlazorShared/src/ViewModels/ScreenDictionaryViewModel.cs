@@ -4,7 +4,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
     {
         public int Id { get; set; }
         public decimal KeyValue { get; set; }
-        public int ScreenId { get; set; }
+        public int? ScreenId { get; set; }
         public string ScreenName { get; set; }
     }
 }

@@ -7,6 +7,6 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public List<RoleDto> Roles { get; set; }
         public string ScreenCode { get; set; }
         public string ScreenName { get; set; }
-        public string Signatures { get; set; }
+        public List<ReportsSignatureViewModel> Signatures { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public int? RatingGiven { get; set; }
         public int SupportTicketId { get; set; }
         public int TotalPossibleRating { get; set; }
+        public SupportAgentRatingView Clone() => (SupportAgentRatingView)MemberwiseClone();
     }
 }

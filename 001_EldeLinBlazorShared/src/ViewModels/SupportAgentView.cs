@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
 {
     public class SupportAgentView
     {
-        public bool? IsDisabled { get; set; }
+        public bool IsDisabled { get; set; }
         public string LevelForignName { get; set; }
         public byte LevelId { get; set; }
         public string LevelName { get; set; }

@@ -3,8 +3,9 @@ namespace EldeLin.Blazor.Shared.ViewModels
     public class SupportTicketTimelineView
     {
         public AssignmentRecordView AssignmentRecord { get; set; }
+        public List<AttachmentView> Attachments { get; set; } = new();
         public SupportTicketCommentView CommentRecord { get; set; }
-        public DateTime CreationDate { get; set; }
+        public DateTime? CreationDate { get; set; }
         public int Id { get; set; }
         public PriorityRecordView PriorityRecord { get; set; }
         public int SupportTicketid { get; set; }

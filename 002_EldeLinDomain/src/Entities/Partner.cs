@@ -5,5 +5,11 @@ namespace EldeLin.Domain.Entities
     /// </summary>
     public class Partner
     {
+        public int Id { get; set; }
+        public string PartnerName { get; set; }
+        public byte CurrencyId { get; set; }
+        public string CurrencyName { get; set; }
+        public double? CurrencyRate { get; set; }
+        public byte DecimalPlaces { get; set; }
     }
 }

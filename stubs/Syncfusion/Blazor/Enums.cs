@@ -26,6 +26,14 @@ namespace Syncfusion.Blazor
         Contains
     }
 
+    /// <summary>The colour theme a chart draws with.</summary>
+    public enum Theme
+    {
+        Material,
+        Bootstrap,
+        Fabric
+    }
+
     public enum AnimationEffect
     {
         None,

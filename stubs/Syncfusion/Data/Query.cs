@@ -25,11 +25,11 @@ namespace Syncfusion.Blazor.Data
             return this;
         }
 
-        public Query Where(WhereFilter predicate)
+        public Query Where(WhereFilter filter)
         {
-            if (predicate != null)
+            if (filter != null)
             {
-                WhereFilters.Add(predicate);
+                WhereFilters.Add(filter);
             }
             return this;
         }

@@ -335,8 +335,21 @@ namespace Syncfusion.Blazor.DropDowns
 
         public Task FocusOutAsync() => HidePopupAsync();
 
-        /// <summary>Marks the typed text in the list items (the stand-in shows the items as they are).</summary>
-        public Task HighLightSearch(string text, bool ignoreCase, FilterType type) => Task.CompletedTask;
+        /// <summary>Returns the item text with the typed text (or the given one) wrapped in a highlight span.</summary>
+        public string HighLightSearch(string text, bool ignoreCase, FilterType type, string customHighlightText = null)
+        {
+            string search = customHighlightText ?? FilterText;
+            if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(search)) return text;
+            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            int at = type switch
+            {
+                FilterType.StartsWith => text.StartsWith(search, comparison) ? 0 : -1,
+                FilterType.EndsWith => text.EndsWith(search, comparison) ? text.Length - search.Length : -1,
+                _ => text.IndexOf(search, comparison),
+            };
+            if (at < 0) return text;
+            return text.Substring(0, at) + "<span class=\"e-highlight\">" + text.Substring(at, search.Length) + "</span>" + text.Substring(at + search.Length);
+        }
 
         public void Dispose() { }
 

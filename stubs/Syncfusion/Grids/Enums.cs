@@ -147,7 +147,9 @@ namespace Syncfusion.Blazor.Grids
         Desktop,
         Mobile,
         Phone,
-        Both
+        Both,
+        MobileSettings,
+        MobileWindowTabletPortrait
     }
 
     public enum RowDirection

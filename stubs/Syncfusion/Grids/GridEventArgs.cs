@@ -63,7 +63,7 @@ namespace Syncfusion.Blazor.Grids
             this.styles = styles;
         }
 
-        public void AddClass(string[] classNames)
+        public void AddClass(IEnumerable<string> classNames)
         {
             if (classNames != null)
             {
@@ -159,12 +159,8 @@ namespace Syncfusion.Blazor.Grids
         public GridColumn Column { get; set; }
     }
 
-    public class RecordDoubleClickEventArgs<T>
+    public class RecordDoubleClickEventArgs<T> : RecordClickEventArgs<T>
     {
-        public T RowData { get; set; }
-        public int RowIndex { get; set; }
-        public int CellIndex { get; set; }
-        public GridColumn Column { get; set; }
     }
 
     public class CommandClickEventArgs<T>

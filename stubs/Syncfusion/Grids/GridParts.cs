@@ -421,6 +421,9 @@ namespace Syncfusion.Blazor.Grids
         [Parameter] public RenderFragment<object> FooterTemplate { get; set; }
         [Parameter] public RenderFragment<object> GroupFooterTemplate { get; set; }
 
+        /// <summary>Shown in each group's caption row; its context is the group's AggregateTemplateContext (Key: the group value).</summary>
+        [Parameter] public RenderFragment<object> GroupCaptionTemplate { get; set; }
+
         private string signature;
 
         protected override void OnInitialized()
@@ -449,8 +452,8 @@ namespace Syncfusion.Blazor.Grids
     {
         public string Field { get; set; }
 
-        /// <summary>The value of the group a group footer belongs to.</summary>
-        public object Key { get; set; }
+        /// <summary>The value of the group a group footer or caption belongs to.</summary>
+        public string Key { get; set; }
 
         public AggregateTemplateContext()
         {
@@ -525,4 +528,7 @@ namespace Syncfusion.Blazor.Grids
         public object Value { get; set; }
         public string Predicate { get; set; }
     }
+
+    /// <summary>The filter being applied, as the screens cast it (PredicateModel&lt;object&gt;).</summary>
+    public class PredicateModel<T> : PredicateModel { }
 }

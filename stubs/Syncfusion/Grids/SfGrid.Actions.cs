@@ -352,7 +352,7 @@ namespace Syncfusion.Blazor.Grids
                 RequestType = Action.Filtering,
                 ColumnName = fieldName,
                 CurrentFilteringColumn = fieldName,
-                CurrentFilterObject = new PredicateModel { Field = fieldName, Operator = op, Value = filterValue, Predicate = predicate ?? "and" }
+                CurrentFilterObject = new PredicateModel<object> { Field = fieldName, Operator = op, Value = filterValue, Predicate = predicate ?? "and" }
             };
             if (!await BeginAsync(args))
             {

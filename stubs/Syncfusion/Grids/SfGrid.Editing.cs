@@ -158,9 +158,9 @@ namespace Syncfusion.Blazor.Grids
             Rerender();
         }
 
-        public void AddRecord()
+        public Task AddRecord()
         {
-            _ = InvokeAsync(() => AddRecordAsync());
+            return InvokeAsync(() => AddRecordAsync());
         }
 
         /// <summary>Opens the selected row (or the given record) for editing.</summary>
@@ -572,7 +572,7 @@ namespace Syncfusion.Blazor.Grids
         }
 
         /// <summary>Opens the cell of the given row and field for editing (batch mode).</summary>
-        public async Task EditCellAsync(int rowIndex, string field)
+        public async Task EditCellAsync(int rowIndex, string fieldName)
         {
             if (EditSettings.Mode != EditMode.Batch || !EditSettings.AllowEditing && !batchAdded.Any())
             {
@@ -584,14 +584,14 @@ namespace Syncfusion.Blazor.Grids
             {
                 return;
             }
-            var column = Parts.Columns.FirstOrDefault(c => c.Field == field);
+            var column = Parts.Columns.FirstOrDefault(c => c.Field == fieldName);
             bool isNew = batchAdded.Contains(rows[rowIndex]);
             if (column == null || (isNew ? !column.AllowAdding : !column.AllowEditing || column.IsPrimaryKey) && column.EditTemplate == null)
             {
                 return;
             }
             var record = BatchCopyOf(rows[rowIndex]);
-            batchCell = new BatchCell { Record = record, Field = field, Previous = FieldReader.Get(record, field) };
+            batchCell = new BatchCell { Record = record, Field = fieldName, Previous = FieldReader.Get(record, fieldName) };
             Rerender();
         }
 

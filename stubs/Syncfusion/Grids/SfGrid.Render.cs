@@ -609,12 +609,24 @@ namespace Syncfusion.Blazor.Grids
             var template = Parts.GroupSettings?.CaptionTemplate;
             if (template != null)
             {
-                b.AddContent(5, template(new CaptionTemplateContext { Field = groups[0], Key = FieldReader.Get(record, groups[0]), Count = count }));
+                b.AddContent(5, template(new CaptionTemplateContext { Field = groups[0], HeaderText = ColumnTitle(groups[0]), Key = FieldReader.Get(record, groups[0])?.ToString(), Count = count }));
             }
             else
             {
                 var title = string.Join(" / ", groups.Select(g => ColumnTitle(g)));
                 b.AddContent(6, title + ": " + key + " - " + count + " " + (count == 1 ? Text("Grid_Item", "item") : Text("Grid_Items", "items")));
+            }
+            var groupRecords = records.Where(r => string.Join(" / ", groups.Select(g => FieldReader.Text(r, g))) == key).ToList();
+            foreach (var summary in Parts.Aggregates.SelectMany(a => a.Columns).Where(a => a.GroupCaptionTemplate != null))
+            {
+                var context = Summarize(summary, groupRecords);
+                context.Key = FieldReader.Get(record, groups[0])?.ToString();
+                b.OpenRegion(7);
+                b.OpenElement(0, "span");
+                b.AddAttribute(1, "class", "e-groupcaption-summary");
+                b.AddContent(2, summary.GroupCaptionTemplate(context));
+                b.CloseElement();
+                b.CloseRegion();
             }
             b.CloseElement();
             b.CloseElement();
@@ -1609,7 +1621,8 @@ namespace Syncfusion.Blazor.Grids
     public class CaptionTemplateContext
     {
         public string Field { get; set; }
-        public object Key { get; set; }
+        public string HeaderText { get; set; }
+        public string Key { get; set; }
         public int Count { get; set; }
     }
 

@@ -12,6 +12,7 @@ namespace Syncfusion.Blazor.Grids
     /// Shows its DataSource (or what its SfDataManager reads) as an HTML table through its columns; pages, sorts,
     /// filters, searches, selects, edits (inline, dialog or batch) and raises the events of its GridEvents.
     /// </summary>
+    [CascadingTypeParameter(nameof(TValue))]
     public partial class SfGrid<TValue> : ComponentBase, IGridParent, IDataManagerHost, IDisposable
     {
         private readonly GridFilterSettings defaultFilterSettings = new GridFilterSettings();

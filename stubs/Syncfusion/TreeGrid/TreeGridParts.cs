@@ -92,6 +92,8 @@ namespace Syncfusion.Blazor.TreeGrid
         [Parameter] public RowPosition NewRowPosition { get; set; }
         [Parameter] public DialogSettings Dialog { get; set; }
         [Parameter] public RenderFragment<object> Template { get; set; }
+        [Parameter] public RenderFragment<object> HeaderTemplate { get; set; }
+        [Parameter] public RenderFragment<object> FooterTemplate { get; set; }
 
         internal override void Register(GridParts parts, bool add)
         {
@@ -113,6 +115,8 @@ namespace Syncfusion.Blazor.TreeGrid
             settings.AllowEditOnDblClick = AllowEditOnDblClick;
             settings.Dialog = Dialog;
             settings.Template = Template;
+            settings.HeaderTemplate = HeaderTemplate;
+            settings.FooterTemplate = FooterTemplate;
             settings.NewRowPosition = NewRowPosition == RowPosition.Top || NewRowPosition == RowPosition.Above ? Grids.NewRowPosition.Top : Grids.NewRowPosition.Bottom;
             settings.Mode = Convert.ToString(Mode) switch
             {

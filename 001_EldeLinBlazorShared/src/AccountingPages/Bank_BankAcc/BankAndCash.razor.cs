@@ -27,7 +27,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
 	[Route("/Bank_CashFunds")]
 	public class BankAndCash : ComponentBase
 	{
-		[Inject] public IDictionaryService DictionaryService { get; set; }
+		[Inject] public Services.Contracts.IDictionaryService DictionaryService { get; set; }
 		[Inject] private HttpClient Http { get; set; }
 		[Inject] private NavigationManager NavigationManager { get; set; }
 		[Inject] public IAuthService authService { get; set; }

@@ -3,10 +3,7 @@ using Blazored.Toast.Services;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.Cloning;
-using EldeLin.Blazor.Shared.ErrorLog;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Helper;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
@@ -320,13 +317,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
 			}
 		}
 
-		public void FromAccountChosen(BankAndCash bankAccountDTO)
+		public void FromAccountChosen(ViewModels.Accounting.BankAndCash bankAccountDTO)
 		{
 			voucherHeader.AccountName = bankAccountDTO.BankAccName;
 			voucherHeader.IsBank = bankAccountDTO.IsBank;
 		}
 
-		public void ToAccountChosen(BankAndCash bankAccountDTO)
+		public void ToAccountChosen(ViewModels.Accounting.BankAndCash bankAccountDTO)
 		{
 			voucherHeader.ToAccountName = bankAccountDTO.BankAccName;
 			voucherHeader.ToIsBank = bankAccountDTO.IsBank;

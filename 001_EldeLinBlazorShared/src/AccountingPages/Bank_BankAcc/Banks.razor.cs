@@ -30,7 +30,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
         public List<BankDto> BankDtos { get; set; } = new List<BankDto>();
         public List<BankAccDto> BankAccDtos { get; set; } = new List<BankAccDto>();
         public IEnumerable<Currencies>? currencies { get; set; }
-        public IEnumerable<AccountChartDto>? Accounts { get; set; }
+        public IEnumerable<ReceivablePayableDto>? Accounts { get; set; }
         public IEnumerable<BankAccountsTypeDto>? BankAccountsTypeDtos { get; set; }
         public string SaveButtonText { get; set; } = string.Empty;
         public SfGrid<BankDto>? BankGrid { get; set; }

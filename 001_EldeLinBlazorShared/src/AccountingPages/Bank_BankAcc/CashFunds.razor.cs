@@ -1,10 +1,8 @@
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.AccountingPages.CostCenter;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.ViewModels.BranchesControlPanal;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
@@ -29,7 +27,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
         public int screenid { get; set; } = 66;
         public CashFundsView CashFund { get; set; } = new CashFundsView();
         [CascadingParameter]
-        public Shared.Shared.Error? Error { get; set; } = new Shared.Shared.Error();
+        public Shared.Error? Error { get; set; } = new Shared.Error();
         public string SaveButtonText { get; set; } = string.Empty;
 
         public IEnumerable<CashFundsView>? CashFundsViews { get; set; }

@@ -1,7 +1,6 @@
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.RequestDto;
-using EldeLin.Blazor.Shared.Services.GeneralServices;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;

@@ -2,15 +2,7 @@ using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Services.Interfaces.Accounting;
-using EldeLin.Blazor.Shared.Services.Interfaces.Approvals;
-using EldeLin.Blazor.Shared.Services.Interfaces.CostDepartment;
-using EldeLin.Blazor.Shared.Services.Interfaces.DataManagement;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.ViewModels.Approvals;
-using EldeLin.Blazor.Shared.ViewModels.Cost;
-using EldeLin.Blazor.Shared.ViewModels.DataManagement;
-using EldeLin.Domain.Constants.Accounting;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -111,12 +103,12 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
                     // These handlers track whether the pointer is over the eye icon, apart from
                     // the rest of the item row.
                     itemBuilder.AddAttribute(5, "onmouseover",
-                        EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => HoveringOverEye = true)));
+                        EventCallback.Factory.Create<MouseEventArgs>(this, new System.Action(() => HoveringOverEye = true)));
                     itemBuilder.AddAttribute(6, "onmouseout",
-                        EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => HoveringOverEye = false)));
+                        EventCallback.Factory.Create<MouseEventArgs>(this, new System.Action(() => HoveringOverEye = false)));
                     // Clicking the eye previews that voucher without adding it to the list.
                     itemBuilder.AddAttribute(7, "onclick",
-                        EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => ShowBill(voucher))));
+                        EventCallback.Factory.Create<MouseEventArgs>(this, new System.Action(() => ShowBill(voucher))));
                     itemBuilder.AddAttribute(8, "class", "fa-solid fa-eye");
                     itemBuilder.AddAttribute(9, CssScope);
                     itemBuilder.CloseElement();
@@ -157,7 +149,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
 
                 builder.OpenElement(31, "div");
                 builder.AddAttribute(32, "onclick",
-                    EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => SelectedVouchers.Remove(voucher))));
+                    EventCallback.Factory.Create<MouseEventArgs>(this, new System.Action(() => SelectedVouchers.Remove(voucher))));
                 builder.AddAttribute(33, CssScope);
                 builder.OpenComponent<DeleteIcon>(34);
                 builder.CloseComponent();

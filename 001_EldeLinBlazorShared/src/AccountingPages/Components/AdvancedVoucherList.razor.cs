@@ -11,8 +11,6 @@ using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
-using EldeLin.Blazor.Shared.Service;
-using EldeLin.Blazor.Shared.Services.formsServices;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 
 

@@ -178,7 +178,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
         /// Caps the typed amount at what is still due in the payment currency, using the same
         /// source (chosen line or header) as SetMaxAmount.
         /// </summary>
-        public void PaymentAmountChanged(ChangeEventArgs args)
+        public void PaymentAmountChanged(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             //get maximum amount payable
             double MaxAmountPayable = HasMultiplePartners ? (double)((PaymentDetail.Amount - PaymentDetail.AmountPaid) / PaymentDetail.Rate.Value) :
@@ -486,7 +486,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
                 templateBuilder.OpenComponent<SfNumericTextBox<double>>(78);
                 templateBuilder.AddAttribute(79, "Format", amountFormat);
                 templateBuilder.AddAttribute(80, "Min", 0d);
-                templateBuilder.AddAttribute(81, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, PaymentAmountChanged));
+                templateBuilder.AddAttribute(81, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, PaymentAmountChanged));
                 templateBuilder.AddAttribute(82, "Value", PaymentRequestDto.Amount);
                 templateBuilder.AddAttribute(83, "ValueChanged", EventCallback.Factory.Create<double>(this, value => { PaymentRequestDto.Amount = value; }));
                 templateBuilder.AddAttribute(84, "ValueExpression", (Expression<Func<double>>)(() => PaymentRequestDto.Amount));

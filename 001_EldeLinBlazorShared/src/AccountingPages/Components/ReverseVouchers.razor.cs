@@ -1,5 +1,6 @@
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.Components.Cards;
+using EldeLin.Blazor.Shared.Components.CommonUI;
 using EldeLin.Blazor.Shared.Components.Tables;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices;

@@ -1,6 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
-using EldeLin.Blazor.Shared.CommonLogic;
-using EldeLin.Blazor.Shared.Services.IService;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Authorization;
@@ -30,7 +28,7 @@ public class ClientReceipt : ClientReceiptBase
     /// </summary>
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
-        __builder.OpenComponent<EldeLin.Blazor.Shared.AccountingPages.Components.PaymentComp>(0);
+        __builder.OpenComponent<EldeLin.Blazor.Shared.AccountingPages.PaymentComp>(0);
         __builder.AddAttribute(1, "Id", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Int32>(
 #nullable restore
 #line 14 "E:\XML\EldeLin.Blazor.Shared\AccountingPages\Customers\ClientReceipt.razor"

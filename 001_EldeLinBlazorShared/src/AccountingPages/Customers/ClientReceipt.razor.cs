@@ -1,8 +1,6 @@
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using Microsoft.AspNetCore.Components;
 using System.Threading.Tasks;
-using ViewModels = EldeLin.Blazor.Shared.ViewModels.Accounting;
-using CommonViewModels = EldeLin.Blazor.Shared.ViewModels.Common;
 using System.Collections.Generic;
 using System;
 using ViewModelsResponse = EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
@@ -10,6 +8,7 @@ using ViewModelsResponse = EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Customers
 {
+    using ViewModels = EldeLin.Blazor.Shared.ViewModels.Accounting;
     /// <summary>
     /// Base for a single receipt view; the parameters let the same page serve other receipt screens
     /// with a different code, title and route.

@@ -1,6 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
-using EldeLin.Blazor.Shared.CommonLogic;
-using EldeLin.Blazor.Shared.Services.IService;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Authorization;

@@ -3,10 +3,10 @@ using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using Microsoft.AspNetCore.Components;
 using System.Threading.Tasks;
-using ViewModels = EldeLin.Blazor.Shared.ViewModels.Accounting;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Customers
 {
+    using ViewModels = EldeLin.Blazor.Shared.ViewModels.Accounting;
     /// <summary>
     /// Base for the paged list of client receipts; paging and filtering come entirely from the
     /// pagination parameters.

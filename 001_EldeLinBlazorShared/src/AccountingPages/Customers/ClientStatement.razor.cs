@@ -1,8 +1,6 @@
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using Microsoft.AspNetCore.Components;
 using System.Threading.Tasks;
-using ViewModels = EldeLin.Blazor.Shared.ViewModels.Accounting;
-using CommonViewModels = EldeLin.Blazor.Shared.ViewModels.Common;
 using System.Collections.Generic;
 using EldeLin.Blazor.Shared.RequestDto;
 using System;
@@ -11,6 +9,7 @@ using System.Linq;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Customers
 {
+    using ViewModels = EldeLin.Blazor.Shared.ViewModels.Accounting;
     /// <summary>
     /// Base for one client's statement: their invoices within a date range plus the client's name
     /// for the header.

@@ -1,6 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
-using EldeLin.Blazor.Shared.CommonLogic;
-using EldeLin.Blazor.Shared.Services.IService;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Authorization;
@@ -23,7 +21,7 @@ public class ClientStatements : ClientStatementsBase
 {
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
-        __builder.OpenComponent<EldeLin.Blazor.Shared.AccountingPages.Components.StatementsComp>(0);
+        __builder.OpenComponent<EldeLin.Blazor.Shared.AccountingPages.StatementsComp>(0);
         __builder.AddAttribute(1, "ScreenCode", "SCS");
         // Written "partnerType" here but "PartnerType" on the other pages. Blazor matches
         // parameter names without regard to case, so both forms reach the same parameter.

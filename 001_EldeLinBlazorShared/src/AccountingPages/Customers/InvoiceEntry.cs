@@ -1,9 +1,5 @@
 using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
-using EldeLin.Blazor.Shared.CommonLogic;
-using EldeLin.Blazor.Shared.ComponentLibrary.Lookups;
 using EldeLin.Blazor.Shared.Inventory_Pages;
-using EldeLin.Blazor.Shared.Services.IService;
-using EldeLin.Blazor.Shared.Services.IServices;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Authorization;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
+using static EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;

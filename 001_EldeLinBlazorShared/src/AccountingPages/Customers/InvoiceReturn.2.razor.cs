@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages.Components;
-using EldeLin.Blazor.Shared.AccountingPages.Supplier;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;

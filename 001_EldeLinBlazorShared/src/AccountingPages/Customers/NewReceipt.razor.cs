@@ -1,7 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages.Components;
-using EldeLin.Blazor.Shared.AccountingPages.Purchases;
-using EldeLin.Blazor.Shared.AccountingPages.Supplier;
-using EldeLin.Blazor.Shared.Enums.Domain;
 using EldeLin.Blazor.Shared.Inventory_Pages;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Microsoft.AspNetCore.Authorization;

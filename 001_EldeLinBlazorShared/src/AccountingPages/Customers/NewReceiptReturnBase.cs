@@ -1,6 +1,6 @@
 using Microsoft.AspNetCore.Components;
 
-using EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
+using static EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;

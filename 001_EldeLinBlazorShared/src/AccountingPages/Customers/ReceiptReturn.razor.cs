@@ -1,6 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages.Components;
-using EldeLin.Blazor.Shared.AccountingPages.Purchases;
-using EldeLin.Blazor.Shared.AccountingPages.Supplier;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages.Components;
-using EldeLin.Blazor.Shared.AccountingPages.Purchases;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;

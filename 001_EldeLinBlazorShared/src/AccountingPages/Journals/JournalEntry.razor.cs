@@ -9,7 +9,6 @@ using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using static EldeLin.Domain.Entities.Enums.TransactionalInfo;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Journals
 {

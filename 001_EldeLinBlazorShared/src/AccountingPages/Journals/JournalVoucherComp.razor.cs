@@ -11,6 +11,7 @@ using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using Microsoft.AspNetCore.Components;
 using Blazored.Toast.Services;
 using global::Syncfusion.Blazor.Grids;
+using EldeLin.Domain.Entities;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Journals
 {

@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.Dtos.Accounting;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.Services.AccountingServices;

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
-using EldeLin.Blazor.Shared.ViewModels.Media;
 using Syncfusion.Blazor.Grids;
 using Blazored.Toast.Services;
 using Syncfusion.Blazor.Inputs;
@@ -8,8 +7,6 @@ using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.DropDowns;
 using static EldeLin.Blazor.Shared.helper.DictionaryExtension;
 using EldeLin.Blazor.Shared.Shared;
-using EldeLin.Blazor.Shared.ViewModels.Buttons;
-using EldeLin.Blazor.Shared.ViewModels.FittingSettings;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Calendars;
 using EldeLin.Blazor.Shared.helper;

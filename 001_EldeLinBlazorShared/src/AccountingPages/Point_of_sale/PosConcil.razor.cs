@@ -1,6 +1,7 @@
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Cards;
+using EldeLin.Blazor.Shared.Components.CommonUI;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Utilities;

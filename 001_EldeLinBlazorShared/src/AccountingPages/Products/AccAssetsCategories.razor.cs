@@ -1,11 +1,8 @@
-using EldeLin.Domain.Authentication;
 using EldeLin.Blazor.Shared.helper;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Authorization;
-using EldeLin.Blazor.Shared.Constants.ProgramScreens;
 using ISO3166;
-using EldeLin.Domain.ProgramScreens.Common;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Products;
 

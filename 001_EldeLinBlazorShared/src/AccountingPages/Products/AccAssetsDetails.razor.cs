@@ -1,10 +1,7 @@
-using EldeLin.Domain.Authentication;
 using EldeLin.Blazor.Shared.helper;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
-using EldeLin.Blazor.Shared.Constants.ProgramScreens;
-using EldeLin.Domain.ProgramScreens.Common;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Products;
 

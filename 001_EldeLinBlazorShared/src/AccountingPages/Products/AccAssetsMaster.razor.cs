@@ -1,14 +1,10 @@
-using EldeLin.Domain.Authentication;
 using EldeLin.Blazor.Shared.helper;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Constants.ProgramScreens;
-using EldeLin.Blazor.Shared.Models;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Navigations;
-using EldeLin.Domain.ProgramScreens.Common;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Products;
 

@@ -16,7 +16,6 @@ using System.Net.Http.Json;
 using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.ViewModels.Companies;
 using EldeLin.Blazor.Shared.ViewModels;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Buttons;

@@ -10,8 +10,6 @@ using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.Models;
-using EldeLin.Blazor.Shared.Services.AdministrationServices.Contracts;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Cards;

@@ -1,6 +1,5 @@
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
-using EldeLin.Blazor.Shared.Services.HttpApi.Contracts;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Microsoft.AspNetCore.Components;

@@ -23,8 +23,6 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
 
         [Inject]
         NavigationManager NavigationManager { get; set; }
-        List<FinancialReportView> FirstReport;
-        List<FinancialReportView> SecondReport;
 
         /// <summary>
         /// Hand-written render tree: sequence numbers are fixed constants so Blazor's diff can

@@ -1,33 +1,17 @@
-using EldeLin.Blazor.Shared.Authorization.Helper;
-using EldeLin.Blazor.Shared.Services.Accounting.Interfaces;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
-using EldeLin.Blazor.Shared.ViewModels.Administration;
-using EldeLin.Blazor.Shared.ViewModels.Main;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.RichTextEditor;
 using System.Net.Http.Json;
-using EldeLin.Blazor.Shared.Handlers;
-using EldeLin.Blazor.Shared.Services.Accounting.Services;
 using System.Linq;
-using EldeLin.Blazor.Shared.ViewModels.Sales.SalesCommission;
-using EldeLin.Blazor.Shared.Services.Purchasing.Interfaces;
-using EldeLin.Blazor.Shared.Exceptions;
-using EldeLin.Blazor.Shared.IService.Localization;
-using EldeLin.Blazor.Shared.Services.Main;
-using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Primitives;
 using System;
 using Microsoft.AspNetCore.Http;
 using Syncfusion.Blazor.PivotView;
-using EldeLin.Blazor.Shared.ViewModels.Main.PivotView;
-using EldeLin.Blazor.Shared.Reports.MainReport;
-using static EldeLin.Blazor.Shared.Reports.MainReport.MainReport;
-using EldeLin.Blazor.Shared.IService.Configuration;
-using EldeLin.Blazor.Shared.IService.Main.Account;
+using Syncfusion.PdfExport;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Reports
 {
@@ -51,6 +35,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             CurrentLangISDefault = SharedAuthService.ActiveCompany.LanguageCode.ToLower() == _languageHelper.LangCode;
 
             SetReportParameters();
+            StringFormat = new PdfStringFormat { TextDirection = _languageHelper.IsRTL ? PdfTextDirection.RightToLeft : PdfTextDirection.LeftToRight };
+            ReportParameters.OpeningBalances = false;
 
      
 

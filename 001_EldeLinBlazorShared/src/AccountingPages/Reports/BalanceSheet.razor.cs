@@ -1,4 +1,3 @@
-using EldeLin.Application.Utilities;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.helper;
@@ -61,6 +60,12 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
         public byte RootId { get; set; }
         public int custId { get; set; }
         public int SelectedId { get; set; }
+        public ViewModels.ReportPDFView PDF { get; set; } = new ViewModels.ReportPDFView();
+        public string ReportName { get; set; }
+        public string FirstGridTitle { get; set; }
+        public string SecondGridTitle { get; set; }
+        public ReportParams ReportParameters { get; set; } = new ReportParams();
+        public List<ReportTemplate> Templates { get; set; } = new List<ReportTemplate>();
 
         #endregion
 
@@ -98,18 +103,6 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             ReportParameters.DateTo = SharedAuthService.ActiveCompany.EndDate;
             DateFormat = SharedAuthService.ActiveCompany.DateFormat;
         }
-        protected override async Task OnInitializedAsync()
-        {
-            // This runs first so that RootId and the date range are set before the first Filter
-            // call.
-            SetReportParameters();
-            // The text direction is fixed once, at initialization, from the language at that
-            // moment. The PDF cell handlers reuse this format for right-to-left headers and cells.
-            StringFormat = new PdfStringFormat { TextDirection = _languageHelper.IsRTL ? PdfTextDirection.RightToLeft : PdfTextDirection.LeftToRight };
-            ReportParameters.OpeningBalances = false;
-            await Filter();
-        }
-
         /// <summary>
         /// Group rows are left out of the totals, so a parent's amount is not counted again on top
         /// of its child accounts. For example, a group of 300 with leaves of 100 and 200 gives a

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
-using EldeLin.Domain.Entities.Orders;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.helper;

@@ -14,7 +14,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
     /// read from the same "api/Bill/ReportBill" endpoint.
     /// </summary>
     [Microsoft.AspNetCore.Authorization.Authorize]
-    [Microsoft.AspNetCore.Components.Layout(typeof(global::EldeLin.Blazor.Shared.Layout.AccountsLayout))]
+    [Microsoft.AspNetCore.Components.Layout(typeof(global::EldeLin.Blazor.Shared.AccountingPages.AccountsLayout))]
     [global::Microsoft.AspNetCore.Components.RouteAttribute("/BillReport")]
     public class BillReport : global::Microsoft.AspNetCore.Components.ComponentBase
     {

@@ -54,6 +54,7 @@ public partial class FinancialAccountsGrid
         this.StateHasChanged();
     }
     private bool IsVisible { get; set; }
+    public string SelectedAccountName { get; set; }
     public string dialogClass = "";
     public void ViewLedger(int Id, string accName)
     {

@@ -11,7 +11,6 @@ using EldeLin.Blazor.Shared.Services.InventoryServices.Reports;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using System.Linq;
-using EldeLin.Blazor.Shared.Services.AccountingServices.Transaction;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -18,13 +18,12 @@ namespace EldeLin.Blazor.Shared.AccountingPages.ServicePages
     using Syncfusion.Blazor.Inputs;
     using Syncfusion.Blazor.Buttons;
     using Syncfusion.Blazor.DropDowns;
-    using EldeLin.Blazor.Shared.Pages.SystemPage;
 
     #nullable enable
     [Microsoft.AspNetCore.Components.LayoutAttribute(typeof(AccountsLayout))]
     [Microsoft.AspNetCore.Components.RouteAttribute("/Services")]
     [Microsoft.AspNetCore.Authorization.AuthorizeAttribute]
-    public class ServiceDetails : EldeLin.Blazor.Shared.AccountingPages.ServicePages.ServicesBase
+    public class ServiceDetails : EldeLin.Blazor.Shared.AccountingPages.ServicesBase
     {
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
@@ -105,7 +104,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.ServicePages
                                 __builder4.CloseComponent();
                                 __builder4.AddMarkupContent(51, "\n\n\t\t\t\t\t\t");
                                 __builder4.OpenComponent<Syncfusion.Blazor.Grids.GridFilterSettings>(52);
-                                __builder4.AddAttribute(53, "Type", FilterType.Excel);
+                                __builder4.AddAttribute(53, "Type", Syncfusion.Blazor.Grids.FilterType.Excel);
                                 __builder4.CloseComponent();
                                 __builder4.AddMarkupContent(54, "\n\t\t\t\t\t\t");
                                 __builder4.OpenComponent<Syncfusion.Blazor.Grids.GridEvents<EldeLin.Blazor.Shared.ViewModels.Accounting.Service>>(55);

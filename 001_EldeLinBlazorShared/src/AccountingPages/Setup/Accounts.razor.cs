@@ -1,4 +1,3 @@
-using EldeLin.Blazor.Shared.ExceptionHandling;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

@@ -201,7 +201,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             AccountToEdit.CurrencyRate = args.ItemData.Rate;
         }
 
-        internal void IsGroupChanged(ChangeEventArgs args)
+        internal void IsGroupChanged(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             // A group account hides the account type selector; a null value counts as not a group.
             if ((bool?)args.Value == true)

@@ -16,6 +16,7 @@ using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Spinner;
+using EldeLin.Blazor.Shared.Enums;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Setup
 {

@@ -1,8 +1,6 @@
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.Components.AutoComplete;
 using EldeLin.Blazor.Shared.Components.Modals;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.InfraStructure;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Shared;
@@ -12,7 +10,6 @@ using Microsoft.AspNetCore.SignalR.Client;
 
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
-using static EldeLin.Blazor.Shared.InfraStructure.SweetAlert;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Setup
 {

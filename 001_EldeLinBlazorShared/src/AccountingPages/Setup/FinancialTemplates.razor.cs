@@ -14,9 +14,6 @@ using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Components.RecursiveComps;
-using EldeLin.Blazor.helpers;
-using static EldeLin.Blazor.helpers.SubmitButtons;
-using EldeLin.Domain.OriginTypes;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.helper;
 
@@ -144,7 +141,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             builder.AddMarkupContent(40, "\n\t\t\t\t\t\t\t\t\t\t");
             builder.OpenElement(41, "input");
             builder.AddAttribute(42, "value", BindConverter.FormatValue(NewTemplateToAdd.Name));
-            builder.AddAttribute<ChangeEventArgs>(43, "onchange", EventCallback.Factory.CreateBinder(this,
+            builder.AddAttribute<Microsoft.AspNetCore.Components.ChangeEventArgs>(43, "onchange", EventCallback.Factory.CreateBinder(this,
                 value => { NewTemplateToAdd.Name = value; }, NewTemplateToAdd.Name));
             // This marks "value" as updated by the onchange handler, matching what @bind
             // generates, so the renderer keeps the DOM value in sync. The name is committed on
@@ -167,7 +164,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             // Option values come from reportType.Id and are parsed back as byte?. Ids must fit in
             // a byte to bind.
             builder.AddAttribute(54, "value", BindConverter.FormatValue<byte?>(NewTemplateToAdd.ReportTypeId));
-            builder.AddAttribute<ChangeEventArgs>(55, "onchange", EventCallback.Factory.CreateBinder<byte?>(this,
+            builder.AddAttribute<Microsoft.AspNetCore.Components.ChangeEventArgs>(55, "onchange", EventCallback.Factory.CreateBinder<byte?>(this,
                 value => { NewTemplateToAdd.ReportTypeId = value; }, NewTemplateToAdd.ReportTypeId));
             builder.SetUpdatesAttributeName("value");
             builder.AddAttribute(56, ScopeAttribute);

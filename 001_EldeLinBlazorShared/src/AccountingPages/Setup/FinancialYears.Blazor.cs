@@ -10,7 +10,6 @@ using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Utilities;
 
-using EldeLin.Blazor.Shared.Models.Pages;
 
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 

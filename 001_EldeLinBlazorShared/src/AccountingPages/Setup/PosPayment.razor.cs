@@ -14,6 +14,7 @@ using Syncfusion.Blazor.Grids;
 
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.POS;
+using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.helper;
 
 namespace EldeLin.Blazor.Shared.AccountingPages.Setup;

@@ -10,7 +10,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using EldeLin.Blazor.Shared.Services;
 using Microsoft.AspNetCore.Components.Authorization;
-using EldeLin.Blazor.Shared.ViewModels.Shared;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.Components.RecursiveComps;
@@ -82,7 +81,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             builder.AddAttribute(13, "disabled", readOnly);
             // oninput marks the form dirty on every keystroke, so Update and Discard appear before
             // the field loses focus. onchange is what actually writes the value.
-            builder.AddAttribute(14, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, DataChanged));
+            builder.AddAttribute(14, "oninput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, DataChanged));
             builder.AddAttribute(15, "value", BindConverter.FormatValue(template.Name, (CultureInfo)null));
             builder.AddAttribute(16, "onchange", EventCallback.Factory.CreateBinder(this, new Action<string>(value => template.Name = value), template.Name, (CultureInfo)null));
             // This tells the renderer the browser changes "value" itself, so the bound value is
@@ -101,7 +100,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             builder.CloseElement();
             builder.OpenElement(24, "select");
             builder.AddAttribute(25, "disabled", readOnly);
-            builder.AddAttribute(26, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, DataChanged));
+            builder.AddAttribute(26, "oninput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, DataChanged));
             // The type id is bound as a nullable byte. Each option value must parse into that
             // range for the binding to accept it.
             builder.AddAttribute(27, "value", BindConverter.FormatValue<byte?>(template.ReportTypeId, (CultureInfo)null));
@@ -177,7 +176,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             builder.AddAttribute(66, "class", "default-check-box");
             builder.AddAttribute(67, Scope);
             builder.OpenComponent<SfCheckBox<bool>>(68);
-            builder.AddAttribute(69, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, DataChanged));
+            builder.AddAttribute(69, "onchange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, DataChanged));
             builder.AddAttribute(70, "Checked", template.Default);
             // The binding writes straight into template.Default. Discard can restore it only
             // because the snapshot was taken beforehand.

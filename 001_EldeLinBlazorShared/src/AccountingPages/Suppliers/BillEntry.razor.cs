@@ -1,6 +1,6 @@
 using Blazored.Toast.Services;
 using Microsoft.AspNetCore.Components;
-using EldeLin.Blazor.Shared.Components.SearchSuppliers;
+using static EldeLin.Blazor.Shared.Components.SearchSuppliers;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.AuthProvider;

@@ -1,5 +1,5 @@
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.Components.SearchSuppliers;
+using static EldeLin.Blazor.Shared.Components.SearchSuppliers;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;

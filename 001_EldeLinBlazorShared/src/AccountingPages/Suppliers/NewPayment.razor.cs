@@ -1,4 +1,4 @@
-using EldeLin.Blazor.Shared.Components.SearchSuppliers;
+using static EldeLin.Blazor.Shared.Components.SearchSuppliers;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Microsoft.AspNetCore.Components;

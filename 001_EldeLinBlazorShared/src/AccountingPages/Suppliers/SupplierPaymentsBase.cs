@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
-using EldeLin.Blazor.Shared.Services.GlobalServices;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.EventsHelper;
 using EldeLin.Blazor.Shared.RequestDto;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

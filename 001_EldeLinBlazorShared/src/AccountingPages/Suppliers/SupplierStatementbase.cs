@@ -11,7 +11,6 @@ using EldeLin.Blazor.Shared.Components.Grid;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
-using EldeLin.Blazor.Shared.Services.GlobalServices;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Syncfusion.Blazor.Grids;
 

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.EventsHelper;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;

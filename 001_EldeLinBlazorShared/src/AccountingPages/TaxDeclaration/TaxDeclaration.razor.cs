@@ -3,7 +3,6 @@ using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.Shared.Layout;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using Microsoft.AspNetCore.Components;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.Grids;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.CommonServices.ApplicationServices;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.helper;

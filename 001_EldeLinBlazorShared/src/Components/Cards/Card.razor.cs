@@ -1,4 +1,3 @@
-using EldeLin.Blazor.Shared.Components.Buttons;
 using EldeLin.Blazor.Shared.helper;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.Components.Tables;
-using EldeLin.Blazor.Shared.Data;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

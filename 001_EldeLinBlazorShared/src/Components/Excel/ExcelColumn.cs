@@ -1,4 +1,3 @@
-using EldeLin.Blazor.Shared.ApplicationDataMasters.AccountNames;
 using Microsoft.AspNetCore.Components;
 using System;
 using System.Text.Json.Serialization;

@@ -1,4 +1,3 @@
-using EldeLin.Application.Shared.Models;
 using Ljbc1994.Blazor.IntersectionObserver;
 using Ljbc1994.Blazor.IntersectionObserver.Components;
 using Microsoft.AspNetCore.Components;
@@ -79,7 +78,7 @@ public class MdGrid<TValue> : MdGridBase<TValue>
 				grid.AddAttribute(33, "ChildContent", (RenderFragment)(settings =>
 				{
 					settings.OpenComponent<GridFilterSettings>(34);
-					settings.AddAttribute(35, "Type", FilterType.Menu);
+					settings.AddAttribute(35, "Type", Syncfusion.Blazor.Grids.FilterType.Menu);
 					settings.CloseComponent();
 				}));
 				grid.CloseComponent();

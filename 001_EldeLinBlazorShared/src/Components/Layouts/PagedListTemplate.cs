@@ -1,11 +1,8 @@
 using Microsoft.AspNetCore.Components;
-using EldeLin.Application.Contracts.IPersistence;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Services;
-using EldeLin.Contracts.Language;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Models;
 
 
 
@@ -241,7 +238,7 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
                         // out and back in mounts a new one with GetNextSet, which is what loads
                         // each further set of rows.
                         if (context.IsIntersecting) {
-                            __builder4.OpenComponent<EldeLin.Blazor.Shared.Components.Layouts.AsyncOperation>(98);
+                            __builder4.OpenComponent<EldeLin.Blazor.Shared.Components.AsyncOperation>(98);
                             __builder4.AddAttribute(99, "AsyncOpertaion", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, GetNextSet)));
                             __builder4.CloseComponent();
                         }

@@ -61,7 +61,7 @@ public class AttributeVariantsComponent : ComponentBase
             contentBuilder.AddAttribute(5, "Value", VariantId);
             contentBuilder.AddAttribute(6, "Placeholder", AttributeName);
             contentBuilder.AddAttribute(7, "AllowFiltering", true);
-            contentBuilder.AddAttribute(8, "FilterType", FilterType.Contains);
+            contentBuilder.AddAttribute(8, "FilterType", Syncfusion.Blazor.DropDowns.FilterType.Contains);
             contentBuilder.AddAttribute(9, "ChildContent", (RenderFragment)(comboBuilder =>
             {
                 comboBuilder.OpenComponent<SfDataManager>(10);

@@ -1,13 +1,9 @@
 using EldeLin.Application.Shared;
-using EldeLin.Application.Shared.Admin;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Infrastructure;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.Shared;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Operations;
  using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
-using EldeLin.Domain.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,16 +1,12 @@
 using System.ComponentModel.DataAnnotations;
 using System.Net.Http.Json;
-using EldeLin.Blazor.Shared.Helper;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.ProductInventory.Products;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
-using static EldeLin.Blazor.Shared.Helper.SD;
 using static System.Net.WebRequestMethods;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Data;

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.DropDowns;
 using Microsoft.AspNetCore.Components.Web;
-using EldeLin.Blazor.Shared.Components.CommonComponents;
 using Syncfusion.Blazor.Data;
 
 namespace EldeLin.Blazor.Shared.Components.ProductComponents

@@ -131,7 +131,7 @@ public class AutoCompleteProductName : ComponentBase
                     itemBuilder.AddAttribute(32, "class", "name");
                     // The name is HTML-encoded before highlighting and only then rendered as
                     // markup, so product text cannot inject tags.
-                    itemBuilder.AddContent(33, (MarkupString)ProductsAutoComplete.HighLightSearch(WebUtility.HtmlEncode(context.ProductName), true, FilterType.Contains, null));
+                    itemBuilder.AddContent(33, (MarkupString)ProductsAutoComplete.HighLightSearch(WebUtility.HtmlEncode(context.ProductName), true, Syncfusion.Blazor.DropDowns.FilterType.Contains, null));
                     itemBuilder.CloseElement();
                     itemBuilder.OpenElement(35, "span");
                     itemBuilder.AddAttribute(36, "class", "retail");

@@ -53,7 +53,7 @@ namespace EldeLin.Blazor.Shared.Components.inputs
         public Colors Color { get; set; }
         public enum Colors
         {
-            Blue, Red, White, Green, Yellow, Gray, NavyWhite
+            Blue, Red, White, Green, Yellow, Gray, NavyWhite, Secondary, Light
         }
         [CascadingParameter]
         public Shared.Error error { get; set; }= null!;
@@ -295,6 +295,10 @@ namespace EldeLin.Blazor.Shared.Components.inputs
                     return "gray-button";
                 case Colors.NavyWhite:
                     return "navy-white-button";
+                case Colors.Secondary:
+                    return "secondary-button";
+                case Colors.Light:
+                    return "light-button";
                 default:
                     return "blue-button";
             }

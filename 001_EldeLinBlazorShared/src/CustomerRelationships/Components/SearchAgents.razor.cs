@@ -5,18 +5,12 @@ using EldeLin.Application.Shared;
 using EldeLin.Domain;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.DropDowns;
-using EldeLin.Blazor.Shared.Services.Accounting;
-using EldeLin.Blazor.Shared.Services.Lands;
 using System.Collections.Immutable;
-using EldeLin.Blazor.Shared.ViewModels.Accounting.Currencies;
-using EldeLin.Domain.Entities.CustomerRelationship;
 using EldeLin.Blazor.Shared.Services.CRMServices;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Syncfusion.Blazor.Data;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Services.HumanResources;
-using Microsoft.AspNetCore.Hosting.Server;
 using System.Web;
+using EldeLin.Blazor.Shared.ViewModels;
 
 namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 {

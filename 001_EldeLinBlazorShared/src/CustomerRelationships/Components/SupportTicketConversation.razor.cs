@@ -11,7 +11,6 @@ using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.CRMServices;
-using EldeLin.Blazor.Shared.ViewModels.SeenCRM;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -21,6 +20,7 @@ using Syncfusion.Blazor.Cards;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
+using EldeLin.Blazor.Shared.ViewModels;
 
 namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 {

@@ -5,8 +5,6 @@ using EldeLin.Application.Shared;
 using EldeLin.Domain;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Blazor.Shared.Services.Accounting;
-using EldeLin.Blazor.Shared.Services.Lands;
 using System.Collections.Immutable;
 
 using EldeLin.Blazor.Shared.helper;

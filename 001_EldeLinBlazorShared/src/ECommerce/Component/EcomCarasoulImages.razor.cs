@@ -10,7 +10,6 @@ using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.ECommerce;
 using EldeLin.Blazor.Shared.ViewModels.ECommerce;
-using EldeLin.Blazor.Shared.ViewModels.Shared;
 using Syncfusion.Blazor.Inputs;
 
 namespace EldeLin.Blazor.Shared.ECommerce.Component;

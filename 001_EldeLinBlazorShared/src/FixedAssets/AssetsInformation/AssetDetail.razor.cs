@@ -1,11 +1,9 @@
 using System.Linq.Expressions;
-using EldeLin.Blazor.Shared.AllowIP;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
-using EldeLin.Blazor.Shared.Components.SidebarFlyouts;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
@@ -23,7 +21,6 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
-using static EldeLin.Blazor.Shared.Components.Utilities.Filter;
 using GridItem = EldeLin.Blazor.Shared.Components.Cards.GridItem;
 
 namespace EldeLin.Blazor.Shared.FixedAssets.AssetsInformation;

@@ -1,11 +1,7 @@
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.AuthProvider.Contracts;
-using EldeLin.Blazor.Shared.Components.Inputs.Contracts;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.GeneralModels;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.inpage.contracts;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Shared;
@@ -17,13 +13,9 @@ using Syncfusion.Blazor.Inputs;
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
-using EldeLin.Blazor.Shared.ViewModels.administration;
-using EldeLin.Blazor.Shared.ViewModels.fulfillment;
-using EldeLin.Blazor.Shared.ViewModels.hr;
 using static EldeLin.Blazor.Shared.AuthProvider.SharedAuthService;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Grids;
-using EldeLin.Blazor.Shared.Services.Notifications.Contracts;
 
 namespace EldeLin.Blazor.Shared.FixedAssets.AssetsInformation
 {

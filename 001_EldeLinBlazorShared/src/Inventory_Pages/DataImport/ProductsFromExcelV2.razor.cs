@@ -1,8 +1,12 @@
+using Microsoft.AspNetCore.Authorization;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.Inventory_Pages.DataImport.ExcelImportComponents;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
+using EldeLin.Blazor.Shared.Services.Contracts;
+using EldeLin.Blazor.Shared.Services.InventoryServices;
+using EldeLin.Blazor.Shared.helper;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.DataImport;
 

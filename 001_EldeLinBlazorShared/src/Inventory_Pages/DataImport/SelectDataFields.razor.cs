@@ -13,6 +13,7 @@ using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.Components;
 using Syncfusion.Blazor.Buttons;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.DataImport
 {

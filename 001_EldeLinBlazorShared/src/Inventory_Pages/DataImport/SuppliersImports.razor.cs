@@ -20,7 +20,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.DataImport
     [Authorize]
     [Layout(typeof(InventoryLayout))]
     [Route("/SuppliersImport")]
-    public partial class SuppliersImport
+    public partial class SuppliersImports
     {
         [CascadingParameter] public Error Error { get; set; } = new Error();
         [Inject] public IToastService ToastService { get; set; } = default!;

@@ -1,8 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Layout.FooterLayout;
-using EldeLin.Blazor.Shared.Layout.HeaderLayout;
-using EldeLin.Blazor.Shared.ViewModels.Common;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.Logging;
@@ -14,7 +11,6 @@ using Syncfusion.Blazor.Inputs;
 using EldeLin.Blazor.Shared.Components.inputs;
 using System.Net.Http.Json;
 using Microsoft.JSInterop;
-using EldeLin.Blazor.Shared.Inventory_Pages.Masters.MastersBase;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
 {

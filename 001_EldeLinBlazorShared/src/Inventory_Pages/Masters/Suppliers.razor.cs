@@ -15,7 +15,6 @@ using Syncfusion.Blazor.Notifications;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Navigations;
-using EldeLin.Blazor.Shared.Components.Common;
 using EldeLin.Blazor.Shared.Pages;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters

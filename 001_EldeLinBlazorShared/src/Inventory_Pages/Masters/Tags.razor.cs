@@ -1,15 +1,10 @@
 using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Infrastructure;
-using EldeLin.Blazor.Shared.PrintHelperClasses.Utilities;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices.ProductSetups;
-using EldeLin.Blazor.Shared.Services.Print;
 using EldeLin.Blazor.Shared.Shared;
-using EldeLin.Blazor.Shared.Validation;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Requests;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,12 +1,7 @@
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Misc;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Domain.Entities.Menu;
-using EldeLin.Domain.Entities.Warehouse;
-using EldeLin.Domain.Entities.Warehouse.Masters;
-using EldeLin.Domain.Operations.Responses;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.JSInterop;

@@ -4,8 +4,6 @@ using EldeLin.Blazor.Shared.Components.Modals;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Extensions;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Service.InventoryQuavoto;
-using EldeLin.Blazor.Shared.Service.Utility;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -23,7 +21,6 @@ using System.Net.Http.Json;
 using System.Net.Mail;
 using System.Text.Json;
 using System.Threading.Tasks;
-using EldeLin.Blazor.Shared.ViewModels.Utility;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.PriceGroup
 {

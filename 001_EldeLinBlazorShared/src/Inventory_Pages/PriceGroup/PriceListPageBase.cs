@@ -138,6 +138,33 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.PriceGroup
             }
         }
 
+        /// <summary>
+        /// Saves an added or edited row through the service; a delete is held back until the
+        /// user confirms it in the modal.
+        /// </summary>
+        public async Task ActionBeginHandler(ActionEventArgs<PriceListView> args)
+        {
+            if (args.RequestType == Syncfusion.Blazor.Grids.Action.Save)
+            {
+                if (args.Action == "Add")
+                {
+                    await _PriceListService.CreatePriceList(args.Data);
+                }
+                else
+                {
+                    await _PriceListService.UpdatePriceList(args.Data);
+                }
+                await GetPriceLists();
+                _ToastService.ShowSuccess(TranslateTxt("Changes Have Been Saved Successfully"));
+            }
+            else if (args.RequestType == Syncfusion.Blazor.Grids.Action.Delete)
+            {
+                args.Cancel = true;
+                PriceListToDelete = args.Data;
+                DeleteConfirmation.Show();
+            }
+        }
+
         public async Task CellSelectHandler(CellSelectEventArgs<PriceListView> args)
         {
 

@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.AccountingPages;
-using EldeLin.Blazor.Shared.Inventory_Pages.AssetReports;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Inventory_Pages.Reports.LocalFiles;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,7 +1,5 @@
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Inventory_Pages.Reports.LocalFiles;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
-using EldeLin.Mediator.Commands.Inventory.Product;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Security.Policy;

@@ -1,8 +1,5 @@
-using ERP.Blazor.Shared.Inventory_Pages.Reports.LocalFiles;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Inventory_Pages.Reports.LocalFiles;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
-using EldeLin.Mediator.Queries.GetDataCollection;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 

@@ -5,8 +5,6 @@ using System.Net.Http;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using EldeLin.App_Code;
-using EldeLin.Blazor.Shared.CustomDataService;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
@@ -93,7 +91,7 @@ public class DocumentTypeSettings : DocumentTypeSettingBase
             builder.OpenComponent<MdButton>(28);
             // Only the pencil is visible outside edit mode, and the save, delete and discard
             // buttons only inside it. Every button toggles on the same IsEditing flag.
-            builder.AddAttribute(29, "OnClick", EventCallback.Factory.Create(this, (Action)(() => IsEditing = true)));
+            builder.AddAttribute(29, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => IsEditing = true)));
             builder.AddAttribute(30, "IconClass", "fa-solid fa-pen");
             builder.AddAttribute(31, "Visible", !IsEditing);
             builder.CloseComponent();
@@ -120,7 +118,7 @@ public class DocumentTypeSettings : DocumentTypeSettingBase
 
             builder.OpenComponent<MdButton>(46);
             builder.AddAttribute(47, "Visible", IsEditing);
-            builder.AddAttribute(48, "OnClick", EventCallback.Factory.Create(this, (Action)DiscardChanges));
+            builder.AddAttribute(48, "OnClick", EventCallback.Factory.Create(this, (System.Action)DiscardChanges));
             builder.AddAttribute(49, "IconClass", "fa-solid fa-arrow-rotate-left");
             builder.AddAttribute(50, "Confirm", true);
             builder.CloseComponent();

@@ -1,10 +1,8 @@
 #pragma warning disable CA1050 // Declare types in namespaces
 #nullable enable
-using EldeLin.App_Code;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.CustomDataService;
 using EldeLin.Blazor.Shared.Components;
 using Syncfusion.Blazor.Navigations;
 

@@ -7,7 +7,6 @@ using System.Net.Http.Json;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Grids;
-using EldeLin.Blazor.Shared.Utility;
 using Syncfusion.Blazor.Buttons;
 using Microsoft.JSInterop;
 

@@ -174,7 +174,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup
             builder.CloseComponent();
 
             builder.OpenComponent<GridFilterSettings>(7);
-            builder.AddAttribute(8, "Type", FilterType.Excel);
+            builder.AddAttribute(8, "Type", Syncfusion.Blazor.Grids.FilterType.Excel);
             builder.CloseComponent();
 
             builder.OpenComponent<GridEvents<ReasonTypes>>(9);

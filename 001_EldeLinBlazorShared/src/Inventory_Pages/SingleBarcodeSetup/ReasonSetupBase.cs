@@ -16,7 +16,6 @@ using EldeLin.Blazor.Shared.helper;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using Screen = EldeLin.Blazor.Shared.helper.Screen;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.SingleBarcodeSetup
 {

@@ -1,16 +1,12 @@
 using Blazored.Toast.Services;
-using EldeLin.Application.Helpers;
 using EldeLin.Application.Shared;
 using EldeLin.Application.Shared.Custom_Exceptions;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.Components.Modals.SearchModal;
 using EldeLin.Blazor.Shared.Extensions;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.BatchSelectComp;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
-using EldeLin.Blazor.Shared.Models;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;

@@ -11,7 +11,6 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
-using EldeLin.Blazor.Shared.SharedClasses;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
@@ -21,6 +20,7 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using PricingType = EldeLin.Domain.InventoryQuavoto.Product.PricingType;
 
 
 

@@ -12,8 +12,8 @@ using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.Grids;
 using System.Collections.Generic;
 using Blazored.Toast.Services;
-using static EldeLin.Application.Shared.Helpers.QuavotoHelpers;
 using EldeLin.Blazor.Shared.helper;
+using PricingEntryHeader = EldeLin.Domain.InventoryQuavoto.PricingEntryHeader;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {

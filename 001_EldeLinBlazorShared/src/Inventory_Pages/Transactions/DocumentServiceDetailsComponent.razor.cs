@@ -5,8 +5,6 @@ using EldeLin.Blazor.Shared.AccountingPages;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
-using EldeLin.Blazor.Shared.Services.InventoryServices.Contracts;
-using EldeLin.Blazor.Shared.TaxApis;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;

@@ -1,9 +1,6 @@
 using EldeLin.Blazor.Shared.Components.Modals;
-using EldeLin.Blazor.Shared.Components.Sales_Components.Transactions;
 using EldeLin.Blazor.Shared.Services;
-using EldeLin.Blazor.Shared.ViewModels.Inventory;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.Sales;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using System.Net.Http;
@@ -11,7 +8,7 @@ using System.Net.Http;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {
     [Authorize]
-    [Microsoft.AspNetCore.Components.Layout(typeof(Layouts.InventoryLayout))]
+    [Microsoft.AspNetCore.Components.Layout(typeof(InventoryLayout))]
 
 
     public partial class DocumentsListPricingEntry : DocumentListPricingEntryBase

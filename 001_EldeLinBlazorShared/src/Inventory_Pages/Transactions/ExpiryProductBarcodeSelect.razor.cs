@@ -1,9 +1,6 @@
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Interfaces.IBlazorServices;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Layouts;
-using EldeLin.Blazor.Shared.ViewModels.BaseData;
-using EldeLin.Blazor.Shared.ViewModels.HRM_Quavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using Microsoft.AspNetCore.Components;

@@ -2,8 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Components.SearchSuppliers;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 
@@ -22,13 +20,15 @@ using EldeLin.Application.Shared.Extensions;
 using EldeLin.Application.Shared.Custom_Exceptions;
 using System.Linq;
 using System.Net.Http;
-using static EldeLin.Blazor.Shared.Components.SearchCustomers;
+using static EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
 using Microsoft.JSInterop;
 using EldeLin.Application.Shared.SharedClasses;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using static EldeLin.Blazor.Shared.Components.SearchSuppliers;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {

@@ -1,4 +1,3 @@
-using EldeLin.Application.Shared.CommonEnums;
 using EldeLin.Application.Shared.SharedClasses;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;

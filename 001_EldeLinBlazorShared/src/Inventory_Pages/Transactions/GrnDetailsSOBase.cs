@@ -1,12 +1,7 @@
-using EldeLin.Application.Shared.CommonClasses;
-using EldeLin.Application.Shared.CommonEnums;
 using EldeLin.Application.Shared.SharedClasses;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
-using EldeLin.Blazor.Shared.Models.Payment;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Domain.Entities.EmployeeStructure;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Grids;
@@ -21,9 +16,10 @@ using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
-using SearchCustomers;
 using Syncfusion.Blazor.DropDowns;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using static EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions;
 

@@ -11,14 +11,11 @@ using Syncfusion.Blazor.Popups;
 using Blazored.Toast.Configuration;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
-using EldeLin.Blazor.Shared.ViewModels._Others;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.Models;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Transaction;
@@ -28,6 +25,7 @@ using EldeLin.Application.Shared;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Application.Shared.Helpers;
 using EldeLin.Application.Shared.Custom_Exceptions;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {

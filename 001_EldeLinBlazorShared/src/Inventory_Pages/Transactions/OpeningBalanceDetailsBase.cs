@@ -1,15 +1,10 @@
 using Blazored.LocalStorage;
 using Blazored.Toast.Services;
-using EldeLin.Application.Helpers;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Inventory_Pages.Components.Product;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
-using EldeLin.Blazor.Shared.Reports.WareHouseVoucherDto;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.Services.Documents;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
@@ -29,6 +24,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {
     public class OpeningBalanceDetailsBase : CommonTransactionFunctions<GrnHeader, GrnDetail>

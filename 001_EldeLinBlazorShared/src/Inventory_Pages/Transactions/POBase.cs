@@ -12,25 +12,17 @@ using EldeLin.Blazor.Shared.helper;
 using Syncfusion.Blazor.Navigations;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryView;
 using Syncfusion.Blazor.DropDowns;
-using EldeLin.Blazor.Shared.Services.ProductViewServices;
-using EldeLin.Blazor.Shared.Services.ProductVariantViewService;
-using EldeLin.Blazor.Shared.ViewModels.ProductModels;
-using EldeLin.Blazor.Shared.Services.ProductCategoryServices;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.Services.Components;
 using ISO3166;
 using System.Text.Json;
-using EldeLin.Blazor.Shared.ViewModels.ProductConversionModels;
 using Microsoft.AspNetCore.SignalR.Client;
-using EldeLin.Blazor.Shared.Services.Helper;
 using static Syncfusion.Blazor.Navigations.TabAnimationSettings;
 using Syncfusion.Blazor.SplitButtons;
 using EldeLin.Blazor.Shared.AuthProvider;
 using System.Security.Claims;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Blazor.Shared.Services.SalesServices;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {

@@ -7,22 +7,17 @@ using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.SplitButtons;
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.Controls;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
-using EldeLin.Blazor.Shared.Services.ProductViewServices;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryView;
-using EldeLin.Blazor.Shared.ViewModels.KanbanView;
 using System.Collections.ObjectModel;
 using System.Diagnostics.Metrics;
 using System.Security.Claims;
-using EldeLin.Blazor.Shared.Services.SalesServices;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {

@@ -1,15 +1,10 @@
-using EldeLin.Application.Shared.Caching;
 using EldeLin.Application.Shared.Helpers;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Grid;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.Components.Modal;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Inventory_Pages.Shared;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.ModalComponents;
-using EldeLin.Blazor.Shared.Services.InventoryQuavoto;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
@@ -28,7 +23,6 @@ using System.Linq.Expressions;
 using System.Net.Http;
 using System.Net.Http.Json;
 using Syncfusion.Blazor.DropDowns;
-using static EldeLin.Blazor.Shared.helper.CustomToast;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {

@@ -1,4 +1,3 @@
-using EldeLin.Application.Shared.Constants;
 using EldeLin.Blazor.Shared.Components;
 using System;
 using System.Threading.Tasks;

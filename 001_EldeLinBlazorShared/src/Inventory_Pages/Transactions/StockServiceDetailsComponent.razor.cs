@@ -3,9 +3,7 @@ using EldeLin.Blazor.Shared.AccountingPages;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.PurchaseInvoice;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
-using EldeLin.Blazor.Shared.Services.InventoryServices.Contracts;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
@@ -382,7 +380,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         /// stable whether or not Min, Max or OnChange are passed.
         /// </summary>
         private static void AddNumericTextBox(RenderTreeBuilder builder, double value, EventCallback<double> valueChanged,
-            EventCallback<ChangeEventArgs>? onChange = null, double? min = null, double? max = null)
+            EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>? onChange = null, double? min = null, double? max = null)
         {
             builder.OpenComponent<MdNumericTextBox<double>>(0);
             if (min.HasValue)

@@ -13,7 +13,6 @@ using Syncfusion.Blazor;
 using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.Grids;
 using System.Text.Json;
-using EldeLin.Application.Shared.Extensions.PropertyExtensions;
 using Blazored.Toast.Services;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions;
@@ -440,7 +439,7 @@ public class TransactionHeadersParentComponentBase : ComponentBase
                 break;
         }
     }
-    private async Task CreateNewFilter(object value, ActionEventArgs<TransactionHeaderParentView> args, Operator? @operator = null)
+    private async Task CreateNewFilter(object value, ActionEventArgs<TransactionHeaderParentView> args, Syncfusion.Blazor.Operator? @operator = null)
     {
         // Cancelling the grid's own filter action stops it from applying the raw value; the column
         // filter built below replaces it.

@@ -22,15 +22,8 @@ namespace EldeLin.Blazor.Shared.Pages.Dashboard
     using Syncfusion.Blazor.Navigations;
     using Syncfusion.Blazor.Notifications;
     using Microsoft.AspNetCore.SignalR.Client;
-    using EldeLin.Blazor.Shared.Services.Security;
     using EldeLin.Blazor.Shared.Components;
-    using EldeLin.Blazor.Shared.Hubs;
-    using EldeLin.Blazor.Shared.Models.Configuration;
-    using EldeLin.Blazor.Shared.Models.Headers;
     using EldeLin.Blazor.Shared.Shared;
-    using EldeLin.Blazor.Shared.ApiFilters;
-    using EldeLin.Domain.Entities.AccountsModule;
-    using EldeLin.Blazor.Shared.ViewModels.UserManagement;
 
     [Authorize]
     [Microsoft.AspNetCore.Components.LayoutAttribute(typeof(UserMLayout))]

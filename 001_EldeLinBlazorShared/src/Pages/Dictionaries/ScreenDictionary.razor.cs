@@ -4,21 +4,14 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Web;
-using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Models;
-using EldeLin.Blazor.Shared.Models.Settings;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Navigations;
-using LS = EldeLin.Blazor.Shared.ViewModels.LI_CodeValuePairViewModel;
-using VEW = EldeLin.Blazor.Shared.ViewModels.UserEmployeeBranchView;
-using VMS = EldeLin.Blazor.Shared.ViewModels.MsgSubscribeViewModel;
-using WU = EldeLin.Blazor.Shared.ViewModels.WebUserViewModel;
 
 namespace EldeLin.Blazor.Shared.Pages.Dictionaries
 {

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
-using Quavoto.Blazor.Shared.Components.Inputs;
 using Blazored.Toast.Services;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
@@ -124,7 +123,7 @@ namespace EldeLin.Blazor.Shared.Pages.Explanation
                         search.AddAttribute(20, "CssClass", "e-icons e-search");
                         search.AddAttribute(21, "Placeholder", SEDictionary["Search by ID"]);
                         search.AddAttribute(22, "Created", EventCallback.Factory.Create<object>(this, OnSearchBoxCreated));
-                        search.AddAttribute(23, "ValueChange", EventCallback.Factory.Create<ChangedEventArgs>(this, OnSearchBoxInput));
+                        search.AddAttribute(23, "ValueChange", EventCallback.Factory.Create<Syncfusion.Blazor.Inputs.ChangedEventArgs>(this, OnSearchBoxInput));
                         search.AddComponentReferenceCapture(24, reference => SearchBox = (SfTextBox)reference);
                         search.CloseComponent();
                         search.CloseElement();
@@ -407,7 +406,7 @@ namespace EldeLin.Blazor.Shared.Pages.Explanation
         }
 
         // This will fire whenever any change in the value of the SfTextBox
-        public void OnSearchBoxInput(ChangedEventArgs eventArgs)
+        public void OnSearchBoxInput(Syncfusion.Blazor.Inputs.ChangedEventArgs eventArgs)
         {//when Textbox value(search) change we check if id goes to query else code
             // Each change replaces the whole query. An empty box still sends an "Id" parameter,
             // with an empty value.

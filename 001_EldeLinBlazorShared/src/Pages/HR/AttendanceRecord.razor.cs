@@ -441,7 +441,7 @@ namespace EldeLin.Blazor.Shared.Pages.HR
 						cell.AddAttribute(200, "ShowSpinButton", false);
 						// Each change to absent hours recalculates the row's working days straight
 						// away.
-						cell.AddAttribute(201, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, () => CalculateWorkingDays(absent)));
+						cell.AddAttribute(201, "onchange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => CalculateWorkingDays(absent)));
 						cell.AddAttribute(202, "Value", absent.AbsentByHours);
 						// The edited value goes straight into the row object held by
 						// AttendanceView.AttendanceDetails.

@@ -17,15 +17,7 @@ namespace EldeLin.Blazor.Shared.Pages.Reports
     using Syncfusion.Blazor.Navigations;
     using Syncfusion.Blazor.Notifications;
     using Microsoft.AspNetCore.SignalR.Client;
-    using EldeLin.Blazor.Shared.Models.Headers;
-    using EldeLin.Blazor.Shared.Managers;
     using EldeLin.Blazor.Shared.Services;
-    using EldeLin.Blazor.Shared.Queries;
-    using EldeLin.Blazor.Shared.Models.Account;
-    using EldeLin.Blazor.Shared.Queries.Accounts;
-    using EldeLin.Blazor.Shared.Models.Reports;
-    using EldeLin.Blazor.Shared.Queries.Reports;
-    using EldeLin.Blazor.Shared.ViewModels.Reports;
     using EldeLin.Blazor.Shared.AccountingPages;
 
     [Microsoft.AspNetCore.Components.LayoutAttribute(typeof(AccountsLayout))]

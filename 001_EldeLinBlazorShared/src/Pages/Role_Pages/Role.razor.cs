@@ -5,7 +5,6 @@ using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Modals;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Models;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using Microsoft.AspNetCore.Authorization;
@@ -18,6 +17,7 @@ using Syncfusion.Blazor.Popups;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
+using EldeLin.Blazor.Shared.Pages.Users;
 
 namespace EldeLin.Blazor.Shared.Pages.Role_Pages;
 

@@ -8,7 +8,6 @@ using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Shared;
-using EldeLin.Domain.Entities.Users;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

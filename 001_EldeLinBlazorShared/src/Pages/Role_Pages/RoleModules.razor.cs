@@ -6,7 +6,6 @@ using Syncfusion.Blazor.Notifications;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
-using EldeLin.Shared.dtos;
 
 using EldeLin.Blazor.Shared.Services;
 

@@ -2,7 +2,6 @@ using EldeLin.Blazor.Shared.Components.Tables;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.RequestDto;
-using EldeLin.Blazor.Shared.Utilities;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 using EldeLin.Blazor.Shared.ViewModels.RequestDtos;
 

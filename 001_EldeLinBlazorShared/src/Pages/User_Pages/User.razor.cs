@@ -1,9 +1,7 @@
-using EldeLin.Application.Shared.Models;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using EldeLin.Blazor.Shared.Shared;
-using EldeLin.Blazor.Shared.Utilities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Components.inputs;
 using Syncfusion.Blazor.PivotView;

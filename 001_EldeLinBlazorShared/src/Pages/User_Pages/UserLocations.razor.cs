@@ -1,7 +1,6 @@
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Modals;
 using EldeLin.Blazor.Shared.Components.Tables;
-using EldeLin.Blazor.Shared.Enums;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels;

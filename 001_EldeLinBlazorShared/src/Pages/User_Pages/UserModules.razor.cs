@@ -1,8 +1,5 @@
 #pragma warning disable CS8618 // Non-nullable field must contain a value.
-using EldeLin.Common.Library;
-using EldeLin.GeneralResponse;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Pages.General_Pages;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Domain.Entities;
 using Microsoft.AspNetCore.Authorization;

@@ -5,7 +5,6 @@ using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
-using EldeLin.Domain.Helpers;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -21,7 +20,6 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Calendars;
 using Syncfusion.Blazor.Grids;
 using System.Linq;
-using static EldeLin.Blazor.Shared.ResponseDto.ReportingUnitFilter;
 
 namespace EldeLin.Blazor.Shared.Pages.User_Pages
 {

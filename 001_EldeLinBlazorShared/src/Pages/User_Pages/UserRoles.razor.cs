@@ -46,7 +46,7 @@ public class UserRoles : UserRolesBase
             __builder.AddAttribute(3, ScopeAttribute);
             __builder.OpenComponent<MdButton>(4);
             // Opens the add dialog; the dialog's visibility follows AddRole.
-            __builder.AddAttribute(5, "OnClick", EventCallback.Factory.Create(this, new Action(HandleAddClicked)));
+            __builder.AddAttribute(5, "OnClick", EventCallback.Factory.Create(this, new System.Action(HandleAddClicked)));
             __builder.AddAttribute(6, "IconClass", "fa-solid fa-plus");
             __builder.AddAttribute(7, "FontSize", 1.5);
             __builder.AddAttribute(8, "ChildContent", (RenderFragment)(b => b.AddContent(9, langDict["Add Role"])));

@@ -91,7 +91,7 @@ public class UsersTable : UsersTableBase
                 column.AddAttribute(52, "type", "checkbox");
                 column.AddAttribute(53, "id", "flexCheckDefault");
                 // oninput toggles through selectUser. Every row gets the same element id.
-                column.AddAttribute(54, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, (ChangeEventArgs e) => { selectUser(context); }));
+                column.AddAttribute(54, "oninput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (Microsoft.AspNetCore.Components.ChangeEventArgs e) => { selectUser(context); }));
                 // Hover state is reported, presumably so the base class can ignore the row click
                 // that a checkbox click causes.
                 column.AddAttribute(55, "onmouseover", EventCallback.Factory.Create<MouseEventArgs>(this, () => { HandleHoverOverCheckBox(true); }));

@@ -1,16 +1,11 @@
-using EldeLin.Blazor.Shared.Components.Contexts;
+using static EldeLin.Blazor.Shared.Components.inputs.MdButton;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Tables;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Pages.Voucher.MisVouchers;
-using EldeLin.Blazor.Shared.Services.Caching;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.ViewModels.Core;
 using EldeLin.Blazor.Shared.ViewModels.POS;
-using EldeLin.Blazor.Shared.ViewModels.Voucher;
-using EldeLin.Blazor.Shared.ViewModels.Voucher.Filter;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -23,10 +18,6 @@ using EldeLin.Blazor.Shared.Services.POSServices;
 using Syncfusion.Blazor.DropDowns;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using EldeLin.Blazor.Shared.Components.APICall.Core;
-using EldeLin.Blazor.Shared.Components.CacheOptimization;
-using EldeLin.Blazor.Shared.helper.APIHelper;
-using static EldeLin.Blazor.Shared.Components.inputs.MdButton;
 
 namespace EldeLin.Blazor.Shared.PointofSales.Components
 {

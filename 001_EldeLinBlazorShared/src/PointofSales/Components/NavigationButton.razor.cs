@@ -48,7 +48,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             __builder.AddAttribute(2, "Color", (object)MdButton.Colors.White);
             __builder.AddAttribute(3, "IconClass", (object)this.FontAwesomeIconClass);
             // The callback targets this component, so it re-renders after a click.
-            __builder.AddAttribute(4, "OnClick", (object)EventCallback.Factory.Create((object)this, new Action(this.GoToPage)));
+            __builder.AddAttribute(4, "OnClick", (object)EventCallback.Factory.Create((object)this, new System.Action(this.GoToPage)));
             __builder.CloseComponent();
             __builder.AddMarkupContent(5, "\n\n\n");
             // These rules style the back-button class, which this component never sets on the

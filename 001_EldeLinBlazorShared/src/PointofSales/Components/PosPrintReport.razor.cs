@@ -111,7 +111,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
         /// Radio values are reason type Ids as strings, so int.Parse gets a number. Only Id 6
         /// enables the text box, and any other choice clears text typed there.
         /// </summary>
-        private void ValueChange(ChangeEventArgs args)
+        private void ValueChange(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             var vl = args.Value;
             string value = vl.ToString();

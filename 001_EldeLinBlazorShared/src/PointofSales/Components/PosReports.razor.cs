@@ -1,8 +1,5 @@
 using System.Globalization;
-using EldeLin.Blazor.Shared.Authentication;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Notification;
-using EldeLin.Blazor.Shared.ViewModels.Base;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

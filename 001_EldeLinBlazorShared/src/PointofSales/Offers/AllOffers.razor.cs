@@ -4,15 +4,9 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Contracts;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.PointofSales.Pages.Orders;
 using EldeLin.Blazor.Shared.ResponseDto;
-using EldeLin.Blazor.Shared.Responses;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.ViewModels.Curriencies;
-using EldeLin.Blazor.Shared.ViewModels.OfferScopeDTOs;
-using EldeLin.Blazor.Shared.ViewModels.OfferScopeView;
 
 namespace EldeLin.Blazor.Shared.PointofSales.Offers
 {

@@ -43,7 +43,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
         public PosReportParametersView ReportParameters { get; set; } = new PosReportParametersView();
 
         public List<PosUserRecocilationsView> Data { get; set; } = new List<PosUserRecocilationsView>();
-        public List<Operator> FilterBy { get; set; } = new List<Operator>();
+        public List<ViewModels.InventoryQuavoto.Reports.Operator> FilterBy { get; set; } = new List<ViewModels.InventoryQuavoto.Reports.Operator>();
         public string DateFormat { get; set; }
 
         public async Task Filter()
@@ -87,8 +87,8 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
             await GetData();
             // Id 1 means filter by shift and Id 2 means filter by date; RenderFilters enables the
             // matching input from these same numbers.
-            FilterBy = new List<Operator>() { new Operator { Id = 1, Type = (Lang).GetValueOrDefault("Shift") },
-                                       new Operator { Id = 2, Type = (Lang).GetValueOrDefault("Date")} };
+            FilterBy = new List<ViewModels.InventoryQuavoto.Reports.Operator>() { new ViewModels.InventoryQuavoto.Reports.Operator { Id = 1, Type = (Lang).GetValueOrDefault("Shift") },
+                                       new ViewModels.InventoryQuavoto.Reports.Operator { Id = 2, Type = (Lang).GetValueOrDefault("Date")} };
             Render = true;
 
         }
@@ -137,7 +137,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
                 if (!Render)
                     return;
 
-                content.OpenComponent<ReportHeader>(3);
+                content.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.ReportHeader>(3);
                 content.AddAttribute(4, "Title", Lang.GetValueOrDefault("User Reconciliation Report"));
                 content.CloseComponent();
 
@@ -234,8 +234,8 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
             panel.AddAttribute(51, "Title", Lang.GetValueOrDefault("Filter By"));
             panel.AddAttribute(52, "ChildContent", (RenderFragment)(field =>
             {
-                field.OpenComponent<SfDropDownList<byte, Operator>>(53);
-                field.AddAttribute(54, "DataSource", (IEnumerable<Operator>)FilterBy);
+                field.OpenComponent<SfDropDownList<byte, ViewModels.InventoryQuavoto.Reports.Operator>>(53);
+                field.AddAttribute(54, "DataSource", (IEnumerable<ViewModels.InventoryQuavoto.Reports.Operator>)FilterBy);
                 field.AddAttribute(55, "Value", ReportParameters.FilterBy);
                 // Setting FilterBy triggers a re-render, which switches which of the shift and
                 // date inputs is enabled.

@@ -1,7 +1,5 @@
 using Microsoft.AspNetCore.Components;
 
-using EldeLin.Blazor.Shared.Common.Pages;
-using EldeLin.Blazor.Shared.Component.Common;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
 
 

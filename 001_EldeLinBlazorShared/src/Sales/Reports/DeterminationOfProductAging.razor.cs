@@ -7,7 +7,6 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 
-using EldeLin.Blazor.Shared.Authorization;
 
 namespace EldeLin.Blazor.Shared.Sales.Reports
 {

@@ -5,7 +5,6 @@ using System.Net.Http.Json;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 
-using EldeLin.Blazor.Shared.Authorization;
 
 namespace EldeLin.Blazor.Shared.Sales.SaleProducts
 {

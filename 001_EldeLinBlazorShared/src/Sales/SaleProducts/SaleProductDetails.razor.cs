@@ -4,8 +4,6 @@ using System.Net.Http.Json;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 
-using EldeLin.Blazor.Shared.Authorization;
-using EldeLin.Blazor.Shared.DTOs;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetailsComponents;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;

@@ -4,8 +4,6 @@ using System.Net.Http.Json;
 
 using Microsoft.AspNetCore.Components;
 
-using EldeLin.Blazor.Shared.Authorization;
-using EldeLin.Blazor.Shared.Inventory_Pages.Purchase.LocationReports;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 

@@ -36,9 +36,9 @@ public class AdvancedVoucherService
         return await httpClientHelper.Update<BillHeader, BillHeader>("api/AdvancedVoucher", bill, true);
     }
 
-    public async Task<VoucherHeader> PostVoucher(int Id)
+    public async Task<BillHeader> PostVoucher(int Id)
     {
-        return await httpClientHelper.Update<VoucherHeader>($"api/AdvancedVoucher/Post/{Id}", true);
+        return await httpClientHelper.Update<BillHeader>($"api/AdvancedVoucher/Post/{Id}", true);
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ public class ReportTemplateService
         return saved;
     }
 
-    public async Task<ReportTemplate> DeleteTemplate(int Id)
+    public async Task<ReportTemplate> DeleteTemplate(short Id)
     {
         var deleted = await httpClientHelper.Delete<ReportTemplate>($"api/ReportTemplate/{Id}", true);
         OnReportTemplateDeleted?.Invoke(deleted ?? new ReportTemplate { Id = Id });

@@ -1,5 +1,6 @@
 using EldeLin.Domain.Entities;
 using EldeLin.Domain.SeenCRM.Entities;
+using UserCompanyView = EldeLin.Blazor.Shared.ViewModels.UserCompanyView;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.ViewModels;

@@ -22,6 +22,6 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         /// <summary>
         /// Uses the fully qualified LocationDto type to pin down which one of that name is meant.
         /// </summary>
-        Task<global::EldeLin.Blazor.Shared.ViewModels.ResponseDtos.LocationDto> UpdateLocationPriceGroup(short locationId, int priceGroupId);
+        Task<global::EldeLin.Blazor.Shared.ViewModels.ResponseDtos.LocationDto> UpdateLocationPriceGroup(int locationId, int priceGroupId);
     }
 }

@@ -43,7 +43,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
             await httpClientHelper.Delete($"api/PriceGroup/{deletePriceGroup.Id}", true);
         }
 
-        public async Task<global::EldeLin.Blazor.Shared.ViewModels.ResponseDtos.LocationDto> UpdateLocationPriceGroup(short locationId, int priceGroupId)
+        public async Task<global::EldeLin.Blazor.Shared.ViewModels.ResponseDtos.LocationDto> UpdateLocationPriceGroup(int locationId, int priceGroupId)
         {
             return await httpClientHelper.Update<global::EldeLin.Blazor.Shared.ViewModels.ResponseDtos.LocationDto>($"api/PriceGroup/Location/{locationId}?priceGroupId={priceGroupId}", true);
         }

@@ -1,4 +1,3 @@
-using EldeLin.Domain.POSQuavoto.Reports;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.POS;
 using System.Collections.Generic;

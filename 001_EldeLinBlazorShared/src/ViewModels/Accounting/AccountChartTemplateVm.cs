@@ -1,10 +1,9 @@
 namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
-    public class AccountChartTemplateVm
+    /// <summary>
+    /// An account of a chart of accounts template: the same fields as a company's account.
+    /// </summary>
+    public class AccountChartTemplateVm : AccountChartDto
     {
-        public string AccountCode { get; set; }
-        public string AccountName { get; set; }
-        public string AccountName2 { get; set; }
-        public string CodeAndName { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string AccountSetupName { get; set; }
         public string AccountSetupName2 { get; set; }
         public byte? AccountType { get; set; }
-        public int Id { get; set; }
+        public byte Id { get; set; }
         public bool ShowAccount { get; set; }
         public bool ShowInAssets { get; set; }
         public bool ShowInCompany { get; set; }

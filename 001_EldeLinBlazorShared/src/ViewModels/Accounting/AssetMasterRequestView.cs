@@ -4,8 +4,8 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
     {
         public int AssetCategoryId { get; set; }
         public string AssetMasterName { get; set; }
-        public int DepreciationTypeId { get; set; }
-        public int DepreciationYears { get; set; }
+        public byte? DepreciationTypeId { get; set; }
+        public byte? DepreciationYears { get; set; }
         public bool IsGroupWiseDepreciation { get; set; }
     }
 }

@@ -11,9 +11,9 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public double? AvailableQty { get; set; }
         public byte? CategoryUsefulLife { get; set; }
         public double DepreciationAmount { get; set; }
-        public int? DepreciationTypeId { get; set; }
+        public byte? DepreciationTypeId { get; set; }
         public string DepreciationTypeName { get; set; }
-        public int DepreciationYears { get; set; }
+        public byte? DepreciationYears { get; set; }
         public int Id { get; set; }
         public bool IsGroupWiseDepreciation { get; set; }
         public bool IsLinearDepreciation { get; set; }

@@ -11,10 +11,10 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public decimal DepreciationAmount { get; set; }
         public int Id { get; set; }
         public DateTime? LastDepreciationDate { get; set; }
-        public decimal PossesionQty { get; set; }
+        public double PossesionQty { get; set; }
         public int? PurchaseValue { get; set; }
         public double Qty { get; set; }
         public decimal? SalesTax { get; set; }
-        public DateTime StartDepreciationDate { get; set; }
+        public DateTime? StartDepreciationDate { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string BankName { get; set; }
         public string Bic { get; set; }
         public string Email { get; set; }
-        public int Id { get; set; }
+        public short Id { get; set; }
         public string Phone { get; set; }
     }
 }

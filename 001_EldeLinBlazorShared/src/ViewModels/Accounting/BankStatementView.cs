@@ -3,7 +3,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
     public class BankStatementView
     {
         public decimal Balance { get; set; }
-        public int BankAccountId { get; set; }
+        public short? BankAccountId { get; set; }
         public decimal UnClearedBalance { get; set; }
     }
 }

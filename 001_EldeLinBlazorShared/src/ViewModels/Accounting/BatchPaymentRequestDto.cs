@@ -2,10 +2,10 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class BatchPaymentRequestDto
     {
-        public int? AccountId { get; set; }
-        public int AccountTypeId { get; set; }
+        public short? AccountId { get; set; }
+        public byte? AccountTypeId { get; set; }
         public decimal Amount { get; set; }
-        public decimal? AmountInMainCurr { get; set; }
+        public decimal AmountInMainCurr { get; set; }
         public List<int> Bills { get; set; } = new();
         public int? CostCenterId { get; set; }
         public byte CurrencyId { get; set; }
@@ -15,7 +15,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string ExternalCode { get; set; }
         public bool? IsBank { get; set; }
         public int? PartnerId { get; set; }
-        public byte PaymentTypeId { get; set; }
+        public byte? PaymentTypeId { get; set; }
         public decimal Rate { get; set; }
     }
 }

@@ -2,8 +2,26 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class BillHeader
     {
-        public int? AmountPaid { get; set; }
+        public double? AmountPaid { get; set; }
         public BillHeader Clone() => (BillHeader)MemberwiseClone();
+
+        /// <summary>
+        /// Turns the journal lines round for a return: each line becomes a new line with its debit
+        /// and credit swapped and its foreign amount negated; the lines of the voucher it was
+        /// copied from are left as they were.
+        /// </summary>
+        public void ReverseDetails()
+        {
+            VoucherDetails = VoucherDetails?.Select(detail =>
+            {
+                var reversed = detail.Copy();
+                reversed.Id = 0;
+                (reversed.Debit, reversed.Credit) = (detail.Credit, detail.Debit);
+                reversed.FxAmount = -detail.FxAmount;
+                reversed.IsDebit = !detail.IsDebit;
+                return reversed;
+            }).ToList();
+        }
         public bool CostCenterByLine { get; set; }
         public int? CostCentreId { get; set; }
         public string CostCentreName { get; set; }
@@ -26,13 +44,13 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string PaymentTemplateName { get; set; }
         public List<PaymentTermView> PaymentTerms { get; set; }
         public decimal Rate { get; set; }
-        public int StatusId { get; set; }
+        public byte StatusId { get; set; }
         public string StatusName { get; set; }
         public bool TaxApplicable { get; set; }
         public bool TaxInclusive { get; set; }
-        public double Total { get; set; }
+        public decimal Total { get; set; }
         public string VoucherCode { get; set; }
-        public List<VoucherCostCenterView> VoucherCostCenters { get; set; } = new();
+        public List<VoucherCostCenter> VoucherCostCenters { get; set; } = new();
         public DateTime VoucherDate { get; set; }
         public List<VoucherDetail> VoucherDetails { get; set; }
         public List<VoucherItem> VoucherItems { get; set; }

@@ -7,15 +7,15 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public decimal Balance { get; set; }
         public bool Checked { get; set; }
         public byte DocumentTypeId { get; set; }
-        public double? FxAmount { get; set; }
+        public decimal FxAmount { get; set; }
         public int Id { get; set; }
         public bool IsLinked { get; set; }
         public decimal Rate { get; set; }
-        public int StatusId { get; set; }
+        public byte StatusId { get; set; }
         public string StatusName { get; set; }
-        public double Tax { get; set; }
+        public decimal Tax { get; set; }
         public decimal TaxExcluded { get; set; }
-        public double Total { get; set; }
+        public decimal Total { get; set; }
         public DateTime VoucherDate { get; set; }
     }
 }

@@ -6,6 +6,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string CurrencyName { get; set; }
         public byte DecimalPlaces { get; set; }
         public byte Id { get; set; }
-        public decimal? Rate { get; set; }
+        public decimal Rate { get; set; }
     }
 }

@@ -2,6 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class DepreciationTypeView
     {
+        public byte Id { get; set; }
         public string ArabicTypeName { get; set; }
         public int Months { get; set; }
         public string TypeName { get; set; }

@@ -1,6 +1,6 @@
 namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
-    public class DisburesmentVoucher
+    public class DisburesmentVoucher : VoucherHeaderBase
     {
         public int? AccountId { get; set; }
         public string AccountName { get; set; }
@@ -11,7 +11,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string CurrencyName { get; set; }
         public byte DecimalPlaces { get; set; }
         public byte DocumentTypeId { get; set; }
-        public int Id { get; set; }
         public bool IsApproved { get; set; }
         public bool IsBank { get; set; }
         public bool IsDeleted { get; set; }
@@ -21,7 +20,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public bool IsReversed { get; set; }
         public int? PartnerId { get; set; }
         public string PartnerName { get; set; }
-        public int StatusId { get; set; }
         public string StatusName { get; set; }
         public string VoucherCode { get; set; }
         public string VoucherComments { get; set; }

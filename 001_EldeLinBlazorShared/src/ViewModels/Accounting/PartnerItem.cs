@@ -18,5 +18,19 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public int? ProductId { get; set; }
         public bool TaxApplicable { get; set; }
         public string TempKey { get; set; } = Guid.NewGuid().ToString();
+
+        /// <summary>
+        /// The kind of partner the line's account belongs to: customers for trade receivables,
+        /// suppliers for supplier accounts; none for other accounts.
+        /// </summary>
+        public byte? GetLinkedPartnerTypeId()
+        {
+            return AccountTypeId switch
+            {
+                (byte)AccountType.Trade => (byte)Pages.PartnerTypes.Customer,
+                (byte)AccountType.Advances => (byte)Pages.PartnerTypes.Supplier,
+                _ => null
+            };
+        }
     }
 }

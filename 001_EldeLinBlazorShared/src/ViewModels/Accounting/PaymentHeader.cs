@@ -11,7 +11,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public bool IsDeleted { get; set; }
         public string PartnerName { get; set; }
         public byte? PaymentTypeId { get; set; }
-        public int StatusId { get; set; }
+        public byte StatusId { get; set; }
         public string StatusName { get; set; }
         public double Total { get; set; }
         public string VoucherCode { get; set; }

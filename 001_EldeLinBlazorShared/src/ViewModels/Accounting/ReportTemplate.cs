@@ -3,7 +3,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
     public class ReportTemplate
     {
         public bool Default { get; set; }
-        public int Id { get; set; }
+        public short Id { get; set; }
         public string Name { get; set; }
         public byte? ReportTypeId { get; set; }
 

@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class ReportType
     {
-        public int Id { get; set; }
+        public byte Id { get; set; }
         public string ReportName { get; set; }
     }
 }

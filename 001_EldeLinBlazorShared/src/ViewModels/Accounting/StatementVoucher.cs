@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class StatementVoucher
     {
-        public decimal? AccBalance { get; set; }
+        public decimal AccBalance { get; set; }
         public decimal Credit { get; set; }
         public string CurrencyName { get; set; }
         public decimal Debit { get; set; }

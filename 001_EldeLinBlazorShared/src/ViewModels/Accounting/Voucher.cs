@@ -7,12 +7,12 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public bool? Cost { get; set; }
         public string CurrencyName { get; set; }
         public byte DecimalPlaces { get; set; }
-        public double? FxAmount { get; set; }
+        public decimal FxAmount { get; set; }
         public int Id { get; set; }
         public string Profit { get; set; }
         public string ProfitRatio { get; set; }
         public string Remaining { get; set; }
-        public int StatusId { get; set; }
+        public byte StatusId { get; set; }
         public string StatusName { get; set; }
         public double Tax { get; set; }
         public decimal TaxExcluded { get; set; }

@@ -2,19 +2,21 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class VoucherDetail
     {
+        public string Account { get; set; }
+        public DateTime Date { get; set; }
         public string AccountCode { get; set; }
         public int? AccountId { get; set; }
         public string AccountName { get; set; }
         public byte? AccountTypeId { get; set; }
-        public double Amount { get; set; }
-        public double? AmountPaid { get; set; }
+        public decimal Amount { get; set; }
+        public decimal? AmountPaid { get; set; }
         public VoucherDetail Copy() => (VoucherDetail)MemberwiseClone();
         public string CostCenterName { get; set; }
         public int? CostCentreId { get; set; }
         public decimal Credit { get; set; }
         public byte CurrencyId { get; set; }
         public string CurrencyName { get; set; }
-        public int Debit { get; set; }
+        public decimal Debit { get; set; }
         public int DecimalPlaces { get; set; }
         public string Description { get; set; }
         public string FuncAccountName { get; set; }
@@ -25,7 +27,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public bool IsBank { get; set; }
         public int? PartnerId { get; set; }
         public string PartnerName { get; set; }
-        public double? Rate { get; set; }
+        public decimal? Rate { get; set; }
         public Guid TempKey { get; set; }
         public bool IsDebit { get; set; }
     }

@@ -1,6 +1,6 @@
 namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
-    public class VoucherHeader
+    public class VoucherHeader : VoucherHeaderBase
     {
         public VoucherHeader Clone() => (VoucherHeader)MemberwiseClone();
         public string CostCenterName { get; set; }
@@ -8,12 +8,10 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public byte CurrencyId { get; set; }
         public string DocumentName { get; set; }
         public byte DocumentTypeId { get; set; }
-        public int Id { get; set; }
         public bool IsDeleted { get; set; }
         public bool IsDraft { get; set; }
         public bool IsPosted { get; set; }
         public bool IsReversed { get; set; }
-        public int StatusId { get; set; }
         public string StatusName { get; set; }
         public string VoucherCode { get; set; }
         public string VoucherComments { get; set; }

@@ -13,8 +13,8 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public int ProductId { get; set; }
         public string ProductName { get; set; }
         public double Qty { get; set; }
-        public double? TaxAmount { get; set; }
-        public int TaxPercentage { get; set; }
+        public double TaxAmount { get; set; }
+        public decimal? TaxPercentage { get; set; }
         public Guid TempKey { get; set; }
         public double UnitCost { get; set; }
         public int VouhcreItemTypeId { get; set; }

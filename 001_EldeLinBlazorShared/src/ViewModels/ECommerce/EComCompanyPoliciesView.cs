@@ -4,6 +4,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.ECommerce
     {
         public EComCompanyPoliciesView Clone() => (EComCompanyPoliciesView)MemberwiseClone();
         public int EComPolicyId { get; set; }
+        public string PolicyName { get; set; }
         public bool IsActive { get; set; }
     }
 }

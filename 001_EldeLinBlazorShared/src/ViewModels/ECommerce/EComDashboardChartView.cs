@@ -1,7 +1,11 @@
 namespace EldeLin.Blazor.Shared.ViewModels.ECommerce
 {
+    /// <summary>
+    /// Invoices of one status since the last stock update, for the dashboard chart.
+    /// </summary>
     public class EComDashboardChartView
     {
-        public string Value { get; set; }
+        public string StatusType { get; set; }
+        public int Value { get; set; }
     }
 }

@@ -1,15 +1,18 @@
 namespace EldeLin.Blazor.Shared.ViewModels.ECommerce
 {
+    /// <summary>
+    /// Counts shown on the store dashboard: drivers and invoices by status.
+    /// </summary>
     public class EComDashboardView
     {
-        public decimal TotalAcceptedInvoices { get; set; }
-        public decimal TotalAssignedInvoices { get; set; }
-        public decimal TotalCancelledInvoices { get; set; }
-        public decimal TotalDeliveredInvoices { get; set; }
-        public decimal TotalDrivers { get; set; }
-        public decimal TotalInvoices { get; set; }
-        public decimal TotalPendingInvoices { get; set; }
-        public decimal TotalReturnedInvoices { get; set; }
-        public decimal TotalTransitInvoices { get; set; }
+        public int TotalAcceptedInvoices { get; set; }
+        public int TotalAssignedInvoices { get; set; }
+        public int TotalCancelledInvoices { get; set; }
+        public int TotalDeliveredInvoices { get; set; }
+        public int TotalDrivers { get; set; }
+        public int TotalInvoices { get; set; }
+        public int TotalPendingInvoices { get; set; }
+        public int TotalReturnedInvoices { get; set; }
+        public int TotalTransitInvoices { get; set; }
     }
 }

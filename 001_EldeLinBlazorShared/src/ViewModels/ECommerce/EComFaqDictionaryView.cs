@@ -8,6 +8,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.ECommerce
         public string? ForeignQuestion { get; set; }
         public int Id { get; set; }
         public string? Question { get; set; }
-        public Dictionary<string, string> Lang { get; set; }
+        public string Lang { get; set; }
     }
 }

@@ -1,11 +1,9 @@
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-
 namespace EldeLin.Blazor.Shared.ViewModels.ECommerce
 {
     public class EComHomepageHeadersView
     {
         public EComHomepageHeadersView Clone() => (EComHomepageHeadersView)MemberwiseClone();
-        public GrnHeader Header { get; set; }
+        public string Header { get; set; }
         public List<EComHomepageHeaderBrandView> HeaderBrands { get; set; }
         public List<EComHomepageHeaderTagsView> Headertags { get; set; }
         public int Id { get; set; }

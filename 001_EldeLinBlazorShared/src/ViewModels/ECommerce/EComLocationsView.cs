@@ -2,6 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.ECommerce
 {
     public class EComLocationsView
     {
+        public EComLocationsView Clone() => (EComLocationsView)MemberwiseClone();
         public string Code { get; set; }
         public double DeliveryFee { get; set; }
         public int EComCountryId { get; set; }

@@ -6,7 +6,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.ECommerce
         public MessageCredentialView Clone() => (MessageCredentialView)MemberwiseClone();
         public int CredentialTypeId { get; set; }
         public bool IsEnabled { get; set; }
-        public int SenderId { get; set; }
-        public int ProfileId { get; set; }
+        public string SenderId { get; set; }
+        public string ProfileId { get; set; }
     }
 }

@@ -77,5 +77,23 @@ public class StockDetailParent : TransactionDetailParentView
         TotalCost = grnDetail.TotalCost;
         UnitCost = grnDetail.UnitCost;
         UnitOfMeasuresId = grnDetail.UnitOfMeasuresId;
-    }   
+    }
+
+    /// <summary>A price per chosen unit as a price per base unit (a pack of 12 at 24 gives 2).</summary>
+    public double ConvertPriceFromChosenUnitToBase(double price) =>
+        InventoryUtilities.ConvertUnit(isFromBaseUnitToDestination: false, price, PackageUnitTypeId, PackageUnitRatio) ?? 0;
+
+    /// <summary>A price per base unit as a price per chosen unit (2 a piece gives 24 a pack of 12).</summary>
+    public double ConvertPriceFromBaseUnitToChosenUnit(double price) =>
+        InventoryUtilities.ConvertPriceFromBaseUnitToChoosenUnit(price, PackageUnitTypeId, PackageUnitRatio) ?? 0;
+
+    /// <summary>
+    /// A price per the previously chosen unit (its type and ratio given) as a price per the unit
+    /// now chosen, through the base unit.
+    /// </summary>
+    public double ConvertPriceFromChoosenUnitToOtherChosenUnit(double price, byte prevUnitTypeId, decimal prevUnitRatio)
+    {
+        var basePrice = InventoryUtilities.ConvertUnit(isFromBaseUnitToDestination: false, price, prevUnitTypeId, prevUnitRatio);
+        return ConvertPriceFromBaseUnitToChosenUnit(basePrice ?? 0);
+    }
 }

@@ -5,6 +5,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.POS
         public string CurrencyName { get; set; }
         public int DecimalPlaces { get; set; }
         public string DecimalPlacesString { get; set; }
-        public int? MainCurrencyId { get; set; }
+        public byte? MainCurrencyId { get; set; }
     }
 }

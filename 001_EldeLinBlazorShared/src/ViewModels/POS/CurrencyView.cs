@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
-using EldeLin.Domain.POSQuavoto.Downloads;
 
 namespace EldeLin.Blazor.Shared.ViewModels.POS
 {
@@ -14,7 +13,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.POS
         public bool IsRight { get; set; }
         public string Label { get; set; }
         public string LabelSubUnit { get; set; }
-        public List<PosCurrencyDenomination> PosCurrencyDenominations { get; set; }
+        public List<PosCurrencyDenominationView> PosCurrencyDenominations { get; set; }
         public decimal Rate { get; set; }
         public string Rounding { get; set; }
         public bool ShowInProfiles { get; set; }

@@ -1,9 +1,13 @@
 namespace EldeLin.Blazor.Shared.ViewModels.POS
 {
+    /// <summary>
+    /// A point-of-sale invoice: its barcode, delivery details and lines.
+    /// </summary>
     public class InvoiceHeaderView
     {
+        public int Id { get; set; }
         public string Barcode { get; set; }
         public List<InvoiceDeliveryDetailView> InvoiceDeliveryDetail { get; set; } = new();
-        public string InvoiceDetails { get; set; }
+        public List<InvoiceDetailView> InvoiceDetails { get; set; } = new();
     }
 }

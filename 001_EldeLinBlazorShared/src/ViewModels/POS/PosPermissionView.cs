@@ -2,8 +2,9 @@ namespace EldeLin.Blazor.Shared.ViewModels.POS
 {
     public class PosPermissionView
     {
+        public PosPermissionView Clone() => (PosPermissionView)MemberwiseClone();
         public string ForeignPermName { get; set; }
         public string PermName { get; set; }
-        public List<PosRoleView> Roles { get; set; } = new();
+        public List<RoleView> Roles { get; set; } = new();
     }
 }

@@ -3,6 +3,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.RequestDtos
     public class WizardLocation
     {
         public string Name { get; set; }
-        public string Type { get; set; }
+        public byte? Type { get; set; }
     }
 }

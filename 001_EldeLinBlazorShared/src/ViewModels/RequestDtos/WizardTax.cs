@@ -2,6 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.RequestDtos
 {
     public class WizardTax
     {
-        public string Type { get; set; }
+        public byte? Type { get; set; }
+        public decimal Percentage { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Layout;
 using EldeLin.Blazor.Shared.Services.AccountingServices;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.Services.Contracts;

@@ -11,10 +11,8 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
 using EldeLin.Blazor.Shared.helper;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Data;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Accounts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using Toolbelt.Blazor.HttpClientInterceptor;
-using EldeLin.Blazor.Shared.Services.InventoryServices.Accounts;
 
 namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
 {

@@ -10,9 +10,8 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
 using EldeLin.Blazor.Shared.helper;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Data;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Accounts;
 using System.Linq;
-using EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
+using static EldeLin.Blazor.Shared.Inventory_Pages.SearchCustomers;
 
 namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
 {

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.Users;
 
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Data;

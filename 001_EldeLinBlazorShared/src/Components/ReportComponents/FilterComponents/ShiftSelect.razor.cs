@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.helper;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.DropDowns;
-using EldeLin.Blazor.Shared.Services.POSService;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,6 +1,4 @@
 using Syncfusion.Blazor.DropDowns;
-using EldeLin.Blazor.Shared.Components.ShowForEdit;
-using EldeLin.Blazor.Shared.Filters.General;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.helper;

@@ -9,6 +9,7 @@ using System.Text.Json;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.helper;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.DataImport.ExcelImportComponents;
 

@@ -12,6 +12,7 @@ using NPOI.XSSF.UserModel;
 using Syncfusion.Blazor.Grids;
 using System.ComponentModel;
 using System.Reflection;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.DataImport.ExcelImportComponents;
 public partial class InventoryExcelImport<TItem> : ComponentBase

@@ -1,27 +1,10 @@
 using System;
 using System.Linq.Expressions;
-using ISO.Blazor.Models;
-using EldeLin.Api.Models;
-using EldeLin.Application.Services.Common;
-using EldeLin.Application.Services.InventoryQuavoto;
-using EldeLin.Domain.Entities.Inventory;
-using EldeLin.Blazor.Shared.Authentication.AdminClient;
 using EldeLin.Blazor.Shared.Components.Cards;
-using EldeLin.Blazor.Shared.Components.Common;
-using EldeLin.Blazor.Shared.Components.Feedback;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
 using EldeLin.Blazor.Shared.Components.Tables;
-using EldeLin.Blazor.Shared.Infrastructure.Api;
-using EldeLin.Blazor.Shared.Infrastructure.Storage;
-using EldeLin.Blazor.Shared.Infrastructure.Utilities;
-using EldeLin.Blazor.Shared.Interfaces;
-using EldeLin.Blazor.Shared.Modals.Common;
-using EldeLin.Blazor.Shared.ViewModels.Common;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Domain.Constants.Application;
-using EldeLin.Domain.Constants.Permission;
-using EldeLin.Infrastructure.Shared.Services.ReportingServices;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -32,7 +15,6 @@ using Microsoft.Extensions.Logging;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Blazor.Shared.ViewModels.Common;
 using Syncfusion.Blazor.Navigations;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts

@@ -6,35 +6,19 @@ using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Blazor.Shared.Application.Queries.ProductQueries;
-using EldeLin.Blazor.Shared.Application.Queries.UnitOfMeasureQueries;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.Enums.Inventory;
-using EldeLin.Blazor.Shared.Application.Utilities;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.Application.Commands.ProductCommands;
-using EldeLin.Blazor.Shared.Application.Interfaces.Inventory;
-using EldeLin.Blazor.Shared.Application.Interfaces.Pricing;
-using EldeLin.Blazor.Shared.Application.Queries.BarcodeQueries;
-using EldeLin.Blazor.Shared.Application.Queries.TermsAndCondition;
-using EldeLin.Blazor.Shared.Application.Queries.ProductAttributeQueries;
-using EldeLin.Blazor.Shared.Authorization;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
-using EldeLin.Blazor.Shared.ViewModels.Pricing;
-using EldeLin.Blazor.Shared.Application.Commands.Barcode;
-using EldeLin.Blazor.Shared.Services.ServicesBase;
-using EldeLin.Blazor.Shared.Services.LanguageContainerService;
-using EldeLin.Blazor.Shared.ViewModels.SettingsManagementQuavoto.StoreLocations;
-using EldeLin.Blazor.Shared.ViewModels.CashierQuavoto.Sales;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Threading.Tasks;
+using EldeLin.Blazor.Shared.Services.InventoryServices;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {

@@ -1,33 +1,17 @@
-using EldeLin.Application.DTOs.InventoryQuavoto.ProductCategory;
-using EldeLin.Application.Shared.Constants.Application;
-using EldeLin.Application.Shared.Enums.Inventory;
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Application.Shared.Interfaces.Services.DailyOperation;
-using EldeLin.Domain.Models.InventoryQuavoto;
-using EldeLin.Domain.Models.Inventory_Quavoto;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Extensions;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.Managers.Client.Inventory.PriceGroupQuavotoManagers;
-using EldeLin.Blazor.Shared.Managers.Client.Inventory.ProductCategoryQuavotoManagers;
-using EldeLin.Blazor.Shared.Managers.Client.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.Services;
-using EldeLin.Blazor.Shared.Services.Auth;
-using EldeLin.Blazor.Shared.Managers.Client.InventoryQuavoto.UOM;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PriceGroup;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.ProductTaxGroup;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
-using ISO._3166;
 using Blazored.Toast.Services;
 using static EldeLin.Application.Shared.Constants.Permission.Permissions;
 using Syncfusion.Blazor.Grids;
 using PSC.Blazor.Components.BrowserDetect;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.BrandMaster;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.OriginCountryMasterDto;
+using EldeLin.Blazor.Shared.Pages;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {

@@ -3,32 +3,22 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Blazor.Shared.Services.HttpServices.HrServices.companies;
 using EldeLin.Blazor.Shared.Services.InventoryServices.ProductSetups;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
-using EldeLin.Blazor.Shared.Services.InventoryServices.UnitOfMeasures;
 using Microsoft.Extensions.Configuration;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Blazor.Shared.ViewModels.HumanResources.companies;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.Shared.Authentication;
-using EldeLin.Blazor.Shared.Shared.Pages.Inventory.Products.ProductSetupsComponents;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Services.InventoryServices.OrderLinesService;
-using EldeLin.Blazor.Shared.Shared.Pages.Sales.PointOfSale;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Syncfusion.Blazor.Inputs;
-using EldeLin.Blazor.Shared.Services.Inventory.Branch;
 using Syncfusion.PdfExport;
-using EldeLin.Blazor.Shared.Services.HumanResources.Company;
-using EldeLin.Blazor.Shared.Pages.Inventory.ProductSetupPages;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {

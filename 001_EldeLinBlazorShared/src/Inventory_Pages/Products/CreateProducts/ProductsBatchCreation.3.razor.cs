@@ -1,8 +1,3 @@
-using EldeLin.Application.Shared.DTOs.Inventory.Masters;
-using EldeLin.Application.Shared.DTOs.Inventory.Products;
-using EldeLin.Application.Shared.DTOs.Inventory.Products.Save;
-using EldeLin.Application.Shared.DTOs.Inventory.UOM;
-using EldeLin.Application.Shared.DTOs.Suppliers;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.Modals;
@@ -29,7 +24,6 @@ using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Application.Shared.DTOs.ProductConfigur.ProductVarient;
 using BrandDto = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters.BrandDto;
 using ProductVariantsDto = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.ProductVariantsDto;
 using SearchCategories = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories.SearchCategories;

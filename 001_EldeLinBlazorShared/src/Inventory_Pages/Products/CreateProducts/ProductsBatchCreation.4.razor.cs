@@ -6,7 +6,6 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
-using Microsoft.Extensions.Localization;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
 using Microsoft.AspNetCore.Components.Rendering;

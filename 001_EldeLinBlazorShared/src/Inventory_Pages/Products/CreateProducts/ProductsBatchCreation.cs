@@ -6,7 +6,6 @@ using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Modals;
-using EldeLin.Blazor.Shared.Components.PopUps;
 using EldeLin.Blazor.Shared.Components.LoadingSpinner;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
@@ -25,7 +24,6 @@ using Syncfusion.Blazor.Buttons;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using Syncfusion.Blazor.Data;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
-using EldeLin.Blazor.Shared.Utils.StaticDetails;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {

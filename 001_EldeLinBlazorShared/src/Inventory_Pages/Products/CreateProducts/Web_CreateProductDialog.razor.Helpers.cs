@@ -6,27 +6,9 @@ using System.Threading.Tasks;
 using ISO3166;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Blazor.Shared.Application.Queries.BrandQueries;
-using EldeLin.Blazor.Shared.Application.Queries.CategoryQueries;
-using EldeLin.Blazor.Shared.Application.Queries.LstItmQueries;
-using EldeLin.Blazor.Shared.Application.Queries.ProductQueries;
-using EldeLin.Blazor.Shared.Application.Queries.UnitOfMeasureQueries;
-using EldeLin.Blazor.Shared.Application.Utilities;
-using EldeLin.Blazor.Shared.Components.ConfirmationDialogue;
-using EldeLin.Blazor.Shared.Enums.Inventory;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.SettingsManagementQuavoto.StoreLocations;
-using EldeLin.Blazor.Shared.Application.Queries.ProductAttributeQueries;
-using EldeLin.Blazor.Shared.Services.OurHttpClient;
-using EldeLin.Blazor.Shared.ViewModels.Pricing;
-using EldeLin.Blazor.Shared.Application.Queries.AdvanceTemplate;
-using EldeLin.Blazor.Shared.ViewModels.CustomForm;
-using EldeLin.Blazor.Shared.ViewModels.CashierQuavoto.Sales;
-using EldeLin.Blazor.Shared.Application.Interfaces.Users;
-using EldeLin.Blazor.Shared.Services.ServicesBase;
-using EldeLin.Blazor.Shared.Services.LanguageContainerService;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using EldeLin.Blazor.Shared.Application.Interfaces.Blazored;
 using EldeLin.Blazor.Shared.Services;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts

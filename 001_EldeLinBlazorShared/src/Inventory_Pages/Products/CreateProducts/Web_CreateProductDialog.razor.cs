@@ -5,33 +5,17 @@ using Microsoft.JSInterop;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Popups;
-using EldeLin.Blazor.Shared.Application.Queries.ProductQueries;
-using EldeLin.Blazor.Shared.Application.Queries.TermsAndCondition;
-using EldeLin.Blazor.Shared.Application.Queries.UnitOfMeasureQueries;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.Enums.Inventory;
-using EldeLin.Blazor.Shared.Application.Utilities;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.Application.Commands.ProductCommands;
-using EldeLin.Blazor.Shared.Application.Commands.Barcode;
-using EldeLin.Blazor.Shared.Application.Queries.BarcodeQueries;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
-using EldeLin.Blazor.Shared.Application.Interfaces.Inventory;
-using EldeLin.Blazor.Shared.Application.Interfaces.Pricing;
-using EldeLin.Blazor.Shared.Application.Queries.ProductAttributeQueries;
-using EldeLin.Blazor.Shared.Authorization;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
-using EldeLin.Blazor.Shared.Components.ConfirmationDialogue;
-using EldeLin.Blazor.Shared.Components.DotMatrixPrint;
-using EldeLin.Blazor.Shared.Services.ServicesBase;
-using EldeLin.Blazor.Shared.Services.LanguageContainerService;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {

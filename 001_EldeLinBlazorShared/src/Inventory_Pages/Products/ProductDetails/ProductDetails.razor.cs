@@ -1,7 +1,6 @@
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
-using EldeLin.Domain.Entities.MD;
 using System;
 using System.Text.Json;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
@@ -10,7 +9,6 @@ using Microsoft.AspNetCore.Components.Forms;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.ProductsReferences;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.inputs;
 using Microsoft.AspNetCore.Components.Rendering;

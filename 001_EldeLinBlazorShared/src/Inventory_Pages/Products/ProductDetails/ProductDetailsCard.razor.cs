@@ -1,10 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.AuthProvider;
-using EldeLin.Blazor.Shared.Models.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
-using EldeLin.Blazor.Shared.Services.ServicesDomain.StockServices;
-using EldeLin.Blazor.Shared.Utility.ResponseState;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 

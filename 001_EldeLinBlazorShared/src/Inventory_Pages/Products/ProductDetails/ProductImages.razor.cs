@@ -5,7 +5,6 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrders;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
 using System;

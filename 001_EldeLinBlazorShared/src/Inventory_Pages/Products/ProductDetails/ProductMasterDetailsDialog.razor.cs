@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetailsComponents;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.ProductMasters;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Options;

@@ -1,16 +1,11 @@
-using EldeLin.Blazor.Shared.Auth;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Barcode;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Master;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PriceGroups;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Units;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
-using EldeLin.Blazor.Shared.ViewModels.QuavotoPos;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -7,7 +7,6 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Locations;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using Syncfusion.Blazor.Grids;

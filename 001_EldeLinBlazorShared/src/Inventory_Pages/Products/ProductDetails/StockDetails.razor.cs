@@ -7,7 +7,6 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.SalesQuavoto;
 using Syncfusion.Blazor.Grids;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails

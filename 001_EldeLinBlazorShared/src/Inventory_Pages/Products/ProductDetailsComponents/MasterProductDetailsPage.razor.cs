@@ -11,7 +11,6 @@ using EldeLin.Blazor.Shared.Components.Modals;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails;
-using EldeLin.Blazor.Shared.Localization.Dictionaries;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
 using EldeLin.Blazor.Shared.Shared;

@@ -16,12 +16,9 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.Services.InventoryServices.ProductSetups;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
-using EldeLin.Blazor.Shared.Services.InventoryServices.StockTransactions;
-using EldeLin.Blazor.Shared.Services.SalesServices.Tags;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.StockTransactions;
 
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

@@ -7,7 +7,6 @@ using EldeLin.Blazor.Shared.Services.InventoryServices.ProductSetups;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Barcodes;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using Microsoft.AspNetCore.Authorization;

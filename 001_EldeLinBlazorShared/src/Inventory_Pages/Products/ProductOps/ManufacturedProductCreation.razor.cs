@@ -10,8 +10,6 @@ using EldeLin.Blazor.Shared.Services.InventoryServices.ProductSetups;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.ProductOperations;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.ProductSetups;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using EldeLin.Blazor.Shared.ViewModels;
 using Syncfusion.Blazor.Buttons;

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.helper.APIS;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using Syncfusion.Blazor;

@@ -1,7 +1,6 @@
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
-using EldeLin.Blazor.Shared.ViewModels.SaleQuavoto.Reports;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.DropDowns;
 using System;
@@ -11,8 +10,6 @@ using Syncfusion.Blazor.Spinner;
 using Syncfusion.Blazor.Grids;
 using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Components.Forms;
-using EldeLin.Blazor.Shared.ViewModels.HumanResourceQuavoto.Reports;
-using EldeLin.Blazor.Shared.ViewModels.ReconciliationQuavoto;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

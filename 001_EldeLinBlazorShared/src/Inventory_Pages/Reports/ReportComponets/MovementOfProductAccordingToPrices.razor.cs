@@ -2,7 +2,6 @@ using System.Net.Http;
 using System.Net.Http.Json;
 using System.Text.Json;
 using Microsoft.AspNetCore.Components;
-using EldeLin.Blazor.Shared.Components.Inventory.Reports.Search;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using Syncfusion.Blazor.Calendars;

@@ -4,7 +4,6 @@ using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Data;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.Authentication;
 using Microsoft.AspNetCore.Components.Authorization;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets

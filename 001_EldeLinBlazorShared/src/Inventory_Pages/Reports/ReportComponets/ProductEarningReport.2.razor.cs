@@ -1,15 +1,8 @@
-using EldeLin.Application.Shared.Validators;
 using EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets.Base;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
-using EldeLin.Domain.Constants;
-using EldeLin.Domain.Identity.Entities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
-using EldeLin.Application.Shared.Validators.InventoryQuavoto;
 using EldeLin.Blazor.Shared.helper;
-using EldeLin.Blazor.Shared.ViewModels.Inventory;
-using EldeLin.Domain.Inventory.Entities;
 using Syncfusion.PdfExport;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.Components;

@@ -1,10 +1,8 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Grids;
-using EldeLin.Application.Models.CashCustody;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Reports;
-using EldeLin.Blazor.Shared.ViewModels.CashCustody;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.Contracts;

@@ -4,16 +4,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
     using EldeLin.Blazor.Shared.ViewModels;
     using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 
-    using EldeLin.Domain.Common;
 
     using EldeLin.Blazor.Shared.helper;
     using Microsoft.AspNetCore.Components;
     using EldeLin.Blazor.Shared.AuthProvider;
     using Syncfusion.Blazor.PivotView;
 
-    using EldeLin.Domain.Entities.Inventory.Reports;
     using Syncfusion.Blazor.Grids;
-    using EldeLin.Blazor.Shared.helper.APIS;
 
     public partial class StockMovementReportComponent : ComponentBase
     {

@@ -3,7 +3,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
     using EldeLin.Blazor.Shared.AuthProvider;
     using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails;
     using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
-    using EldeLin.Blazor.Shared.helper.APIS;
 
     using Microsoft.AspNetCore.Components;
     using EldeLin.Blazor.Shared.Services.Contracts;

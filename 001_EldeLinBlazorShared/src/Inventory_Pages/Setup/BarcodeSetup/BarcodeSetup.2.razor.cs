@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Cards;
 using Syncfusion.Blazor.Grids;
+using EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup;
 
@@ -147,7 +148,7 @@ public class BarcodeSetup:SingleBarcodeSetupBase
             {
                 template.OpenComponent<SfButton>(36);
                 template.AddAttribute(37, "CssClass", "e-primary");
-                template.AddAttribute(38, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => { BarcodeSetupGrid.AddRecordAsync(); })));
+                template.AddAttribute(38, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, new System.Action(() => { BarcodeSetupGrid.AddRecordAsync(); })));
                 template.AddAttribute(39, "ChildContent", (RenderFragment)(button =>
                 {
                     button.AddMarkupContent(40, "<i class=\"e-add e-icons e-btn-icon e-icon-left\"></i> ");

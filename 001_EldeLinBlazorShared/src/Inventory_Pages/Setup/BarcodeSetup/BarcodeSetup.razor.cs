@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
-using EldeLin.Blazor.Shared.Layout;
 
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup;

@@ -1,6 +1,5 @@
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.Utils;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -720,7 +719,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup
             // Both onchange, which goes to onShowTextChange, and CheckedChanged, which sets
             // ShowText, fire on a toggle. onShowTextChange cannot assume ShowText is already
             // updated.
-            builder.AddAttribute(19, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, onShowTextChange));
+            builder.AddAttribute(19, "onchange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, onShowTextChange));
             builder.AddAttribute(20, "Checked", ShowText);
             builder.AddAttribute(21, "CheckedChanged", EventCallback.Factory.Create<bool>(this, value => ShowText = value));
             builder.AddAttribute(22, "CheckedExpression", (Expression<Func<bool>>)(() => ShowText));

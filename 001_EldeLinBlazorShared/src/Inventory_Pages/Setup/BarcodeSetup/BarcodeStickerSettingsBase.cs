@@ -6,6 +6,7 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Setup;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
 using Syncfusion.Blazor.Grids;
 using ISO3166;
 using Syncfusion.Blazor.Popups;
@@ -102,14 +103,14 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup
             }
         }
 
-        public void onShowTextChange(ChangeEventArgs args)
+        public void onShowTextChange(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             // The checkbox binding has already updated ShowText, so this only mirrors it into the
             // stored "Y"/"N" form.
             stickerSetting.ShowBarcodeText = ShowText ? "Y" : "N";
         }
 
-        public void onShowTextAboveChange(ChangeEventArgs args)
+        public void onShowTextAboveChange(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             stickerSetting.ShowBarcodeTextAbove = ShowTextAbove ? "Y" : "N";
         }

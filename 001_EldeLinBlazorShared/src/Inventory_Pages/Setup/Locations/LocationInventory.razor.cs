@@ -4,9 +4,7 @@ using Microsoft.JSInterop;
 using Syncfusion.Blazor.Notifications;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Navigations;
-using EldeLin.Blazor.Shared.Complans;
 using EldeLin.Blazor.Shared.Services;
-using EldeLin.Blazor.Shared.ViewModel;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.Locations
 {

@@ -312,7 +312,7 @@ public class LocationReports : LocationReportsBase
                 // The grouped grids use the Menu filter, while the combined grid uses Excel
                 // filtering.
                 grid.OpenComponent<GridFilterSettings>(17);
-                grid.AddAttribute(18, "Type", FilterType.Menu);
+                grid.AddAttribute(18, "Type", Syncfusion.Blazor.Grids.FilterType.Menu);
                 grid.CloseComponent();
 
                 AddDocumentColumns(grid, 19);
@@ -338,7 +338,7 @@ public class LocationReports : LocationReportsBase
         builder.AddAttribute(30, "ChildContent", (RenderFragment)(grid =>
         {
             grid.OpenComponent<GridFilterSettings>(31);
-            grid.AddAttribute(32, "Type", FilterType.Excel);
+            grid.AddAttribute(32, "Type", Syncfusion.Blazor.Grids.FilterType.Excel);
             grid.CloseComponent();
 
             // GridEvents is declared without handlers.
@@ -394,7 +394,7 @@ public class LocationReports : LocationReportsBase
             columns.AddAttribute(19, "FilterItemTemplate", (RenderFragment<object>)(context => filter =>
             {
                 filter.OpenComponent<GridFilterSettings>(20);
-                filter.AddAttribute(21, "Type", FilterType.CheckBox);
+                filter.AddAttribute(21, "Type", Syncfusion.Blazor.Grids.FilterType.CheckBox);
                 filter.CloseComponent();
                 // The filter item shows the raw value carried by the filter context, which here is
                 // the status id.

@@ -25,17 +25,14 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.Locations
     using Microsoft.Extensions.Configuration;
     using Syncfusion.Blazor.Data;
     using Blazored.LocalStorage;
-    using EldeLin.Blazor.Shared.Models.ApplicationUsersManagement;
     using Newtonsoft.Json;
     using EldeLin.Blazor.Shared.helper;
     using System.Text.RegularExpressions;
     using System.Collections.Generic;
     using System;
-    using EldeLin.Blazor.Shared.Models.SystemModels;
     using PSC.Blazor.Components.BrowserDetect;
     using System.IO;
     using Syncfusion.Blazor.Popups;
-    using static EldeLin.Blazor.Shared.helper.CompanySettings;
     using EldeLin.Blazor.Shared.Components.inputs;
 
     /// <summary>

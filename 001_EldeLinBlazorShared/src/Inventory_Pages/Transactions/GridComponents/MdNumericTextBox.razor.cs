@@ -8,7 +8,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
     public partial class MdNumericTextBox<TValue> : ComponentBase
     {
         [Parameter] public string ID { get; set; }
-        [Parameter] public EventCallback<ChangeEventArgs> OnChange { get; set; }
+        [Parameter] public EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> OnChange { get; set; }
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public bool Enabled { get; set; } = true;

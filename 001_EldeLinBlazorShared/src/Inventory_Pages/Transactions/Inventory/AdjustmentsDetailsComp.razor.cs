@@ -12,9 +12,7 @@ using Syncfusion.Blazor.Spinner;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.ImportExcel;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Http;
@@ -22,12 +20,8 @@ using EldeLin.Application.Shared.Helpers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.Components.Cards;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.UOMConvert;
-using EldeLin.Blazor.Shared.ViewModels.Accounting.CurrencyModels;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.Grid;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.Characteristics;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.StockDetails;
 using EldeLin.Blazor.Shared.Components.Utilities;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 

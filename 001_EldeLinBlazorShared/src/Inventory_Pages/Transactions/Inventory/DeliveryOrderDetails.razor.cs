@@ -2,6 +2,7 @@ using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 

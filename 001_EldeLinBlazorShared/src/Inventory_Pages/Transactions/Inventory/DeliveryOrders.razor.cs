@@ -1,6 +1,7 @@
 using EldeLin.Blazor.Shared.Components;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 

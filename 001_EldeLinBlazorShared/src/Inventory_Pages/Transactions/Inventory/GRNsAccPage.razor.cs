@@ -2,6 +2,7 @@ using EldeLin.Blazor.Shared.AccountingPages;
 using EldeLin.Blazor.Shared.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Authorization;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 /// <summary>

@@ -1,9 +1,6 @@
 using Blazored.LocalStorage;
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.Reports;
 using EldeLin.Blazor.Shared.Services;
-using EldeLin.Dtos.Inventory;
-using EldeLin.Models.Inventory;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -17,8 +14,6 @@ using Syncfusion.Blazor.Popups;
 using static System.Net.WebRequestMethods;
 using Syncfusion.Blazor.Data;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Dtos.Sales;
-using EldeLin.Models.Administration;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
 { 

@@ -1,8 +1,5 @@
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Models;
-using EldeLin.Blazor.Shared.Reports;
 using EldeLin.Blazor.Shared.Services;
-using EldeLin.Dtos.Inventory;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,6 +1,4 @@
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Models;
-using EldeLin.Dtos.Inventory;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

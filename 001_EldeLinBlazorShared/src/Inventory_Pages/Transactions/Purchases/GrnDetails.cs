@@ -6,7 +6,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
     /// Users who are not signed in are stopped before the editor is built.
     /// </summary>
     [Microsoft.AspNetCore.Authorization.Authorize]
-    [Microsoft.AspNetCore.Components.Layout(typeof(EldeLin.Blazor.Shared.InventoryLayout))]
+    [Microsoft.AspNetCore.Components.Layout(typeof(EldeLin.Blazor.Shared.Inventory_Pages.InventoryLayout))]
     [Microsoft.AspNetCore.Components.RouteAttribute("/Grns/{POId:int}")]
     [Microsoft.AspNetCore.Components.RouteAttribute("/Grns/New")]
     public class GrnDetails : Microsoft.AspNetCore.Components.ComponentBase

@@ -1,32 +1,20 @@
 using Microsoft.AspNetCore.Components;
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Blazor.Shared.Models;
-using EldeLin.Blazor.Shared.Services.Common;
-using EldeLin.Blazor.Shared.V2.Services.JsInter;
-using EldeLin.Blazor.Shared.ViewModels.DataGridResult;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Common.Models.InventoryQuavoto;
 using Syncfusion.Blazor.Grids;
 using System;
 using System.Linq;
 using System.Security.Claims;
-using EldeLin.Shared.SharedModels.CommonModels;
 using Syncfusion.Blazor.Inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using Syncfusion.Blazor.Popups;
 using System.Net.Http.Json;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.Services.Inventory;
 using Newtonsoft.Json.Linq;
-using EldeLin.Domain.Models.Inventory;
-using EldeLin.Blazor.Shared.Authentication.CustomAuthProvider;
-using static EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.GrnListComponent;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales;
 using Blazored.Toast.Configuration;
 using Syncfusion.Blazor.Notifications;
 using Blazored.Toast.Services;
 using ISO3166;
-using static EldeLin.Blazor.Shared.Services.Inventory.NavigateTab;
 using Newtonsoft.Json;
 using EldeLin.Blazor.Shared.Inventory_Pages;
 using System.IO;
@@ -38,9 +26,6 @@ using Microsoft.JSInterop;
 using Microsoft.AspNetCore.Components.Web;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Navigations;
-using static EldeLin.Blazor.Shared.Components.inputs.SfInputPrefix;
-using static EldeLin.Blazor.Shared.Services.ComponentAccess.BtnElementToBlock;
-using EldeLin.Domain.Models.Sales;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Domain.Views;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Spinner;
@@ -13,8 +12,6 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using Syncfusion.Blazor.Navigations;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Application.Shared;
-using EldeLin.Blazor.Shared.Models.Inventory;
-using EldeLin.Blazor.Shared.Components.Inputs.InvGrnComponents;
 using Microsoft.AspNetCore.Components.Web;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
@@ -47,8 +44,8 @@ public partial class GrnDetailsComponent : GrnDetailsBase
         {
             __builder5.OpenComponent<global::Syncfusion.Blazor.Navigations.TabItem>(945);
             __builder5.AddAttribute(946, "Disabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(global::EldeLin.Application.Shared.Extensions.SystemClassesExtensions.IsNullOrDefault(Header.SupplierId)));
-            __builder5.AddAttribute(947, "HeaderTemplate", (Microsoft.AspNetCore.Components.RenderFragment)(RenderSupplierTabHeader));
-            __builder5.AddAttribute(958, "ContentTemplate", (Microsoft.AspNetCore.Components.RenderFragment)(RenderSupplierTabContent));
+            __builder5.AddAttribute(947, "HeaderTemplate", (Microsoft.AspNetCore.Components.RenderFragment)(BuildAdditionalCostTitle));
+            __builder5.AddAttribute(958, "ContentTemplate", (Microsoft.AspNetCore.Components.RenderFragment)(BuildAdditionalCostsContent));
             __builder5.CloseComponent();
         }
         // The extra tab appears for document types 3 and 27. Type 3 therefore shows both the
@@ -56,7 +53,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
         if (Header.DocumentTypeId == 3 || Header.DocumentTypeId == 27)
         {
             __builder5.OpenComponent<global::Syncfusion.Blazor.Navigations.TabItem>(966);
-            __builder5.AddAttribute(967, "HeaderTemplate", (Microsoft.AspNetCore.Components.RenderFragment)(RenderExtraTabHeader));
+            __builder5.AddAttribute(967, "HeaderTemplate", (Microsoft.AspNetCore.Components.RenderFragment)(BuildServicesTitle));
             __builder5.AddAttribute(978, "ContentTemplate", (Microsoft.AspNetCore.Components.RenderFragment)(RenderExtraTabContent));
             __builder5.CloseComponent();
         }
@@ -67,7 +64,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
         __builder5.CloseComponent();
         __builder5.AddMarkupContent(993, "\n\n                        ");
         __builder5.OpenComponent<global::Syncfusion.Blazor.Navigations.TabAnimationSettings>(994);
-        __builder5.AddAttribute(995, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(RenderTabAnimation));
+        __builder5.AddAttribute(995, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(TabSlideTemplate));
         __builder5.CloseComponent();
     }
     private void RenderDetailsTabHeader(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder6)
@@ -246,7 +243,7 @@ ActionTooltip = (global::Syncfusion.Blazor.Popups.SfTooltip)__value;
         __builder7.CloseComponent();
         __builder7.AddMarkupContent(481, "\n\n\n                                    ");
         __builder7.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdGridColumns>(482);
-        __builder7.AddAttribute(483, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(RenderGridColumns));
+        __builder7.AddAttribute(483, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(RenderDetailColumns));
         __builder7.CloseComponent();
     }
 }

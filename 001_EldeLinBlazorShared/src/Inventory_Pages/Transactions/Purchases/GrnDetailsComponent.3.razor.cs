@@ -1,8 +1,6 @@
 using EldeLin.Application.Shared;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Components;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Components.Settings;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;

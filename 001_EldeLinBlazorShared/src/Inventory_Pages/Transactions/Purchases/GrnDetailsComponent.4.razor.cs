@@ -1,9 +1,6 @@
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Pickers;
-using EldeLin.Blazor.Shared.HelpersModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.SecurityModule;
 using Microsoft.AspNetCore.Components;
 using System.Linq.Expressions;
 using System.Web;

@@ -4,13 +4,9 @@ using System;
 using EldeLin.Application.Shared.Extensions;
 using System.Linq.Expressions;
 using EldeLin.Application.Shared;
-using EldeLin.Blazor.Shared.ConstData;
-using EldeLin.Blazor.Shared.Helpers;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using ViewModelsMdm = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using ModelsMdm = EldeLin.Domain.DataModels;
 using EldeLin.Blazor.Shared.ViewModels;
-using static EldeLin.Application.Shared.Cns;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using Syncfusion.Blazor.Inputs;
 

@@ -6,20 +6,13 @@ using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
 
-using EldeLin.Blazor.DataProvider;
-using EldeLin.Blazor.Services.SignalR;
 using EldeLin.Blazor.Shared.Extensions;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Components;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Layout;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Domain.Entities.HRPayroll;
-using EldeLin.Domain.Entities.Inventory;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-    [Layout(typeof(InventoryLayout))]
     public partial class GrnDetailsComponent : GrnDetailsBase
     {
         #region Grid Template

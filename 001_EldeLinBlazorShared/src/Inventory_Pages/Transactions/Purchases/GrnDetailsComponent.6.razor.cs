@@ -1,18 +1,12 @@
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Blazor.Shared.ApiServicing.Inventory_Sevices.Purchases;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.DTO.Inventory;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Pages.Configuration.Stocks;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Enums;
-using EldeLin.Blazor.Shared.ViewModels.User.Configuration;
-using EldeLin.Domain.Entities.Administration;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.CompilerServices;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -31,9 +25,9 @@ public partial class GrnDetailsComponent : GrnDetailsBase
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
-        __builder.OpenComponent<PageAuthorizaionComponent>(0);
-        __builder.AddAttribute(1, "PermissionLevel", AccessControlLevels.ViewAccess);
-        // PermissionContent hands the permission set from PageAuthorizaionComponent to this
+        __builder.OpenComponent<Perm>(0);
+        __builder.AddAttribute(1, "ScreenCode", ScreenCode);
+        // PermissionContent hands the permission set from Perm to this
         // fragment. Perms is assigned here, during render, so every Perms.ContainsKey check
         // further down reads the set for this render.
         __builder.AddAttribute(2, "ChildContent", PermissionContent(Perms, Perm => __builder2 =>
@@ -719,7 +713,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                 __builder2.AddAttribute(382, "GridDiv", (RenderFragment)(__builder3 =>
                 {
                     __builder3.OpenComponent<SfTab>(383);
-                    __builder3.AddAttribute(384, "ChildContent", (RenderFragment)GridTabsContent);
+                    __builder3.AddAttribute(384, "ChildContent", (RenderFragment)RenderTabItems);
                     __builder3.CloseComponent();
                 }));
                 // Sequence numbers only need to be unique and unchanging within this method. The
@@ -1020,6 +1014,67 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                 __builder2.CloseComponent();
             }
         }));
+        __builder.CloseComponent();
+
+        // The dialogs sit outside the permission wrapper, so the handlers that open them always
+        // find their references.
+        __builder.OpenComponent<SfDialog>(1144);
+        __builder.AddAttribute(1145, "ShowCloseIcon", true);
+        __builder.AddAttribute(1146, "IsModal", true);
+        __builder.AddAttribute(1147, "Width", "auto");
+        __builder.AddAttribute(1148, "Height", "auto");
+        __builder.AddAttribute(1149, "AllowDragging", true);
+        __builder.AddAttribute(1150, "Visible", ShowReturns);
+        __builder.AddAttribute(1151, "VisibleChanged", EventCallback.Factory.Create<bool>(this, value => ShowReturns = value));
+        __builder.AddAttribute(1152, "ChildContent", (RenderFragment)(__builder2 =>
+        {
+            __builder2.OpenComponent<DialogTemplates>(1153);
+            __builder2.AddAttribute(1154, "Header", (RenderFragment)(__builder3 => __builder3.AddContent(1155, TranslateTxt("Returns"))));
+            __builder2.AddAttribute(1156, "Content", (RenderFragment)(__builder3 =>
+            {
+                foreach (var header in HeadersUseReference ?? Enumerable.Empty<GrnHeader>())
+                {
+                    __builder3.OpenElement(1157, "div");
+                    __builder3.AddAttribute(1158, "class", "retreive-div");
+                    __builder3.OpenElement(1159, "span");
+                    __builder3.AddContent(1160, header.ReferenceNumber);
+                    __builder3.CloseElement();
+                    __builder3.OpenComponent<MdButton>(1161);
+                    __builder3.AddAttribute(1162, "OnClick", EventCallback.Factory.Create(this, () => OpenEntryModal(header.Id, header.DocumentTypeId)));
+                    __builder3.AddAttribute(1163, "IconClass", "fa-regular fa-eye");
+                    __builder3.CloseComponent();
+                    __builder3.CloseElement();
+                }
+            }));
+            __builder2.CloseComponent();
+        }));
+        __builder.CloseComponent();
+        __builder.OpenComponent<SearchProductComponent>(1172);
+        __builder.AddAttribute(1173, "OnProductSelected", EventCallback.Factory.Create<ProductForSearch>(this, SaveSearchedProduct));
+        __builder.AddAttribute(1174, "SupplierId", IsSupplierReferenceMandatory() ? Header.SupplierId : (int?)null);
+        __builder.AddComponentReferenceCapture(1175, value => SearchModal = (SearchProductComponent)value);
+        __builder.CloseComponent();
+        __builder.OpenComponent<AddProductReference>(1177);
+        __builder.AddAttribute(1178, "ProductRef", EventCallback.Factory.Create<string>(this, NewProductCode));
+        __builder.AddAttribute(1179, "PODictionary", PODictionary);
+        __builder.AddComponentReferenceCapture(1180, value => AddProductReferenceComp = (AddProductReference)value);
+        __builder.CloseComponent();
+        __builder.OpenComponent<TransactionDetailsModal>(1182);
+        __builder.AddComponentReferenceCapture(1183, value => TransactionDetailsModal = (TransactionDetailsModal)value);
+        __builder.CloseComponent();
+        __builder.OpenComponent<ExpiryProductBarcodeSelect>(1185);
+        __builder.AddAttribute(1186, "BarcodeSelected", EventCallback.Factory.Create<string>(this, NewProductCode));
+        __builder.AddAttribute(1187, "PODictionary", PODictionary);
+        __builder.AddComponentReferenceCapture(1188, value => ExpiryProductBarcodeSelect = (ExpiryProductBarcodeSelect)value);
+        __builder.CloseComponent();
+        __builder.OpenComponent<CreateProductDialog>(1190);
+        __builder.AddAttribute(1191, "ProductAddedSku", EventCallback.Factory.Create<string>(this, NewProductCode));
+        __builder.AddComponentReferenceCapture(1192, value => CreateProductDialogRef = (CreateProductDialog)value);
+        __builder.CloseComponent();
+        __builder.OpenComponent<AddMultipleProductReference>(1194);
+        __builder.AddAttribute(1195, "PODictionary", PODictionary);
+        __builder.AddAttribute(1196, "OnRefsAdded", EventCallback.Factory.Create<string>(this, () => ChangeSupplier(NewSupplierId, 2)));
+        __builder.AddComponentReferenceCapture(1197, value => AddMultipleProductReferenceComp = (AddMultipleProductReference)value);
         __builder.CloseComponent();
     }
 

@@ -6,11 +6,7 @@ using EldeLin.Application.Shared;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
-using EldeLin.Blazor.Shared.ViewModels.Authentication;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.PagesNavigation;
-using EldeLin.Domain.Models.InventoryQuavoto.Transactions;
-using EldeLin.Domain.Models.InventoryQuavoto.Transactions.Purchases;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Calendars;
 using Syncfusion.Blazor.Grids;
@@ -23,19 +19,14 @@ using System.Net.Http.Json;
 using System.Security.Cryptography.X509Certificates;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using Microsoft.AspNetCore.Http;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using System.Net.Http;
-using EldeLin.Blazor.Shared.ViewModels.PagesControl;
 using Syncfusion.Blazor.Inputs;
-using EldeLin.Blazor.Shared.ViewModels.Purchases;
-using EldeLin.Blazor.Shared.ViewModels.Inventory;
 using Blazored.LocalStorage;
 using Syncfusion.Blazor.SplitButtons;
-using EldeLin.Domain.Models.CompaniesQuavoto;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-    [Layout(typeof(InventoryLayout))]
 
     public partial class GrnDetailsComponent:GrnDetailsBase
     {

@@ -10,12 +10,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
     using Blazored.LocalStorage;
     using Blazored.Toast.Services;
     using Components;
-    using Domain.Enums.Identity;
     using Extensions;
-    using Helpers;
     using Microsoft.AspNetCore.SignalR.Client;
     using ViewModels;
-    using Domain.Entities.Identity;
     using EldeLin.Blazor.Shared.Components.Cards;
     using EldeLin.Blazor.Shared.ViewModels.Accounting;
     using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;

@@ -1,9 +1,4 @@
 using System.Text.Json;
-using EldeLin.Application.Inventory.Methods;
-using EldeLin.Application.Inventory.Transactions.GenDoc;
-using EldeLin.Application.Inventory.Transactions.GRN;
-using EldeLin.Blazor.Client.Extensions;
-using EldeLin.Blazor.Client.Services;
 using EldeLin.Blazor.Shared.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -19,16 +19,14 @@ using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.BaseClasses;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.ImportExcel;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 
 using ChangeEventArgs = Microsoft.AspNetCore.Components.ChangeEventArgs;
 using LocationChangeEventArgs = Syncfusion.Blazor.DropDowns.ChangeEventArgs<short, EldeLin.Blazor.Shared.ViewModels.UserLocationAccessView>;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 

@@ -1,8 +1,3 @@
-using EldeLin.Application.Inventory.Methods;
-using EldeLin.Application.Inventory.Transactions.GenDoc;
-using EldeLin.Application.Inventory.Transactions.GRN;
-using EldeLin.Blazor.Client.Extensions;
-using EldeLin.Blazor.Client.Services;
 using EldeLin.Blazor.Shared.Components;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-    [global::Microsoft.AspNetCore.Components.LayoutAttribute(typeof(global::EldeLin.Blazor.Shared.Inventory_Pages.Transactions.InventoryLayout))]
+    [global::Microsoft.AspNetCore.Components.LayoutAttribute(typeof(global::EldeLin.Blazor.Shared.Inventory_Pages.InventoryLayout))]
     public class GrnDetails_Transfer : GrnDetailsTransferBase
     {
         #pragma warning disable 1998

@@ -1,16 +1,13 @@
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.StockHeaders.GRN;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;
-using static EldeLin.Blazor.Shared.Components.Modals.DetailsGridRows;
-using static EldeLin.Blazor.Shared.Components.Utilities.ExcelParameters;
 using Syncfusion.Blazor.Navigations;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

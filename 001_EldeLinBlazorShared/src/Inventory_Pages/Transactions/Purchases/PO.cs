@@ -1,5 +1,4 @@
 using EldeLin.Blazor.Shared.Components;
-using EldeLin.Blazor.Shared.Pages_Forms_And_Reports.Digital_Data_Archiver;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 

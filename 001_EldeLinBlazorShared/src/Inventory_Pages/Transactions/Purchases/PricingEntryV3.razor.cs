@@ -1,7 +1,4 @@
 using System.Linq.Expressions;
-using EldeLin.Application.Shared.Responses.ContactResponses;
-using EldeLin.Application.Shared.Responses.CoreViewModels;
-using EldeLin.Application.Shared.Responses.InventoryResponses;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
@@ -9,8 +6,6 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing;
-using EldeLin.Blazor.Shared.ViewModels.SecurityQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.UserRelated;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Buttons;
@@ -18,6 +13,8 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
+using PricingEntryHeader = EldeLin.Domain.InventoryQuavoto.PricingEntryHeader;
+using PricingType = EldeLin.Domain.InventoryQuavoto.Product.PricingType;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

@@ -1,23 +1,9 @@
-using EldeLin.Blazor.Shared.ViewModels.Inventory;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.Inventory_Pages.Masters.MeasurementTypePage;
-using EldeLin.Blazor.Shared.ViewModels.InventoryConfiguration;
-using EldeLin.Blazor.Shared.Inventory_Pages.Masters.ProductSubWarehouses;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Grids;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-    using ClientModels;
-    using ProductAttributeValueRandoms;
-    using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.StockHeaderViewModels;
-    using AttsRecords;
-    using ProductsBase;
-    using EldeLin.Blazor.Shared.UserControls;
-    using ProductSubWarehousesBase;
-    using BatchProduction;
-    using static SalesOrdersCreateBatch;
 
-    [Layout(typeof(InventoryLayout))]
     public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
     {
         /// <summary>

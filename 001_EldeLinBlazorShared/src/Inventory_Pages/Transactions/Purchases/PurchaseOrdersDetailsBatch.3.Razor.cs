@@ -1,11 +1,6 @@
 using EldeLin.Application.Shared;
-using EldeLin.Blazor.Shared.Common;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.Excel;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.ImportExcel;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MultiComboBoxWithAdd;
-using EldeLin.Blazor.Shared.JsInterop;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;
@@ -277,13 +272,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 							__builder5.AddMarkupContent(482, "\n\n\n\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t");
 
 							__builder5.OpenComponent<GridAggregates>(483);
-							__builder5.AddAttribute(484, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)BuildDetailsAggregates);
+							__builder5.AddAttribute(484, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)RenderGridAggregates);
 							__builder5.CloseComponent();
 
 							__builder5.AddMarkupContent(536, "\n\n\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t");
 
 							__builder5.OpenComponent<MdGridColumns>(537);
-							__builder5.AddAttribute(538, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)BuildDetailsGridColumns);
+							__builder5.AddAttribute(538, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)BuildDetailGridColumns);
 							__builder5.CloseComponent();
 						}
 						));

@@ -1,5 +1,3 @@
-using EldeLin.Domain.Models.Inventory.Masters;
-using EldeLin.Domain.Models.Inventory.Transactions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Grids;
@@ -9,7 +7,6 @@ using Syncfusion.Blazor.Data;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-    [Layout(typeof(InventoryLayout))]
     public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
     {
 			/// <summary>

@@ -1,7 +1,4 @@
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Application.Shared.Requests;
-using EldeLin.Domain.Entities.Inventory;
-using EldeLin.Domain.Entities.Setting;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -9,10 +6,8 @@ using Syncfusion.Blazor.Grids;
 using System.Net.Http.Json;
 
 using Microsoft.AspNetCore.Components.Forms;
-using EldeLin.Domain.Shared;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-	[Layout(typeof(InventoryLayout))]
 	public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 	{
 		/// <summary>

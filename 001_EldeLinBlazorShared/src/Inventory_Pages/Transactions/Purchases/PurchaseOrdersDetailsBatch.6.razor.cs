@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 
-using EldeLin.Blazor.Shared.ViewModels.GeneralQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
 
@@ -12,12 +11,8 @@ using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.JSInterop;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.ApplicationQuavoto;
-using EldeLin.Blazor.Shared.ApplicationQuavoto.Company;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Buttons;
-using EldeLin.Blazor.Shared.Data.HttpRepository;
-using EldeLin.Blazor.Shared.ApplicationQuavoto.SpListCaller;
 using Header = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrderHeader;
 using EventColumn = EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdGridColumn.EventColumn;
 

@@ -1,28 +1,23 @@
-using EldeLin.Blazor.Shared.Misc;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.ViewModels.GridLines;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.SignalR.Client;
-using Microsoft.AspNetCore.WebUtilities;
 using Microsoft.JSInterop;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
 using Syncfusion.Blazor.Notifications;
 using System.Data;
-using System.Linq.Dynamic.Core;
 using System.Text.Json;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 
-[Layout(typeof(InventoryLayout))]
 public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 {
     /// <summary>

@@ -12,18 +12,14 @@ using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Notifications;
 using Syncfusion.Blazor.Popups;
 using Syncfusion.Blazor.Buttons;
-using EldeLin.Blazor.Shared.Data;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
-using EldeLin.Blazor.Shared.Misc;
-using static EldeLin.Blazor.Shared.Services.BaseURLs;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-	[Layout(typeof(InventoryLayout))]
 	public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 	{
 		/// <summary>

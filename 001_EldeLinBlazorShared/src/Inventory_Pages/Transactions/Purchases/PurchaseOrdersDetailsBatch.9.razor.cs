@@ -2,14 +2,10 @@ using System;
 using System.Linq;
 using Microsoft.AspNetCore.Components;
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Blazor.Shared.AccountingPages.ViewModels;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
-using EldeLin.Blazor.Shared.Models.HelperModels;
-using EldeLin.Blazor.Shared.Services.inv;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction;
-using EldeLin.Blazor.Shared.ViewModels.Master_Data;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Calendars;
 using Syncfusion.Blazor.DropDowns;
@@ -19,12 +15,13 @@ using Syncfusion.Blazor.Navigations;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 {
-    private void OnLayoutViewCreated(){
-	// Replaces the layout's tab container with a render fragment built by hand. The fragment runs
-	// again on every layout render, so each condition below reads the page state at render time,
-	// not at the time this method was called.
-	QuavotoLayoutService.LayoutView = new EldeLin.Blazor.Shared.AccountingPages.Components.LayoutView{
-		TabContainer = (b => {
+    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder){
+	// The page is drawn inside Perm, which hands the user's permissions for ScreenCode to the
+	// content. The content runs again on every render, so each condition below reads the page
+	// state at render time.
+	__builder.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.Perm>(0);
+	__builder.AddAttribute(1, "ScreenCode", ScreenCode);
+	__builder.AddAttribute(2, "ChildContent", (RenderFragment<System.Collections.Generic.Dictionary<string, string>>)(Perm => b => {
 			// Perms is copied from Perm before the RenderPage check, so it is current even on
 			// renders that output nothing. The PRINT check further down reads Perms.
 			Perms = Perm;
@@ -726,10 +723,8 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 			}));
 			b.AddAttribute(14, "GridDiv", (RenderFragment) (b =>
 			{
-				b.OpenComponent<SfTab>(0);
-				// The item tabs come from StockHeaders, used as the tab's child content.
-				b.AddAttribute(1, "ChildContent", (RenderFragment)StockHeaders);
-				b.CloseComponent();
+				// The item tabs: the lines grid and, for sales documents, the payment schedule.
+				BuildDetailsTabs(b);
 			}));
 			b.AddAttribute(15, "FooterTableItems", (RenderFragment) (b =>
 			{
@@ -1002,7 +997,42 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 				}
 			}));
 			b.CloseComponent();
-		})
-	};	
+		}));
+	__builder.CloseComponent();
+
+	// The dialogs stay in the tree whatever the permissions, so the handlers that open them always
+	// find their references.
+	__builder.OpenComponent<Syncfusion.Blazor.Popups.SfDialog>(1106);
+	__builder.AddAttribute(1107, "ShowCloseIcon", true);
+	__builder.AddAttribute(1108, "IsModal", true);
+	__builder.AddAttribute(1109, "Width", "600");
+	__builder.AddAttribute(1110, "Height", "800");
+	__builder.AddAttribute(1111, "AllowDragging", true);
+	__builder.AddAttribute(1112, "Visible", ShowPivot);
+	__builder.AddAttribute(1113, "VisibleChanged", EventCallback.Factory.Create<bool>(this, SetShowPivot));
+	__builder.AddAttribute(1114, "ChildContent", (RenderFragment)RenderPivotDialogTemplates);
+	__builder.CloseComponent();
+	__builder.OpenComponent<SearchProductComponent>(1170);
+	__builder.AddAttribute(1171, "OnProductSelected", EventCallback.Factory.Create<ProductForSearch>(this, SaveSearchedProduct));
+	__builder.AddAttribute(1172, "OnRefSelected", EventCallback.Factory.Create<ProductForSearch>(this, FillRow));
+	__builder.AddComponentReferenceCapture(1173, SetSearchModalRef);
+	__builder.CloseComponent();
+	__builder.OpenComponent<AddProductReference>(1174);
+	__builder.AddAttribute(1175, "ProductRef", EventCallback.Factory.Create<string>(this, NewProRefAdded));
+	__builder.AddAttribute(1176, "PODictionary", PODictionary);
+	__builder.AddComponentReferenceCapture(1177, SetAddProductReferenceRef);
+	__builder.CloseComponent();
+	__builder.OpenComponent<AddMultipleProductReference>(1178);
+	__builder.AddAttribute(1179, "PODictionary", PODictionary);
+	__builder.AddAttribute(1180, "OnRefsAdded", EventCallback.Factory.Create(this, Refresh));
+	__builder.AddComponentReferenceCapture(1181, SetAddMultipleProductReferenceRef);
+	__builder.CloseComponent();
+	__builder.OpenComponent<CreateProductDialog>(1182);
+	__builder.AddAttribute(1183, "ProductAddedSku", EventCallback.Factory.Create<string>(this, NewProRefAdded));
+	__builder.AddComponentReferenceCapture(1184, SetCreateProductDialogRef);
+	__builder.CloseComponent();
+	__builder.OpenComponent<TransactionDetailsModal>(1185);
+	__builder.AddComponentReferenceCapture(1186, SetTransactionDetailsModalRef);
+	__builder.CloseComponent();
     }
 }

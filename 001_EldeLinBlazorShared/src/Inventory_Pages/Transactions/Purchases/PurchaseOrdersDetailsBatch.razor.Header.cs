@@ -1,15 +1,7 @@
-using TeldaTra.Backend.V3.Models.Helpers;
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Application.Shared.ViewModels.Inventory.Tax;
-using EldeLin.Application.Shared.ViewModels.Inventory.Transactions;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.ViewModels.Inventory.Tax;
-using EldeLin.Blazor.Shared.ViewModels.Inventory.Transactions;
 using System.Dynamic;
 using System.Net.Http.Json;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
-using static EldeLin.Blazor.Shared.Helpers.LanguageHelper;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

@@ -1,13 +1,8 @@
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Application.Shared.ViewModels.Finance;
-using EldeLin.Application.Shared.ViewModels.Responses;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
-using EldeLin.Blazor.Shared.ViewModels.Finance;
 using Microsoft.AspNetCore.Components;
 using System.Net.Http.Json;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

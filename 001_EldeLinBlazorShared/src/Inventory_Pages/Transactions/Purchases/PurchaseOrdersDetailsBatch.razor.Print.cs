@@ -1,16 +1,10 @@
-using TeldaTra.Backend.V3.Models.Helpers;
 using EldeLin.Application.Shared.Helpers;
-using EldeLin.Application.Shared.ViewModels.Facility;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.ViewModels.Facility;
-using EldeLin.Blazor.Shared.ViewModels.Inventory.Transactions.purchases;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
 using System.Text.Json;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

@@ -1,7 +1,4 @@
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Application.Shared.ViewModels.Inventory.Products;
-using EldeLin.Application.Shared.ViewModels.Responses;
-using EldeLin.Blazor.Shared.Helpers;
 using System.Net.Http.Json;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases

@@ -1,9 +1,6 @@
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Blazor.Shared.Helpers;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
-using static EldeLin.Blazor.Shared.Helpers.LanguageHelper;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

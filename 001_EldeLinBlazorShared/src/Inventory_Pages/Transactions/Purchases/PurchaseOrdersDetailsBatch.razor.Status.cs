@@ -1,10 +1,8 @@
 using EldeLin.Application.Shared;
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Application.Shared.ViewModels.Responses;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.Buttons;
 using System.Net.Http.Json;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

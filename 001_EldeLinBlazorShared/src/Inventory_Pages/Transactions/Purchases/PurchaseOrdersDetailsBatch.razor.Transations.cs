@@ -1,23 +1,13 @@
-using TeldaTra.Backend.V3.Models.Helpers;
 using EldeLin.Application.Shared.Extensions;
-using EldeLin.Application.Shared.ViewModels.Finance.AccountingCategories;
-using EldeLin.Application.Shared.ViewModels.Finance.Banking;
-using EldeLin.Application.Shared.ViewModels.Finance.TaxOperations;
-using EldeLin.Application.Shared.ViewModels.Inventory.Transactions;
-using EldeLin.Application.Shared.ViewModels.Responses;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.Components.inputs.Status;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Helpers;
 using EldeLin.Blazor.Shared.ViewModels;
-using EldeLin.Blazor.Shared.ViewModels.Finance.TaxOperations;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.JSInterop;
 using Syncfusion.Blazor.Spinner;
 using System.Linq.Expressions;
 using System.Net.Http;
 using System.Net.Http.Json;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

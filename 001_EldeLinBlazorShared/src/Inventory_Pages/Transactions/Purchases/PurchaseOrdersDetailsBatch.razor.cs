@@ -2,20 +2,16 @@ using ISO3166;
 using EldeLin.Application.Shared;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.Components.Utilities;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.Grids;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
-using static EldeLin.Blazor.Shared.Services.ApiService;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-    [Layout(typeof(InventoryLayout))]
     public partial class PurchaseOrdersDetailsBatch
     {
         /// <summary>

@@ -1,17 +1,10 @@
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Application.Shared.Helpers;
-using EldeLin.Application.Shared.ViewModels.Inventory.Empty;
-using EldeLin.Application.Shared.ViewModels.Inventory.Tax;
-using EldeLin.Application.Shared.ViewModels.Inventory.Transactions;
-using EldeLin.Application.Shared.ViewModels.Responses;
 using EldeLin.Blazor.Shared.Components.inputs;
-using EldeLin.Blazor.Shared.Helpers;
-using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.PurchaseOrders;
 using EldeLin.Blazor.Shared.ViewModels;
 using Microsoft.JSInterop;
 using Syncfusion.Blazor.DropDowns;
 using System.Net.Http.Json;
-using static EldeLin.Blazor.Shared.Helpers.Enums;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {

@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Authorization;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
     /// <summary>

@@ -1,8 +1,7 @@
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Authorization;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
-    using InventoryQuavoto.StockHeaderViewModels;
-    using Client = Application.Shared.Features.APIs;
 
     /// <summary>
     /// Quotation request list: document type 1 in the shared documents list.

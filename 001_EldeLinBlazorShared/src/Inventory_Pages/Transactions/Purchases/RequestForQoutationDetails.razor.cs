@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
     using Inventory;
-    using InventoryQuavoto.StockHeaderViewModels;
 
     /// <summary>
     /// Quotation request editor, reusing the purchase order detail grid with document type 1; /New

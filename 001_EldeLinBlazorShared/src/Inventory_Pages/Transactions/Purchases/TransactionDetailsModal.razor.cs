@@ -3,15 +3,8 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Syncfusion.Blazor.Grids;
-using EldeLin.Application.DTOs;
 using EldeLin.Blazor.Shared.Extensions;
-using EldeLin.Domain.Enums;
-using static EldeLin.Blazor.Shared.Constants.Policy.Permissions;
 using Microsoft.AspNetCore.Components.Forms;
-using EldeLin.Blazor.Shared.Managers.Logistics.ShipmentTypes;
-using EldeLin.Blazor.Shared.Managers.Preferences;
-using EldeLin.Blazor.Shared.Constants.Application;
-using EldeLin.Application.Responses.Logistics.ShipmentTypes;
 using Syncfusion.Blazor.Popups;
 using Microsoft.AspNetCore.Components.Rendering;
 

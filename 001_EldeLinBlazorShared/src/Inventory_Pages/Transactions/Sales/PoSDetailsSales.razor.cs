@@ -14,7 +14,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
 	[Microsoft.AspNetCore.Authorization.Authorize]
 	[Microsoft.AspNetCore.Components.Route("/SAL/PoSInvoices/{POId:int}")]
 
-	[Microsoft.AspNetCore.Components.Layout(typeof(Shared.Sales.SalesLayout))]
+	[Microsoft.AspNetCore.Components.Layout(typeof(EldeLin.Blazor.Shared.Sales.SalesLayout))]
 	public class PoSDetailsSales : ComponentBase
 	{
 		#region Component Parameters

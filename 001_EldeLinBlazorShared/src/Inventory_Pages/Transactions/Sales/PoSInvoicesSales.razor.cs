@@ -10,7 +10,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
 	[Microsoft.AspNetCore.Authorization.Authorize]
 	[Microsoft.AspNetCore.Components.Route("/SAL/PoSInvoices")]
 
-	[Microsoft.AspNetCore.Components.Layout(typeof(Shared.Sales.SalesLayout))]
+	[Microsoft.AspNetCore.Components.Layout(typeof(EldeLin.Blazor.Shared.Sales.SalesLayout))]
 
 	public class PoSInvoicesSales : ComponentBase
 	{

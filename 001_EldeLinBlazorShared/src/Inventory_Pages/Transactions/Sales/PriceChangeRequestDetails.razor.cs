@@ -13,7 +13,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
 	[Microsoft.AspNetCore.Components.Route("/PriceChangeRequests/{POId:int}")]
 	[Microsoft.AspNetCore.Components.Route("/PriceChangeRequests/New")]
 
-	[Microsoft.AspNetCore.Components.Layout(typeof(Shared.Sales.SalesLayout))]
+	[Microsoft.AspNetCore.Components.Layout(typeof(EldeLin.Blazor.Shared.Sales.SalesLayout))]
 	public class PriceChangeRequestDetails : ComponentBase
 	{
 		#region Component Parameters

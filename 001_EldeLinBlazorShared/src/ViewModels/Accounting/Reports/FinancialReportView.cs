@@ -2,6 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting.Reports
 {
     public class FinancialReportView
     {
+        public string AccountCode { get; set; }
         public string AccountName { get; set; }
         public string AccountName2 { get; set; }
         public decimal Balance { get; set; }

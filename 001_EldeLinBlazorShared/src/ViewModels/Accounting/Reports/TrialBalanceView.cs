@@ -2,6 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting.Reports
 {
     public class TrialBalanceView
     {
+        public int Id { get; set; }
         public string AccountName { get; set; }
         public string AccountName2 { get; set; }
         public string CodeAndName { get; set; }

@@ -4,7 +4,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories
     {
         public string BundleCategory { get; set; }
         public string CategoryCode { get; set; }
-        public int CategoryLevel { get; set; }
+        public int? CategoryLevel { get; set; }
         public string CategoryName { get; set; }
         public int Id { get; set; }
         public string ImageBase64 { get; set; }

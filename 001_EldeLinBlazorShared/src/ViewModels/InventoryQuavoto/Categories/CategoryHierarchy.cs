@@ -4,5 +4,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories
     {
         public int Id { get; set; }
         public int? ParentId { get; set; }
+        public string CategoryName { get; set; }
     }
 }

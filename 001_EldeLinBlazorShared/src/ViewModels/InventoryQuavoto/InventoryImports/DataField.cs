@@ -4,7 +4,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports
     {
         public string Field { get; set; }
         public string FieldAR { get; set; }
-        public int index { get; set; }
+        public int? index { get; set; }
         public bool isrequired { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Masters
         public string BrandArabicName { get; set; }
         public string BrandName { get; set; }
         public int Id { get; set; }
+        public string Image { get; set; }
         public string NewImage { get; set; }
     }
 }

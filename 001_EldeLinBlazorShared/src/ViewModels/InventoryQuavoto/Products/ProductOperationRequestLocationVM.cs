@@ -6,5 +6,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
         public string LocationName { get; set; }
         public double? MaxQty { get; set; }
         public double Quantity { get; set; }
+        public double LocationCost { get; set; }
     }
 }

@@ -1,7 +1,5 @@
 using EldeLin.Domain.AccountingQuavoto.Setup;
-using EldeLin.Domain.POSQuavoto.ApiResources;
 using EldeLin.Domain.POSQuavoto.Profiles;
-using EldeLin.Domain.POSQuavoto.Tables;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

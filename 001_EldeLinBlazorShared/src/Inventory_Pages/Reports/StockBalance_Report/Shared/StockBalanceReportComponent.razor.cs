@@ -1,14 +1,10 @@
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.PivotView;
-using EldeLin.Application.Models.Inventory.StockBalance_Report;
-using EldeLin.Application.DTOs;
-using EldeLin.Application.DTOs.Inventory.StockBalance_Report;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.Contracts;
-using EldeLin.Domain.Enums;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading.Tasks;

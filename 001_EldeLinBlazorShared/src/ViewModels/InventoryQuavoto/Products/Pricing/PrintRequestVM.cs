@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.Pricing
 {
     public class PrintRequestVM
     {
-        public string BarcodeFields { get; set; }
-        public string Labels { get; set; }
+        public BarcodeFields BarcodeFields { get; set; }
+        public int Labels { get; set; }
     }
 }

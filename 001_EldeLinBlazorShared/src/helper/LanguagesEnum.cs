@@ -1,0 +1,12 @@
+namespace EldeLin.Blazor.Shared.helper
+{
+    /// <summary>
+    /// Page ids of the word dictionaries that several screens share.
+    /// </summary>
+    public enum LanguagesEnum
+    {
+        OrderPlans = 29,
+        Stock = 169,
+        DocumentTypes = 314,
+    }
+}
