@@ -187,11 +187,11 @@ public class JsonStore
                     && v.GetValue<string>().Contains(value, StringComparison.OrdinalIgnoreCase))).ToList();
                 continue;
             }
-            if (!list.Any(r => FieldName(r, name) is not null))
+            if (!list.Any(r => FilterField(r, name) is not null))
             {
                 continue;
             }
-            list = list.Where(r => FieldName(r, name) is string field && Matches(r[field], value)).ToList();
+            list = list.Where(r => FilterField(r, name) is string field && Matches(r[field], value)).ToList();
         }
         return list;
     }
@@ -223,6 +223,16 @@ public class JsonStore
     public static string? FieldName(JsonObject record, string name)
     {
         return record.Select(p => p.Key).FirstOrDefault(k => k.Equals(name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    /// <summary>
+    /// The field a value filters on: the one of that name, or else the first field whose name ends with it
+    /// (api/Machines/GetMachineByName/{Name} looks at machineName).
+    /// </summary>
+    public static string? FilterField(JsonObject record, string name)
+    {
+        return FieldName(record, name)
+            ?? record.Select(p => p.Key).FirstOrDefault(k => name.Length >= 4 && k.EndsWith(name, StringComparison.OrdinalIgnoreCase));
     }
 
     public static string? IdName(JsonObject record) => FieldName(record, "id");

@@ -186,7 +186,7 @@ public static class StoreEndpoint
                 : "list";
         }
         // A printable document is answered as a Base64 PDF of the asked record (or records).
-        bool print = query.Any(q => (q.Key.Equals("IsPrint", StringComparison.OrdinalIgnoreCase) || q.Key.Equals("PrintReport", StringComparison.OrdinalIgnoreCase))
+        bool print = query.Any(q => (q.Key.Equals("IsPrint", StringComparison.OrdinalIgnoreCase) || q.Key.Equals("PrintReport", StringComparison.OrdinalIgnoreCase) || q.Key.Equals("Print", StringComparison.OrdinalIgnoreCase))
             && q.Value.Equals("true", StringComparison.OrdinalIgnoreCase));
         switch (print ? "string" : kind)
         {
@@ -200,6 +200,11 @@ public static class StoreEndpoint
                 if (record is null && id is not null && IsId(id))
                 {
                     return Results.NotFound($"No {resource} record has id {id}.");
+                }
+                if (record is null && kind == "object" && filters.Any(f => !string.IsNullOrWhiteSpace(f.Value) && store.All(resource).Any(r => JsonStore.FilterField(r, f.Key) is not null)))
+                {
+                    // A lookup by values (api/Machines/GetMachineByName/{Name}) that finds no record answers null.
+                    return Json(null);
                 }
                 record ??= new JsonObject();
                 return Json(kind == "dict" ? AsTextDictionary(record) : record);
@@ -320,7 +325,8 @@ public static class StoreEndpoint
     {
         int page = Number(query, "PageNumber", 1);
         int size = Number(query, "PageSize", Number(query, "PagSize", 50));
-        JsonObject body = PageBody(records, Math.Max(page, 1), Math.Max(size, 1));
+        // A page size of 0 (a request that leaves it unset) takes the server's default page.
+        JsonObject body = PageBody(records, Math.Max(page, 1), size > 0 ? size : 50);
         context.Response.Headers["X-Pagination"] = body["metaData"]!.ToJsonString();
         return Json(body);
     }

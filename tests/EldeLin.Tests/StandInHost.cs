@@ -2,6 +2,7 @@ using Bunit;
 using EldeLin.Blazor.Shared;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Http;
 
 namespace EldeLin.Tests;
 
@@ -18,6 +19,9 @@ public class StandInHost : WebApplicationFactory<Program>
         HttpClient client = CreateClient();
         context.Services.RegisterServices(new ApplicationSettings { BaseAddress = client.BaseAddress.ToString() });
         context.Services.AddScoped(_ => CreateClient());
+        // The typed clients the services register (AddHttpClient) reach the in-process stand-in too.
+        context.Services.ConfigureAll<HttpClientFactoryOptions>(options =>
+            options.HttpMessageHandlerBuilderActions.Add(builder => builder.PrimaryHandler = Server.CreateHandler()));
         return context;
     }
 }

@@ -23,6 +23,8 @@ namespace EldeLin.Blazor.Shared.Pages
 
         protected override async Task OnInitializedAsync()
         {
+            // Reached by its route, the page is its dialog: it opens at once.
+            IsTaxScopesOpen = true;
             try
             {
                 TaxScopesViewModel = (await TaxScopesService.GetTaxScopes()).ToList();

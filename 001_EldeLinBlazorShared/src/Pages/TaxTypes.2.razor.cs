@@ -98,6 +98,7 @@ namespace EldeLin.Blazor.Shared.Pages
             builder.OpenComponent<SfGrid<TaxTypesView>>(12);
             builder.AddAttribute(13, "DataSource", TaxTypesViewModel);
             builder.AddAttribute(14, "AllowSorting", true);
+            builder.AddAttribute(17, "Toolbar", new List<string> { "Add" });
             builder.AddAttribute(15, "ChildContent", (RenderFragment)(BuildGridContent));
             // The grid instance is captured only after the first render, so TaxTypesGrid is null
             // until then and calls made earlier would fail.
@@ -108,6 +109,16 @@ namespace EldeLin.Blazor.Shared.Pages
 
         private void BuildGridContent(RenderTreeBuilder builder)
         {
+            // The grid saves each add, edit and delete through the base's handlers.
+            builder.OpenComponent<GridEvents<TaxTypesView>>(30);
+            builder.AddAttribute(31, "OnActionBegin", EventCallback.Factory.Create<ActionEventArgs<TaxTypesView>>(this, ActionSaveHandler));
+            builder.AddAttribute(32, "OnActionComplete", EventCallback.Factory.Create<ActionEventArgs<TaxTypesView>>(this, ActionCompleteHandler));
+            builder.CloseComponent();
+            builder.OpenComponent<GridEditSettings>(33);
+            builder.AddAttribute(34, "AllowAdding", true);
+            builder.AddAttribute(35, "AllowEditing", true);
+            builder.AddAttribute(36, "AllowDeleting", true);
+            builder.CloseComponent();
             // The initial sort on TypeName goes through sort settings, so the grid opens sorted by
             // name and the user can still re-sort because AllowSorting is on.
             builder.OpenComponent<GridSortSettings>(0);

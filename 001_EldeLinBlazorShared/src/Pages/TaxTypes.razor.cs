@@ -16,6 +16,8 @@ namespace EldeLin.Blazor.Shared.Pages
         public SfDialog DialogObj;
         protected override async Task OnInitializedAsync()
         {
+            // Reached by its route, the page is its dialog: it opens at once.
+            IsTaxTypesOpen = true;
             try
             {
                 // On failure the list stays null and the message is written to the console only.

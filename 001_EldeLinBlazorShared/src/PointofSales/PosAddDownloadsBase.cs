@@ -120,7 +120,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             var DefaultUserLocation = defaults.FirstOrDefault(v => v.IsDefault) ?? new UserLocationAccessView();
             if (UserLocations.Any(c => c.LocationId == DefaultUserLocation.LocationId))
             {
-                TargetLocationId = DefaultUserLocation.LocationId ?? 0;
+                TargetLocationId = DefaultUserLocation.LocationId;
             }
             CurrencyDownloadmessage = langDictionary["Viewing Data"];
             CategoryDownloadmessage = langDictionary["Viewing Data"];

@@ -107,7 +107,7 @@ public partial class PosProfile : PosProfileBase
                 content.AddAttribute(46, "IconClass", "fa-solid fa-plus");
                 content.AddAttribute(47, "OnClick", EventCallback.Factory.Create(this, new System.Action(() =>
                 {
-                    _ = MinusorPlusCurrencyCount(currency, 1);
+                    MinusorPlusCurrencyCount(currency, 1);
                 })));
                 content.CloseComponent();
 

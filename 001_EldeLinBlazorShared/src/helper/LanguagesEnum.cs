@@ -9,4 +9,12 @@ namespace EldeLin.Blazor.Shared.helper
         Stock = 169,
         DocumentTypes = 314,
     }
+
+    /// <summary>
+    /// Page ids of the word dictionaries of the product operation dialogs.
+    /// </summary>
+    public enum TranslateSections
+    {
+        BundlesInfo = 252,
+    }
 }

@@ -9,7 +9,7 @@ namespace EldeLin.Domain.Entities
         public string PartnerName { get; set; }
         public byte CurrencyId { get; set; }
         public string CurrencyName { get; set; }
-        public double? CurrencyRate { get; set; }
+        public decimal? CurrencyRate { get; set; }
         public byte DecimalPlaces { get; set; }
     }
 }

@@ -102,6 +102,11 @@ calls = []  # (prefix, path, kind, names, record type)
 for text in texts:
     for match in CALL.finditer(text):
         method, args, route = match.groups()
+        # A route that ends in "/" and goes on with a value ("api/Machines/GetMachineByName/" + Name)
+        # takes that value as its last segment.
+        more = re.match(r'\s*\+\s*([A-Za-z_][\w.]*)', text[match.end():]) if route.endswith('/') else None
+        if more:
+            route += '{' + more.group(1) + '}'
         types = split_args(args)
         if not types and method.endswith('Async'):
             before = WRAPPER.search(text[max(0, match.start() - 300):match.start()])
@@ -114,6 +119,25 @@ for text in texts:
         # What the route holds: for a write the record it sends, else the records it reads back.
         rtype = record_type(body) if prefix == 'W ' and record_type(body) else record_type(reply) if prefix != 'D ' else None
         calls.append((prefix, path, kind(reply), names, rtype, reply, body))
+
+# A grid or combo that pages through a custom adaptor (CustomAdaptor / CustomAdapterV2 with its Url or URl)
+# reads a page of its TValue records: in a .cs render tree OpenComponent<CustomAdapterV2<T>>(..) followed by
+# AddAttribute(.., "URl", "api/..."), in a .razor file the tag with TValue="T" and URl="api/...".
+ADAPTOR_CS = re.compile(r'CustomAdapt(?:or|erV2)<([\w.]+)>>\s*\(\s*\d+\s*\)(?:(?!CloseComponent).){0,600}?"(?:URl|Url)"\s*,\s*\$?"(/?api/[^"]*)"', re.S)
+ADAPTOR_TAG = re.compile(r'<(?:helper\.)?CustomAdapt(?:or|erV2)\b([^>]*)>', re.S)
+adaptor_calls = []  # (path, names, record type): added to the table after the services' routes, without changing theirs
+for text in texts:
+    found = list(ADAPTOR_CS.findall(text))
+    for attrs in ADAPTOR_TAG.findall(text):
+        t = re.search(r'\bT(?:Value|Item|ItemType|Model|Entity|GridView)?\s*=\s*"([\w.]+)"', attrs)
+        r = re.search(r'\bUR[lL]\s*=\s*"?@?\(?\$?"(/?api/[^"]*)"', attrs)
+        if t and r:
+            found.append((t.group(1), r.group(1)))
+    for t, route in found:
+        if route.count('{') != route.count('}'):
+            continue  # a route built by an expression with quotes in it; its words are not known
+        path, names = pattern(route)
+        adaptor_calls.append((path, names, record_type(t)))
 
 # A route handed to a constructor (: this(http, "api/Disbursement/PurchaseCount"), or
 # : base(http, "api/Disbursement/SaleCount") in a class made from it) is read where the class
@@ -147,7 +171,7 @@ for plain in (True, False):
 owner = defaultdict(set)
 for resource, types in own.items():
     for t in types:
-        owner[t].add(resource)
+        owner[t.lower()].add(resource)  # SupplierDTO and SupplierDto name the same records
 
 # Under api/X/Word, records of a type that is not X's own live in their own list "X/Word", or in
 # the one other resource that owns that type; the other routes under that word share the list. A
@@ -176,7 +200,7 @@ for prefix, path, k, names, rtype, reply, body in calls:
     name = segs[0] + '/' + words[0]
     if len(words) > 1 and not VERB.match(words[1]) and word_types[name] and rtype not in word_types[name]:
         name += '/' + words[1]
-    others = owner[rtype] - {segs[0]}
+    others = owner[rtype.lower()] - {segs[0]}
     sub.setdefault(name, next(iter(others)) if len(others) == 1 else name)
 
 table = {}
@@ -191,6 +215,22 @@ for prefix, path, k, names, rtype, reply, body in calls:
     if key not in table or (not table[key].split('|')[0] and k):
         table[key] = value
 
+# An adaptor's route that no service names is a page of its records; under api/X/Word, records of a type
+# that is not X's own live in the list "X/Word" (or the list the services already give that word).
+for path, names, rtype in adaptor_calls:
+    key = 'R ' + path
+    if key in table:
+        continue
+    segs = path.split('/')
+    words = [s for s in segs[1:] if s != '*']
+    store = ''
+    if words:
+        store = sub.get('/'.join(segs[:1] + words[:1]), '')
+        others = owner[rtype.lower()] - {segs[0]} if rtype else set()
+        if not store and rtype and rtype not in own[segs[0]]:
+            store = next(iter(others)) if len(others) == 1 else segs[0] + '/' + words[0]
+    table[key] = 'paged' + ('|' + ','.join(names) if any(names) or store else '') + ('|' + store if store else '')
+
 with open(OUT, 'w', encoding='utf-8') as f:
     json.dump(dict(sorted(table.items(), key=lambda kv: kv[0].lower())), f, indent=0)
     f.write('\n')
@@ -202,16 +242,37 @@ print(len(table), 'routes')
 holders = set()
 for text in texts:
     holders.update(re.findall(r'([A-Za-z_]\w*)\s*=\s*await\s+[\w.]+\.(?:GetDictionary|GetScreenDictionary\w*|GetDictionaryAsync)\(', text))
-words, properties = set(), set()
+words, properties, members = set(), set(), set()
 if holders:
     names = '|'.join(sorted(holders))
     for text in texts:
         words.update(re.findall(r'\b(?:%s)\s*\??\[\s*"([^"]+)"\s*\]' % names, text))
         words.update(re.findall(r'\b(?:%s)\.GetValueOrDefault\(\s*"([^"]+)"' % names, text))
         properties.update(re.findall(r'\b(?:%s)\s*\??\[\s*@?\(?\s*\w+\??\.(\w+)\s*\)?\s*\]' % names, text))
+        # A key held in a member of the screen (langDictionary[AlertMessage]): the texts that member is set to.
+        members.update(re.findall(r'\b(?:%s)\s*\??\[\s*@?\(?\s*([A-Za-z_]\w*)\s*\)?\s*\]' % names, text))
+        # A helper whose last parameter is looked up (BuildCard(..., "Home") with langDictionary[titleKey]):
+        # the texts its callers pass for that parameter.
+        for method, param in re.findall(r'\b(\w+)\s*\([^()]*\bstring\s+(\w+)\s*\)\s*\{', text):
+            if re.search(r'\b(?:%s)\s*\??\[\s*%s\s*\]' % (names, param), text):
+                words.update(re.findall(r'\b%s\s*\([^;()]*"([^"]+)"\s*\)\s*;' % method, text))
     for text in texts:
         for prop in properties:
             words.update(re.findall(r'\bnew\s+\w+\s*\{[^{}]*\b%s\s*=\s*"([^"]+)"' % prop, text))
+    # A key made from a component parameter (dictionary[Name], dictionary[partnerType + " Statements"]):
+    # the texts the callers pass for that parameter (AddAttribute(n, "Name", "Client") or Name="Client").
+    keyed = set()
+    for text in texts:
+        keyed.update(re.findall(r'\b(?:%s)\s*\??\[\s*(\w+)\s*(?:\+\s*"([^"]*)"\s*)?\]' % names, text))
+    for param, suffix in keyed:
+        if param[0].islower() and not suffix:
+            continue
+        for text in texts:
+            for value in re.findall(r'AddAttribute\(\s*\d+\s*,\s*"%s"\s*,\s*(?:\(object\))?"([^"]+)"\s*\)|\b%s="([^"@(]+)"' % (param, param), text, re.I):
+                words.update(v + suffix for v in value if v)
+    for text in texts:
+        for member in members:
+            words.update(re.findall(r'\b%s\s*(?:\{\s*get;\s*set;\s*\}\s*)?=\s*\$?"([^"]+)"' % member, text))
 with open(WORDS, 'w', encoding='utf-8') as f:
     json.dump([{'id': 1, 'screenId': 0, 'words': sorted(words)}], f, ensure_ascii=False, indent=0)
     f.write('\n')

@@ -31,7 +31,8 @@ namespace Syncfusion.Blazor.Grids
             {
                 return AutoColumns();
             }
-            return OrderedColumns().Where(c => c.IsShown).ToList();
+            // A column with columns stacked under it only heads them; its children draw the cells.
+            return OrderedColumns().Where(c => c.IsShown && !(c.Columns?.Count > 0)).ToList();
         }
 
         private List<GridColumn> autoColumns;

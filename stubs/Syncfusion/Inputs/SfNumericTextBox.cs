@@ -29,6 +29,7 @@ namespace Syncfusion.Blazor.Inputs
         [Parameter] public RenderFragment ChildContent { get; set; }
         [Parameter] public EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> ValueChange { get; set; }
         [Parameter] public EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> OnChange { get; set; }
+        [Parameter] public EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> Change { get; set; }
         [Parameter] public EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> OnInput { get; set; }
         [Parameter] public EventCallback<FocusEventArgs> OnFocus { get; set; }
         [Parameter] public EventCallback<FocusEventArgs> OnBlur { get; set; }
@@ -98,6 +99,7 @@ namespace Syncfusion.Blazor.Inputs
             await ValueChange.InvokeAsync(args);
             if (Events != null) await Events.ValueChange.InvokeAsync(args);
             await OnChange.InvokeAsync(args);
+            await Change.InvokeAsync(args);
             await InvokeAttributeAsync("onchange", args);
         }
 

@@ -243,4 +243,6 @@ namespace Syncfusion.Blazor.Navigations
     }
 
     public class TabAnimationPrevious : TabAnimationNext { }
+
+    public class TabAnimation : TabAnimationNext { }
 }

@@ -60,7 +60,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.ServicePages
                     // only the heading shows.
                     if (ServiceTypes != null)
                     {
-                        __builder2.OpenComponent<Components.ScreenExplantionComp>(9);
+                        __builder2.OpenComponent<global::EldeLin.Blazor.Shared.Components.ScreenExplantionComp>(9);
                         __builder2.AddAttribute(10, "Screenid", screenid);
                         __builder2.CloseComponent();
                         __builder2.AddMarkupContent(11, "\n\t\t\t\t");

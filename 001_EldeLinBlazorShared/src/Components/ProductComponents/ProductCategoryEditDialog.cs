@@ -48,7 +48,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
         {
             { "maxlength", "50" }
         };
-        public async Task OpenDialog(CategoriesDto? category, int? parentId)
+        public async Task OpenDialog(CategoriesDto? category = null, int? parentId = null)
         {
 
             try

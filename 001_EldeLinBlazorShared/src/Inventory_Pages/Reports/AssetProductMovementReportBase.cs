@@ -6,7 +6,6 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Reports;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
-using static EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.AssetProductMovementReportHeaderView;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
 {

@@ -26,6 +26,7 @@ using EldeLin.Application.Shared.Extensions;
 using EldeLin.Application.Shared.Helpers;
 using EldeLin.Application.Shared.Custom_Exceptions;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using EldeLin.Domain.InventoryQuavoto;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {
@@ -1157,7 +1158,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             stockDetail.ProductCode = detail.ProductCode ?? String.Empty;
             stockDetail.ProductCodeTypeId = detail.ProductCodeTypeId;
             stockDetail.ProductName = detail.ProductName ?? String.Empty;
-            stockDetail.ExactQty = detail.ExactQty ?? 0;
+            stockDetail.ExactQty = detail.ExactQty ?? false;
             stockDetail.Products = detail.Products;
             var PoUnit = SetProductUnit(detail.Products, detail.ProductUnitId, false);
             stockDetail.ProductUnitId = PoUnit.Id;

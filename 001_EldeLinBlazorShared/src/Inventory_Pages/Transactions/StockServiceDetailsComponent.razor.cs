@@ -13,6 +13,7 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
+using EldeLin.Application.Shared.Extensions;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 {
@@ -148,7 +149,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 var detail = context as StockServiceDetailView ?? new StockServiceDetailView();
                 editBuilder.OpenComponent<SfTextBox>(50);
                 editBuilder.AddAttribute(51, "ID", "Remarks");
-                editBuilder.AddAttribute(52, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, ChangesHappend));
+                editBuilder.AddAttribute(52, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, ChangesHappend));
                 editBuilder.AddAttribute(53, "Value", detail.Description);
                 editBuilder.AddAttribute(54, "ValueChanged", EventCallback.Factory.Create<string>(this, value => detail.Description = value));
                 editBuilder.AddAttribute(55, "ValueExpression", (Expression<Func<string>>)(() => detail.Description));
@@ -198,7 +199,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 var PODetail = context as StockServiceDetailView ?? new StockServiceDetailView();
                 AddNumericTextBox(editBuilder, PODetail.Price,
                     EventCallback.Factory.Create<double>(this, value => PODetail.Price = value),
-                    EventCallback.Factory.Create<ChangeEventArgs>(this, () => CalculateAmount(PODetail)));
+                    EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => CalculateAmount(PODetail)));
             }));
             builder.AddAttribute(80, "Template", NumberTemplate(detail => detail.Price));
             builder.CloseComponent();
@@ -262,7 +263,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 var PODetail = context as StockServiceDetailView ?? new StockServiceDetailView();
                 AddNumericTextBox(editBuilder, PODetail.Qty,
                     EventCallback.Factory.Create<double>(this, value => PODetail.Qty = value),
-                    EventCallback.Factory.Create<ChangeEventArgs>(this, () => CalculateAmount(PODetail)));
+                    EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => CalculateAmount(PODetail)));
             }));
             builder.CloseComponent();
 
@@ -282,7 +283,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     // from it.
                     AddNumericTextBox(editBuilder, PODetail.DiscountPercentage,
                         EventCallback.Factory.Create<double>(this, value => PODetail.DiscountPercentage = value),
-                        EventCallback.Factory.Create<ChangeEventArgs>(this, () => DiscountPercentageChanged(PODetail)),
+                        EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => DiscountPercentageChanged(PODetail)),
                         0d, 100d);
                 }));
                 builder.AddAttribute(136, "Template", NumberTemplate(detail => detail.DiscountPercentage));
@@ -299,7 +300,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     // as entered, then tax and totals are recalculated.
                     AddNumericTextBox(editBuilder, PODetail.DiscountAmount,
                         EventCallback.Factory.Create<double>(this, value => PODetail.DiscountAmount = value),
-                        EventCallback.Factory.Create<ChangeEventArgs>(this, () => CalculateAmount(PODetail)),
+                        EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => CalculateAmount(PODetail)),
                         0d);
                 }));
                 builder.AddAttribute(150, "Template", NumberTemplate(detail => detail.DiscountAmount));

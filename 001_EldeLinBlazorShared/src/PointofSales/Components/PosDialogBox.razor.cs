@@ -27,6 +27,10 @@ public class PosDialogBox : ComponentBase
     [Parameter]
     public string Message { get; set; } = string.Empty;
 
+    /// <summary>Markup shown in place of the default question when no Message is given.</summary>
+    [Parameter]
+    public RenderFragment ChildContent { get; set; }
+
     [Parameter]
     public string IconClass { get; set; } = "fa-solid fa-check-circle";
 
@@ -148,12 +152,20 @@ public class PosDialogBox : ComponentBase
             content.AddAttribute(19, "style", "font-size: 4rem; color: " + IconColor + ";");
             content.CloseElement();
             content.AddMarkupContent(20, "\n                ");
-            content.OpenElement(21, "h2");
-            content.AddAttribute(22, "class", "DialogMessage");
-            content.AddAttribute(23, "style", "padding: 0 1.5rem; display: inline-block; font-weight: normal;");
-            // A null or empty Message falls back to the localized default question.
-            content.AddContent(24, string.IsNullOrEmpty(Message) ? Content : Message);
-            content.CloseElement();
+            if (ChildContent != null && string.IsNullOrEmpty(Message))
+            {
+                // Content given between the tags takes the place of the default question.
+                content.AddContent(54, ChildContent);
+            }
+            else
+            {
+                content.OpenElement(21, "h2");
+                content.AddAttribute(22, "class", "DialogMessage");
+                content.AddAttribute(23, "style", "padding: 0 1.5rem; display: inline-block; font-weight: normal;");
+                // A null or empty Message falls back to the localized default question.
+                content.AddContent(24, string.IsNullOrEmpty(Message) ? Content : Message);
+                content.CloseElement();
+            }
             content.CloseElement();
         }));
         builder.CloseComponent();

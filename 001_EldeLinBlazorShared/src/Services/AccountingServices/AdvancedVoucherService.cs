@@ -5,24 +5,27 @@ using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 namespace EldeLin.Blazor.Shared.Services.AccountingServices;
 
 /// <summary>
-/// Client for api/AdvancedVoucher: bills, invoices and their returns share one create, update,
-/// post and receive route. Each derived service keeps its own VoucherCount; creating adds the new
-/// id to it when it is loaded.
+/// Client for the advanced vouchers (bills, invoices and their returns): each derived service
+/// creates and updates its own kind under its own route (api/AdvancedVoucher for the shared one),
+/// and all of them post and receive through api/AdvancedVoucher. Each derived service keeps its own
+/// VoucherCount; creating adds the new id to it when it is loaded.
 /// </summary>
 public class AdvancedVoucherService
 {
     private readonly HttpClientHelper httpClientHelper;
+    private readonly string route;
 
     public ListCount VoucherCount { get; set; }
 
-    public AdvancedVoucherService(HttpClientHelper httpClientHelper)
+    public AdvancedVoucherService(HttpClientHelper httpClientHelper, string route = "api/AdvancedVoucher")
     {
         this.httpClientHelper = httpClientHelper;
+        this.route = route;
     }
 
     public async Task<BillHeader> CreateBill(BillHeader bill)
     {
-        var created = await httpClientHelper.Add<BillHeader, BillHeader>("api/AdvancedVoucher", bill, true);
+        var created = await httpClientHelper.Add<BillHeader, BillHeader>(route, bill, true);
         if (VoucherCount != null)
         {
             VoucherCount.count++;
@@ -33,7 +36,7 @@ public class AdvancedVoucherService
 
     public async Task<BillHeader> UpdateBill(BillHeader bill)
     {
-        return await httpClientHelper.Update<BillHeader, BillHeader>("api/AdvancedVoucher", bill, true);
+        return await httpClientHelper.Update<BillHeader, BillHeader>($"{route}/{bill.Id}", bill, true);
     }
 
     public async Task<BillHeader> PostVoucher(int Id)

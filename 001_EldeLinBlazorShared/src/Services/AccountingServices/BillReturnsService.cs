@@ -14,7 +14,7 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
     public class BillReturnsService : AdvancedVoucherService
     {
         private readonly HttpClientHelper httpClientHelper;
-        public BillReturnsService(HttpClientHelper httpClientHelper) : base(httpClientHelper)
+        public BillReturnsService(HttpClientHelper httpClientHelper) : base(httpClientHelper, "api/BillReturns")
         {
             this.httpClientHelper = httpClientHelper;
         }

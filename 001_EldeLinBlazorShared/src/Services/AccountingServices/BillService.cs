@@ -11,7 +11,7 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
     public class BillService : AdvancedVoucherService
     {
         private readonly HttpClientHelper httpClientHelper;
-        public BillService(HttpClientHelper httpClientHelper) : base(httpClientHelper)
+        public BillService(HttpClientHelper httpClientHelper) : base(httpClientHelper, "api/Bill")
         {
             this.httpClientHelper = httpClientHelper;
         }

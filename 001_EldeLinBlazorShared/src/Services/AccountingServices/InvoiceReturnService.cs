@@ -14,7 +14,7 @@ public class InvoiceReturnService:AdvancedVoucherService
 {
     private readonly HttpClientHelper httpClientHelper;
 
-    public InvoiceReturnService(HttpClientHelper httpClientHelper):base(httpClientHelper)
+    public InvoiceReturnService(HttpClientHelper httpClientHelper):base(httpClientHelper, "api/InvoiceReturn")
     {
         this.httpClientHelper = httpClientHelper;
     }

@@ -14,7 +14,7 @@ public class InvoiceService : AdvancedVoucherService
 {
     private readonly HttpClientHelper httpClientHelper;
 
-    public InvoiceService(HttpClientHelper httpClientHelper):base(httpClientHelper)
+    public InvoiceService(HttpClientHelper httpClientHelper):base(httpClientHelper, "api/Invoice")
     {
         this.httpClientHelper = httpClientHelper;
     }

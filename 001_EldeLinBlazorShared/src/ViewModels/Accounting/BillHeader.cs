@@ -1,6 +1,6 @@
 namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
-    public class BillHeader
+    public class BillHeader : VoucherHeaderBase
     {
         public double? AmountPaid { get; set; }
         public BillHeader Clone() => (BillHeader)MemberwiseClone();
@@ -35,25 +35,23 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public DateTime DueDate { get; set; }
         public int ExtendedDocumentTypeId { get; set; }
         public int ExternalDetailsCount { get; set; }
-        public int Id { get; set; }
         public bool IsFullyPaid { get; set; }
         public bool IsPosted { get; set; }
         public bool IsReceived { get; set; }
         public int? PartnerId { get; set; }
         public string PartnerName { get; set; }
         public string PaymentTemplateName { get; set; }
-        public List<PaymentTermView> PaymentTerms { get; set; }
+        public List<PaymentTermView> PaymentTerms { get; set; } = new();
         public decimal Rate { get; set; }
-        public byte StatusId { get; set; }
         public string StatusName { get; set; }
         public bool TaxApplicable { get; set; }
         public bool TaxInclusive { get; set; }
         public decimal Total { get; set; }
         public string VoucherCode { get; set; }
         public List<VoucherCostCenter> VoucherCostCenters { get; set; } = new();
-        public DateTime VoucherDate { get; set; }
-        public List<VoucherDetail> VoucherDetails { get; set; }
-        public List<VoucherItem> VoucherItems { get; set; }
+        public DateTime VoucherDate { get; set; } = DateTime.Today;
+        public List<VoucherDetail> VoucherDetails { get; set; } = new();
+        public List<VoucherItem> VoucherItems { get; set; } = new();
         public string VoucherReference { get; set; }
     }
 }

@@ -12,15 +12,23 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public int Id { get; set; }
         public int? PartnerId { get; set; }
         public string PartnerName { get; set; }
-        public decimal? Rate { get; set; }
+        public decimal Rate { get; set; }
         public int StatusId { get; set; }
         public string StatusName { get; set; }
         public string VoucherCode { get; set; }
         public string VoucherComments { get; set; }
         public DateTime VoucherDate { get; set; }
         public string VoucherDescription { get; set; }
-        public List<VoucherDetail> VoucherDetails { get; set; }
+        public List<VoucherDetail> VoucherDetails { get; set; } = new();
         public string VoucherReference { get; set; }
+
+        /// <summary>
+        /// The voucher's state as its status id reads (1 draft, 5 approved, 2 posted), so a status
+        /// set on the page shows at once.
+        /// </summary>
+        public bool IsDraft => StatusId == 1;
+        public bool IsPosted => StatusId == 2;
+        public bool IsApproved => StatusId == 5 || IsPosted;
 
         /// <summary>
         /// A copy to restore when an edit is discarded; its lists are new lists, so edits to

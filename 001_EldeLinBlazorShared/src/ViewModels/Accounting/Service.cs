@@ -6,7 +6,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string Code { get; set; }
         public bool IsDeleted { get; set; }
         public string Name { get; set; }
-        public decimal Price { get; set; }
+        public double Price { get; set; }
         public decimal SellingPrice { get; set; }
         public decimal Qty { get; set; }
         public int? ServiceTypeId { get; set; }

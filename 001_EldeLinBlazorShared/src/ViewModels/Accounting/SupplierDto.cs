@@ -24,6 +24,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public byte? PaymentTemplateId { get; set; }
         public int? PayablesAccountId { get; set; }
         public List<PartnerContactsView> PartnerContacts { get; set; } = new();
+        public List<PaymentTermView> PaymentTerms { get; set; } = new();
 
         public SupplierDto Clone()
         {

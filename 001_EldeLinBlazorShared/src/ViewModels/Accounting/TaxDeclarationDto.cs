@@ -7,7 +7,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string Code { get; set; }
         public DateTime FromDate { get; set; }
         public DateTime ToDate { get; set; }
-        public int StatusId { get; set; }
+        public byte StatusId { get; set; }
         public string StatusName { get; set; }
     }
 }

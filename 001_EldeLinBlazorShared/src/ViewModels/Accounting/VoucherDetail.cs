@@ -20,7 +20,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public int DecimalPlaces { get; set; }
         public string Description { get; set; }
         public string FuncAccountName { get; set; }
-        public int FundAccountId { get; set; }
+        public short? FundAccountId { get; set; }
         public string FxAccountName { get; set; }
         public decimal FxAmount { get; set; }
         public int Id { get; set; }
@@ -30,5 +30,19 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public decimal? Rate { get; set; }
         public Guid TempKey { get; set; }
         public bool IsDebit { get; set; }
+
+        /// <summary>
+        /// The kind of partner the line's account belongs to: customers for trade receivables,
+        /// suppliers for supplier accounts; none for other accounts.
+        /// </summary>
+        public byte? GetLinkedPartnerTypeId()
+        {
+            return AccountTypeId switch
+            {
+                (byte)AccountType.Trade => (byte)Pages.PartnerTypes.Customer,
+                (byte)AccountType.Advances => (byte)Pages.PartnerTypes.Supplier,
+                _ => null
+            };
+        }
     }
 }

@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
 {
     public class GrnDetail : StockDetailParent
     {
-        public string BatchTracked { get; set; }
+        public bool? BatchTracked { get; set; }
         public ProductUnitPO ChosenProductUnit { get; set; }
         public double EnteredQty { get; set; }
         public GrnDetail GetClone() => (GrnDetail)MemberwiseClone();
@@ -11,7 +11,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         public string ProductName { get; set; }
         public int? ProductUnitId { get; set; }
         public ProductPO Products { get; set; }
-        public double Quantity { get; set; }
+        public double? Quantity { get; set; }
 
         /// <summary>
         /// Resets the line to an empty state for another product: amounts to zero, the product

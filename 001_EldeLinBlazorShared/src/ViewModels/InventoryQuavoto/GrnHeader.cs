@@ -16,6 +16,10 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         public byte? DocumentPartnerTypeId { get; set; }
         public byte? PriceRetrieveMethodId { get; set; }
         public bool? SupplierProductsOnly { get; set; }
+        /// <summary>
+        /// The line field the quantity cells edit.
+        /// </summary>
+        public string QuantityField { get; set; }
 
         public override double? DiscountAmount
         {

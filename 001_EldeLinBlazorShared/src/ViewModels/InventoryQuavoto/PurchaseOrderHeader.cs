@@ -8,6 +8,10 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         public string CurrencyName { get; set; }
         public string DocumentCyCode { get; set; }
         public List<PurchaseOrderDetail> DocumentDetails { get; set; } = new();
+
+        /// <summary>The order line of the given product unit, as a received document copies it; null when the order has none.</summary>
+        public PurchaseOrderDetail GetReferenceDetail(int productUnitId) =>
+            DocumentDetails.FirstOrDefault(x => x.ProductUnitId == productUnitId);
         public List<DocumentServiceDetailView> DocumentServiceDetails { get; set; } = new();
         public byte DocumentStatusId { get; set; }
         public byte DocumentTypeId { get; set; }
@@ -16,10 +20,10 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         public PurchaseOrderHeader GetClone() => (PurchaseOrderHeader)MemberwiseClone();
         public int Id { get; set; }
         public bool? IsPartial { get; set; }
-        public int PriceRetrieveMethodId { get; set; }
-        public List<PurchaseOrderPivot> PurchaseOrderPivots { get; set; }
+        public byte? PriceRetrieveMethodId { get; set; }
+        public List<PurchaseOrderPivotView> PurchaseOrderPivots { get; set; }
         public string ReferenceNumber { get; set; }
-        public DateTime RetrieveDate { get; set; }
+        public DateTime? RetrieveDate { get; set; }
         public double ServiceNetAmount { get; set; }
         public decimal ServiceNetSum { get; set; }
         public double? ServiceSubTotal { get; set; }

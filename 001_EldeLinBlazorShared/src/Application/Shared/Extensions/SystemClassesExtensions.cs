@@ -31,6 +31,12 @@ namespace EldeLin.Application.Shared.Extensions
             return value == null || value.Value.Equals(default(T));
         }
 
+        /// <summary>True for the type's default (0 for numbers), as for an id not chosen yet.</summary>
+        public static bool IsNullOrDefault<T>(this T value) where T : struct
+        {
+            return value.Equals(default(T));
+        }
+
         /// <summary>
         /// Each item with its position, for a foreach that needs both: foreach (var (index, item) in list.Enumerate()).
         /// </summary>

@@ -7,6 +7,7 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using EldeLin.Blazor.Shared.helper;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
+using Operator = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator;
 
 namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents;
 
@@ -124,7 +125,7 @@ public class OperatorField:ComponentBase
     /// Ids 1 to 6 are the byte values reported through OperatorChanged. The default 0 matches none
     /// of them, so nothing shows as selected until the user picks one.
     /// </summary>
-    public List<Operator> Operators = new()
+    public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> Operators = new()
     {
         new Operator(){Type = "Greater Than", Id = 1},
         new Operator(){Type = "Greater Than or Equal", Id = 2},

@@ -34,7 +34,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {
 #pragma warning disable CS1591
     [Authorize]
-    [Layout(typeof(InventoryLayout))]
     [Route("/CreateBatchProducts")]
     public partial class ProductsBatchCreation : ComponentBase
     {

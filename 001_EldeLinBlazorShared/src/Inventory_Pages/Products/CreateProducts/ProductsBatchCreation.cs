@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using Blazored.LocalStorage;
 using Blazored.Toast.Services;
-using EldeLin.Blazor.Shared.Client;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.Components.Layouts;
 using EldeLin.Blazor.Shared.Components.Modals;
-using EldeLin.Blazor.Shared.Components.LoadingSpinner;
 using EldeLin.Blazor.Shared.Services.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;

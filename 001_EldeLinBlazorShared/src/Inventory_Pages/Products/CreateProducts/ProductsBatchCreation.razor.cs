@@ -25,7 +25,6 @@ using Action = Syncfusion.Blazor.Grids.Action;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {
     [Authorize]
-    [Layout(typeof(InventoryLayout))]
     [Route("/CreateBatchProducts")]
     public partial class ProductsBatchCreation : ComponentBase
     {

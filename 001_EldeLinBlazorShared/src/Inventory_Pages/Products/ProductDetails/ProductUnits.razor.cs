@@ -3,7 +3,6 @@ using EldeLin.Blazor.Shared.Components.ProductComponents;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
-using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PriceGroups;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using Microsoft.AspNetCore.Authorization;

@@ -620,7 +620,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
                 }
             }
         }
-        public void ProfitFromPrice(ChangeEventArgs args)
+        public void ProfitFromPrice(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             // The margin is only recalculated when there is a positive cost. Otherwise the
             // previous profit value is left in place.
@@ -629,7 +629,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
                 EditingRetail.profitPercent = GetProfit(EditingRetail.Retail, ProductCost);
             }
         }
-        public void PriceFromProfit(ChangeEventArgs args)
+        public void PriceFromProfit(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             // A missing SalesTax is taken as a tax of zero, so the price is cost plus profit.
             double taxPercent = (double?)SalesTax?.TaxPercentage ?? 0;

@@ -10,6 +10,7 @@ using EldeLin.Blazor.Shared.helper;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Threading.Tasks;
+using Operator = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
 {
@@ -38,8 +39,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         public Dictionary<string, string> PDictionary { get; set; } = new Dictionary<string, string>();
         #endregion
         #region FilterObjects
-        public List<Operator> GroupByList { get; set; } = new List<Operator>();
-        public List<Operator> Calculate { get; set; } = new List<Operator>();
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> GroupByList { get; set; } = new List<Operator>();
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> Calculate { get; set; } = new List<Operator>();
         #endregion
 
         protected override async Task OnInitializedAsync()

@@ -69,7 +69,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.CloseElement();
             builder.AddMarkupContent(238, "\n    ");
             builder.OpenComponent<ProductHistoryComponentV2<ProductForSearch>>(239);
-            builder.AddAttribute(240, "OnProductSelected", EventCallback.Factory.Create(this, new Action(ProductHistoryClosed)));
+            builder.AddAttribute(240, "OnProductSelected", EventCallback.Factory.Create(this, new System.Action(ProductHistoryClosed)));
             // The reference is assigned only after this component has rendered, so
             // ProductHistoryModal is null before the first render completes.
             builder.AddComponentReferenceCapture(241, value => ProductHistoryModal = (ProductHistoryComponentV2<ProductForSearch>)value);

@@ -13,6 +13,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text.Json;
 using System.Threading.Tasks;
+using Operator = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
 {
@@ -50,7 +51,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         /// Comparison choices for a numeric filter; Id 0 with an empty symbol means no comparison
         /// is applied.
         /// </summary>
-        public List<Operator> Operators = new List<Operator>()
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> Operators = new List<Operator>()
         {
             new Operator{Type = "", Id =0},
             new Operator{Type = ">", Id =1},

@@ -90,7 +90,7 @@ public class MovementOfProductsAccordingToInvoices : MovementOfProductsAccording
 
         // Kept outside the row div so the history modal is not laid out inside the report columns.
         builder.OpenComponent<ProductHistoryComponent<ProductForSearch>>(261);
-        builder.AddAttribute(262, "OnProductSelected", EventCallback.Factory.Create(this, new Action(ProductHistoryClosed)));
+        builder.AddAttribute(262, "OnProductSelected", EventCallback.Factory.Create(this, new System.Action(ProductHistoryClosed)));
         builder.AddComponentReferenceCapture(263, value => ProductHistoryModal = (ProductHistoryComponent<ProductForSearch>)value);
         builder.CloseComponent();
     }

@@ -2,6 +2,7 @@ using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
+using EldeLin.Blazor.Shared.Inventory_Pages.Reports.StockBalance_Report.Shared;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
 /// <summary>

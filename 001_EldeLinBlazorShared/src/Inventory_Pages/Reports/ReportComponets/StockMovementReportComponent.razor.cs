@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Blazored.Toast.Services;
+using Operator = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator;
 
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
@@ -192,7 +193,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             }
             return retVal;
         }
-        public void DontReder(ChangeEventArgs<byte,Operator> args)
+        public void DontReder(ChangeEventArgs<byte,EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> args)
         {
             // Keeps the grid from re-rendering on each dropdown change; the results only refresh
             // through Filter.

@@ -443,7 +443,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     {
                         __builder3.OpenElement(216, "div");
                         __builder3.AddAttribute(217, "class", "m-1 d-flex justify-content-between");
-                        __builder3.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets.TransactionListBrowse>(218);
+                        __builder3.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.TransactionListBrowse>(218);
                         // Choosing a reference in the browser calls ReRetrieveData with that
                         // reference string. That handler is what adds to grnId.
                         __builder3.AddAttribute(219, "ReferenceNumberChoosen", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, ReRetrieveData)));

@@ -22,6 +22,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.ImportExcel;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 

@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Application.Shared.Helpers;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
 {

@@ -27,6 +27,7 @@ using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
 using ChangeEventArgs = Microsoft.AspNetCore.Components.ChangeEventArgs;
+using EldeLin.Blazor.Shared.Components.CommonUI;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
     public partial class AssetsGrnDetails:AssetsGrnDetailsBase
@@ -180,7 +181,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     // Retrieve-from-reference is offered only on a new document being edited that
                     // has not already been filled from a reference, and only when the user holds
                     // the ADD permission.
-                    if (isNew && IsEditing && IEnumerableExtension.IsNullOrEmpty(GrnHeader.DocumentRefNumber) && Perms.ContainsKey("ADD"))
+                    if (isNew && IsEditing && SystemClassesExtensions.IsNullOrEmpty(GrnHeader.DocumentRefNumber) && Perms.ContainsKey("ADD"))
                     {
                         b3.OpenElement(63, "div");
                         b3.AddAttribute(64, "class", "retreive-div");
@@ -207,7 +208,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                         b3.CloseComponent();
                         b3.CloseElement();
                     }
-                    else if (!IEnumerableExtension.IsNullOrEmpty(GrnHeader.DocumentRefNumber))
+                    else if (!SystemClassesExtensions.IsNullOrEmpty(GrnHeader.DocumentRefNumber))
                     {
                         b3.OpenElement(85, "div");
                         b3.AddAttribute(86, "class", "retreive-div");

@@ -29,6 +29,7 @@ using System.Net.Http;
 using System.Net.Http.Json;
 using System.Web;
 using UiChangeEventArgs = Microsoft.AspNetCore.Components.ChangeEventArgs;
+using EldeLin.Blazor.Shared.Components.CommonUI;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
@@ -183,7 +184,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // The retrieve box appears only for a new document that is being edited, has no
             // DocumentRefNumber yet, and passes ShowRetrieveBox. Once a reference number exists,
             // the read-only branch below shows it instead.
-            if (isNew && IsEditing && IEnumerableExtension.IsNullOrEmpty(POHeader.DocumentRefNumber) && ShowRetrieveBox())
+            if (isNew && IsEditing && SystemClassesExtensions.IsNullOrEmpty(POHeader.DocumentRefNumber) && ShowRetrieveBox())
             {
                 builder.OpenElement(46, "div");
                 builder.AddAttribute(47, "class", "retreive-div");
@@ -210,7 +211,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.CloseComponent();
                 builder.CloseElement();
             }
-            else if (!IEnumerableExtension.IsNullOrEmpty(POHeader.DocumentRefNumber))
+            else if (!SystemClassesExtensions.IsNullOrEmpty(POHeader.DocumentRefNumber))
             {
                 builder.OpenElement(67, "div");
                 builder.AddAttribute(68, "class", "retreive-div");
@@ -466,6 +467,33 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.CloseComponent();
         }
 
+        /// <summary>
+        /// The discount type of the header: by item or by invoice, bound to
+        /// POHeader.IsDiscountByInvoice, in the way the tax type radios are drawn.
+        /// </summary>
+        private void DiscountTypeContent(RenderTreeBuilder builder)
+        {
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "d-flex gap-3");
+            RenderDiscountTypeRadio(builder, 2, "false", TranslateTxt("By Item"));
+            RenderDiscountTypeRadio(builder, 11, "true", TranslateTxt("By Invoice"));
+            builder.CloseElement();
+        }
+
+        private void RenderDiscountTypeRadio(RenderTreeBuilder builder, int sequence, string value, string label)
+        {
+            builder.OpenComponent<SfRadioButton<bool?>>(sequence);
+            builder.AddAttribute(sequence + 1, "Disabled", !IsEditing);
+            builder.AddAttribute(sequence + 2, "Name", "DiscountType");
+            builder.AddAttribute(sequence + 3, "Value", value);
+            builder.AddAttribute(sequence + 4, "ValueChange", EventCallback.Factory.Create<ChangeArgs<bool?>>(this, DiscountTypeChanged));
+            builder.AddAttribute(sequence + 5, "Label", label);
+            builder.AddAttribute(sequence + 6, "Checked", POHeader.IsDiscountByInvoice);
+            builder.AddAttribute(sequence + 7, "CheckedChanged", EventCallback.Factory.Create<bool?>(this, byInvoice => POHeader.IsDiscountByInvoice = byInvoice));
+            builder.AddAttribute(sequence + 8, "CheckedExpression", (Expression<Func<bool?>>)(() => POHeader.IsDiscountByInvoice));
+            builder.CloseComponent();
+        }
+
         private void RenderRetrieveDate(RenderTreeBuilder builder)
         {
             builder.OpenComponent<SfDatePicker<DateTime?>>(205);
@@ -508,7 +536,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(280, "Multiline", true);
             // The description and the additional terms share ChangeInPOTerms as their change
             // handler.
-            builder.AddAttribute(281, "OnChange", EventCallback.Factory.Create<UiChangeEventArgs>(this, new Action(ChangeInPOTerms)));
+            builder.AddAttribute(281, "OnChange", EventCallback.Factory.Create<UiChangeEventArgs>(this, new System.Action(ChangeInPOTerms)));
             builder.AddAttribute(282, "Value", POHeader.Remarks);
             builder.AddAttribute(283, "ValueChanged", EventCallback.Factory.Create<string>(this, value => POHeader.Remarks = value));
             builder.CloseComponent();
@@ -1277,7 +1305,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 // The terms box is capped at MaxTermsLength, while the description is capped at
                 // 200 characters.
                 content.AddAttribute(871, "MaxLength", MaxTermsLength);
-                content.AddAttribute(872, "OnChange", EventCallback.Factory.Create<UiChangeEventArgs>(this, new Action(ChangeInPOTerms)));
+                content.AddAttribute(872, "OnChange", EventCallback.Factory.Create<UiChangeEventArgs>(this, new System.Action(ChangeInPOTerms)));
                 content.AddAttribute(873, "Value", POHeader.DocumentTerms);
                 content.AddAttribute(874, "ValueChanged", EventCallback.Factory.Create<string>(this, value => POHeader.DocumentTerms = value));
                 content.CloseComponent();

@@ -66,7 +66,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 __builder3.CloseComponent();
                 __builder3.CloseElement();
                 __builder3.AddMarkupContent(133, "\n                        ");
-                __builder3.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.TransactionListBrowse>(134);
+                __builder3.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.TransactionListBrowse>(134);
                 // Choosing a row in the browse list hands its reference number straight to
                 // ReRetrieveData, so the typed box and the download button are bypassed.
                 __builder3.AddAttribute(135, "ReferenceNumberChoosen", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.String>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>(this, ReRetrieveData)));

@@ -129,7 +129,7 @@ ActionTooltip = (global::Syncfusion.Blazor.Popups.SfTooltip)__value;
         __builder6.AddAttribute(461, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(RenderDetailsGridContent));
         // CaptureDetailsGrid stores the grid reference. The tooltip's selected-row count depends
         // on it being set.
-        __builder6.AddComponentReferenceCapture(944, CaptureDetailsGrid);
+        __builder6.AddComponentReferenceCapture(944, SetGridComp);
         __builder6.CloseComponent();
     }
     private void RenderActionTooltipContent(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)

@@ -57,8 +57,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(502, "Index", 1);
             builder.AddAttribute(503, "Width", "55");
             builder.AddAttribute(504, "MinWidth", "55");
-            builder.AddAttribute(505, "Onkeydown", ColumnKeyDownCallback(OnLineNumberKeyDown));
-            builder.AddAttribute(506, "Template", new RenderFragment<object>(LineNumberTemplate));
+            builder.AddAttribute(505, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
+            builder.AddAttribute(506, "Template", new RenderFragment<object>(RenderSNoTemplate));
             builder.CloseComponent();
 
             // A hidden column with no field, kept out of the chooser. It exists only to render
@@ -76,11 +76,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(523, "Index", 2);
             builder.AddAttribute(524, "ShowInColumnChooser", false);
             builder.AddAttribute(525, "Visible", true);
-            builder.AddAttribute(526, "Onkeydown", ColumnKeyDownCallback(OnProductCodeKeyDown));
+            builder.AddAttribute(526, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(527, "MinWidth", ColumnWidth);
             builder.AddAttribute(528, "Width", ColumnWidth);
-            builder.AddAttribute(529, "Template", new RenderFragment<object>(ProductCodeTemplate));
-            builder.AddAttribute(538, "EditTemplate", new RenderFragment<object>(ProductCodeEditTemplate));
+            builder.AddAttribute(529, "Template", new RenderFragment<object>(RenderProductCodeTemplate));
+            builder.AddAttribute(538, "EditTemplate", new RenderFragment<object>(ProductCodeHtml));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(557);
@@ -90,10 +90,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(561, "ShowInColumnChooser", false);
             builder.AddAttribute(562, "AutoFit", true);
             builder.AddAttribute(563, "Visible", true);
-            builder.AddAttribute(564, "Onkeydown", ColumnKeyDownCallback(OnProductNameKeyDown));
+            builder.AddAttribute(564, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(565, "MinWidth", "200");
-            builder.AddAttribute(566, "Template", new RenderFragment<object>(ProductNameTemplate));
-            builder.AddAttribute(570, "EditTemplate", new RenderFragment<object>(ProductNameEditTemplate));
+            builder.AddAttribute(566, "Template", new RenderFragment<object>(ProductNamePart));
+            builder.AddAttribute(570, "EditTemplate", new RenderFragment<object>(RenderProductCodeTemplateEditor));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(585);
@@ -103,9 +103,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(589, "ShowInColumnChooser", true);
             builder.AddAttribute(590, "AutoFit", true);
             builder.AddAttribute(591, "Visible", false);
-            builder.AddAttribute(592, "Onkeydown", ColumnKeyDownCallback(OnCategoryKeyDown));
+            builder.AddAttribute(592, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(593, "MinWidth", "200");
-            builder.AddAttribute(594, "Template", new RenderFragment<object>(CategoryTemplate));
+            builder.AddAttribute(594, "Template", new RenderFragment<object>(CategoryPart));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(598);
@@ -118,11 +118,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(605, "Visible", true);
             // Sorting by packing is turned off. The unit name is not an ordered value.
             builder.AddAttribute(606, "AllowSorting", false);
-            builder.AddAttribute(607, "Onkeydown", ColumnKeyDownCallback(OnUnitKeyDown));
+            builder.AddAttribute(607, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(608, "MinWidth", ColumnWidth);
             builder.AddAttribute(609, "Width", ColumnWidth);
-            builder.AddAttribute(610, "Template", new RenderFragment<object>(UnitTemplate));
-            builder.AddAttribute(624, "EditTemplate", new RenderFragment<object>(UnitEditTemplate));
+            builder.AddAttribute(610, "Template", new RenderFragment<object>(RenderUOMIdTemplateEditor));
+            builder.AddAttribute(624, "EditTemplate", new RenderFragment<object>(RenderUOMIdTemplateEditor1));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(639);
@@ -134,11 +134,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(643, "Index", 5);
             builder.AddAttribute(644, "ShowInColumnChooser", false);
             builder.AddAttribute(645, "Visible", true);
-            builder.AddAttribute(646, "Onkeydown", ColumnKeyDownCallback(OnQtyKeyDown));
+            builder.AddAttribute(646, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(647, "MinWidth", ColumnWidth);
             builder.AddAttribute(648, "Width", ColumnWidth);
-            builder.AddAttribute(649, "EditTemplate", new RenderFragment<object>(QtyEditTemplate));
-            builder.AddAttribute(659, "Template", new RenderFragment<object>(QtyTemplate));
+            builder.AddAttribute(649, "EditTemplate", new RenderFragment<object>(RenderQtyTemplateEditor));
+            builder.AddAttribute(659, "Template", new RenderFragment<object>(RenderQtyTemplate));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(664);
@@ -147,10 +147,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(667, "AllowEditing", false);
             builder.AddAttribute(668, "Index", 6);
             builder.AddAttribute(669, "HeaderToolTip", TranslateTxt("Stock Qty in chosen unit"));
-            builder.AddAttribute(670, "Onkeydown", ColumnKeyDownCallback(OnBookQtyKeyDown));
+            builder.AddAttribute(670, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(671, "MinWidth", ColumnWidth);
             builder.AddAttribute(672, "Width", ColumnWidth);
-            builder.AddAttribute(673, "Template", new RenderFragment<object>(BookQtyTemplate));
+            builder.AddAttribute(673, "Template", new RenderFragment<object>(RenderDiscount2Template));
             builder.CloseComponent();
 
             // A null or empty reference number counts as no source document. Ordered Qty is then
@@ -164,10 +164,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(680, "Index", 7);
             builder.AddAttribute(681, "Visible", hasReferenceDocument);
             builder.AddAttribute(682, "ShowInColumnChooser", hasReferenceDocument);
-            builder.AddAttribute(683, "Onkeydown", ColumnKeyDownCallback(OnOrderedQtyKeyDown));
+            builder.AddAttribute(683, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(684, "MinWidth", ColumnWidth);
             builder.AddAttribute(685, "Width", ColumnWidth);
-            builder.AddAttribute(686, "Template", new RenderFragment<object>(OrderedQtyTemplate));
+            builder.AddAttribute(686, "Template", new RenderFragment<object>(RequiredPart));
             builder.CloseComponent();
 
             // The two branches bind different fields (Price or UnitCost) under the same "Price"
@@ -182,11 +182,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(691, "Field", "Price");
                 builder.AddAttribute(692, "AllowEditing", EnablePriceEdit());
                 builder.AddAttribute(693, "Index", 8);
-                builder.AddAttribute(694, "Onkeydown", ColumnKeyDownCallback(OnPriceKeyDown));
+                builder.AddAttribute(694, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
                 builder.AddAttribute(695, "MinWidth", ColumnWidth);
                 builder.AddAttribute(696, "Width", ColumnWidth);
-                builder.AddAttribute(697, "Template", new RenderFragment<object>(PriceTemplate));
-                builder.AddAttribute(701, "EditTemplate", new RenderFragment<object>(PriceEditTemplate));
+                builder.AddAttribute(697, "Template", new RenderFragment<object>(RenderPriceTemplate));
+                builder.AddAttribute(701, "EditTemplate", new RenderFragment<object>(PriceHtml));
                 builder.CloseComponent();
             }
             else
@@ -196,11 +196,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(713, "Field", "UnitCost");
                 builder.AddAttribute(714, "AllowEditing", EnablePriceEdit());
                 builder.AddAttribute(715, "Index", 9);
-                builder.AddAttribute(716, "Onkeydown", ColumnKeyDownCallback(OnUnitCostKeyDown));
+                builder.AddAttribute(716, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
                 builder.AddAttribute(717, "MinWidth", ColumnWidth);
                 builder.AddAttribute(718, "Width", ColumnWidth);
-                builder.AddAttribute(719, "Template", new RenderFragment<object>(UnitCostTemplate));
-                builder.AddAttribute(723, "EditTemplate", new RenderFragment<object>(UnitCostEditTemplate));
+                builder.AddAttribute(719, "Template", new RenderFragment<object>(RenderUnitCostTemplate1));
+                builder.AddAttribute(723, "EditTemplate", new RenderFragment<object>(RenderUnitCostTemplateEditor));
                 builder.CloseComponent();
             }
 
@@ -214,10 +214,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(736, "AllowEditing", false);
                 builder.AddAttribute(737, "Index", 10);
                 builder.AddAttribute(738, "HeaderToolTip", TranslateTxt("In chosen unit"));
-                builder.AddAttribute(739, "Onkeydown", ColumnKeyDownCallback(OnAvgCostKeyDown));
+                builder.AddAttribute(739, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
                 builder.AddAttribute(740, "MinWidth", ColumnWidth);
                 builder.AddAttribute(741, "Width", ColumnWidth);
-                builder.AddAttribute(742, "Template", new RenderFragment<object>(AvgCostTemplate));
+                builder.AddAttribute(742, "Template", new RenderFragment<object>(AvgExRateTemplate));
                 builder.CloseComponent();
             }
 
@@ -227,12 +227,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // Amount shares the price edit rule. Editing the amount is another way to set the
             // price, so it must not be open when price editing is closed.
             builder.AddAttribute(748, "AllowEditing", EnablePriceEdit());
-            builder.AddAttribute(749, "Onkeydown", ColumnKeyDownCallback(OnAmountKeyDown));
+            builder.AddAttribute(749, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(750, "MinWidth", ColumnWidth);
             builder.AddAttribute(751, "Width", ColumnWidth);
             builder.AddAttribute(752, "HeaderToolTip", TranslateTxt("Amount (before) calculating discounts and taxes"));
-            builder.AddAttribute(753, "Template", new RenderFragment<object>(AmountTemplate));
-            builder.AddAttribute(756, "EditTemplate", new RenderFragment<object>(AmountEditTemplate));
+            builder.AddAttribute(753, "Template", new RenderFragment<object>(DiscountAmountTemplate));
+            builder.AddAttribute(756, "EditTemplate", new RenderFragment<object>(AmountHtml));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(764);
@@ -243,11 +243,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // needs both conditions.
             builder.AddAttribute(767, "AllowEditing", Header.IsDiscountByInvoice == false && EnableDetailsEdit);
             builder.AddAttribute(768, "Visible", Header.IsDiscountByInvoice == false);
-            builder.AddAttribute(769, "Onkeydown", ColumnKeyDownCallback(OnDiscountPercentageKeyDown));
+            builder.AddAttribute(769, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(770, "MinWidth", ColumnWidth);
             builder.AddAttribute(771, "Width", ColumnWidth);
-            builder.AddAttribute(772, "EditTemplate", new RenderFragment<object>(DiscountPercentageEditTemplate));
-            builder.AddAttribute(781, "Template", new RenderFragment<object>(DiscountPercentageTemplate));
+            builder.AddAttribute(772, "EditTemplate", new RenderFragment<object>(DiscountPercentageHtml));
+            builder.AddAttribute(781, "Template", new RenderFragment<object>(PercentageTemplate));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(785);
@@ -255,11 +255,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(787, "Field", "DiscountAmount");
             builder.AddAttribute(788, "AllowEditing", Header.IsDiscountByInvoice == false && EnableDetailsEdit);
             builder.AddAttribute(789, "Visible", Header.IsDiscountByInvoice == false);
-            builder.AddAttribute(790, "Onkeydown", ColumnKeyDownCallback(OnDiscountAmountKeyDown));
+            builder.AddAttribute(790, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(791, "MinWidth", ColumnWidth);
             builder.AddAttribute(792, "Width", ColumnWidth);
-            builder.AddAttribute(793, "Template", new RenderFragment<object>(DiscountAmountTemplate));
-            builder.AddAttribute(796, "EditTemplate", new RenderFragment<object>(DiscountAmountEditTemplate));
+            builder.AddAttribute(793, "Template", new RenderFragment<object>(PercentageAmountTemplate));
+            builder.AddAttribute(796, "EditTemplate", new RenderFragment<object>(DiscountAmountHtml));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(806);
@@ -268,10 +268,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(809, "HeaderText", TranslateTxt("Sub Net"));
             builder.AddAttribute(810, "HeaderToolTip", TranslateTxt("Amount after calculating discount (before tax)"));
             builder.AddAttribute(811, "Visible", Header.IsDiscountByInvoice == false);
-            builder.AddAttribute(812, "Onkeydown", ColumnKeyDownCallback(OnSubNetKeyDown));
+            builder.AddAttribute(812, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(813, "MinWidth", ColumnWidth);
             builder.AddAttribute(814, "Width", ColumnWidth);
-            builder.AddAttribute(815, "Template", new RenderFragment<object>(SubNetTemplate));
+            builder.AddAttribute(815, "Template", new RenderFragment<object>(AfdTemplate));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(819);
@@ -280,7 +280,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(821, "Field", "TaxPercentage");
             builder.AddAttribute(822, "AllowEditing", false);
             builder.AddAttribute(823, "Visible", false);
-            builder.AddAttribute(824, "Onkeydown", ColumnKeyDownCallback(OnTaxPercentageKeyDown));
+            builder.AddAttribute(824, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(825, "MinWidth", ColumnWidth);
             builder.AddAttribute(826, "Width", ColumnWidth);
             builder.AddAttribute(827, "Template", new RenderFragment<object>(TaxPercentageTemplate));
@@ -300,7 +300,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(842, "HeaderText", TranslateTxt("FxNet"));
             builder.AddAttribute(843, "Field", "FxNet");
             builder.AddAttribute(844, "AllowEditing", false);
-            builder.AddAttribute(845, "Onkeydown", ColumnKeyDownCallback(OnFxNetKeyDown));
+            builder.AddAttribute(845, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(846, "MinWidth", ColumnWidth);
             builder.AddAttribute(847, "Width", ColumnWidth);
             // FxNet is shown only when the document currency differs from the user's currency. In
@@ -315,10 +315,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(854, "HeaderText", TranslateTxt("Net"));
             builder.AddAttribute(855, "Field", "Net");
             builder.AddAttribute(856, "AllowEditing", false);
-            builder.AddAttribute(857, "Onkeydown", ColumnKeyDownCallback(OnNetKeyDown));
+            builder.AddAttribute(857, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(858, "MinWidth", ColumnWidth);
             builder.AddAttribute(859, "Width", ColumnWidth);
-            builder.AddAttribute(860, "Template", new RenderFragment<object>(NetTemplate));
+            builder.AddAttribute(860, "Template", new RenderFragment<object>(AmountTemplate));
             builder.CloseComponent();
 
             builder.OpenComponent<MdGridColumn>(863);
@@ -328,10 +328,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // by default but can still be edited through its template when turned on.
             builder.AddAttribute(866, "AllowEditing", EnableDetailsEdit && !IsRetrieved);
             builder.AddAttribute(867, "Visible", false);
-            builder.AddAttribute(868, "Onkeydown", ColumnKeyDownCallback(OnFreeOfCostKeyDown));
+            builder.AddAttribute(868, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(869, "MinWidth", ColumnWidth);
             builder.AddAttribute(870, "Width", ColumnWidth);
-            builder.AddAttribute(871, "EditTemplate", new RenderFragment<object>(FreeOfCostEditTemplate));
+            builder.AddAttribute(871, "EditTemplate", new RenderFragment<object>(FreeOfCostTemplate));
             builder.CloseComponent();
 
             // The Exact Qty checkbox column exists only for goods-received notes and delivery
@@ -345,12 +345,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(882, "TextAlign", TextAlign.Center);
                 builder.AddAttribute(883, "AllowSorting", false);
                 builder.AddAttribute(884, "Visible", ShowExactQtyColumn());
-                builder.AddAttribute(885, "Onkeydown", ColumnKeyDownCallback(OnExactQtyKeyDown));
+                builder.AddAttribute(885, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
                 builder.AddAttribute(886, "MinWidth", ColumnWidth);
                 builder.AddAttribute(887, "Width", ColumnWidth);
                 builder.AddAttribute(888, "Field", "ExactQty");
                 builder.AddAttribute(889, "Template", new RenderFragment<object>(ExactQtyTemplate));
-                builder.AddAttribute(895, "EditTemplate", new RenderFragment<object>(ExactQtyEditTemplate));
+                builder.AddAttribute(895, "EditTemplate", new RenderFragment<object>(ExactQty2Template));
                 builder.CloseComponent();
             }
 
@@ -363,10 +363,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(905, "AllowEditing", false);
             builder.AddAttribute(906, "Field", "Retail");
             builder.AddAttribute(907, "Visible", false);
-            builder.AddAttribute(908, "Onkeydown", ColumnKeyDownCallback(OnRetailKeyDown));
+            builder.AddAttribute(908, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
             builder.AddAttribute(909, "MinWidth", ColumnWidth);
             builder.AddAttribute(910, "Width", ColumnWidth);
-            builder.AddAttribute(911, "Template", new RenderFragment<object>(RetailTemplate));
+            builder.AddAttribute(911, "Template", new RenderFragment<object>(Profit_PercentageTemplate));
             builder.CloseComponent();
 
             // Additional and landing cost apply only to purchase-side documents, the inverse of
@@ -380,7 +380,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(924, "Width", ColumnWidth);
                 builder.AddAttribute(925, "Field", "AdditionalCost");
                 builder.AddAttribute(926, "HeaderText", TranslateTxt("Additional Cost"));
-                builder.AddAttribute(927, "Onkeydown", ColumnKeyDownCallback(OnAdditionalCostKeyDown));
+                builder.AddAttribute(927, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
                 builder.AddAttribute(928, "Visible", false);
                 builder.AddAttribute(929, "Template", new RenderFragment<object>(AdditionalCostTemplate));
                 builder.CloseComponent();
@@ -394,7 +394,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 // Landing cost is shown per base unit. Avg Cost and Book Qty are shown in the unit
                 // chosen on the line.
                 builder.AddAttribute(938, "HeaderToolTip", TranslateTxt("In base unit"));
-                builder.AddAttribute(939, "Onkeydown", ColumnKeyDownCallback(OnLandingCostKeyDown));
+                builder.AddAttribute(939, "Onkeydown", ColumnKeyDownCallback(OnKeyDownPO));
                 builder.AddAttribute(940, "Visible", false);
                 builder.AddAttribute(941, "Template", new RenderFragment<object>(LandingCostTemplate));
                 builder.CloseComponent();

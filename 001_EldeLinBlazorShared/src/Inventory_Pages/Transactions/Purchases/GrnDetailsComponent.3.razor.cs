@@ -207,7 +207,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             {
                 // The box is enabled only when the row has a product and ExactQty is not true. A
                 // null ExactQty counts as false, so the quantity stays editable.
-                __Blazor.EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.GrnDetailsComponent.TypeInference.CreateMdNumericTextBox_3<double>(__builder2, 653, 654, key, 655, PODetail.HasProduct && !PODetail.ExactQty.GetValueOrDefault(), 656, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new global::System.Action(ChangeHappened)), 657, PODetail.Qty, 658, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<double>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<double>(this, __value => PODetail.Qty = __value, PODetail.Qty)));
+                __builder2.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<double>>(653);
+                __builder2.AddAttribute(654, "ID", key);
+                __builder2.AddAttribute(655, "Enabled", PODetail.HasProduct && !PODetail.ExactQty.GetValueOrDefault());
+                __builder2.AddAttribute(656, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new global::System.Action(ChangeHappened)));
+                __builder2.AddAttribute(657, "Value", PODetail.Qty);
+                __builder2.AddAttribute(658, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<double>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<double>(this, __value => PODetail.Qty = __value, PODetail.Qty)));
+                __builder2.CloseComponent();
             }));
             builder.CloseComponent();
         };
@@ -280,7 +286,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(725, "Invalid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>((!PODetail.ProductCode.IsNullOrEmpty() && PODetail.UnitCost <= 0)));
             builder.AddAttribute(726, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 =>
             {
-                __Blazor.EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.GrnDetailsComponent.TypeInference.CreateMdNumericTextBox_5<double>(__builder2, 727, 728, key, 729, PODetail.HasProduct && !hasReference, 730, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new global::System.Action(ChangeHappened)), 731, PODetail.UnitCost, 732, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<double>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<double>(this, __value => PODetail.UnitCost = __value, PODetail.UnitCost)));
+                __builder2.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<double>>(727);
+                __builder2.AddAttribute(728, "ID", key);
+                __builder2.AddAttribute(729, "Enabled", PODetail.HasProduct && !hasReference);
+                __builder2.AddAttribute(730, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new global::System.Action(ChangeHappened)));
+                __builder2.AddAttribute(731, "Value", PODetail.UnitCost);
+                __builder2.AddAttribute(732, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<double>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<double>(this, __value => PODetail.UnitCost = __value, PODetail.UnitCost)));
+                __builder2.CloseComponent();
             }));
             builder.CloseComponent();
         };

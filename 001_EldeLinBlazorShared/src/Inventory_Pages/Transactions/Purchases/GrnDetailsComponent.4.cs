@@ -79,7 +79,7 @@ public partial class GrnDetailsComponent
                 {
                     // The recalculation is wrapped and handed to MqtCommonKeyDown, which decides
                     // whether and when to call it.
-                    var q = new Action(() => PODetailCalculationsV2(PODetail, EGrnPurchaseByFields.Quantity, sender: Sender));
+                    var q = new System.Action(() => PODetailCalculationsV2(PODetail, EGrnPurchaseByFields.Quantity, sender: Sender));
                     MqtCommonKeyDown(q, EGrnPurchaseByFields.Quantity, PODetail, Sender);
                 }
             }));
@@ -180,13 +180,13 @@ public partial class GrnDetailsComponent
         return (__builder9) =>
         {
             var PODetail = context as GrnDetail;
-            __builder9.OpenComponent<MdxNumericTextBox<double?>>(879);
+            __builder9.OpenComponent<MdNumericTextBox<double?>>(879);
             __builder9.AddAttribute(880, "ElementId", PODetail.GetElementId("FreeOfCost"));
             __builder9.AddAttribute(881, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () =>
             {
                 // The wrapped action marks the change first, then recalculates the row.
                 // MqtCommonKeyDown decides whether it runs.
-                var q = new Action(() =>
+                var q = new System.Action(() =>
                 {
                     ChangeHappened();
                     PODetailCalculation(PODetail);
@@ -195,7 +195,7 @@ public partial class GrnDetailsComponent
                 MqtCommonKeyDown(q, EGrnPurchaseByFields.FreeOfCost, PODetail, null);
                 // Free quantity affects other columns, so the grid columns are refreshed after
                 // every change.
-                GridComp.GridRefreshColumn();
+                _ = GridComp.SfDetailsGrid?.RefreshColumnsAsync();
             }));
             // Only an explicit true locks the field. A null HasProduct leaves it editable.
             __builder9.AddAttribute(883, "ReadOnly", PODetail.HasProduct == true);
@@ -281,7 +281,7 @@ public partial class GrnDetailsComponent
 
             __builder9.OpenComponent<MdNumericTextBox<double?>>(872);
             __builder9.AddAttribute(873, "ElementId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(PODetail.GetElementId("FreeOfCost")));
-            __builder9.AddAttribute(874, "OnChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new Action(ChangeHappened))));
+            __builder9.AddAttribute(874, "OnChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Action(ChangeHappened))));
             // HasProduct is passed as it stands here. FreeOfCostEditTemplate compares it with true
             // first.
             __builder9.AddAttribute(875, "ReadOnly", PODetail.HasProduct);
@@ -316,7 +316,7 @@ public partial class GrnDetailsComponent
             // This is read-only when the row is retrieved or when details editing is off. It is
             // editable only when both allow it.
             __builder9.AddAttribute(897, "readonly", IsRetrieved || !EnableDetailsEdit);
-            __builder9.AddAttribute(898, "OnChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new Action(ChangeHappened))));
+            __builder9.AddAttribute(898, "OnChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Action(ChangeHappened))));
             __builder9.AddAttribute(899, "Checked", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(PODetail.ExactQty));
             __builder9.AddAttribute(900, "CheckedChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Nullable<System.Boolean>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Boolean>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => PODetail.ExactQty = __value, PODetail.ExactQty))));
             __builder9.AddAttribute(901, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>>((System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>)(() => PODetail.ExactQty)));
@@ -434,7 +434,7 @@ public partial class GrnDetailsComponent
 
     private void BuildAdditionalCostsContent(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder6)
     {
-        __builder6.OpenComponent<BlazorComponents.Components.AdditionalCostsComponent>(959);
+        __builder6.OpenComponent<AdditionalCostsComponent>(959);
         // SupplierId must be set before this content renders. .Value on a null int? throws
         // InvalidOperationException.
         __builder6.AddAttribute(960, "DefultPartnerId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Int32>(Header.SupplierId!.Value));
@@ -453,7 +453,7 @@ public partial class GrnDetailsComponent
         __builder6.AddComponentReferenceCapture(965, __value => {
             // The reference is captured so this component can call into the additional-costs child
             // after render. It is null until the first render completes.
-            this.AdditionalCostsComponent = (BlazorComponents.Components.AdditionalCostsComponent)__value;
+            this.AdditionalCostsComponent = (AdditionalCostsComponent)__value;
         }
 );
         __builder6.CloseComponent();

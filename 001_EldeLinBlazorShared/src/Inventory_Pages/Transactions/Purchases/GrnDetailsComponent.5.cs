@@ -35,7 +35,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     __builder2.AddAttribute(707, "Enabled", PODetail.HasProduct);
                     // A price change refreshes the discount first and the tax after it, so the tax
                     // is worked out on the new discount.
-                    __builder2.AddAttribute(708, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, () => { CalculateDiscountAmount(PODetail);
+                    __builder2.AddAttribute(708, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => { CalculateDiscountAmount(PODetail);
                                           CalculateTaxAmount(PODetail); 
                                           ChangeHappened(); }));
                     __builder2.AddAttribute(709, "Value", PODetail.Price);
@@ -61,7 +61,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 __builder.OpenComponent<MdNumericTextBox<double?>>(757);
                 __builder.AddAttribute(758, "ID", elementId);
                 __builder.AddAttribute(759, "Enabled", PODetail.HasProduct);
-                __builder.AddAttribute(760, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, async () => {
+                __builder.AddAttribute(760, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () => {
                                           AmountChanged(PODetail);
                                           ChangeHappened(); }));
                 __builder.AddAttribute(761, "Value", PODetail.Amount);
@@ -107,7 +107,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 __builder.AddAttribute(777, "Enabled", PODetail.HasProduct);
                 // A percent edit drives the amount, and the percent is the source value here.
                 // Example: amount 50 at 10 percent gives 5.
-                __builder.AddAttribute(778, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, async () => {
+                __builder.AddAttribute(778, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () => {
                                           PODetail.DiscountAmount = (PODetail.DiscountPercentage == null ? 0 : (PODetail.Amount * PODetail.DiscountPercentage) / 100);
                                           CalculateTaxAmount(PODetail);
                                           ChangeHappened(); }));
@@ -136,7 +136,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 __builder.AddAttribute(799, "Max", PODetail.Amount - 0.001);
                 __builder.AddAttribute(800, "Min", (double?)0);
                 __builder.AddAttribute(801, "Enabled", PODetail.HasProduct);
-                __builder.AddAttribute(802, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, async () => {
+                __builder.AddAttribute(802, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () => {
                                           // Here the amount drives the percent. Example: 5 off 50
                                           // gives 0.1 × 100 = 10 percent. DevideByZeroCheck is
                                           // used because the line amount can be zero.
@@ -176,7 +176,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     __builder2.AddAttribute(549, "ID", elementId);
                     __builder2.AddAttribute(550, "OnFocus", EventCallback.Factory.Create<FocusEventArgs>(this, () => FocusTextBox(elementId)));
                     __builder2.AddAttribute(551, "Enabled", true);
-                    __builder2.AddAttribute(552, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, async () => { 
+                    __builder2.AddAttribute(552, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () => { 
                                             // The code is trimmed before the change is flagged and
                                             // the auto-fill runs, so the lookup gets no
                                             // surrounding spaces.

@@ -16,6 +16,8 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
 using System.Linq.Expressions;
+using EldeLin.Blazor.Shared.Components.CommonUI;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using static EldeLin.Blazor.Shared.Components.inputs.MdButton;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
@@ -111,7 +113,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         // Edit stays hidden while HideEditButton is set or when
                         // CheckAllowEditingReferencedDocument refuses editing.
                         __builder3.AddAttribute(49, "Visible", !HideEditButton && CheckAllowEditingReferencedDocument());
-                        __builder3.AddAttribute(50, "OnClick", EventCallback.Factory.Create(this, (Action)(() => OnEditClicked())));
+                        __builder3.AddAttribute(50, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => OnEditClicked())));
                         __builder3.AddAttribute(51, "IconClass", "fa-solid fa-pen");
                         __builder3.AddAttribute(52, "ChildContent", (RenderFragment)(__builder4 =>
                         {
@@ -211,7 +213,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                             // The two return buttons differ only in their visibility check and in
                             // the number passed to GoToReferencePage. Both pass the current
                             // reference number.
-                            __builder3.AddAttribute(96, "OnClick", EventCallback.Factory.Create(this, (Action)(() => GoToReferencePage(Header.ReferenceNumber, 19, null, false))));
+                            __builder3.AddAttribute(96, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => GoToReferencePage(Header.ReferenceNumber, 19, null, false))));
                             __builder3.AddAttribute(97, "ChildContent", (RenderFragment)(__builder4 =>
                             {
                                 __builder4.AddContent(98, TranslateTxt("Return"));
@@ -222,7 +224,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         {
                             __builder3.OpenComponent<MdButton>(99);
                             __builder3.AddAttribute(100, "Confirm", true);
-                            __builder3.AddAttribute(101, "OnClick", EventCallback.Factory.Create(this, (Action)(() => GoToReferencePage(Header.ReferenceNumber, 30, null, false))));
+                            __builder3.AddAttribute(101, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => GoToReferencePage(Header.ReferenceNumber, 30, null, false))));
                             __builder3.AddAttribute(102, "ChildContent", (RenderFragment)(__builder4 =>
                             {
                                 __builder4.AddContent(103, TranslateTxt("Return"));
@@ -325,7 +327,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(152, "\n                        ");
                         __builder3.OpenComponent<MdButton>(153);
-                        __builder3.AddAttribute(154, "OnClick", EventCallback.Factory.Create(this, (Action)(() => OpenReferencedTransactionDialog())));
+                        __builder3.AddAttribute(154, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => OpenReferencedTransactionDialog())));
                         __builder3.AddAttribute(155, "IconClass", "fa-regular fa-eye");
                         __builder3.CloseComponent();
                         __builder3.CloseElement();
@@ -335,7 +337,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                     if (!HeadersUseReference.IsNullOrEmpty())
                     {
                         __builder3.OpenComponent<MdButton>(156);
-                        __builder3.AddAttribute(157, "OnClick", EventCallback.Factory.Create(this, (Action)(() => ShowReturns = true)));
+                        __builder3.AddAttribute(157, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => ShowReturns = true)));
                         __builder3.AddAttribute(158, "ChildContent", (RenderFragment)(__builder4 =>
                         {
                             __builder4.AddContent(159, TranslateTxt("Returns"));

@@ -27,6 +27,7 @@ using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using ChangeEventArgs = Microsoft.AspNetCore.Components.ChangeEventArgs;
 using LocationChangeEventArgs = Syncfusion.Blazor.DropDowns.ChangeEventArgs<short, EldeLin.Blazor.Shared.ViewModels.UserLocationAccessView>;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.ImportExcel;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 

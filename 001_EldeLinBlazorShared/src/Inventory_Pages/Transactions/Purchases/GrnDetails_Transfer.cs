@@ -65,7 +65,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                             __builder3.AddAttribute(23, "OnClick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, RetrieveTransfer));
                             __builder3.CloseComponent();
                             __builder3.AddMarkupContent(24, "\n                        ");
-                            __builder3.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.Transactions.TransactionListBrowse>(25);
+                            __builder3.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.TransactionListBrowse>(25);
                             __builder3.AddAttribute(26, "ReferenceNumberChoosen", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>(this, async (string e) =>
                             {
                                 await RetrieveTransfer(e);
@@ -278,7 +278,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                             __builder3.AddAttribute(95, "OnClick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, () => RetrieveData(RetrieveReferenceNumber)));
                             __builder3.CloseComponent();
                             __builder3.AddMarkupContent(96, "\n                        ");
-                            __builder3.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.Transactions.TransactionListBrowse>(97);
+                            __builder3.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.TransactionListBrowse>(97);
                             __builder3.AddAttribute(98, "ReferenceNumberChoosen", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>(this, RetrieveData));
                             __builder3.AddAttribute(99, "DocumentTypeId", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Byte>(Header.DocumentTypeId));
                             __builder3.CloseComponent();
@@ -955,22 +955,22 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // The product search dialog sits outside the permission wrapper and is always built.
             // SaveSearchedProduct receives the pick, and ShowProductSearchModel opens it through
             // SearchModal.
-            __builder.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.SearchProductComponent>(444);
+            __builder.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.SearchProductComponent>(444);
             __builder.AddAttribute(445, "OnProductSelected", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.ProductForSearch>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.ProductForSearch>(this, SaveSearchedProduct)));
             __builder.AddComponentReferenceCapture(446, (__value) => {
-                SearchModal = (EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.SearchProductComponent)__value;
+                SearchModal = (EldeLin.Blazor.Shared.Inventory_Pages.SearchProductComponent)__value;
             }
             );
             __builder.CloseComponent();
             __builder.AddMarkupContent(447, "\n");
             // The barcode picker's choice is handled by NewBarcodeAdded.
-            __builder.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.ExpiryProductBarcodeSelect>(448);
+            __builder.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.Transactions.ExpiryProductBarcodeSelect>(448);
             __builder.AddAttribute(449, "BarcodeSelected", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.String>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>(this, async (string e) =>
             {
                 await NewBarcodeAdded(e);
             })));
             __builder.AddComponentReferenceCapture(450, (__value) => {
-                this.ExpiryProductBarcodeSelect = (EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.ExpiryProductBarcodeSelect)__value;
+                this.ExpiryProductBarcodeSelect = (EldeLin.Blazor.Shared.Inventory_Pages.Transactions.ExpiryProductBarcodeSelect)__value;
             }
             );
             __builder.CloseComponent();

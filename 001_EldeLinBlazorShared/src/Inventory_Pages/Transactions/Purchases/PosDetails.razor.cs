@@ -351,7 +351,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				content.OpenComponent<SfTextBox>(152);
 				content.AddAttribute(153, "Multiline", true);
 				content.AddAttribute(154, "ID", "Remarks");
-				content.AddAttribute(155, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, ChangeInPOTerms));
+				content.AddAttribute(155, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, ChangeInPOTerms));
 				content.AddAttribute(156, "Enabled", !IsApproved);
 				content.AddAttribute(157, "Value", Header.Remarks);
 				content.AddAttribute(158, "ValueChanged", EventCallback.Factory.Create<string>(this, value => Header.Remarks = value));
@@ -876,7 +876,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			// over nullable values never returns null.
 			double? NetOfDiscount = Header.TotalAmount.GetValueOrDefault() - TotalReturns;
 
-			builder.OpenComponent<Cards.TableItem>(434);
+			builder.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(434);
 			builder.AddAttribute(435, "Label", TranslateTxt("Total Products Sales"));
 			builder.AddAttribute(436, "ChildContent", (RenderFragment)(content =>
 			{
@@ -891,7 +891,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.CloseComponent();
 			builder.AddMarkupContent(442, " ");
 
-			builder.OpenComponent<Cards.TableItem>(443);
+			builder.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(443);
 			builder.AddAttribute(444, "Label", TranslateTxt("Services"));
 			// The Services row is hidden when the service list is null or empty.
 			builder.AddAttribute(445, "Visible", Header.StockServiceDetails != null && Header.StockServiceDetails.Any());
@@ -908,7 +908,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.CloseComponent();
 			builder.AddMarkupContent(452, " ");
 
-			builder.OpenComponent<Cards.TableItem>(453);
+			builder.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(453);
 			builder.AddAttribute(454, "Label", TranslateTxt("Discount"));
 			builder.AddAttribute(455, "ChildContent", (RenderFragment)(content =>
 			{
@@ -923,7 +923,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.CloseComponent();
 			builder.AddMarkupContent(461, " ");
 
-			builder.OpenComponent<Cards.TableItem>(462);
+			builder.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(462);
 			builder.AddAttribute(463, "Label", TranslateTxt("Tax"));
 			builder.AddAttribute(464, "ChildContent", (RenderFragment)(content =>
 			{
@@ -938,7 +938,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.CloseComponent();
 			builder.AddMarkupContent(470, " ");
 
-			builder.OpenComponent<Cards.TableItem>(471);
+			builder.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(471);
 			builder.AddAttribute(472, "Label", TranslateTxt("Total Products Returns"));
 			builder.AddAttribute(473, "ChildContent", (RenderFragment)(content =>
 			{
@@ -953,7 +953,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.CloseComponent();
 			builder.AddMarkupContent(479, " ");
 
-			builder.OpenComponent<Cards.TableItem>(480);
+			builder.OpenComponent<EldeLin.Blazor.Shared.Components.CommonUI.TableItem>(480);
 			builder.AddAttribute(481, "Label", TranslateTxt("Net Inc. Tax"));
 			builder.AddAttribute(482, "ChildContent", (RenderFragment)(content =>
 			{

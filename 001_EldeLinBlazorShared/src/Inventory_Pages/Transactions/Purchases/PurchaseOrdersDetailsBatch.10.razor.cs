@@ -40,7 +40,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     __builder10.AddAttribute(590, "ID", TypeCheck<string>(elementId));
                     __builder10.AddAttribute(591, "OnFocus", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.Web.FocusEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>((object)this, (Func<Task>)(() => FocusTextBox(elementId)))));
                     __builder10.AddAttribute(592, "Enabled", true);
-                    __builder10.AddAttribute(593, "OnChange", TypeCheck<EventCallback<ChangeEventArgs>>(EventCallback.Factory.Create<ChangeEventArgs>((object)this, async () =>
+                    __builder10.AddAttribute(593, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
                     {
                         // The code is trimmed before AutoFill so the lookup sees it without
                         // padding. A null code stays null because of the ?. operator.
@@ -82,7 +82,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					// Quantity, price, unit cost and discount cannot be edited until HasProduct is
 					// true.
 					__builder10.AddAttribute(687, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-					__builder10.AddAttribute(688, "OnChange", TypeCheck<EventCallback<ChangeEventArgs>>(EventCallback.Factory.Create<ChangeEventArgs>((object)this, async () =>
+					__builder10.AddAttribute(688, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
 					{
 						// The discount is recalculated before the tax, and the grid is refreshed
 						// afterwards so that other cells and the footer totals read the new
@@ -116,7 +116,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     __builder10.OpenComponent<MdNumericTextBox<double?>>(738);
                     __builder10.AddAttribute(739, "ID", TypeCheck<string>(elementId));
                     __builder10.AddAttribute(740, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-                    __builder10.AddAttribute(741, "OnChange", TypeCheck<EventCallback<ChangeEventArgs>>(EventCallback.Factory.Create<ChangeEventArgs>((object)this, async () =>
+                    __builder10.AddAttribute(741, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
 				{
 						// This uses the same order as the quantity editor: discount, then tax,
 						// then refresh.
@@ -146,7 +146,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					__builder10.OpenComponent<MdNumericTextBox<double>>(757);
 					__builder10.AddAttribute(758, "ID", TypeCheck<string>(elementId));
 					__builder10.AddAttribute(759, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-					__builder10.AddAttribute(760, "OnChange", TypeCheck<EventCallback<ChangeEventArgs>>(EventCallback.Factory.Create<ChangeEventArgs>((object)this, () =>
+					__builder10.AddAttribute(760, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, () =>
 					{
 						CalculateDiscountAmount(PODetail);
 						CalculateTaxAmount(PODetail);
@@ -198,7 +198,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 // The editor keeps the percentage between 0 and 99.
                 __builder.AddAttribute(801, "Max", TypeCheck<double?>(99));
                 __builder.AddAttribute(802, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-                __builder.AddAttribute(803, "OnChange", TypeCheck<EventCallback<ChangeEventArgs>>(EventCallback.Factory.Create<ChangeEventArgs>((object)this, async () =>
+                __builder.AddAttribute(803, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
 				{
 					// Only the discount and tax are recalculated here, and the grid is not
 					// refreshed, unlike the quantity and price editors.

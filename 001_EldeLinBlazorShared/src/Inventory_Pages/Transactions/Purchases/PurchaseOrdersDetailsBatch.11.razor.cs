@@ -24,7 +24,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // most 198.
             builder.AddAttribute(825, "Max", poDetail.Amount * 99 / 100);
             builder.AddAttribute(826, "Enabled", poDetail.HasProduct);
-            builder.AddAttribute(827, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, async () =>
+            builder.AddAttribute(827, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () =>
             {
                 // Keeps the percentage in step with the typed amount: 20 off 200 gives 10. A
                 // cleared amount resets the percentage to 0.
@@ -57,7 +57,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // Every row gets the same fixed ID.
             builder.AddAttribute(851, "ID", "TaxPercentage");
             builder.AddAttribute(852, "Enabled", poDetail.HasProduct);
-            builder.AddAttribute(853, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, async () =>
+            builder.AddAttribute(853, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () =>
             {
                 CalculateTaxAmount(poDetail);
                 IsChangesHappend = true;

@@ -151,7 +151,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                         inner.OpenComponent<ComboBoxEvents<int?, PriceListView>>(179);
                         // PriceListChosen takes no arguments, so the selected item in the event
                         // args is discarded. The handler has to read Header.PriceGroupId instead.
-                        inner.AddAttribute(180, "ValueChange", EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int?, PriceListView>>(this, new Action(PriceListChosen)));
+                        inner.AddAttribute(180, "ValueChange", EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int?, PriceListView>>(this, new System.Action(PriceListChosen)));
                         inner.CloseComponent();
                     }));
                     content.CloseComponent();
@@ -413,7 +413,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 // The method can be picked only while the document has no detail lines. Once lines
                 // exist it is locked, so prices already on those lines stay tied to the method
                 // that set them.
-                content.AddAttribute(359, "Enabled", EldeLin.Application.Shared.Extensions.IEnumerableExtension.IsNullOrEmpty<PurchaseOrderDetail>(Header.DocumentDetails));
+                content.AddAttribute(359, "Enabled", EldeLin.Application.Shared.Extensions.SystemClassesExtensions.IsNullOrEmpty<PurchaseOrderDetail>(Header.DocumentDetails));
                 content.AddAttribute(360, "AllPriceRetrieveMethodList", AllPriceRetrieveMethodList);
                 content.AddAttribute(361, "PODictionary", PODictionary);
                 content.AddAttribute(362, "PriceRetrieveMethodId", Header.PriceRetrieveMethodId);
@@ -437,7 +437,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 content.AddAttribute(372, "Multiline", true);
                 // ChangeInPOTerms takes no arguments and runs after ValueChanged has stored
                 // Header.Remarks.
-                content.AddAttribute(373, "OnChange", EventCallback.Factory.Create<UiChangeEventArgs>(this, new Action(ChangeInPOTerms)));
+                content.AddAttribute(373, "OnChange", EventCallback.Factory.Create<UiChangeEventArgs>(this, new System.Action(ChangeInPOTerms)));
                 content.AddAttribute(374, "Value", Header.Remarks);
                 content.AddAttribute(375, "ValueChanged", EventCallback.Factory.Create<string>(this, value => { Header.Remarks = value; }));
                 content.CloseComponent();

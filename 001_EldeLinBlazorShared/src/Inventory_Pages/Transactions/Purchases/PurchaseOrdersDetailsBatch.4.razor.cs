@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Grids;
 using System;
 using System.Linq;
+using EldeLin.Application.Shared.Extensions;
 using Syncfusion.Blazor.Data;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases

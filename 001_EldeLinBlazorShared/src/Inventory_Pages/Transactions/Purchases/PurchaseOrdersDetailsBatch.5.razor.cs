@@ -50,7 +50,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(556, "AllowEditing", false);
 			builder.AddAttribute(557, "Width", "55");
 			builder.AddAttribute(558, "MinWidth", "55");
-			builder.AddAttribute(559, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnLineNumberKeyDown));
+			builder.AddAttribute(559, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, LineNumberKeyDown));
 			builder.AddAttribute(560, "Template", (RenderFragment<object>)LineNumberTemplate);
 			builder.CloseComponent();
 			builder.AddMarkupContent(567, "\n\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
@@ -60,7 +60,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.OpenComponent<MdGridColumn>(568);
 			builder.AddAttribute(569, "Visible", false);
 			builder.AddAttribute(570, "ShowInColumnChooser", false);
-			builder.AddAttribute(571, "Template", (RenderFragment<object>)HiddenColumnTemplate);
+			builder.AddAttribute(571, "Template", (RenderFragment<object>)HeaderTaxTypeTemplate);
 			builder.CloseComponent();
 			builder.AddMarkupContent(572, "\n\n\n\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -74,9 +74,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(578, "MinWidth", "150");
 			builder.AddAttribute(579, "AllowSorting", false);
 			builder.AddAttribute(580, "ShowInColumnChooser", false);
-			builder.AddAttribute(581, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnProductCodeKeyDown));
+			builder.AddAttribute(581, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, ProductUnitKeyDown));
 			builder.AddAttribute(582, "Template", (RenderFragment<object>)ProductCodeTemplate);
-			builder.AddAttribute(585, "EditTemplate", (RenderFragment<object>)ProductCodeEditTemplate);
+			builder.AddAttribute(585, "EditTemplate", (RenderFragment<object>)ProductCodeColumnTemplate());
 			builder.CloseComponent();
 			builder.AddMarkupContent(597, "\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -86,9 +86,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(601, "AllowEditing", EnableDetailsEdit);
 			builder.AddAttribute(602, "AutoFit", true);
 			builder.AddAttribute(603, "MinWidth", "200");
-			builder.AddAttribute(604, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnProductNameKeyDown));
+			builder.AddAttribute(604, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, ProductKeyDown));
 			builder.AddAttribute(605, "Template", (RenderFragment<object>)ProductNameTemplate);
-			builder.AddAttribute(609, "EditTemplate", (RenderFragment<object>)ProductNameEditTemplate);
+			builder.AddAttribute(609, "EditTemplate", (RenderFragment<object>)ProductEditTemplate);
 			builder.CloseComponent();
 			builder.AddMarkupContent(623, "\n\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -102,7 +102,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(629, "AutoFit", true);
 			builder.AddAttribute(630, "Visible", false);
 			builder.AddAttribute(631, "MinWidth", "200");
-			builder.AddAttribute(632, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnCategoryKeyDown));
+			builder.AddAttribute(632, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, LineNumberKeyDown));
 			builder.AddAttribute(633, "Template", (RenderFragment<object>)CategoryTemplate);
 			builder.CloseComponent();
 			builder.AddMarkupContent(636, "\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
@@ -116,9 +116,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(643, "ShowInColumnChooser", false);
 			builder.AddAttribute(644, "MinWidth", "150");
 			builder.AddAttribute(645, "Width", "150");
-			builder.AddAttribute(646, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnPackingKeyDown));
-			builder.AddAttribute(647, "Template", (RenderFragment<object>)PackingTemplate);
-			builder.AddAttribute(657, "EditTemplate", (RenderFragment<object>)PackingEditTemplate);
+			builder.AddAttribute(646, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, UnitNameKeyDown));
+			builder.AddAttribute(647, "Template", (RenderFragment<object>)UnitNameTemplate);
+			builder.AddAttribute(657, "EditTemplate", (RenderFragment<object>)UnitNameEditTemplate);
 			builder.CloseComponent();
 			builder.AddMarkupContent(667, "\n\n\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -129,9 +129,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(672, "MinWidth", "90");
 			builder.AddAttribute(673, "Width", "90");
 			builder.AddAttribute(674, "ShowInColumnChooser", false);
-			builder.AddAttribute(675, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnQtyKeyDown));
+			builder.AddAttribute(675, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, QtyKeyDown));
 			builder.AddAttribute(676, "Template", (RenderFragment<object>)QtyTemplate);
-			builder.AddAttribute(680, "EditTemplate", (RenderFragment<object>)QtyEditTemplate);
+			builder.AddAttribute(680, "EditTemplate", (RenderFragment<object>)QtyColumnTemplate());
 			builder.CloseComponent();
 			builder.AddMarkupContent(691, "\n\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -144,8 +144,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(696, "Visible", false);
 			builder.AddAttribute(697, "MinWidth", "91");
 			builder.AddAttribute(698, "Width", "91");
-			builder.AddAttribute(699, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnStockQtyKeyDown));
-			builder.AddAttribute(700, "Template", (RenderFragment<object>)StockQtyTemplate);
+			builder.AddAttribute(699, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, PrevStockKeyDown));
+			builder.AddAttribute(700, "Template", (RenderFragment<object>)PrevStockTemplate);
 			builder.CloseComponent();
 
 			// The whole pricing block is skipped for quotations and delivery orders, not just
@@ -171,8 +171,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						builder.AddAttribute(716, "Visible", !IsQoutation);
 						builder.AddAttribute(717, "MinWidth", "90");
 						builder.AddAttribute(718, "Width", "90");
-						builder.AddAttribute(719, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnCostKeyDown));
-						builder.AddAttribute(720, "Template", (RenderFragment<object>)CostTemplate);
+						builder.AddAttribute(719, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, AvgCostKeyDown));
+						builder.AddAttribute(720, "Template", (RenderFragment<object>)AvgCostTemplate);
 						builder.CloseComponent();
 					}
 
@@ -183,9 +183,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					builder.AddAttribute(727, "Visible", !IsQoutation);
 					builder.AddAttribute(728, "MinWidth", "90");
 					builder.AddAttribute(729, "Width", "90");
-					builder.AddAttribute(730, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnSalePriceKeyDown));
-					builder.AddAttribute(731, "Template", (RenderFragment<object>)SalePriceTemplate);
-					builder.AddAttribute(734, "EditTemplate", (RenderFragment<object>)SalePriceEditTemplate);
+					builder.AddAttribute(730, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, PriceKeyDown));
+					builder.AddAttribute(731, "Template", (RenderFragment<object>)PriceTemplate);
+					builder.AddAttribute(734, "EditTemplate", (RenderFragment<object>)InternalColumnTemplate());
 					builder.CloseComponent();
 				}
 				else
@@ -200,9 +200,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					builder.AddAttribute(749, "MinWidth", "90");
 					builder.AddAttribute(750, "Width", "90");
 					builder.AddAttribute(751, "ShowInColumnChooser", false);
-					builder.AddAttribute(752, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnPriceKeyDown));
-					builder.AddAttribute(753, "EditTemplate", (RenderFragment<object>)PriceEditTemplate);
-					builder.AddAttribute(763, "Template", (RenderFragment<object>)PriceTemplate);
+					builder.AddAttribute(752, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, UnitCostKeyDown));
+					builder.AddAttribute(753, "EditTemplate", (RenderFragment<object>)UnitCostColumnTemplate());
+					builder.AddAttribute(763, "Template", (RenderFragment<object>)UnitCostTemplate);
 					builder.CloseComponent();
 				}
 
@@ -215,7 +215,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(771, "Visible", false);
 				builder.AddAttribute(772, "MinWidth", "92");
 				builder.AddAttribute(773, "Width", "92");
-				builder.AddAttribute(774, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnPrevPriceKeyDown));
+				builder.AddAttribute(774, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, PrevPriceKeyDown));
 				builder.AddAttribute(775, "Template", (RenderFragment<object>)PrevPriceTemplate);
 				builder.CloseComponent();
 
@@ -225,7 +225,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(781, "HeaderText", TranslateTxt("Amount"));
 				builder.AddAttribute(782, "MinWidth", "100");
 				builder.AddAttribute(783, "Width", "100");
-				builder.AddAttribute(784, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnAmountKeyDown));
+				builder.AddAttribute(784, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, AmountKeyDown));
 				builder.AddAttribute(785, "Template", (RenderFragment<object>)AmountTemplate);
 				builder.CloseComponent();
 
@@ -241,9 +241,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(793, "Visible", Header.IsDiscountByInvoice == false);
 				builder.AddAttribute(794, "MinWidth", "110");
 				builder.AddAttribute(795, "Width", "110");
-				builder.AddAttribute(796, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnDiscountPercentageKeyDown));
-				builder.AddAttribute(797, "EditTemplate", (RenderFragment<object>)DiscountPercentageEditTemplate);
-				builder.AddAttribute(806, "Template", (RenderFragment<object>)DiscountPercentageTemplate);
+				builder.AddAttribute(796, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, DiscountKeyDown));
+				builder.AddAttribute(797, "EditTemplate", (RenderFragment<object>)DiscountPercentageColumnTemplate());
+				builder.AddAttribute(806, "Template", (RenderFragment<object>)DiscountTemplate);
 				builder.CloseComponent();
 				builder.AddMarkupContent(809, "\n\t\t\t\t\t\t\t\t\t\t\t");
 
@@ -254,9 +254,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(814, "Visible", Header.IsDiscountByInvoice == false);
 				builder.AddAttribute(815, "MinWidth", "151");
 				builder.AddAttribute(816, "Width", "151");
-				builder.AddAttribute(817, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnDiscountAmountKeyDown));
-				builder.AddAttribute(818, "Template", (RenderFragment<object>)DiscountAmountTemplate);
-				builder.AddAttribute(821, "EditTemplate", (RenderFragment<object>)DiscountAmountEditTemplate);
+				builder.AddAttribute(817, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, DiscountAmountKeyDown));
+				builder.AddAttribute(818, "Template", (RenderFragment<object>)BeginningBalanceRF);
+				builder.AddAttribute(821, "EditTemplate", (RenderFragment<object>)DiscountAmountTemplate);
 				builder.CloseComponent();
 
 				// Sub Net shows FxNetAfterDiscount, the line value in the document currency after
@@ -269,8 +269,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(834, "Visible", Header.IsDiscountByInvoice == false);
 				builder.AddAttribute(835, "MinWidth", "100");
 				builder.AddAttribute(836, "Width", "100");
-				builder.AddAttribute(837, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnSubNetKeyDown));
-				builder.AddAttribute(838, "Template", (RenderFragment<object>)SubNetTemplate);
+				builder.AddAttribute(837, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownBeginningBalance));
+				builder.AddAttribute(838, "Template", (RenderFragment<object>)BeginningbalanceEditTemplate);
 				builder.CloseComponent();
 
 				// Tax percentage and amount start hidden and are never editable here. They remain
@@ -282,9 +282,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(845, "AllowEditing", false);
 				builder.AddAttribute(846, "MinWidth", "90");
 				builder.AddAttribute(847, "Width", "90");
-				builder.AddAttribute(848, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnTaxPercentageKeyDown));
-				builder.AddAttribute(849, "EditTemplate", (RenderFragment<object>)TaxPercentageEditTemplate);
-				builder.AddAttribute(856, "Template", (RenderFragment<object>)TaxPercentageTemplate);
+				builder.AddAttribute(848, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownTaxAmount));
+				builder.AddAttribute(849, "EditTemplate", (RenderFragment<object>)TaxPercentageTemplate);
+				builder.AddAttribute(856, "Template", (RenderFragment<object>)TaxAmountEditTemplate1);
 				builder.CloseComponent();
 				builder.AddMarkupContent(859, "\n\t\t\t\t\t\t\t\t\t\t\t");
 
@@ -295,7 +295,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(864, "Visible", false);
 				builder.AddAttribute(865, "MinWidth", "115");
 				builder.AddAttribute(866, "Width", "115");
-				builder.AddAttribute(867, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnTaxAmountKeyDown));
+				builder.AddAttribute(867, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownTaxAmount1));
 				builder.AddAttribute(868, "Template", (RenderFragment<object>)TaxAmountTemplate);
 				builder.CloseComponent();
 
@@ -312,8 +312,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(876, "Width", "90");
 				builder.AddAttribute(877, "Visible", isForeignCurrency);
 				builder.AddAttribute(878, "ShowInColumnChooser", isForeignCurrency);
-				builder.AddAttribute(879, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnFxNetKeyDown));
-				builder.AddAttribute(880, "Template", (RenderFragment<object>)FxNetTemplate);
+				builder.AddAttribute(879, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownTotal));
+				builder.AddAttribute(880, "Template", (RenderFragment<object>)TotalEditTemplate1);
 				builder.CloseComponent();
 
 				// Net is always emitted in the pricing block, alongside FxNet when the document is
@@ -324,7 +324,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(886, "AllowEditing", false);
 				builder.AddAttribute(887, "MinWidth", "94");
 				builder.AddAttribute(888, "Width", "94");
-				builder.AddAttribute(889, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnNetKeyDown));
+				builder.AddAttribute(889, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownNet));
 				builder.AddAttribute(890, "Template", (RenderFragment<object>)NetTemplate);
 				builder.CloseComponent();
 
@@ -337,8 +337,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(897, "Visible", false);
 				builder.AddAttribute(898, "MinWidth", "90");
 				builder.AddAttribute(899, "Width", "90");
-				builder.AddAttribute(900, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnFreeOfCostKeyDown));
-				builder.AddAttribute(901, "EditTemplate", (RenderFragment<object>)FreeOfCostEditTemplate);
+				builder.AddAttribute(900, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownReturnedGoods));
+				builder.AddAttribute(901, "EditTemplate", (RenderFragment<object>)ReturnedGoodsEditTemplate);
 				builder.CloseComponent();
 
 				// Visibility of the exact-quantity checkbox is decided once per render by
@@ -353,9 +353,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(914, "Visible", ShowExactQtyColumn());
 				builder.AddAttribute(915, "MinWidth", "121");
 				builder.AddAttribute(916, "Width", "121");
-				builder.AddAttribute(917, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnExactQtyKeyDown));
-				builder.AddAttribute(918, "Template", (RenderFragment<object>)ExactQtyTemplate);
-				builder.AddAttribute(925, "EditTemplate", (RenderFragment<object>)ExactQtyEditTemplate);
+				builder.AddAttribute(917, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownDiscount));
+				builder.AddAttribute(918, "Template", (RenderFragment<object>)ApprovedTemplate);
+				builder.AddAttribute(925, "EditTemplate", (RenderFragment<object>)ApprovedEditTemplate);
 				builder.CloseComponent();
 
 				// This column is read-only and hidden by default, and it is rendered through
@@ -369,8 +369,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(937, "Visible", false);
 				builder.AddAttribute(938, "MinWidth", "187");
 				builder.AddAttribute(939, "Width", "187");
-				builder.AddAttribute(940, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnRetailKeyDown));
-				builder.AddAttribute(941, "Template", (RenderFragment<object>)RetailTemplate);
+				builder.AddAttribute(940, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownRetailPrice));
+				builder.AddAttribute(941, "Template", (RenderFragment<object>)RetailPrice);
 				builder.CloseComponent();
 			}
 		}

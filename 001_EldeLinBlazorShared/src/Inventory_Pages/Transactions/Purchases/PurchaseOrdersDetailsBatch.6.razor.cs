@@ -160,7 +160,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				__builder8.AddAttribute(1, "Key", ret);
 				__builder8.AddAttribute(2, "Max", PODetail.HasProduct);
 				// Any change marks the page as having unsaved edits.
-				__builder8.AddAttribute(3, "OnValueChange", EventCallback.Factory.Create<ChangeEventArgs>(this, () => { IsChangesHappend = true; }));
+				__builder8.AddAttribute(3, "OnValueChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => { IsChangesHappend = true; }));
 				__builder8.AddAttribute(4, "Value", PODetail.FreeOfCost);
 				__builder8.AddAttribute(5, "ValueChanged", EventCallback.Factory.Create<double?>(this, (double? __value) => { PODetail.FreeOfCost = __value; }));
 				__builder8.CloseComponent();
@@ -180,7 +180,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				PurchaseOrderDetail PODetail = context as PurchaseOrderDetail;
 				__builder8.OpenComponent<SfCheckBox<bool?>>(0);
 				__builder8.AddAttribute(1, "Disabled", IsApproved);
-				__builder8.AddAttribute(2, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, () => { IsChangesHappend = true; }));
+				__builder8.AddAttribute(2, "onchange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => { IsChangesHappend = true; }));
 				__builder8.AddAttribute(3, "Checked", PODetail.ExactQty);
 				__builder8.AddAttribute(4, "CheckedChanged", EventCallback.Factory.Create<bool?>(this, (bool? __value) => { PODetail.ExactQty = __value; }));
 				__builder8.AddAttribute(5, "CheckedExpression", (Expression<Func<bool?>>)(() => PODetail.ExactQty));
@@ -195,7 +195,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				PurchaseOrderDetail PODetail = context as PurchaseOrderDetail;
 				__builder8.OpenComponent<SfCheckBox<bool?>>(0);
 				__builder8.AddAttribute(1, "Disabled", IsApproved);
-				__builder8.AddAttribute(2, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, () => { IsChangesHappend = true; }));
+				__builder8.AddAttribute(2, "onchange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => { IsChangesHappend = true; }));
 				__builder8.AddAttribute(3, "Checked", PODetail.ExactQty);
 				__builder8.AddAttribute(4, "CheckedChanged", EventCallback.Factory.Create<bool?>(this, (bool? __value) => { PODetail.ExactQty = __value; }));
 				__builder8.AddAttribute(5, "CheckedExpression", (Expression<Func<bool?>>)(() => PODetail.ExactQty));

@@ -15,6 +15,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using EldeLin.Blazor.Shared.Components.CommonUI;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 
@@ -279,7 +280,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
                 itemBuilder.AddAttribute(1093, "MaxLength", MaxTermsLength);
                 // OnChange fires ChangeInPOTerms. ValueChanged below writes the text back into
                 // Header.DocumentTerms, so both happen on edit.
-                itemBuilder.AddAttribute(1094, "OnChange", EventCallback.Factory.Create<ChangeEventArgs>(this, ChangeInPOTerms));
+                itemBuilder.AddAttribute(1094, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, ChangeInPOTerms));
                 itemBuilder.AddAttribute(1095, "Value", Header.DocumentTerms);
                 itemBuilder.AddAttribute(1096, "ValueChanged", EventCallback.Factory.Create<string>(this, value => Header.DocumentTerms = value));
                 itemBuilder.CloseComponent();

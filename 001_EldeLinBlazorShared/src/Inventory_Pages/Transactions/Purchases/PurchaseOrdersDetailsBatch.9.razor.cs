@@ -11,6 +11,7 @@ using Syncfusion.Blazor.Calendars;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
@@ -733,10 +734,10 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 				if (CheckShowFooter())
 				{
 					// Total
-					b.OpenComponent<Components.Cards.TableItem>(0);
-					b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Total"));
-					b.AddAttribute(2, nameof(Components.Cards.TableItem.Visible), !ServicesOnly);
-					b.AddAttribute(3, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+					b.OpenComponent<Components.CommonUI.TableItem>(0);
+					b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Total"));
+					b.AddAttribute(2, nameof(Components.CommonUI.TableItem.Visible), !ServicesOnly);
+					b.AddAttribute(3, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 					{
 						// Total, Tax, Services and Services Tax are formatted with
 						// NumberFormatString in the chosen document currency. The net row at the
@@ -752,10 +753,10 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 					}));
 					b.CloseComponent();
 					// Tax
-					b.OpenComponent<Components.Cards.TableItem>(0);
-					b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Tax"));
-					b.AddAttribute(2, nameof(Components.Cards.TableItem.Visible), !ServicesOnly);
-					b.AddAttribute(3, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+					b.OpenComponent<Components.CommonUI.TableItem>(0);
+					b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Tax"));
+					b.AddAttribute(2, nameof(Components.CommonUI.TableItem.Visible), !ServicesOnly);
+					b.AddAttribute(3, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 					{
 						string localTax = string.Format(NumberFormatString, Header.ProductsTaxAmount);
 						b.OpenElement(0, "span");
@@ -768,12 +769,12 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 					}));
 					b.CloseComponent();
 					// Net Value
-					b.OpenComponent<Components.Cards.TableItem>(0);
-					b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("FxNet Inc. Tax"));
+					b.OpenComponent<Components.CommonUI.TableItem>(0);
+					b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("FxNet Inc. Tax"));
 					// The foreign-currency net row appears only when the document currency differs
 					// from the user currency and the document is not services-only.
-					b.AddAttribute(2, nameof(Components.Cards.TableItem.Visible), ChoosenCurrency.Id != UserCurrency.Id && !ServicesOnly);
-					b.AddAttribute(3, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+					b.AddAttribute(2, nameof(Components.CommonUI.TableItem.Visible), ChoosenCurrency.Id != UserCurrency.Id && !ServicesOnly);
+					b.AddAttribute(3, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 					{
 						string localNetTotal = string.Format(NumberFormatString, Header.FxTotalAmount);
 						b.OpenElement(0, "span");
@@ -786,13 +787,13 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 					}));
 					b.CloseComponent();
 					// Services
-					b.OpenComponent<Components.Cards.TableItem>(0);
-					b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Services"));
+					b.OpenComponent<Components.CommonUI.TableItem>(0);
+					b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Services"));
 					// ?.Any() == true treats a null service list as empty, so the service rows
 					// appear only in services-only mode or when there is at least one service
 					// line.
-					b.AddAttribute(2, nameof(Components.Cards.TableItem.Visible), ServicesOnly || Header.DocumentServiceDetails?.Any() == true);
-					b.AddAttribute(3, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+					b.AddAttribute(2, nameof(Components.CommonUI.TableItem.Visible), ServicesOnly || Header.DocumentServiceDetails?.Any() == true);
+					b.AddAttribute(3, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 					{
 						string localNetTotal = string.Format(NumberFormatString, Header.ServiceNetSum);
 						b.OpenElement(0, "span");
@@ -805,10 +806,10 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 					}));
 					b.CloseComponent();
 					// Services Tax
-					b.OpenComponent<Components.Cards.TableItem>(0);
-					b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Services Tax"));
-					b.AddAttribute(2, nameof(Components.Cards.TableItem.Visible), ServicesOnly || Header.DocumentServiceDetails?.Any() == true);
-					b.AddAttribute(3, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+					b.OpenComponent<Components.CommonUI.TableItem>(0);
+					b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Services Tax"));
+					b.AddAttribute(2, nameof(Components.CommonUI.TableItem.Visible), ServicesOnly || Header.DocumentServiceDetails?.Any() == true);
+					b.AddAttribute(3, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 					{
 						string localNetTotal = string.Format(NumberFormatString, Header.ServiceTax);
 						b.OpenElement(0, "span");
@@ -827,9 +828,9 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						// Discount Amount
 						if (Header.DiscountAmount != 0)
 						{
-							b.OpenComponent<Components.Cards.TableItem>(0);
-							b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Discount"));
-							b.AddAttribute(2, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+							b.OpenComponent<Components.CommonUI.TableItem>(0);
+							b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Discount"));
+							b.AddAttribute(2, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 							{
 								string localNetTotal = string.Format(NumberFormatString, Header.DiscountAmount);
 								b.OpenElement(0, "span");
@@ -851,9 +852,9 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 					// InvalidDataIndicator flags it when ValidDiscountPercentage fails.
 					if (DiscountPercentageFromAmount > 0)
 					{
-						b.OpenComponent<Components.Cards.TableItem>(0);
-						b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Discount") + " % ");
-						b.AddAttribute(2, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+						b.OpenComponent<Components.CommonUI.TableItem>(0);
+						b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Discount") + " % ");
+						b.AddAttribute(2, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 						{
 							b.OpenComponent<Components.Utilities.InvalidDataIndicator>(0);
 							b.AddAttribute(1, nameof(Components.Utilities.InvalidDataIndicator.Invalid), !ValidDiscountPercentage());
@@ -880,12 +881,12 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						b.CloseComponent();
 					}
 					// MAx Value
-					b.OpenComponent<Components.Cards.TableItem>(0);
-					b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Maximum Amount"));
+					b.OpenComponent<Components.CommonUI.TableItem>(0);
+					b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Maximum Amount"));
 					// The maximum amount row appears only when a limit exists. It is shown in the
 					// user currency.
-					b.AddAttribute(2, nameof(Components.Cards.TableItem.Visible), MaximumAllowedAmount.HasValue);
-					b.AddAttribute(3, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+					b.AddAttribute(2, nameof(Components.CommonUI.TableItem.Visible), MaximumAllowedAmount.HasValue);
+					b.AddAttribute(3, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 					{
 						var localMaxValue = string.Format(UserCurrencyFormat, MaximumAllowedAmount);
 						b.OpenComponent<Components.Utilities.InvalidDataIndicator>(0);
@@ -905,9 +906,9 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 					b.CloseComponent();
 					b.AddMarkupContent(4, "\n\t\t\t\t\t");
 					// Net Value
-					b.OpenComponent<Components.Cards.TableItem>(0);
-					b.AddAttribute(1, nameof(Components.Cards.TableItem.Label), TranslateTxt("Net Inc. Tax"));
-					b.AddAttribute(2, nameof(Components.Cards.TableItem.ChildContent), (RenderFragment)(b =>
+					b.OpenComponent<Components.CommonUI.TableItem>(0);
+					b.AddAttribute(1, nameof(Components.CommonUI.TableItem.Label), TranslateTxt("Net Inc. Tax"));
+					b.AddAttribute(2, nameof(Components.CommonUI.TableItem.ChildContent), (RenderFragment)(b =>
 					{
 						// The net total is the header total plus the services net converted by
 						// CurrencyRate, shown in the user currency. For example, TotalAmount 1000,
@@ -1024,7 +1025,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 	__builder.CloseComponent();
 	__builder.OpenComponent<AddMultipleProductReference>(1178);
 	__builder.AddAttribute(1179, "PODictionary", PODictionary);
-	__builder.AddAttribute(1180, "OnRefsAdded", EventCallback.Factory.Create(this, Refresh));
+	__builder.AddAttribute(1180, "OnRefsAdded", EventCallback.Factory.Create<string>(this, () => ChangeSupplier(NewSupplierId, 2)));
 	__builder.AddComponentReferenceCapture(1181, SetAddMultipleProductReferenceRef);
 	__builder.CloseComponent();
 	__builder.OpenComponent<CreateProductDialog>(1182);

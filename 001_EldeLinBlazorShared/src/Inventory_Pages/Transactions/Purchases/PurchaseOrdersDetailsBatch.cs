@@ -292,7 +292,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 PODetail.QtyCtrl = (Syncfusion.Blazor.Inputs.SfNumericTextBox<decimal?>)__value;
             }
             );
-            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inputs.MdNumericText<decimal?>>(714);
+            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<decimal?>>(714);
             __builder9.AddAttribute(715, "TValue", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Type>(typeof(decimal?)));
             __builder9.CloseComponent();
         }
@@ -303,7 +303,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 PODetail.QtyCtrl = (Syncfusion.Blazor.Inputs.SfNumericTextBox<decimal?>)__value;
             }
             );
-            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inputs.MdNumericText<decimal?>>(718);
+            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<decimal?>>(718);
             __builder9.AddAttribute(719, "TValue", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Type>(typeof(decimal?)));
             __builder9.AddAttribute(720, "OnBlur", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>(this, e => PODetail_OnBlur(e, PODetail)));
             __builder9.CloseComponent();
@@ -373,7 +373,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 PODetail.DiscountPercentageCtrl = (Syncfusion.Blazor.Inputs.SfNumericTextBox<decimal?>)__value;
             }
             );
-            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inputs.MdNumericText<decimal?>>(791);
+            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<decimal?>>(791);
             __builder9.AddAttribute(792, "TValue", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Type>(typeof(decimal?)));
             __builder9.CloseComponent();
         }
@@ -384,7 +384,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 PODetail.DiscountPercentageCtrl = (Syncfusion.Blazor.Inputs.SfNumericTextBox<decimal?>)__value;
             }
             );
-            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inputs.MdNumericText<decimal?>>(795);
+            __builder9.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<decimal?>>(795);
             __builder9.AddAttribute(796, "TValue", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Type>(typeof(decimal?)));
             __builder9.AddAttribute(797, "OnBlur", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>(this, e => PODetail_OnBlur(e, PODetail)));
             __builder9.CloseComponent();

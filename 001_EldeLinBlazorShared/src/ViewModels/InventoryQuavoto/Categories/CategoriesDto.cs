@@ -6,6 +6,9 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories
         public string CategoryCode { get; set; }
         public int? CategoryLevel { get; set; }
         public string CategoryName { get; set; }
+        public string ForeignCategoryName { get; set; }
+        public string ImagePath { get; set; }
+        public double TurnoverRatio { get; set; }
         public int Id { get; set; }
         public string ImageBase64 { get; set; }
         public string NewImage { get; set; }

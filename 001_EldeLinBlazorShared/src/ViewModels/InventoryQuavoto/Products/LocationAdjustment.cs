@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
 {
     public class LocationAdjustment
     {
-        public short? LocationId { get; set; }
+        public short LocationId { get; set; }
         public List<CombinedProduct> products { get; set; }
         public double Quantity { get; set; }
     }

@@ -9,6 +9,11 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
         public short LocationId { get; set; }
         public double ProductQty { get; set; }
         public string ProductTitle { get; set; }
-        public int UnitOfMeasureId { get; set; }
+        public byte UnitOfMeasureId { get; set; }
+        public byte UnitCategoryId { get; set; }
+        public string ProductTitle2 { get; set; }
+        public string Barcode { get; set; }
+        public double Price { get; set; }
+        public double AdditionalCosts { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction
     {
         public int Id { get; set; }
         public Guid TempKey { get; set; } = Guid.NewGuid();
-        public int ServiceId { get; set; }
+        public int? ServiceId { get; set; }
         public string Description { get; set; }
         public double Qty { get; set; }
         public double Price { get; set; }

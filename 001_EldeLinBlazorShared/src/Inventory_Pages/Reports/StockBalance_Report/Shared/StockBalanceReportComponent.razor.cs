@@ -8,6 +8,7 @@ using EldeLin.Blazor.Shared.Services.Contracts;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading.Tasks;
+using Operator = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.StockBalance_Report.Shared
 {
@@ -25,11 +26,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.StockBalance_Report.Shar
         public Dictionary<string, string> Lang { get; set; } = new();
         public InventoryReportParameters ReportParameters { get; set; } = new();
         public string DateFormat { get; set; } = string.Empty;
-        public List<Operator> Units { get; set; } = new List<Operator>();
-        public List<Operator> Views { get; set; } = new List<Operator>();
-        public List<Operator> CostCalculations { get; set; } = new List<Operator>();
-        public List<Operator> ReportTypes { get; set; } = new List<Operator>();
-        public List<Operator> GroupByList { get; set; } = new List<Operator>();
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> Units { get; set; } = new List<Operator>();
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> Views { get; set; } = new List<Operator>();
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> CostCalculations { get; set; } = new List<Operator>();
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> ReportTypes { get; set; } = new List<Operator>();
+        public List<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator> GroupByList { get; set; } = new List<Operator>();
         public List<StockBalanceReportView> PivotData { get; set; } = new();
         public string Parameter { get; set; } = string.Empty;
         /// <summary>

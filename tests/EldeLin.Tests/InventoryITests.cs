@@ -1,0 +1,145 @@
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Bunit;
+using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Inventory_Pages;
+using EldeLin.Blazor.Shared.Shared;
+using Microsoft.AspNetCore.Components;
+using EldeLin.Blazor.Shared.Inventory_Pages.DataImport;
+using EldeLin.Blazor.Shared.Inventory_Pages.Masters;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductOps;
+using EldeLin.Blazor.Shared.Inventory_Pages.Setup.Locations;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.Extensions.DependencyInjection;
+using NPOI.XSSF.UserModel;
+
+namespace EldeLin.Tests;
+
+/// <summary>
+/// Inventory I: the inventory dashboard, products, masters, setup and data import screens, signed
+/// in as the stand-in's user.
+/// </summary>
+public class InventoryITests : IClassFixture<StandInHost>
+{
+    private readonly StandInHost host;
+
+    public InventoryITests(StandInHost host) => this.host = host;
+
+    /// <summary>
+    /// A context whose local storage holds the token the stand-in gives the admin user, as after
+    /// signing in.
+    /// </summary>
+    private async Task<BunitContext> SignedIn()
+    {
+        var context = host.CreateContext();
+        var reply = await host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" });
+        var tokens = JsonNode.Parse(await reply.Content.ReadAsStringAsync())!;
+        string token = (string)(tokens["token"] ?? tokens["Token"])!;
+        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
+        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
+        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension());
+        return context;
+    }
+
+    /// <summary>
+    /// Renders the screen inside the Error component the app cascades, as the app's layout does.
+    /// </summary>
+    private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context) where TScreen : IComponent =>
+        context.Render<Error>(parameters => parameters.AddChildContent<TScreen>());
+
+    private async Task<string> Stored(string route) => await host.CreateClient().GetStringAsync(route);
+
+    [Fact]
+    public async Task The_inventory_dashboard_shows_its_panels()
+    {
+        using var context = await SignedIn();
+
+        var dashboard = Screen<INVDashboard>(context);
+
+        dashboard.WaitForAssertion(() => Assert.Contains("Latest Created Products", dashboard.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Stagnant Products", dashboard.Markup);
+    }
+
+    [Fact]
+    public async Task A_brand_added_on_the_brands_screen_is_stored()
+    {
+        using var context = await SignedIn();
+        var brands = Screen<InvBrands>(context);
+        brands.WaitForAssertion(() => Assert.Contains("Golden Field", brands.Markup), TimeSpan.FromSeconds(10));
+
+        brands.FindAll("button").First(b => b.TextContent.Contains("Add Brand")).Click();
+        brands.WaitForAssertion(() => Assert.NotEmpty(brands.FindAll("input[placeholder='Brand Name']")));
+        brands.Find("input[placeholder='Brand Name']").Change("Sunny Farms");
+        brands.Find("input[placeholder='Brand Foreign Name']").Change("مزارع مشمسة");
+        await brands.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+
+        brands.WaitForAssertion(() => Assert.Contains("Sunny Farms", brands.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Sunny Farms", await Stored("api/Brands"));
+    }
+
+    [Fact]
+    public async Task A_brand_name_already_used_is_refused()
+    {
+        using var context = await SignedIn();
+        var brands = Screen<InvBrands>(context);
+        brands.WaitForAssertion(() => Assert.Contains("Golden Field", brands.Markup), TimeSpan.FromSeconds(10));
+        string before = await Stored("api/Brands");
+
+        brands.FindAll("button").First(b => b.TextContent.Contains("Add Brand")).Click();
+        brands.WaitForAssertion(() => Assert.NotEmpty(brands.FindAll("input[placeholder='Brand Name']")));
+        brands.Find("input[placeholder='Brand Name']").Change(" golden field! ");
+        brands.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
+
+        Assert.Equal(before, await Stored("api/Brands"));
+    }
+
+    [Fact]
+    public async Task The_locations_screen_lists_the_companys_locations()
+    {
+        using var context = await SignedIn();
+
+        var locations = Screen<LocationInventory>(context);
+
+        locations.WaitForAssertion(() => Assert.Contains("Main Warehouse", locations.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Harbour Store", locations.Markup);
+    }
+
+    [Fact]
+    public async Task The_split_and_bundle_requests_screen_opens_on_its_list()
+    {
+        using var context = await SignedIn();
+
+        var requests = Screen<ProductOperationRequest>(context);
+
+        requests.WaitForAssertion(() => Assert.Contains("Reference Number", requests.Markup), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task Suppliers_read_from_an_excel_sheet_are_created()
+    {
+        using var context = await SignedIn();
+        var import = Screen<SuppliersImports>(context);
+        import.WaitForAssertion(() => Assert.NotEmpty(import.FindComponents<InputFile>()), TimeSpan.FromSeconds(10));
+
+        // The sheet's first column is the supplier's name.
+        import.Find("input.e-dropdownlist").Click();
+        import.WaitForAssertion(() => Assert.NotEmpty(import.FindAll("li.e-list-item")));
+        import.Find("li.e-list-item[data-value='SupplierName']").MouseDown();
+
+        var workbook = new XSSFWorkbook();
+        var sheet = workbook.CreateSheet("Suppliers");
+        sheet.CreateRow(0).CreateCell(0).SetCellValue("Supplier Name");
+        sheet.CreateRow(1).CreateCell(0).SetCellValue("Desert Traders");
+        using var file = new MemoryStream();
+        workbook.Write(file, true);
+
+        import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "suppliers.xlsx"));
+        import.WaitForAssertion(() => Assert.Contains("Desert Traders", import.Markup), TimeSpan.FromSeconds(10));
+        await import.FindAll("button").First(b => b.TextContent.Contains("Create Suppliers")).ClickAsync(new MouseEventArgs());
+
+        import.WaitForAssertion(() => Assert.DoesNotContain(import.FindAll("button"), b => b.TextContent.Trim() == "Create Suppliers"), TimeSpan.FromSeconds(10));
+        Assert.Contains("Desert Traders", await Stored("api/InventoryImports/Suppliers"));
+    }
+}
