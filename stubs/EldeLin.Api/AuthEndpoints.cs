@@ -111,7 +111,7 @@ public static class AuthEndpoints
         context.Response.Headers["refreshToken"] = refreshToken;
         return StoreEndpoint.Json(new JsonObject
         {
-            ["isAuthSuccessful"] = true,
+            ["isSuccessfull"] = true,
             ["message"] = "",
             ["token"] = token,
             ["refreshToken"] = refreshToken,
@@ -133,12 +133,12 @@ public static class AuthEndpoints
             : null;
         if (problem is not null)
         {
-            return Results.Json(new { isAuthSuccessful = false, message = problem }, statusCode: StatusCodes.Status400BadRequest);
+            return Results.Json(new { isSuccessfull = false, message = problem }, statusCode: StatusCodes.Status400BadRequest);
         }
         string fullName = string.Join(' ', new[] { Text(request, "FirstName"), Text(request, "LastName") }.Where(n => !string.IsNullOrWhiteSpace(n)));
         StandInUser user = accounts.Register(userName, email, password, fullName == "" ? userName : fullName);
         store.Add("User", UserRecord(user));
-        return Results.Json(new { isAuthSuccessful = true, message = "Registered; waiting for approval" });
+        return Results.Json(new { isSuccessfull = true, message = "Registered; waiting for approval" });
     }
 
     /// <summary>Makes a reset link and writes it to the log, in place of the e-mail a real server sends.</summary>

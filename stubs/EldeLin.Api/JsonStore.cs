@@ -191,6 +191,12 @@ public class JsonStore
             {
                 continue;
             }
+            // An id of 0 that no record holds is "none chosen" (api/Product/ProductSearchAndinfo?categoryId=0): all records.
+            if (value == "0" && name.EndsWith("Id", StringComparison.OrdinalIgnoreCase)
+                && !list.Any(r => FilterField(r, name) is string zero && Matches(r[zero], value)))
+            {
+                continue;
+            }
             list = list.Where(r => FilterField(r, name) is string field && Matches(r[field], value)).ToList();
         }
         return list;
@@ -231,8 +237,10 @@ public class JsonStore
     /// </summary>
     public static string? FilterField(JsonObject record, string name)
     {
+        // Of a document's fields, its own come first: typeId is documentTypeId rather than reasonTypeId.
         return FieldName(record, name)
-            ?? record.Select(p => p.Key).FirstOrDefault(k => name.Length >= 4 && k.EndsWith(name, StringComparison.OrdinalIgnoreCase));
+            ?? record.Select(p => p.Key).Where(k => name.Length >= 4 && k.EndsWith(name, StringComparison.OrdinalIgnoreCase))
+                .OrderBy(k => k.Equals("document" + name, StringComparison.OrdinalIgnoreCase) ? 0 : 1).FirstOrDefault();
     }
 
     public static string? IdName(JsonObject record) => FieldName(record, "id");

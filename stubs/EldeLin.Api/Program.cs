@@ -72,6 +72,25 @@ app.MapGet("Culture/SetCulture", (HttpContext context, string? culture, string? 
     string target = string.IsNullOrEmpty(redirectUri) || !redirectUri.StartsWith('/') ? "/" : redirectUri;
     return Results.LocalRedirect(target);
 });
+// The FAQ screen sends a question with its language rows (ForeignFAQs) and lists and reads back one
+// row per language, each carrying its question's id (EComFAQId).
+app.MapMethods("api/EComFaqs/{action:regex(^(AddFAQ|EditFAQ)$)}", new[] { "PUT", "POST" }, (JsonObject faq, JsonStore data) =>
+{
+    const string list = "EComFaqs";
+    string Field(JsonObject record, string name) => JsonStore.FieldName(record, name) ?? name;
+    var rows = faq[Field(faq, "ForeignFAQs")] as JsonArray ?? new JsonArray();
+    JsonNode? faqId = rows.OfType<JsonObject>().Select(r => r[Field(r, "EComFAQId")]).FirstOrDefault(v => JsonStore.IdText(v) is not ("" or "0" or "null"));
+    long id = faqId is not null ? long.Parse(JsonStore.IdText(faqId))
+        : data.All(list).Select(r => long.TryParse(JsonStore.IdText(r[Field(r, "EComFAQId")]), out long v) ? v : 0).DefaultIfEmpty(0).Max() + 1;
+    JsonObject? saved = null;
+    foreach (JsonObject row in rows.OfType<JsonObject>().Select(r => (JsonObject)r.DeepClone()))
+    {
+        row[Field(row, "EComFAQId")] = id;
+        JsonObject stored = data.Upsert(list, row);
+        saved ??= stored;
+    }
+    return StoreEndpoint.Json(saved ?? new JsonObject());
+});
 app.Map("api/{**path}", (HttpContext context, JsonStore data, string path) => StoreEndpoint.Handle(context, data, path));
 app.MapFallbackToFile("index.html");
 

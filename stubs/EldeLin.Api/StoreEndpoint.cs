@@ -74,10 +74,24 @@ public static class StoreEndpoint
 
         if (read)
         {
-            return Read(context, store, resource, action, id, kind, query);
+            return Read(context, store, resource, action, id, kind, query, segments.Contains("details", StringComparer.OrdinalIgnoreCase));
         }
 
         JsonNode? body = await ReadBody(context);
+        if (kind == "confirm")
+        {
+            // A change the server may ask to confirm (PUT api/PurchaseOrder/ChangeDocumentSupplier?newSupplierId=3):
+            // accepted at once, answering the record sent with the new values set on it.
+            var changed = body as JsonObject ?? new JsonObject();
+            foreach (var (name, value) in query)
+            {
+                if (name.Length > 3 && name.StartsWith("new", StringComparison.OrdinalIgnoreCase) && JsonStore.FieldName(changed, name[3..]) is string field)
+                {
+                    changed[field] = Scalar(value);
+                }
+            }
+            return Json(new JsonObject { ["confirmationLevel"] = 0, ["objectToUpdate"] = changed.DeepClone(), ["confirmationMessage"] = null });
+        }
         if (DataManagerQuery.IsRequestBody(body))
         {
             var records = JsonStore.Filter(store.All(resource), query).ToList();
@@ -169,10 +183,16 @@ public static class StoreEndpoint
     }
 
     private static IResult Read(HttpContext context, JsonStore store, string resource, string action, string? id, string? kind,
-        List<KeyValuePair<string, string>> query)
+        List<KeyValuePair<string, string>> query, bool details = false)
     {
         var filters = query.Where(q => !Paging.Contains(q.Key) && !q.Key.Equals("id", StringComparison.OrdinalIgnoreCase)).ToList();
         var records = JsonStore.Filter(store.All(resource), filters).ToList();
+        // The lines of one document (api/grn/v2/details/{id}): the list its record holds under a ...Details field.
+        if (details && id is not null && store.Find(resource, id) is JsonObject document
+            && document.FirstOrDefault(p => p.Key.EndsWith("Details", StringComparison.OrdinalIgnoreCase) && p.Value is JsonArray).Value is JsonArray lines)
+        {
+            records = lines.OfType<JsonObject>().Select(l => (JsonObject)l.DeepClone()).ToList();
+        }
         var odata = context.Request.Query;
 
         if (DataManagerQuery.IsODataQuery(odata))
@@ -183,6 +203,8 @@ public static class StoreEndpoint
         {
             kind = query.Any(q => Paging.Contains(q.Key)) ? "paged"
                 : id is not null && (action == "" || Regex.IsMatch(action, "^(Get)?(By)?Id$|^Get$|^Details?$", RegexOptions.IgnoreCase)) ? "object"
+                // A list screen's sums (its data route + "/Totals") are one record.
+                : action.Equals("Totals", StringComparison.OrdinalIgnoreCase) ? "object"
                 : "list";
         }
         // A printable document is answered as a Base64 PDF of the asked record (or records).

@@ -4,6 +4,8 @@ using System.Text.Json.Nodes;
 using Bunit;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Purchase;
+using EldeLin.Blazor.Shared.Purchase.Reports;
+using EldeLin.Blazor.Shared.Purchase.Setup;
 using EldeLin.Blazor.Shared.Sales;
 using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
@@ -31,6 +33,9 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
         context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
         context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
         context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension());
+        // The module layout loads the active company on sign-in; the screens read its dates and id.
+        context.JSInterop.Setup<string>("localStorage.getItem", "CompanyId").SetResult(null);
+        Task.Run(() => context.Services.GetRequiredService<EldeLin.Blazor.Shared.AuthProvider.SharedAuthService>().GetActiveUserCompany()).Wait();
         return context;
     }
 
@@ -39,7 +44,8 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
 
     private JsonArray Stored(string route)
     {
-        var node = JsonNode.Parse(host.CreateClient().GetStringAsync(route).Result)!;
+        // Read off the renderer's context: the wait helpers run their checks on it.
+        var node = JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync(route)).Result)!;
         return node as JsonArray ?? node["list"]!.AsArray();
     }
 
@@ -80,5 +86,81 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
         await voucher.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
 
         voucher.WaitForAssertion(() => Assert.Contains(Stored("api/DiscountVoucher"), v => (string)v!["partnerName"] == "Desert Foods Supply" && (double)v["amount"]! == 75), TimeSpan.FromSeconds(10));
+    }
+
+    private void Store(string route, object record) =>
+        Assert.True(Task.Run(() => host.CreateClient().PostAsJsonAsync(route, record)).Result.IsSuccessStatusCode);
+
+    [Fact]
+    public void The_purchase_orders_list_shows_a_stored_order()
+    {
+        Store("api/PurchaseOrder/CreatDocumentHeaderWithDetails", new { documentTypeId = 2, referenceNumber = "PO-T-0007", documentDescription = "Rice for the shop", documentDate = DateTime.Today });
+        using var context = SignedIn();
+
+        var list = Screen<PurchasesPO>(context);
+
+        list.WaitForAssertion(() => Assert.Contains("PO-T-0007", list.Markup), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void The_sales_orders_list_shows_a_stored_order_and_not_a_purchase_order()
+    {
+        Store("api/PurchaseOrder/CreatDocumentHeaderWithDetails", new { documentTypeId = 25, referenceNumber = "SO-T-0011", documentDate = DateTime.Today });
+        Store("api/PurchaseOrder/CreatDocumentHeaderWithDetails", new { documentTypeId = 2, referenceNumber = "PO-T-0012", documentDate = DateTime.Today });
+        using var context = SignedIn();
+
+        var list = Screen<SaleOrder>(context);
+
+        list.WaitForAssertion(() => Assert.Contains("SO-T-0011", list.Markup), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain("PO-T-0012", list.Markup);
+    }
+
+    [Fact]
+    public async Task A_new_purchase_order_keeps_the_supplier_chosen_for_it()
+    {
+        using var context = SignedIn();
+        var order = Screen<PurchaseOrdersDetailsForPurchase>(context);
+        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Suppliers By Name/Code']")), TimeSpan.FromSeconds(10));
+
+        await order.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
+        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
+        await order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs());
+
+        var batch = order.FindComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.PurchaseOrdersDetailsBatch>();
+        order.WaitForAssertion(() => Assert.Equal(3, batch.Instance.Header.SupplierId), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void The_purchase_reorder_screen_lists_the_stored_reorder_levels()
+    {
+        Store("api/ProductReorder", new { companyId = 1, productId = 2, productName = "Olive Oil 1L", locationId = 1, minQty = 4, maxQty = 40, isActive = true });
+        using var context = SignedIn();
+
+        var reorder = Screen<PurProductReorder>(context);
+
+        reorder.WaitForAssertion(() => Assert.Contains("Olive Oil 1L", reorder.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Product Reorder", reorder.Markup);
+    }
+
+    [Fact]
+    public void The_purchase_report_of_prices_opens_with_its_search()
+    {
+        using var context = SignedIn();
+
+        var report = Screen<MovementOfProductAccordingToPrices>(context);
+
+        report.WaitForAssertion(() => Assert.Contains("Comparative Price", report.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Movement Of Product According To Prices", report.Markup);
+    }
+
+    [Fact]
+    public void The_purchase_suppliers_list_shows_the_stored_suppliers()
+    {
+        using var context = SignedIn();
+
+        var suppliers = Screen<Suppliers>(context);
+
+        suppliers.WaitForAssertion(() => Assert.Contains("Desert Foods Supply", suppliers.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Global Packaging Ltd", suppliers.Markup);
     }
 }

@@ -55,9 +55,9 @@ namespace EldeLin.Blazor.Shared.Components
         [Parameter] public int? EmployeeIdValue { get; set; }
         [Parameter] public EventCallback<int?> EmployeeIdValueChanged { get; set; }
         /// <summary>
-        /// Defaults to false, so the box stays disabled unless the parent enables it.
+        /// The box can be searched unless the parent turns this off (a read-only view).
         /// </summary>
-        [Parameter] public bool IsEditing { get; set; } = false;
+        [Parameter] public bool IsEditing { get; set; } = true;
         [Parameter] public EventCallback<bool> IsEditingChanged { get; set; }
         [Parameter] public EventCallback<bool> OnEmployeeSelected { get; set; }
         [Parameter] public EventCallback<EmployeeViewModel> EmployeeChosen { get; set; }

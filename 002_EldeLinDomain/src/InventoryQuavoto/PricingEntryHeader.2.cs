@@ -34,6 +34,8 @@ namespace EldeLin.Domain.InventoryQuavoto
           public byte? PricingTypeId { get; set; }
           public DateTime? StartDate { get; set; }
           public DateTime? EndDate { get; set; }
+          /// <summary>The number of lines, as the document list shows it.</summary>
+          public int ItemCounts { get; set; }
 
           public virtual PriceGroup? PriceGroup { get; set; }
           public virtual PricingType? PricingType { get; set; }

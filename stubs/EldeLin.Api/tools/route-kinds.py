@@ -3,7 +3,7 @@
 # seed/ScreenWord.json. Run from the repository root after the library's services change: python3 stubs/EldeLin.Api/tools/route-kinds.py
 #
 # _routes.json maps "R|W|D Resource/Action/*" (read, write, delete; "*" a value in the path) to "kind|value names|store":
-# - kind: list, paged (PagedList {list, metaData}), object, bool, number, string, count (ListCount {count, ints}),
+# - kind: list, paged (PagedList {list, metaData}), confirm (ConfirmationObject of the record sent), object, bool, number, string, count (ListCount {count, ints}),
 #   dict (text by text), iddict (id to name), idmap (id to record);
 # - value names: the names of the values under each "*" (empty for a literal number);
 # - store: the list the records live in, when it is not the first segment: "Resource/Word" for records of another type
@@ -53,6 +53,8 @@ def kind(t):
         return None
     if re.match(r'(\w+\.)*PagedList\b', t):
         return 'paged'
+    if re.match(r'(\w+\.)*ConfirmationObject\b', t):
+        return 'confirm'
     if re.match(r'(System\.Collections\.Generic\.)?(IEnumerable|List|ICollection|IList|IReadOnlyList|ObservableCollection|HashSet)\b', t) or t.endswith('[]'):
         return 'list'
     if re.match(r'I?Dictionary\b', t):
@@ -130,7 +132,7 @@ for text in texts:
     found = list(ADAPTOR_CS.findall(text))
     for attrs in ADAPTOR_TAG.findall(text):
         t = re.search(r'\bT(?:Value|Item|ItemType|Model|Entity|GridView)?\s*=\s*"([\w.]+)"', attrs)
-        r = re.search(r'\bUR[lL]\s*=\s*"?@?\(?\$?"(/?api/[^"]*)"', attrs)
+        r = re.search(r'\bU[rR][lL]\s*=\s*"?@?\(?\$?"(/?api/[^"]*)"', attrs)
         if t and r:
             found.append((t.group(1), r.group(1)))
     for t, route in found:
@@ -195,6 +197,10 @@ for prefix, path, k, names, rtype, reply, body in calls:
     words = [s for s in segs[1:] if s != '*']
     if not rtype or not words or rtype in own[segs[0]] or VERB.match(words[0]):
         continue
+    # A version word (api/Grn/v2) or the word Header, carrying records named for the resource (GrnHeader under
+    # api/Grn), reaches the resource's own records.
+    if (re.fullmatch(r'[vV]\d+', words[0]) or words[0].lower() == 'header') and rtype.lower().startswith(segs[0].lower()):
+        continue
     if prefix == 'W ' and record_type(reply) != record_type(body):
         continue
     name = segs[0] + '/' + words[0]
@@ -208,6 +214,9 @@ for prefix, path, k, names, rtype, reply, body in calls:
     segs = path.split('/')
     words = [s for s in segs[1:] if s != '*']
     store = sub.get('/'.join(segs[:1] + words[:2]), sub.get('/'.join(segs[:1] + words[:1]), '')) if words else ''
+    # A word with a seed list of its own (seed/Machines.GetMachineDevices.json) reads that list.
+    if not store and words and os.path.exists(os.path.join(HERE, '..', 'seed', segs[0] + '.' + words[0] + '.json')):
+        store = segs[0] + '/' + words[0]
     if k is None and not store and not any(names):
         continue
     value = (k or '') + ('|' + ','.join(names) if any(names) or store else '') + ('|' + store if store else '')
@@ -246,7 +255,7 @@ words, properties, members = set(), set(), set()
 if holders:
     names = '|'.join(sorted(holders))
     for text in texts:
-        words.update(re.findall(r'\b(?:%s)\s*\??\[\s*"([^"]+)"\s*\]' % names, text))
+        words.update(re.findall(r'\b(?:%s)\s*[?!]?\[\s*"([^"]+)"\s*\]' % names, text))
         words.update(re.findall(r'\b(?:%s)\.GetValueOrDefault\(\s*"([^"]+)"' % names, text))
         properties.update(re.findall(r'\b(?:%s)\s*\??\[\s*@?\(?\s*\w+\??\.(\w+)\s*\)?\s*\]' % names, text))
         # A key held in a member of the screen (langDictionary[AlertMessage]): the texts that member is set to.

@@ -149,7 +149,8 @@ namespace Syncfusion.Blazor.Grids
         Phone,
         Both,
         MobileSettings,
-        MobileWindowTabletPortrait
+        MobileWindowTabletPortrait,
+        AutoDatabound
     }
 
     public enum RowDirection

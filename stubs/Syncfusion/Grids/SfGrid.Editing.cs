@@ -18,6 +18,7 @@ namespace Syncfusion.Blazor.Grids
         private readonly List<TValue> batchAdded = new List<TValue>();
         private readonly List<TValue> batchDeleted = new List<TValue>();
         private EditState editing;
+        private EditState saving;
         private BatchCell batchCell;
         private List<TValue> deleteConfirm;
 
@@ -71,6 +72,22 @@ namespace Syncfusion.Blazor.Grids
             var context = new EditContext(record);
             context.EnableDataAnnotationsValidation(Services);
             return context;
+        }
+
+        /// <summary>After the data is read again, the row open for editing is the new record with the same primary key.</summary>
+        private void FollowEditedRow()
+        {
+            var key = PrimaryKeyField;
+            if (editing == null || editing.IsAdd || key == null || view.Any(r => ReferenceEquals(r, editing.Original)))
+            {
+                return;
+            }
+            var value = FieldReader.Get(editing.Original, key);
+            var shown = view.FirstOrDefault(r => FieldReader.SameValue(FieldReader.Get(r, key), value));
+            if (shown != null)
+            {
+                editing.Original = shown;
+            }
         }
 
         private static TValue Copy(TValue record)
@@ -303,11 +320,30 @@ namespace Syncfusion.Blazor.Grids
                 return true;
             }
             var state = editing;
+            if (saving == state)
+            {
+                // Already being saved (Enter on the Update button both presses it and reaches the row).
+                return false;
+            }
             if (!Validate(state.Record, EditContextFor(state.Record)))
             {
                 Rerender();
                 return false;
             }
+            saving = state;
+            try
+            {
+                return await SaveAsync(state);
+            }
+            finally
+            {
+                saving = null;
+            }
+        }
+
+        /// <summary>Raises OnActionBegin for the save, puts the record into the data and raises OnActionComplete.</summary>
+        private async Task<bool> SaveAsync(EditState state)
+        {
             var args = new ActionEventArgs<TValue>
             {
                 RequestType = Action.Save,

@@ -806,7 +806,7 @@ namespace Syncfusion.Blazor.Grids
 
         private void RenderCommands(RenderTreeBuilder b, GridColumn column, TValue record)
         {
-            bool rowEditing = editing != null && !editing.IsAdd && ReferenceEquals(editing.Original, record);
+            bool rowEditing = editing != null && ReferenceEquals(editing.IsAdd ? editing.Record : editing.Original, record);
             foreach (var command in column.Commands)
             {
                 bool show = command.Type switch
@@ -939,6 +939,7 @@ namespace Syncfusion.Blazor.Grids
                 b.AddAttribute(16, "class", "e-input e-field");
                 b.AddAttribute(17, "name", column.Field);
                 b.AddAttribute(18, "aria-label", column.Title);
+                bool typed = false;
                 if (plain == typeof(bool))
                 {
                     b.AddAttribute(19, "type", "checkbox");
@@ -961,16 +962,23 @@ namespace Syncfusion.Blazor.Grids
                     b.AddAttribute(23, "type", "number");
                     b.AddAttribute(24, "step", "any");
                     b.AddAttribute(25, "value", Convert.ToString(value, CultureInfo.InvariantCulture));
+                    typed = true;
                 }
                 else
                 {
                     b.AddAttribute(26, "type", "text");
                     b.AddAttribute(27, "value", Convert.ToString(value, CultureInfo.CurrentCulture));
+                    typed = true;
                 }
                 b.AddAttribute(28, "onchange", onChange);
+                if (typed)
+                {
+                    // Typed text is taken at each key too, so a key that saves the row right after typing sees it.
+                    b.AddAttribute(29, "oninput", onChange);
+                }
                 if (focus)
                 {
-                    b.AddAttribute(29, "autofocus", true);
+                    b.AddAttribute(30, "autofocus", true);
                 }
                 b.CloseElement();
             };

@@ -343,6 +343,7 @@ namespace Syncfusion.Blazor.Grids
                 }
                 view = (result.Result ?? Array.Empty<object>()).Cast<object>().Where(o => o is TValue).Cast<TValue>().ToList();
                 total = result.Count;
+                FollowEditedRow();
                 if (AllowPaging && currentPage > PageCount)
                 {
                     currentPage = PageCount;
@@ -390,6 +391,7 @@ namespace Syncfusion.Blazor.Grids
                 currentPage = 1;
             }
             view = AllowPaging && chosenPageSize != 0 ? all.Skip((currentPage - 1) * PageSize).Take(PageSize).ToList() : all;
+            FollowEditedRow();
             RaiseRowDataBound();
         }
 

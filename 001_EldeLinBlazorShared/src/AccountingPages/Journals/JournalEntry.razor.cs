@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc;
 using EldeLin.Blazor.Shared.AccountingPages.Customers;
 using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
+using EldeLin.Blazor.Shared.Areas.Accounting;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;

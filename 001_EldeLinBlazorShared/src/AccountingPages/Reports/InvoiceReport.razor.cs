@@ -18,6 +18,8 @@ using Microsoft.AspNetCore.Components.Web;
 using EldeLin.Blazor.Shared.Components.Utilities;
 using EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents;
 
+using Operator = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator;
+
 namespace EldeLin.Blazor.Shared.AccountingPages.Reports
 {
     /// <summary>

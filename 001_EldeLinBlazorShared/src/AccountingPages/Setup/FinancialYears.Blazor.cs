@@ -126,7 +126,7 @@ true, 20, (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     __builder5.AddAttribute(49, "DefaultValue", (object)startDate);
                     __builder5.AddAttribute(50, "EditType", Syncfusion.Blazor.Grids.EditType.DatePickerEdit);
                     // A new year cannot be saved without a start date.
-                    __builder5.AddAttribute(51, "ValidationRules", (Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ValidationRules>)(new Syncfusion.Blazor.Grids.ValidationRules { Required = true }));
+                    __builder5.AddAttribute(51, "ValidationRules", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ValidationRules>(new Syncfusion.Blazor.Grids.ValidationRules { Required = true }));
                     __builder5.CloseComponent();
                     __builder5.AddMarkupContent(52, "\n                        ");
                     __builder5.OpenComponent<Syncfusion.Blazor.Grids.GridColumn>(53);
@@ -206,7 +206,7 @@ true, 20, (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                 {
                     __builder7.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(91);
                     __builder7.AddAttribute(92, "Type", Syncfusion.Blazor.Grids.CommandButtonType.Delete);
-                    __builder7.AddAttribute(93, "ButtonOption", (Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>)(new Syncfusion.Blazor.Grids.CommandButtonOptions { IconCss = "e-icons e-delete", CssClass = "e-flat" }));
+                    __builder7.AddAttribute(93, "ButtonOption", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions { IconCss = "e-icons e-delete", CssClass = "e-flat" }));
                     __builder7.CloseComponent();
                 }
                 // Save and Cancel only act on the add form, because editing is disabled. That is
@@ -215,12 +215,12 @@ true, 20, (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                 {
                     __builder7.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(94);
                     __builder7.AddAttribute(95, "Type", Syncfusion.Blazor.Grids.CommandButtonType.Save);
-                    __builder7.AddAttribute(96, "ButtonOption", (Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>)(new Syncfusion.Blazor.Grids.CommandButtonOptions { IconCss = "e-icons e-save", CssClass = "e-flat" }));
+                    __builder7.AddAttribute(96, "ButtonOption", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions { IconCss = "e-icons e-save", CssClass = "e-flat" }));
                     __builder7.CloseComponent();
                     __builder7.AddMarkupContent(97, "\n                                    ");
                     __builder7.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(98);
                     __builder7.AddAttribute(99, "Type", Syncfusion.Blazor.Grids.CommandButtonType.Cancel);
-                    __builder7.AddAttribute(100, "ButtonOption", (Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>)(new Syncfusion.Blazor.Grids.CommandButtonOptions { IconCss = "e-icons e-cancel-icon", CssClass = "e-flat" }));
+                    __builder7.AddAttribute(100, "ButtonOption", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions { IconCss = "e-icons e-cancel-icon", CssClass = "e-flat" }));
                     __builder7.CloseComponent();
                 }
             }

@@ -253,6 +253,9 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
 
         public async Task SubCategoryChanged(ChangeEventArgs<int, SearchCategories> e)
         {
+            // Clearing the box for the next level raises this with 0; the chosen category stays.
+            if (e.Value == 0)
+                return;
             await CategoryChange(e.Value);
         }
 

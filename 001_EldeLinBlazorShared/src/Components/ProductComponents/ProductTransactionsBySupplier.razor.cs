@@ -151,7 +151,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
                     contentBuilder.AddAttribute(40, "ChildContent", (RenderFragment)(gridBuilder =>
                     {
                         gridBuilder.OpenComponent<GridFilterSettings>(41);
-                        gridBuilder.AddAttribute(42, "Type", FilterType.Excel);
+                        gridBuilder.AddAttribute(42, "Type", Syncfusion.Blazor.Grids.FilterType.Excel);
                         gridBuilder.CloseComponent();
                         gridBuilder.AddMarkupContent(43, "\n                    ");
                         gridBuilder.OpenComponent<GridPageSettings>(44);

@@ -29,6 +29,7 @@ using Syncfusion.Blazor.Navigations;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.UOM;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using static EldeLin.Application.Shared.Helpers.DocumentTypes;
+using DocumentStatus = EldeLin.Blazor.Shared.Inventory_Pages.Transactions.OrderDocumentStatus;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions;
 
@@ -1579,6 +1580,9 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
     /// Returns null for documents that are not purchase orders. GetProfitPercentage then treats
     /// that as 0 through GetValueOrDefault.
     /// </summary>
+    /// <summary>Whether the document type is a purchase order.</summary>
+    public static bool IsPO(byte documentTypeId) => documentTypeId == (byte)DocTypes.PurchaseOrder;
+
     public double? CalculateLandingCost(PurchaseOrderDetail grnDetail)
     {
         if (!IsPO(DocumentTypeId)) return null;
@@ -1871,7 +1875,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
         // is current for CheckStockQty.
         PODetail.PrevStock = (double)stockSummary.LocationStockQty;
         PODetail.AvgCost = (double)stockSummary.CompanyAvgCost;
-        PODetail.AvgCostConverted = InventoryUtilities.ConvertPriceFromBaseUnitToChoosenUnit(PODetail.AvgCost.GetValueOrDefault(), packageUnitType, packageUnitRatio).GetValueOrDefault();
+        // AvgCostConverted follows AvgCost: it is computed from it and the line's package unit.
         // Document types without a price column still get stock and average cost, but no price.
         if (NoPriceColumn()) return;
         // A positive unit cost is kept when changePrice is false (a UOM change), so a manually

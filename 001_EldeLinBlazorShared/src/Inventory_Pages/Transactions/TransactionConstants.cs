@@ -102,6 +102,18 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         public static IEnumerable<byte> PostedStatusIds => DocumentStatuses.PostedStatusIds;
     }
 
+    /// <summary>
+    /// Status ids of the order documents, as the DocumentStatuses ids: created (draft), approved and
+    /// open (in process). UnApproved has no DocumentStatuses id; it takes the next free one.
+    /// </summary>
+    public enum OrderDocumentStatus : byte
+    {
+        Created = DocumentStatuses.DraftId,
+        Approved = DocumentStatuses.Approved,
+        UnApproved = 4,
+        Open = DocumentStatuses.InProcess,
+    }
+
     /// <summary>Status ids of the goods received documents.</summary>
     public enum GRNDocumentStatusEnum : byte
     {
@@ -270,5 +282,30 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
     public enum CallerIds : byte
     {
         Zeus = 6,
+    }
+
+    /// <summary>Screen id of the goods received notes on the explanation panel, as their list page passes it.</summary>
+    public enum GRN
+    {
+        New = 17,
+    }
+
+    /// <summary>
+    /// Custom explanation ids of a details page: the text for a new document and the one for a
+    /// saved document, as the adjustment details pass them.
+    /// </summary>
+    public enum ScreenCustomization
+    {
+        MultilineComment = 233,
+        MultilineComment_Custom = 303,
+    }
+
+    public static class Common
+    {
+        /// <summary>Who shows the explanation panel: a details page views a document.</summary>
+        public enum GruopButtonCallerId
+        {
+            ViewDoc = 2,
+        }
     }
 }

@@ -78,7 +78,7 @@ public class Screens : ScreensBase
     private void BuildScreensGridContent(RenderTreeBuilder builder, Dictionary<string, string> perms)
     {
         builder.OpenComponent<GridFilterSettings>(18);
-        builder.AddAttribute(19, "Type", FilterType.Excel);
+        builder.AddAttribute(19, "Type", Syncfusion.Blazor.Grids.FilterType.Excel);
         builder.CloseComponent();
 
         builder.OpenComponent<Syncfusion.Blazor.Navigations.SfToolbar>(21);

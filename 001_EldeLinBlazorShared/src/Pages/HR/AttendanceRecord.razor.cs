@@ -96,7 +96,7 @@ namespace EldeLin.Blazor.Shared.Pages.HR
 		{
 			// Nothing is emitted until OnParametersSetAsync has finished, because RenderActions
 			// and the tables read Perms and ADictionary, and Perms stays null until it has loaded.
-			if (!checkRender)
+			if (!checkRender || Perms == null)
 			{
 				return;
 			}
@@ -531,11 +531,13 @@ namespace EldeLin.Blazor.Shared.Pages.HR
 			}
 
 			checkRender = true;
+			shouldRender = true;
 		}
 		/// <summary>
 		/// Apart from the component's very first render, Blazor draws again only while this returns
-		/// true. shouldRender starts false, Save, Post, Delete and EditAttendance set it true, and
-		/// RecCreated clears it, so any StateHasChanged call made while it is false draws nothing.
+		/// true. shouldRender starts false, the end of OnParametersSetAsync, Save, Post, Delete and
+		/// EditAttendance set it true, and RecCreated clears it, so any StateHasChanged call made
+		/// while it is false draws nothing.
 		/// </summary>
 		protected override bool ShouldRender()
 		{

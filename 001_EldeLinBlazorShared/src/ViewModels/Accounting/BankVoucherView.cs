@@ -2,6 +2,10 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class BankVoucherView
     {
+        public int VoucherHeaderId { get; set; }
+        public string VoucherCode { get; set; }
+        public string ExternalCode { get; set; }
+        public string PartnerName { get; set; }
         public decimal Balance { get; set; }
         public decimal Credit { get; set; }
         public decimal Debit { get; set; }

@@ -4,14 +4,14 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
     {
         public decimal AmountPaid { get; set; }
         public decimal Balance { get; set; }
-        public bool? Cost { get; set; }
+        public decimal Cost { get; set; }
         public string CurrencyName { get; set; }
         public byte DecimalPlaces { get; set; }
         public decimal FxAmount { get; set; }
         public int Id { get; set; }
-        public string Profit { get; set; }
-        public string ProfitRatio { get; set; }
-        public string Remaining { get; set; }
+        public decimal Profit { get; set; }
+        public decimal ProfitRatio { get; set; }
+        public decimal Remaining { get; set; }
         public byte StatusId { get; set; }
         public string StatusName { get; set; }
         public double Tax { get; set; }

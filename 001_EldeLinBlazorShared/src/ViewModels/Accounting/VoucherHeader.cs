@@ -15,7 +15,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string StatusName { get; set; }
         public string VoucherCode { get; set; }
         public string VoucherComments { get; set; }
-        public DateTime VoucherDate { get; set; }
+        public DateTime VoucherDate { get; set; } = DateTime.Today;
         public string VoucherDescription { get; set; }
         public List<VoucherDetail> VoucherDetails { get; set; } = new();
         public string VoucherReference { get; set; }

@@ -4,7 +4,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
     {
         public Syncfusion.Blazor.Inputs.SfNumericTextBox<decimal?> DiscountPercentageCtrl { get; set; }
         public double PrevPrice { get; set; }
-        public double PrevStock { get; set; }
+        public double? PrevStock { get; set; }
         public double PrevStockConverted { get; set; }
         public int? ProductUnitId { get; set; }
         public ProductPO Products { get; set; }

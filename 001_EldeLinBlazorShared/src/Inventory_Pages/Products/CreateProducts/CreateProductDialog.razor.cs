@@ -378,7 +378,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
         /// <summary>
         /// Load the attribute variants when the product has variants
         /// </summary>
-        public async void OpenVariants(ChangeEventArgs args)
+        public async void OpenVariants(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             // Get All Existing Variants for product (just in case this modal is opened multiple times)
             if (this.CreatedProduct.HasVariants)

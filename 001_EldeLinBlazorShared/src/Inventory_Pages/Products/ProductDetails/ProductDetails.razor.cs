@@ -1,3 +1,4 @@
+using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

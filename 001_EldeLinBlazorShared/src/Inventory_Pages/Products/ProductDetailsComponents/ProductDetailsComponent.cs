@@ -1,3 +1,4 @@
+using EldeLin.Blazor.Shared.Inventory_Pages.Transactions;
 using EldeLin.Application.Shared;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared.AuthProvider;

@@ -107,7 +107,7 @@ public partial class GrnDetailsComponent
             {
                 // Any toggle marks the screen as changed before the new value is bound back to
                 // BatchTracked.
-                EbHappened();
+                ChangeHappened();
             }));
             __builder9.AddAttribute(910, "Checked", PODetail.BatchTracked);
             __builder9.AddAttribute(911, "CheckedChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Boolean>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => PODetail.BatchTracked = __value, PODetail.BatchTracked)));

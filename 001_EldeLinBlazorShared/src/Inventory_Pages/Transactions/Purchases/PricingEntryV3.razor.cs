@@ -296,7 +296,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 
         #endregion
         #region Events
-        protected async Task OnKeyDown(Syncfusion.Blazor.Grids.KeyboardEventArgs keyboardEventArgs, PricingEntryDetail PODetail)
+        protected async Task OnKeyDown(Microsoft.AspNetCore.Components.Web.KeyboardEventArgs keyboardEventArgs, PricingEntryDetail PODetail)
         {
             await SearchModal.OnKeyDown(keyboardEventArgs, PODetail);
         }

@@ -1,6 +1,7 @@
 using EldeLin.Application.Shared;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents;
+using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.ImportExcel;
 using EldeLin.Blazor.Shared.ViewModels;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;

@@ -229,7 +229,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 							// reference from the browse list calls ReRetrieveData with that number
 							// instead.
 							b.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create(this, (string __value) => RetrieveReferenceNumber = __value));
-							b.AddAttribute(9, "ValueExpression", () => RetrieveReferenceNumber);
+							b.AddAttribute(9, "ValueExpression", (System.Linq.Expressions.Expression<global::System.Func<string>>)(() => RetrieveReferenceNumber));
 							b.CloseComponent();
 						b.CloseElement(); 
 						b.AddMarkupContent(10, "\n\t\t\t\t\t\t"); 
@@ -259,7 +259,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 							b.AddAttribute(7, "Enabled", false);
 							b.AddAttribute(8, "Value", Header.DocumentRefNumber);
 							b.AddAttribute(9, "ValueChanged", EventCallback.Factory.Create(this, (string __value) => Header.DocumentRefNumber = __value));
-							b.AddAttribute(10, "ValueExpression", () => Header.DocumentRefNumber);
+							b.AddAttribute(10, "ValueExpression", (System.Linq.Expressions.Expression<global::System.Func<string>>)(() => Header.DocumentRefNumber));
 						b.CloseComponent(); 
 						b.AddMarkupContent(11, "\n\t\t\t\t\t\t"); 
 						b.OpenComponent<EldeLin.Blazor.Shared.Components.inputs.MdButton>(12);
@@ -338,7 +338,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 							b.AddAttribute(2, "DataSource", UserLocations);
 							b.AddAttribute(3, "Value", Header.SourceLocationId);
 							b.AddAttribute(4, "ValueChanged", EventCallback.Factory.Create<short>(this, (short __value) => Header.SourceLocationId = __value));
-							b.AddAttribute(5, "ValueExpression", () => Header.SourceLocationId);
+							b.AddAttribute(5, "ValueExpression", (System.Linq.Expressions.Expression<global::System.Func<short>>)(() => Header.SourceLocationId));
 							// Binding writes Header.SourceLocationId, and the ValueChange event
 							// also runs SourceLocationChanged, so both happen on one selection.
 							b.AddAttribute(6, nameof(SfDropDownList<string, UserLocationAccessView>.ChildContent), (RenderFragment) (b =>{						b.OpenComponent<DropDownListEvents<short, UserLocationAccessView>>(0);						b.AddAttribute(1, nameof(DropDownListEvents<string, UserLocationAccessView>.ValueChange), EventCallback.Factory.Create<ChangeEventArgs<short, UserLocationAccessView>>(this, SourceLocationChanged));						b.CloseComponent();b.AddMarkupContent(2, "\n\t\t\t\t\t\t\t\t\t");						b.OpenComponent<DropDownListFieldSettings>(3);						b.AddAttribute(4, "Text", "LocationName");						b.AddAttribute(5, "Value", "LocationId");						b.CloseComponent();}));
@@ -382,7 +382,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						b.AddAttribute(6, "IsEditingChanged", EventCallback.Factory.Create<bool>(this, (bool __value) => EnableFullHeaderEdit = __value));
 						b.AddAttribute(7, "Value", Header.PriceGroupId);
 						b.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<int?>(this, (int? __value) => Header.PriceGroupId = __value));
-						b.AddAttribute(9, "ValueExpression", () => Header.PriceGroupId);
+						b.AddAttribute(9, "ValueExpression", (System.Linq.Expressions.Expression<global::System.Func<int?>>)(() => Header.PriceGroupId));
 						b.AddAttribute(10, nameof(SfComboBox<int?, PriceListView>.ChildContent), (RenderFragment) (b =>			{				b.OpenComponent<ComboBoxFieldSettings>(0);				b.AddAttribute(1, nameof(ComboBoxFieldSettings.Text), "PriceListName");				b.AddAttribute(2, nameof(ComboBoxFieldSettings.Value), "Id");				b.CloseComponent();b.AddMarkupContent(3, "\n\t\t\t\t\t\t\t\t\t");				b.OpenComponent<ComboBoxEvents<int?, PriceListView>>(4);				b.AddAttribute(5, nameof(ComboBoxEvents<int?, PriceListView>.ValueChange), EventCallback.Factory.Create<ChangeEventArgs<int?, PriceListView>>(this, PriceListChosen));				b.CloseComponent();}));
 						b.CloseComponent();
 					}));
@@ -461,7 +461,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 								b.AddAttribute(7, "Label", TranslateTxt("Inclusive"));
 								b.AddAttribute(8, "Checked", Header.TaxType);
 								b.AddAttribute(9, "CheckedChanged", EventCallback.Factory.Create<byte?>(this, (byte? __value) => Header.TaxType = __value));
-								b.AddAttribute(10, "CheckedExpression", () => Header.TaxType);
+								b.AddAttribute(10, "CheckedExpression", (System.Linq.Expressions.Expression<global::System.Func<byte?>>)(() => Header.TaxType));
 								b.CloseComponent();
 								b.AddMarkupContent(11, "\n\t\t\t\t\t\t\t\t");
 								b.OpenComponent<SfRadioButton<byte?>>(12);
@@ -472,7 +472,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 								b.AddAttribute(17, "Label", TranslateTxt("Exclusive"));
 								b.AddAttribute(18, "Checked", Header.TaxType);
 								b.AddAttribute(19, "CheckedChanged", EventCallback.Factory.Create<byte?>(this, (byte? __value) => Header.TaxType = __value));
-								b.AddAttribute(20, "CheckedExpression", () => Header.TaxType);
+								b.AddAttribute(20, "CheckedExpression", (System.Linq.Expressions.Expression<global::System.Func<byte?>>)(() => Header.TaxType));
 								b.CloseComponent();
 								b.AddMarkupContent(21, "\n\t\t\t\t\t\t\t\t");
 								b.OpenComponent<SfRadioButton<byte?>>(22);
@@ -483,7 +483,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 								b.AddAttribute(27, "Label", TranslateTxt("None"));
 								b.AddAttribute(28, "Checked", Header.TaxType);
 								b.AddAttribute(29, "CheckedChanged", EventCallback.Factory.Create<byte?>(this, (byte? __value) => Header.TaxType = __value));
-								b.AddAttribute(30, "CheckedExpression", () => Header.TaxType);
+								b.AddAttribute(30, "CheckedExpression", (System.Linq.Expressions.Expression<global::System.Func<byte?>>)(() => Header.TaxType));
 								b.CloseComponent();
 							b.CloseElement();
 						}));
@@ -503,7 +503,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						b.AddAttribute(1, nameof(SfDatePicker<DateTime?>.Enabled), false);
 						b.AddAttribute(2, nameof(SfDatePicker<DateTime?>.Value), Header.RetrieveDate);
 						b.AddAttribute(3, nameof(SfDatePicker<DateTime?>.ValueChanged), EventCallback.Factory.Create<DateTime?>(this, __value => Header.RetrieveDate = __value));
-						b.AddAttribute(4, nameof(SfDatePicker<DateTime?>.ValueExpression), () => Header.RetrieveDate);
+						b.AddAttribute(4, nameof(SfDatePicker<DateTime?>.ValueExpression), (System.Linq.Expressions.Expression<global::System.Func<DateTime?>>)(() => Header.RetrieveDate));
 						b.CloseComponent();
 					}));
 					b.CloseComponent();
@@ -518,7 +518,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						b.AddAttribute(1, nameof(SfNumericTextBox<byte?>.Enabled), !IsApproved);
 						b.AddAttribute(3, nameof(SfNumericTextBox<byte?>.ValueChanged), EventCallback.Factory.Create<byte?>(this, __value => Header.Frequency = __value));
 						b.AddAttribute(4, nameof(SfNumericTextBox<byte?>.Value), Header.Frequency);
-						b.AddAttribute(5, nameof(SfNumericTextBox<byte?>.ValueExpression), () => Header.Frequency);
+						b.AddAttribute(5, nameof(SfNumericTextBox<byte?>.ValueExpression), (System.Linq.Expressions.Expression<global::System.Func<byte?>>)(() => Header.Frequency));
 						b.CloseComponent();
 					}));
 					b.CloseComponent();
@@ -543,7 +543,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						b.AddAttribute(5, "Value", "false");
 						b.AddAttribute(6, "Checked", IsInternal);
 						b.AddAttribute(7, "CheckedChanged", EventCallback.Factory.Create<bool>(this, __value => IsInternal = __value));
-						b.AddAttribute(8, "CheckedExpression", () => IsInternal);
+						b.AddAttribute(8, "CheckedExpression", (System.Linq.Expressions.Expression<global::System.Func<bool>>)(() => IsInternal));
 						b.CloseComponent();
 						b.AddMarkupContent(9, "\n\t\t\t\t\t\t\t");
 						b.OpenComponent<SfRadioButton<bool>>(10);
@@ -554,7 +554,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						b.AddAttribute(15, "Value", "true");
 						b.AddAttribute(16, "Checked", IsInternal);
 						b.AddAttribute(17, "CheckedChanged", EventCallback.Factory.Create<bool>(this, __value => IsInternal = __value));
-						b.AddAttribute(18, "CheckedExpression", () => IsInternal);
+						b.AddAttribute(18, "CheckedExpression", (System.Linq.Expressions.Expression<global::System.Func<bool>>)(() => IsInternal));
 						b.CloseComponent();
 					}));
 					b.CloseComponent();
@@ -579,7 +579,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 							// checked.
 							b.AddAttribute(8, "Checked", Header.IsDiscountByInvoice);
 							b.AddAttribute(9, "CheckedChanged", EventCallback.Factory.Create<bool?>(this, (bool? __value) => Header.IsDiscountByInvoice = __value));
-							b.AddAttribute(10, "CheckedExpression", () => Header.IsDiscountByInvoice);
+							b.AddAttribute(10, "CheckedExpression", (System.Linq.Expressions.Expression<global::System.Func<bool?>>)(() => Header.IsDiscountByInvoice));
 							b.CloseComponent();
 							b.AddMarkupContent(11, "\n\t\t\t\t\t\t\t");
 							b.OpenComponent<SfRadioButton<bool?>>(12);
@@ -590,7 +590,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 							b.AddAttribute(17, "Label", TranslateTxt("By Invoice"));
 							b.AddAttribute(18, "Checked", Header.IsDiscountByInvoice);
 							b.AddAttribute(19, "CheckedChanged", EventCallback.Factory.Create<bool?>(this, (bool? __value) => Header.IsDiscountByInvoice = __value));
-							b.AddAttribute(20, "CheckedExpression", () => Header.IsDiscountByInvoice);
+							b.AddAttribute(20, "CheckedExpression", (System.Linq.Expressions.Expression<global::System.Func<bool?>>)(() => Header.IsDiscountByInvoice));
 							b.CloseComponent();
 							// The header percent box exists only for discount by invoice. It is
 							// limited to 0 to 100 in steps of 5, and HeaderDisAmountCHange runs on
@@ -606,7 +606,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 								b.AddAttribute(7, nameof(SfNumericTextBox<double?>.Width), "60px");
 								b.AddAttribute(8, nameof(SfNumericTextBox<double?>.Value), Header.DiscountPercent);
 								b.AddAttribute(9, nameof(SfNumericTextBox<double?>.ValueChanged), EventCallback.Factory.Create<double?>(this, (double? __value) => Header.DiscountPercent = __value));
-								b.AddAttribute(10, nameof(SfNumericTextBox<double?>.ValueExpression), () => Header.DiscountPercent);
+								b.AddAttribute(10, nameof(SfNumericTextBox<double?>.ValueExpression), (System.Linq.Expressions.Expression<global::System.Func<double?>>)(() => Header.DiscountPercent));
 								b.CloseComponent();
 								b.AddMarkupContent(11, "<i style=\"margin-left: 10px;\" class=\"fa-solid fa-percent\"></i>");
 							}
@@ -664,7 +664,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						b.AddAttribute(4, nameof(SfCheckBox<bool?>.Enabled), !CheckEnableHeaderEdit());
 						b.AddAttribute(5, nameof(SfCheckBox<bool?>.Checked), Header.IsPartial);
 						b.AddAttribute(6, nameof(SfCheckBox<bool?>.CheckedChanged), EventCallback.Factory.Create<bool?>(this, (bool? __value) => Header.IsPartial = __value));
-						b.AddAttribute(7, nameof(SfCheckBox<bool?>.CheckedExpression), () => Header.IsPartial);
+						b.AddAttribute(7, nameof(SfCheckBox<bool?>.CheckedExpression), (System.Linq.Expressions.Expression<global::System.Func<bool?>>)(() => Header.IsPartial));
 						b.CloseComponent();
 					}));
 

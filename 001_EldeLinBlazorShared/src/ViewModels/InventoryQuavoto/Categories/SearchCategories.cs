@@ -6,6 +6,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories
         public string CategoryCode { get; set; }
         public int? CategoryLevel { get; set; }
         public string CategoryName { get; set; }
+        public string DisplayName { get; set; }
         public int Id { get; set; }
         public int? ParentId { get; set; }
     }

@@ -6,7 +6,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
         public int CategoryId { get; set; }
         public double Cost { get; set; }
         public bool CustomCost { get; set; }
-        public short LocationId { get; set; }
+        public short? LocationId { get; set; }
         public double ProductQty { get; set; }
         public string ProductTitle { get; set; }
         public byte UnitOfMeasureId { get; set; }

@@ -1,0 +1,231 @@
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Bunit;
+using EldeLin.Blazor.Shared.AccountingPages.Components;
+using EldeLin.Blazor.Shared.AccountingPages.Customers;
+using EldeLin.Blazor.Shared.AccountingPages.Payroll;
+using EldeLin.Blazor.Shared.AccountingPages.Point_of_sale;
+using EldeLin.Blazor.Shared.AccountingPages.Products;
+using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
+using EldeLin.Blazor.Shared.AuthProvider;
+using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Pages;
+using EldeLin.Blazor.Shared.Pages.HR;
+using EldeLin.Blazor.Shared.Shared;
+using EldeLin.Blazor.Shared.ViewModels.Accounting;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Syncfusion.Blazor.Grids;
+
+namespace EldeLin.Tests;
+
+/// <summary>
+/// Accounting II: customers, suppliers, vouchers and payments, payroll and HR, point of sale and
+/// assets in accounting, signed in as the stand-in's user.
+/// </summary>
+public class Accounting2Tests : IClassFixture<StandInHost>
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private readonly StandInHost host;
+
+    public Accounting2Tests(StandInHost host) => this.host = host;
+
+    private BunitContext SignedIn()
+    {
+        var context = host.CreateContext();
+        var reply = host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" }).Result;
+        var tokens = JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!;
+        string token = (string)(tokens["token"] ?? tokens["Token"])!;
+        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
+        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
+        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension { Width = 1200, Height = 800 });
+        // The app's authentication state provider picks the active company at sign-in.
+        context.Services.GetRequiredService<SharedAuthService>().GetActiveUserCompany().Wait();
+        return context;
+    }
+
+    private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context, Action<ComponentParameterCollectionBuilder<TScreen>> parameters = null) where TScreen : IComponent =>
+        context.Render<Error>(p => p.AddChildContent(parameters ?? (_ => { })));
+
+    /// <summary>The stand-in's records, read off the renderer's context (a check inside WaitFor runs on it).</summary>
+    private JsonNode Stored(string route) => JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync(route)).Result)!;
+
+    [Fact]
+    public void A_customer_added_through_the_customers_dialog_is_listed_and_stored()
+    {
+        using var context = SignedIn();
+        var screen = Screen<CustomersComp>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Al Noor Supermarket", screen.Markup), Wait);
+        var dialog = screen.FindComponent<AddCustomerDialog>();
+
+        screen.InvokeAsync(() => dialog.Instance.Open(0, true, true)).Wait();
+        dialog.Find("#CustomerName").Change("Palm Bakery");
+        dialog.Instance.Customer.CurrencyId = 1;
+        screen.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Add").Click();
+
+        screen.WaitForAssertion(() => Assert.Contains("Palm Bakery", screen.Markup), Wait);
+        Assert.Contains(Stored("api/Customer").AsArray(), c => (string)c!["customerName"] == "Palm Bakery" && (int)c["currencyId"]! == 1);
+    }
+
+    [Fact]
+    public void A_supplier_is_not_saved_without_a_currency()
+    {
+        using var context = SignedIn();
+        var screen = Screen<SuppliersComp>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Desert Foods Supply", screen.Markup), Wait);
+        var dialog = screen.FindComponent<AddSupplierDialog>();
+        int before = Stored("api/Supplier").AsArray().Count;
+
+        screen.InvokeAsync(() => dialog.Instance.Open(0, true)).Wait();
+        dialog.Find("#SupplierName").Change("Harbor Metals");
+        screen.InvokeAsync(dialog.Instance.Save).Wait();
+        Assert.Equal(before, Stored("api/Supplier").AsArray().Count);
+
+        dialog.Instance.Supplier.CurrencyId = 2;
+        screen.InvokeAsync(dialog.Instance.Save).Wait();
+        screen.WaitForAssertion(() => Assert.Contains("Harbor Metals", screen.Markup), Wait);
+        Assert.Contains(Stored("api/Supplier").AsArray(), s => (string)s!["supplierName"] == "Harbor Metals" && (string)s["currencyName"] == "USD");
+    }
+
+    [Fact]
+    public void A_saved_bill_books_its_expense_lines_against_the_suppliers_payable_account()
+    {
+        using var context = SignedIn();
+        var screen = Screen<BillEntry>(context, p => p.Add(b => b.Id, 0));
+        screen.WaitForAssertion(() => Assert.Contains("Expense Lines", screen.Markup), Wait);
+        var page = screen.FindComponent<BillEntry>().Instance;
+        var voucher = screen.FindComponent<AdvancedVoucher>().Instance;
+
+        screen.InvokeAsync(async () =>
+        {
+            voucher.voucherHeader.PartnerId = 3;
+            await page.SupplierChosen(new SearchSuppliers.SupplierDTO { Id = 3, SupplierName = "Desert Foods Supply", CurrencyId = 1, DefaultTax = 3, PaymentTerms = new List<Blazor.Shared.ViewModels.PaymentTermView>() }, voucher.voucherHeader);
+            var line = new VoucherItem { TempKey = Guid.NewGuid(), VouhcreItemTypeId = 1, AccountId = 9, AccountName = "Rent", Qty = 2, UnitCost = 750 };
+            voucher.CalculatePrice(line);
+            voucher.ExpenseLines.Add(line);
+            await voucher.Save();
+        }).Wait();
+
+        var bill = Stored("api/Bill").AsObject()["list"]!.AsArray().Last()!;
+        var details = bill["voucherDetails"]!.AsArray();
+        Assert.Contains(details, d => (int)d!["accountId"]! == 9 && (decimal)d["debit"]! == 1500);
+        Assert.Contains(details, d => (int)d!["accountId"]! == 12 && (decimal)d["credit"]! == 1500);
+    }
+
+    [Fact]
+    public void Cost_centres_by_line_split_an_invoices_revenue_by_their_percentages()
+    {
+        using var context = SignedIn();
+        var screen = Screen<InvoiceEntry>(context, p => p.Add(i => i.Id, 0));
+        screen.WaitForAssertion(() => Assert.Contains("Expense Lines", screen.Markup), Wait);
+        var page = screen.FindComponent<InvoiceEntry>().Instance;
+        var bill = new BillHeader
+        {
+            CurrencyId = 1,
+            Rate = 1,
+            CostCenterByLine = true,
+            VoucherCostCenters = { new VoucherCostCenter { CostCenterId = 1, Percentage = 60 }, new VoucherCostCenter { CostCenterId = 2, Percentage = 30 } },
+            VoucherItems = { new VoucherItem { AccountId = 7, AccountName = "Sales", Amount = 1000 } }
+        };
+
+        var details = page.GetVoucherDetails(bill);
+
+        Assert.Equal(600m, details.Single(d => d.AccountId == 7 && d.CostCentreId == 1).Credit);
+        Assert.Equal(300m, details.Single(d => d.AccountId == 7 && d.CostCentreId == 2).Credit);
+        Assert.Equal(100m, details.Single(d => d.AccountId == 7 && d.CostCentreId == null).Credit);
+    }
+
+    [Fact]
+    public void A_cost_centre_share_is_cut_so_the_shares_stay_within_a_hundred_percent()
+    {
+        using var context = SignedIn();
+        var screen = Screen<BillEntry>(context, p => p.Add(b => b.Id, 0));
+        screen.WaitForAssertion(() => Assert.Contains("Expense Lines", screen.Markup), Wait);
+        var voucher = screen.FindComponent<AdvancedVoucher>().Instance;
+        var first = new VoucherCostCenter { CostCenterId = 1, Percentage = 70 };
+        var second = new VoucherCostCenter { CostCenterId = 2, Percentage = 50 };
+        voucher.TempStoreOfVoucherCostCenters.AddRange(new[] { first, second });
+
+        voucher.CostCenterPercentChanged(second);
+
+        Assert.Equal(30m, second.Percentage);
+    }
+
+    [Fact]
+    public void A_job_position_added_on_the_payroll_setup_is_stored()
+    {
+        using var context = SignedIn();
+        var screen = Screen<Job>(context, p => p.Add(j => j.Perms, new Dictionary<string, string> { ["ADD"] = "ADD" }));
+        screen.WaitForAssertion(() => Assert.Contains("Accountant", screen.Markup), Wait);
+        var job = screen.FindComponent<Job>().Instance;
+
+        screen.InvokeAsync(() => job.ActionBeginHandler(new ActionEventArgs<JobView> { RequestType = Syncfusion.Blazor.Grids.Action.Save, Action = "Add", Data = new JobView { JobName = "Cashier" } })).Wait();
+
+        screen.WaitForAssertion(() => Assert.Contains(Stored("api/Job").AsArray(), j => (string)j!["jobName"] == "Cashier"), Wait);
+    }
+
+    [Fact]
+    public void A_payslip_deducts_the_absent_hours_from_the_salary()
+    {
+        using var context = SignedIn();
+        var screen = Screen<PayslipDetails>(context, p => p.Add(d => d.AttendanceCode, "ATT-2026-11"));
+        screen.WaitForAssertion(() => Assert.Contains("Sara Khalid", screen.Markup), Wait);
+        var details = screen.FindComponent<PayslipDetails>().Instance;
+
+        var sara = details.AttdenDetailDataSource.Single(d => d.EmployeeName == "Sara Khalid");
+
+        // 6000 a month is 200 a day of 8 hours; 8 absent hours cost 200.
+        Assert.Equal(200m, Math.Round(sara.PayslipsView.SalaryDeduction!.Value, 2));
+        Assert.Equal(5800m, Math.Round(sara.PayslipsView.NetSalary!.Value, 2));
+    }
+
+    [Fact]
+    public void Absent_hours_take_whole_days_off_the_working_days_of_an_attendance_record()
+    {
+        using var context = SignedIn();
+        // The saved record's screen, as /HR/AttendanceRecords/1 opens it.
+        var screen = Screen<EldeLin.Blazor.Shared.HumanResources.AttendanceRecord>(context, p => p.Add(a => a.Id, 1));
+        screen.WaitForAssertion(() => Assert.Contains("Sara Khalid", screen.Markup), Wait);
+        var record = screen.FindComponent<AttendanceRecord>().Instance;
+        var line = record.AttendanceView.AttendanceDetails.Single(d => d.EmployeeName == "Sara Khalid");
+        line.AbsentByHours = -16;
+
+        screen.InvokeAsync(() => record.CalculateWorkingDays(line)).Wait();
+
+        Assert.Equal((short)16, line.AbsentByHours);
+        Assert.Equal((byte)28, line.WorkingDays);
+    }
+
+    [Fact]
+    public void A_pos_reconciliation_takes_its_amount_from_the_chosen_invoice_reference()
+    {
+        using var context = SignedIn();
+        var screen = Screen<PosConcil>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Reference", screen.Markup), Wait);
+        var concil = screen.FindComponent<PosConcil>().Instance;
+
+        screen.InvokeAsync(() => concil.RefChosenHandler(new Syncfusion.Blazor.DropDowns.SelectEventArgs<Blazor.Shared.ViewModels.POS.PosInvoiceRef> { ItemData = new() { Id = 4, Reference = "POS-0004", Amount = 250.5 } })).Wait();
+
+        Assert.Equal(250.5, concil.posConcil.Amount);
+        Assert.Equal("POS-0004", concil.posConcil.ExternalCode);
+    }
+
+    [Fact]
+    public void An_asset_category_with_a_two_letter_code_is_stored_and_a_longer_code_is_refused()
+    {
+        using var context = SignedIn();
+        var screen = Screen<AssetsCategories>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Asset Categories", screen.Markup), Wait);
+        var categories = screen.FindComponent<AssetsCategories>().Instance;
+
+        categories.EditingCategory = new AssetCategoryView { CategoryName = "Vehicles", CategoryCode = "VEH", Depreciable = true, UsefulLife = 5 };
+        screen.InvokeAsync(categories.OkAddChild).Wait();
+        Assert.DoesNotContain(Stored("api/AssetCategory").AsArray(), c => (string)c!["categoryName"] == "Vehicles");
+
+        categories.EditingCategory.CategoryCode = "VH";
+        screen.InvokeAsync(categories.OkAddChild).Wait();
+        Assert.Contains(Stored("api/AssetCategory").AsArray(), c => (string)c!["categoryName"] == "Vehicles" && (string)c["categoryCode"] == "VH");
+    }
+}

@@ -1,0 +1,168 @@
+using System.Globalization;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Bunit;
+using EldeLin.Blazor.Shared.AccountingPages;
+using EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc;
+using EldeLin.Blazor.Shared.AccountingPages.Journals;
+using EldeLin.Blazor.Shared.AccountingPages.Reports;
+using EldeLin.Blazor.Shared.AccountingPages.Setup;
+using EldeLin.Blazor.Shared.AuthProvider;
+using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Shared;
+using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using TaxDeclarationPage = EldeLin.Blazor.Shared.AccountingPages.TaxDeclaration.TaxDeclaration;
+
+namespace EldeLin.Tests;
+
+/// <summary>
+/// Accounting I: the accounting dashboard, chart of accounts and setup, banks and cash, journals,
+/// financial reports and tax declarations, signed in as the stand-in's user.
+/// </summary>
+public class AccountingITests : IClassFixture<StandInHost>
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private readonly StandInHost host;
+
+    public AccountingITests(StandInHost host) => this.host = host;
+
+    private BunitContext SignedIn()
+    {
+        var context = host.CreateContext();
+        var reply = host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" }).Result;
+        var tokens = JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!;
+        string token = (string)(tokens["token"] ?? tokens["Token"])!;
+        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
+        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
+        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension { Width = 1200, Height = 800 });
+        // The app's authentication state provider picks the active company at sign-in.
+        context.Services.GetRequiredService<SharedAuthService>().GetActiveUserCompany().Wait();
+        return context;
+    }
+
+    /// <summary>Renders the screen inside the Error component the app's layout cascades.</summary>
+    private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context, Action<ComponentParameterCollectionBuilder<TScreen>> parameters = null) where TScreen : IComponent =>
+        context.Render<Error>(p => p.AddChildContent<TScreen>(parameters ?? (_ => { })));
+
+    /// <summary>The stand-in's records, read off the renderer's context (a check inside WaitFor runs on it).</summary>
+    private JsonArray Stored(string route) =>
+        JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync(route)).Result)!.AsArray();
+
+    [Fact]
+    public void The_accounting_dashboard_shows_its_cards_and_the_recent_transactions_of_the_chosen_status()
+    {
+        using var context = SignedIn();
+
+        var dashboard = Screen<AccDashboard>(context);
+
+        dashboard.WaitForAssertion(() => Assert.Contains("TOTAL CASH", dashboard.Markup), Wait);
+        dashboard.WaitForAssertion(() => Assert.Contains("INV-0011", dashboard.Markup), Wait);
+        // The grid opens on status 2, so the draft invoice is not listed.
+        Assert.DoesNotContain("INV-0012", dashboard.Markup);
+    }
+
+    [Fact]
+    public void The_chart_of_accounts_shows_the_accounts_tree()
+    {
+        using var context = SignedIn();
+        // The names follow the company's language (en) where the interface speaks it; else the second names.
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+
+        var chart = Screen<AccountsTreeView>(context);
+
+        chart.WaitForAssertion(() => Assert.Contains("1 - Assets", chart.Markup), Wait);
+        Assert.Contains("5 - Expenses", chart.Markup);
+    }
+
+    [Fact]
+    public void A_cash_flow_line_saved_on_the_template_screen_is_stored()
+    {
+        using var context = SignedIn();
+        var template = Screen<CashFlowTemplate>(context);
+        // The lines' balance type shows whatever the language; their descriptions follow it.
+        template.WaitForAssertion(() => Assert.Contains("Movement", template.Markup), Wait);
+        var page = template.FindComponent<CashFlowTemplate>().Instance;
+
+        var line = new CashFlowStatement { CashFlowDescription = "Equipment bought", CashFlowBalanceTypeId = 1, ParentId = 1 };
+        _ = template.InvokeAsync(() => page.ActionBeginHandler(new Syncfusion.Blazor.Grids.ActionEventArgs<CashFlowStatement>
+        {
+            RequestType = Syncfusion.Blazor.Grids.Action.Save,
+            Action = "Add",
+            Data = line,
+        }));
+
+        template.WaitForAssertion(() => Assert.Contains(Stored("api/CashFlowStatement"), s => (string)s!["cashFlowDescription"] == "Equipment bought"), Wait);
+    }
+
+    [Fact]
+    public void The_banks_and_cash_funds_screen_lists_the_banks()
+    {
+        using var context = SignedIn();
+
+        var banks = Screen<BankAndCash>(context);
+
+        banks.WaitForAssertion(() => Assert.Contains("Harbor National Bank", banks.Markup), Wait);
+    }
+
+    [Fact]
+    public void The_ledger_of_an_account_lists_its_entries_with_the_running_balance()
+    {
+        using var context = SignedIn();
+
+        var ledger = Screen<Ledger>(context, p => p.Add(l => l.Id, 4));
+
+        ledger.WaitForAssertion(() => Assert.Contains("Office rent January", ledger.Markup), Wait);
+        // 50,000 deposited, then 1,800 paid: the second line's accumulated balance is 48,200.
+        Assert.Contains("48,200", ledger.Markup);
+    }
+
+    [Fact]
+    public void A_saved_journal_entry_opens_with_its_lines()
+    {
+        using var context = SignedIn();
+        var reply = host.CreateClient().PostAsJsonAsync("api/Voucher", new
+        {
+            voucherDescription = "Office rent accrual", voucherDate = new DateTime(2026, 12, 1), documentTypeId = 7, currencyId = 1, statusName = "Draft",
+            voucherDetails = new[]
+            {
+                new { accountId = 9, accountCode = "5101", accountName = "Rent", debit = 1800m, credit = 0m },
+                new { accountId = 4, accountCode = "1102", accountName = "Bank Current Account", debit = 0m, credit = 1800m },
+            },
+        }).Result;
+        int id = (int)JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!["id"]!;
+
+        var entry = Screen<JournalEntry>(context, p => p.Add(j => j.Id, id));
+
+        entry.WaitForAssertion(() => Assert.Contains("1102", entry.Markup), Wait);
+        Assert.Contains("5101", entry.Markup);
+        Assert.Contains("Office rent accrual", entry.Markup);
+    }
+
+    [Fact]
+    public void The_trial_balance_totals_the_posting_accounts_and_shows_it_balanced()
+    {
+        using var context = SignedIn();
+
+        var report = Screen<TrialBalance>(context);
+
+        report.WaitForAssertion(() => Assert.Contains("4101 - Sales", report.Markup), Wait);
+        // The group line "1 - Assets" repeats its child's 48,200 and is left out of the totals.
+        Assert.Contains("50,000.00", report.Markup);
+        Assert.Contains("Balanced", report.Markup);
+    }
+
+    [Fact]
+    public void A_saved_tax_declaration_shows_its_sales_and_purchases_tax()
+    {
+        using var context = SignedIn();
+
+        var declaration = Screen<TaxDeclarationPage>(context, p => p.Add(t => t.Id, 1));
+
+        declaration.WaitForAssertion(() => Assert.Contains("TXD-0001", declaration.Markup), Wait);
+        // 7,500 sales tax due less 270 purchases tax paid.
+        declaration.WaitForAssertion(() => Assert.Contains("7230", declaration.Markup), Wait);
+    }
+}

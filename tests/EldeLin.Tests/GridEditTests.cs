@@ -1,0 +1,66 @@
+using System.Text.Json.Nodes;
+using Bunit;
+using EldeLin.Blazor.Shared.Pages;
+using Microsoft.AspNetCore.Components.Web;
+
+namespace EldeLin.Tests;
+
+/// <summary>
+/// Inline editing through a grid's edit settings and command buttons, on the tax types screen.
+/// </summary>
+public class GridEditTests : IClassFixture<StandInHost>
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private readonly StandInHost host;
+
+    public GridEditTests(StandInHost host) => this.host = host;
+
+    private JsonArray StoredTypes() =>
+        JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync("api/TaxTypes")).Result)!.AsArray();
+
+    private static IRenderedComponent<TaxTypes> OpenScreen(BunitContext context)
+    {
+        var screen = context.Render<TaxTypes>();
+        screen.WaitForAssertion(() => Assert.Contains("VAT", screen.Find("tbody").TextContent), Wait);
+        return screen;
+    }
+
+    [Fact]
+    public void A_type_added_inline_and_saved_by_Enter_and_its_Save_button_at_once_is_stored_once()
+    {
+        using var context = host.CreateContext();
+        var screen = OpenScreen(context);
+
+        screen.InvokeAsync(() => screen.Find("button[title=Add]").Click()).Wait();
+        var row = screen.Find("tr.e-editedrow");
+        Assert.Equal(new[] { "Save", "Cancel" }, row.QuerySelectorAll("button").Select(b => b.GetAttribute("title")));
+        screen.InvokeAsync(() => screen.Find("tr.e-editedrow input[name=TypeName]").Input("Stamp duty")).Wait();
+        // Enter on the focused Save button both reaches the row and presses the button.
+        Assert.True(screen.InvokeAsync(() => Task.WhenAll(
+            screen.Find("tr.e-editedrow").TriggerEventAsync("onkeydown", new KeyboardEventArgs { Key = "Enter" }),
+            screen.Find("tr.e-editedrow button[title=Save]").TriggerEventAsync("onclick", new MouseEventArgs()))).Wait(Wait));
+
+        screen.WaitForAssertion(() => Assert.Contains("Stamp duty", screen.Find("tbody").TextContent), Wait);
+        Assert.Empty(screen.FindAll("tr.e-editedrow"));
+        Assert.Single(StoredTypes(), t => (string)t!["typeName"] == "Stamp duty");
+    }
+
+    [Fact]
+    public void A_type_edited_inline_twice_shows_and_stores_the_second_name()
+    {
+        using var context = host.CreateContext();
+        var screen = OpenScreen(context);
+
+        foreach (var name in new[] { "Excise", "Excise duty" })
+        {
+            // After a save the screen reads its list again, so the second edit opens on a newly read record.
+            screen.InvokeAsync(() => screen.FindAll("tbody tr").First(r => r.TextContent.Contains("VAT") || r.TextContent.Contains("Excise")).QuerySelector("button[title=Edit]")!.Click()).Wait();
+            screen.WaitForElement("tr.e-editedrow input[name=TypeName]", Wait);
+            screen.InvokeAsync(() => screen.Find("tr.e-editedrow input[name=TypeName]").Input(name)).Wait();
+            screen.InvokeAsync(() => screen.Find("tr.e-editedrow button[title=Save]").Click()).Wait();
+            screen.WaitForAssertion(() => Assert.Contains(name, screen.Find("tbody").TextContent), Wait);
+        }
+
+        Assert.Contains(StoredTypes(), t => (int)t!["id"] == 1 && (string)t["typeName"] == "Excise duty");
+    }
+}
