@@ -2,8 +2,8 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
 {
     public class CombineProductRequest
     {
-        public List<CombinedProduct> CombinedProducts { get; set; }
+        public List<CombinedProduct> CombinedProducts { get; set; } = new List<CombinedProduct>();
         public List<LocationAdjustment> Locations { get; set; }
-        public MainBundleProduct MasterProduct { get; set; }
+        public MainBundleProduct MasterProduct { get; set; } = new MainBundleProduct();
     }
 }

@@ -1,0 +1,112 @@
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Bunit;
+using EldeLin.Blazor.Shared.AuthProvider;
+using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Components.ProductComponents;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductLists;
+using EldeLin.Blazor.Shared.Inventory_Pages.Reports;
+using EldeLin.Blazor.Shared.Shared;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace EldeLin.Tests;
+
+/// <summary>
+/// Inventory products and reports: the product list, the create-product dialog and the stock
+/// balance report, signed in as the stand-in's user.
+/// </summary>
+public class InventoryProductsTests : IClassFixture<StandInHost>
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    private readonly StandInHost host;
+
+    public InventoryProductsTests(StandInHost host) => this.host = host;
+
+    private async Task<BunitContext> SignedIn()
+    {
+        var context = host.CreateContext();
+        var reply = await host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" });
+        var tokens = JsonNode.Parse(await reply.Content.ReadAsStringAsync())!;
+        string token = (string)(tokens["token"] ?? tokens["Token"])!;
+        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
+        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
+        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension());
+        // The layout loads the user's company at start; the screens read it from there.
+        await context.Services.GetRequiredService<SharedAuthService>().GetActiveUserCompany();
+        return context;
+    }
+
+    private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context) where TScreen : IComponent =>
+        context.Render<Error>(parameters => parameters.AddChildContent<TScreen>());
+
+    [Fact]
+    public async Task The_products_screen_lists_the_stored_products()
+    {
+        using var context = await SignedIn();
+
+        var products = Screen<ProductsListComp>(context);
+
+        // The seeded basmati rice: its cost and stock, whatever language its name shows in.
+        products.WaitForAssertion(() => Assert.Contains("31.00 SAR", products.Markup), Wait);
+        Assert.Matches(@"Qty:</b>\s*40\b", products.Markup);
+    }
+
+    [Fact]
+    public async Task A_product_saved_in_the_create_dialog_is_stored_with_its_barcode_and_price()
+    {
+        using var context = await SignedIn();
+        var screen = context.Render<Error>(parameters => parameters.AddChildContent<CreateProductDialog>(dialog => dialog.Add(d => d.NavigateToDetailsPage, false)));
+        var dialog = screen.FindComponent<CreateProductDialog>();
+        await dialog.InvokeAsync(() => dialog.Instance.OpenDialog());
+        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
+
+        // The name and category come from their search boxes; the unit fields are typed in.
+        dialog.Instance.CreatedProduct.ProductTitle = "Jasmine Rice 2kg";
+        dialog.Instance.CreatedProduct.CategoryId = 3;
+        screen.Find("#PackSize").Change("1");
+        screen.Find("input[placeholder='Barcodes with less than 4 digits will be auto generated']").Change("6291041500213");
+        screen.Find("#SalesPrice").Change("12.5");
+        await screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+
+        screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("#CreateDialog")), Wait);
+        var stored = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Product"))!.AsArray()
+            .Single(p => (string?)p!["productTitle"] == "Jasmine Rice 2kg")!;
+        var unit = stored["products"]![0]!["productUnits"]![0]!;
+        Assert.Equal("6291041500213", (string?)unit["barcode"]);
+        Assert.Equal(12.5m, (decimal?)unit["productRetails"]![0]!["retail"]);
+    }
+
+    [Fact]
+    public async Task Picking_a_sub_category_keeps_it_as_the_chosen_category()
+    {
+        using var context = await SignedIn();
+        int chosen = -1;
+        var selection = context.Render<CategorySelection>(parameters => parameters
+            .Add(c => c.CategoryIdChanged, EventCallback.Factory.Create<int>(this, id => chosen = id)));
+        selection.WaitForAssertion(() => Assert.Equal(2, selection.Instance.ParentCategories.Count), Wait);
+
+        await selection.InvokeAsync(() => selection.Instance.ParentCategorySelected(new Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories.SearchCategories> { Value = 1 }));
+        selection.WaitForState(() => chosen == 0, Wait);
+        await selection.InvokeAsync(() => selection.Instance.SubCategoryChanged(new Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories.SearchCategories> { Value = 3 }));
+
+        Assert.Equal(3, chosen);
+    }
+
+    [Fact]
+    public async Task The_stock_balance_report_shows_each_products_stock_by_location()
+    {
+        using var context = await SignedIn();
+        var report = Screen<StockBalanceReport>(context);
+        report.WaitForAssertion(() => Assert.NotEmpty(report.FindAll("button").Where(b => b.TextContent.Trim() == "Filter")), Wait);
+
+        await report.FindAll("button").Last(b => b.TextContent.Trim() == "Filter").ClickAsync(new MouseEventArgs());
+
+        report.WaitForAssertion(() => Assert.Contains("Sunflower Oil 1L", report.Markup), Wait);
+        Assert.Contains("Basmati Rice 5kg", report.Markup);
+        Assert.Contains("70.00", report.Markup);
+    }
+}
