@@ -199,6 +199,12 @@ namespace Syncfusion.Blazor.Grids
         public Syncfusion.PdfExport.PdfGridCell Cell { get; set; }
     }
 
+    /// <summary>A header cell being written to Excel.</summary>
+    public class GridExcelHeaderQueryCellInfoEventArgs<T>
+    {
+        public GridColumn Column { get; set; }
+    }
+
     public class PdfHeaderQueryCellInfoEventArgs
     {
         public GridColumn Column { get; set; }

@@ -110,6 +110,11 @@ namespace Syncfusion.Blazor.Grids
         public bool PreventRender { get; set; }
     }
 
+    /// <summary>A check box in the grid changed.</summary>
+    public class CheckBoxChangeEventArgs<T>
+    {
+    }
+
     public class QueryCellInfoEventArgs<T>
     {
         public T Data { get; set; }
