@@ -94,23 +94,24 @@ namespace EldeLin.Blazor.Shared
 							}));
 							notFoundBuilder.CloseComponent();
 							notFoundBuilder.AddMarkupContent(26, "\n\t\t\t\t\t");
-							notFoundBuilder.OpenComponent<LayoutView>(27);
-							notFoundBuilder.AddAttribute(28, "Layout", typeof(LayoutTemplate));
-							notFoundBuilder.AddAttribute(29, "ChildContent", (RenderFragment)(layoutBuilder =>
+							// Unknown addresses show the not-found message only to signed-in users.
+							// Anonymous users are sent to sign-in instead. The sign-in state is read
+							// before the layout opens, because the layout's requests need the token.
+							notFoundBuilder.OpenComponent<AuthorizeView>(27);
+							notFoundBuilder.AddAttribute(28, "Authorized", (RenderFragment<AuthenticationState>)(context => authorizedBuilder =>
 							{
-								// Unknown addresses show the not-found message only to signed-in
-								// users. Anonymous users are sent to sign-in instead.
-								layoutBuilder.OpenComponent<AuthorizeView>(30);
-								layoutBuilder.AddAttribute(31, "Authorized", (RenderFragment<AuthenticationState>)(context => authorizedBuilder =>
+								authorizedBuilder.OpenComponent<LayoutView>(29);
+								authorizedBuilder.AddAttribute(30, "Layout", typeof(LayoutTemplate));
+								authorizedBuilder.AddAttribute(31, "ChildContent", (RenderFragment)(layoutBuilder =>
 								{
-									authorizedBuilder.AddMarkupContent(32, "<p role=\"alert\">Sorry, there's nothing at this address.</p>");
+									layoutBuilder.AddMarkupContent(32, "<p role=\"alert\">Sorry, there's nothing at this address.</p>");
 								}));
-								layoutBuilder.AddAttribute(33, "NotAuthorized", (RenderFragment<AuthenticationState>)(context => notAuthorizedBuilder =>
-								{
-									notAuthorizedBuilder.OpenComponent<RedirectToLogin>(34);
-									notAuthorizedBuilder.CloseComponent();
-								}));
-								layoutBuilder.CloseComponent();
+								authorizedBuilder.CloseComponent();
+							}));
+							notFoundBuilder.AddAttribute(33, "NotAuthorized", (RenderFragment<AuthenticationState>)(context => notAuthorizedBuilder =>
+							{
+								notAuthorizedBuilder.OpenComponent<RedirectToLogin>(34);
+								notAuthorizedBuilder.CloseComponent();
 							}));
 							notFoundBuilder.CloseComponent();
 						}));

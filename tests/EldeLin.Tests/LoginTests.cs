@@ -2,6 +2,7 @@ using Bunit;
 using EldeLin.Blazor.Shared.Pages;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 
 namespace EldeLin.Tests;
 
@@ -44,5 +45,20 @@ public class LoginTests : IClassFixture<StandInHost>
 
         login.WaitForAssertion(() => Assert.Contains("Invalid Email/UserName or Password", login.Find("h6").TextContent), TimeSpan.FromSeconds(10));
         Assert.NotEqual(navigation.BaseUri, navigation.Uri);
+    }
+
+    [Fact]
+    public void An_unknown_address_sends_a_signed_out_user_to_sign_in()
+    {
+        using var context = host.CreateContext();
+        // The app's own authorization service in place of bUnit's placeholder.
+        context.Services.RemoveAll<Microsoft.AspNetCore.Authorization.IAuthorizationService>();
+        context.Services.AddAuthorizationCore();
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        navigation.NavigateTo("/NoSuchPage");
+
+        var app = context.Render<EldeLin.Blazor.Shared.App>();
+
+        app.WaitForAssertion(() => Assert.StartsWith(navigation.BaseUri + "Login", navigation.Uri), TimeSpan.FromSeconds(10));
     }
 }
