@@ -19,12 +19,15 @@ namespace EldeLin.Tests;
 /// Inventory products and reports: the product list, the create-product dialog and the stock
 /// balance report, signed in as the stand-in's user.
 /// </summary>
-public class InventoryProductsTests : IClassFixture<StandInHost>
+public class InventoryProductsTests : IDisposable
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
     private readonly StandInHost host;
 
-    public InventoryProductsTests(StandInHost host) => this.host = host;
+    // Each test has its own stand-in store: products added by one test would change another's report.
+    public InventoryProductsTests() => host = new StandInHost();
+
+    public void Dispose() => host.Dispose();
 
     private async Task<BunitContext> SignedIn()
     {
@@ -63,13 +66,16 @@ public class InventoryProductsTests : IClassFixture<StandInHost>
         var dialog = screen.FindComponent<CreateProductDialog>();
         await dialog.InvokeAsync(() => dialog.Instance.OpenDialog());
         screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
+        // The category boxes load their lists after the dialog opens; the choice is made after that.
+        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindComponent<CategorySelection>().Instance.ParentCategories), Wait);
 
         // The name and category come from their search boxes; the unit fields are typed in.
         dialog.Instance.CreatedProduct.ProductTitle = "Jasmine Rice 2kg";
-        dialog.Instance.CreatedProduct.CategoryId = 3;
         screen.Find("#PackSize").Change("1");
         screen.Find("input[placeholder='Barcodes with less than 4 digits will be auto generated']").Change("6291041500213");
         screen.Find("#SalesPrice").Change("12.5");
+        // The category is set last: the name box, bound to it too, hands its own value back as the fields change.
+        dialog.Instance.CreatedProduct.CategoryId = 3;
         await screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
 
         screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("#CreateDialog")), Wait);
@@ -78,6 +84,33 @@ public class InventoryProductsTests : IClassFixture<StandInHost>
         var unit = stored["products"]![0]!["productUnits"]![0]!;
         Assert.Equal("6291041500213", (string?)unit["barcode"]);
         Assert.Equal(12.5m, (decimal?)unit["productRetails"]![0]!["retail"]);
+    }
+
+    [Fact]
+    public async Task Two_products_added_on_the_batch_screen_are_each_stored()
+    {
+        using var context = await SignedIn();
+        var screen = Screen<ProductsBatchCreation>(context);
+        var page = screen.FindComponent<ProductsBatchCreation>();
+        screen.WaitForAssertion(() => Assert.Contains("Add Product", screen.Markup), Wait);
+        page.Instance.UnitCategory = 1;
+
+        foreach (var name in new[] { "Batch Rice 1kg", "Batch Rice 2kg" })
+        {
+            await screen.FindAll("button").First(b => b.TextContent.Trim() == "Add Product").ClickAsync(new MouseEventArgs());
+            screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("input[placeholder='Product Name']")), Wait);
+            screen.Find("input[placeholder='Product Name']").Change(name);
+            // The category comes from its search box.
+            var category = screen.FindComponents<Syncfusion.Blazor.DropDowns.SfComboBox<int, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories.SearchCategories>>().Last();
+            await category.InvokeAsync(() => category.Instance.ValueChanged.InvokeAsync(3));
+            await screen.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+            screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("input[placeholder='Product Name']")), Wait);
+        }
+
+        Assert.Contains("Batch Rice 2kg", screen.Markup);
+        var stored = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Product/Batch"))!.AsArray();
+        Assert.Single(stored, p => (string?)p!["productTitle"] == "Batch Rice 1kg" && (int?)p["categoryId"] == 3);
+        Assert.Single(stored, p => (string?)p!["productTitle"] == "Batch Rice 2kg");
     }
 
     [Fact]

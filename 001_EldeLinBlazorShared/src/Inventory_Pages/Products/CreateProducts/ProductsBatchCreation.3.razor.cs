@@ -34,7 +34,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {
 #pragma warning disable CS1591
     [Authorize]
-    [Route("/CreateBatchProducts")]
     public partial class ProductsBatchCreation : ComponentBase
     {
         /// <summary>
@@ -851,7 +850,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                     columns.AddAttribute(412, "HeaderTextAlign", Syncfusion.Blazor.Grids.TextAlign.Center);
                     columns.AddAttribute(413, "Width", "100%");
                     columns.AddAttribute(414, "Template", (RenderFragment<object>)VariantProductTemplate);
-                    columns.AddAttribute(478, "EditTemplate", (RenderFragment<object>)VariantEditTemplate);
+                    columns.AddAttribute(478, "EditTemplate", (RenderFragment<object>)BatchProductTemplate);
                     columns.CloseComponent();
                 }));
                 grid.CloseComponent();
@@ -1073,10 +1072,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                             item.OpenComponent<GridItem>(693);
                             // Sequence numbers jump from 694 to 699 because the two template
                             // helpers emit their own frames in the ranges between and after.
-                            item.AddAttribute(694, "NameTemplate", VariantAttributeNameTemplate(attr));
+                            item.AddAttribute(694, "NameTemplate", VariantHeader(attr));
                             // The value template receives the per-attribute query so that its list
                             // only offers values of that attribute.
-                            item.AddAttribute(699, "ChildContent", VariantAttributeValueTemplate(attr, VarQuery));
+                            item.AddAttribute(699, "ChildContent", VariantSelector(attr, VarQuery));
                             item.CloseComponent();
                         }
                         item.CloseElement();

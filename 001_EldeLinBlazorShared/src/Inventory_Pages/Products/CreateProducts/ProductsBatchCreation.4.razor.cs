@@ -25,7 +25,6 @@ using Syncfusion.Blazor.Inputs;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {
     [Authorize]
-    [Route("/CreateBatchProducts")]
     public partial class ProductsBatchCreation
     {
         /// <summary>
@@ -166,7 +165,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 
             builder.OpenComponent<GridItem>(30);
             builder.AddAttribute(31, "NameTemplate", RequiredFieldName("Attributes"));
-            builder.AddAttribute(32, "ChildContent", RenderAttributes(MasterProduct));
+            builder.AddAttribute(32, "ChildContent", AttributesGenerator(MasterProduct));
             builder.CloseComponent();
             builder.CloseElement();
             builder.AddMarkupContent(33, "\n");
@@ -184,7 +183,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
             builder.AddAttribute(39, "IconCss", "e-icons e-plus");
             builder.AddAttribute(40, "Disabled", addVariantDisabled);
             builder.AddAttribute(41, "Content", TranslateTxt("Add Variant"));
-            builder.AddAttribute(42, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => AddVariant(MasterProduct)));
+            builder.AddAttribute(42, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => AddMasterProductVariant(MasterProduct)));
             builder.CloseComponent();
             builder.CloseElement();
             builder.AddMarkupContent(43, "\n");

@@ -25,7 +25,6 @@ using Action = Syncfusion.Blazor.Grids.Action;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {
     [Authorize]
-    [Route("/CreateBatchProducts")]
     public partial class ProductsBatchCreation : ComponentBase
     {
         #region Global Variables
@@ -392,6 +391,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                     //set values
                     args.Data.UnitCategoryId = UnitCategory;
                     args.Data.HasVariants = true;
+                    args.Data.Products = new();
 
                     SelectedAttributesList = new();
                     AttributesIds = new byte[0];
