@@ -30,13 +30,7 @@ public class AdminTests : IClassFixture<StandInHost>
 
     private BunitContext SignedIn()
     {
-        var context = host.CreateContext();
-        var reply = host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" }).Result;
-        var tokens = JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!;
-        string token = (string)(tokens["token"] ?? tokens["Token"])!;
-        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
-        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
-        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension { Width = 1200, Height = 800 });
+        var context = host.SignedIn();
         // The module layout cascades the screens the user may open; the pages check theirs.
         var screens = context.Services.GetRequiredService<HttpClient>().GetFromJsonAsync<Dictionary<string, string>>("api/Auth/GetUserScreens").Result!;
         context.RenderTree.Add<Microsoft.AspNetCore.Components.CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, screens));

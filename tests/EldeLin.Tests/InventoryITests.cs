@@ -31,17 +31,7 @@ public class InventoryITests : IClassFixture<StandInHost>
     /// A context whose local storage holds the token the stand-in gives the admin user, as after
     /// signing in.
     /// </summary>
-    private async Task<BunitContext> SignedIn()
-    {
-        var context = host.CreateContext();
-        var reply = await host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" });
-        var tokens = JsonNode.Parse(await reply.Content.ReadAsStringAsync())!;
-        string token = (string)(tokens["token"] ?? tokens["Token"])!;
-        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
-        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
-        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension());
-        return context;
-    }
+    private Task<BunitContext> SignedIn() => Task.FromResult(host.SignedIn());
 
     /// <summary>
     /// Renders the screen inside the Error component the app cascades, as the app's layout does.

@@ -29,19 +29,7 @@ public class InventoryProductsTests : IDisposable
 
     public void Dispose() => host.Dispose();
 
-    private async Task<BunitContext> SignedIn()
-    {
-        var context = host.CreateContext();
-        var reply = await host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" });
-        var tokens = JsonNode.Parse(await reply.Content.ReadAsStringAsync())!;
-        string token = (string)(tokens["token"] ?? tokens["Token"])!;
-        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
-        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
-        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension());
-        // The layout loads the user's company at start; the screens read it from there.
-        await context.Services.GetRequiredService<SharedAuthService>().GetActiveUserCompany();
-        return context;
-    }
+    private Task<BunitContext> SignedIn() => Task.FromResult(host.SignedIn());
 
     private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context) where TScreen : IComponent =>
         context.Render<Error>(parameters => parameters.AddChildContent<TScreen>());

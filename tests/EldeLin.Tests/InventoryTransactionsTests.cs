@@ -23,20 +23,7 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
 
     public InventoryTransactionsTests(StandInHost host) => this.host = host;
 
-    private async Task<BunitContext> SignedIn()
-    {
-        var context = host.CreateContext();
-        var reply = await host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" });
-        var tokens = JsonNode.Parse(await reply.Content.ReadAsStringAsync())!;
-        string token = (string)(tokens["token"] ?? tokens["Token"])!;
-        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
-        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
-        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension());
-        // The module layout loads the active company on sign-in; the documents take its currency.
-        context.JSInterop.Setup<string>("localStorage.getItem", "CompanyId").SetResult(null);
-        await context.Services.GetRequiredService<SharedAuthService>().GetActiveUserCompany();
-        return context;
-    }
+    private Task<BunitContext> SignedIn() => Task.FromResult(host.SignedIn());
 
     private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context, Action<ComponentParameterCollectionBuilder<TScreen>> parameters = null) where TScreen : IComponent =>
         context.Render<Error>(p => p.AddChildContent<TScreen>(parameters ?? (_ => { })));

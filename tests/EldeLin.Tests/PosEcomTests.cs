@@ -25,18 +25,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
 
     public PosEcomTests(StandInHost host) => this.host = host;
 
-    private BunitContext SignedIn()
-    {
-        var context = host.CreateContext();
-        var reply = host.CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" }).Result;
-        var tokens = JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!;
-        string token = (string)(tokens["token"] ?? tokens["Token"])!;
-        context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));
-        context.Services.GetRequiredService<HttpClient>().DefaultRequestHeaders.Add("token", token);
-        context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension { Width = 1200, Height = 800 });
-        context.Services.GetRequiredService<SharedAuthService>().GetActiveUserCompany().Wait();
-        return context;
-    }
+    private BunitContext SignedIn() => host.SignedIn();
 
     private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context, Action<ComponentParameterCollectionBuilder<TScreen>> parameters = null) where TScreen : IComponent =>
         context.Render<Error>(p => p.AddChildContent<TScreen>(parameters ?? (_ => { })));
