@@ -8,7 +8,6 @@ namespace Syncfusion.Blazor
     public class GlobalOptions
     {
         public bool EnableRtl { get; set; }
-        public bool IgnoreScriptIsolation { get; set; }
     }
 
     /// <summary>Shared state of the components: the options and the right-to-left switch.</summary>

@@ -7,8 +7,6 @@ namespace Syncfusion.Blazor.Cards
 {
     public enum CardOrientation { Vertical, Horizontal }
 
-    public enum ImagePosition { Top, Bottom, Left, Right }
-
     public enum Alignment { Left, Center, Right }
 
     /// <summary>Renders a block element with the given class around the child content.</summary>

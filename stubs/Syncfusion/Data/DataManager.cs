@@ -59,9 +59,6 @@ namespace Syncfusion.Blazor
 
         [Inject] private IServiceProvider Services { get; set; }
 
-        /// <summary>The custom adaptor placed inside this manager, if any.</summary>
-        public DataAdaptor AdaptorInstance => adaptor;
-
         internal void SetAdaptor(DataAdaptor dataAdaptor)
         {
             adaptor = dataAdaptor;

@@ -58,8 +58,6 @@ namespace Syncfusion.Blazor.DropDowns
             return Task.CompletedTask;
         }
 
-        public IEnumerable<TItem> GetDataList() => items.ToList();
-
         private void Sort()
         {
             if (SortOrder == SortOrder.None) return;

@@ -26,7 +26,6 @@ namespace Syncfusion.Blazor.Grids
 
     public class ExcelFooter
     {
-        public int FooterRows { get; set; }
         public List<ExcelRow> Rows { get; set; }
     }
 
@@ -86,7 +85,6 @@ namespace Syncfusion.Blazor.Grids
 
     public class PdfFooter
     {
-        public double FromBottom { get; set; }
         public double Height { get; set; }
         public List<PdfHeaderFooterContent> Contents { get; set; }
     }

@@ -217,8 +217,6 @@ namespace Syncfusion.Blazor.Grids
 
         public Task<List<TValue>> GetSelectedRecordsAsync() => Task.FromResult(SelectedRecords);
 
-        public Task<List<int>> GetSelectedRowIndexesAsync() => Task.FromResult(SelectedRowIndexes);
-
         public Task<List<(int rowIndex, int cellIndex)>> GetSelectedRowCellIndexesAsync()
         {
             var result = new List<(int rowIndex, int cellIndex)>();
@@ -244,28 +242,6 @@ namespace Syncfusion.Blazor.Grids
             {
                 await SelectAsync(rows[index], index, false, false);
             }
-            Rerender();
-        }
-
-        public async Task SelectRowsAsync(int[] rowIndexes)
-        {
-            var rows = DisplayRecords();
-            bool first = true;
-            foreach (var index in rowIndexes ?? Array.Empty<int>())
-            {
-                if (index >= 0 && index < rows.Count)
-                {
-                    await SelectAsync(rows[index], index, !first, false);
-                    first = false;
-                }
-            }
-            Rerender();
-        }
-
-        public async Task ClearSelectionAsync()
-        {
-            await DeselectAsync(selected.ToList(), false);
-            selectedCell = null;
             Rerender();
         }
 
@@ -307,11 +283,6 @@ namespace Syncfusion.Blazor.Grids
             var current = SortState(columnName);
             var direction = current == null ? "ascending" : current == "ascending" ? "descending" : null;
             await SortAsync(columnName, direction, isMultiSort);
-        }
-
-        public Task SortColumnAsync(string columnName, SortDirection direction, bool isMultiSort = false)
-        {
-            return SortAsync(columnName, direction == SortDirection.Descending ? "descending" : "ascending", isMultiSort);
         }
 
         private async Task SortAsync(string field, string direction, bool multi)

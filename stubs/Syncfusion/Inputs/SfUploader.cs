@@ -20,9 +20,7 @@ namespace Syncfusion.Blazor.Inputs
         public string MimeContentType { get; set; }
         public string Status { get; set; }
         public string StatusCode { get; set; }
-        public string FileSource { get; set; }
         public object RawFile { get; set; }
-        public int ValidationMessages { get; set; }
     }
 
     /// <summary>A chosen file with its content.</summary>
@@ -39,8 +37,6 @@ namespace Syncfusion.Blazor.Inputs
         public List<object> CustomFormData { get; set; }
         public List<object> CurrentRequest { get; set; }
         public bool Cancel { get; set; }
-        public bool IsModified { get; set; }
-        public List<FileInfo> ModifiedFilesData { get; set; }
     }
 
     public class UploadChangeEventArgs
@@ -219,9 +215,6 @@ namespace Syncfusion.Blazor.Inputs
             files.Add(new UploadFiles { FileInfo = info });
             Refresh();
         }
-
-        /// <summary>The files chosen and not removed.</summary>
-        public Task<List<FileInfo>> GetFilesDataAsync() => Task.FromResult(files.Select(f => f.FileInfo).ToList());
 
         public Task ClearAllAsync()
         {

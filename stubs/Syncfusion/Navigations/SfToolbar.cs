@@ -10,8 +10,6 @@ namespace Syncfusion.Blazor.Navigations
 
     public enum OverflowMode { Scrollable, Popup, MultiRow, Extended }
 
-    public enum DisplayMode { Both, Overflow, Toolbar }
-
     public class SfToolbar : SfStandInComponent
     {
         [Parameter] public RenderFragment ChildContent { get; set; }

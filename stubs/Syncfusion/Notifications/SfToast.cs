@@ -30,7 +30,6 @@ namespace Syncfusion.Blazor.Notifications
 
     public class ToastCloseArgs
     {
-        public string ToastContainer { get; set; }
     }
 
     /// <summary>Where the toasts stand: X Left/Center/Right, Y Top/Bottom.</summary>

@@ -42,13 +42,6 @@ namespace Syncfusion.Blazor.PdfViewer
             return Task.CompletedTask;
         }
 
-        public Task UnloadAsync()
-        {
-            DocumentPath = null;
-            Refresh();
-            return Task.CompletedTask;
-        }
-
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
             if (Events == null || string.IsNullOrEmpty(DocumentPath) || loaded == DocumentPath) return;

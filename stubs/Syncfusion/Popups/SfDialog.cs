@@ -125,8 +125,6 @@ namespace Syncfusion.Blazor.Popups
 
         public Task HideAsync() => CloseAsync("User Action", false);
 
-        public Task RefreshPositionAsync() => Task.CompletedTask;
-
         internal async Task CloseAsync(string by, bool interacted)
         {
             if (!Visible) return;

@@ -58,8 +58,6 @@ namespace Syncfusion.Blazor.Popups
 
         private bool open;
 
-        public bool IsOpen => open;
-
         public async Task OpenAsync(ElementReference? element = null, TooltipAnimationSettings animation = null)
         {
             if (open) return;

@@ -32,7 +32,6 @@ namespace Syncfusion.Blazor.QueryBuilder
     {
         public string ID { get; set; }
         public string Condition { get; set; }
-        public bool NotCondition { get; set; }
     }
 
     public class RuleChangeEventArgs
@@ -167,16 +166,12 @@ namespace Syncfusion.Blazor.QueryBuilder
             Redraw();
         }
 
-        public void DeleteRules(IEnumerable<string> ruleIds) => Redraw();
-
         /// <summary>Clears every rule.</summary>
         public void Reset()
         {
             rules.Clear();
             Redraw();
         }
-
-        public List<RuleModel> GetRules() => rules.ToList();
 
         /// <summary>The rules with a field and a value, as a query's where clause.</summary>
         public Query GetDataManagerQuery()

@@ -108,10 +108,6 @@ namespace Syncfusion.Blazor.RichTextEditor
             return Task.CompletedTask;
         }
 
-        public Task<string> GetXhtmlAsync() => Task.FromResult(Value);
-
-        public Task<int> GetCharCountAsync() => Task.FromResult((Value ?? string.Empty).Length);
-
         private async Task CommitAsync(string value)
         {
             if (MaxLength >= 0 && value != null && value.Length > MaxLength) value = value.Substring(0, MaxLength);
