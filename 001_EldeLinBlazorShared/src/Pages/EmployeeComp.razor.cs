@@ -76,7 +76,7 @@ namespace EldeLin.Blazor.Shared.Pages
         {
             if (args.Item.Id == "Add")
             {
-                Open(new EmployeeViewModel { CompanyId = CompanyId, PartnerTypeId = (byte)PartnerTypes.Employee });
+                Open(new EmployeeViewModel { Id = 0, CompanyId = CompanyId, PartnerTypeId = (byte)PartnerTypes.Employee });
             }
         }
 

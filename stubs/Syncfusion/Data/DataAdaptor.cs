@@ -5,8 +5,8 @@ using Syncfusion.Blazor.Data;
 namespace Syncfusion.Blazor
 {
     /// <summary>
-    /// A custom adaptor is placed inside an SfDataManager with Adaptor="Adaptors.CustomAdaptor"; it registers
-    /// itself with that manager, which then asks it for every page (ReadAsync) and hands it the edits.
+    /// A custom adaptor is placed inside an SfDataManager (with Adaptor="Adaptors.CustomAdaptor", or another
+    /// adaptor it takes the place of); it registers itself with that manager, which then asks it for every page (ReadAsync) and hands it the edits.
     /// ReadAsync may return a DataResult, any object with Result and Count, or a plain list.
     /// </summary>
     public abstract class DataAdaptor : ComponentBase

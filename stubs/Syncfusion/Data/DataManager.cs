@@ -26,8 +26,8 @@ namespace Syncfusion.Blazor
     }
 
     /// <summary>
-    /// Reads records for its parent. With a custom adaptor inside it (Adaptors.CustomAdaptor) the adaptor's
-    /// ReadAsync answers; with Data set the records are filtered, sorted and paged in memory; otherwise the
+    /// Reads records for its parent. With a custom adaptor placed inside it (whatever its Adaptor names) the
+    /// adaptor's ReadAsync answers; with Data set the records are filtered, sorted and paged in memory; otherwise the
     /// Url is called through the application's HttpClient:
     /// WebApiAdaptor sends GET Url?$skip=&amp;$top=&amp;$inlinecount=allpages (plus $orderby, $filter and the query's
     /// parameters); UrlAdaptor and AspNetCoreAdaptor POST the DataManagerRequest as JSON. The answer may be a
@@ -99,7 +99,7 @@ namespace Syncfusion.Blazor
         public async Task<DataResult> ExecuteAsync(DataManagerRequest request, Type itemType)
         {
             request ??= new DataManagerRequest();
-            if (Adaptor == Adaptors.CustomAdaptor && adaptor != null)
+            if (adaptor != null)
             {
                 return ToResult(await adaptor.ReadAsync(request));
             }
@@ -334,7 +334,7 @@ namespace Syncfusion.Blazor
         /// <summary>Adds a record: to the local list, through the custom adaptor, or by POST to the Url.</summary>
         public async Task<object> InsertAsync(object record, Type itemType, string keyField = null)
         {
-            if (Adaptor == Adaptors.CustomAdaptor && adaptor != null)
+            if (adaptor != null)
             {
                 return await adaptor.InsertAsync(this, record, keyField) ?? record;
             }
@@ -355,7 +355,7 @@ namespace Syncfusion.Blazor
         public async Task<object> UpdateAsync(object record, string keyField, Type itemType)
         {
             var key = KeyText(record, keyField);
-            if (Adaptor == Adaptors.CustomAdaptor && adaptor != null)
+            if (adaptor != null)
             {
                 return await adaptor.UpdateAsync(this, record, keyField, key) ?? record;
             }
@@ -381,7 +381,7 @@ namespace Syncfusion.Blazor
         public async Task RemoveAsync(object record, string keyField)
         {
             var key = KeyText(record, keyField);
-            if (Adaptor == Adaptors.CustomAdaptor && adaptor != null)
+            if (adaptor != null)
             {
                 await adaptor.RemoveAsync(this, record, keyField, key);
                 return;

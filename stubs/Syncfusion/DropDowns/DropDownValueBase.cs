@@ -38,7 +38,9 @@ namespace Syncfusion.Blazor.DropDowns
             {
                 // The field settings tag may arrive after the value: look the item up again.
                 if (SelectedItem == null && Value != null) SelectedItem = FindItem(Value);
-                return SelectedItem != null ? ItemText(SelectedItem) : (Value == null ? null : Convert.ToString(Value));
+                // A value no item has is shown as it is, but a number box's 0 is nothing chosen yet.
+                return SelectedItem != null ? ItemText(SelectedItem)
+                    : (Value == null || EqualityComparer<TValue>.Default.Equals(Value, default) ? null : Convert.ToString(Value));
             }
         }
 

@@ -46,7 +46,6 @@ public partial class CashFlow
             ReportParameters.DateFrom = SharedAuthService.ActiveCompany.StartDate;
             ReportParameters.DateTo = SharedAuthService.ActiveCompany.EndDate;
             DateFormat = SharedAuthService.ActiveCompany.DateFormat;
-            ReportParameters.ReportTemplateId = 41;
             await CashFlowSt.GetCashFlowStatementReport(ReportParameters);
             // Grid shows the default-language description only when the lowercased company
             // language code matches the current one.

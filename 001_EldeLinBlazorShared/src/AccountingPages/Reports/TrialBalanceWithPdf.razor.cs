@@ -17,10 +17,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
     [Route("/TrialBalanceWithPdf")]
     public partial class TrialBalanceWithPdf
     {
-        private TrialBalanceViewModel trialBalanceViewModel { get; set; }
         private SfGrid<TrialBalanceView> DefaultGrid;
         private SfDialog LedgerDialog;
-        private LanguageHelper _languageHelper { get; set; }
         [Inject] private CostCenterSevice CostCenterSevice { get; set; }
         [Inject] private SharedAuthService SharedAuthService { get; set; }
         [Inject] private ReportTemplateService ReportTemplateService { get; set; }

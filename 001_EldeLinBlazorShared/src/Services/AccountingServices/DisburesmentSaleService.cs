@@ -7,7 +7,7 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices;
 /// </summary>
 public class DisburesmentSaleService : DisbursementService
 {
-    public DisburesmentSaleService(HttpClientHelper httpClientHelper) : base(httpClientHelper, "api/Disbursement/SaleCount")
+    public DisburesmentSaleService(HttpClientHelper httpClientHelper) : base(httpClientHelper, "api/Disburesment/SaleCount")
     {
     }
 }

@@ -5,8 +5,9 @@ using EldeLin.Blazor.Shared.ViewModels.ResponseDtos;
 namespace EldeLin.Blazor.Shared.Services.AccountingServices;
 
 /// <summary>
-/// Client for api/Disbursement: payment vouchers to vendors. Sale disbursements use the same
-/// routes (DisburesmentSaleService) and differ only in the count they keep.
+/// Client for api/Disburesment: payment vouchers to vendors. Sale disbursements use the same
+/// routes (DisburesmentSaleService) and differ only in the count they keep; the two voucher
+/// lists read api/Disburesment and api/DisburesmentSales.
 /// </summary>
 public class DisbursementService
 {
@@ -15,7 +16,7 @@ public class DisbursementService
 
     public ListCount DisbursmentCount { get; set; }
 
-    public DisbursementService(HttpClientHelper httpClientHelper) : this(httpClientHelper, "api/Disbursement/PurchaseCount")
+    public DisbursementService(HttpClientHelper httpClientHelper) : this(httpClientHelper, "api/Disburesment/PurchaseCount")
     {
     }
 
@@ -39,7 +40,7 @@ public class DisbursementService
 
     public async Task<DisburesmentVoucher> GetDisbursment(int Id)
     {
-        return await httpClientHelper.Get<DisburesmentVoucher>($"api/Disbursement/{Id}", true);
+        return await httpClientHelper.Get<DisburesmentVoucher>($"api/Disburesment/{Id}", true);
     }
 
     /// <summary>
@@ -47,7 +48,7 @@ public class DisbursementService
     /// </summary>
     public async Task<DisburesmentVoucher> CreateDisbursment(DisburesmentVoucher voucher)
     {
-        var created = await httpClientHelper.Add<DisburesmentVoucher, DisburesmentVoucher>("api/Disbursement", voucher, true);
+        var created = await httpClientHelper.Add<DisburesmentVoucher, DisburesmentVoucher>("api/Disburesment", voucher, true);
         if (DisbursmentCount != null && !DisbursmentCount.ints.Contains(created.Id))
         {
             DisbursmentCount.count++;
@@ -58,22 +59,22 @@ public class DisbursementService
 
     public async Task<DisburesmentVoucher> UpdateDisbursment(DisburesmentVoucher voucher)
     {
-        return await httpClientHelper.Update<DisburesmentVoucher, DisburesmentVoucher>("api/Disbursement", voucher, true);
+        return await httpClientHelper.Update<DisburesmentVoucher, DisburesmentVoucher>("api/Disburesment", voucher, true);
     }
 
     public async Task<DisburesmentVoucher> ApproveDisbursment(int Id)
     {
-        return await httpClientHelper.Update<DisburesmentVoucher>($"api/Disbursement/Approve/{Id}", true);
+        return await httpClientHelper.Update<DisburesmentVoucher>($"api/Disburesment/Approve/{Id}", true);
     }
 
     public async Task<DisburesmentVoucher> PayDisbursment(int Id)
     {
-        return await httpClientHelper.Update<DisburesmentVoucher>($"api/Disbursement/Pay/{Id}", true);
+        return await httpClientHelper.Update<DisburesmentVoucher>($"api/Disburesment/Pay/{Id}", true);
     }
 
     public async Task<DisburesmentVoucher> PostDisbursment(int Id)
     {
-        return await httpClientHelper.Update<DisburesmentVoucher>($"api/Disbursement/Post/{Id}", true);
+        return await httpClientHelper.Update<DisburesmentVoucher>($"api/Disburesment/Post/{Id}", true);
     }
 
     /// <summary>
@@ -82,6 +83,6 @@ public class DisbursementService
     /// </summary>
     public async Task<List<PartnerItem>> ValidateItems(IEnumerable<PartnerItem> partnerItems)
     {
-        return await httpClientHelper.Add<List<PartnerItem>, IEnumerable<PartnerItem>>("api/Disbursement/ValidateItems", partnerItems, true);
+        return await httpClientHelper.Add<List<PartnerItem>, IEnumerable<PartnerItem>>("api/Disburesment/ValidateItems", partnerItems, true);
     }
 }

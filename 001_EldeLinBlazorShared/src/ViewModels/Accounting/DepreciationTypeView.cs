@@ -4,7 +4,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
     {
         public byte Id { get; set; }
         public string ArabicTypeName { get; set; }
-        public int Months { get; set; }
+        public byte Months { get; set; }
         public string TypeName { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
 {
     public class DisburesmentVoucher : VoucherHeaderBase
     {
-        public int? AccountId { get; set; }
+        public short? AccountId { get; set; }
         public string AccountName { get; set; }
         public double Amount { get; set; }
         public int? CostCentreId { get; set; }

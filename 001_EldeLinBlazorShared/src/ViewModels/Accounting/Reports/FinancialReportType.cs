@@ -1,11 +1,12 @@
 namespace EldeLin.Blazor.Shared.ViewModels.Accounting.Reports
 {
     /// <summary>
-    /// The statement the financial report page draws: its report type id on the server.
+    /// The statement the financial report page draws; the page's parameter left unset (0) draws
+    /// the balance sheet.
     /// </summary>
     public enum FinancialReportType : byte
     {
-        BalanceSheet = 1,
-        IncomeStatement = 2,
+        BalanceSheet = 0,
+        IncomeStatement = 1,
     }
 }
