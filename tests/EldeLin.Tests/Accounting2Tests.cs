@@ -2,14 +2,18 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Bunit;
+using EldeLin.Blazor.Shared.AccountingPages;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
 using EldeLin.Blazor.Shared.AccountingPages.Customers;
 using EldeLin.Blazor.Shared.AccountingPages.Payroll;
 using EldeLin.Blazor.Shared.AccountingPages.Point_of_sale;
 using EldeLin.Blazor.Shared.AccountingPages.Products;
 using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
+using EldeLin.Blazor.Shared.Areas.Accounting;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation;
+using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation.Components;
 using EldeLin.Blazor.Shared.Pages;
 using EldeLin.Blazor.Shared.Pages.HR;
 using EldeLin.Blazor.Shared.Shared;
@@ -194,10 +198,12 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         screen.WaitForAssertion(() => Assert.Contains("Reference", screen.Markup), Wait);
         var concil = screen.FindComponent<PosConcil>().Instance;
 
-        screen.InvokeAsync(() => concil.RefChosenHandler(new Syncfusion.Blazor.DropDowns.SelectEventArgs<Blazor.Shared.ViewModels.POS.PosInvoiceRef> { ItemData = new() { Id = 4, Reference = "POS-0004", Amount = 250.5 } })).Wait();
+        // The reference list holds the point-of-sale invoices.
+        screen.WaitForAssertion(() => screen.Find(".e-combobox .e-ddl-icon").MouseDown(), Wait);
+        screen.WaitForAssertion(() => screen.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("INV-0001")).MouseDown(), Wait);
 
-        Assert.Equal(250.5, concil.posConcil.Amount);
-        Assert.Equal("POS-0004", concil.posConcil.ExternalCode);
+        Assert.Equal(23.5, concil.posConcil.Amount);
+        Assert.Equal("INV-0001", concil.posConcil.ExternalCode);
     }
 
     [Fact]
@@ -215,5 +221,88 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         categories.EditingCategory.CategoryCode = "VH";
         screen.InvokeAsync(categories.OkAddChild).Wait();
         Assert.Contains(Stored("api/AssetCategory").AsArray(), c => (string)c!["categoryName"] == "Vehicles" && (string)c["categoryCode"] == "VH");
+    }
+
+    [Fact]
+    public void A_payment_voucher_on_a_picked_account_is_saved_and_listed()
+    {
+        using var context = SignedIn();
+        context.RenderTree.Add<CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, new Dictionary<string, string> { ["XVCGJ"] = "Payment Vouchers" }));
+        var screen = Screen<DisburestmentPurchase>(context);
+        screen.WaitForAssertion(() => screen.Find("input[placeholder='Search Accounts']").Input("Harbor"), Wait);
+        screen.WaitForAssertion(() => screen.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("Harbor Current")).MouseDown(), Wait);
+        var voucher = screen.FindComponent<Disburesment>().Instance;
+
+        voucher.voucherHeader.Amount = 1250;
+        voucher.voucherHeader.VoucherDescription = "Office chairs";
+        screen.InvokeAsync(() => voucher.Save()).Wait();
+
+        var list = Screen<DisburesmentPurchases>(context);
+        list.WaitForAssertion(() => Assert.Contains("Office chairs", list.Markup), Wait);
+        Assert.Contains("Harbor Current", list.Markup);
+    }
+
+    [Fact]
+    public void An_employee_needs_a_currency_and_is_stored_with_the_department_picked_in_the_dialog()
+    {
+        using var context = SignedIn();
+        var screen = Screen<EmployeeComp>(context, p => p.Add(e => e.Perms, new Dictionary<string, string> { ["ADD"] = "ADD" }));
+        screen.WaitForAssertion(() => Assert.Contains("Sara Khalid", screen.Markup), Wait);
+
+        screen.Find("#Add").Click();
+        var dialog = screen.FindComponent<AddEmployeeDialog>();
+        dialog.Find("#EmployeeName").Change("Omar Haddad");
+        dialog.Find("#Email").Change("omar.haddad@sample.example");
+        dialog.WaitForAssertion(() => dialog.FindAll(".col-md-6").Single(c => c.QuerySelector("label")?.TextContent == "Department").QuerySelector("input")!.Click(), Wait);
+        dialog.WaitForAssertion(() => dialog.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("Warehouse")).MouseDown(), Wait);
+        screen.InvokeAsync(dialog.Instance.ActionBeginHandler).Wait();
+        Assert.DoesNotContain(Stored("api/Employee").AsArray(), e => (string)e!["employeeName"] == "Omar Haddad");
+
+        dialog.Instance.Employee.CurrencyId = 1;
+        screen.InvokeAsync(dialog.Instance.ActionBeginHandler).Wait();
+        Assert.Contains(Stored("api/Employee").AsArray(), e => (string)e!["employeeName"] == "Omar Haddad" && (int)e["departmentId"]! == 2);
+    }
+
+    [Fact]
+    public void An_asset_made_on_a_searched_category_is_listed_with_its_category_and_depreciation_type()
+    {
+        using var context = SignedIn();
+        var screen = Screen<Assets>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Asset Name", screen.Markup), Wait);
+        var form = screen.FindComponent<CreateAssetMasterComponent>();
+
+        screen.InvokeAsync(() => form.Instance.OpenDialog()).Wait();
+        var category = form.Find("input[placeholder='Search Categories By Name']");
+        Assert.True(string.IsNullOrEmpty(category.GetAttribute("value")));
+        category.Input("Furn");
+        form.WaitForAssertion(() => form.FindAll("li.e-list-item").Single(li => li.TextContent == "Furniture").MouseDown(), Wait);
+        form.Instance.AssetMaster.AssetMasterName = "Meeting table";
+        form.Instance.AssetMaster.DepreciationTypeId = 1;
+        form.Instance.AssetMaster.DepreciationYears = 5;
+        screen.InvokeAsync(form.Instance.SaveAsset).Wait();
+
+        screen.WaitForAssertion(() => Assert.Contains("Meeting table", screen.Markup), Wait);
+        Assert.Contains("Furniture", screen.Markup);
+        Assert.Contains("Straight line", screen.Markup);
+    }
+
+    [Fact]
+    public void A_new_depreciation_type_is_listed_with_its_months_and_one_without_its_arabic_name_is_not_stored()
+    {
+        using var context = SignedIn();
+        var screen = Screen<DepreciationTypes>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Straight line", screen.Markup), Wait);
+        var dialog = screen.FindComponent<DepreciationTypeEditingDialog>();
+
+        screen.FindAll("button").Single(b => b.TextContent.Contains("New Type")).Click();
+        dialog.Instance.EditingType.TypeName = "Units of production";
+        dialog.Instance.EditingType.Months = 48;
+        screen.InvokeAsync(dialog.Instance.SaveType).Wait();
+        Assert.DoesNotContain(Stored("api/FixedAssets/DepreciationTypes").AsArray(), t => (string)t!["typeName"] == "Units of production");
+
+        dialog.Instance.EditingType.ArabicTypeName = "وحدات الإنتاج";
+        screen.InvokeAsync(dialog.Instance.SaveType).Wait();
+        screen.WaitForAssertion(() => Assert.Contains("Units of production", screen.Find("table").TextContent), Wait);
+        Assert.Contains(Stored("api/FixedAssets/DepreciationTypes").AsArray(), t => (string)t!["typeName"] == "Units of production" && (int)t["months"]! == 48);
     }
 }

@@ -153,4 +153,45 @@ public class AccountingITests : IClassFixture<StandInHost>
         // 7,500 sales tax due less 270 purchases tax paid.
         declaration.WaitForAssertion(() => Assert.Contains("7230", declaration.Markup), Wait);
     }
+
+    [Fact]
+    public void The_balance_sheet_sets_the_assets_against_the_liabilities_and_equities()
+    {
+        using var context = SignedIn();
+
+        var report = Screen<BalanceSheet>(context);
+
+        report.WaitForAssertion(() => Assert.Contains("1102 - Bank Current Account", report.Markup), Wait);
+        Assert.Contains("Liabilities &amp; Equities", report.Markup);
+        Assert.DoesNotContain("Revenues", report.Markup);
+    }
+
+    [Fact]
+    public void The_equity_and_cash_flow_statements_each_show_the_lines_of_their_own_template()
+    {
+        using var context = SignedIn();
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        context.RenderTree.Add<CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, new Dictionary<string, string> { ["HEQXX"] = "Statement of Changes in Equity", ["ACFS"] = "Cash Flow statement" }));
+
+        var equity = Screen<EquityStatementReport>(context);
+        equity.WaitForAssertion(() => Assert.Contains("Profit for the year", equity.Markup), Wait);
+        // Sales credited 50,000 and rent debited 1,800 in the ledger.
+        Assert.Contains("48200", equity.Markup);
+        Assert.DoesNotContain("Operating activities", equity.Markup);
+
+        var cashFlow = Screen<CashFlow>(context);
+        cashFlow.WaitForAssertion(() => Assert.Contains("Operating activities", cashFlow.Markup), Wait);
+        Assert.DoesNotContain("Profit for the year", cashFlow.Markup);
+    }
+
+    [Fact]
+    public void The_printable_trial_balance_lists_the_accounts_with_their_totals()
+    {
+        using var context = SignedIn();
+
+        var report = Screen<TrialBalanceWithPdf>(context);
+
+        report.WaitForAssertion(() => Assert.Contains("4101 - Sales", report.Markup), Wait);
+        Assert.Contains("50,000.00", report.Markup);
+    }
 }
