@@ -1,3 +1,4 @@
+using System.Collections;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Data;
 
@@ -17,6 +18,12 @@ namespace EldeLin.Blazor.Shared.helper
         [Parameter] public string Url { get; set; }
         [Parameter] public bool ExtraParamsIncluded { get; set; }
         [Parameter] public bool ResetPageNumber { get; set; }
+
+        /// <summary>
+        /// The data manager around it, which knows the record type of its host: in a combo, whose
+        /// TValue an adaptor tag with no type of its own takes, the records are the combo's TItem.
+        /// </summary>
+        [CascadingParameter] public DataManager Manager { get; set; }
 
         /// <summary>The records of the last page read, and how many there are in all.</summary>
         public List<TValue> Data { get; private set; }
@@ -58,8 +65,9 @@ namespace EldeLin.Blazor.Shared.helper
             }
             query.AddRange(AdaptorQuery.EqualValues(request));
             string url = Url + (ExtraParamsIncluded ? "&" : "?") + string.Join("&", query);
-            (Data, Count) = await AdaptorQuery.ReadPage<TValue>(HttpClientHelper, url);
-            return new DataResult { Result = Data, Count = Count };
+            (IList records, Count) = await AdaptorQuery.ReadPage(HttpClientHelper, url, Manager?.ItemType ?? typeof(TValue));
+            Data = records.OfType<TValue>().ToList();
+            return new DataResult { Result = records, Count = Count };
         }
     }
 
@@ -107,21 +115,24 @@ namespace EldeLin.Blazor.Shared.helper
         /// <summary>Reads a PagedList (list, metaData.totalCount) or a plain list from the url.</summary>
         public static async Task<(List<TValue> Records, int Count)> ReadPage<TValue>(HttpClientHelper http, string url)
         {
+            var (records, count) = await ReadPage(http, url, typeof(TValue));
+            return (records.Cast<TValue>().ToList(), count);
+        }
+
+        /// <summary>Reads a PagedList (list, metaData.totalCount) or a plain list of records of the given type from the url.</summary>
+        public static async Task<(IList Records, int Count)> ReadPage(HttpClientHelper http, string url, Type recordType)
+        {
             var options = new JsonSerializerOptions(JsonSerializerDefaults.Web);
             var answer = await http.Get<JsonElement>(url, true);
-            switch (answer.ValueKind)
+            var records = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(recordType));
+            var page = answer.ValueKind == JsonValueKind.Object ? answer.Deserialize<ResponseDto.PagedList<JsonElement>>(options) : null;
+            var items = answer.ValueKind == JsonValueKind.Array ? answer.EnumerateArray().ToList() : page?.List ?? new List<JsonElement>();
+            foreach (var item in items)
             {
-                case JsonValueKind.Array:
-                    var all = answer.Deserialize<List<TValue>>(options) ?? new List<TValue>();
-                    return (all, all.Count);
-                case JsonValueKind.Object:
-                    var page = answer.Deserialize<ResponseDto.PagedList<TValue>>(options) ?? new ResponseDto.PagedList<TValue>();
-                    var records = page.List ?? new List<TValue>();
-                    int count = page.MetaData != null && page.MetaData.TotalCount > 0 ? page.MetaData.TotalCount : records.Count;
-                    return (records, count);
-                default:
-                    return (new List<TValue>(), 0);
+                records.Add(item.Deserialize(recordType, options));
             }
+            int count = page?.MetaData != null && page.MetaData.TotalCount > 0 ? page.MetaData.TotalCount : records.Count;
+            return (records, count);
         }
     }
 }

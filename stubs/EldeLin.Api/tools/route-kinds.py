@@ -126,12 +126,16 @@ for text in texts:
 # reads a page of its TValue records: in a .cs render tree OpenComponent<CustomAdapterV2<T>>(..) followed by
 # AddAttribute(.., "URl", "api/..."), in a .razor file the tag with TValue="T" and URl="api/...".
 ADAPTOR_CS = re.compile(r'CustomAdapt(?:or|erV2)<([\w.]+)>>\s*\(\s*\d+\s*\)(?:(?!CloseComponent).){0,600}?"(?:URl|Url)"\s*,\s*\$?"(/?api/[^"]*)"', re.S)
-ADAPTOR_TAG = re.compile(r'<(?:helper\.)?CustomAdapt(?:or|erV2)\b([^>]*)>', re.S)
+ADAPTOR_TAG = re.compile(r'<(?:[\w.]*\.)?CustomAdapt(?:or|erV2)\b([^>]*)>', re.S)
+# A tag without its own type (<CustomAdaptor Url="api/Role/V2">) reads the TItem of the combo or grid around it.
+OUTER_ITEM = re.compile(r'\bTItem\s*=\s*"\s*([\w.]+)\s*"[^<>]*>(?:(?!</Sf\w+>).)*$', re.S)
 adaptor_calls = []  # (path, names, record type): added to the table after the services' routes, without changing theirs
 for text in texts:
     found = list(ADAPTOR_CS.findall(text))
-    for attrs in ADAPTOR_TAG.findall(text):
-        t = re.search(r'\bT(?:Value|Item|ItemType|Model|Entity|GridView)?\s*=\s*"([\w.]+)"', attrs)
+    for tag in ADAPTOR_TAG.finditer(text):
+        attrs = tag.group(1)
+        t = re.search(r'\bT(?:Value|Item|ItemType|Model|Entity|GridView)?\s*=\s*"([\w.]+)"', attrs) \
+            or OUTER_ITEM.search(text, max(0, tag.start() - 800), tag.start())
         r = re.search(r'\bU[rR][lL]\s*=\s*"?@?\(?\$?"(/?api/[^"]*)"', attrs)
         if t and r:
             found.append((t.group(1), r.group(1)))

@@ -57,6 +57,9 @@ namespace Syncfusion.Blazor
 
         [CascadingParameter] public IDataManagerHost Parent { get; set; }
 
+        /// <summary>The type its host reads the records as (a drop-down's TItem, a grid's TValue), set at each read.</summary>
+        public Type ItemType { get; private set; }
+
         [Inject] private IServiceProvider Services { get; set; }
 
         internal void SetAdaptor(DataAdaptor dataAdaptor)
@@ -99,6 +102,7 @@ namespace Syncfusion.Blazor
         public async Task<DataResult> ExecuteAsync(DataManagerRequest request, Type itemType)
         {
             request ??= new DataManagerRequest();
+            ItemType = itemType;
             if (Adaptor == Adaptors.CustomAdaptor && adaptor != null)
             {
                 return ToResult(await adaptor.ReadAsync(request));
