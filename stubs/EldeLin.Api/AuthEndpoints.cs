@@ -248,9 +248,10 @@ public static class AuthEndpoints
         ["id"] = user.Id,
         ["userName"] = user.UserName,
         ["email"] = user.Email,
-        ["fullName"] = user.FullName,
+        ["displayName"] = user.FullName,
         ["isAdmin"] = user.IsAdmin,
-        ["isApproved"] = user.IsApproved,
+        ["approved"] = user.IsApproved,
+        ["active"] = true,
     };
 
     private static async Task<JsonObject?> ReadObject(HttpContext context)

@@ -34,7 +34,9 @@ store.Changed += (resource, record) =>
     {
         _ = agents.Clients.All.SendAsync("NewSession", true);
     }
-    if (JsonStore.Key(resource).Equals("notification", StringComparison.OrdinalIgnoreCase))
+    // A notification goes to its user while it is new: not once it is seen (FlagNewNotifications) or hidden.
+    bool Is(string name, string value) => JsonStore.FieldName(record, name) is string field && JsonStore.Matches(record[field], value);
+    if (JsonStore.Key(resource).Equals("notification", StringComparison.OrdinalIgnoreCase) && !Is("IsHidden", "true") && !Is("IsNew", "false"))
     {
         string? userId = JsonStore.FieldName(record, "UserId") is string f ? JsonStore.IdText(record[f]) : null;
         var clients = string.IsNullOrEmpty(userId) || userId == "0" ? hub.Clients.All : hub.Clients.Group(NotificationsHub.Group(int.Parse(userId)));
@@ -48,6 +50,7 @@ app.UseStaticFiles();
 app.UseRouting();
 
 app.MapAuth();
+app.MapAdministration();
 app.MapHub<NotificationsHub>("/Notifications");
 app.MapHub<CRMAgentHub>("/CRMAgentHub");
 // The client's log job posts the entries its logger queued; they go to this server's log and the "Logs" list.

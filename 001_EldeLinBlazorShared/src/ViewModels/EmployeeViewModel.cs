@@ -9,7 +9,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public string Email { get; set; }
         public string EmployeeCode { get; set; }
         public string EmployeeName { get; set; }
-        public int? Id { get; set; }
+        public int? Id { get; set; } = 0;
         public bool? IsIndividual { get; set; }
         public string? Mobile { get; set; }
         public byte PartnerTypeId { get; set; }

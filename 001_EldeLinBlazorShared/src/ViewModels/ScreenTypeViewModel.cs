@@ -2,5 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
 {
     public class ScreenTypeViewModel
     {
+        public int Id { get; set; }
+        public string ScreenTypeName { get; set; }
     }
 }

@@ -71,6 +71,16 @@ namespace EldeLin.Blazor.Shared.helper
             return await Send<T>(request);
         }
 
+        /// <summary>
+        /// Puts with no body and reads no reply; the route carries everything the server needs.
+        /// </summary>
+        public async Task Update(string url, bool needAuth = false)
+        {
+            using var request = await CreateRequest(HttpMethod.Put, url, null, needAuth);
+            using var response = await HttpClient.SendAsync(request);
+            await EnsureSuccess(response);
+        }
+
         public async Task<T> Delete<T>(string url, bool needAuth = false)
         {
             using var request = await CreateRequest(HttpMethod.Delete, url, null, needAuth);
