@@ -1,6 +1,8 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using AngleSharp.Dom;
+using Blazored.Toast.Services;
 using Bunit;
 using EldeLin.Blazor.Shared.Administration;
 using EldeLin.Blazor.Shared.Components;
@@ -8,11 +10,15 @@ using EldeLin.Blazor.Shared.CustomerRelationships;
 using EldeLin.Blazor.Shared.FixedAssets;
 using EldeLin.Blazor.Shared.HelpandSupport;
 using EldeLin.Blazor.Shared.Pages;
+using EldeLin.Blazor.Shared.Pages.User_Pages;
 using EldeLin.Blazor.Shared.Project;
 using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Role = EldeLin.Blazor.Shared.Pages.Role_Pages.Role;
+using Screens = EldeLin.Blazor.Shared.Pages.Dictionaries.Screens;
 
 namespace EldeLin.Tests;
 
@@ -182,5 +188,174 @@ public class AdminTests : IClassFixture<StandInHost>
         var dashboard = context.Render<ProjectDashboard>();
 
         dashboard.WaitForAssertion(() => Assert.Contains("User Dashboard", dashboard.Markup), Wait);
+    }
+
+    /// <summary>Opens the index-th drop-down inside the element and picks the item with that text.</summary>
+    private static void Pick<T>(IRenderedComponent<T> page, Func<IElement> scope, int index, string item) where T : Microsoft.AspNetCore.Components.IComponent
+    {
+        page.WaitForAssertion(() => scope().QuerySelectorAll(".e-ddl-icon")[index].MouseDown(), Wait);
+        page.WaitForAssertion(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Trim() == item).MouseDown(), Wait);
+    }
+
+    private static IElement UserForm<T>(IRenderedComponent<T> users) where T : Microsoft.AspNetCore.Components.IComponent =>
+        users.FindAll("form").First(f => f.QuerySelector("input[placeholder=UserName]") is not null);
+
+    private void OpenAddUser(IRenderedComponent<User> users)
+    {
+        users.WaitForAssertion(() => Assert.Contains("admin@example.com", users.Markup), Wait);
+        users.FindAll("button").First(b => b.TextContent.Contains("Add User")).Click();
+    }
+
+    [Fact]
+    public void A_user_added_with_a_role_on_the_users_screen_is_stored_and_holds_that_role()
+    {
+        using var context = SignedIn();
+        var users = context.Render<User>();
+        OpenAddUser(users);
+        users.WaitForAssertion(() => Assert.NotNull(UserForm(users)), Wait);
+
+        users.Find("input[placeholder=UserName]").Change("omar");
+        users.Find("input[placeholder=Email]").Change("omar@sample.example");
+        users.Find("input[placeholder=Password]").Change("Pass@1234");
+        Pick(users, () => UserForm(users), 0, "Accountants");
+        Pick(users, () => UserForm(users), 1, "Sample Trading Co.");
+        UserForm(users).Submit();
+
+        Assert.True(Eventually(() => Stored("api/User?PageSize=100").Any(u => (string)u!["userName"] == "omar")));
+        var omar = Stored("api/User?PageSize=100").First(u => (string)u!["userName"] == "omar")!;
+        Assert.Equal(2, (int)omar["roleId"]!);
+        Assert.Equal(new[] { "Accountants" }, Stored($"api/Role/GetUserRoles?UserId={omar["id"]}").Select(r => (string)r!["name"]!));
+    }
+
+    [Fact]
+    public void A_user_whose_email_no_employee_has_is_stored_once_the_employee_dialog_gives_one()
+    {
+        using var context = SignedIn();
+        var confirm = context.JSInterop.Setup<bool>("confirm", _ => true);
+        var users = context.Render<User>();
+        OpenAddUser(users);
+        users.WaitForAssertion(() => Assert.NotNull(UserForm(users)), Wait);
+        IElement Employee() => users.FindAll(".e-dialog").First(d => d.TextContent.Contains("Employee Name"));
+
+        users.Find("input[placeholder=UserName]").Change("lina");
+        users.Find("input[placeholder=Email]").Change("lina@sample.example");
+        users.Find("input[placeholder=Password]").Change("Pass@1234");
+        Pick(users, () => UserForm(users), 1, "Sample Retail Branch");
+        UserForm(users).Submit();
+        users.WaitForAssertion(() => Assert.Single(context.JSInterop.Invocations, i => i.Identifier == "confirm"), Wait);
+        confirm.SetResult(true);
+        users.WaitForAssertion(() => Assert.NotNull(Employee()), Wait);
+        Assert.DoesNotContain(Stored("api/User?PageSize=100"), u => (string)u!["userName"] == "lina");
+        Pick(users, Employee, 1, "Finance");
+        Pick(users, Employee, 2, "SAR");
+        Employee().QuerySelectorAll("button").First(b => b.TextContent.Trim() == "Ok").Click();
+
+        Assert.True(Eventually(() => Stored("api/User?PageSize=100").Any(u => (string)u!["userName"] == "lina")));
+        var employee = Stored("api/Employee").First(e => (string?)e!["email"] == "lina@sample.example")!;
+        Assert.Equal((1, 2), ((int)employee["departmentId"]!, (int)employee["companyId"]!));
+    }
+
+    [Fact]
+    public void Add_user_warns_and_opens_no_dialog_once_the_plans_users_are_used_up()
+    {
+        using var context = SignedIn();
+        var warnings = new List<ToastLevel>();
+        context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => warnings.Add(level);
+        int active = Stored("api/User?PageSize=100").Count(u => (bool?)u!["active"] == true);
+        host.CreateClient().PutAsJsonAsync("api/ClientArea", new { id = 1, numberOfUsers = active }).Wait();
+        try
+        {
+            var users = context.Render<User>();
+            OpenAddUser(users);
+
+            Assert.True(Eventually(() => warnings.Contains(ToastLevel.Warning)));
+            Assert.Empty(users.FindAll("input[placeholder=UserName]"));
+        }
+        finally
+        {
+            host.CreateClient().PutAsJsonAsync("api/ClientArea", new { id = 1, numberOfUsers = 10 }).Wait();
+        }
+    }
+
+    [Fact]
+    public void A_claim_given_on_a_users_permissions_page_is_ticked_when_the_page_opens_again()
+    {
+        var client = host.CreateClient();
+        var screen = client.PostAsJsonAsync("api/Dictionaries/AddNewScreen", new ScreenViewModel { ScreenCode = "PRMT", ScreenName = "Permits", ModuleCode = "USRM", ScreenTypeId = 1 }).Result
+            .Content.ReadFromJsonAsync<ScreenViewModel>().Result!;
+        foreach (var (type, id) in new[] { ("VIEW", 1), ("ADD", 2) })
+        {
+            client.PostAsJsonAsync("api/Dictionaries/AddNewScreenClaim", new ScreenClaimDto { ScreenId = screen.Id, ScreenCode = "PRMT", ClaimType = type, ClaimTypeId = id, ClaimName = type + " Permits" }).Wait();
+        }
+        using var context = SignedIn();
+        var words = client.GetFromJsonAsync<Dictionary<string, string>>("api/Dictionaries/ScreenDictionary/7").Result!;
+        context.RenderTree.Add<Microsoft.AspNetCore.Components.CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, words).Add(c => c.Name, "LangDict"));
+        void Search(IRenderedComponent<UserPerms> page)
+        {
+            page.Find(".search-bar input").Input("PRMT");
+            page.Find(".search-bar input").Change("PRMT");
+        }
+        IElement[] Boxes(IRenderedComponent<UserPerms> page) => page.FindAll("tr").First(r => r.TextContent.Contains("(PRMT)")).QuerySelectorAll("input[type=checkbox]").ToArray();
+
+        var perms = context.Render<UserPerms>(p => p.Add(c => c.userId, 7));
+        perms.WaitForAssertion(() => Search(perms), Wait);
+        perms.WaitForAssertion(() => Assert.Equal(3, Boxes(perms).Length), Wait);
+        Boxes(perms)[2].Click();
+
+        Assert.True(Eventually(() => Stored("api/Permission/UserPerms?Id=7&SearchString=PRMT")[0]!["claims"]!.AsArray().Count(c => (bool)c!["hasPerm"]!) == 1));
+        var again = context.Render<UserPerms>(p => p.Add(c => c.userId, 7));
+        again.WaitForAssertion(() => Search(again), Wait);
+        again.WaitForAssertion(() => Assert.Equal(new[] { false, false, true }, Boxes(again).Select(b => b.HasAttribute("checked"))), Wait);
+    }
+
+    [Fact]
+    public void The_screens_page_lists_the_stored_screens_with_their_module_and_type_names()
+    {
+        host.CreateClient().PostAsJsonAsync("api/Dictionaries/AddNewScreen", new ScreenViewModel { ScreenCode = "RCPT", ScreenName = "Receipts", ModuleCode = "ACC", ScreenTypeId = 2 }).Wait();
+        using var context = SignedIn();
+
+        var screens = context.Render<Screens>();
+        screens.WaitForAssertion(() => Assert.Contains("ACOMP", screens.Markup), Wait);
+        screens.Find("input[placeholder=Search]").Input("RCPT");
+
+        screens.WaitForAssertion(() => Assert.Equal(new[] { "RCPT", "Receipts", "Accounting", "Report" },
+            screens.FindAll("tr.e-row").Single().QuerySelectorAll("td.e-rowcell").Skip(1).Take(4).Select(td => td.TextContent.Trim())), Wait);
+    }
+
+    [Fact]
+    public void The_company_wizard_creates_a_company_with_the_language_business_type_and_currency_picked()
+    {
+        using var context = SignedIn();
+        var companies = context.Render<Companies>();
+        companies.WaitForAssertion(() => companies.FindAll("button").First(b => b.TextContent.Contains("New Company")).Click(), Wait);
+        companies.WaitForAssertion(() => Assert.NotEmpty(companies.FindAll(".form-section .e-ddl-icon")), Wait);
+        IElement Section() => companies.Find(".form-section");
+        void Press(string label) => companies.FindAll(".form-buttons button").First(b => b.TextContent.Trim() == label).Click();
+
+        Section().QuerySelectorAll("input:not(.e-dropdownlist)")[0].Change("Harbour Foods");
+        Pick(companies, Section, 0, "Saudi Arabia");
+        Pick(companies, Section, 1, "English");
+        Pick(companies, Section, 2, "Trading");
+        Pick(companies, Section, 3, "Saudi Riyal");
+        Press("Next");
+        companies.WaitForAssertion(() => Assert.Contains("Locations", Section().TextContent), Wait);
+        Press("Next");
+        Press("Next");
+        companies.WaitForAssertion(() => Press("Submit"), Wait);
+
+        Assert.True(Eventually(() => Stored("api/Company").Any(c => (string)c!["companyName"] == "Harbour Foods")));
+        var company = Stored("api/Company").First(c => (string)c!["companyName"] == "Harbour Foods")!;
+        Assert.Equal((1, 1, 1, "en", "SAR"), ((int)company["languageId"]!, (int)company["businessType"]!, (int)company["currencyId"]!, (string)company["languageCode"]!, (string)company["currencyName"]!));
+    }
+
+    [Fact]
+    public void A_notification_hidden_through_the_notification_service_stays_hidden()
+    {
+        using var context = SignedIn();
+        var notifications = context.Services.GetRequiredService<NotificatoinService>();
+
+        notifications.HideNotification(2).Wait();
+
+        Assert.True((bool)Stored("api/notification").First(n => (int)n!["id"]! == 2)!["isHidden"]!);
     }
 }

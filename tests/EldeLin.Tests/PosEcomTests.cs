@@ -132,10 +132,10 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var screens = page.FindComponent<ScreensPage>();
         screens.InvokeAsync(() => screens.Instance.BeforeBatchAddHandler(new Syncfusion.Blazor.Grids.CellSaveArgs<ScreenViewModel> { Action = "Add", Data = row, RowData = row })).Wait();
 
-        var stored = Stored("api/Dictionaries/GetAllScreens/").AsArray().Where(r => (string)r!["screenCode"] == "PTILL").ToList();
-        Assert.Contains(stored, r => (string)r!["screenName"] == "Tills");
+        var stored = Stored("api/Dictionaries/GetAllScreens/").AsArray().Single(r => (string)r!["screenCode"] == "PTILL")!;
+        Assert.Equal("Tills", (string)stored["screenName"]!);
         Assert.Equal(new[] { "Add Tills", "Delete Tills", "Edit Tills", "View Tills" },
-            stored.Select(r => (string)r!["claimName"]).Where(n => n != null).Order());
+            stored["screenClaims"]!.AsArray().Select(r => (string)r!["claimName"]!).Order());
     }
 
     [Fact]
