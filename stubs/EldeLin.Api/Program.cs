@@ -48,6 +48,8 @@ app.UseStaticFiles();
 app.UseRouting();
 
 app.MapAuth();
+app.MapShifts();
+app.MapSupport();
 app.MapHub<NotificationsHub>("/Notifications");
 app.MapHub<CRMAgentHub>("/CRMAgentHub");
 // The client's log job posts the entries its logger queued; they go to this server's log and the "Logs" list.

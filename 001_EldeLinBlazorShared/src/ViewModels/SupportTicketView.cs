@@ -5,9 +5,9 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public int AgentId { get; set; }
         public SupportAgentView AgentInfo { get; set; }
         public SupportAgentRatingView AgentsRating { get; set; }
-        public List<AttachmentView> Attachments { get; set; }
+        public List<AttachmentView> Attachments { get; set; } = new List<AttachmentView>();
         public string BrowserName { get; set; }
-        public List<SupportTicketTimelineView> CommentsTimeLine { get; set; }
+        public List<SupportTicketTimelineView> CommentsTimeLine { get; set; } = new List<SupportTicketTimelineView>();
         public string CompanyName { get; set; }
         public string Description { get; set; }
         public int EsculationLevel { get; set; }
@@ -26,7 +26,7 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public byte SupportTypeId { get; set; }
         public string SupportTypeName { get; set; }
         public string TenantName { get; set; }
-        public List<SupportTicketTimelineView> TimeLine { get; set; }
+        public List<SupportTicketTimelineView> TimeLine { get; set; } = new List<SupportTicketTimelineView>();
         public string UserEmail { get; set; }
         public int Userid { get; set; }
         public string UserName { get; set; }

@@ -93,12 +93,13 @@ def pattern(route):
     return '/'.join('*' if ('{' in s or s.isdigit()) else s for s in segs), names
 
 
-texts = []
+texts, paths = [], []
 for src in SOURCES:
     for folder, _, files in os.walk(src):
         for name in sorted(files):
             if name.endswith(('.cs', '.razor')):
                 texts.append(open(os.path.join(folder, name), encoding='utf-8', errors='ignore').read())
+                paths.append(os.path.join(folder, name.split('.')[0]))
 
 calls = []  # (prefix, path, kind, names, record type)
 for text in texts:
@@ -128,13 +129,18 @@ for text in texts:
 ADAPTOR_CS = re.compile(r'CustomAdapt(?:or|erV2)<([\w.]+)>>\s*\(\s*\d+\s*\)(?:(?!CloseComponent).){0,600}?"(?:URl|Url)"\s*,\s*\$?"(/?api/[^"]*)"', re.S)
 ADAPTOR_TAG = re.compile(r'<(?:helper\.)?CustomAdapt(?:or|erV2)\b([^>]*)>', re.S)
 adaptor_calls = []  # (path, names, record type): added to the table after the services' routes, without changing theirs
-for text in texts:
+# A route held in a member of the screen (URl="@BillsUrl", with BillsUrl => $"api/Shifts/Bills/{UserId}/..." in its code-behind).
+member_routes = defaultdict(dict)
+for path, text in zip(paths, texts):
+    member_routes[path].update(re.findall(r'\b(\w+)\s*=>\s*\$?"(/?api/[^"]*)"', text))
+for path, text in zip(paths, texts):
     found = list(ADAPTOR_CS.findall(text))
     for attrs in ADAPTOR_TAG.findall(text):
         t = re.search(r'\bT(?:Value|Item|ItemType|Model|Entity|GridView)?\s*=\s*"([\w.]+)"', attrs)
         r = re.search(r'\bU[rR][lL]\s*=\s*"?@?\(?\$?"(/?api/[^"]*)"', attrs)
-        if t and r:
-            found.append((t.group(1), r.group(1)))
+        member = re.search(r'\bU[rR][lL]\s*=\s*"@(\w+)"', attrs)
+        if t and (r or member and member.group(1) in member_routes[path]):
+            found.append((t.group(1), r.group(1) if r else member_routes[path][member.group(1)]))
     for t, route in found:
         if route.count('{') != route.count('}'):
             continue  # a route built by an expression with quotes in it; its words are not known

@@ -56,6 +56,8 @@ namespace Syncfusion.Blazor.RichTextEditor
     public class RichTextEditorEvents : ComponentBase
     {
         [CascadingParameter] private SfRichTextEditor Editor { get; set; }
+        /// <summary>The type name of the editor's value ("string"), as some screens give it.</summary>
+        [Parameter] public string TValue { get; set; }
         [Parameter] public EventCallback<ChangeEventArgs> ValueChange { get; set; }
         [Parameter] public EventCallback<object> Created { get; set; }
         [Parameter] public EventCallback<object> Blur { get; set; }

@@ -1,0 +1,133 @@
+// Stand-in routes of help and support: a new ticket gets its reference (TKT-date/id, the form the ticket page's address takes),
+// the user's tickets are listed by the screen's filters and counted for its cards from their timelines, the agents are listed by
+// level, role or user and found by their user, and a question, written for one of the modules, is kept as one row per language.
+using System.Globalization;
+using System.Text.Json.Nodes;
+
+namespace EldeLin.Api;
+
+public static class SupportEndpoints
+{
+    // Timeline statuses: a ticket is opened (1), assigned to an agent (3) and at last closed (7).
+    private const int Opened = 1;
+    private const int Assigned = 3;
+    private const int Closed = 7;
+    private const string Tickets = "SupportTicket";
+    private const string Agents = "CRMAgents";
+
+    public static void MapSupport(this WebApplication app)
+    {
+        app.MapPost("api/SupportTicket", AddTicket);
+        app.MapGet("api/SupportTicket/Cards", (JsonStore data) =>
+        {
+            var tickets = data.All(Tickets);
+            return StoreEndpoint.Json(new JsonObject
+            {
+                ["pendingTickets"] = tickets.Count(t => State(t) == 0),
+                ["openTickets"] = tickets.Count(t => State(t) == Assigned),
+                ["closedTickets"] = tickets.Count(t => State(t) == Closed),
+                ["totalLevelTicket"] = tickets.Count,
+            });
+        });
+        app.MapGet("api/SupportTickets/GetAllUserTicketsPaged/{filter:int}/{date}/{reference}", UserTickets);
+        app.MapGet("api/SupportTickets/GetAllSupportAgents/{filter:int}/{value:int}", (int filter, int value, HttpContext context, JsonStore data) =>
+        {
+            // 1: all agents; 2: of a level; 3: of a role; 4: the agent of a user.
+            string? field = filter switch { 2 => "LevelId", 3 => "LevelRoleId", 4 => "UserId", _ => null };
+            var agents = data.All(Agents).Where(a => field is null || Text(a, field) == value.ToString()).ToList();
+            return Page(context, agents);
+        });
+        app.MapGet("api/CRMAgents/Exists/{userId:int}", (int userId, JsonStore data) =>
+            StoreEndpoint.Json(JsonValue.Create(data.All(Agents).Any(a => Text(a, "UserId") == userId.ToString()))));
+        // An agent is sent without an id: the one with its user is changed.
+        app.MapPut("api/CRMAgents", (JsonObject agent, JsonStore data) =>
+        {
+            JsonObject? stored = data.All(Agents).FirstOrDefault(a => Text(a, "UserId") == Text(agent, "UserId"));
+            if (stored is not null)
+            {
+                agent[JsonStore.IdName(stored)!] = stored[JsonStore.IdName(stored)!]!.DeepClone();
+            }
+            return StoreEndpoint.Json(data.Upsert(Agents, agent));
+        });
+        // Questions are written for the program's modules.
+        app.MapGet("api/FAQs/Modules", (JsonStore data) => StoreEndpoint.Json(new JsonArray(data.All("Module").Cast<JsonNode>().ToArray())));
+        // The question comes with its language rows (ForeignFAQs); the list holds one row per language, each with its question's id (FaqsId).
+        app.MapMethods("api/FAQs", new[] { "POST", "PUT" }, (JsonObject faq, JsonStore data) =>
+        {
+            const string list = "FAQs";
+            long id = long.TryParse(Text(faq, "Id"), out long given) && given > 0 ? given
+                : data.All(list).Select(r => long.TryParse(Text(r, "FaqsId"), out long v) ? v : 0).DefaultIfEmpty(0).Max() + 1;
+            JsonObject? saved = null;
+            foreach (JsonObject row in ((faq[JsonStore.FieldName(faq, "ForeignFAQs") ?? "foreignFAQs"] as JsonArray) ?? new JsonArray()).OfType<JsonObject>())
+            {
+                var copy = (JsonObject)row.DeepClone();
+                copy[JsonStore.FieldName(copy, "FaqsId") ?? "faqsId"] = id;
+                JsonObject stored = data.Upsert(list, copy);
+                saved ??= stored;
+            }
+            return StoreEndpoint.Json(saved ?? new JsonObject());
+        });
+    }
+
+    private static IResult AddTicket(JsonObject ticket, JsonStore data)
+    {
+        JsonObject stored = data.Add(Tickets, ticket);
+        string id = JsonStore.IdText(stored[JsonStore.IdName(stored)!]);
+        if (string.IsNullOrEmpty(Text(stored, "ReferenceId")))
+        {
+            stored[JsonStore.FieldName(stored, "ReferenceId") ?? "referenceId"] = $"TKT-{DateTime.Now:yyyyMMdd}/{id}";
+            foreach (JsonObject line in (stored[JsonStore.FieldName(stored, "TimeLine") ?? "timeLine"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+            {
+                line[JsonStore.FieldName(line, "SupportTicketId") ?? "supportTicketid"] = long.Parse(id);
+            }
+            stored = data.Add(Tickets, stored, raise: false);
+        }
+        return StoreEndpoint.Json(stored);
+    }
+
+    /// <summary>
+    /// 1: all tickets; 2: unassigned; 3: assigned; 4: closed; 5: opened on the date; 6: opened since the date; 7: the one with the
+    /// reference ("TKT" when none is typed).
+    /// </summary>
+    private static IResult UserTickets(int filter, string date, string reference, HttpContext context, JsonStore data)
+    {
+        bool dated = DateTime.TryParse(Uri.UnescapeDataString(date), CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day);
+        string wanted = Uri.UnescapeDataString(reference);
+        var tickets = data.All(Tickets).Where(t => filter switch
+        {
+            2 => State(t) == 0,
+            3 => State(t) == Assigned,
+            4 => State(t) == Closed,
+            5 => dated && OpenedOn(t)?.Date == day.Date,
+            6 => dated && OpenedOn(t)?.Date >= day.Date,
+            7 => string.Equals(Text(t, "ReferenceId"), wanted, StringComparison.OrdinalIgnoreCase),
+            _ => true,
+        }).ToList();
+        return Page(context, tickets);
+    }
+
+    /// <summary>Closed when its last timeline entry closes it, else assigned once an agent took it, else 0 (unassigned).</summary>
+    private static int State(JsonObject ticket)
+    {
+        var statuses = Timeline(ticket).Select(l => Text(l, "TimelineStatusId")).ToList();
+        return statuses.LastOrDefault() == Closed.ToString() ? Closed : statuses.Contains(Assigned.ToString()) ? Assigned : 0;
+    }
+
+    private static DateTime? OpenedOn(JsonObject ticket)
+    {
+        JsonObject? opened = Timeline(ticket).FirstOrDefault(l => Text(l, "TimelineStatusId") == Opened.ToString());
+        return DateTime.TryParse(Text(opened, "CreationDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime when) ? when : null;
+    }
+
+    private static IEnumerable<JsonObject> Timeline(JsonObject ticket) =>
+        (ticket[JsonStore.FieldName(ticket, "TimeLine") ?? "timeLine"] as JsonArray ?? new JsonArray()).OfType<JsonObject>();
+
+    private static IResult Page(HttpContext context, List<JsonObject> records)
+    {
+        int Number(string name, int fallback) => int.TryParse(context.Request.Query[name], out int n) && n > 0 ? n : fallback;
+        return StoreEndpoint.Json(StoreEndpoint.PageBody(records, Number("PageNumber", 1), Number("PageSize", 50)));
+    }
+
+    private static string Text(JsonObject? record, string name) =>
+        record is not null && JsonStore.FieldName(record, name) is string field ? JsonStore.IdText(record[field]) : "";
+}
