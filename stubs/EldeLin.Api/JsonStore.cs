@@ -192,7 +192,7 @@ public class JsonStore
                 continue;
             }
             // An id of 0 that no record holds is "none chosen" (api/Product/ProductSearchAndinfo?categoryId=0): all records.
-            if (value == "0" && name.EndsWith("Id", StringComparison.OrdinalIgnoreCase)
+            if (value == "0" && list.Any(r => FilterField(r, name)?.EndsWith("Id", StringComparison.OrdinalIgnoreCase) == true)
                 && !list.Any(r => FilterField(r, name) is string zero && Matches(r[zero], value)))
             {
                 continue;
@@ -240,7 +240,9 @@ public class JsonStore
         // Of a document's fields, its own come first: typeId is documentTypeId rather than reasonTypeId.
         return FieldName(record, name)
             ?? record.Select(p => p.Key).Where(k => name.Length >= 4 && k.EndsWith(name, StringComparison.OrdinalIgnoreCase))
-                .OrderBy(k => k.Equals("document" + name, StringComparison.OrdinalIgnoreCase) ? 0 : 1).FirstOrDefault();
+                .OrderBy(k => k.Equals("document" + name, StringComparison.OrdinalIgnoreCase) ? 0 : 1).FirstOrDefault()
+            // A value named for what it points at (api/Employee?PartnerType=5) filters on its id (partnerTypeId).
+            ?? FieldName(record, name + "Id");
     }
 
     public static string? IdName(JsonObject record) => FieldName(record, "id");

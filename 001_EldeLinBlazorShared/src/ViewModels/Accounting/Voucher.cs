@@ -5,10 +5,12 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public decimal AmountPaid { get; set; }
         public decimal Balance { get; set; }
         public decimal Cost { get; set; }
+        public string CostCentreName { get; set; }
         public string CurrencyName { get; set; }
         public byte DecimalPlaces { get; set; }
         public decimal FxAmount { get; set; }
         public int Id { get; set; }
+        public string PartnerName { get; set; }
         public decimal Profit { get; set; }
         public decimal ProfitRatio { get; set; }
         public decimal Remaining { get; set; }
@@ -22,5 +24,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public double TotalDiscount { get; set; }
         public string VoucherCode { get; set; }
         public DateTime VoucherDate { get; set; }
+        public string VoucherReference { get; set; }
     }
 }

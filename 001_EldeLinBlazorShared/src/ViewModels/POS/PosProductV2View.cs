@@ -7,7 +7,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.POS
         public double Price { get; set; }
         public string ProductName { get; set; }
         public string ProductName2 { get; set; }
-        public int Tax { get; set; }
+        public double Tax { get; set; }
         public byte? TaxId { get; set; }
     }
 }
