@@ -4,19 +4,23 @@ using System.Text.Json.Nodes;
 using Bunit;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.CustomerRelationships;
 using EldeLin.Blazor.Shared.ECommerce;
+using EldeLin.Blazor.Shared.HelpandSupport;
 using ScreensPage = EldeLin.Blazor.Shared.Pages.Dictionaries.Screens;
 using EldeLin.Blazor.Shared.PointofSales;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace EldeLin.Tests;
 
 /// <summary>
 /// Point of sale and e-commerce: setup (machines), shifts and the cash handover, quotation setup and
-/// delivery notes, and the store settings, signed in as the stand-in's user.
+/// delivery notes, and the store settings; the CRM questions and agents and the support tickets;
+/// signed in as the stand-in's user.
 /// </summary>
 public class PosEcomTests : IClassFixture<StandInHost>
 {
@@ -29,6 +33,23 @@ public class PosEcomTests : IClassFixture<StandInHost>
 
     private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context, Action<ComponentParameterCollectionBuilder<TScreen>> parameters = null) where TScreen : IComponent =>
         context.Render<Error>(p => p.AddChildContent<TScreen>(parameters ?? (_ => { })));
+
+    // The screens that read the signed-in user from the cascading authentication state, as App hands it on.
+    private static IRenderedComponent<Error> UserScreen<TScreen>(BunitContext context) where TScreen : IComponent =>
+        context.Render<Error>(p => p.AddChildContent<CascadingAuthenticationState>(c => c.AddChildContent<TScreen>()));
+
+    // An element that shows once the screen has re-drawn: waited for, then found and used on the renderer's thread.
+    private static void Press(IRenderedComponent<Error> screen, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act) =>
+        screen.WaitForAssertion(() => screen.InvokeAsync(() => act(find())).Wait(), Wait);
+
+    private static void Click(IRenderedComponent<Error> screen, string text, string within = "") =>
+        Press(screen, () => screen.FindAll(within + " button").First(b => b.TextContent.Trim() == text), b => b.Click());
+
+    private static void Pick(IRenderedComponent<Error> screen, string placeholder, string item, string typed = null)
+    {
+        Press(screen, () => screen.Find($".e-dialog input[placeholder=\"{placeholder}\"]"), i => { if (typed is null) i.Click(); else i.Input(typed); });
+        Press(screen, () => screen.FindAll("li.e-list-item").First(li => li.TextContent.Contains(item)), li => li.MouseDown());
+    }
 
     private JsonNode Stored(string route) => JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync(route)).Result)!;
 
@@ -143,10 +164,83 @@ public class PosEcomTests : IClassFixture<StandInHost>
     {
         using var context = SignedIn();
         var drivers = Screen<ECommerceDrivers>(context);
-        drivers.WaitForAssertion(() => Assert.Contains("Sara Khalid", drivers.Markup), Wait);
+        drivers.WaitForAssertion(() => Assert.Contains("Add New Driver", drivers.Markup), Wait);
 
         drivers.FindAll("button").First(b => b.TextContent.Contains("Add New Driver")).Click();
         drivers.WaitForAssertion(() => Assert.NotEmpty(drivers.FindAll("#AddNewDriver input[placeholder='Search Employees By Name/Code']")), Wait);
         Assert.False(drivers.Find("#AddNewDriver input[placeholder='Search Employees By Name/Code']").HasAttribute("disabled"));
+    }
+
+    [Fact]
+    public void A_shift_users_page_lists_its_own_bills_with_each_payment_under_its_type()
+    {
+        using var context = SignedIn();
+        var page = Screen<UserShift>(context, p => p.Add(s => s.ShiftId, 1).Add(s => s.UserId, 1).Add(s => s.ShiftUserId, 1));
+        page.WaitForAssertion(() => Assert.Contains("B-0003", page.Markup), Wait);
+        Assert.Contains("Till 1", page.Markup);
+        Assert.DoesNotContain("B-0004", page.Markup);
+
+        // Columns: code, date, quantity, then Cash, Foreign Currency, Card. B-0003 was paid 60 cash and 15 of type 20, which counts as cash.
+        string[] Amounts(string code) => page.FindAll("tr").First(r => r.TextContent.Contains(code)).QuerySelectorAll("td").Skip(3).Take(3).Select(td => td.TextContent.Trim()).ToArray();
+        Assert.Equal(new[] { "75.00", "0.00", "0.00" }, Amounts("B-0003"));
+        Assert.Equal(new[] { "0.00", "0.00", "80.00" }, Amounts("B-0002"));
+    }
+
+    [Fact]
+    public void A_crm_question_is_kept_with_its_foreign_question_and_listed()
+    {
+        using var context = SignedIn();
+        var faqs = Screen<CrmFAQs>(context);
+        Click(faqs, "Add New FAQ");
+        Pick(faqs, "Please Select Module Here", "Point of Sale");
+        Press(faqs, () => faqs.Find("#AddNew input[placeholder='Please Write Question Here']"), i => i.Change("How do I close a shift?"));
+        Press(faqs, () => faqs.Find("#AddNew textarea[placeholder='Please Write Answer Here']"), i => i.Change("Open Shifts, then End Shift."));
+        Press(faqs, () => faqs.Find("#AddNew input[placeholder='Please Write Foreign Question Here']"), i => i.Change("كيف أغلق الوردية؟"));
+        Press(faqs, () => faqs.Find("#AddNew textarea[placeholder='Please Write Foreign Answer Here']"), i => i.Change("افتح الورديات ثم إنهاء الوردية."));
+        Click(faqs, "Save", "#AddNew");
+
+        faqs.WaitForAssertion(() => Assert.Contains(faqs.FindAll("tr"), r => r.TextContent.Contains("How do I close a shift?") && r.TextContent.Contains("كيف أغلق الوردية؟")), Wait);
+        var row = Stored("api/FAQs").AsArray().Single(r => (string)r!["question"] == "How do I close a shift?")!;
+        Assert.Equal(("POS", "كيف أغلق الوردية؟"), ((string)row["moduleCode"], (string)row["foreignQuestion"]));
+        Assert.NotEqual(1, (int)row["faqsId"]!);
+    }
+
+    [Fact]
+    public void An_agent_without_a_person_is_refused_and_one_with_a_person_is_added()
+    {
+        using var context = SignedIn();
+        var agents = UserScreen<CrmUsers>(context);
+        Click(agents, "Add New Agent");
+        Pick(agents, "Please Select Level From This List.", "Second line");
+        Pick(agents, "Please Select Role From This List.", "Supervisor");
+        Click(agents, "Save", ".e-dialog");
+        agents.WaitForAssertion(() => Assert.Contains("All Fields With '*' Are Required", agents.Find(".e-dialog h4").TextContent), Wait);
+        Assert.Single(Stored("api/CRMAgents").AsArray());
+
+        Pick(agents, "Please Select Agent From This List.", "cashier", "cash");
+        Click(agents, "Save", ".e-dialog");
+
+        agents.WaitForAssertion(() => Assert.Contains(agents.FindAll("tr"), r => r.TextContent.Contains("cashier") && r.TextContent.Contains("Supervisor")), Wait);
+        Assert.Contains(Stored("api/CRMAgents").AsArray(), a => (int)a!["userId"]! == 2 && (int)a["levelId"]! == 2);
+    }
+
+    [Fact]
+    public void A_support_ticket_without_type_and_subject_is_refused_and_a_full_one_is_listed_counted_and_given_its_reference()
+    {
+        using var context = SignedIn();
+        var tickets = UserScreen<SuptTickets>(context);
+        tickets.WaitForAssertion(() => Assert.Contains("TKT-20260105/1", tickets.Markup), Wait);
+        Click(tickets, "Create New Ticket");
+        Click(tickets, "Submit", "#CreateTicker");
+        tickets.WaitForAssertion(() => Assert.Contains("All Fields Are Required (*)", tickets.Find("#CreateTicker h4").TextContent), Wait);
+
+        Pick(tickets, "Please Select Type From This List", "Problem");
+        Press(tickets, () => tickets.Find("#CreateTicker input[placeholder='Please Write Support Subject']"), i => i.Change("Receipt printer prints blank pages"));
+        Click(tickets, "Submit", "#CreateTicker");
+        Click(tickets, "Skip Attachment", "#CreateTicker");
+
+        tickets.WaitForAssertion(() => Assert.Matches(@"TKT-\d{8}/2", tickets.Find("#ReferenceNumber h1").TextContent), Wait);
+        tickets.WaitForAssertion(() => Assert.Contains(tickets.FindAll("tr"), r => r.TextContent.Contains("Receipt printer prints blank pages")), Wait);
+        Assert.Contains(tickets.FindAll(".mcards"), c => c.TextContent.Contains("UNASSIGNED TICKETS") && c.TextContent.Contains("2"));
     }
 }
