@@ -8,7 +8,7 @@ public static class ShiftEndpoints
 {
     public static void MapShifts(this WebApplication app)
     {
-        app.MapGet("api/Shifts/{userId:int}/{shiftId:int}/{shiftUserId:int}", (int userId, int shiftId, int shiftUserId, JsonStore data) =>
+        app.MapGet("api/Shifts/{userId:int}/{shiftId:int}/{shiftUserId:int}", (int shiftId, int shiftUserId, JsonStore data) =>
         {
             JsonObject? shift = data.Find("Shifts", shiftId.ToString());
             var users = shift is not null && JsonStore.FieldName(shift, "ShiftUsers") is string field ? shift[field] as JsonArray : null;
