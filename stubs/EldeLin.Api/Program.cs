@@ -51,6 +51,8 @@ app.UseRouting();
 
 app.MapAuth();
 app.MapAdministration();
+app.MapShifts();
+app.MapSupport();
 app.MapHub<NotificationsHub>("/Notifications");
 app.MapHub<CRMAgentHub>("/CRMAgentHub");
 // The client's log job posts the entries its logger queued; they go to this server's log and the "Logs" list.
