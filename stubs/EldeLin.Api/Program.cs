@@ -91,6 +91,7 @@ app.MapMethods("api/EComFaqs/{action:regex(^(AddFAQ|EditFAQ)$)}", new[] { "PUT",
     }
     return StoreEndpoint.Json(saved ?? new JsonObject());
 });
+app.MapPricingEntries();
 app.Map("api/{**path}", (HttpContext context, JsonStore data, string path) => StoreEndpoint.Handle(context, data, path));
 app.MapFallbackToFile("index.html");
 

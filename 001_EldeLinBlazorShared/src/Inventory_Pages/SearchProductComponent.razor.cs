@@ -493,6 +493,19 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             Show = false;
         }
 
+        /// <summary>
+        /// A key pressed in a line's cell: F9 opens the search, whose choice comes back through
+        /// OnProductSelected.
+        /// </summary>
+        public async Task OnKeyDown(KeyboardEventArgs args, object detail)
+        {
+            if (args.Key == "F9")
+            {
+                await Open();
+                StateHasChanged();
+            }
+        }
+
 
 
         /// <summary>

@@ -6,41 +6,18 @@ using EldeLin.Domain.InventoryQuavoto.Product;
 namespace EldeLin.Domain.InventoryQuavoto
 {
      /// <summary>
-     /// Price list document header; status changes go only through the methods below so each one
-     /// also records an audit row.
+     /// Price list document header: the status methods below set the status and record an audit row.
      /// </summary>
-     public class PricingEntryHeader
+     public partial class PricingEntryHeader
      {
-          public int Id { get; set; }
-          /// <summary>
-          /// Private setter: change it through Created, Approve, UnApprove, Close, Delete, ReOpen
-          /// or DraftForDuplicate.
-          /// </summary>
-          public byte DocumentStatusId { get; private set; }
-          public byte DocumentTypeId { get; set; }
-          public string? ReferenceNumber { get; set; }
-          public DateTime? DocumentDate { get; set; }
-          public bool? IsDiscountByInvoice { get; set; }
-          public double? DiscountPercent { get; set; }
-          public double? DiscountAmount { get; set; }
-          public byte? TaxType { get; set; }
-          public double? TaxAmount { get; set; }
-          public double? TotalAmount { get; set; }
-          public string? DocumentTerms { get; set; }
-          public string? Remarks { get; set; }
-          public string? DocumentRefNumber { get; set; }
-          public int? PriceGroupId { get; set; }
-          public byte CompanyId { get; set; }
           public byte? PricingTypeId { get; set; }
           public DateTime? StartDate { get; set; }
           public DateTime? EndDate { get; set; }
           /// <summary>The number of lines, as the document list shows it.</summary>
           public int ItemCounts { get; set; }
 
-          public virtual PriceGroup? PriceGroup { get; set; }
           public virtual PricingType? PricingType { get; set; }
           public ICollection<PricingEntryDetail>? PricingEntryDetails { get; set; }
-          public virtual DocumentStatus DocumentStatus { get; set; }
           /// <summary>
           /// Each status method replaces this collection with a single new audit entry instead of
           /// appending, so it holds only the latest action.

@@ -195,6 +195,9 @@ namespace Syncfusion.Blazor.Grids
     {
         /// <summary>The new record; the handler may fill it in or replace it.</summary>
         public T DefaultData { get; set; }
+
+        /// <summary>The new record, as DefaultData.</summary>
+        public T RowData { get => DefaultData; set => DefaultData = value; }
         public bool Cancel { get; set; }
     }
 

@@ -494,6 +494,9 @@ namespace Syncfusion.Blazor.Grids
             return Task.CompletedTask;
         }
 
+        /// <summary>Opens the column chooser; the stand-in shows it under the toolbar whatever the position asked.</summary>
+        public Task ShowColumnChooserAsync(double x, double y) => ShowColumnChooserAsync();
+
         // ---------------------------------------------------------------- detail rows and groups
 
         public Task ExpandAllDetailRowAsync()

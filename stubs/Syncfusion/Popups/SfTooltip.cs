@@ -126,6 +126,8 @@ namespace Syncfusion.Blazor.Popups
                 b.AddAttribute(21, "class", "e-tooltip-wrap e-popup e-popup-open" + (string.IsNullOrEmpty(CssClass) ? "" : " " + CssClass));
                 b.AddAttribute(22, "role", "tooltip");
                 b.AddAttribute(23, "style", PopupStyle());
+                // A click inside the open popup (on a button it holds) does not reach the opener's toggle.
+                b.AddEventStopPropagationAttribute(33, "onclick", true);
                 b.OpenElement(24, "div");
                 b.AddAttribute(25, "class", "e-tip-content");
                 if (ContentTemplate != null) b.AddContent(26, ContentTemplate);

@@ -460,7 +460,7 @@ public class CommonTransactionFunctions<HeaderType, DetailType> : ComponentBase
     /// size 10 and the row at index 4 on that page gives 4 + 1 + 20 = 25. If the grid or its page
     /// settings are missing the sum is null and 0 is returned.
     /// </summary>
-    public async Task<double> GetRowCounterPaging(Guid Id)
+    public async Task<double> GetRowCounterPaging(object Id)
     {
         var currentPage = DetailsGrid?.PageSettings?.CurrentPage - 1;
         var pageSize = DetailsGrid?.PageSettings?.PageSize;

@@ -308,4 +308,39 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             ViewDoc = 2,
         }
     }
+
+    /// <summary>Document type id of the pricing entries, as the pricing entry pages pass it.</summary>
+    public static class DocumentTypesIds
+    {
+        public const byte PricingDocumentType = EldeLin.Application.Shared.Helpers.DocumentTypes.PricingEntries;
+    }
+
+    /// <summary>
+    /// Pricing type ids: a price set outright, a markup, a general discount and a special campaign
+    /// (the pricing entry compares them with 2, 3 and 4 as literals).
+    /// </summary>
+    public static class PricingTypesIds
+    {
+        public const byte Override = 1;
+        public const byte Markup = 2;
+        public const byte GeneralDiscount = 3;
+        public const byte SpecialCampaign = 4;
+    }
+
+    public static class PricingTypesNames
+    {
+        public const string Override = "Override";
+        public const string Markup = "Markup";
+        public const string GeneralDiscount = "General Discount";
+        public const string SpecialCampaign = "Special Campaign";
+    }
+
+    /// <summary>What a page's request does: read, add, change or delete.</summary>
+    public enum HttpMethods
+    {
+        Get,
+        Post,
+        Put,
+        Delete,
+    }
 }

@@ -19,6 +19,8 @@ public class PriceGroups
     public DateTime? StartDate { get; set; }
     public DateTime? EndDate { get; set; }
     public IEnumerable<LocationsView> Locations { get; set; }
+    /// <summary>The ids of the locations that sell at this group's prices.</summary>
+    public List<short> LocationIds { get; set; }
 }
 
 public class PriceGroupsSearch

@@ -14,6 +14,8 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         public int ProductMasterId { get; set; }
         public string? Sku { get; set; }
         public string? Barcode { get; set; }
+        /// <summary>The first barcode of the unit that was found, to type as a line's product code.</summary>
+        public string? ProductUnitBarcode => ProductUnits?.FirstOrDefault()?.ProductBarcodes?.FirstOrDefault()?.Barcode ?? Barcode;
         public string? ProductReference { get; set; }
         /// <summary>
         /// Name in default web language

@@ -63,6 +63,38 @@ public class DetailsGrid<DetailType> : ComponentBase
     [Inject] public IPolicySetupService PolicyService { get; set; } = null!;
 
     public SfGrid<DetailType> SfDetailsGrid { get; set; } = new SfGrid<DetailType>();
+
+    /// <summary>The grid the lines are edited in.</summary>
+    public SfGrid<DetailType> Grid => SfDetailsGrid;
+
+    /// <summary>The selected lines with their row index on the current page.</summary>
+    public IEnumerable<(int Index, DetailType Data)> SelectedRecords
+    {
+        get
+        {
+            var rows = SfDetailsGrid.GetBatchCurrentViewRecords();
+            return SfDetailsGrid.SelectedRowIndexes.Select(index => (index, rows[index]));
+        }
+    }
+
+    /// <summary>
+    /// Clears the grid's filter, so that a line is added to all the lines rather than to the ones
+    /// the filter shows.
+    /// </summary>
+    public void ExcepFiltered() => SfDetailsGrid.ClearFiltering();
+
+    /// <summary>Commits the line being edited, with the other pending changes, to the lines.</summary>
+    public Task CompleteRow() => SfDetailsGrid.EndEditAsync();
+
+    /// <summary>Commits the pending changes and opens the given field of the selected line for editing.</summary>
+    public async Task BatchUpdate(string field)
+    {
+        await SfDetailsGrid.EndEditAsync();
+        if (SfDetailsGrid.SelectedRowIndexes.Count > 0)
+            await SfDetailsGrid.EditCellAsync(SfDetailsGrid.SelectedRowIndexes.Max(), field);
+    }
+
+    public Task SelectRow(int index) => SfDetailsGrid.SelectRowAsync(index);
     public ProductMasterDetailsDialog ProductMasterDetailsDialog { get; set; } = null!;
 
     public ProductHistoryComponentV2<ProductForSearch> ProductHistoryModal { get; set; } = null!;

@@ -13,8 +13,9 @@ using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Popups;
-using PricingEntryHeader = EldeLin.Domain.InventoryQuavoto.PricingEntryHeader;
+using PricingEntryHeader = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PricingEntryHeaderView;
 using PricingType = EldeLin.Domain.InventoryQuavoto.Product.PricingType;
+using Location = EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.LocationViewModel;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
@@ -28,8 +29,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         public bool RenderPage=false;
         public byte DocumentTypeId { get; set; } = DocumentTypesIds.PricingDocumentType;
         public DateTime DocumentDate { get; set; }
-        public Syncfusion.Blazor.Popups.SfTooltip ActionTooltip;
-        public SearchProductComponent SearchModal = new();
         public ProductHistoryComponentV2<ProductForSearch> ProductHistoryModal = new();
         /// <summary>
         /// The list order is the dropdown order. RenderHeaderInfo and PriceTemplate compare
@@ -45,8 +44,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         new PricingType{Id = PricingTypesIds.SpecialCampaign, PricingTypeName=PricingTypesNames.SpecialCampaign,},
         };
         public string RetreiveReference { get; set; }
-
-        public EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.DetailsGrid<PricingEntryDetail> GridComp;
 
         #endregion
         #region OnInitialized
