@@ -12,7 +12,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
     {
         protected override async Task OnInitializedAsync()
         {
-
+            // A list given no address reads the stock documents of its type.
+            if (string.IsNullOrEmpty(DataUrl))
+                DataUrl = $"api/Grn/ListDocumentHeaders?typeId={DocumentTypeId}&callerId={CallerId}";
             await base.OnInitializedAsync();
             // Runs after base initialization so the approved-only filter applies to the already
             // configured list.

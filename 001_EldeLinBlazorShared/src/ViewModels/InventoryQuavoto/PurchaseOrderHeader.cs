@@ -13,7 +13,6 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         public PurchaseOrderDetail GetReferenceDetail(int productUnitId) =>
             DocumentDetails.FirstOrDefault(x => x.ProductUnitId == productUnitId);
         public List<DocumentServiceDetailView> DocumentServiceDetails { get; set; } = new();
-        public byte DocumentStatusId { get; set; }
         public byte DocumentTypeId { get; set; }
         public double? ExchangeRate { get; set; }
         public byte? Frequency { get; set; }
