@@ -2,7 +2,10 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Bunit;
+using Blazored.Toast;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.Components;
+using SalesOrderPage = EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales.SaleOrderDetails;
 using EldeLin.Blazor.Shared.Purchase;
 using EldeLin.Blazor.Shared.Purchase.Reports;
 using EldeLin.Blazor.Shared.Purchase.Setup;
@@ -149,5 +152,73 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
 
         suppliers.WaitForAssertion(() => Assert.Contains("Desert Foods Supply", suppliers.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Global Packaging Ltd", suppliers.Markup);
+    }
+
+    /// <summary>Adds a line to the document's grid and types its values, each as its input's change.</summary>
+    private static async Task AddLine<TDetail>(IRenderedComponent<Error> screen, params (string Field, string Value)[] values)
+    {
+        var grid = screen.FindComponent<Syncfusion.Blazor.Grids.SfGrid<TDetail>>();
+        await grid.WaitForElement("button[title=Add]:not([disabled])", TimeSpan.FromSeconds(10)).ClickAsync(new MouseEventArgs());
+        int row = -1;
+        grid.WaitForAssertion(() => Assert.True((row = grid.FindAll("tbody tr.e-row").ToList()
+            .FindIndex(r => r.QuerySelector("input[id^='ProductCode_']")?.GetAttribute("value") is null or "")) >= 0), TimeSpan.FromSeconds(10));
+        foreach (var (field, value) in values)
+        {
+            grid.WaitForAssertion(() => Assert.False(grid.FindAll("tbody tr.e-row")[row].QuerySelector($"input[id^='{field}_']")!.HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+            await grid.FindAll("tbody tr.e-row")[row].QuerySelector($"input[id^='{field}_']")!.ChangeAsync(new ChangeEventArgs { Value = value });
+        }
+    }
+
+    private static Task Press(IRenderedComponent<Error> screen, string text)
+    {
+        screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("button"), b => b.TextContent.Trim() == text), TimeSpan.FromSeconds(10));
+        return screen.FindAll("button").First(b => b.TextContent.Trim() == text).ClickAsync(new MouseEventArgs());
+    }
+
+    [Fact]
+    public async Task A_pricing_entry_saves_two_products_and_once_approved_refuses_to_delete_a_line()
+    {
+        using var context = SignedIn();
+        var toasts = context.Render<BlazoredToasts>();
+        var entry = Screen<SalePricineEntryDetails>(context, p => p.Add(x => x.POId, 0));
+        entry.WaitForElement("button[title=Add]", TimeSpan.FromSeconds(10));
+        await AddLine<PricingEntryDetail>(entry, ("ProductCode", "RICE-5"), ("Price", "35"));
+        await AddLine<PricingEntryDetail>(entry, ("ProductCode", "OIL-1"), ("Price", "24.5"));
+        await Press(entry, "Save");
+
+        JsonNode saved = null;
+        entry.WaitForAssertion(() => saved = Assert.Single(Stored("api/PricingEntry/ListDocumentHeaders?typeId=20"), h => h!["documentDetails"]!.AsArray().Count == 2), TimeSpan.FromSeconds(10));
+        Assert.Equal(new[] { 35.0, 24.5 }, saved!["documentDetails"]!.AsArray().Select(l => (double)l!["price"]!));
+
+        var opened = Screen<SalePricineEntryDetails>(context, p => p.Add(x => x.POId, (int)saved["id"]!));
+        await Press(opened, "Approve");
+        opened.WaitForAssertion(() => Assert.Contains("UnApprove", opened.Markup), TimeSpan.FromSeconds(10));
+        await opened.Find("tbody tr.e-row").ClickAsync(new MouseEventArgs());
+        await Press(opened, "Actions");
+        await opened.FindAll(".e-tooltip-wrap button").First(b => b.TextContent.Contains("Delete")).ClickAsync(new MouseEventArgs());
+        await Press(opened, "Yes");
+
+        toasts.WaitForAssertion(() => Assert.Contains("PO Is Approved", toasts.Markup), TimeSpan.FromSeconds(10));
+        Assert.Equal(2, opened.FindAll("tbody tr.e-row").Count);
+        Assert.Equal(2, (int)Stored("api/PricingEntry/ListDocumentHeaders?typeId=20").Single(h => (int)h!["id"]! == (int)saved["id"]!)!["documentStatusId"]!);
+    }
+
+    [Fact]
+    public async Task A_new_sales_order_saves_its_two_lines()
+    {
+        using var context = SignedIn();
+        var order = Screen<SalesOrderPage>(context, p => p.Add(x => x.POId, 0));
+        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Customers By Name/Code']")), TimeSpan.FromSeconds(10));
+        await order.Find("input[placeholder='Search Customers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Blue" });
+        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
+        await order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Blue Sea Restaurants")).MouseDownAsync(new MouseEventArgs());
+
+        await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "RICE-5"), ("Qty", "3"), ("Price", "40"));
+        await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "OIL-1"), ("Qty", "2"), ("Price", "26"));
+        await Press(order, "Save");
+
+        order.WaitForAssertion(() => Assert.Contains(Stored("api/PurchaseOrder/ListDocumentHeaders?typeId=25"), h => (int)h!["supplierId"]! == 2
+            && h["documentDetails"]!.AsArray().Select(l => ((string)l!["productCode"], (double)l["qty"]!, (double)l["price"]!)).OrderBy(l => l.Item1)
+                .SequenceEqual(new[] { ("OIL-1", 2.0, 26.0), ("RICE-5", 3.0, 40.0) })), TimeSpan.FromSeconds(10));
     }
 }
