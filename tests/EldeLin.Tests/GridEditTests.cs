@@ -1,12 +1,16 @@
 using System.Text.Json.Nodes;
 using Bunit;
 using EldeLin.Blazor.Shared.Pages;
+using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
+using EldeLin.Blazor.Shared.Shared;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
 namespace EldeLin.Tests;
 
 /// <summary>
-/// Inline editing through a grid's edit settings and command buttons, on the tax types screen.
+/// Inline editing through a grid's edit settings and command buttons, on the tax types screen, and
+/// batch adding on the asset purchase order's lines.
 /// </summary>
 public class GridEditTests : IClassFixture<StandInHost>
 {
@@ -62,5 +66,23 @@ public class GridEditTests : IClassFixture<StandInHost>
         }
 
         Assert.Contains(StoredTypes(), t => (int)t!["id"] == 1 && (string)t["typeName"] == "Excise duty");
+    }
+
+    [Fact]
+    public async Task A_line_added_in_batch_mode_to_a_grid_that_styles_its_cells_is_drawn_once()
+    {
+        using var context = host.SignedIn();
+        var order = context.Render<Error>(p => p.AddChildContent<AssetsPODetails>());
+        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Suppliers By Name/Code']")), Wait);
+        await order.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
+        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), Wait);
+        await order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs());
+        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("button[title=Add]")), Wait);
+
+        // The grid asks the page to style each cell as it draws it; that must not draw the page again and again.
+        var add = Task.Run(() => order.InvokeAsync(() => order.Find("button[title=Add]").Click()));
+        Assert.True(add.Wait(Wait), "adding a line did not finish");
+
+        order.WaitForAssertion(() => Assert.Single(order.FindAll("input#ProductCode")), Wait);
     }
 }

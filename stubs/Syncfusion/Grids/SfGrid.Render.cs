@@ -718,6 +718,9 @@ namespace Syncfusion.Blazor.Grids
             }
         }
 
+        private static readonly System.Reflection.FieldInfo CallbackDelegate = typeof(EventCallback<QueryCellInfoEventArgs<TValue>>)
+            .GetField("Delegate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
         private void RenderCell(RenderTreeBuilder b, GridColumn column, TValue record, int rowIndex, int cellIndex)
         {
             bool cellEditing = batchCell != null && ReferenceEquals(batchCell.Record, record) && batchCell.Field == column.Field;
@@ -725,7 +728,10 @@ namespace Syncfusion.Blazor.Grids
             var cellHandler = Events?.QueryCellInfo;
             if (cellHandler?.HasDelegate == true && !cellEditing)
             {
-                _ = cellHandler.Value.InvokeAsync(new QueryCellInfoEventArgs<TValue> { Data = record, Column = column, Cell = cell });
+                // Called while the grid draws: the handler styles the cell, without drawing its page (and so
+                // this grid) again.
+                _ = new EventCallback<QueryCellInfoEventArgs<TValue>>(null, (MulticastDelegate)CallbackDelegate.GetValue(cellHandler.Value))
+                    .InvokeAsync(new QueryCellInfoEventArgs<TValue> { Data = record, Column = column, Cell = cell });
             }
             b.OpenElement(0, "td");
             if (column.CustomAttributes != null)
