@@ -48,6 +48,7 @@ app.UseStaticFiles();
 app.UseRouting();
 
 app.MapAuth();
+app.MapInventory();
 app.MapHub<NotificationsHub>("/Notifications");
 app.MapHub<CRMAgentHub>("/CRMAgentHub");
 // The client's log job posts the entries its logger queued; they go to this server's log and the "Logs" list.

@@ -130,6 +130,31 @@ public class InventoryITests : IClassFixture<StandInHost>
         await import.FindAll("button").First(b => b.TextContent.Contains("Create Suppliers")).ClickAsync(new MouseEventArgs());
 
         import.WaitForAssertion(() => Assert.DoesNotContain(import.FindAll("button"), b => b.TextContent.Trim() == "Create Suppliers"), TimeSpan.FromSeconds(10));
-        Assert.Contains("Desert Traders", await Stored("api/InventoryImports/Suppliers"));
+        Assert.Contains("Desert Traders", await Stored("api/Supplier"));
+    }
+
+    [Fact]
+    public async Task Categories_read_from_an_excel_sheet_are_created()
+    {
+        using var context = await SignedIn();
+        var import = Screen<CategoriesFromExcelV2>(context);
+        import.WaitForAssertion(() => Assert.NotEmpty(import.FindComponents<InputFile>()), TimeSpan.FromSeconds(10));
+
+        // The category name, the one required column, is chosen from the start.
+        var workbook = new XSSFWorkbook();
+        var sheet = workbook.CreateSheet("Categories");
+        sheet.CreateRow(0).CreateCell(0).SetCellValue("Beverages");
+        sheet.CreateRow(1).CreateCell(0).SetCellValue("Dairy");
+        using var file = new MemoryStream();
+        workbook.Write(file, true);
+
+        import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "categories.xlsx"));
+        import.WaitForAssertion(() => Assert.Contains("Dairy", import.Markup), TimeSpan.FromSeconds(10));
+        await import.FindAll("button").First(b => b.TextContent.Contains("Save Items")).ClickAsync(new MouseEventArgs());
+
+        import.WaitForAssertion(() => Assert.DoesNotContain("Dairy", import.Markup), TimeSpan.FromSeconds(10));
+        var categories = JsonNode.Parse(await Stored("api/Categories/Search"))!.AsArray();
+        Assert.Contains(categories, c => (string)c!["categoryName"] == "Beverages" && (int)c["categoryLevel"]! == 1);
+        Assert.Contains(categories, c => (string)c!["categoryName"] == "Dairy");
     }
 }

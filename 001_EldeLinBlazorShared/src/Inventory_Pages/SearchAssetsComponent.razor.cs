@@ -86,6 +86,7 @@ public class SearchAssetsComponent : ComponentBase
         SearchedProducts = null;
         SearchHandler();
         Show = true;
+        StateHasChanged();
     }
     public void Close()
     {

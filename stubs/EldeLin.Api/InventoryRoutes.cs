@@ -1,0 +1,189 @@
+// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers and the asset search of the asset documents.
+using System.Text.Json.Nodes;
+
+namespace EldeLin.Api;
+
+public static class InventoryRoutes
+{
+    public static void MapInventory(this WebApplication app)
+    {
+        // The imports answer { message, status } (1: done), as ImportingResultVM reads it.
+        app.MapPost("api/InventoryImports/Suppliers", (JsonArray rows, JsonStore data) =>
+        {
+            foreach (JsonObject row in rows.OfType<JsonObject>())
+            {
+                // The row's id is its sheet row; the supplier gets a new one.
+                var supplier = new JsonObject { ["isActive"] = true };
+                foreach (string field in new[] { "supplierName", "supplierName2", "phone", "email", "address", "taxNumber" })
+                {
+                    supplier[field] = Text(row, field);
+                }
+                data.Add("Supplier", supplier);
+            }
+            return Done($"{rows.Count} suppliers created");
+        });
+        app.MapPost("api/InventoryImports/Categories", (JsonArray rows, JsonStore data) =>
+        {
+            foreach (JsonObject row in rows.OfType<JsonObject>())
+            {
+                // A parent is named by its name, among the stored categories and those of the rows before.
+                string? parentName = Text(row, "ParentCategory");
+                JsonObject? parent = string.IsNullOrEmpty(parentName) ? null
+                    : data.All("Categories").FirstOrDefault(c => string.Equals(Text(c, "categoryName"), parentName, StringComparison.OrdinalIgnoreCase));
+                string? name = Text(row, "CategoryName");
+                data.Add("Categories", new JsonObject
+                {
+                    ["categoryName"] = name,
+                    ["foreignCategoryName"] = Text(row, "CategoryForeignName"),
+                    ["categoryCode"] = Text(row, "CategoryCode"),
+                    ["displayName"] = parent is null ? name : $"{Text(parent, "categoryName")} / {name}",
+                    ["categoryLevel"] = parent is null ? 1 : (parent["categoryLevel"]?.GetValue<int>() ?? 1) + 1,
+                    ["parentId"] = parent?["id"]?.DeepClone(),
+                    ["parentName"] = parent is null ? "" : Text(parent, "categoryName"),
+                    ["pricingMethodId"] = 1,
+                    ["stockMovementTypeId"] = 1,
+                });
+            }
+            return Done($"{rows.Count} categories created");
+        });
+        app.MapPost("api/InventoryImports/Products", (JsonObject request, JsonStore data) =>
+        {
+            var rows = request[JsonStore.FieldName(request, "products") ?? "products"] as JsonArray ?? new JsonArray();
+            var mapping = request[JsonStore.FieldName(request, "unitsMapping") ?? "unitsMapping"] as JsonObject ?? new JsonObject();
+            string defaultUnit = JsonStore.IdText(request[JsonStore.FieldName(request, "defaultUnit") ?? "defaultUnit"]);
+            var categories = data.All("Categories");
+            var units = data.All("UnitsOfMeasure");
+            foreach (JsonObject row in rows.OfType<JsonObject>())
+            {
+                // The sheet names the category and unit; the unit goes through the mapping the user checked.
+                JsonObject? category = categories.FirstOrDefault(c => string.Equals(Text(c, "categoryName"), Text(row, "CategoryName"), StringComparison.OrdinalIgnoreCase));
+                string unitName = Text(row, "UnitName") ?? "";
+                string unitId = mapping[unitName] is JsonNode mapped ? JsonStore.IdText(mapped) : defaultUnit;
+                JsonObject? unit = units.FirstOrDefault(u => JsonStore.IdText(u["id"]) == unitId);
+                var product = new JsonObject
+                {
+                    ["productTitle"] = Text(row, "ProductName"),
+                    ["productTitle2"] = Text(row, "ProductName2"),
+                    ["productName"] = Text(row, "ProductName"),
+                    ["productName2"] = Text(row, "ProductName2"),
+                    ["productReference"] = Text(row, "ProductReference"),
+                    ["barcode"] = Text(row, "barcode"),
+                    ["categoryId"] = category?["id"]?.DeepClone(),
+                    ["categoryName"] = category is null ? Text(row, "CategoryName") : Text(category, "categoryName"),
+                    ["productTypeId"] = 1,
+                    ["unitOfMeasureId"] = unit?["id"]?.DeepClone(),
+                    ["unitName"] = unit is null ? null : Text(unit, "unitName"),
+                    ["unitCategoryId"] = unit?["unitCategoryId"]?.DeepClone(),
+                    ["unitCategoryName"] = unit is null ? null : Text(unit, "unitCategoryName"),
+                    ["packUnit"] = Value(row, "PackUnit"),
+                    ["supplierCode"] = Text(row, "Supplier"),
+                    ["stock"] = Value(row, "Stock") ?? 0,
+                    ["cost"] = Value(row, "Cost") ?? 0,
+                    ["price"] = Value(row, "Price"),
+                    ["imagePath"] = Text(row, "ImagePath"),
+                    ["disabled"] = false,
+                };
+                JsonObject stored = data.Add("Product", product);
+                stored["productMasterId"] = stored["id"]!.DeepClone();
+                data.Upsert("Product", stored);
+            }
+            return Done($"{rows.Count} products imported");
+        });
+        // The product pickers page through the products the product search gives.
+        app.MapGet("api/Helper/SearchProductV2", (HttpContext context, JsonStore data) => StoreEndpoint.Handle(context, data, SearchList));
+        app.MapGet("api/ProductOperations/Variants/{masterId}", (string masterId, JsonStore data) =>
+            StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "productMasterId") == masterId).Cast<JsonNode>().ToArray())));
+        app.MapPost("api/ProductOperations/Merge", (JsonObject merge, JsonStore data) =>
+            Merge(data, merge) ? StoreEndpoint.Json(JsonValue.Create(true)) : Results.NotFound("The main product is not stored."));
+        // Products with variants: each variant of the main master takes the matching variants of the
+        // others, and the variants left over move under the main master.
+        app.MapPost("api/ProductOperations/MergeWithVariants", (JsonObject merge, JsonStore data) =>
+        {
+            foreach (JsonObject view in (Field(merge, "productsToMerge") as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+            {
+                Merge(data, view);
+            }
+            foreach (JsonNode? id in Field(merge, "variantsToUpdateMaster") as JsonArray ?? new JsonArray())
+            {
+                foreach (string list in new[] { SearchList, "Product" })
+                {
+                    if (data.Find(list, JsonStore.IdText(id)) is JsonObject variant)
+                    {
+                        variant[JsonStore.FieldName(variant, "productMasterId") ?? "productMasterId"] = Field(merge, "productMasterId")?.DeepClone();
+                        data.Upsert(list, variant);
+                    }
+                }
+            }
+            return StoreEndpoint.Json(JsonValue.Create(true));
+        });
+        // The asset documents look assets up by code (and the search dialog by name) among the assets
+        // the assets screen lists.
+        app.MapGet("api/Helper/SearchAssets", (string? AssetCode, string? AssetName, JsonStore data) =>
+            StoreEndpoint.Json(new JsonArray(data.All("FixedAssets")
+                .Where(a => string.IsNullOrEmpty(AssetCode) || string.Equals(Text(a, "assetCode"), AssetCode, StringComparison.OrdinalIgnoreCase))
+                .Where(a => string.IsNullOrEmpty(AssetName) || (Text(a, "assetMasterName") ?? "").Contains(AssetName, StringComparison.OrdinalIgnoreCase))
+                .Cast<JsonNode>().ToArray())));
+    }
+
+    private const string SearchList = "Helper/SearchProduct";
+
+    /// <summary>
+    /// Merges the other products of a MergeProductViewModel into its main product: they are disabled,
+    /// and the main one takes their units (new ones whole, the barcodes and prices of the units it
+    /// has) and supplier references.
+    /// </summary>
+    private static bool Merge(JsonStore data, JsonObject merge)
+    {
+        string mainId = Field(merge, "mainProduct") is JsonObject mainProduct ? Text(mainProduct, "productId") ?? "" : "";
+        if (data.Find(SearchList, mainId) is not JsonObject main)
+        {
+            return false;
+        }
+        foreach (JsonObject merged in (Field(merge, "mergeProducts") as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+        {
+            foreach (string list in new[] { SearchList, "Product" })
+            {
+                if (data.Find(list, Text(merged, "productId") ?? "") is JsonObject product)
+                {
+                    product[JsonStore.FieldName(product, "disabled") ?? "disabled"] = true;
+                    data.Upsert(list, product);
+                }
+            }
+        }
+        var units = Field(main, "productUnits") as JsonArray ?? new JsonArray();
+        foreach (JsonObject edited in (Field(merge, "editedUnits") as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+        {
+            if (units.OfType<JsonObject>().FirstOrDefault(u => Text(u, "id") == Text(edited, "id")) is JsonObject unit)
+            {
+                foreach (JsonNode? barcode in Field(edited, "productBarcodes") as JsonArray ?? new JsonArray())
+                {
+                    (Field(unit, "productBarcodes") as JsonArray)?.Add(barcode?.DeepClone());
+                }
+                unit[JsonStore.FieldName(unit, "retails") ?? "retails"] = Field(edited, "retails")?.DeepClone();
+            }
+        }
+        foreach (JsonNode? unit in Field(merge, "newUnits") as JsonArray ?? new JsonArray())
+        {
+            units.Add(unit?.DeepClone());
+        }
+        main[JsonStore.FieldName(main, "productUnits") ?? "productUnits"] = units.DeepClone();
+        var references = Field(main, "productSupplierReferences") as JsonArray ?? new JsonArray();
+        foreach (JsonNode? reference in Field(merge, "newReferences") as JsonArray ?? new JsonArray())
+        {
+            references.Add(reference?.DeepClone());
+        }
+        main[JsonStore.FieldName(main, "productSupplierReferences") ?? "productSupplierReferences"] = references.DeepClone();
+        data.Upsert(SearchList, main);
+        return true;
+    }
+
+    private static JsonNode? Field(JsonObject record, string name) => JsonStore.FieldName(record, name) is string field ? record[field] : null;
+
+    private static IResult Done(string message) => StoreEndpoint.Json(new JsonObject { ["message"] = message, ["status"] = 1 });
+
+    private static string? Text(JsonObject record, string name) =>
+        JsonStore.FieldName(record, name) is string field && record[field] is JsonNode value ? JsonStore.IdText(value) : null;
+
+    private static JsonNode? Value(JsonObject record, string name) =>
+        JsonStore.FieldName(record, name) is string field ? record[field]?.DeepClone() : null;
+}
