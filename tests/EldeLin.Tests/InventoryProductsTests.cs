@@ -9,6 +9,7 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductLists;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports;
 using EldeLin.Blazor.Shared.Shared;
+using EldeLin.Blazor.Shared.Shared.Inventory_Pages.Products.ProductOps;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
@@ -16,8 +17,8 @@ using Microsoft.Extensions.DependencyInjection;
 namespace EldeLin.Tests;
 
 /// <summary>
-/// Inventory products and reports: the product list, the create-product dialog and the stock
-/// balance report, signed in as the stand-in's user.
+/// Inventory products and reports: the product list, the create-product dialog, the product merge
+/// and the stock balance report, signed in as the stand-in's user.
 /// </summary>
 public class InventoryProductsTests : IDisposable
 {
@@ -115,6 +116,37 @@ public class InventoryProductsTests : IDisposable
         await selection.InvokeAsync(() => selection.Instance.SubCategoryChanged(new Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories.SearchCategories> { Value = 3 }));
 
         Assert.Equal(3, chosen);
+    }
+
+    [Fact]
+    public async Task Two_products_merged_leave_one_main_product_holding_the_others_barcode()
+    {
+        using var context = await SignedIn();
+        var screen = Screen<MergeProducts>(context);
+        screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("button"), b => b.TextContent.Contains("Choose Products to Merge")), Wait);
+        foreach (var name in new[] { "Paper Cups (50)", "Paper Plates (20)" })
+        {
+            await screen.FindAll("button").First(b => b.TextContent.Contains("Choose Products to Merge")).ClickAsync(new MouseEventArgs());
+            screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("#MainDialog tr"), r => r.TextContent.Contains(name)), Wait);
+            await screen.FindAll("#MainDialog tr").First(r => r.TextContent.Contains(name)).QuerySelector("button")!.ClickAsync(new MouseEventArgs());
+            screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("#MainDialog")), Wait);
+        }
+        await screen.FindAll("button").First(b => b.TextContent.Contains("Start Products Merge")).ClickAsync(new MouseEventArgs());
+
+        // Going on without a main product is refused with the screen's message.
+        var next = () => screen.FindAll(".e-footer-content button").First(b => b.TextContent.Contains('>'));
+        await next().ClickAsync(new MouseEventArgs());
+        screen.WaitForAssertion(() => Assert.Contains("You Must Select a Main Product", screen.Markup), Wait);
+        screen.FindAll("tr").First(r => r.TextContent.Contains("Paper Cups (50)") && r.QuerySelector("input[type=radio]") != null).QuerySelector("input[type=radio]")!.Change(true);
+        await next().ClickAsync(new MouseEventArgs());
+        screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("button"), b => b.TextContent.Contains("Complete Merge")), Wait);
+        await screen.FindAll("button").First(b => b.TextContent.Contains("Complete Merge")).ClickAsync(new MouseEventArgs());
+
+        screen.WaitForAssertion(() => Assert.Contains("Merging Has Completed Successfully", screen.Markup), Wait);
+        var products = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Helper/SearchProduct"))!.AsArray();
+        var cups = products.Single(p => (string?)p!["productName"] == "Paper Cups (50)")!;
+        Assert.Contains(cups["productUnits"]![0]!["productBarcodes"]!.AsArray(), b => (string?)b!["barcode"] == "6280000000042");
+        Assert.True((bool)products.Single(p => (string?)p!["productName"] == "Paper Plates (20)")!["disabled"]!);
     }
 
     [Fact]

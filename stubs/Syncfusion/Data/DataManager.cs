@@ -27,8 +27,8 @@ namespace Syncfusion.Blazor
 
     /// <summary>
     /// Reads records for its parent. With a custom adaptor inside it (Adaptors.CustomAdaptor) the adaptor's
-    /// ReadAsync answers; with Data set the records are filtered, sorted and paged in memory; otherwise the
-    /// Url is called through the application's HttpClient:
+    /// ReadAsync answers; with Data and no Url the records are filtered, sorted and paged in memory; otherwise
+    /// the Url is called through the application's HttpClient:
     /// WebApiAdaptor sends GET Url?$skip=&amp;$top=&amp;$inlinecount=allpages (plus $orderby, $filter and the query's
     /// parameters); UrlAdaptor and AspNetCoreAdaptor POST the DataManagerRequest as JSON. The answer may be a
     /// JSON array or an object with Items/Result and Count. With Offline the Url is read once and kept.
@@ -103,7 +103,7 @@ namespace Syncfusion.Blazor
             {
                 return ToResult(await adaptor.ReadAsync(request));
             }
-            if (Data is IEnumerable local)
+            if (Data is IEnumerable local && string.IsNullOrEmpty(Url))
             {
                 return DataOperations.Execute(local, request);
             }

@@ -226,6 +226,8 @@ namespace Syncfusion.Blazor.Popups
         [Parameter] public RenderFragment Header { get; set; }
         [Parameter] public RenderFragment Content { get; set; }
         [Parameter] public RenderFragment FooterTemplate { get; set; }
+        /// <summary>The footer buttons, given as a template beside Header and Content.</summary>
+        [Parameter] public RenderFragment DialogButtons { get; set; }
         /// <summary>Other tags (the footer buttons) placed inside the templates tag.</summary>
         [Parameter] public RenderFragment ChildContent { get; set; }
 
@@ -253,6 +255,12 @@ namespace Syncfusion.Blazor.Popups
             {
                 SfDialog.OpenSection(b, 30, "e-footer-content", 2, "padding:8px 12px;border-top:1px solid #eee;");
                 b.AddContent(33, FooterTemplate);
+                b.CloseElement();
+            }
+            if (DialogButtons != null)
+            {
+                SfDialog.OpenSection(b, 34, "e-footer-content", 3, "padding:8px 12px;display:flex;gap:6px;justify-content:flex-end;");
+                b.AddContent(37, DialogButtons);
                 b.CloseElement();
             }
             b.AddContent(40, ChildContent);

@@ -1,10 +1,11 @@
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 
 namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products
 {
     /// <summary>
     /// Operations that turn products into other products: bundles, manufactured (combined)
-    /// products and splits, with the stock adjustments they cause.
+    /// products, splits and merges, with the stock adjustments they cause.
     /// </summary>
     public interface IProductOperationsService
     {
@@ -16,5 +17,8 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products
         Task<CreatedAdjustment> SplitProduct(ProductOperationRequestVM request);
         Task<ProductOperationRequestVM> GetProductOperationRequestDetail(int RequestId);
         Task<ProductOperationRequestVM> UpdateSplitRequest(ProductOperationRequestVM request, bool IsApproved);
+        Task<List<ProductForSearch>> GetVariants(int ProductMasterId);
+        Task CallMergeProducts(MergeProductViewModel mergeProduct);
+        Task MergeWithVariants(MergeWithVariantsVM mergeWithVariants);
     }
 }

@@ -1,5 +1,6 @@
 using System.Globalization;
 using EldeLin.Blazor.Shared.helper;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 
 namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products
@@ -73,6 +74,32 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices.Products
         public async Task<ProductOperationRequestVM> UpdateSplitRequest(ProductOperationRequestVM request, bool IsApproved)
         {
             return await httpClientHelper.Update<ProductOperationRequestVM, ProductOperationRequestVM>($"api/ProductOperations/Requests/{request.Id}?IsApproved={IsApproved}", request, true);
+        }
+
+        /// <summary>
+        /// The variants of a product master, as the product search gives them.
+        /// </summary>
+        public async Task<List<ProductForSearch>> GetVariants(int ProductMasterId)
+        {
+            return await httpClientHelper.Get<List<ProductForSearch>>($"api/ProductOperations/Variants/{ProductMasterId}", true);
+        }
+
+        /// <summary>
+        /// Merges the other products into the main one, which takes their units, barcodes and
+        /// supplier references.
+        /// </summary>
+        public async Task CallMergeProducts(MergeProductViewModel mergeProduct)
+        {
+            await httpClientHelper.Add<object, MergeProductViewModel>("api/ProductOperations/Merge", mergeProduct, true);
+        }
+
+        /// <summary>
+        /// Merges products with variants: each variant of the main master takes the matching
+        /// variants of the other masters.
+        /// </summary>
+        public async Task MergeWithVariants(MergeWithVariantsVM mergeWithVariants)
+        {
+            await httpClientHelper.Add<object, MergeWithVariantsVM>("api/ProductOperations/MergeWithVariants", mergeWithVariants, true);
         }
     }
 }

@@ -2,7 +2,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products
 {
     public class RetailsList
     {
-        public string ChosenRetail { get; set; }
+        public decimal? ChosenRetail { get; set; }
         public decimal PackUnits { get; set; }
         public int? PriceGroupId { get; set; }
         public string? PriceGroupName { get; set; }
