@@ -76,6 +76,22 @@ public class InventoryProductsTests : IDisposable
     }
 
     [Fact]
+    public async Task A_product_saved_with_its_required_fields_empty_is_refused_with_the_dialogs_message()
+    {
+        using var context = await SignedIn();
+        var screen = context.Render<Error>(parameters => parameters.AddChildContent<CreateProductDialog>(dialog => dialog.Add(d => d.NavigateToDetailsPage, false)));
+        var dialog = screen.FindComponent<CreateProductDialog>();
+        await dialog.InvokeAsync(() => dialog.Instance.OpenDialog());
+        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
+        string before = await host.CreateClient().GetStringAsync("api/Product");
+
+        await screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+
+        screen.WaitForAssertion(() => Assert.Contains("All Fields With (*) Are Required", screen.Find("#CreateDialog").TextContent), Wait);
+        Assert.Equal(before, await host.CreateClient().GetStringAsync("api/Product"));
+    }
+
+    [Fact]
     public async Task Two_products_added_on_the_batch_screen_are_each_stored()
     {
         using var context = await SignedIn();
