@@ -1,4 +1,4 @@
-// Stand-in for the product's server: the accounting routes whose answer is not one stored list read as it stands (voucher lists, statements, references, assets).
+// Stand-in for the product's server: the accounting routes whose answer is not one stored list read as it stands (voucher lists, statements and reports, the dashboard, references, assets).
 using System.Globalization;
 using System.Text.Json.Nodes;
 
@@ -40,8 +40,7 @@ public static class AccountingRoutes
             {
                 return StoreEndpoint.Json(new JsonArray(data.All("CashFlowStatement").ToArray<JsonNode>()));
             }
-            var ledger = data.All("Ledger").Where(entry => DateTime.TryParse(Text(entry, "voucherDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)
-                && (DateFrom is null || date >= DateFrom) && (DateTo is null || date.Date <= DateTo)).ToList();
+            var ledger = Movements(data, DateFrom, DateTo, null);
             var lines = data.All("EquityStatement").Select(line =>
             {
                 var accounts = (line[JsonStore.FieldName(line, "equityStatementAccounts") ?? ""] as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
@@ -57,6 +56,152 @@ public static class AccountingRoutes
                 };
             });
             return StoreEndpoint.Json(new JsonArray(lines.ToArray()));
+        });
+
+        // The trial balance of the chart of accounts (api/FinancialReports/TrialBalance): each account's net balance
+        // before the period (opening), its debits and credits within it (current) and its net balance at its end
+        // (closing), from the ledger rows of the cost centre asked for; a group sums the accounts under it. An account
+        // with no figure is left out unless zero balances are asked for. A print request brings the PDF as well.
+        app.MapGet("api/FinancialReports/TrialBalance", (JsonStore data, DateTime? DateFrom, DateTime? DateTo, int? CostCentreId, bool? IncludeZeroBalances, bool? PrintReport) =>
+        {
+            var ledger = Movements(data, null, DateTo, CostCentreId);
+            var opening = ledger.Where(entry => Set(DateFrom) && Date(entry) < DateFrom).ToList();
+            var current = ledger.Except(opening).ToList();
+            var lines = new List<JsonObject>();
+            foreach (var (account, ids) in Tree(data))
+            {
+                var (openingDebit, openingCredit) = Sums(opening, ids);
+                var (debit, credit) = Sums(current, ids);
+                decimal before = openingDebit - openingCredit, after = before + debit - credit;
+                if (IncludeZeroBalances != true && before == 0 && debit == 0 && credit == 0)
+                {
+                    continue;
+                }
+                lines.Add(new JsonObject
+                {
+                    ["id"] = Number(account, "id"),
+                    ["accountName"] = Text(account, "accountName"),
+                    ["accountName2"] = Text(account, "accountName2"),
+                    ["codeAndName"] = Text(account, "codeAndName"),
+                    ["isGroup"] = Text(account, "isGroup") == "true",
+                    ["debitOpening"] = Math.Max(before, 0),
+                    ["creditOpening"] = Math.Max(-before, 0),
+                    ["debitCurrent"] = debit,
+                    ["creditCurrent"] = credit,
+                    ["debitClosing"] = Math.Max(after, 0),
+                    ["creditClosing"] = Math.Max(-after, 0),
+                });
+            }
+            return StoreEndpoint.Json(Report(data, "Trial Balance", lines, PrintReport == true));
+        });
+
+        // The balance sheet or the income statement (api/FinancialReports/FinancialReport), each account's debits,
+        // credits and balance on its own side, from the ledger rows of the cost centre asked for. The balance sheet
+        // holds the accounts of the roots below revenue (assets, liabilities, equity) as of the period's end, and the
+        // profit that revenue and expense accounts made until then as an equity line, so that both sides balance; the
+        // income statement holds the revenue and expense accounts' movement within the period.
+        app.MapGet("api/FinancialReports/FinancialReport", (JsonStore data, string? FinancialReportType, DateTime? DateFrom, DateTime? DateTo, int? CostCentreId, bool? IncludeZeroBalances, bool? PrintReport) =>
+        {
+            bool income = FinancialReportType is "1" or "IncomeStatement";
+            var ledger = Movements(data, income ? DateFrom : null, DateTo, CostCentreId);
+            var lines = new List<JsonObject>();
+            foreach (var (account, ids) in Tree(data).Where(a => (Number(a.Account, "rootAccountId") >= RevenueRoot) == income))
+            {
+                var (debit, credit) = Sums(ledger, ids);
+                if (IncludeZeroBalances != true && debit == 0 && credit == 0)
+                {
+                    continue;
+                }
+                lines.Add(FinancialLine(account, debit, credit));
+            }
+            if (!income)
+            {
+                var results = Tree(data).Where(a => Number(a.Account, "rootAccountId") >= RevenueRoot).SelectMany(a => a.Ids).ToHashSet();
+                var (debit, credit) = Sums(ledger, results);
+                lines.Add(FinancialLine(new JsonObject
+                {
+                    ["id"] = 0,
+                    ["accountName"] = "Profit for the period",
+                    ["accountName2"] = "ربح الفترة",
+                    ["codeAndName"] = "Profit for the period",
+                    ["rootAccountId"] = EquityRoot,
+                    ["isDebitAccount"] = false,
+                }, debit, credit));
+            }
+            return StoreEndpoint.Json(Report(data, income ? "Income Statement" : "Balance Sheet", lines, PrintReport == true));
+        });
+
+        // The accounting dashboard's cards: the balances of the cash funds' and bank accounts' ledger accounts, and of
+        // the receivable and payable accounts (the account types its cards open VoucherDetails with, 3 and 9) with the
+        // number of vouchers posted to them. No stored record holds a due date, so nothing is overdue.
+        app.MapGet("api/AccDashboard/Cards", (JsonStore data) =>
+        {
+            var ledger = data.All("Ledger");
+            decimal Balance(IEnumerable<decimal> accounts)
+            {
+                var (debit, credit) = Sums(ledger, accounts.ToHashSet());
+                return debit - credit;
+            }
+            int Posted(byte type) => ledger.Where(entry => OfType(data, type).Contains(Number(entry, "accountId"))).Select(entry => Text(entry, "voucherHeaderId")).Distinct().Count();
+            var (currency, format) = Currency(data);
+            return StoreEndpoint.Json(new JsonObject
+            {
+                ["cash"] = Balance(data.All("CashFund").Select(fund => Number(fund, "accountId"))),
+                ["bank"] = Balance(data.All("BankAcc").Select(account => Number(account, "accountId"))),
+                ["currency"] = currency,
+                ["currencyFormat"] = format,
+                ["receivables"] = Balance(OfType(data, ReceivableType)),
+                ["receivablesCount"] = Posted(ReceivableType),
+                ["payables"] = -Balance(OfType(data, PayableType)),
+                ["payablesCount"] = Posted(PayableType),
+            });
+        });
+
+        // The dashboard's chart: for each month of the active company's financial year, what the revenue accounts
+        // earned and the expense accounts cost in the ledger, and the profit between them.
+        app.MapGet("api/AccDashboard/Chart", (JsonStore data) =>
+        {
+            var company = data.All("Company").FirstOrDefault() ?? new JsonObject();
+            DateTime start = DateTime.TryParse(Text(company, "startDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : new DateTime(DateTime.Today.Year, 1, 1);
+            var roots = data.All("ChartOfAccounts").ToDictionary(account => Number(account, "id"), account => Number(account, "rootAccountId"));
+            var months = Enumerable.Range(0, 12).Select(i => start.AddMonths(i)).Select(month =>
+            {
+                var ledger = Movements(data, month, month.AddMonths(1).AddDays(-1), null);
+                decimal Earned(Func<decimal, bool> root) => ledger.Where(entry => root(roots.GetValueOrDefault(Number(entry, "accountId")))).Sum(entry => Number(entry, "credit") - Number(entry, "debit"));
+                decimal revenues = Earned(root => root == RevenueRoot), expenses = -Earned(root => root > RevenueRoot);
+                return (JsonNode)new JsonObject
+                {
+                    ["month"] = month.ToString("MMM", CultureInfo.InvariantCulture),
+                    ["fullNameMonth"] = month.ToString("MMMM", CultureInfo.InvariantCulture),
+                    ["expenses"] = expenses,
+                    ["revenues"] = revenues,
+                    ["profit"] = revenues - expenses,
+                };
+            });
+            return StoreEndpoint.Json(new JsonArray(months.ToArray()));
+        });
+
+        // A card's details (api/AccDashboard/VoucherDetails?Type=3): the ledger rows of the accounts of that type, a page at a time.
+        app.MapGet("api/AccDashboard/VoucherDetails", (JsonStore data, byte? Type, int? PageNumber, int? PageSize, string? SearchString) =>
+        {
+            var accounts = data.All("ChartOfAccounts").Where(account => Number(account, "accountTypeId") == Type).ToDictionary(account => Number(account, "id"));
+            string currency = Currency(data).Name;
+            var details = data.All("Ledger").Where(entry => accounts.ContainsKey(Number(entry, "accountId"))).Select(entry => new JsonObject
+            {
+                ["id"] = Number(entry, "id"),
+                ["type"] = Type,
+                ["accountId"] = Number(entry, "accountId"),
+                ["account"] = Text(accounts[Number(entry, "accountId")], "accountName"),
+                ["date"] = Text(entry, "voucherDate"),
+                ["partnerName"] = Text(entry, "partner"),
+                ["description"] = Text(entry, "voucherDetailsDiscription"),
+                ["debit"] = Number(entry, "debit"),
+                ["credit"] = Number(entry, "credit"),
+                ["currencyName"] = currency,
+                ["fxAmount"] = Number(entry, "debit") + Number(entry, "credit"),
+            });
+            var found = JsonStore.Filter(details, new[] { new KeyValuePair<string, string>("SearchString", SearchString ?? "") }).ToList();
+            return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
         });
 
         // The reconciliation's reference list: the point-of-sale invoices, each by its barcode and its amount.
@@ -80,6 +225,96 @@ public static class AccountingRoutes
             asset["arabicDepreciationTypeName"] = type is null ? null : Text(type, "arabicTypeName");
             return StoreEndpoint.Json(data.Upsert("FixedAssets", asset));
         });
+    }
+
+    /// <summary>The root of the revenue accounts, the first of the income statement's; the roots below it are the balance sheet's.</summary>
+    private const decimal RevenueRoot = 4;
+    /// <summary>The root of the equity accounts, where the balance sheet shows the period's profit.</summary>
+    private const byte EquityRoot = 3;
+    /// <summary>The account types of the receivable and payable accounts (the dashboard's VoucherDetails?Type=3 and 9).</summary>
+    private const byte ReceivableType = 3, PayableType = 9;
+
+    /// <summary>A date the screen leaves unset (absent, or the year 1 of a default DateTime) bounds nothing.</summary>
+    private static bool Set(DateTime? date) => date is DateTime day && day.Year > 1;
+
+    private static DateTime Date(JsonObject entry) =>
+        DateTime.TryParse(Text(entry, "voucherDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : DateTime.MinValue;
+
+    /// <summary>The ledger rows dated within the period (its end day included) and, when one is asked for, posted to that cost centre (by its id or its name).</summary>
+    private static List<JsonObject> Movements(JsonStore data, DateTime? from, DateTime? to, int? costCentreId)
+    {
+        string? centre = costCentreId is int id ? data.Find("CostCenter", id.ToString(CultureInfo.InvariantCulture)) is JsonObject found ? Text(found, "costCentreName") : "" : null;
+        return data.All("Ledger").Where(entry => (!Set(from) || Date(entry) >= from) && (!Set(to) || Date(entry).Date <= to)
+            && (centre is null || Text(entry, "costCentreId") == costCentreId.ToString()
+                || centre != "" && Text(entry, "costCentre").Equals(centre, StringComparison.OrdinalIgnoreCase))).ToList();
+    }
+
+    /// <summary>The chart of accounts in tree order (an account, then those under it by code), each with the ids of itself and every account under it.</summary>
+    private static List<(JsonObject Account, HashSet<decimal> Ids)> Tree(JsonStore data)
+    {
+        var accounts = data.All("ChartOfAccounts");
+        var known = accounts.Select(account => Text(account, "id")).ToHashSet();
+        var children = accounts.ToLookup(account => Text(account, "parentId"));
+        var tree = new List<(JsonObject, HashSet<decimal>)>();
+        HashSet<decimal> Walk(JsonObject account)
+        {
+            var ids = new HashSet<decimal> { Number(account, "id") };
+            tree.Add((account, ids));
+            foreach (var child in children[Text(account, "id")].OrderBy(child => Text(child, "accountCode"), StringComparer.Ordinal))
+            {
+                ids.UnionWith(Walk(child));
+            }
+            return ids;
+        }
+        foreach (var root in accounts.Where(account => !known.Contains(Text(account, "parentId"))).OrderBy(root => Text(root, "accountCode"), StringComparer.Ordinal))
+        {
+            Walk(root);
+        }
+        return tree;
+    }
+
+    private static (decimal Debit, decimal Credit) Sums(IEnumerable<JsonObject> ledger, HashSet<decimal> accounts)
+    {
+        var rows = ledger.Where(entry => accounts.Contains(Number(entry, "accountId"))).ToList();
+        return (rows.Sum(entry => Number(entry, "debit")), rows.Sum(entry => Number(entry, "credit")));
+    }
+
+    private static HashSet<decimal> OfType(JsonStore data, byte type) =>
+        data.All("ChartOfAccounts").Where(account => Number(account, "accountTypeId") == type).Select(account => Number(account, "id")).ToHashSet();
+
+    /// <summary>A balance sheet or income statement line; its balance is on the account's own side (debit for a debit account).</summary>
+    private static JsonObject FinancialLine(JsonObject account, decimal debit, decimal credit) => new()
+    {
+        ["id"] = Number(account, "id"),
+        ["accountCode"] = Text(account, "accountCode"),
+        ["accountName"] = Text(account, "accountName"),
+        ["accountName2"] = Text(account, "accountName2"),
+        ["codeAndName"] = Text(account, "codeAndName"),
+        ["isGroup"] = Text(account, "isGroup") == "true",
+        ["rootAccountId"] = Number(account, "rootAccountId"),
+        ["debit"] = debit,
+        ["credit"] = credit,
+        ["balance"] = Text(account, "isDebitAccount") == "true" ? debit - credit : credit - debit,
+    };
+
+    /// <summary>The active company's currency and its amount format (N and its decimal places).</summary>
+    private static (string Name, string Format) Currency(JsonStore data)
+    {
+        var company = data.All("Company").FirstOrDefault() ?? new JsonObject();
+        return (Text(company, "currencyName"), "N" + (Text(company, "decimalPlaces") is var places && places != "" ? places : "2"));
+    }
+
+    /// <summary>A report as its screen reads it: the currency, the lines and, for a print request, the PDF of the lines.</summary>
+    private static JsonObject Report(JsonStore data, string title, List<JsonObject> lines, bool print)
+    {
+        var (currency, format) = Currency(data);
+        return new JsonObject
+        {
+            ["currencyName"] = currency,
+            ["currencyFormat"] = format,
+            ["lines"] = new JsonArray(lines.ToArray<JsonNode>()),
+            ["pdfBase64"] = print ? Convert.ToBase64String(SimplePdf.Of(title, lines)) : "",
+        };
     }
 
     private static List<JsonObject> Vouchers(JsonStore data, bool receipts) =>

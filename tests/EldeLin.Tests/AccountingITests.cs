@@ -47,6 +47,8 @@ public class AccountingITests : IClassFixture<StandInHost>
         var dashboard = Screen<AccDashboard>(context);
 
         dashboard.WaitForAssertion(() => Assert.Contains("TOTAL CASH", dashboard.Markup), Wait);
+        // The cash card is the ledger balance of the cash fund's account: the capital paid in.
+        dashboard.WaitForAssertion(() => Assert.Contains("10,000.00", dashboard.Markup), Wait);
         dashboard.WaitForAssertion(() => Assert.Contains("INV-0011", dashboard.Markup), Wait);
         // The grid opens on status 2, so the draft invoice is not listed.
         Assert.DoesNotContain("INV-0012", dashboard.Markup);
@@ -137,9 +139,48 @@ public class AccountingITests : IClassFixture<StandInHost>
         var report = Screen<TrialBalance>(context);
 
         report.WaitForAssertion(() => Assert.Contains("4101 - Sales", report.Markup), Wait);
-        // The group line "1 - Assets" repeats its child's 48,200 and is left out of the totals.
-        Assert.Contains("50,000.00", report.Markup);
+        // The ledger's debits and credits over the year; the group lines ("1 - Assets" with 61,250) are left out.
+        Assert.Contains("63,690.00", report.Markup);
         Assert.Contains("Balanced", report.Markup);
+    }
+
+    [Fact]
+    public void A_ledger_row_added_to_the_store_shows_in_the_trial_balance_totals()
+    {
+        using var own = new StandInHost();
+        var rows = new[]
+        {
+            new { accountId = 3, codeAndName = "1101 - Main Cash Box", voucherNumber = "JV-0100", voucherHeaderId = 100, voucherDate = new DateTime(2026, 6, 1), debit = 700m, credit = 0m, costCentre = "Head Office" },
+            new { accountId = 7, codeAndName = "4101 - Sales", voucherNumber = "JV-0100", voucherHeaderId = 100, voucherDate = new DateTime(2026, 6, 1), debit = 0m, credit = 700m, costCentre = "Head Office" },
+        };
+        own.CreateClient().PostAsJsonAsync("api/Ledger", rows).Result.EnsureSuccessStatusCode();
+        using var context = own.SignedIn();
+
+        var report = Screen<TrialBalance>(context);
+
+        report.WaitForAssertion(() => Assert.Contains("64,390.00", report.Markup), Wait);
+        Assert.Contains("Balanced", report.Markup);
+    }
+
+    [Fact]
+    public void The_trial_balance_opens_the_period_with_the_earlier_rows_of_the_cost_centre_asked_for()
+    {
+        using var context = SignedIn();
+        var report = Screen<TrialBalance>(context);
+        report.WaitForAssertion(() => Assert.Contains("2101 - Trade Payables", report.Markup), Wait);
+        var page = report.FindComponent<TrialBalance>().Instance;
+
+        page.ReportParameters.CostCentreId = 1;
+        page.ReportParameters.DateFrom = new DateTime(2026, 2, 1);
+        page.ReportParameters.IncludeOpening = true;
+        report.FindAll("button").Last(b => b.TextContent.Contains("Run")).Click();
+
+        // Head Office alone: January's deposit, sale and rent open the period (50,000 each side), the capital
+        // paid in February is its movement; the City Shop's bill is not there.
+        report.WaitForAssertion(() => Assert.DoesNotContain("2101 - Trade Payables", report.Markup), Wait);
+        Assert.Contains("50,000.00", report.Markup);
+        Assert.Contains("10,000.00", report.Markup);
+        Assert.DoesNotContain("Unbalanced", report.Markup);
     }
 
     [Fact]
@@ -164,6 +205,32 @@ public class AccountingITests : IClassFixture<StandInHost>
         report.WaitForAssertion(() => Assert.Contains("1102 - Bank Current Account", report.Markup), Wait);
         Assert.Contains("Liabilities &amp; Equities", report.Markup);
         Assert.DoesNotContain("Revenues", report.Markup);
+        var grids = report.FindComponents<FinancialAccountsGrid>();
+        grids[0].WaitForAssertion(() => Assert.Contains("1201 - Trade Receivables", grids[0].Markup), Wait);
+        grids[1].WaitForAssertion(() => Assert.Contains("2101 - Trade Payables", grids[1].Markup), Wait);
+        Assert.DoesNotContain("2101 - Trade Payables", grids[0].Markup);
+        Assert.Contains("3101 - Capital", grids[1].Markup);
+        Assert.DoesNotContain("4101 - Sales", grids[1].Markup);
+        // The profit sales less rent and purchases made (51,250 - 2,440) closes the equity side to the assets' 59,450.
+        Assert.Contains("48,810.00", grids[1].Markup);
+        Assert.Contains("59,450.00", grids[0].Markup);
+        Assert.Contains("59,450.00", grids[1].Markup);
+    }
+
+    [Fact]
+    public void The_income_statement_sets_the_revenues_against_the_expenses()
+    {
+        using var context = SignedIn();
+
+        var report = Screen<IncomeStatement>(context);
+
+        report.WaitForAssertion(() => Assert.Equal(2, report.FindComponents<FinancialAccountsGrid>().Count), Wait);
+        var grids = report.FindComponents<FinancialAccountsGrid>();
+        grids[0].WaitForAssertion(() => Assert.Contains("51,250.00", grids[0].Markup), Wait);
+        grids[1].WaitForAssertion(() => Assert.Contains("5102 - Purchases", grids[1].Markup), Wait);
+        Assert.Contains("2,440.00", grids[1].Markup);
+        Assert.DoesNotContain("5101 - Rent", grids[0].Markup);
+        Assert.DoesNotContain("1102 - Bank Current Account", report.Markup);
     }
 
     [Fact]
@@ -175,8 +242,8 @@ public class AccountingITests : IClassFixture<StandInHost>
 
         var equity = Screen<EquityStatementReport>(context);
         equity.WaitForAssertion(() => Assert.Contains("Profit for the year", equity.Markup), Wait);
-        // Sales credited 50,000 and rent debited 1,800 in the ledger.
-        Assert.Contains("48200", equity.Markup);
+        // Sales credited 51,250 and rent debited 1,800 in the ledger.
+        Assert.Contains("49450", equity.Markup);
         Assert.DoesNotContain("Operating activities", equity.Markup);
 
         var cashFlow = Screen<CashFlow>(context);
@@ -192,6 +259,7 @@ public class AccountingITests : IClassFixture<StandInHost>
         var report = Screen<TrialBalanceWithPdf>(context);
 
         report.WaitForAssertion(() => Assert.Contains("4101 - Sales", report.Markup), Wait);
-        Assert.Contains("50,000.00", report.Markup);
+        // The page sets no period, so every ledger row counts.
+        Assert.Contains("63,690.00", report.Markup);
     }
 }
