@@ -251,23 +251,117 @@ print(len(table), 'routes')
 holders = set()
 for text in texts:
     holders.update(re.findall(r'([A-Za-z_]\w*)\s*=\s*await\s+[\w.]+\.(?:GetDictionary|GetScreenDictionary\w*|GetDictionaryAsync)\(', text))
+    # A dictionary of words handed to a component or a helper (CPDictionary, CDictionary, a parameter dic):
+    # every member or parameter of text-to-text type, other than the permission sets.
+    holders.update(n for n in re.findall(r'\bI?Dictionary<\s*string\s*,\s*string\s*>\??\s+([A-Za-z_]\w*)\s*[{=;,)]', text)
+                   if not re.search('perm', n, re.I))
+
+
+def balanced(text, start, open_ch='(', close_ch=')'):
+    """The end of the bracketed part that opens at text[start], or -1."""
+    depth, i, quote = 0, start, None
+    while i < len(text):
+        ch = text[i]
+        if quote:
+            if ch == '\\':
+                i += 1
+            elif ch == quote:
+                quote = None
+        elif ch in '"\'':
+            quote = ch
+        elif ch == open_ch:
+            depth += 1
+        elif ch == close_ch:
+            depth -= 1
+            if depth == 0:
+                return i
+        i += 1
+    return -1
+
+
+def arguments(text):
+    """The parts of an argument or parameter list, split at its top-level commas."""
+    parts, depth, out, quote = [], 0, '', None
+    for ch in text:
+        if quote:
+            quote = None if ch == quote and not out.endswith('\\') else quote
+        elif ch in '"\'':
+            quote = ch
+        elif ch in '([{<':
+            depth += 1
+        elif ch in ')]}>':
+            depth -= 1
+        elif ch == ',' and depth == 0:
+            parts.append(out.strip())
+            out = ''
+            continue
+        out += ch
+    return parts + [out.strip()] if out.strip() else parts
+
+
+NOT_METHODS = {'if', 'for', 'foreach', 'while', 'switch', 'catch', 'using', 'lock', 'return', 'new', 'nameof', 'typeof', 'when', 'fixed'}
+# Each method declared with a string parameter: (file, name, private, parameter names, body).
+methods = []
+for index, text in enumerate(texts):
+    for m in re.finditer(r'(\b\w+[\w<>\[\]?,.]*\s+)(\w+)\s*\(', text):
+        if m.group(2) in NOT_METHODS or m.group(1).strip() in NOT_METHODS | {'await', 'else', 'throw', 'in', 'is', 'as'}:
+            continue
+        close = balanced(text, m.end() - 1)
+        after = re.match(r'\s*(\{|=>)', text[close + 1:]) if close > 0 else None
+        params = [re.match(r'^(?:this\s+)?[\w.<>\[\]?, ]+?\s+(\w+)\s*(?:=.*)?$', a, re.S) for a in arguments(text[m.end():close])]
+        if not after or not params or not all(params) or 'string' not in text[m.end():close]:
+            continue
+        start = close + 1 + after.start(1)
+        end = balanced(text, start, '{', '}') if after.group(1) == '{' else text.find(';', start)
+        line = text[text.rfind('\n', 0, m.start()) + 1:m.start()]
+        methods.append((index, m.group(2), 'public' not in line and 'protected' not in line and 'internal' not in line,
+                        [p.group(1) for p in params], text[start:end]))
 words, properties, members = set(), set(), set()
 if holders:
     names = '|'.join(sorted(holders))
     for text in texts:
         words.update(re.findall(r'\b(?:%s)\s*[?!]?\[\s*"([^"]+)"\s*\]' % names, text))
-        words.update(re.findall(r'\b(?:%s)\.GetValueOrDefault\(\s*"([^"]+)"' % names, text))
+        words.update(re.findall(r'\b(?:%s)\s*\??\.GetValueOrDefault\(\s*"([^"]+)"' % names, text))
         properties.update(re.findall(r'\b(?:%s)\s*\??\[\s*@?\(?\s*\w+\??\.(\w+)\s*\)?\s*\]' % names, text))
-        # A key held in a member of the screen (langDictionary[AlertMessage]): the texts that member is set to.
-        members.update(re.findall(r'\b(?:%s)\s*\??\[\s*@?\(?\s*([A-Za-z_]\w*)\s*\)?\s*\]' % names, text))
-        # A helper whose last parameter is looked up (BuildCard(..., "Home") with langDictionary[titleKey]):
-        # the texts its callers pass for that parameter.
-        for method, param in re.findall(r'\b(\w+)\s*\([^()]*\bstring\s+(\w+)\s*\)\s*\{', text):
-            if re.search(r'\b(?:%s)\s*\??\[\s*%s\s*\]' % (names, param), text):
-                words.update(re.findall(r'\b%s\s*\([^;()]*"([^"]+)"\s*\)\s*;' % method, text))
+        # A key held in a member of the screen (langDictionary[AlertMessage], GetValueOrDefault(ErrorMessage)):
+        # the texts that member is set to.
+        members.update(re.findall(r'\b(?:%s)\s*\??(?:\[|\.GetValueOrDefault\()\s*@?\(?\s*([A-Za-z_]\w*)\s*\)?\s*[\]),]' % names, text))
+    # A helper whose parameter is looked up, directly or through another such helper (AddButton(..., "Assign
+    # Yourself") with Text(textKey) and langDictionary[key]): the texts its callers pass at that place.
+    lookups = {}  # (file or None, method) -> places of the looked-up parameters
+    grew = True
+    while grew:
+        grew = False
+        for index, method, private, params, body in methods:
+            key = (index if private else None, method)
+            for place, param in enumerate(params):
+                if place in lookups.get(key, set()):
+                    continue
+                through = any(re.search(r'\b%s\s*\(' % m, body) and any(
+                    len(args) > i and args[i] == param for args in
+                    (arguments(body[c.end():balanced(body, c.end() - 1)]) for c in re.finditer(r'\b%s\s*\(' % m, body)) for i in places)
+                    for (f, m), places in lookups.items() if f in (None, index))
+                if through or re.search(r'\b(?:%s)\s*\??(?:\[|\.GetValueOrDefault\()\s*%s\s*[\]),]' % (names, param), body):
+                    lookups.setdefault(key, set()).add(place)
+                    grew = True
+    for (file, method), places in lookups.items():
+        for index, text in enumerate(texts):
+            if file not in (None, index):
+                continue
+            for call in re.finditer(r'(?<![\w.])%s\s*\(' % method, text):
+                close = balanced(text, call.end() - 1)
+                if close < 0 or re.match(r'\s*(\{|=>)', text[close + 1:]):
+                    continue
+                args = arguments(text[call.end():close])
+                for place in places:
+                    if len(args) > place and not args[place].startswith('$'):
+                        words.update(re.findall(r'(?<![$\w])"([^"]+)"', args[place]))
     for text in texts:
         for prop in properties:
             words.update(re.findall(r'\bnew\s+\w+\s*\{[^{}]*\b%s\s*=\s*"([^"]+)"' % prop, text))
+        # An exception's message shown through a dictionary (langDictionary[ex.Message]): the texts the code throws.
+        if 'Message' in properties:
+            words.update(re.findall(r'\bthrow\s+new\s+\w*Exception\s*\(\s*"([^"]+)"', text))
     # A key made from a component parameter (dictionary[Name], dictionary[partnerType + " Statements"]):
     # the texts the callers pass for that parameter (AddAttribute(n, "Name", "Client") or Name="Client").
     keyed = set()
@@ -282,6 +376,8 @@ if holders:
     for text in texts:
         for member in members:
             words.update(re.findall(r'\b%s\s*(?:\{\s*get;\s*set;\s*\}\s*)?=\s*\$?"([^"]+)"' % member, text))
+# Razor expressions and code the patterns caught on the way are no words.
+words = {w for w in words if not w.startswith('@') and '\n' not in w and not re.fullmatch(r'(\{[^{}]*\})+', w)}
 with open(WORDS, 'w', encoding='utf-8') as f:
     json.dump([{'id': 1, 'screenId': 0, 'words': sorted(words)}], f, ensure_ascii=False, indent=0)
     f.write('\n')
