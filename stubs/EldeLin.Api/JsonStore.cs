@@ -170,7 +170,8 @@ public class JsonStore
 
     /// <summary>
     /// Keeps the records whose fields equal every given value. A value whose name no record
-    /// carries is not a filter; "SearchString" matches any text field that contains it.
+    /// carries, or that a record's field could not hold as such, is not a filter on it; "SearchString"
+    /// matches any text field that contains it.
     /// </summary>
     public static IEnumerable<JsonObject> Filter(IEnumerable<JsonObject> records, IEnumerable<KeyValuePair<string, string>> values)
     {
@@ -197,9 +198,34 @@ public class JsonStore
             {
                 continue;
             }
-            list = list.Where(r => FilterField(r, name) is string field && Matches(r[field], value)).ToList();
+            list = list.Where(r => FilterField(r, name) is string field && (Matches(r[field], value) || !Holds(r[field], value))).ToList();
         }
         return list;
+    }
+
+    /// <summary>
+    /// Whether a field could hold the value as such: one of its kind, or a number or date in a code
+    /// ("RICE-5" may be compared with 6280000000011). A unit named "Bag" does not hold Unit=1, nor a
+    /// number "Open"; a field with no value holds anything.
+    /// </summary>
+    private static bool Holds(JsonNode? field, string value)
+    {
+        string? kind = ValueKind(field);
+        return kind is null || kind == ValueKind(JsonValue.Create(value)) || kind == "text" && IdText(field).Any(char.IsDigit);
+    }
+
+    /// <summary>What a value holds: a number, a date, a flag or plain text; null for no value (or empty text), a list or a record.</summary>
+    private static string? ValueKind(JsonNode? node)
+    {
+        string text = IdText(node);
+        if (node is not JsonValue v || v.GetValueKind() == JsonValueKind.Null || text == "")
+        {
+            return null;
+        }
+        return v.GetValueKind() is JsonValueKind.True or JsonValueKind.False || bool.TryParse(text, out _) ? "flag"
+            : decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? "number"
+            : DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out _) ? "date"
+            : "text";
     }
 
     public static bool Matches(JsonNode? node, string value)

@@ -287,7 +287,8 @@ public static class StoreEndpoint
             {
                 record[idName] = long.TryParse(id, out long number) ? JsonValue.Create(number) : JsonValue.Create(id);
             }
-            stored.Add(store.Upsert(resource, record));
+            JsonObject saved = store.Upsert(resource, record);
+            stored.Add(Documents.Lines(saved).Count > 0 ? store.Upsert(resource, Documents.Complete(store, resource, saved)) : saved);
         }
         else if (body is JsonArray array)
         {

@@ -209,14 +209,31 @@ for prefix, path, k, names, rtype, reply, body in calls:
     others = owner[rtype.lower()] - {segs[0]}
     sub.setdefault(name, next(iter(others)) if len(others) == 1 else name)
 
+def seeded(segs, words):
+    return words and os.path.exists(os.path.join(HERE, '..', 'seed', segs[0] + '.' + words[0] + '.json'))
+
+
+# The records of a type that no resource holds as its own (api/X, api/X/{id}) and that a seeded word holds
+# (DocumentStatus in seed/PurchaseOrder.GetAllDocumentStatus.json) are read from that list by the other reads of
+# that type that have no list of their own (api/Dashboard/GetStatus).
+plain_types = {rtype for prefix, path, k, names, rtype, reply, body in calls if rtype and re.fullmatch(r'[^/]+(/\*)?', path)}
+seeded_types = {}
+for prefix, path, k, names, rtype, reply, body in calls:
+    segs = path.split('/')
+    words = [s for s in segs[1:] if s != '*']
+    if prefix == 'R ' and rtype and rtype not in plain_types and seeded(segs, words):
+        seeded_types.setdefault(rtype, segs[0] + '/' + words[0])
+
 table = {}
 for prefix, path, k, names, rtype, reply, body in calls:
     segs = path.split('/')
     words = [s for s in segs[1:] if s != '*']
     store = sub.get('/'.join(segs[:1] + words[:2]), sub.get('/'.join(segs[:1] + words[:1]), '')) if words else ''
     # A word with a seed list of its own (seed/Machines.GetMachineDevices.json) reads that list.
-    if not store and words and os.path.exists(os.path.join(HERE, '..', 'seed', segs[0] + '.' + words[0] + '.json')):
+    if not store and seeded(segs, words):
         store = segs[0] + '/' + words[0]
+    if not store and words and prefix == 'R ' and rtype in seeded_types:
+        store = seeded_types[rtype]
     if k is None and not store and not any(names):
         continue
     value = (k or '') + ('|' + ','.join(names) if any(names) or store else '') + ('|' + store if store else '')

@@ -1,0 +1,103 @@
+// Stand-in: a stored document (a record holding its lines in ...Details lists) carries what the document lists read: its reference, the names of the partner, locations and currency it points at, its line count and total, its lines' own ids, and status 1 (Draft) when new.
+using System.Globalization;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+
+namespace EldeLin.Api;
+
+public static class Documents
+{
+    /// <summary>Where a name is looked up when the list named for the id holds no such record: a supplier or customer is a partner.</summary>
+    private static readonly Dictionary<string, string> Also = new(StringComparer.OrdinalIgnoreCase) { ["Supplier"] = "Partner", ["Customer"] = "Partner" };
+
+    /// <summary>The lists of lines a record holds: its fields named ...Details that hold records.</summary>
+    public static List<JsonArray> Lines(JsonObject record) => record
+        .Where(p => p.Key.EndsWith("Details", StringComparison.OrdinalIgnoreCase) && p.Value is JsonArray a && a.All(l => l is JsonObject))
+        .Select(p => (JsonArray)p.Value!).ToList();
+
+    /// <summary>Fills in what a stored document leaves empty; a record without lines is left as it is.</summary>
+    public static JsonObject Complete(JsonStore store, string resource, JsonObject document)
+    {
+        var lists = Lines(document);
+        if (lists.Count == 0 || JsonStore.IdName(document) is not string idName)
+        {
+            return document;
+        }
+        JsonNode? id = document[idName]?.DeepClone();
+        long next = store.All(resource).SelectMany(Lines).SelectMany(l => l.OfType<JsonObject>())
+            .Select(l => JsonStore.IdName(l) is string n && long.TryParse(JsonStore.IdText(l[n]), out long v) ? v : 0).DefaultIfEmpty(0).Max() + 1;
+        double total = 0;
+        foreach (JsonObject line in lists.SelectMany(l => l.OfType<JsonObject>()))
+        {
+            string lineId = JsonStore.IdName(line) ?? "id";
+            if (IsEmpty(line[lineId]))
+            {
+                line[lineId] = next++;
+            }
+            // The line points at its document (documentHeaderId, stockHeaderId).
+            foreach (string field in line.Select(p => p.Key).Where(k => k.EndsWith("HeaderId", StringComparison.OrdinalIgnoreCase)).ToList())
+            {
+                if (IsEmpty(line[field]))
+                {
+                    line[field] = id?.DeepClone();
+                }
+            }
+            // The line's net or amount, or else its quantity at its cost.
+            total += new[] { Number(line, "net"), Number(line, "netAmount"), Number(line, "amount"), Number(line, "totalCost"),
+                (Number(line, "qty") ?? 0) * new[] { Number(line, "unitCost"), Number(line, "cost"), Number(line, "price") }.FirstOrDefault(v => v is not null and not 0) }
+                .FirstOrDefault(v => v is not null and not 0) ?? 0;
+        }
+        document[JsonStore.FieldName(document, "ItemCounts") ?? "itemCounts"] = lists.Sum(l => l.Count);
+        document[JsonStore.FieldName(document, "TotalAmountForList") ?? "totalAmountForList"] = Math.Round(total, 3);
+        string status = JsonStore.FieldName(document, "DocumentStatusId") ?? "documentStatusId";
+        if (IsEmpty(document[status]))
+        {
+            document[status] = 1;
+        }
+        string reference = JsonStore.FieldName(document, "ReferenceNumber") ?? "referenceNumber";
+        if (IsEmpty(document[reference]))
+        {
+            // The document type's code and the document's number: PO-00002.
+            string? typeId = JsonStore.FieldName(document, "DocumentTypeId") is string t ? JsonStore.IdText(document[t]) : null;
+            JsonObject? type = typeId is null ? null : store.Find("DocumentType", typeId);
+            string code = type is not null && JsonStore.FieldName(type, "DocumentCode") is string c ? JsonStore.IdText(type[c]) : JsonStore.Key(resource).ToUpperInvariant();
+            document[reference] = $"{code}-{JsonStore.IdText(id).PadLeft(5, '0')}";
+        }
+        // A name beside an id (supplierName beside supplierId, targetLocationName beside targetLocationId) is the name of the record it points at.
+        foreach (string nameField in document.Select(p => p.Key).Where(k => k.Length > 4 && k.EndsWith("Name", StringComparison.OrdinalIgnoreCase) && IsEmpty(document[k])).ToList())
+        {
+            string prefix = nameField[..^4];
+            if (JsonStore.FieldName(document, prefix + "Id") is string idField && !IsEmpty(document[idField]) && NameOf(store, prefix, JsonStore.IdText(document[idField])) is string name)
+            {
+                document[nameField] = name;
+            }
+        }
+        return document;
+    }
+
+    /// <summary>The name of the record an id points at: in the list of the id's name or of its last word (targetLocation: Location), else the partners.</summary>
+    private static string? NameOf(JsonStore store, string prefix, string id)
+    {
+        string word = Regex.Match(prefix, "[A-Z]?[a-z0-9]+$").Value;
+        var lists = new[] { prefix, word, Also.GetValueOrDefault(word) ?? "" }.Where(l => l.Length > 0).Select(l => char.ToUpperInvariant(l[0]) + l[1..]).Distinct();
+        foreach (string list in lists)
+        {
+            if (store.Find(list, id) is JsonObject record)
+            {
+                string? field = JsonStore.FieldName(record, list + "Name") ?? JsonStore.FieldName(record, word + "Name") ?? JsonStore.FieldName(record, "Name")
+                    ?? record.Select(p => p.Key).FirstOrDefault(k => k.EndsWith("Name", StringComparison.OrdinalIgnoreCase) && record[k] is JsonValue);
+                if (field is not null && !IsEmpty(record[field]))
+                {
+                    return JsonStore.IdText(record[field]);
+                }
+            }
+        }
+        return null;
+    }
+
+    private static double? Number(JsonObject record, string name) =>
+        JsonStore.FieldName(record, name) is string f && record[f] is JsonValue v && v.GetValueKind() == JsonValueKind.Number ? v.GetValue<double>() : null;
+
+    private static bool IsEmpty(JsonNode? node) => JsonStore.IdText(node) is "" or "0" or "null" or "00000000-0000-0000-0000-000000000000";
+}
