@@ -287,8 +287,10 @@ public static class StoreEndpoint
             {
                 record[idName] = long.TryParse(id, out long number) ? JsonValue.Create(number) : JsonValue.Create(id);
             }
+            // A document or master record, once it has its id, gets what its list's rows carry besides what was sent.
             JsonObject saved = store.Upsert(resource, record);
-            stored.Add(Documents.Lines(saved).Count > 0 ? store.Upsert(resource, Documents.Complete(store, resource, saved)) : saved);
+            string sent = saved.ToJsonString();
+            stored.Add(Records.Complete(store, resource, saved).ToJsonString() == sent ? saved : store.Upsert(resource, saved));
         }
         else if (body is JsonArray array)
         {

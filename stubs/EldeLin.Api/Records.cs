@@ -1,4 +1,4 @@
-// Stand-in: a stored document (a record holding its lines in ...Details lists) carries what the document lists read: its reference, the names of the partner, locations and currency it points at, its line count and total, its lines' own ids, and status 1 (Draft) when new.
+// Stand-in: what a stored record carries besides what the client sent. A document (a record holding its lines in ...Details lists) gets what the document lists read: its reference, the names of the partner, locations and currency it points at, its line count and total, its lines' own ids, and status 1 (Draft) when new. A master record holding its own kind of records (a product master and its products) gets what its list's rows read.
 using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 
 namespace EldeLin.Api;
 
-public static class Documents
+public static class Records
 {
     /// <summary>Where a name is looked up when the list named for the id holds no such record: a supplier or customer is a partner.</summary>
     private static readonly Dictionary<string, string> Also = new(StringComparer.OrdinalIgnoreCase) { ["Supplier"] = "Partner", ["Customer"] = "Partner" };
@@ -16,14 +16,63 @@ public static class Documents
         .Where(p => p.Key.EndsWith("Details", StringComparison.OrdinalIgnoreCase) && p.Value is JsonArray a && a.All(l => l is JsonObject))
         .Select(p => (JsonArray)p.Value!).ToList();
 
-    /// <summary>Fills in what a stored document leaves empty; a record without lines is left as it is.</summary>
-    public static JsonObject Complete(JsonStore store, string resource, JsonObject document)
+    /// <summary>Fills in what a stored document or master record leaves empty; other records are left as they are.</summary>
+    public static JsonObject Complete(JsonStore store, string resource, JsonObject record)
+    {
+        return JsonStore.IdName(record) is not string idName ? record
+            : Lines(record).Count > 0 ? Document(store, resource, record, idName)
+            : Master(store, resource, record, idName);
+    }
+
+    /// <summary>
+    /// A master record holds records of its own list's kind (a product master's "products"): they get their own ids
+    /// (the first one the master's) and the master's id in their ...MasterId field, and the master, a row of its list
+    /// too, takes the plain fields its first one holds and it lacks (ProductName, the master id).
+    /// </summary>
+    private static JsonObject Master(JsonStore store, string resource, JsonObject master, string idName)
+    {
+        string key = JsonStore.Key(resource.Split('/')[0]);
+        string? listName = master.Select(p => p.Key).FirstOrDefault(k => JsonStore.Key(k).Equals(key, StringComparison.OrdinalIgnoreCase)
+            && master[k] is JsonArray a && a.Count > 0 && a.All(r => r is JsonObject));
+        if (listName is null)
+        {
+            return master;
+        }
+        var members = ((JsonArray)master[listName]!).OfType<JsonObject>().ToList();
+        string masterId = key + "MasterId";
+        JsonNode? id = master[idName]?.DeepClone();
+        // The ids the list's other rows and their own members hold.
+        var taken = store.All(resource).Where(r => JsonStore.IdText(r[idName]) != JsonStore.IdText(id))
+            .SelectMany(r => new[] { r }.Concat((r[JsonStore.FieldName(r, listName) ?? listName] as JsonArray)?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>()))
+            .Concat(members).Select(r => JsonStore.IdName(r) is string n ? JsonStore.IdText(r[n]) : "").ToHashSet();
+        long next = taken.Append(JsonStore.IdText(id)).Select(t => long.TryParse(t, out long v) ? v : 0).DefaultIfEmpty(0).Max() + 1;
+        foreach (JsonObject member in members)
+        {
+            string memberId = JsonStore.IdName(member) ?? "id";
+            if (IsEmpty(member[memberId]))
+            {
+                member[memberId] = taken.Add(JsonStore.IdText(id)) ? id?.DeepClone() : next++;
+            }
+            string field = JsonStore.FieldName(member, masterId) ?? masterId;
+            if (IsEmpty(member[field]))
+            {
+                member[field] = id?.DeepClone();
+            }
+        }
+        foreach (var (name, value) in members[0].ToList())
+        {
+            string field = JsonStore.FieldName(master, name) ?? name;
+            if (value is JsonValue && name != JsonStore.IdName(members[0]) && IsEmpty(master[field]))
+            {
+                master[field] = value.DeepClone();
+            }
+        }
+        return master;
+    }
+
+    private static JsonObject Document(JsonStore store, string resource, JsonObject document, string idName)
     {
         var lists = Lines(document);
-        if (lists.Count == 0 || JsonStore.IdName(document) is not string idName)
-        {
-            return document;
-        }
         JsonNode? id = document[idName]?.DeepClone();
         long next = store.All(resource).SelectMany(Lines).SelectMany(l => l.OfType<JsonObject>())
             .Select(l => JsonStore.IdName(l) is string n && long.TryParse(JsonStore.IdText(l[n]), out long v) ? v : 0).DefaultIfEmpty(0).Max() + 1;
