@@ -72,6 +72,11 @@ public static class StoreEndpoint
         }
         id ??= query.FirstOrDefault(q => q.Key.Equals("id", StringComparison.OrdinalIgnoreCase)).Value;
 
+        // A dashboard's counts and panels are computed from the stored records (seed/_figures.json).
+        if (read && Figures.Answer(store, segments, query) is object figures)
+        {
+            return figures is JsonObject counts ? Json(counts) : Read(context, store, resource, action, id, kind, query, rows: (List<JsonObject>)figures);
+        }
         if (read)
         {
             return Read(context, store, resource, action, id, kind, query, segments.Contains("details", StringComparer.OrdinalIgnoreCase));
@@ -183,10 +188,10 @@ public static class StoreEndpoint
     }
 
     private static IResult Read(HttpContext context, JsonStore store, string resource, string action, string? id, string? kind,
-        List<KeyValuePair<string, string>> query, bool details = false)
+        List<KeyValuePair<string, string>> query, bool details = false, List<JsonObject>? rows = null)
     {
         var filters = query.Where(q => !Paging.Contains(q.Key) && !q.Key.Equals("id", StringComparison.OrdinalIgnoreCase)).ToList();
-        var records = JsonStore.Filter(store.All(resource), filters).ToList();
+        var records = JsonStore.Filter(rows ?? store.All(resource), filters).ToList();
         // The lines of one document (api/grn/v2/details/{id}): the list its record holds under a ...Details field.
         if (details && id is not null && store.Find(resource, id) is JsonObject document
             && document.FirstOrDefault(p => p.Key.EndsWith("Details", StringComparison.OrdinalIgnoreCase) && p.Value is JsonArray).Value is JsonArray lines)
