@@ -204,28 +204,29 @@ public class JsonStore
     }
 
     /// <summary>
-    /// Whether a field could hold the value as such: one of its kind, or a number or date in a code
-    /// ("RICE-5" may be compared with 6280000000011). A unit named "Bag" does not hold Unit=1, nor a
-    /// number "Open"; a field with no value holds anything.
+    /// Whether a field could hold the value as such: a text holds any text, and a number or date
+    /// when it is a code with digits ("RICE-5", "6280000000011"); a number, date or flag holds one
+    /// of its kind. A unit named "Bag" does not hold Unit=1, nor a status id "Open"; a field with
+    /// no value holds anything.
     /// </summary>
     private static bool Holds(JsonNode? field, string value)
     {
-        string? kind = ValueKind(field);
-        return kind is null || kind == ValueKind(JsonValue.Create(value)) || kind == "text" && IdText(field).Any(char.IsDigit);
-    }
-
-    /// <summary>What a value holds: a number, a date, a flag or plain text; null for no value (or empty text), a list or a record.</summary>
-    private static string? ValueKind(JsonNode? node)
-    {
-        string text = IdText(node);
-        if (node is not JsonValue v || v.GetValueKind() == JsonValueKind.Null || text == "")
+        if (field is not JsonValue v || IdText(v) == "")
         {
-            return null;
+            return true;
         }
-        return v.GetValueKind() is JsonValueKind.True or JsonValueKind.False || bool.TryParse(text, out _) ? "flag"
-            : decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? "number"
-            : DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out _) ? "date"
+        string text = IdText(v);
+        string asked = bool.TryParse(value, out _) ? "flag"
+            : decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? "number"
+            : DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out _) ? "date"
             : "text";
+        return v.GetValueKind() switch
+        {
+            JsonValueKind.String => asked == "text" || text.Any(char.IsDigit),
+            JsonValueKind.Number => asked == "number",
+            JsonValueKind.True or JsonValueKind.False => asked == "flag",
+            _ => true,
+        };
     }
 
     public static bool Matches(JsonNode? node, string value)
