@@ -1,5 +1,4 @@
 // Stand-in: what a stored record carries besides what the client sent. A document (a record holding its lines in ...Details lists) gets what the document lists read: its reference, the names of the partner, locations and currency it points at, its line count and total, its lines' own ids, and status 1 (Draft) when new. A master record holding its own kind of records (a product master and its products) gets what its list's rows read.
-using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
