@@ -170,7 +170,8 @@ public class JsonStore
 
     /// <summary>
     /// Keeps the records whose fields equal every given value. A value whose name no record
-    /// carries is not a filter; "SearchString" matches any text field that contains it.
+    /// carries, or that a record's field could not hold as such, is not a filter on it; "SearchString"
+    /// matches any text field that contains it.
     /// </summary>
     public static IEnumerable<JsonObject> Filter(IEnumerable<JsonObject> records, IEnumerable<KeyValuePair<string, string>> values)
     {
@@ -197,9 +198,35 @@ public class JsonStore
             {
                 continue;
             }
-            list = list.Where(r => FilterField(r, name) is string field && Matches(r[field], value)).ToList();
+            list = list.Where(r => FilterField(r, name) is string field && (Matches(r[field], value) || !Holds(r[field], value))).ToList();
         }
         return list;
+    }
+
+    /// <summary>
+    /// Whether a field could hold the value as such: a text holds any text, and a number or date
+    /// when it is a code with digits ("RICE-5", "6280000000011"); a number, date or flag holds one
+    /// of its kind. A unit named "Bag" does not hold Unit=1, nor a status id "Open"; a field with
+    /// no value holds anything.
+    /// </summary>
+    private static bool Holds(JsonNode? field, string value)
+    {
+        if (field is not JsonValue v || IdText(v) == "")
+        {
+            return true;
+        }
+        string text = IdText(v);
+        string asked = bool.TryParse(value, out _) ? "flag"
+            : decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? "number"
+            : DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out _) ? "date"
+            : "text";
+        return v.GetValueKind() switch
+        {
+            JsonValueKind.String => asked == "text" || text.Any(char.IsDigit),
+            JsonValueKind.Number => asked == "number",
+            JsonValueKind.True or JsonValueKind.False => asked == "flag",
+            _ => true,
+        };
     }
 
     public static bool Matches(JsonNode? node, string value)

@@ -1,5 +1,5 @@
 // Stand-in routes of help and support: a new ticket gets its reference (TKT-date/id, the form the ticket page's address takes),
-// the user's tickets are listed by the screen's filters and counted for its cards from their timelines, the agents are listed by
+// the user's tickets are listed by the screen's filters, the agents are listed by
 // level, role or user and found by their user, and a question, written for one of the modules, is kept as one row per language.
 using System.Globalization;
 using System.Text.Json.Nodes;
@@ -18,17 +18,6 @@ public static class SupportEndpoints
     public static void MapSupport(this WebApplication app)
     {
         app.MapPost("api/SupportTicket", AddTicket);
-        app.MapGet("api/SupportTicket/Cards", (JsonStore data) =>
-        {
-            var tickets = data.All(Tickets);
-            return StoreEndpoint.Json(new JsonObject
-            {
-                ["pendingTickets"] = tickets.Count(t => State(t) == 0),
-                ["openTickets"] = tickets.Count(t => State(t) == Assigned),
-                ["closedTickets"] = tickets.Count(t => State(t) == Closed),
-                ["totalLevelTicket"] = tickets.Count,
-            });
-        });
         app.MapGet("api/SupportTickets/GetAllUserTicketsPaged/{filter:int}/{date}/{reference}", UserTickets);
         app.MapGet("api/SupportTickets/GetAllSupportAgents/{filter:int}/{value:int}", (int filter, int value, HttpContext context, JsonStore data) =>
         {
