@@ -76,7 +76,7 @@ public class GridEditTests : IClassFixture<StandInHost>
         order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Suppliers By Name/Code']")), Wait);
         await order.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
         order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), Wait);
-        await order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs());
+        await order.InvokeAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs()));
         order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("button[title=Add]")), Wait);
 
         // The grid asks the page to style each cell as it draws it; that must not draw the page again and again.

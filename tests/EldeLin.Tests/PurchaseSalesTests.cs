@@ -70,7 +70,7 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
 
         await voucher.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
         voucher.WaitForAssertion(() => Assert.NotEmpty(voucher.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
-        await voucher.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs());
+        await voucher.InvokeAsync(() => voucher.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs()));
         var amount = voucher.FindAll("tr").First(tr => tr.TextContent.Contains("Amount")).QuerySelector("input")!;
         await amount.ChangeAsync(new ChangeEventArgs { Value = "75" });
         await voucher.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
@@ -114,7 +114,7 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
 
         await order.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
         order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
-        await order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs());
+        await order.InvokeAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs()));
 
         var batch = order.FindComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.PurchaseOrdersDetailsBatch>();
         order.WaitForAssertion(() => Assert.Equal(3, batch.Instance.Header.SupplierId), TimeSpan.FromSeconds(10));
@@ -211,7 +211,7 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
         order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Customers By Name/Code']")), TimeSpan.FromSeconds(10));
         await order.Find("input[placeholder='Search Customers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Blue" });
         order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
-        await order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Blue Sea Restaurants")).MouseDownAsync(new MouseEventArgs());
+        await order.InvokeAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Blue Sea Restaurants")).MouseDownAsync(new MouseEventArgs()));
 
         await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "RICE-5"), ("Qty", "3"), ("Price", "40"));
         await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "OIL-1"), ("Qty", "2"), ("Price", "26"));
