@@ -1,4 +1,4 @@
-// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers and the asset search of the asset documents.
+// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers, the stock document lists with the transfers, the quick transfer's drafts and products, and the asset search of the asset documents.
 using System.Text.Json.Nodes;
 
 namespace EldeLin.Api;
@@ -91,6 +91,10 @@ public static class InventoryRoutes
         });
         // The product pickers page through the products the product search gives.
         app.MapGet("api/Helper/SearchProductV2", (HttpContext context, JsonStore data) => StoreEndpoint.Handle(context, data, SearchList));
+        // The quick transfer looks a product up by barcode (or by id) among them too.
+        app.MapGet("api/Transfer/Products", async (HttpContext context, JsonStore data, int? productId) => productId is null
+            ? await StoreEndpoint.Handle(context, data, SearchList)
+            : StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "id") == productId.ToString()).Cast<JsonNode>().ToArray())));
         app.MapGet("api/ProductOperations/Variants/{masterId}", (string masterId, JsonStore data) =>
             StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "productMasterId") == masterId).Cast<JsonNode>().ToArray())));
         app.MapPost("api/ProductOperations/Merge", (JsonObject merge, JsonStore data) =>
@@ -116,6 +120,17 @@ public static class InventoryRoutes
             }
             return StoreEndpoint.Json(JsonValue.Create(true));
         });
+        // The stock document lists hold the transfers saved through api/Transfer too, and the quick transfer
+        // reads today's drafts among them, in the form of a stock document.
+        app.MapGet("api/Grn/ListDocumentHeaders", (HttpContext context, JsonStore data) =>
+        {
+            var query = context.Request.Query.Where(q => !q.Key.StartsWith('$')).Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()));
+            var records = data.All("Grn").Concat(data.All("Transfer").Select(t => AsStockDocument(data, t)));
+            return StoreEndpoint.Json(DataManagerQuery.ODataPage(JsonStore.Filter(records, query).ToList(), context.Request.Query));
+        });
+        app.MapGet("api/Transfer/TodaysDrafts", (JsonStore data) => StoreEndpoint.Json(new JsonArray(data.All("Transfer")
+            .Where(t => Text(t, "documentTypeId") == "11" && Text(t, "documentStatusId") == "1" && JsonStore.Matches(t["documentDate"], DateTime.Today.ToString("yyyy-MM-dd")))
+            .Select(t => (JsonNode)AsStockDocument(data, t)).ToArray())));
         // The asset documents look assets up by code (and the search dialog by name) among the assets
         // the assets screen lists.
         app.MapGet("api/Helper/SearchAssets", (string? AssetCode, string? AssetName, JsonStore data) =>
@@ -175,6 +190,20 @@ public static class InventoryRoutes
         main[JsonStore.FieldName(main, "productSupplierReferences") ?? "productSupplierReferences"] = references.DeepClone();
         data.Upsert(SearchList, main);
         return true;
+    }
+
+    /// <summary>
+    /// A transfer as a stock document: its location is the one the goods leave (a transfer sent or returned) or
+    /// reach (a transfer received), and the other location stands where a supplier would.
+    /// </summary>
+    private static JsonObject AsStockDocument(JsonStore data, JsonObject transfer)
+    {
+        bool received = Text(transfer, "documentTypeId") is "15" or "16";
+        string here = received ? "destinationId" : "sourceId";
+        transfer["targetLocationId"] = Value(transfer, here);
+        transfer["supplierId"] = Value(transfer, received ? "sourceId" : "destinationId");
+        transfer["targetLocationName"] = data.Find("Location", Text(transfer, here) ?? "") is JsonObject location ? Text(location, "locationName") : null;
+        return transfer;
     }
 
     private static JsonNode? Field(JsonObject record, string name) => JsonStore.FieldName(record, name) is string field ? record[field] : null;

@@ -269,7 +269,9 @@ public class JsonStore
             ?? record.Select(p => p.Key).Where(k => name.Length >= 4 && k.EndsWith(name, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(k => k.Equals("document" + name, StringComparison.OrdinalIgnoreCase) ? 0 : 1).FirstOrDefault()
             // A value named for what it points at (api/Employee?PartnerType=5) filters on its id (partnerTypeId).
-            ?? FieldName(record, name + "Id");
+            ?? FieldName(record, name + "Id")
+            // A reference named in short (api/Transfer/ByReference?refNo=) is the record's reference number.
+            ?? (name.Equals("refNo", StringComparison.OrdinalIgnoreCase) ? FieldName(record, "referenceNumber") : null);
     }
 
     public static string? IdName(JsonObject record) => FieldName(record, "id");

@@ -112,11 +112,14 @@ public static class Records
             string code = type is not null && JsonStore.FieldName(type, "DocumentCode") is string c ? JsonStore.IdText(type[c]) : JsonStore.Key(resource).ToUpperInvariant();
             document[reference] = $"{code}-{JsonStore.IdText(id).PadLeft(5, '0')}";
         }
-        // A name beside an id (supplierName beside supplierId, targetLocationName beside targetLocationId) is the name of the record it points at.
+        // A name beside an id (supplierName beside supplierId, targetLocationName beside targetLocationId) is the name of the record it points at;
+        // a delivery order from an internal location (source type 1) holds that location where a supplier would be.
+        bool fromLocation = JsonStore.FieldName(document, "SourceType") is string sourceType && JsonStore.IdText(document[sourceType]) == "1";
         foreach (string nameField in document.Select(p => p.Key).Where(k => k.Length > 4 && k.EndsWith("Name", StringComparison.OrdinalIgnoreCase) && IsEmpty(document[k])).ToList())
         {
             string prefix = nameField[..^4];
-            if (JsonStore.FieldName(document, prefix + "Id") is string idField && !IsEmpty(document[idField]) && NameOf(store, prefix, JsonStore.IdText(document[idField])) is string name)
+            string list = fromLocation && prefix.Equals("supplier", StringComparison.OrdinalIgnoreCase) ? "location" : prefix;
+            if (JsonStore.FieldName(document, prefix + "Id") is string idField && !IsEmpty(document[idField]) && NameOf(store, list, JsonStore.IdText(document[idField])) is string name)
             {
                 document[nameField] = name;
             }

@@ -6,6 +6,7 @@ using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
+using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.QuickTransfers;
 using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
@@ -14,8 +15,8 @@ using Microsoft.Extensions.DependencyInjection;
 namespace EldeLin.Tests;
 
 /// <summary>
-/// Inventory stock and asset transactions: adjustments, transfers and the asset documents, signed in
-/// as the stand-in's user.
+/// Inventory stock and asset transactions: adjustments, transfers, delivery orders, bill settlements
+/// and the asset documents, signed in as the stand-in's user.
 /// </summary>
 public class InventoryTransactionsTests : IClassFixture<StandInHost>
 {
@@ -98,5 +99,129 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         var list = Screen<AssetsTransfers>(context);
 
         list.WaitForAssertion(() => Assert.Contains("ATR-0007", list.Markup), TimeSpan.FromSeconds(15));
+    }
+
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+
+    private async Task<JsonNode> Store(string route, object record)
+    {
+        var reply = await host.CreateClient().PostAsJsonAsync(route, record);
+        reply.EnsureSuccessStatusCode();
+        return JsonNode.Parse(await reply.Content.ReadAsStringAsync())!;
+    }
+
+    private static Task Press(IRenderedComponent<Error> page, string text)
+    {
+        page.WaitForAssertion(() => Assert.Contains(page.FindAll("button"), b => b.TextContent.Trim() == text), Wait);
+        return page.FindAll("button").First(b => b.TextContent.Trim() == text).ClickAsync(new MouseEventArgs());
+    }
+
+    [Fact]
+    public async Task A_delivery_order_from_an_internal_location_is_stored_with_that_location_as_its_source()
+    {
+        using var context = await SignedIn();
+        var page = Screen<DeliveryOrderDetails>(context);
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("input[name=Source][value=true]")), Wait);
+
+        page.Find("input[name=Source][value=true]").Change(true);
+
+        // The supplier's field gives way to the source location's, under its own name.
+        AngleSharp.Dom.IElement Source() => page.FindAll(".grid-item").First(g => g.QuerySelector(".field-name")!.TextContent.Trim() == "Source" && g.QuerySelector("input.e-dropdownlist") != null);
+        page.WaitForAssertion(() => Source(), Wait);
+        Assert.DoesNotContain(page.FindAll(".field-name"), f => f.TextContent.Contains("Supplier"));
+        Source().QuerySelector("input.e-dropdownlist")!.Click();
+        page.WaitForAssertion(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains("City Shop")).MouseDown(), Wait);
+        page.WaitForAssertion(() => page.Find("button[title=Add]:not([disabled])").Click(), Wait);
+        page.WaitForAssertion(() => page.Find("input[id^='ProductCode_']").Change("CUP-50"), Wait);
+        page.WaitForAssertion(() => Assert.False(page.Find("input[id^='Qty_']").HasAttribute("disabled")), Wait);
+        page.Find("input[id^='Qty_']").Change("4");
+        await Press(page, "Save");
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.Matches(@"/DeliveryOrders/\d+", navigation.Uri), Wait);
+        var order = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/PurchaseOrder/Header/" + navigation.Uri.Split('/').Last()))!;
+        Assert.Equal(2, (int)order["supplierId"]!);
+        Assert.Equal("City Shop", (string)order["supplierName"]!);
+        Assert.Equal("CUP-50", (string)order["documentDetails"]![0]!["productCode"]!);
+    }
+
+    [Fact]
+    public async Task A_bill_settlement_takes_the_lines_of_the_goods_received_note_it_references()
+    {
+        var grn = await Store("api/Grn/v2", new
+        {
+            DocumentTypeId = 3, SupplierId = 3, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today,
+            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 6, UnitCost = 5, UnitOfMeasuresId = 1, LocationId = 1 } },
+        });
+        using var context = await SignedIn();
+        var page = Screen<BillsSettlementDetails>(context);
+        AngleSharp.Dom.IElement Reference() => page.FindAll(".grid-item").First(g => g.QuerySelector(".field-name")?.TextContent.Trim() == "GRN Reference");
+        page.WaitForAssertion(() => Assert.NotEmpty(Reference().QuerySelectorAll("button")), Wait);
+
+        // The reference is typed and fetched with the box's last button (the first one browses).
+        Reference().QuerySelector("input")!.Change((string)grn["referenceNumber"]!);
+        await Reference().QuerySelectorAll("button").Last().ClickAsync(new MouseEventArgs());
+        page.WaitForAssertion(() => Assert.Contains("CUP-50", page.Find(".e-grid tbody").TextContent), Wait);
+        await Press(page, "Save");
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.Matches(@"/BillSettlement/\d+", navigation.Uri), Wait);
+        var settlement = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Grn/Header/" + navigation.Uri.Split('/').Last()))!;
+        Assert.Equal(38, (int)settlement["documentTypeId"]!);
+        Assert.StartsWith("BST-", (string)settlement["referenceNumber"]!);
+        Assert.Equal((string)grn["referenceNumber"], (string)settlement["documentRefNumber"]!);
+        Assert.Equal(6, (double)settlement["stockDetails"]![0]!["qty"]!);
+    }
+
+    [Fact]
+    public async Task A_transfer_received_from_a_sent_ones_reference_is_stored_and_listed()
+    {
+        await Store("api/Transfer", new { DocumentTypeId = 11, SourceId = 1, DestinationId = 3, DocumentDate = DateTime.Today, StockDetails = new[] { new { ProductId = 1, ProductCode = "RICE-5", Qty = 2 } } });
+        var sent = await Store("api/Transfer", new { DocumentTypeId = 11, SourceId = 1, DestinationId = 2, DocumentDate = DateTime.Today, StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", Qty = 5 } } });
+        using var context = await SignedIn();
+        var page = Screen<GrnDetailsTransferReceive>(context);
+        page.WaitForAssertion(() => Assert.Equal(2, page.FindAll(".retreive-div").Count), Wait);
+
+        // The reference is taken in the page's own retrieve box, the one for transfers.
+        page.FindAll(".retreive-div")[1].QuerySelector("input")!.Change((string)sent["referenceNumber"]!);
+        await page.FindAll(".retreive-div")[1].QuerySelector("button")!.ClickAsync(new MouseEventArgs());
+        page.WaitForAssertion(() => Assert.Contains("CUP-50", page.Find(".e-grid tbody").TextContent), Wait);
+        await Press(page, "Save");
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.Matches(@"/TransfersReceive/\d+", navigation.Uri), Wait);
+        var received = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Transfer/" + navigation.Uri.Split('/').Last()))!;
+        Assert.Equal(15, (int)received["documentTypeId"]!);
+        Assert.Equal((string)sent["referenceNumber"], (string)received["documentRefNumber"]!);
+        Assert.Equal(2, (int)received["destinationId"]!);
+        var list = Screen<GrnsTransferReceive>(context);
+        list.WaitForAssertion(() => Assert.Contains((string)received["referenceNumber"]!, list.Markup), Wait);
+    }
+
+    [Fact]
+    public async Task A_quick_transfer_takes_two_scanned_products_into_its_draft()
+    {
+        using var context = await SignedIn();
+        var page = Screen<QuickTransfer>(context);
+        // Another test's draft of today may be open; a new transfer starts clear.
+        await Press(page, "New Transfer");
+        page.WaitForAssertion(() => Assert.Equal(2, page.FindAll("input.e-dropdownlist:not([disabled])").Count), Wait);
+
+        foreach (var (box, location) in new[] { (0, "City Shop"), (1, "Main Warehouse") })
+        {
+            page.FindAll("input.e-dropdownlist")[box].Click();
+            page.WaitForAssertion(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains(location)).MouseDown(), Wait);
+        }
+        foreach (var (barcode, name) in new[] { ("6280000000028", "Olive Oil 1L"), ("6280000000035", "Paper Cups (50)") })
+        {
+            page.WaitForAssertion(() => Assert.False(page.Find("input[placeholder=Barcode]").HasAttribute("disabled")), Wait);
+            page.Find("input[placeholder=Barcode]").Change(barcode);
+            page.WaitForAssertion(() => Assert.Contains(name, page.Find(".Product-info-Card").TextContent), Wait);
+            await Press(page, "Save");
+        }
+
+        // The saved draft keeps its two locations, so the second product joins the first.
+        page.WaitForAssertion(() => Assert.Contains(JsonNode.Parse(host.CreateClient().GetStringAsync("api/Transfer").Result)!.AsArray(),
+            t => (int)t!["sourceId"]! == 2 && (int)t["destinationId"]! == 1 && t["stockDetails"]!.AsArray().Count == 2), Wait);
     }
 }

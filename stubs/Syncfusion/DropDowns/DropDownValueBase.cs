@@ -252,7 +252,7 @@ namespace Syncfusion.Blazor.DropDowns
                 b.OpenElement(50, "span");
                 b.AddAttribute(51, "class", "e-input-group-icon e-ddl-icon e-search-icon");
                 b.AddAttribute(52, "style", "cursor:pointer;padding:0 4px;");
-                b.AddAttribute(53, "onmousedown", EventCallback.Factory.Create<MouseEventArgs>(this, async () => { if (!disabled) { await TogglePopupAsync(); await FocusAsync(); } }));
+                b.AddAttribute(53, "onmousedown", EventCallback.Factory.Create<MouseEventArgs>(this, async () => { if (!disabled) { await FocusAsync(); await TogglePopupAsync(); } }));
                 b.AddEventPreventDefaultAttribute(54, "onmousedown", true);
                 b.AddContent(55, "▾");
                 b.CloseElement();

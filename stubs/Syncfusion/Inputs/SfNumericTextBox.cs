@@ -146,6 +146,8 @@ namespace Syncfusion.Blazor.Inputs
             {
                 if (e.Key == "ArrowUp") await SpinAsync(1);
                 else if (e.Key == "ArrowDown") await SpinAsync(-1);
+                // Tab and Enter take the typed number before a grid around the box moves to the next cell.
+                else if (e.Key is "Tab" or "Enter" && typed != null) await SetAsync(Parse(typed));
             }));
             b.AddElementReferenceCapture(26, r => InputElement = r);
             b.CloseElement();

@@ -12,6 +12,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public bool Enabled { get; set; } = true;
+        [Parameter] public bool ReadOnly { get; set; }
         /// <summary>
         /// Defaults to the full range of the underlying numeric type, so an unset Max or Min places
         /// no limit; for int? Max is int.MaxValue.

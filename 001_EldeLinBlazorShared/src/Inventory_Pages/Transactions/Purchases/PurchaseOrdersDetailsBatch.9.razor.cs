@@ -326,7 +326,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 					}
 					else
 					{
-						b.OpenComponent<Components.Cards.GridItem>(0);
+						b.OpenComponent<Components.Cards.GridItem>(1);
 						b.AddAttribute(1, nameof(Components.Cards.GridItem.Name), TranslateTxt("Source"));
 						b.AddAttribute(2, nameof(Components.Cards.GridItem.ChildContent), (RenderFragment)(b =>
 						{
