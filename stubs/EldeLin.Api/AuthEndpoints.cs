@@ -64,7 +64,14 @@ public static class AuthEndpoints
     }
 
     /// <summary>Runs the answer for the user of the request's "token" header (or bearer Authorization); 401 without a valid one.</summary>
-    private static IResult Signed(HttpContext context, Accounts accounts, Func<StandInUser, IResult> answer)
+    internal static IResult Signed(HttpContext context, Accounts accounts, Func<StandInUser, IResult> answer)
+    {
+        StandInUser? user = SignedUser(context, accounts);
+        return user is null ? Results.Text("The token is missing, invalid or expired.", statusCode: StatusCodes.Status401Unauthorized) : answer(user);
+    }
+
+    /// <summary>The user of the request's "token" header (or bearer Authorization); null without a valid one.</summary>
+    internal static StandInUser? SignedUser(HttpContext context, Accounts accounts)
     {
         string token = context.Request.Headers["token"].ToString();
         string authorization = context.Request.Headers.Authorization.ToString();
@@ -72,8 +79,7 @@ public static class AuthEndpoints
         {
             token = authorization["Bearer ".Length..];
         }
-        StandInUser? user = accounts.Read(token);
-        return user is null ? Results.Text("The token is missing, invalid or expired.", statusCode: StatusCodes.Status401Unauthorized) : answer(user);
+        return accounts.Read(token);
     }
 
     private static async Task<IResult> Login(HttpContext context, Accounts accounts)

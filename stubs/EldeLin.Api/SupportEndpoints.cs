@@ -1,5 +1,6 @@
-// Stand-in routes of help and support: a new ticket gets its reference (TKT-date/id, the form the ticket page's address takes),
-// the user's tickets are listed by the screen's filters, the agents are listed by
+// Stand-in routes of help and support: a new ticket gets its reference (TKT-date/id, the form the ticket page's address takes)
+// and the user who sends it, an entry posted for a ticket (assignment, comment, forward, close, priority change) goes into the
+// ticket's own timeline, the user's and the agents' tickets are listed by the screen's filters, the agents are listed by
 // level, role or user and found by their user, and a question, written for one of the modules, is kept as one row per language.
 using System.Globalization;
 using System.Text.Json.Nodes;
@@ -8,17 +9,36 @@ namespace EldeLin.Api;
 
 public static class SupportEndpoints
 {
-    // Timeline statuses: a ticket is opened (1), assigned to an agent (3) and at last closed (7).
+    // Timeline statuses: a ticket is opened (1), assigned to an agent (3), maybe forwarded to the next level (5), and at last closed (7).
     private const int Opened = 1;
     private const int Assigned = 3;
+    private const int Forwarded = 5;
     private const int Closed = 7;
     private const string Tickets = "SupportTicket";
     private const string Agents = "CRMAgents";
 
     public static void MapSupport(this WebApplication app)
     {
-        app.MapPost("api/SupportTicket", AddTicket);
+        app.MapPost("api/SupportTicket", (JsonObject ticket, HttpContext context, Accounts accounts, JsonStore data) =>
+            AddTicket(ticket, AuthEndpoints.SignedUser(context, accounts), data));
+        // Timeline answers the whole ticket as it now stands, Timeline/V2 the entry alone.
+        app.MapPost("api/SupportTicket/Timeline", (JsonObject entry, HttpContext context, Accounts accounts, JsonStore data) =>
+            AuthEndpoints.Signed(context, accounts, user => AddTimeline(entry, user, data, wholeTicket: true)));
+        app.MapPost("api/SupportTicket/Timeline/V2", (JsonObject entry, HttpContext context, Accounts accounts, JsonStore data) =>
+            AuthEndpoints.Signed(context, accounts, user => AddTimeline(entry, user, data, wholeTicket: false)));
+        // The customer's rating is kept in its list and on its ticket, which shows it from then on.
+        app.MapPost("api/SupportTicket/AgentRating", (JsonObject rating, JsonStore data) =>
+        {
+            JsonObject stored = data.Add("SupportTicket/AgentRating", rating, raise: false);
+            if (data.Find(Tickets, Text(stored, "SupportTicketId")) is JsonObject ticket)
+            {
+                Set(ticket, "AgentsRating", stored.DeepClone());
+                data.Add(Tickets, ticket, raise: false);
+            }
+            return StoreEndpoint.Json(stored);
+        });
         app.MapGet("api/SupportTickets/GetAllUserTicketsPaged/{filter:int}/{date}/{reference}", UserTickets);
+        app.MapGet("api/SupportTickets/GetAgentTicketsPaged/{filter:int}/{date}/{reference}", UserTickets);
         app.MapGet("api/SupportTickets/GetAllSupportAgents/{filter:int}/{value:int}", (int filter, int value, HttpContext context, JsonStore data) =>
         {
             // 1: all agents; 2: of a level; 3: of a role; 4: the agent of a user.
@@ -58,20 +78,90 @@ public static class SupportEndpoints
         });
     }
 
-    private static IResult AddTicket(JsonObject ticket, JsonStore data)
+    private static IResult AddTicket(JsonObject ticket, StandInUser? user, JsonStore data)
     {
+        // The ticket is the signed-in user's, which the ticket page reads to let its owner reply and close it.
+        if (user is not null && Text(ticket, "Userid") is "" or "0")
+        {
+            Set(ticket, "Userid", user.Id);
+            Set(ticket, "UserName", user.UserName);
+            Set(ticket, "UserEmail", user.Email);
+        }
         JsonObject stored = data.Add(Tickets, ticket);
         string id = JsonStore.IdText(stored[JsonStore.IdName(stored)!]);
         if (string.IsNullOrEmpty(Text(stored, "ReferenceId")))
         {
             stored[JsonStore.FieldName(stored, "ReferenceId") ?? "referenceId"] = $"TKT-{DateTime.Now:yyyyMMdd}/{id}";
+            int number = 0;
             foreach (JsonObject line in (stored[JsonStore.FieldName(stored, "TimeLine") ?? "timeLine"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
             {
                 line[JsonStore.FieldName(line, "SupportTicketId") ?? "supportTicketid"] = long.Parse(id);
+                Set(line, "Id", ++number);
             }
             stored = data.Add(Tickets, stored, raise: false);
         }
         return StoreEndpoint.Json(stored);
+    }
+
+    /// <summary>
+    /// Adds the entry to its ticket's timeline, with its next id and its status's names. An assignment with no agent (assign
+    /// yourself) takes the signed-in user, and the ticket takes the agent; a comment (a reply, or the note of a forward or a
+    /// close) is kept among the ticket's comments too; a forward escalates the ticket; a priority change sets its priority.
+    /// </summary>
+    private static IResult AddTimeline(JsonObject entry, StandInUser user, JsonStore data, bool wholeTicket)
+    {
+        string ticketId = Text(entry, "SupportTicketid");
+        if (data.Find(Tickets, ticketId) is not JsonObject ticket)
+        {
+            return Results.NotFound($"No support ticket has id {ticketId}.");
+        }
+        JsonArray timeline = List(ticket, "TimeLine");
+        long id = timeline.OfType<JsonObject>().Select(l => long.TryParse(Text(l, "Id"), out long v) ? v : 0).DefaultIfEmpty(0).Max() + 1;
+        string status = Text(entry, "TimelineStatusId");
+        JsonObject? named = data.Find("SupportTicket/TimelineStatuses", status);
+        Set(entry, "Id", id);
+        Set(entry, "TimelineStatusName", Text(named, "TimeLineName"));
+        Set(entry, "TimelineStatusForeignName", Text(named, "ForeignTimelineName"));
+        entry[Name(entry, "Attachments")] ??= new JsonArray();
+        if (entry[Name(entry, "AssignmentRecord")] is JsonObject assignment)
+        {
+            string agentUser = Text(assignment, "AgentId") is "" or "0" ? user.Id.ToString() : Text(assignment, "AgentId");
+            JsonObject agent = data.All(Agents).FirstOrDefault(a => Text(a, "UserId") == agentUser)
+                ?? new JsonObject { ["userId"] = int.Parse(agentUser), ["userName"] = Text(assignment, "AgentName"), ["userEmail"] = Text(assignment, "AgentEmail") };
+            Set(agent, "SupportAgentRatings", new JsonArray());
+            Set(assignment, "AgentId", int.Parse(agentUser));
+            Set(assignment, "AgentName", Text(agent, "UserName"));
+            Set(assignment, "AgentEmail", Text(agent, "UserEmail"));
+            Set(assignment, "SupportTicketTimelineId", id);
+            Set(ticket, "AgentId", int.Parse(agentUser));
+            Set(ticket, "AgentInfo", agent);
+        }
+        if (entry[Name(entry, "CommentRecord")] is JsonObject comment)
+        {
+            Set(comment, "Id", id);
+            Set(comment, "SupportTicketTimelineId", id);
+            comment[Name(comment, "Attachments")] ??= new JsonArray();
+            if (Text(comment, "CommentByAgent") == "true")
+            {
+                Set(comment, "AgentName", user.UserName);
+            }
+            List(ticket, "CommentsTimeLine").Add(entry.DeepClone());
+        }
+        if (entry[Name(entry, "PriorityRecord")] is JsonObject priority && data.Find("SupportTicket/Priorities", Text(priority, "NewPriorityId")) is JsonObject chosen)
+        {
+            Set(priority, "SupportTicketTimelineId", id);
+            Set(ticket, "SupportpriorityId", chosen[Name(chosen, "Id")]!.DeepClone());
+            Set(ticket, "SupportpriorityName", Text(chosen, "PriorityName"));
+            Set(ticket, "SupportpriorityForeignName", Text(chosen, "ForeignPriorityName"));
+        }
+        if (status == Forwarded.ToString())
+        {
+            Set(ticket, "IsEsculated", true);
+            Set(ticket, "EsculationLevel", 2);
+        }
+        timeline.Add(entry.DeepClone());
+        JsonObject stored = data.Add(Tickets, ticket, raise: false);
+        return StoreEndpoint.Json(wholeTicket ? stored : entry);
     }
 
     /// <summary>
@@ -110,6 +200,15 @@ public static class SupportEndpoints
 
     private static IEnumerable<JsonObject> Timeline(JsonObject ticket) =>
         (ticket[JsonStore.FieldName(ticket, "TimeLine") ?? "timeLine"] as JsonArray ?? new JsonArray()).OfType<JsonObject>();
+
+    /// <summary>The record's list of that name, put on it when it has none.</summary>
+    private static JsonArray List(JsonObject record, string name) =>
+        record[Name(record, name)] as JsonArray ?? (JsonArray)(record[Name(record, name)] = new JsonArray());
+
+    private static void Set(JsonObject record, string name, JsonNode? value) => record[Name(record, name)] = value;
+
+    /// <summary>The record's field of that name, or the name as the client writes it (camelCase).</summary>
+    private static string Name(JsonObject record, string name) => JsonStore.FieldName(record, name) ?? char.ToLowerInvariant(name[0]) + name[1..];
 
     private static IResult Page(HttpContext context, List<JsonObject> records)
     {

@@ -316,7 +316,7 @@ def arguments(text):
             quote = ch
         elif ch in '([{<':
             depth += 1
-        elif ch in ')]}>':
+        elif ch in ')]}>' and not (ch == '>' and out.endswith('=')):  # the arrow of a lambda closes nothing
             depth -= 1
         elif ch == ',' and depth == 0:
             parts.append(out.strip())
