@@ -243,4 +243,40 @@ public class PosEcomTests : IClassFixture<StandInHost>
         tickets.WaitForAssertion(() => Assert.Contains(tickets.FindAll("tr"), r => r.TextContent.Contains("Receipt printer prints blank pages")), Wait);
         Assert.Contains(tickets.FindAll(".mcards"), c => c.TextContent.Contains("UNASSIGNED TICKETS") && c.TextContent.Contains("2"));
     }
+
+    [Fact]
+    public void A_ticket_an_agent_takes_and_closes_on_its_page_moves_from_the_unassigned_to_the_open_and_then_the_closed_card()
+    {
+        using var own = new StandInHost();
+        using var context = own.SignedIn();
+        JsonNode Cards() => JsonNode.Parse(own.CreateClient().GetStringAsync("api/CRMAgents/Cards").Result)!;
+        var ticket = context.Render<Error>(p => p.AddChildContent<CascadingAuthenticationState>(c =>
+            c.AddChildContent<CrmSupportTicket>(t => t.Add(s => s.RefernceNumberString, "TKT-20260105").Add(s => s.RefernceNumberId, 1))));
+        Click(ticket, "Assign Yourself");
+        ticket.WaitForAssertion(() => Assert.Contains("Assigned To admin (1)", ticket.Markup), Wait);
+        Assert.Equal((0, 1, 0), ((int)Cards()["pendingTickets"]!, (int)Cards()["openTickets"]!, (int)Cards()["closedTickets"]!));
+
+        // An agent closes a ticket once it holds a reply.
+        Click(ticket, "Reply");
+        Press(ticket, () => ticket.Find("#CreateComment textarea"), t => t.Change("Please print the invoice again."));
+        Click(ticket, "Submit", "#CreateComment");
+        Click(ticket, "Skip Attachment", "#CreateComment");
+        Click(ticket, "Close");
+        Press(ticket, () => ticket.Find("#CreateActionComment textarea"), t => t.Change("The logo prints now."));
+        Click(ticket, "Submit", "#CreateActionComment");
+
+        ticket.WaitForAssertion(() => Assert.Contains("The logo prints now.", ticket.Markup), Wait);
+        Assert.Equal((0, 0, 1), ((int)Cards()["pendingTickets"]!, (int)Cards()["openTickets"]!, (int)Cards()["closedTickets"]!));
+    }
+
+    [Fact]
+    public void An_x_report_opens_on_the_shift_picked_with_its_users_machines_and_opening_balances()
+    {
+        using var context = SignedIn();
+        var reports = Screen<ShiftXReports>(context);
+        Press(reports, () => reports.FindAll("tr").First(r => r.TextContent.Contains("Morning")), r => r.DoubleClick());
+
+        reports.WaitForAssertion(() => Assert.Contains(reports.FindAll("#XReportInfo tr"), r => r.TextContent.Contains("cashier") && r.TextContent.Contains("Till 2") && r.TextContent.Contains("300.00")), Wait);
+        Assert.Contains("Morning -  X Report", reports.Find("#XReportInfo").TextContent);
+    }
 }
