@@ -300,7 +300,7 @@ public class AdminTests : IClassFixture<StandInHost>
         var perms = context.Render<UserPerms>(p => p.Add(c => c.userId, 7));
         perms.WaitForAssertion(() => Search(perms), Wait);
         perms.WaitForAssertion(() => Assert.Equal(3, Boxes(perms).Length), Wait);
-        Boxes(perms)[2].Click();
+        perms.InvokeAsync(() => Boxes(perms)[2].Click()).Wait();
 
         Assert.True(Eventually(() => Stored("api/Permission/UserPerms?Id=7&SearchString=PRMT")[0]!["claims"]!.AsArray().Count(c => (bool)c!["hasPerm"]!) == 1));
         var again = context.Render<UserPerms>(p => p.Add(c => c.userId, 7));
