@@ -354,8 +354,11 @@ if holders:
         # the texts that member is set to.
         members.update(re.findall(r'\b(?:%s)\s*\??(?:\[|\.GetValueOrDefault\()\s*@?\(?\s*([A-Za-z_]\w*)\s*\)?\s*[\]),]' % names, text))
     # A helper whose parameter is looked up, directly or through another such helper (AddButton(..., "Assign
-    # Yourself") with Text(textKey) and langDictionary[key]): the texts its callers pass at that place.
+    # Yourself") with Text(textKey) and langDictionary[key]): the texts its callers pass at that place. What they
+    # pass there otherwise is looked up as a key is: a property (TranslateTxt(ex.Message)), a member
+    # (TranslateTxt(AddButtonText)), or what a method returns (TranslateTxt(PriceColumnName())).
     lookups = {}  # (file or None, method) -> places of the looked-up parameters
+    returned = set()  # methods whose returned texts are looked up
     grew = True
     while grew:
         grew = False
@@ -383,9 +386,24 @@ if holders:
                 for place in places:
                     if len(args) > place and not args[place].startswith('$'):
                         words.update(re.findall(r'(?<![$\w])"([^"]+)"', args[place]))
+                        key = re.fullmatch(r'(?:(\w+)\??\.)?([A-Za-z_]\w*)\s*(\(\s*\))?', args[place])
+                        if key and key.group(3):
+                            returned.add(key.group(2))
+                        elif key and key.group(1):
+                            properties.add(key.group(2))
+                        elif key and key.group(2)[0].isupper():
+                            members.add(key.group(2))
     for text in texts:
+        for method in returned:
+            for body in re.finditer(r'\b%s\s*\(\s*\)\s*(=>|\{)' % method, text):
+                end = text.find(';', body.end()) if body.group(1) == '=>' else balanced(text, body.end() - 1, '{', '}')
+                part = text[body.end():end]
+                for value in [part] if body.group(1) == '=>' else re.findall(r'\breturn\b([^;]*);', part):
+                    words.update(re.findall(r'(?<![$\w])"([^"]+)"', value))
         for prop in properties:
             words.update(re.findall(r'\bnew\s+\w+\s*\{[^{}]*\b%s\s*=\s*"([^"]+)"' % prop, text))
+            # A value the code tells apart before it looks it up (x.Description == "transferred Balance" ? dic[x.Description] : ...).
+            words.update(re.findall(r'\.%s\s*==\s*"([^"]+)"\s*\?' % prop, text))
         # An exception's message shown through a dictionary (langDictionary[ex.Message]): the texts the code throws.
         if 'Message' in properties:
             words.update(re.findall(r'\bthrow\s+new\s+\w*Exception\s*\(\s*"([^"]+)"', text))
