@@ -58,6 +58,47 @@ public static class AccountingRoutes
             return StoreEndpoint.Json(new JsonArray(lines.ToArray()));
         });
 
+        // The ledger as /ReportsGeneralLedger and the reports' ledger pop-ups ask for it: the rows of an account and those
+        // under it (accountId, or SearchAccount on the all-accounts ledger, accountId=0), of the period, cost centre and
+        // partner asked for, in date order, each with its balance; with the opening asked for, each account's balance
+        // before the period comes first as a transferred balance (voucher "OB"). A print request brings the PDF of the rows.
+        // The screen sends every value, those it leaves unset empty.
+        app.MapGet("api/Ledger", (HttpContext context, JsonStore data) =>
+        {
+            var query = context.Request.Query;
+            int Id(string name) => int.TryParse(query[name], out int id) ? id : 0;
+            bool Flag(string name) => bool.TryParse(query[name], out bool flag) && flag;
+            DateTime? Day(string name) => DateTime.TryParse(query[name], CultureInfo.InvariantCulture, DateTimeStyles.None, out var day) ? day : null;
+            DateTime? from = Day("DateFrom"), to = Day("DateTo");
+            int asked = Id("accountId") > 0 ? Id("accountId") : Id("SearchAccount");
+            var accounts = asked > 0 ? Tree(data).Where(a => Number(a.Account, "id") == asked).SelectMany(a => a.Ids).ToHashSet() : null;
+            string? partner = Id("PartnerId") > 0 ? data.Find("Partner", Id("PartnerId").ToString(CultureInfo.InvariantCulture)) is JsonObject found ? Text(found, "partnerName") : "" : null;
+            var rows = Movements(data, null, to, Id("CostCentreId") is > 0 and var centre ? centre : null).Where(entry => (accounts is null || accounts.Contains(Number(entry, "accountId")))
+                && (partner is null || Text(entry, "partner").Equals(partner, StringComparison.OrdinalIgnoreCase))).OrderBy(Date).ToList();
+            var earlier = rows.Where(entry => Set(from) && Date(entry) < from!.Value.Date).ToList();
+            var opening = !Flag("IncludeOpening") ? Enumerable.Empty<JsonObject>() : earlier.GroupBy(entry => Number(entry, "accountId")).Select(account =>
+            {
+                decimal net = account.Sum(entry => Number(entry, "debit") - Number(entry, "credit"));
+                return new JsonObject
+                {
+                    ["id"] = -account.Key,
+                    ["accountId"] = account.Key,
+                    ["codeAndName"] = Text(account.First(), "codeAndName"),
+                    ["voucherNumber"] = "OB",
+                    ["voucherDetailsDiscription"] = "transferred Balance",
+                    ["voucherDate"] = from!.Value.Date,
+                    ["debit"] = Math.Max(net, 0),
+                    ["credit"] = Math.Max(-net, 0),
+                };
+            });
+            var lines = opening.Concat(rows.Except(earlier)).Select(entry =>
+            {
+                entry["balance"] = Number(entry, "debit") - Number(entry, "credit");
+                return entry;
+            }).ToList();
+            return StoreEndpoint.Json(Flag("PrintReport") || Flag("IsPrint") ? JsonValue.Create(Convert.ToBase64String(SimplePdf.Of("General Ledger", lines))) : new JsonArray(lines.ToArray<JsonNode>()));
+        });
+
         // The trial balance of the chart of accounts (api/FinancialReports/TrialBalance): each account's net balance
         // before the period (opening), its debits and credits within it (current) and its net balance at its end
         // (closing), from the ledger rows of the cost centre asked for; a group sums the accounts under it. An account
@@ -163,12 +204,9 @@ public static class AccountingRoutes
         {
             var company = data.All("Company").FirstOrDefault() ?? new JsonObject();
             DateTime start = DateTime.TryParse(Text(company, "startDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : new DateTime(DateTime.Today.Year, 1, 1);
-            var roots = data.All("ChartOfAccounts").ToDictionary(account => Number(account, "id"), account => Number(account, "rootAccountId"));
             var months = Enumerable.Range(0, 12).Select(i => start.AddMonths(i)).Select(month =>
             {
-                var ledger = Movements(data, month, month.AddMonths(1).AddDays(-1), null);
-                decimal Earned(Func<decimal, bool> root) => ledger.Where(entry => root(roots.GetValueOrDefault(Number(entry, "accountId")))).Sum(entry => Number(entry, "credit") - Number(entry, "debit"));
-                decimal revenues = Earned(root => root == RevenueRoot), expenses = -Earned(root => root > RevenueRoot);
+                var (revenues, expenses) = Results(data, month, month.AddMonths(1).AddDays(-1));
                 return (JsonNode)new JsonObject
                 {
                     ["month"] = month.ToString("MMM", CultureInfo.InvariantCulture),
@@ -204,6 +242,81 @@ public static class AccountingRoutes
             return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
         });
 
+        // The dashboard's recent transactions: the stored invoices and bills of the status asked for, newest first, a page
+        // at a time; its status list holds the statuses they are in, and its pie charts count them per status.
+        app.MapGet("api/AccDashboard/RecentTransactions", (JsonStore data, byte? StatusId, int? PageNumber, int? PageSize, string? SearchString) =>
+        {
+            var found = JsonStore.Filter(Transactions(data).Where(t => StatusId is null || Number(t, "statusId") == StatusId),
+                new[] { new KeyValuePair<string, string>("SearchString", SearchString ?? "") }).ToList();
+            return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+        });
+        app.MapGet("api/AccDashboard/Status", (JsonStore data) => StoreEndpoint.Json(new JsonArray(Transactions(data)
+            .GroupBy(t => Number(t, "statusId")).OrderBy(status => status.Key)
+            .Select(status => (JsonNode)new JsonObject { ["id"] = status.Key, ["statusName"] = Text(status.First(), "status") }).ToArray())));
+        app.MapGet("api/AccDashboard/PieChart", (JsonStore data) =>
+        {
+            var transactions = Transactions(data);
+            JsonArray Count(decimal type) => new(transactions.Where(t => Number(t, "typeId") == type).GroupBy(t => Text(t, "status"))
+                .Select(status => (JsonNode)new JsonObject { ["status"] = status.Key, ["count"] = status.Count() }).ToArray());
+            return StoreEndpoint.Json(new JsonObject { ["bills"] = Count(BillType), ["invoices"] = Count(InvoiceType) });
+        });
+
+        // The small business dashboard's cards: what revenue earned, expenses cost and the profit between them over the
+        // active company's financial year, and what customers owe (the receivable accounts' balance) at its end, each
+        // beside the same for the year before.
+        app.MapGet("api/SMBDashboard/DataCards", (JsonStore data) =>
+        {
+            var company = data.All("Company").FirstOrDefault() ?? new JsonObject();
+            DateTime start = DateTime.TryParse(Text(company, "startDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : new DateTime(DateTime.Today.Year, 1, 1);
+            var (revenues, expenses) = Results(data, start, start.AddYears(1).AddDays(-1));
+            var (revenuesBefore, expensesBefore) = Results(data, start.AddYears(-1), start.AddDays(-1));
+            decimal Owed(DateTime until)
+            {
+                var (debit, credit) = Sums(Movements(data, null, until, null), OfType(data, ReceivableType));
+                return debit - credit;
+            }
+            JsonObject Card(decimal amount, decimal before) => new() { ["amount"] = amount, ["amountBefore"] = before };
+            return StoreEndpoint.Json(new JsonObject
+            {
+                ["currencyName"] = Currency(data).Name,
+                ["sales"] = Card(revenues, revenuesBefore),
+                ["balanceNotPaid"] = Card(Owed(start.AddYears(1).AddDays(-1)), Owed(start.AddDays(-1))),
+                ["expenses"] = Card(expenses, expensesBefore),
+                ["profit"] = Card(revenues - expenses, revenuesBefore - expensesBefore),
+            });
+        });
+
+        // The categories most sold (the delivery notes' lines) and bought (the goods received notes'): the quantities of
+        // the stored documents' lines, per the category of their product, most first.
+        app.MapGet("api/SMBDashboard/{top:regex(^TopCategory(Sales|Purchase)$)}", (string top, JsonStore data) =>
+        {
+            var categories = Products(data).ToLookup(product => Number(product, "id"), product => Category(data, product));
+            var lines = data.All("Grn").Where(document => Number(document, "documentTypeId") == (top.EndsWith("Sales") ? DeliveryNoteType : ReceivedType))
+                .SelectMany(document => Records.Lines(document).SelectMany(list => list.OfType<JsonObject>()));
+            return StoreEndpoint.Json(new JsonArray(lines.GroupBy(line => categories[Number(line, "productId")].FirstOrDefault() ?? "").Where(category => category.Key != "")
+                .Select(category => new JsonObject { ["categoryName"] = category.Key, ["count"] = category.Sum(line => Number(line, "qty")) })
+                .OrderByDescending(category => Number(category, "count")).ToArray<JsonNode>()));
+        });
+
+        // The products out of stock, or at or below the least quantity an active reorder setting keeps of them; and the
+        // products whose expiry date has come. Each a page at a time.
+        app.MapGet("api/SMBDashboard/{list:regex(^(ProductLowQty|ExpiredProduct)$)}", (string list, JsonStore data, int? PageNumber, int? PageSize, string? SearchString) =>
+        {
+            var reorder = data.All("ProductReorder").Where(setting => Text(setting, "isActive") != "false").ToLookup(setting => Number(setting, "productId"), setting => Number(setting, "minQty"));
+            DateTime? Expiry(JsonObject product) => DateTime.TryParse(Text(product, "expiryDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
+            var rows = data.All("Product").Where(product => list == "ExpiredProduct" ? Expiry(product) <= DateTime.Today
+                    : Number(product, "stock") <= reorder[Number(product, "id")].DefaultIfEmpty(0).Max())
+                .Select(product => new JsonObject
+                {
+                    ["productName"] = Text(product, "productName"),
+                    ["productBarcode"] = new[] { "barcode", "sku", "productCode" }.Select(field => Text(product, field)).FirstOrDefault(code => code != "") ?? "",
+                    ["qty"] = Number(product, "stock"),
+                    ["expireDate"] = Expiry(product),
+                });
+            var found = JsonStore.Filter(rows, new[] { new KeyValuePair<string, string>("SearchString", SearchString ?? "") }).ToList();
+            return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+        });
+
         // The reconciliation's reference list: the point-of-sale invoices, each by its barcode and its amount.
         app.MapGet("api/PosConcil/Ref", (HttpContext context, JsonStore data, int? PageNumber, int? PageSize, string? SearchString) =>
         {
@@ -234,17 +347,64 @@ public static class AccountingRoutes
     /// <summary>The account types of the receivable and payable accounts (the dashboard's VoucherDetails?Type=3 and 9).</summary>
     private const byte ReceivableType = 3, PayableType = 9;
 
+    /// <summary>The document types of invoices and bills (the dashboard opens a bill, type 8, on /BillEntries), of delivery notes and of goods received notes.</summary>
+    private const decimal InvoiceType = 17, BillType = 8, DeliveryNoteType = 27, ReceivedType = 3;
+
+    /// <summary>
+    /// The stored invoices and bills as the dashboard lists them, newest first: their code (else the stand-in's reference,
+    /// else the one typed in), party, status and total (else what their journal lines debit).
+    /// </summary>
+    private static List<JsonObject> Transactions(JsonStore data) => new (string List, string Name, decimal Type)[] { ("Invoice", "Invoice", InvoiceType), ("Bill", "Bills", BillType) }
+        .SelectMany(kind => data.All(kind.List).Select(document => (Kind: kind, Document: document)).Reverse())
+        .OrderByDescending(pair => Date(pair.Document)).Select(pair => new JsonObject
+        {
+            ["id"] = Number(pair.Document, "id"),
+            ["typeId"] = pair.Kind.Type,
+            ["type"] = pair.Kind.Name,
+            ["date"] = Text(pair.Document, "voucherDate"),
+            ["referenceNumber"] = new[] { "voucherCode", "referenceNumber", "voucherReference" }.Select(field => Text(pair.Document, field)).FirstOrDefault(code => code != "") ?? "",
+            ["party"] = Text(pair.Document, "partnerName"),
+            ["statusId"] = Number(pair.Document, "statusId"),
+            ["status"] = Text(pair.Document, "statusName") is var status && status != "" ? status : "Draft",
+            ["total"] = Number(pair.Document, "total") is var total && total != 0 ? total
+                : (pair.Document[JsonStore.FieldName(pair.Document, "voucherDetails") ?? ""] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Sum(line => Number(line, "debit")),
+        }).ToList();
+
+    /// <summary>What the revenue accounts earned and the expense accounts cost in the ledger over the period.</summary>
+    private static (decimal Revenues, decimal Expenses) Results(JsonStore data, DateTime from, DateTime to)
+    {
+        var roots = data.All("ChartOfAccounts").ToDictionary(account => Number(account, "id"), account => Number(account, "rootAccountId"));
+        var ledger = Movements(data, from, to, null);
+        decimal Earned(Func<decimal, bool> root) => ledger.Where(entry => root(roots.GetValueOrDefault(Number(entry, "accountId")))).Sum(entry => Number(entry, "credit") - Number(entry, "debit"));
+        return (Earned(root => root == RevenueRoot), -Earned(root => root > RevenueRoot));
+    }
+
+    /// <summary>The stored products, and those a product master holds in its list, each with the master's fields it lacks.</summary>
+    private static IEnumerable<JsonObject> Products(JsonStore data) => data.All("Product").SelectMany(master =>
+        (master[JsonStore.FieldName(master, "products") ?? ""] as JsonArray)?.OfType<JsonObject>().Select(product =>
+        {
+            foreach (var (name, value) in master.Where(p => p.Value is JsonValue && JsonStore.FieldName(product, p.Key) is null).ToList())
+            {
+                product[name] = value!.DeepClone();
+            }
+            return product;
+        }).Append(master) ?? new[] { master });
+
+    /// <summary>The name of a product's category: its own field, or the category its id points at.</summary>
+    private static string Category(JsonStore data, JsonObject product) => Text(product, "categoryName") is var name && name != "" ? name
+        : data.Find("Categories", Text(product, "categoryId")) is JsonObject category ? Text(category, "categoryName") : "";
+
     /// <summary>A date the screen leaves unset (absent, or the year 1 of a default DateTime) bounds nothing.</summary>
     private static bool Set(DateTime? date) => date is DateTime day && day.Year > 1;
 
     private static DateTime Date(JsonObject entry) =>
         DateTime.TryParse(Text(entry, "voucherDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : DateTime.MinValue;
 
-    /// <summary>The ledger rows dated within the period (its end day included) and, when one is asked for, posted to that cost centre (by its id or its name).</summary>
+    /// <summary>The ledger rows dated within the period (its first and last days whole) and, when one is asked for, posted to that cost centre (by its id or its name).</summary>
     private static List<JsonObject> Movements(JsonStore data, DateTime? from, DateTime? to, int? costCentreId)
     {
         string? centre = costCentreId is int id ? data.Find("CostCenter", id.ToString(CultureInfo.InvariantCulture)) is JsonObject found ? Text(found, "costCentreName") : "" : null;
-        return data.All("Ledger").Where(entry => (!Set(from) || Date(entry) >= from) && (!Set(to) || Date(entry).Date <= to)
+        return data.All("Ledger").Where(entry => (!Set(from) || Date(entry) >= from!.Value.Date) && (!Set(to) || Date(entry).Date <= to)
             && (centre is null || Text(entry, "costCentreId") == costCentreId.ToString()
                 || centre != "" && Text(entry, "costCentre").Equals(centre, StringComparison.OrdinalIgnoreCase))).ToList();
     }

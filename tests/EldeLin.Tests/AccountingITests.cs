@@ -10,6 +10,7 @@ using EldeLin.Blazor.Shared.AccountingPages.Reports;
 using EldeLin.Blazor.Shared.AccountingPages.Setup;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Pages;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
 using Microsoft.AspNetCore.Components;
@@ -40,8 +41,15 @@ public class AccountingITests : IClassFixture<StandInHost>
         JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync(route)).Result)!.AsArray();
 
     [Fact]
-    public void The_accounting_dashboard_shows_its_cards_and_the_recent_transactions_of_the_chosen_status()
+    public void The_accounting_dashboard_lists_the_stored_invoices_and_bills_of_the_chosen_status()
     {
+        // Saved as the invoice entry screen saves a new invoice: a draft whose journal lines carry its total.
+        var reply = host.CreateClient().PostAsJsonAsync("api/Invoice", new
+        {
+            documentTypeId = 17, statusId = 1, statusName = "Draft", partnerId = 1, partnerName = "Al Noor Supermarket", voucherDate = new DateTime(2026, 4, 2), total = 0,
+            voucherDetails = new[] { new { accountId = 11, debit = 450m, credit = 0m }, new { accountId = 7, debit = 0m, credit = 450m } },
+        }).Result;
+        string reference = (string)JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!["referenceNumber"]!;
         using var context = SignedIn();
 
         var dashboard = Screen<AccDashboard>(context);
@@ -49,9 +57,59 @@ public class AccountingITests : IClassFixture<StandInHost>
         dashboard.WaitForAssertion(() => Assert.Contains("TOTAL CASH", dashboard.Markup), Wait);
         // The cash card is the ledger balance of the cash fund's account: the capital paid in.
         dashboard.WaitForAssertion(() => Assert.Contains("10,000.00", dashboard.Markup), Wait);
+        // The grid opens on the posted ones: the seeded invoice and bill, not the new draft.
         dashboard.WaitForAssertion(() => Assert.Contains("INV-0011", dashboard.Markup), Wait);
-        // The grid opens on status 2, so the draft invoice is not listed.
-        Assert.DoesNotContain("INV-0012", dashboard.Markup);
+        Assert.Contains("BIL-0004", dashboard.Markup);
+        Assert.DoesNotContain(reference, dashboard.Markup);
+
+        dashboard.WaitForAssertion(() => dashboard.FindAll(".e-ddl-icon").Last().MouseDown(), Wait);
+        dashboard.WaitForAssertion(() => dashboard.FindAll("li.e-list-item").First(li => li.TextContent.Trim() == "Draft").MouseDown(), Wait);
+
+        string Row() => dashboard.FindAll("tr").FirstOrDefault(tr => tr.TextContent.Contains(reference))?.TextContent ?? "";
+        dashboard.WaitForAssertion(() => Assert.Contains("Al Noor Supermarket", Row()), Wait);
+        Assert.Contains("450", Row());
+        Assert.DoesNotContain("INV-0011", dashboard.Markup);
+    }
+
+    [Fact]
+    public void The_general_ledger_lists_the_rows_of_the_period_and_cost_centre_asked_for_after_their_opening()
+    {
+        using var context = SignedIn();
+        // All accounts, over the last seven days at first: the ledger holds none of them.
+        var ledger = Screen<Ledger>(context);
+        ledger.WaitForAssertion(() => Assert.Contains("No records to display", ledger.Markup), Wait);
+        var page = ledger.FindComponent<Ledger>().Instance;
+
+        page.ReportParameters.DateFrom = new DateTime(2026, 2, 1);
+        page.ReportParameters.DateTo = new DateTime(2026, 3, 31);
+        page.ReportParameters.CostCentreId = 1;
+        page.ReportParameters.IncludeOpening = true;
+        ledger.FindAll("button").Last(b => b.TextContent.Contains("Run")).Click();
+
+        // Head Office from February: the capital paid in, after January's bank deposit less rent (48,200) carried
+        // over; the City Shop's invoice of March is not there.
+        ledger.WaitForAssertion(() => Assert.Contains("Capital paid in", ledger.Markup), Wait);
+        Assert.Contains("transferred Balance", ledger.Markup);
+        Assert.Contains("48,200", ledger.Markup);
+        Assert.DoesNotContain("Office rent January", ledger.Markup);
+        Assert.DoesNotContain("Invoice INV-0011", ledger.Markup);
+    }
+
+    [Fact]
+    public void The_small_business_dashboard_shows_the_years_figures_of_the_ledger_and_the_categories_sold()
+    {
+        using var own = new StandInHost();
+        own.CreateClient().PostAsJsonAsync("api/Grn/v2", new { documentTypeId = 27, stockDetails = new[] { new { productId = 3, qty = 5m }, new { productId = 1, qty = 2m } } }).Result.EnsureSuccessStatusCode();
+        using var context = own.SignedIn();
+
+        var dashboard = Screen<SMBDashboard>(context);
+
+        // The year's sales (51,250) less rent and purchases (2,440), and what the invoice left owing.
+        dashboard.WaitForAssertion(() => Assert.Contains("51,250.00", dashboard.Markup), Wait);
+        Assert.Contains("48,810.00", dashboard.Markup);
+        Assert.Contains("1,250.00", dashboard.Markup);
+        Assert.Contains("Packaging", dashboard.Markup);
+        Assert.Contains("Groceries", dashboard.Markup);
     }
 
     [Fact]
