@@ -261,15 +261,13 @@ public static class AccountingRoutes
             return StoreEndpoint.Json(new JsonObject { ["bills"] = Count(BillType), ["invoices"] = Count(InvoiceType) });
         });
 
-        // The small business dashboard's cards: what revenue earned, expenses cost and the profit between them over the
-        // active company's financial year, and what customers owe (the receivable accounts' balance) at its end, each
-        // beside the same for the year before.
+        // The small business dashboard's cards: what revenue earned, expenses cost and the profit between them this month,
+        // and what customers owe (the receivable accounts' balance) at its end, each beside the same for last month.
         app.MapGet("api/SMBDashboard/DataCards", (JsonStore data) =>
         {
-            var company = data.All("Company").FirstOrDefault() ?? new JsonObject();
-            DateTime start = DateTime.TryParse(Text(company, "startDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : new DateTime(DateTime.Today.Year, 1, 1);
-            var (revenues, expenses) = Results(data, start, start.AddYears(1).AddDays(-1));
-            var (revenuesBefore, expensesBefore) = Results(data, start.AddYears(-1), start.AddDays(-1));
+            var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            var (revenues, expenses) = Results(data, start, start.AddMonths(1).AddDays(-1));
+            var (revenuesBefore, expensesBefore) = Results(data, start.AddMonths(-1), start.AddDays(-1));
             decimal Owed(DateTime until)
             {
                 var (debit, credit) = Sums(Movements(data, null, until, null), OfType(data, ReceivableType));
@@ -280,7 +278,7 @@ public static class AccountingRoutes
             {
                 ["currencyName"] = Currency(data).Name,
                 ["sales"] = Card(revenues, revenuesBefore),
-                ["balanceNotPaid"] = Card(Owed(start.AddYears(1).AddDays(-1)), Owed(start.AddDays(-1))),
+                ["balanceNotPaid"] = Card(Owed(start.AddMonths(1).AddDays(-1)), Owed(start.AddDays(-1))),
                 ["expenses"] = Card(expenses, expensesBefore),
                 ["profit"] = Card(revenues - expenses, revenuesBefore - expensesBefore),
             });

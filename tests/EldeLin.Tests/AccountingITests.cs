@@ -96,18 +96,23 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
-    public void The_small_business_dashboard_shows_the_years_figures_of_the_ledger_and_the_categories_sold()
+    public void The_small_business_dashboard_shows_the_months_figures_of_the_ledger_and_the_categories_sold()
     {
         using var own = new StandInHost();
+        var sale = new[]
+        {
+            new { accountId = 3, voucherNumber = "JV-0101", voucherDate = DateTime.Today, debit = 700m, credit = 0m },
+            new { accountId = 7, voucherNumber = "JV-0101", voucherDate = DateTime.Today, debit = 0m, credit = 700m },
+        };
+        own.CreateClient().PostAsJsonAsync("api/Ledger", sale).Result.EnsureSuccessStatusCode();
         own.CreateClient().PostAsJsonAsync("api/Grn/v2", new { documentTypeId = 27, stockDetails = new[] { new { productId = 3, qty = 5m }, new { productId = 1, qty = 2m } } }).Result.EnsureSuccessStatusCode();
         using var context = own.SignedIn();
 
         var dashboard = Screen<SMBDashboard>(context);
 
-        // The year's sales (51,250) less rent and purchases (2,440), and what the invoice left owing.
-        dashboard.WaitForAssertion(() => Assert.Contains("51,250.00", dashboard.Markup), Wait);
-        Assert.Contains("48,810.00", dashboard.Markup);
-        Assert.Contains("1,250.00", dashboard.Markup);
+        // This month's sale, beside what the seeded invoice still leaves owing; the categories of the delivered products.
+        dashboard.WaitForAssertion(() => Assert.Contains("700.00SAR", dashboard.Markup), Wait);
+        Assert.Contains("1,250.00SAR", dashboard.Markup);
         Assert.Contains("Packaging", dashboard.Markup);
         Assert.Contains("Groceries", dashboard.Markup);
     }
