@@ -51,11 +51,13 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var screen = Screen<CustomersComp>(context);
         screen.WaitForAssertion(() => Assert.Contains("Al Noor Supermarket", screen.Markup), Wait);
         var dialog = screen.FindComponent<AddCustomerDialog>();
+        // The dialog draws its contacts' columns with the words it loads itself.
+        dialog.WaitForState(() => dialog.Instance.CDictionary.Count > 0, Wait);
 
         screen.InvokeAsync(() => dialog.Instance.Open(0, true, true)).Wait();
-        dialog.Find("#CustomerName").Change("Palm Bakery");
+        dialog.Act("#CustomerName", i => i.Change("Palm Bakery"));
         dialog.Instance.Customer.CurrencyId = 1;
-        screen.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Add").Click();
+        screen.Act(() => screen.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Add"), b => b.Click());
 
         screen.WaitForAssertion(() => Assert.Contains("Palm Bakery", screen.Markup), Wait);
         Assert.Contains(Stored("api/Customer").AsArray(), c => (string)c!["customerName"] == "Palm Bakery" && (int)c["currencyId"]! == 1);
@@ -68,10 +70,11 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var screen = Screen<SuppliersComp>(context);
         screen.WaitForAssertion(() => Assert.Contains("Desert Foods Supply", screen.Markup), Wait);
         var dialog = screen.FindComponent<AddSupplierDialog>();
+        dialog.WaitForState(() => dialog.Instance.CDictionary.Count > 0, Wait);
         int before = Stored("api/Supplier").AsArray().Count;
 
         screen.InvokeAsync(() => dialog.Instance.Open(0, true)).Wait();
-        dialog.Find("#SupplierName").Change("Harbor Metals");
+        dialog.Act("#SupplierName", i => i.Change("Harbor Metals"));
         screen.InvokeAsync(dialog.Instance.Save).Wait();
         Assert.Equal(before, Stored("api/Supplier").AsArray().Count);
 
@@ -155,7 +158,7 @@ public class Accounting2Tests : IClassFixture<StandInHost>
 
         screen.InvokeAsync(() => job.ActionBeginHandler(new ActionEventArgs<JobView> { RequestType = Syncfusion.Blazor.Grids.Action.Save, Action = "Add", Data = new JobView { JobName = "Cashier" } })).Wait();
 
-        screen.WaitForAssertion(() => Assert.Contains(Stored("api/Job").AsArray(), j => (string)j!["jobName"] == "Cashier"), Wait);
+        Steps.Eventually(() => Assert.Contains(Stored("api/Job").AsArray(), j => (string)j!["jobName"] == "Cashier"));
     }
 
     [Fact]
@@ -199,8 +202,8 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var concil = screen.FindComponent<PosConcil>().Instance;
 
         // The reference list holds the point-of-sale invoices.
-        screen.WaitForAssertion(() => screen.Find(".e-combobox .e-ddl-icon").MouseDown(), Wait);
-        screen.WaitForAssertion(() => screen.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("INV-0001")).MouseDown(), Wait);
+        screen.Act(".e-combobox .e-ddl-icon", i => i.MouseDown());
+        screen.Act(() => screen.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("INV-0001")), li => li.MouseDown());
 
         Assert.Equal(23.5, concil.posConcil.Amount);
         Assert.Equal("INV-0001", concil.posConcil.ExternalCode);
@@ -229,8 +232,8 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         using var context = SignedIn();
         context.RenderTree.Add<CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, new Dictionary<string, string> { ["XVCGJ"] = "Payment Vouchers" }));
         var screen = Screen<DisburestmentPurchase>(context);
-        screen.WaitForAssertion(() => screen.Find("input[placeholder='Search Accounts']").Input("Harbor"), Wait);
-        screen.WaitForAssertion(() => screen.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("Harbor Current")).MouseDown(), Wait);
+        screen.Act("input[placeholder='Search Accounts']", i => i.Input("Harbor"));
+        screen.Act(() => screen.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("Harbor Current")), li => li.MouseDown());
         var voucher = screen.FindComponent<Disburesment>().Instance;
 
         voucher.voucherHeader.Amount = 1250;
@@ -249,12 +252,12 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var screen = Screen<EmployeeComp>(context, p => p.Add(e => e.Perms, new Dictionary<string, string> { ["ADD"] = "ADD" }));
         screen.WaitForAssertion(() => Assert.Contains("Sara Khalid", screen.Markup), Wait);
 
-        screen.Find("#Add").Click();
+        screen.Act("#Add", b => b.Click());
         var dialog = screen.FindComponent<AddEmployeeDialog>();
-        dialog.Find("#EmployeeName").Change("Omar Haddad");
-        dialog.Find("#Email").Change("omar.haddad@sample.example");
-        dialog.WaitForAssertion(() => dialog.FindAll(".col-md-6").Single(c => c.QuerySelector("label")?.TextContent == "Department").QuerySelector("input")!.Click(), Wait);
-        dialog.WaitForAssertion(() => dialog.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("Warehouse")).MouseDown(), Wait);
+        dialog.Act("#EmployeeName", i => i.Change("Omar Haddad"));
+        dialog.Act("#Email", i => i.Change("omar.haddad@sample.example"));
+        dialog.Act(() => dialog.FindAll(".col-md-6").Single(c => c.QuerySelector("label")?.TextContent == "Department").QuerySelector("input"), i => i.Click());
+        dialog.Act(() => dialog.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("Warehouse")), li => li.MouseDown());
         screen.InvokeAsync(dialog.Instance.ActionBeginHandler).Wait();
         Assert.DoesNotContain(Stored("api/Employee").AsArray(), e => (string)e!["employeeName"] == "Omar Haddad");
 
@@ -272,10 +275,9 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var form = screen.FindComponent<CreateAssetMasterComponent>();
 
         screen.InvokeAsync(() => form.Instance.OpenDialog()).Wait();
-        var category = form.Find("input[placeholder='Search Categories By Name']");
-        Assert.True(string.IsNullOrEmpty(category.GetAttribute("value")));
-        category.Input("Furn");
-        form.WaitForAssertion(() => form.FindAll("li.e-list-item").Single(li => li.TextContent == "Furniture").MouseDown(), Wait);
+        Assert.True(string.IsNullOrEmpty(form.Find("input[placeholder='Search Categories By Name']").GetAttribute("value")));
+        form.Act("input[placeholder='Search Categories By Name']", i => i.Input("Furn"));
+        form.Act(() => form.FindAll("li.e-list-item").Single(li => li.TextContent == "Furniture"), li => li.MouseDown());
         form.Instance.AssetMaster.AssetMasterName = "Meeting table";
         form.Instance.AssetMaster.DepreciationTypeId = 1;
         form.Instance.AssetMaster.DepreciationYears = 5;
@@ -294,7 +296,7 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         screen.WaitForAssertion(() => Assert.Contains("Straight line", screen.Markup), Wait);
         var dialog = screen.FindComponent<DepreciationTypeEditingDialog>();
 
-        screen.FindAll("button").Single(b => b.TextContent.Contains("New Type")).Click();
+        screen.Act(() => screen.FindAll("button").Single(b => b.TextContent.Contains("New Type")), b => b.Click());
         dialog.Instance.EditingType.TypeName = "Units of production";
         dialog.Instance.EditingType.Months = 48;
         screen.InvokeAsync(dialog.Instance.SaveType).Wait();

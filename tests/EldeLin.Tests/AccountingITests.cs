@@ -84,7 +84,7 @@ public class AccountingITests : IClassFixture<StandInHost>
             Data = line,
         }));
 
-        template.WaitForAssertion(() => Assert.Contains(Stored("api/CashFlowStatement"), s => (string)s!["cashFlowDescription"] == "Equipment bought"), Wait);
+        Steps.Eventually(() => Assert.Contains(Stored("api/CashFlowStatement"), s => (string)s!["cashFlowDescription"] == "Equipment bought"));
     }
 
     [Fact]
@@ -173,7 +173,7 @@ public class AccountingITests : IClassFixture<StandInHost>
         page.ReportParameters.CostCentreId = 1;
         page.ReportParameters.DateFrom = new DateTime(2026, 2, 1);
         page.ReportParameters.IncludeOpening = true;
-        report.FindAll("button").Last(b => b.TextContent.Contains("Run")).Click();
+        report.Act(() => report.FindAll("button").Last(b => b.TextContent.Contains("Run")), b => b.Click());
 
         // Head Office alone: January's deposit, sale and rent open the period (50,000 each side), the capital
         // paid in February is its movement; the City Shop's bill is not there.

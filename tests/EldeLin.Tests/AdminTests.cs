@@ -44,24 +44,6 @@ public class AdminTests : IClassFixture<StandInHost>
     }
 
     /// <summary>
-    /// Whether the condition holds within the wait: the stand-in is asked again until it does, as a
-    /// save may finish after the screen's last render.
-    /// </summary>
-    private static bool Eventually(Func<bool> condition)
-    {
-        var until = DateTime.UtcNow + Wait;
-        while (!condition())
-        {
-            if (DateTime.UtcNow > until)
-            {
-                return false;
-            }
-            Thread.Sleep(100);
-        }
-        return true;
-    }
-
-    /// <summary>
     /// The records the stand-in keeps for the route (a list, or the list of a page).
     /// </summary>
     private JsonArray Stored(string route)
@@ -77,12 +59,11 @@ public class AdminTests : IClassFixture<StandInHost>
         var roles = context.Render<Role>();
         roles.WaitForAssertion(() => Assert.Contains("Administrators", roles.Markup), Wait);
 
-        roles.FindAll("button").First(b => b.TextContent.Contains("Add Role")).Click();
-        roles.WaitForAssertion(() => Assert.NotEmpty(roles.FindAll(".modal-form form input")), Wait);
-        roles.Find(".modal-form form input").Change("Auditors");
-        roles.Find(".modal-form form").Submit();
+        roles.Act(() => roles.FindAll("button").First(b => b.TextContent.Contains("Add Role")), b => b.Click());
+        roles.Act(".modal-form form input", i => i.Change("Auditors"));
+        roles.Act(".modal-form form", f => f.Submit());
 
-        Assert.True(Eventually(() => Stored("api/Role").Any(r => (string)r!["roleName"] == "Auditors")));
+        Steps.Eventually(() => Assert.Contains(Stored("api/Role"), r => (string)r!["roleName"] == "Auditors"));
     }
 
     [Fact]
@@ -105,8 +86,7 @@ public class AdminTests : IClassFixture<StandInHost>
         host.CreateClient().PostAsJsonAsync("api/ScreenExplanation", new ScreenExplanationView { ScreenId = 15, Explaination = "<p>Pick a company, then press Save.</p>" }).Wait();
 
         var explanation = context.Render<ScreenExplantionComp>(p => p.Add(c => c.Screenid, 15).Add(c => c.GeneralTypeOfInformation, false));
-        explanation.WaitForAssertion(() => Assert.NotEmpty(explanation.FindAll("button")), Wait);
-        explanation.FindAll("button").First().Click();
+        explanation.Act(() => explanation.FindAll("button").First(), b => b.Click());
 
         explanation.WaitForAssertion(() => Assert.Contains("Pick a company, then press Save.", explanation.Markup), Wait);
     }
@@ -138,16 +118,15 @@ public class AdminTests : IClassFixture<StandInHost>
         var taxes = context.Render<Taxes>();
         taxes.WaitForAssertion(() => Assert.Contains("VAT 15%", taxes.Markup), Wait);
 
-        taxes.FindAll("button[title='Add']").First().Click();
-        taxes.WaitForAssertion(() => Assert.NotEmpty(taxes.FindAll("input[name='TaxName']")), Wait);
-        taxes.Find("input[name='TaxName']").Change("Luxury 20%");
-        taxes.Find("select[name='TaxTypeId']").Change("0");
-        taxes.Find("select[name='TaxScopeId']").Change("0");
-        taxes.Find("input[name='TaxLabel']").Change("LUX");
-        taxes.Find(".e-dialog input.e-numerictextbox").Change("20");
-        taxes.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Add").Click();
+        taxes.Act("button[title='Add']", b => b.Click());
+        taxes.Act("input[name='TaxName']", i => i.Change("Luxury 20%"));
+        taxes.Act("select[name='TaxTypeId']", s => s.Change("0"));
+        taxes.Act("select[name='TaxScopeId']", s => s.Change("0"));
+        taxes.Act("input[name='TaxLabel']", i => i.Change("LUX"));
+        taxes.Act(".e-dialog input.e-numerictextbox", i => i.Change("20"));
+        taxes.Act(() => taxes.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Add"), b => b.Click());
 
-        Assert.True(Eventually(() => Stored("api/Taxes").Any(t => (string)t!["taxName"] == "Luxury 20%" && (string)t["taxLabel"] == "LUX")));
+        Steps.Eventually(() => Assert.Contains(Stored("api/Taxes"), t => (string)t!["taxName"] == "Luxury 20%" && (string)t["taxLabel"] == "LUX"));
     }
 
     [Fact]
@@ -193,8 +172,8 @@ public class AdminTests : IClassFixture<StandInHost>
     /// <summary>Opens the index-th drop-down inside the element and picks the item with that text.</summary>
     private static void Pick<T>(IRenderedComponent<T> page, Func<IElement> scope, int index, string item) where T : Microsoft.AspNetCore.Components.IComponent
     {
-        page.WaitForAssertion(() => scope().QuerySelectorAll(".e-ddl-icon")[index].MouseDown(), Wait);
-        page.WaitForAssertion(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Trim() == item).MouseDown(), Wait);
+        page.Act(() => scope().QuerySelectorAll(".e-ddl-icon")[index], i => i.MouseDown());
+        page.Act(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Trim() == item), li => li.MouseDown());
     }
 
     private static IElement UserForm<T>(IRenderedComponent<T> users) where T : Microsoft.AspNetCore.Components.IComponent =>
@@ -203,7 +182,7 @@ public class AdminTests : IClassFixture<StandInHost>
     private void OpenAddUser(IRenderedComponent<User> users)
     {
         users.WaitForAssertion(() => Assert.Contains("admin@example.com", users.Markup), Wait);
-        users.FindAll("button").First(b => b.TextContent.Contains("Add User")).Click();
+        users.Act(() => users.FindAll("button").First(b => b.TextContent.Contains("Add User")), b => b.Click());
     }
 
     [Fact]
@@ -212,16 +191,15 @@ public class AdminTests : IClassFixture<StandInHost>
         using var context = SignedIn();
         var users = context.Render<User>();
         OpenAddUser(users);
-        users.WaitForAssertion(() => Assert.NotNull(UserForm(users)), Wait);
 
-        users.Find("input[placeholder=UserName]").Change("omar");
-        users.Find("input[placeholder=Email]").Change("omar@sample.example");
-        users.Find("input[placeholder=Password]").Change("Pass@1234");
+        users.Act("input[placeholder=UserName]", i => i.Change("omar"));
+        users.Act("input[placeholder=Email]", i => i.Change("omar@sample.example"));
+        users.Act("input[placeholder=Password]", i => i.Change("Pass@1234"));
         Pick(users, () => UserForm(users), 0, "Accountants");
         Pick(users, () => UserForm(users), 1, "Sample Trading Co.");
-        UserForm(users).Submit();
+        users.Act(() => UserForm(users), f => f.Submit());
 
-        Assert.True(Eventually(() => Stored("api/User?PageSize=100").Any(u => (string)u!["userName"] == "omar")));
+        Steps.Eventually(() => Assert.Contains(Stored("api/User?PageSize=100"), u => (string)u!["userName"] == "omar"));
         var omar = Stored("api/User?PageSize=100").First(u => (string)u!["userName"] == "omar")!;
         Assert.Equal(2, (int)omar["roleId"]!);
         Assert.Equal(new[] { "Accountants" }, Stored($"api/Role/GetUserRoles?UserId={omar["id"]}").Select(r => (string)r!["name"]!));
@@ -234,23 +212,22 @@ public class AdminTests : IClassFixture<StandInHost>
         var confirm = context.JSInterop.Setup<bool>("confirm", _ => true);
         var users = context.Render<User>();
         OpenAddUser(users);
-        users.WaitForAssertion(() => Assert.NotNull(UserForm(users)), Wait);
         IElement Employee() => users.FindAll(".e-dialog").First(d => d.TextContent.Contains("Employee Name"));
 
-        users.Find("input[placeholder=UserName]").Change("lina");
-        users.Find("input[placeholder=Email]").Change("lina@sample.example");
-        users.Find("input[placeholder=Password]").Change("Pass@1234");
+        users.Act("input[placeholder=UserName]", i => i.Change("lina"));
+        users.Act("input[placeholder=Email]", i => i.Change("lina@sample.example"));
+        users.Act("input[placeholder=Password]", i => i.Change("Pass@1234"));
         Pick(users, () => UserForm(users), 1, "Sample Retail Branch");
-        UserForm(users).Submit();
+        users.Act(() => UserForm(users), f => f.Submit());
         users.WaitForAssertion(() => Assert.Single(context.JSInterop.Invocations, i => i.Identifier == "confirm"), Wait);
         confirm.SetResult(true);
         users.WaitForAssertion(() => Assert.NotNull(Employee()), Wait);
         Assert.DoesNotContain(Stored("api/User?PageSize=100"), u => (string)u!["userName"] == "lina");
         Pick(users, Employee, 1, "Finance");
         Pick(users, Employee, 2, "SAR");
-        Employee().QuerySelectorAll("button").First(b => b.TextContent.Trim() == "Ok").Click();
+        users.Act(() => Employee().QuerySelectorAll("button").First(b => b.TextContent.Trim() == "Ok"), b => b.Click());
 
-        Assert.True(Eventually(() => Stored("api/User?PageSize=100").Any(u => (string)u!["userName"] == "lina")));
+        Steps.Eventually(() => Assert.Contains(Stored("api/User?PageSize=100"), u => (string)u!["userName"] == "lina"));
         var employee = Stored("api/Employee").First(e => (string?)e!["email"] == "lina@sample.example")!;
         Assert.Equal((1, 2), ((int)employee["departmentId"]!, (int)employee["companyId"]!));
     }
@@ -268,7 +245,7 @@ public class AdminTests : IClassFixture<StandInHost>
             var users = context.Render<User>();
             OpenAddUser(users);
 
-            Assert.True(Eventually(() => warnings.Contains(ToastLevel.Warning)));
+            Steps.Eventually(() => Assert.Contains(ToastLevel.Warning, warnings));
             Assert.Empty(users.FindAll("input[placeholder=UserName]"));
         }
         finally
@@ -292,19 +269,19 @@ public class AdminTests : IClassFixture<StandInHost>
         context.RenderTree.Add<Microsoft.AspNetCore.Components.CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, words).Add(c => c.Name, "LangDict"));
         void Search(IRenderedComponent<UserPerms> page)
         {
-            page.Find(".search-bar input").Input("PRMT");
-            page.Find(".search-bar input").Change("PRMT");
+            page.Act(".search-bar input", i => i.Input("PRMT"));
+            page.Act(".search-bar input", i => i.Change("PRMT"));
         }
         IElement[] Boxes(IRenderedComponent<UserPerms> page) => page.FindAll("tr").First(r => r.TextContent.Contains("(PRMT)")).QuerySelectorAll("input[type=checkbox]").ToArray();
 
         var perms = context.Render<UserPerms>(p => p.Add(c => c.userId, 7));
-        perms.WaitForAssertion(() => Search(perms), Wait);
+        Search(perms);
         perms.WaitForAssertion(() => Assert.Equal(3, Boxes(perms).Length), Wait);
-        perms.InvokeAsync(() => Boxes(perms)[2].Click()).Wait();
+        perms.Act(() => Boxes(perms)[2], b => b.Click());
 
-        Assert.True(Eventually(() => Stored("api/Permission/UserPerms?Id=7&SearchString=PRMT")[0]!["claims"]!.AsArray().Count(c => (bool)c!["hasPerm"]!) == 1));
+        Steps.Eventually(() => Assert.Single(Stored("api/Permission/UserPerms?Id=7&SearchString=PRMT")[0]!["claims"]!.AsArray(), c => (bool)c!["hasPerm"]!));
         var again = context.Render<UserPerms>(p => p.Add(c => c.userId, 7));
-        again.WaitForAssertion(() => Search(again), Wait);
+        Search(again);
         again.WaitForAssertion(() => Assert.Equal(new[] { false, false, true }, Boxes(again).Select(b => b.HasAttribute("checked"))), Wait);
     }
 
@@ -316,7 +293,7 @@ public class AdminTests : IClassFixture<StandInHost>
 
         var screens = context.Render<Screens>();
         screens.WaitForAssertion(() => Assert.Contains("ACOMP", screens.Markup), Wait);
-        screens.Find("input[placeholder=Search]").Input("RCPT");
+        screens.Act("input[placeholder=Search]", i => i.Input("RCPT"));
 
         screens.WaitForAssertion(() => Assert.Equal(new[] { "RCPT", "Receipts", "Accounting", "Report" },
             screens.FindAll("tr.e-row").Single().QuerySelectorAll("td.e-rowcell").Skip(1).Take(4).Select(td => td.TextContent.Trim())), Wait);
@@ -327,12 +304,12 @@ public class AdminTests : IClassFixture<StandInHost>
     {
         using var context = SignedIn();
         var companies = context.Render<Companies>();
-        companies.WaitForAssertion(() => companies.FindAll("button").First(b => b.TextContent.Contains("New Company")).Click(), Wait);
+        companies.Act(() => companies.FindAll("button").First(b => b.TextContent.Contains("New Company")), b => b.Click());
         companies.WaitForAssertion(() => Assert.NotEmpty(companies.FindAll(".form-section .e-ddl-icon")), Wait);
         IElement Section() => companies.Find(".form-section");
-        void Press(string label) => companies.FindAll(".form-buttons button").First(b => b.TextContent.Trim() == label).Click();
+        void Press(string label) => companies.Act(() => companies.FindAll(".form-buttons button").First(b => b.TextContent.Trim() == label), b => b.Click());
 
-        Section().QuerySelectorAll("input:not(.e-dropdownlist)")[0].Change("Harbour Foods");
+        companies.Act(() => Section().QuerySelectorAll("input:not(.e-dropdownlist)")[0], i => i.Change("Harbour Foods"));
         Pick(companies, Section, 0, "Saudi Arabia");
         Pick(companies, Section, 1, "English");
         Pick(companies, Section, 2, "Trading");
@@ -341,9 +318,9 @@ public class AdminTests : IClassFixture<StandInHost>
         companies.WaitForAssertion(() => Assert.Contains("Locations", Section().TextContent), Wait);
         Press("Next");
         Press("Next");
-        companies.WaitForAssertion(() => Press("Submit"), Wait);
+        Press("Submit");
 
-        Assert.True(Eventually(() => Stored("api/Company").Any(c => (string)c!["companyName"] == "Harbour Foods")));
+        Steps.Eventually(() => Assert.Contains(Stored("api/Company"), c => (string)c!["companyName"] == "Harbour Foods"));
         var company = Stored("api/Company").First(c => (string)c!["companyName"] == "Harbour Foods")!;
         Assert.Equal((1, 1, 1, "en", "SAR"), ((int)company["languageId"]!, (int)company["businessType"]!, (int)company["currencyId"]!, (string)company["languageCode"]!, (string)company["currencyName"]!));
     }

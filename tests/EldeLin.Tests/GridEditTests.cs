@@ -35,10 +35,10 @@ public class GridEditTests : IClassFixture<StandInHost>
         using var context = host.CreateContext();
         var screen = OpenScreen(context);
 
-        screen.InvokeAsync(() => screen.Find("button[title=Add]").Click()).Wait();
-        var row = screen.Find("tr.e-editedrow");
-        Assert.Equal(new[] { "Save", "Cancel" }, row.QuerySelectorAll("button").Select(b => b.GetAttribute("title")));
-        screen.InvokeAsync(() => screen.Find("tr.e-editedrow input[name=TypeName]").Input("Stamp duty")).Wait();
+        screen.Act("button[title=Add]", b => b.Click());
+        screen.WaitForElement("tr.e-editedrow button[title=Save]", Wait);
+        Assert.Equal(new[] { "Save", "Cancel" }, screen.Find("tr.e-editedrow").QuerySelectorAll("button").Select(b => b.GetAttribute("title")));
+        screen.Act("tr.e-editedrow input[name=TypeName]", i => i.Input("Stamp duty"));
         // Enter on the focused Save button both reaches the row and presses the button.
         Assert.True(screen.InvokeAsync(() => Task.WhenAll(
             screen.Find("tr.e-editedrow").TriggerEventAsync("onkeydown", new KeyboardEventArgs { Key = "Enter" }),
@@ -58,10 +58,9 @@ public class GridEditTests : IClassFixture<StandInHost>
         foreach (var name in new[] { "Excise", "Excise duty" })
         {
             // After a save the screen reads its list again, so the second edit opens on a newly read record.
-            screen.InvokeAsync(() => screen.FindAll("tbody tr").First(r => r.TextContent.Contains("VAT") || r.TextContent.Contains("Excise")).QuerySelector("button[title=Edit]")!.Click()).Wait();
-            screen.WaitForElement("tr.e-editedrow input[name=TypeName]", Wait);
-            screen.InvokeAsync(() => screen.Find("tr.e-editedrow input[name=TypeName]").Input(name)).Wait();
-            screen.InvokeAsync(() => screen.Find("tr.e-editedrow button[title=Save]").Click()).Wait();
+            screen.Act(() => screen.FindAll("tbody tr").First(r => r.TextContent.Contains("VAT") || r.TextContent.Contains("Excise")).QuerySelector("button[title=Edit]"), b => b.Click());
+            screen.Act("tr.e-editedrow input[name=TypeName]", i => i.Input(name));
+            screen.Act("tr.e-editedrow button[title=Save]", b => b.Click());
             screen.WaitForAssertion(() => Assert.Contains(name, screen.Find("tbody").TextContent), Wait);
         }
 
@@ -73,11 +72,9 @@ public class GridEditTests : IClassFixture<StandInHost>
     {
         using var context = host.SignedIn();
         var order = context.Render<Error>(p => p.AddChildContent<AssetsPODetails>());
-        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Suppliers By Name/Code']")), Wait);
-        await order.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
-        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), Wait);
-        await order.InvokeAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs()));
-        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("button[title=Add]")), Wait);
+        await order.ActAsync(() => order.Find("input[placeholder='Search Suppliers By Name/Code']"), i => i.InputAsync(new ChangeEventArgs { Value = "Desert" }));
+        await order.ActAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")), li => li.MouseDownAsync(new MouseEventArgs()));
+        order.WaitForElement("button[title=Add]", Wait);
 
         // The grid asks the page to style each cell as it draws it; that must not draw the page again and again.
         var add = Task.Run(() => order.InvokeAsync(() => order.Find("button[title=Add]").Click()));

@@ -59,11 +59,10 @@ public class InventoryITests : IClassFixture<StandInHost>
         var brands = Screen<InvBrands>(context);
         brands.WaitForAssertion(() => Assert.Contains("Golden Field", brands.Markup), TimeSpan.FromSeconds(10));
 
-        brands.FindAll("button").First(b => b.TextContent.Contains("Add Brand")).Click();
-        brands.WaitForAssertion(() => Assert.NotEmpty(brands.FindAll("input[placeholder='Brand Name']")));
-        brands.Find("input[placeholder='Brand Name']").Change("Sunny Farms");
-        brands.Find("input[placeholder='Brand Foreign Name']").Change("مزارع مشمسة");
-        await brands.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+        brands.Act(() => brands.FindAll("button").First(b => b.TextContent.Contains("Add Brand")), b => b.Click());
+        brands.Act("input[placeholder='Brand Name']", i => i.Change("Sunny Farms"));
+        brands.Act("input[placeholder='Brand Foreign Name']", i => i.Change("مزارع مشمسة"));
+        await brands.ActAsync(() => brands.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
 
         brands.WaitForAssertion(() => Assert.Contains("Sunny Farms", brands.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Sunny Farms", await Stored("api/Brands"));
@@ -77,10 +76,9 @@ public class InventoryITests : IClassFixture<StandInHost>
         brands.WaitForAssertion(() => Assert.Contains("Golden Field", brands.Markup), TimeSpan.FromSeconds(10));
         string before = await Stored("api/Brands");
 
-        brands.FindAll("button").First(b => b.TextContent.Contains("Add Brand")).Click();
-        brands.WaitForAssertion(() => Assert.NotEmpty(brands.FindAll("input[placeholder='Brand Name']")));
-        brands.Find("input[placeholder='Brand Name']").Change(" golden field! ");
-        brands.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
+        brands.Act(() => brands.FindAll("button").First(b => b.TextContent.Contains("Add Brand")), b => b.Click());
+        brands.Act("input[placeholder='Brand Name']", i => i.Change(" golden field! "));
+        await brands.ActAsync(() => brands.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
 
         Assert.Equal(before, await Stored("api/Brands"));
     }
@@ -114,9 +112,8 @@ public class InventoryITests : IClassFixture<StandInHost>
         import.WaitForAssertion(() => Assert.NotEmpty(import.FindComponents<InputFile>()), TimeSpan.FromSeconds(10));
 
         // The sheet's first column is the supplier's name.
-        import.Find("input.e-dropdownlist").Click();
-        import.WaitForAssertion(() => Assert.NotEmpty(import.FindAll("li.e-list-item")));
-        import.Find("li.e-list-item[data-value='SupplierName']").MouseDown();
+        import.Act("input.e-dropdownlist", i => i.Click());
+        import.Act("li.e-list-item[data-value='SupplierName']", li => li.MouseDown());
 
         var workbook = new XSSFWorkbook();
         var sheet = workbook.CreateSheet("Suppliers");
@@ -127,7 +124,7 @@ public class InventoryITests : IClassFixture<StandInHost>
 
         import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "suppliers.xlsx"));
         import.WaitForAssertion(() => Assert.Contains("Desert Traders", import.Markup), TimeSpan.FromSeconds(10));
-        await import.FindAll("button").First(b => b.TextContent.Contains("Create Suppliers")).ClickAsync(new MouseEventArgs());
+        await import.ActAsync(() => import.FindAll("button").First(b => b.TextContent.Contains("Create Suppliers")), b => b.ClickAsync(new MouseEventArgs()));
 
         import.WaitForAssertion(() => Assert.DoesNotContain(import.FindAll("button"), b => b.TextContent.Trim() == "Create Suppliers"), TimeSpan.FromSeconds(10));
         Assert.Contains("Desert Traders", await Stored("api/Supplier"));
@@ -150,7 +147,7 @@ public class InventoryITests : IClassFixture<StandInHost>
 
         import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "categories.xlsx"));
         import.WaitForAssertion(() => Assert.Contains("Dairy", import.Markup), TimeSpan.FromSeconds(10));
-        await import.FindAll("button").First(b => b.TextContent.Contains("Save Items")).ClickAsync(new MouseEventArgs());
+        await import.ActAsync(() => import.FindAll("button").First(b => b.TextContent.Contains("Save Items")), b => b.ClickAsync(new MouseEventArgs()));
 
         import.WaitForAssertion(() => Assert.DoesNotContain("Dairy", import.Markup), TimeSpan.FromSeconds(10));
         var categories = JsonNode.Parse(await Stored("api/Categories/Search"))!.AsArray();

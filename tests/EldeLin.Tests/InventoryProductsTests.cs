@@ -60,12 +60,12 @@ public class InventoryProductsTests : IDisposable
 
         // The name and category come from their search boxes; the unit fields are typed in.
         dialog.Instance.CreatedProduct.ProductTitle = "Jasmine Rice 2kg";
-        screen.Find("#PackSize").Change("1");
-        screen.Find("input[placeholder='Barcodes with less than 4 digits will be auto generated']").Change("6291041500213");
-        screen.Find("#SalesPrice").Change("12.5");
+        screen.Act("#PackSize", i => i.Change("1"));
+        screen.Act("input[placeholder='Barcodes with less than 4 digits will be auto generated']", i => i.Change("6291041500213"));
+        screen.Act("#SalesPrice", i => i.Change("12.5"));
         // The category is set last: the name box, bound to it too, hands its own value back as the fields change.
         dialog.Instance.CreatedProduct.CategoryId = 3;
-        await screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+        await screen.ActAsync(() => screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
 
         screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("#CreateDialog")), Wait);
         var stored = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Product"))!.AsArray()
@@ -85,7 +85,7 @@ public class InventoryProductsTests : IDisposable
         screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
         string before = await host.CreateClient().GetStringAsync("api/Product");
 
-        await screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+        await screen.ActAsync(() => screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
 
         screen.WaitForAssertion(() => Assert.Contains("All Fields With (*) Are Required", screen.Find("#CreateDialog").TextContent), Wait);
         Assert.Equal(before, await host.CreateClient().GetStringAsync("api/Product"));
@@ -102,13 +102,12 @@ public class InventoryProductsTests : IDisposable
 
         foreach (var name in new[] { "Batch Rice 1kg", "Batch Rice 2kg" })
         {
-            await screen.FindAll("button").First(b => b.TextContent.Trim() == "Add Product").ClickAsync(new MouseEventArgs());
-            screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("input[placeholder='Product Name']")), Wait);
-            screen.Find("input[placeholder='Product Name']").Change(name);
+            await screen.ActAsync(() => screen.FindAll("button").First(b => b.TextContent.Trim() == "Add Product"), b => b.ClickAsync(new MouseEventArgs()));
+            screen.Act("input[placeholder='Product Name']", i => i.Change(name));
             // The category comes from its search box.
             var category = screen.FindComponents<Syncfusion.Blazor.DropDowns.SfComboBox<int, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Categories.SearchCategories>>().Last();
             await category.InvokeAsync(() => category.Instance.ValueChanged.InvokeAsync(3));
-            await screen.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+            await screen.ActAsync(() => screen.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
             screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("input[placeholder='Product Name']")), Wait);
         }
 
@@ -139,24 +138,22 @@ public class InventoryProductsTests : IDisposable
     {
         using var context = await SignedIn();
         var screen = Screen<MergeProducts>(context);
-        screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("button"), b => b.TextContent.Contains("Choose Products to Merge")), Wait);
+        Task Press(Func<AngleSharp.Dom.IElement> find) => screen.ActAsync(find, b => b.ClickAsync(new MouseEventArgs()));
         foreach (var name in new[] { "Paper Cups (50)", "Paper Plates (20)" })
         {
-            await screen.FindAll("button").First(b => b.TextContent.Contains("Choose Products to Merge")).ClickAsync(new MouseEventArgs());
-            screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("#MainDialog tr"), r => r.TextContent.Contains(name)), Wait);
-            await screen.FindAll("#MainDialog tr").First(r => r.TextContent.Contains(name)).QuerySelector("button")!.ClickAsync(new MouseEventArgs());
+            await Press(() => screen.FindAll("button").First(b => b.TextContent.Contains("Choose Products to Merge")));
+            await Press(() => screen.FindAll("#MainDialog tr").First(r => r.TextContent.Contains(name)).QuerySelector("button"));
             screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("#MainDialog")), Wait);
         }
-        await screen.FindAll("button").First(b => b.TextContent.Contains("Start Products Merge")).ClickAsync(new MouseEventArgs());
+        await Press(() => screen.FindAll("button").First(b => b.TextContent.Contains("Start Products Merge")));
 
         // Going on without a main product is refused with the screen's message.
         var next = () => screen.FindAll(".e-footer-content button").First(b => b.TextContent.Contains('>'));
-        await next().ClickAsync(new MouseEventArgs());
+        await Press(next);
         screen.WaitForAssertion(() => Assert.Contains("You Must Select a Main Product", screen.Markup), Wait);
-        screen.FindAll("tr").First(r => r.TextContent.Contains("Paper Cups (50)") && r.QuerySelector("input[type=radio]") != null).QuerySelector("input[type=radio]")!.Change(true);
-        await next().ClickAsync(new MouseEventArgs());
-        screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("button"), b => b.TextContent.Contains("Complete Merge")), Wait);
-        await screen.FindAll("button").First(b => b.TextContent.Contains("Complete Merge")).ClickAsync(new MouseEventArgs());
+        screen.Act(() => screen.FindAll("tr").First(r => r.TextContent.Contains("Paper Cups (50)") && r.QuerySelector("input[type=radio]") != null).QuerySelector("input[type=radio]"), r => r.Change(true));
+        await Press(next);
+        await Press(() => screen.FindAll("button").First(b => b.TextContent.Contains("Complete Merge")));
 
         screen.WaitForAssertion(() => Assert.Contains("Merging Has Completed Successfully", screen.Markup), Wait);
         var products = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Helper/SearchProduct"))!.AsArray();
@@ -170,9 +167,10 @@ public class InventoryProductsTests : IDisposable
     {
         using var context = await SignedIn();
         var report = Screen<StockBalanceReport>(context);
-        report.WaitForAssertion(() => Assert.NotEmpty(report.FindAll("button").Where(b => b.TextContent.Trim() == "Filter")), Wait);
+        // The filter panel shows at once; Filter reads the report's data once the report itself is drawn.
+        report.WaitForElement(".e-pivotview", Wait);
 
-        await report.FindAll("button").Last(b => b.TextContent.Trim() == "Filter").ClickAsync(new MouseEventArgs());
+        await report.ActAsync(() => report.FindAll("button").Last(b => b.TextContent.Trim() == "Filter"), b => b.ClickAsync(new MouseEventArgs()));
 
         report.WaitForAssertion(() => Assert.Contains("Sunflower Oil 1L", report.Markup), Wait);
         Assert.Contains("Basmati Rice 5kg", report.Markup);

@@ -37,14 +37,13 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
 
         // The page finishes loading its lookups before the grid's toolbar settles.
         page.WaitForAssertion(() => Assert.Contains("Stock count difference", page.Markup), TimeSpan.FromSeconds(10));
-        page.WaitForAssertion(() => page.Find("button#Grid-14-IIA_add").Click(), TimeSpan.FromSeconds(10));
-        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("#ProductCode_1")), TimeSpan.FromSeconds(10));
-        page.Find("#ProductCode_1").Change("CUP-50");
-        page.Find("#ProductCode_1").Blur();
+        page.Act("button#Grid-14-IIA_add", b => b.Click());
+        page.Act("#ProductCode_1", i => i.Change("CUP-50"));
+        page.Act("#ProductCode_1", i => i.Blur());
         // The line takes the product's name (in the culture's language: "Paper Cups (50)").
         page.WaitForAssertion(() => Assert.Contains("(50)", page.Markup), TimeSpan.FromSeconds(10));
-        page.Find("#Qty_1").Change("45");
-        await page.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+        page.Act("#Qty_1", i => i.Change("45"));
+        await page.ActAsync(() => page.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
 
         var navigation = context.Services.GetRequiredService<NavigationManager>();
         page.WaitForAssertion(() => Assert.Matches(@"/Adjustments/\d+", navigation.Uri), TimeSpan.FromSeconds(10));
@@ -64,15 +63,14 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         page.WaitForAssertion(() => Assert.Equal(2, page.FindAll("input.e-dropdownlist").Count), TimeSpan.FromSeconds(15));
 
         // From stays at the user's default location (Main Warehouse); To is chosen.
-        page.WaitForAssertion(() => page.FindAll("input.e-dropdownlist")[1].Click(), TimeSpan.FromSeconds(10));
-        page.WaitForAssertion(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains("City Shop")).MouseDown(), TimeSpan.FromSeconds(10));
-        page.WaitForAssertion(() => page.Find("button#Grid-11-IIT_add").Click(), TimeSpan.FromSeconds(10));
-        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("#ProductCode_1")), TimeSpan.FromSeconds(10));
-        page.Find("#ProductCode_1").Change("CUP-50");
-        page.Find("#ProductCode_1").Blur();
+        page.Act(() => page.FindAll("input.e-dropdownlist")[1], i => i.Click());
+        page.Act(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains("City Shop")), li => li.MouseDown());
+        page.Act("button#Grid-11-IIT_add", b => b.Click());
+        page.Act("#ProductCode_1", i => i.Change("CUP-50"));
+        page.Act("#ProductCode_1", i => i.Blur());
         page.WaitForAssertion(() => Assert.Contains("(50)", page.Markup), TimeSpan.FromSeconds(10));
-        page.Find("#Qty_1").Change("5");
-        page.WaitForAssertion(() => page.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click(), TimeSpan.FromSeconds(10));
+        page.Act("#Qty_1", i => i.Change("5"));
+        page.Act(() => page.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.Click());
 
         var navigation = context.Services.GetRequiredService<NavigationManager>();
         page.WaitForAssertion(() => Assert.Matches(@"/TransfersSend/\d+", navigation.Uri), TimeSpan.FromSeconds(10));

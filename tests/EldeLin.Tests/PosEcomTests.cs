@@ -40,7 +40,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
 
     // An element that shows once the screen has re-drawn: waited for, then found and used on the renderer's thread.
     private static void Press(IRenderedComponent<Error> screen, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act) =>
-        screen.WaitForAssertion(() => screen.InvokeAsync(() => act(find())).Wait(), Wait);
+        screen.Act(find, act);
 
     private static void Click(IRenderedComponent<Error> screen, string text, string within = "") =>
         Press(screen, () => screen.FindAll(within + " button").First(b => b.TextContent.Trim() == text), b => b.Click());
@@ -57,6 +57,15 @@ public class PosEcomTests : IClassFixture<StandInHost>
     private static AngleSharp.Dom.IElement Field(IRenderedComponent<Error> screen, string label) =>
         screen.FindAll("label").First(l => l.TextContent.Trim() == label).ParentElement!.QuerySelector("input")!;
 
+    // The machine dialog loads a new machine as the screen opens and again as it is opened: it is opened once
+    // the first load is done, so that load's machine can't take the place of the one being named.
+    private static void OpenMachineSetup(IRenderedComponent<Error> machines)
+    {
+        machines.WaitForAssertion(() => Assert.True(machines.FindComponent<EldeLin.Blazor.Shared.PointofSales.Components.Machine>().Instance.IsRender), Wait);
+        Press(machines, () => machines.FindAll("button").First(b => b.TextContent.Contains("Add New Machine")), b => b.Click());
+        machines.WaitForAssertion(() => Assert.Contains("Machine Setup", machines.Markup), Wait);
+    }
+
     [Fact]
     public void A_new_machine_is_added_from_the_machines_screen()
     {
@@ -64,14 +73,12 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var machines = Screen<Machines>(context);
         machines.WaitForAssertion(() => Assert.Contains("Till 2", machines.Markup), Wait);
 
-        machines.FindAll("button").First(b => b.TextContent.Contains("Add New Machine")).Click();
-        machines.WaitForAssertion(() => Assert.Contains("Machine Setup", machines.Markup), Wait);
-        Field(machines, "Machine Name").Input("Till 9");
-        machines.WaitForAssertion(() => Assert.Contains(machines.FindAll("button"), b => b.TextContent.Trim() == "Save"), Wait);
-        machines.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
+        OpenMachineSetup(machines);
+        Press(machines, () => Field(machines, "Machine Name"), i => i.Input("Till 9"));
+        Click(machines, "Save");
 
-        machines.WaitForAssertion(() =>
-            Assert.Contains(Stored("api/Machines?PageNumber=1&PageSize=50")["list"]!.AsArray(), m => (string)m!["machineName"] == "Till 9"), Wait);
+        Steps.Eventually(() =>
+            Assert.Contains(Stored("api/Machines?PageNumber=1&PageSize=50")["list"]!.AsArray(), m => (string)m!["machineName"] == "Till 9"));
     }
 
     [Fact]
@@ -82,11 +89,9 @@ public class PosEcomTests : IClassFixture<StandInHost>
         machines.WaitForAssertion(() => Assert.Contains("Till 1", machines.Markup), Wait);
         int before = Stored("api/Machines?PageNumber=1&PageSize=50")["list"]!.AsArray().Count;
 
-        machines.FindAll("button").First(b => b.TextContent.Contains("Add New Machine")).Click();
-        machines.WaitForAssertion(() => Assert.Contains("Machine Setup", machines.Markup), Wait);
-        Field(machines, "Machine Name").Input("Till 1 ");
-        machines.WaitForAssertion(() => Assert.Contains(machines.FindAll("button"), b => b.TextContent.Trim() == "Save"), Wait);
-        machines.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
+        OpenMachineSetup(machines);
+        Press(machines, () => Field(machines, "Machine Name"), i => i.Input("Till 1 "));
+        Click(machines, "Save");
 
         machines.WaitForAssertion(() => Assert.Contains("The Machine Record Already Exists", machines.Markup), Wait);
         Assert.Equal(before, Stored("api/Machines?PageNumber=1&PageSize=50")["list"]!.AsArray().Count);
@@ -100,15 +105,14 @@ public class PosEcomTests : IClassFixture<StandInHost>
         handover.WaitForAssertion(() => Assert.Contains("Cash (Local)", handover.Markup), Wait);
 
         // Cash sales 120.50 and an opening balance of 500 leave 79.50 over when 700 is counted.
-        handover.FindAll("table tbody tr input.e-numerictextbox").First().Change("700");
+        Press(handover, () => handover.FindAll("table tbody tr input.e-numerictextbox").First(), i => i.Change("700"));
         handover.WaitForAssertion(() => Assert.Contains("79.50", handover.Markup), Wait);
 
-        handover.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
-        handover.WaitForAssertion(() => Assert.Contains(handover.FindAll("button"), b => b.TextContent.Trim() == "Yes"), Wait);
-        handover.FindAll("button").First(b => b.TextContent.Trim() == "Yes").Click();
+        Click(handover, "Save");
+        Click(handover, "Yes");
 
-        handover.WaitForAssertion(() => Assert.Contains(Stored("api/PosReports/GetUserFundsReconciliation?ShiftId=1").AsArray(),
-            r => (double)r!["actualValue"]! == 700 && (double)r["gainLoss"]! == 79.5), Wait);
+        Steps.Eventually(() => Assert.Contains(Stored("api/PosReports/GetUserFundsReconciliation?ShiftId=1").AsArray(),
+            r => (double)r!["actualValue"]! == 700 && (double)r["gainLoss"]! == 79.5));
     }
 
     [Fact]
@@ -131,15 +135,12 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var settings = Screen<ECommerceSettings>(context);
         settings.WaitForAssertion(() => Assert.Contains("Saudi Arabia", settings.Markup), Wait);
 
-        var amount = Field(settings, "Min Order Amount");
-        amount.Change("75");
-        amount.Input("75");
-        settings.WaitForAssertion(() => Assert.Contains(settings.FindAll("button"), b => b.TextContent.Trim() == "Save"), Wait);
-        settings.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
-        settings.WaitForAssertion(() => Assert.Contains(settings.FindAll("button"), b => b.TextContent.Trim() == "Yes"), Wait);
-        settings.FindAll("button").First(b => b.TextContent.Trim() == "Yes").Click();
+        Press(settings, () => Field(settings, "Min Order Amount"), i => i.Change("75"));
+        Press(settings, () => Field(settings, "Min Order Amount"), i => i.Input("75"));
+        Click(settings, "Save");
+        Click(settings, "Yes");
 
-        settings.WaitForAssertion(() => Assert.Equal(75, (double)Stored("api/EComSettings")["minOrderAmt"]!), Wait);
+        Steps.Eventually(() => Assert.Equal(75, (double)Stored("api/EComSettings")["minOrderAmt"]!));
     }
 
     [Fact]
@@ -166,7 +167,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var drivers = Screen<ECommerceDrivers>(context);
         drivers.WaitForAssertion(() => Assert.Contains("Add New Driver", drivers.Markup), Wait);
 
-        drivers.FindAll("button").First(b => b.TextContent.Contains("Add New Driver")).Click();
+        Press(drivers, () => drivers.FindAll("button").First(b => b.TextContent.Contains("Add New Driver")), b => b.Click());
         drivers.WaitForAssertion(() => Assert.NotEmpty(drivers.FindAll("#AddNewDriver input[placeholder='Search Employees By Name/Code']")), Wait);
         Assert.False(drivers.Find("#AddNewDriver input[placeholder='Search Employees By Name/Code']").HasAttribute("disabled"));
     }
@@ -241,7 +242,8 @@ public class PosEcomTests : IClassFixture<StandInHost>
 
         tickets.WaitForAssertion(() => Assert.Matches(@"TKT-\d{8}/2", tickets.Find("#ReferenceNumber h1").TextContent), Wait);
         tickets.WaitForAssertion(() => Assert.Contains(tickets.FindAll("tr"), r => r.TextContent.Contains("Receipt printer prints blank pages")), Wait);
-        Assert.Contains(tickets.FindAll(".mcards"), c => c.TextContent.Contains("UNASSIGNED TICKETS") && c.TextContent.Contains("2"));
+        // The cards are read again after the save, apart from the list.
+        tickets.WaitForAssertion(() => Assert.Contains(tickets.FindAll(".mcards"), c => c.TextContent.Contains("UNASSIGNED TICKETS") && c.TextContent.Contains("2")), Wait);
     }
 
     [Fact]

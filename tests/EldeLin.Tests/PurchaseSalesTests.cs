@@ -66,16 +66,13 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
     {
         using var context = SignedIn();
         var voucher = Screen<AllowedDiscountVoucher>(context);
-        voucher.WaitForAssertion(() => Assert.NotEmpty(voucher.FindAll("input[placeholder='Search Suppliers By Name/Code']")), TimeSpan.FromSeconds(10));
 
-        await voucher.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
-        voucher.WaitForAssertion(() => Assert.NotEmpty(voucher.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
-        await voucher.InvokeAsync(() => voucher.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs()));
-        var amount = voucher.FindAll("tr").First(tr => tr.TextContent.Contains("Amount")).QuerySelector("input")!;
-        await amount.ChangeAsync(new ChangeEventArgs { Value = "75" });
-        await voucher.FindAll("button").First(b => b.TextContent.Trim() == "Save").ClickAsync(new MouseEventArgs());
+        await voucher.ActAsync(() => voucher.Find("input[placeholder='Search Suppliers By Name/Code']"), i => i.InputAsync(new ChangeEventArgs { Value = "Desert" }));
+        await voucher.ActAsync(() => voucher.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")), li => li.MouseDownAsync(new MouseEventArgs()));
+        await voucher.ActAsync(() => voucher.FindAll("tr").First(tr => tr.TextContent.Contains("Amount")).QuerySelector("input"), i => i.ChangeAsync(new ChangeEventArgs { Value = "75" }));
+        await Press(voucher, "Save");
 
-        voucher.WaitForAssertion(() => Assert.Contains(Stored("api/DiscountVoucher"), v => (string)v!["partnerName"] == "Desert Foods Supply" && (double)v["amount"]! == 75), TimeSpan.FromSeconds(10));
+        Steps.Eventually(() => Assert.Contains(Stored("api/DiscountVoucher"), v => (string)v!["partnerName"] == "Desert Foods Supply" && (double)v["amount"]! == 75));
     }
 
     private void Store(string route, object record) =>
@@ -110,11 +107,9 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
     {
         using var context = SignedIn();
         var order = Screen<PurchaseOrdersDetailsForPurchase>(context);
-        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Suppliers By Name/Code']")), TimeSpan.FromSeconds(10));
 
-        await order.Find("input[placeholder='Search Suppliers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Desert" });
-        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
-        await order.InvokeAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")).MouseDownAsync(new MouseEventArgs()));
+        await order.ActAsync(() => order.Find("input[placeholder='Search Suppliers By Name/Code']"), i => i.InputAsync(new ChangeEventArgs { Value = "Desert" }));
+        await order.ActAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")), li => li.MouseDownAsync(new MouseEventArgs()));
 
         var batch = order.FindComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.PurchaseOrdersDetailsBatch>();
         order.WaitForAssertion(() => Assert.Equal(3, batch.Instance.Header.SupplierId), TimeSpan.FromSeconds(10));
@@ -158,22 +153,18 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
     private static async Task AddLine<TDetail>(IRenderedComponent<Error> screen, params (string Field, string Value)[] values)
     {
         var grid = screen.FindComponent<Syncfusion.Blazor.Grids.SfGrid<TDetail>>();
-        await grid.WaitForElement("button[title=Add]:not([disabled])", TimeSpan.FromSeconds(10)).ClickAsync(new MouseEventArgs());
+        await grid.ActAsync(() => grid.Find("button[title=Add]:not([disabled])"), b => b.ClickAsync(new MouseEventArgs()));
         int row = -1;
         grid.WaitForAssertion(() => Assert.True((row = grid.FindAll("tbody tr.e-row").ToList()
             .FindIndex(r => r.QuerySelector("input[id^='ProductCode_']")?.GetAttribute("value") is null or "")) >= 0), TimeSpan.FromSeconds(10));
         foreach (var (field, value) in values)
         {
-            grid.WaitForAssertion(() => Assert.False(grid.FindAll("tbody tr.e-row")[row].QuerySelector($"input[id^='{field}_']")!.HasAttribute("disabled")), TimeSpan.FromSeconds(10));
-            await grid.FindAll("tbody tr.e-row")[row].QuerySelector($"input[id^='{field}_']")!.ChangeAsync(new ChangeEventArgs { Value = value });
+            await grid.ActAsync(() => grid.FindAll("tbody tr.e-row")[row].QuerySelector($"input[id^='{field}_']:not([disabled])"), i => i.ChangeAsync(new ChangeEventArgs { Value = value }));
         }
     }
 
-    private static Task Press(IRenderedComponent<Error> screen, string text)
-    {
-        screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("button"), b => b.TextContent.Trim() == text), TimeSpan.FromSeconds(10));
-        return screen.FindAll("button").First(b => b.TextContent.Trim() == text).ClickAsync(new MouseEventArgs());
-    }
+    private static Task Press(IRenderedComponent<Error> screen, string text) =>
+        screen.ActAsync(() => screen.FindAll("button").First(b => b.TextContent.Trim() == text), b => b.ClickAsync(new MouseEventArgs()));
 
     [Fact]
     public async Task A_pricing_entry_saves_two_products_and_once_approved_refuses_to_delete_a_line()
@@ -187,15 +178,15 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
         await Press(entry, "Save");
 
         JsonNode saved = null;
-        entry.WaitForAssertion(() => saved = Assert.Single(Stored("api/PricingEntry/ListDocumentHeaders?typeId=20"), h => h!["documentDetails"]!.AsArray().Count == 2), TimeSpan.FromSeconds(10));
+        Steps.Eventually(() => saved = Assert.Single(Stored("api/PricingEntry/ListDocumentHeaders?typeId=20"), h => h!["documentDetails"]!.AsArray().Count == 2));
         Assert.Equal(new[] { 35.0, 24.5 }, saved!["documentDetails"]!.AsArray().Select(l => (double)l!["price"]!));
 
         var opened = Screen<SalePricineEntryDetails>(context, p => p.Add(x => x.POId, (int)saved["id"]!));
         await Press(opened, "Approve");
         opened.WaitForAssertion(() => Assert.Contains("UnApprove", opened.Markup), TimeSpan.FromSeconds(10));
-        await opened.Find("tbody tr.e-row").ClickAsync(new MouseEventArgs());
+        await opened.ActAsync(() => opened.Find("tbody tr.e-row"), r => r.ClickAsync(new MouseEventArgs()));
         await Press(opened, "Actions");
-        await opened.FindAll(".e-tooltip-wrap button").First(b => b.TextContent.Contains("Delete")).ClickAsync(new MouseEventArgs());
+        await opened.ActAsync(() => opened.FindAll(".e-tooltip-wrap button").First(b => b.TextContent.Contains("Delete")), b => b.ClickAsync(new MouseEventArgs()));
         await Press(opened, "Yes");
 
         toasts.WaitForAssertion(() => Assert.Contains("PO Is Approved", toasts.Markup), TimeSpan.FromSeconds(10));
@@ -208,17 +199,16 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
     {
         using var context = SignedIn();
         var order = Screen<SalesOrderPage>(context, p => p.Add(x => x.POId, 0));
-        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("input[placeholder='Search Customers By Name/Code']")), TimeSpan.FromSeconds(10));
-        await order.Find("input[placeholder='Search Customers By Name/Code']").InputAsync(new ChangeEventArgs { Value = "Blue" });
-        order.WaitForAssertion(() => Assert.NotEmpty(order.FindAll("li.e-list-item")), TimeSpan.FromSeconds(10));
-        await order.InvokeAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Blue Sea Restaurants")).MouseDownAsync(new MouseEventArgs()));
+        await order.ActAsync(() => order.Find("input[placeholder='Search Customers By Name/Code']"), i => i.InputAsync(new ChangeEventArgs { Value = "Blue" }));
+        await order.ActAsync(() => order.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Blue Sea Restaurants")), li => li.MouseDownAsync(new MouseEventArgs()));
 
         await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "RICE-5"), ("Qty", "3"), ("Price", "40"));
         await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "OIL-1"), ("Qty", "2"), ("Price", "26"));
         await Press(order, "Save");
 
-        order.WaitForAssertion(() => Assert.Contains(Stored("api/PurchaseOrder/ListDocumentHeaders?typeId=25"), h => (int)h!["supplierId"]! == 2
+        // The orders another test stores hold no customer.
+        Steps.Eventually(() => Assert.Contains(Stored("api/PurchaseOrder/ListDocumentHeaders?typeId=25"), h => (int?)h!["supplierId"] == 2
             && h["documentDetails"]!.AsArray().Select(l => ((string)l!["productCode"], (double)l["qty"]!, (double)l["price"]!)).OrderBy(l => l.Item1)
-                .SequenceEqual(new[] { ("OIL-1", 2.0, 26.0), ("RICE-5", 3.0, 40.0) })), TimeSpan.FromSeconds(10));
+                .SequenceEqual(new[] { ("OIL-1", 2.0, 26.0), ("RICE-5", 3.0, 40.0) })));
     }
 }

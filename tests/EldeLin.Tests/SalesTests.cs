@@ -26,7 +26,7 @@ public class SalesTests : IClassFixture<StandInHost>
     // An element that shows once the screen has re-drawn: waited for, then found and used on the renderer's thread,
     // so no re-draw comes in between.
     private static void Press(IRenderedComponent<Error> screen, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act) =>
-        screen.WaitForAssertion(() => screen.InvokeAsync(() => act(find())).Wait(), Wait);
+        screen.Act(find, act);
 
     private static void Click(IRenderedComponent<Error> screen, string text, string within = "") =>
         Press(screen, () => screen.FindAll(within + " button").First(b => b.TextContent.Trim() == text && !b.HasAttribute("title")), b => b.Click());
@@ -87,11 +87,11 @@ public class SalesTests : IClassFixture<StandInHost>
         Click(screen, "Save");
         Click(screen, "Yes");
 
-        screen.WaitForAssertion(() =>
+        Steps.Eventually(() =>
         {
             var quotation = Stored("api/PosQuotation").AsArray().Last(q => (string)q!["businessName"] == "Ali Trading")!;
             var line = quotation["posQuotationDetails"]!.AsArray().Single()!;
             Assert.Equal(("RICE-5", 40.0, 6.0), ((string)line["productCode"], (double)line["price"]!, (double)line["tax"]!));
-        }, Wait);
+        });
     }
 }

@@ -1,10 +1,12 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using AngleSharp.Dom;
 using Bunit;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Http;
@@ -45,5 +47,53 @@ public class StandInHost : WebApplicationFactory<Program>
         context.JSInterop.Setup<ScreenExplantionComp.WindowDimension>("getWindowDimensions").SetResult(new ScreenExplantionComp.WindowDimension { Width = 1200, Height = 800 });
         Task.Run(() => context.Services.GetRequiredService<SharedAuthService>().GetActiveUserCompany()).Wait();
         return context;
+    }
+}
+
+/// <summary>
+/// Steps on a screen that wait for what they use: an element is used in the same turn of the renderer
+/// as it is found, so a redraw in between can't take its handlers away, and the store is asked again
+/// until a save that may end after the screen's last redraw is in.
+/// </summary>
+public static class Steps
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+
+    /// <summary>
+    /// Waits until the screen shows the element, then finds it again and acts on it in one turn of the
+    /// renderer; returns once its handlers have run up to their first wait (a dialog may wait for an answer).
+    /// </summary>
+    public static void Act<T>(this IRenderedComponent<T> screen, Func<IElement> find, Action<IElement> act) where T : IComponent
+    {
+        screen.WaitForAssertion(() => Assert.NotNull(find()), Wait);
+        screen.InvokeAsync(() => act(find())).Wait();
+    }
+
+    public static void Act<T>(this IRenderedComponent<T> screen, string selector, Action<IElement> act) where T : IComponent =>
+        screen.Act(() => screen.Find(selector), act);
+
+    /// <summary>As <see cref="Act{T}(IRenderedComponent{T}, Func{IElement}, Action{IElement})"/>, ending when the handlers have.</summary>
+    public static Task ActAsync<T>(this IRenderedComponent<T> screen, Func<IElement> find, Func<IElement, Task> act) where T : IComponent
+    {
+        screen.WaitForAssertion(() => Assert.NotNull(find()), Wait);
+        return screen.InvokeAsync(() => act(find())).WaitAsync(Wait);
+    }
+
+    /// <summary>Checks the assertion until it holds or the wait is over, as the store may take a save after the last redraw.</summary>
+    public static void Eventually(Action assertion)
+    {
+        var until = DateTime.UtcNow + Wait;
+        while (true)
+        {
+            try
+            {
+                assertion();
+                return;
+            }
+            catch (Exception) when (DateTime.UtcNow < until)
+            {
+                Thread.Sleep(100);
+            }
+        }
     }
 }
