@@ -142,7 +142,7 @@ public static class AdministrationEndpoints
             }
             store.Add("Employee", employee);
         }
-        StandInUser user = accounts.Register(userName, email, password, userName);
+        StandInUser user = accounts.Register(userName, email, password, userName, AuthEndpoints.NextUserId(store));
         user.IsApproved = true;
         JsonObject record = AuthEndpoints.UserRecord(user);
         foreach (string name in new[] { "RoleId", "CompanyId", "IsPosUser", "Locations" })

@@ -142,7 +142,7 @@ public static class AuthEndpoints
             return Results.Json(new { isSuccessfull = false, message = problem }, statusCode: StatusCodes.Status400BadRequest);
         }
         string fullName = string.Join(' ', new[] { Text(request, "FirstName"), Text(request, "LastName") }.Where(n => !string.IsNullOrWhiteSpace(n)));
-        StandInUser user = accounts.Register(userName, email, password, fullName == "" ? userName : fullName);
+        StandInUser user = accounts.Register(userName, email, password, fullName == "" ? userName : fullName, NextUserId(store));
         store.Add("User", UserRecord(user));
         return Results.Json(new { isSuccessfull = true, message = "Registered; waiting for approval" });
     }
@@ -248,6 +248,10 @@ public static class AuthEndpoints
         }
         return result;
     }
+
+    /// <summary>The id after those of the users the store lists (seeded or added).</summary>
+    public static int NextUserId(JsonStore store) =>
+        store.All("User").Select(u => int.TryParse(JsonStore.IdText(u[JsonStore.IdName(u) ?? "id"]), out int id) ? id : 0).DefaultIfEmpty(0).Max() + 1;
 
     public static JsonObject UserRecord(StandInUser user) => new()
     {

@@ -3,10 +3,12 @@ using System.Security.Claims;
 using System.Text.Json.Nodes;
 using Bunit;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.CustomerRelationships;
 using EldeLin.Blazor.Shared.Inventory_Pages;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports;
+using EldeLin.Blazor.Shared.Pages.Dashboard;
 using EldeLin.Blazor.Shared.Purchase;
 using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
 using EldeLin.Blazor.Shared.Shared;
@@ -147,5 +149,24 @@ public class StandInScreensTests : IClassFixture<StandInHost>
         ticket.WaitForAssertion(() => Assert.Contains("Ticket Conversation", ticket.Markup), Wait);
         Assert.Contains("Ticket Info", ticket.Markup);
         Assert.DoesNotContain("KeyNotFound", ticket.Markup);
+    }
+
+    [Fact]
+    public void The_users_dashboard_counts_a_signed_up_user_as_a_request_and_not_as_active()
+    {
+        using var context = host.SignedIn();
+        string Card(IRenderedComponent<UsersRequest> page, string title) =>
+            page.FindComponents<Card>().First(c => c.Instance.Title == title).Instance.Amount;
+        var before = context.Render<UsersRequest>();
+        before.WaitForAssertion(() => Assert.NotEqual("0", Card(before, "Total Users")), Wait);
+        int users = int.Parse(Card(before, "Total Users")), active = int.Parse(Card(before, "Active Users")), requests = int.Parse(Card(before, "User Requests"));
+        Assert.Equal(users, active);
+
+        Post("api/Auth/Register", new { Email = "noor@example.com", UserName = "noor", Password = "Noor@123", ConfirmPassword = "Noor@123" });
+
+        var after = context.Render<UsersRequest>();
+        after.WaitForAssertion(() => Assert.Equal((users + 1).ToString(), Card(after, "Total Users")), Wait);
+        Assert.Equal(active.ToString(), Card(after, "Active Users"));
+        Assert.Equal((requests + 1).ToString(), Card(after, "User Requests"));
     }
 }
