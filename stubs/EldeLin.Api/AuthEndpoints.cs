@@ -64,7 +64,14 @@ public static class AuthEndpoints
     }
 
     /// <summary>Runs the answer for the user of the request's "token" header (or bearer Authorization); 401 without a valid one.</summary>
-    private static IResult Signed(HttpContext context, Accounts accounts, Func<StandInUser, IResult> answer)
+    internal static IResult Signed(HttpContext context, Accounts accounts, Func<StandInUser, IResult> answer)
+    {
+        StandInUser? user = SignedUser(context, accounts);
+        return user is null ? Results.Text("The token is missing, invalid or expired.", statusCode: StatusCodes.Status401Unauthorized) : answer(user);
+    }
+
+    /// <summary>The user of the request's "token" header (or bearer Authorization); null without a valid one.</summary>
+    internal static StandInUser? SignedUser(HttpContext context, Accounts accounts)
     {
         string token = context.Request.Headers["token"].ToString();
         string authorization = context.Request.Headers.Authorization.ToString();
@@ -72,8 +79,7 @@ public static class AuthEndpoints
         {
             token = authorization["Bearer ".Length..];
         }
-        StandInUser? user = accounts.Read(token);
-        return user is null ? Results.Text("The token is missing, invalid or expired.", statusCode: StatusCodes.Status401Unauthorized) : answer(user);
+        return accounts.Read(token);
     }
 
     private static async Task<IResult> Login(HttpContext context, Accounts accounts)
@@ -136,7 +142,7 @@ public static class AuthEndpoints
             return Results.Json(new { isSuccessfull = false, message = problem }, statusCode: StatusCodes.Status400BadRequest);
         }
         string fullName = string.Join(' ', new[] { Text(request, "FirstName"), Text(request, "LastName") }.Where(n => !string.IsNullOrWhiteSpace(n)));
-        StandInUser user = accounts.Register(userName, email, password, fullName == "" ? userName : fullName);
+        StandInUser user = accounts.Register(userName, email, password, fullName == "" ? userName : fullName, NextUserId(store));
         store.Add("User", UserRecord(user));
         return Results.Json(new { isSuccessfull = true, message = "Registered; waiting for approval" });
     }
@@ -242,6 +248,10 @@ public static class AuthEndpoints
         }
         return result;
     }
+
+    /// <summary>The id after those of the users the store lists (seeded or added).</summary>
+    public static int NextUserId(JsonStore store) =>
+        store.All("User").Select(u => int.TryParse(JsonStore.IdText(u[JsonStore.IdName(u) ?? "id"]), out int id) ? id : 0).DefaultIfEmpty(0).Max() + 1;
 
     public static JsonObject UserRecord(StandInUser user) => new()
     {
