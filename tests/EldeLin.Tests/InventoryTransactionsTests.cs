@@ -108,11 +108,8 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         return JsonNode.Parse(await reply.Content.ReadAsStringAsync())!;
     }
 
-    private static Task Press(IRenderedComponent<Error> page, string text)
-    {
-        page.WaitForAssertion(() => Assert.Contains(page.FindAll("button"), b => b.TextContent.Trim() == text), Wait);
-        return page.FindAll("button").First(b => b.TextContent.Trim() == text).ClickAsync(new MouseEventArgs());
-    }
+    private static Task Press(IRenderedComponent<Error> page, string text) =>
+        page.ActAsync(() => page.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == text), b => b.ClickAsync(new MouseEventArgs()));
 
     [Fact]
     public async Task A_delivery_order_from_an_internal_location_is_stored_with_that_location_as_its_source()
@@ -127,12 +124,11 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         AngleSharp.Dom.IElement Source() => page.FindAll(".grid-item").First(g => g.QuerySelector(".field-name")!.TextContent.Trim() == "Source" && g.QuerySelector("input.e-dropdownlist") != null);
         page.WaitForAssertion(() => Source(), Wait);
         Assert.DoesNotContain(page.FindAll(".field-name"), f => f.TextContent.Contains("Supplier"));
-        Source().QuerySelector("input.e-dropdownlist")!.Click();
-        page.WaitForAssertion(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains("City Shop")).MouseDown(), Wait);
-        page.WaitForAssertion(() => page.Find("button[title=Add]:not([disabled])").Click(), Wait);
-        page.WaitForAssertion(() => page.Find("input[id^='ProductCode_']").Change("CUP-50"), Wait);
-        page.WaitForAssertion(() => Assert.False(page.Find("input[id^='Qty_']").HasAttribute("disabled")), Wait);
-        page.Find("input[id^='Qty_']").Change("4");
+        page.Act(() => Source().QuerySelector("input.e-dropdownlist"), i => i.Click());
+        page.Act(() => page.FindAll("li.e-list-item").FirstOrDefault(li => li.TextContent.Contains("City Shop")), li => li.MouseDown());
+        page.Act("button[title=Add]:not([disabled])", b => b.Click());
+        page.Act("input[id^='ProductCode_']", i => i.Change("CUP-50"));
+        page.Act("input[id^='Qty_']:not([disabled])", i => i.Change("4"));
         await Press(page, "Save");
 
         var navigation = context.Services.GetRequiredService<NavigationManager>();
@@ -157,8 +153,8 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         page.WaitForAssertion(() => Assert.NotEmpty(Reference().QuerySelectorAll("button")), Wait);
 
         // The reference is typed and fetched with the box's last button (the first one browses).
-        Reference().QuerySelector("input")!.Change((string)grn["referenceNumber"]!);
-        await Reference().QuerySelectorAll("button").Last().ClickAsync(new MouseEventArgs());
+        page.Act(() => Reference().QuerySelector("input"), i => i.Change((string)grn["referenceNumber"]!));
+        await page.ActAsync(() => Reference().QuerySelectorAll("button").Last(), b => b.ClickAsync(new MouseEventArgs()));
         page.WaitForAssertion(() => Assert.Contains("CUP-50", page.Find(".e-grid tbody").TextContent), Wait);
         await Press(page, "Save");
 
@@ -181,8 +177,8 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         page.WaitForAssertion(() => Assert.Equal(2, page.FindAll(".retreive-div").Count), Wait);
 
         // The reference is taken in the page's own retrieve box, the one for transfers.
-        page.FindAll(".retreive-div")[1].QuerySelector("input")!.Change((string)sent["referenceNumber"]!);
-        await page.FindAll(".retreive-div")[1].QuerySelector("button")!.ClickAsync(new MouseEventArgs());
+        page.Act(() => page.FindAll(".retreive-div")[1].QuerySelector("input"), i => i.Change((string)sent["referenceNumber"]!));
+        await page.ActAsync(() => page.FindAll(".retreive-div")[1].QuerySelector("button"), b => b.ClickAsync(new MouseEventArgs()));
         page.WaitForAssertion(() => Assert.Contains("CUP-50", page.Find(".e-grid tbody").TextContent), Wait);
         await Press(page, "Save");
 
@@ -201,25 +197,28 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
     {
         using var context = await SignedIn();
         var page = Screen<QuickTransfer>(context);
-        // Another test's draft of today may be open; a new transfer starts clear.
-        await Press(page, "New Transfer");
+        // Another test's draft of today may be open; a new transfer starts clear (the button waits for a saved one).
+        page.WaitForAssertion(() => Assert.Contains(page.FindAll("h3"), h => h.TextContent.Length > 0), Wait);
+        if (page.FindAll("h3").All(h => h.TextContent.Trim() != "New Transfer"))
+        {
+            await Press(page, "New Transfer");
+        }
         page.WaitForAssertion(() => Assert.Equal(2, page.FindAll("input.e-dropdownlist:not([disabled])").Count), Wait);
 
         foreach (var (box, location) in new[] { (0, "City Shop"), (1, "Main Warehouse") })
         {
-            page.FindAll("input.e-dropdownlist")[box].Click();
-            page.WaitForAssertion(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains(location)).MouseDown(), Wait);
+            page.Act(() => page.FindAll("input.e-dropdownlist")[box], i => i.Click());
+            page.Act(() => page.FindAll("li.e-list-item").FirstOrDefault(li => li.TextContent.Contains(location)), li => li.MouseDown());
         }
         foreach (var (barcode, name) in new[] { ("6280000000028", "Olive Oil 1L"), ("6280000000035", "Paper Cups (50)") })
         {
-            page.WaitForAssertion(() => Assert.False(page.Find("input[placeholder=Barcode]").HasAttribute("disabled")), Wait);
-            page.Find("input[placeholder=Barcode]").Change(barcode);
+            page.Act("input[placeholder=Barcode]:not([disabled])", i => i.Change(barcode));
             page.WaitForAssertion(() => Assert.Contains(name, page.Find(".Product-info-Card").TextContent), Wait);
             await Press(page, "Save");
         }
 
         // The saved draft keeps its two locations, so the second product joins the first.
-        page.WaitForAssertion(() => Assert.Contains(JsonNode.Parse(host.CreateClient().GetStringAsync("api/Transfer").Result)!.AsArray(),
-            t => (int)t!["sourceId"]! == 2 && (int)t["destinationId"]! == 1 && t["stockDetails"]!.AsArray().Count == 2), Wait);
+        Steps.Eventually(() => Assert.Contains(JsonNode.Parse(host.CreateClient().GetStringAsync("api/Transfer").GetAwaiter().GetResult())!.AsArray(),
+            t => (int)t!["sourceId"]! == 2 && (int)t["destinationId"]! == 1 && t["stockDetails"]!.AsArray().Count == 2));
     }
 }
