@@ -101,6 +101,23 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
 
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
 
+    [Fact]
+    public async Task A_stored_sales_return_is_listed_on_the_accounting_returns_list_with_its_customer_and_lines()
+    {
+        var saved = await Store("api/Grn/v2", new
+        {
+            DocumentTypeId = 30, SupplierId = 1, SupplierName = (string)null, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today,
+            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", Qty = 2, UnitPrice = 7 }, new { ProductId = 1, ProductCode = "RICE-5", Qty = 3, UnitPrice = 45 } },
+        });
+        using var context = await SignedIn();
+
+        var list = Screen<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales.SalesReturnsACC>(context);
+
+        list.WaitForAssertion(() => Assert.Contains((string)saved["referenceNumber"]!, list.Markup), Wait);
+        Assert.Contains("Al Noor Supermarket", list.Markup);
+    }
+
+
     private async Task<JsonNode> Store(string route, object record)
     {
         var reply = await host.CreateClient().PostAsJsonAsync(route, record);

@@ -203,6 +203,25 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
     }
 
     /// <summary>
+    /// The accounting list of sales returns, which the editor below links back to.
+    /// </summary>
+    [Layout(typeof(EldeLin.Blazor.Shared.AccountingPages.AccountsLayout))]
+    [Route("/ACC/SReturns")]
+    [Authorize]
+    public class SalesReturnsACC : ComponentBase
+    {
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenComponent<StockHeadersComponent>(0);
+            builder.AddAttribute(1, "DocumentTypeId", (byte)30);
+            builder.AddAttribute(2, "ScreenCode", "SRTN");
+            builder.AddAttribute(3, "BaseRoute", "ACC/SReturns");
+            builder.AddAttribute(4, "CallerId", 2);
+            builder.CloseComponent();
+        }
+    }
+
+    /// <summary>
     /// Same sales-return editor hosted under the accounting layout and an "ACC/" prefixed route, so
     /// it does not collide with "/SReturns".
     /// </summary>
