@@ -34,11 +34,33 @@ public static class AccountingRoutes
         // The statement screens run a template for a period: the lines of the template the query names, the
         // equity template's (api/EquityStatement) for 41, else the cash flow's own, in the cash flow line's form.
         // An equity line's amount is what its accounts moved in the ledger over the period, credit less debit.
+        // A cash flow line's is what its accounts moved over the period (a closing balance line: their balance at
+        // its end), debit less credit on a debit line, credit less debit on the others; a header's sums its lines.
         app.MapGet("api/CashFlowStatement/Report", (JsonStore data, short? ReportTemplateId, DateTime? DateFrom, DateTime? DateTo) =>
         {
             if (ReportTemplateId != EquityTemplate)
             {
-                return StoreEndpoint.Json(new JsonArray(data.All("CashFlowStatement").ToArray<JsonNode>()));
+                var cashFlow = data.All("CashFlowStatement").ToList();
+                var moved = Movements(data, DateFrom, DateTo, null);
+                var closing = Movements(data, null, DateTo, null);
+                decimal Amount(JsonObject line)
+                {
+                    if (Text(line, "isHeader") == "true")
+                    {
+                        return cashFlow.Where(child => Text(child, "parentId") == Text(line, "id")).Sum(Amount);
+                    }
+                    var ids = (line[JsonStore.FieldName(line, "cashFlowStatementsAccounts") ?? ""] as JsonArray ?? new JsonArray())
+                        .OfType<JsonObject>().Select(a => Number(a, "accountId")).ToHashSet();
+                    decimal net = (Text(line, "cashFlowBalanceTypeId") == "2" ? closing : moved)
+                        .Where(entry => ids.Contains(Number(entry, "accountId"))).Sum(entry => Number(entry, "debit") - Number(entry, "credit"));
+                    return Text(line, "isDebit") == "true" ? net : -net;
+                }
+                return StoreEndpoint.Json(new JsonArray(cashFlow.Select(line =>
+                {
+                    var copy = (JsonObject)line.DeepClone();
+                    copy["amount"] = Amount(line);
+                    return (JsonNode)copy;
+                }).ToArray()));
             }
             var ledger = Movements(data, DateFrom, DateTo, null);
             var lines = data.All("EquityStatement").Select(line =>

@@ -311,6 +311,8 @@ public class AccountingITests : IClassFixture<StandInHost>
 
         var cashFlow = Screen<CashFlow>(context);
         cashFlow.WaitForAssertion(() => Assert.Contains("Operating activities", cashFlow.Markup), Wait);
+        // The bank took in 48,200 net and rent took 1,800: the header sums its lines.
+        Assert.Contains("46400", cashFlow.Markup);
         Assert.DoesNotContain("Profit for the year", cashFlow.Markup);
     }
 
