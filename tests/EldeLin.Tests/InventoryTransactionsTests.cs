@@ -214,8 +214,9 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
     {
         using var context = await SignedIn();
         var page = Screen<QuickTransfer>(context);
+        // The page has loaded today's drafts once it knows the user's default location.
+        page.WaitForAssertion(() => Assert.NotEqual(0, page.FindComponent<QuickTransfer>().Instance.DefaultLocation), Wait);
         // Another test's draft of today may be open; a new transfer starts clear (the button waits for a saved one).
-        page.WaitForAssertion(() => Assert.Contains(page.FindAll("h3"), h => h.TextContent.Length > 0), Wait);
         if (page.FindAll("h3").All(h => h.TextContent.Trim() != "New Transfer"))
         {
             await Press(page, "New Transfer");

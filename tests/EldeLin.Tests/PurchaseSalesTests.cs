@@ -204,6 +204,8 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
 
         await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "RICE-5"), ("Qty", "3"), ("Price", "40"));
         await AddLine<PurchaseOrderDetail>(order, ("ProductCode", "OIL-1"), ("Qty", "2"), ("Price", "26"));
+        // The footer's net is the lines' total: 3 x 40 + 2 x 26.
+        order.WaitForAssertion(() => Assert.Matches(new System.Text.RegularExpressions.Regex(@"Net Inc\. Tax</td>(?:(?!</tr>).)*\b172\b", System.Text.RegularExpressions.RegexOptions.Singleline), order.Markup), TimeSpan.FromSeconds(10));
         await Press(order, "Save");
 
         // The orders another test stores hold no customer.

@@ -31,5 +31,11 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         public string SupplierName { get; set; }
         public string? TargetLocationName { get; set; }
         public double? TotalAmountForList { get; set; }
+
+        // The totals the document's footer shows come from its current lines, as a stock document's do.
+        public override double? SubTotal { get => DocumentDetails?.Sum(x => x.Amount) ?? 0; set { } }
+        public override double? ProductsTaxAmount { get => DocumentDetails?.Sum(x => x.TaxAmount.GetValueOrDefault()) ?? 0; set { } }
+        public override double? TotalAmount { get => DocumentDetails?.Sum(x => x.Net) ?? 0; set { } }
+        public override double? FxTotalAmount { get => DocumentDetails?.Sum(x => x.FxNet) ?? 0; set { } }
     }
 }
