@@ -172,7 +172,7 @@ public class InventoryProductsTests : IDisposable
 
         await report.ActAsync(() => report.FindAll("button").Last(b => b.TextContent.Trim() == "Filter"), b => b.ClickAsync(new MouseEventArgs()));
 
-        report.WaitForAssertion(() => Assert.Contains("Sunflower Oil 1L", report.Markup), Wait);
+        report.WaitForAssertion(() => Assert.Contains("Olive Oil 1L", report.Markup), Wait);
         Assert.Contains("Basmati Rice 5kg", report.Markup);
         Assert.Contains("70.00", report.Markup);
     }

@@ -49,7 +49,7 @@ public class StandInScreensTests : IClassFixture<StandInHost>
         var report = Screen<StockMovementReport>(context);
 
         report.WaitForAssertion(() => Assert.Contains("Basmati Rice 5kg", report.Markup), Wait);
-        Assert.Contains("Sunflower Oil 1L", report.Markup);
+        Assert.Contains("Olive Oil 1L", report.Markup);
     }
 
     [Fact]
