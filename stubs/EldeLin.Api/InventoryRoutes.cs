@@ -128,6 +128,35 @@ public static class InventoryRoutes
             var records = data.All("Grn").Concat(data.All("Transfer").Select(t => AsStockDocument(data, t)));
             return StoreEndpoint.Json(DataManagerQuery.ODataPage(JsonStore.Filter(records, query).ToList(), context.Request.Query));
         });
+        // A transfer made as a stock document (/NewAddNew, from a delivery order) is stored among the transfers, which
+        // its page reads: it leaves its location for the one standing where a supplier would.
+        app.MapPost("api/Grn/v2", async (HttpContext context, JsonStore data) =>
+        {
+            context.Request.EnableBuffering();
+            var header = await JsonNode.ParseAsync(context.Request.Body) as JsonObject;
+            context.Request.Body.Position = 0;
+            if (header is null || Text(header, "documentTypeId") != "11")
+            {
+                return await StoreEndpoint.Handle(context, data, "Grn/v2");
+            }
+            header["sourceId"] = Value(header, "targetLocationId");
+            header["destinationId"] = Value(header, "supplierId");
+            // The transfer's page numbers its lines and reads no empty value into its numbers.
+            var lines = (Field(header, "stockDetails") as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
+            foreach (JsonObject record in lines.Prepend(header))
+            {
+                foreach (string empty in record.Where(p => p.Value is null).Select(p => p.Key).ToList())
+                {
+                    record.Remove(empty);
+                }
+            }
+            for (int i = 0; i < lines.Count; i++)
+            {
+                lines[i]["lineNumber"] = i + 1;
+            }
+            JsonObject saved = data.Upsert("Transfer", header);
+            return StoreEndpoint.Json(data.Upsert("Transfer", Records.Complete(data, "Transfer", saved)));
+        });
         app.MapGet("api/Transfer/TodaysDrafts", (JsonStore data) => StoreEndpoint.Json(new JsonArray(data.All("Transfer")
             .Where(t => Text(t, "documentTypeId") == "11" && Text(t, "documentStatusId") == "1" && JsonStore.Matches(t["documentDate"], DateTime.Today.ToString("yyyy-MM-dd")))
             .Select(t => (JsonNode)AsStockDocument(data, t)).ToArray())));

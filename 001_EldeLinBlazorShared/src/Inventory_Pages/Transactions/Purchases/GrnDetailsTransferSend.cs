@@ -15,6 +15,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 [Layout(typeof(InventoryLayout))]
 [Route("/TransfersSend/{POId:int}")]
 [Route("/TransfersSend/New")]
+[Route("/Transfers/{POId:int}")]
+[Route("/Transfers/New")]
 public class GrnDetailsTransferSend : ComponentBase
 {
     [Parameter] public int POId { get; set; }
