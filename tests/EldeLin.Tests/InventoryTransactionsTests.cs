@@ -102,6 +102,38 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
 
     [Fact]
+    public async Task A_transfer_made_from_a_delivery_order_opens_on_the_transfer_page_between_its_locations()
+    {
+        var unit = new { Id = 10, UnitOfMeasure = new { Id = 3, UnitRatio = 1, UnitTypeId = 1 } };
+        var reply = await host.CreateClient().PostAsJsonAsync("api/PurchaseOrder/CreatDocumentHeaderWithDetails", new
+        {
+            DocumentTypeId = 34, SourceType = 1, SupplierId = 2, TargetLocationId = 3, CurrencyId = 1, DocumentDate = DateTime.Today,
+            DocumentDetails = new[] { new { ProductId = 1, ProductCode = "RICE-5", ProductName = "Basmati Rice 5kg", Qty = 3, UnitOfMeasuresId = 3, Products = new { Id = 1, ProductUnits = new[] { unit } } } },
+        });
+        reply.EnsureSuccessStatusCode();
+        string order = (string)JsonNode.Parse(await reply.Content.ReadAsStringAsync())!["referenceNumber"]!;
+        using var context = await SignedIn();
+        var page = Screen<EldeLin.Blazor.Shared.Inventory_Pages.NewAddNewTransfer>(context);
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("input[type=radio][value='2']")), Wait);
+
+        page.Act("input[type=radio][value='2']", i => i.Change(true));
+        page.Act("input.e-textbox", i => i.Change(order));
+        await page.ActAsync(() => page.Find("button.Add-Button:not([disabled])"), b => b.ClickAsync(new MouseEventArgs()));
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.Matches(@"/Transfers/\d+$", navigation.Uri), Wait);
+        int id = int.Parse(navigation.Uri.Split('/').Last());
+        var transfer = JsonNode.Parse(await host.CreateClient().GetStringAsync($"api/Transfer/{id}"))!;
+        Assert.Equal(2, (int)transfer["sourceId"]!);
+        Assert.Equal(3, (int)transfer["destinationId"]!);
+        Assert.Equal(order, (string)transfer["documentRefNumber"]!);
+        var opened = context.Render<Error>(p => p.AddChildContent<GrnDetailsTransferSend>(q => q.Add(x => x.POId, id)));
+        opened.WaitForAssertion(() => Assert.Equal("RICE-5", opened.Find("input[id^='ProductCode_']").GetAttribute("value")), Wait);
+        Assert.Contains((string)transfer["referenceNumber"]!, opened.Markup);
+    }
+
+
+    [Fact]
     public async Task A_stored_sales_return_is_listed_on_the_accounting_returns_list_with_its_customer_and_lines()
     {
         var saved = await Store("api/Grn/v2", new
