@@ -7,6 +7,15 @@ public static class InventoryRoutes
 {
     public static void MapInventory(this WebApplication app)
     {
+        // A product stored through api/Product or the import is one the product pickers find too.
+        var store = app.Services.GetRequiredService<JsonStore>();
+        store.Changed += (resource, record) =>
+        {
+            if (JsonStore.Key(resource).Equals("Product", StringComparison.OrdinalIgnoreCase))
+            {
+                Searchable(store, record);
+            }
+        };
         // The imports answer { message, status } (1: done), as ImportingResultVM reads it.
         app.MapPost("api/InventoryImports/Suppliers", (JsonArray rows, JsonStore data) =>
         {
@@ -95,6 +104,9 @@ public static class InventoryRoutes
         app.MapGet("api/Transfer/Products", async (HttpContext context, JsonStore data, int? productId) => productId is null
             ? await StoreEndpoint.Handle(context, data, SearchList)
             : StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "id") == productId.ToString()).Cast<JsonNode>().ToArray())));
+        // A product with no stock summary stored (a new one) has no stock, costs or prices yet.
+        app.MapGet("api/Grn/GetProductStockSummary", (HttpContext context, JsonStore data, int productId) => StoreEndpoint.Json(JsonStore.Filter(data.All("Grn/GetProductStockSummary"),
+            context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).FirstOrDefault() ?? new JsonObject { ["productId"] = productId }));
         app.MapGet("api/ProductOperations/Variants/{masterId}", (string masterId, JsonStore data) =>
             StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "productMasterId") == masterId).Cast<JsonNode>().ToArray())));
         app.MapPost("api/ProductOperations/Merge", (JsonObject merge, JsonStore data) =>
@@ -170,6 +182,76 @@ public static class InventoryRoutes
     }
 
     private const string SearchList = "Helper/SearchProduct";
+
+    /// <summary>
+    /// Stores the products of a stored product master (or an imported product, which is its own) among the
+    /// products the pickers search, in the form of a search record: its units carry their unit of measure.
+    /// </summary>
+    private static void Searchable(JsonStore data, JsonObject master)
+    {
+        var products = Field(master, "products") is JsonArray list ? list.OfType<JsonObject>()
+            : Field(master, "unitOfMeasureId") is not null ? new[] { master } : Enumerable.Empty<JsonObject>();
+        foreach (JsonObject product in products.Where(p => Text(p, "id") is not (null or "0")))
+        {
+            var units = Field(product, "productUnits") as JsonArray ?? new JsonArray(new JsonObject
+            {
+                ["unitOfMeasureId"] = Value(product, "unitOfMeasureId"),
+                ["packUnits"] = Value(product, "packUnit") ?? 1,
+                ["productBarcodes"] = new JsonArray(new JsonObject { ["barcode"] = Value(product, "barcode") }),
+            });
+            string? categoryId = Text(master, "categoryId");
+            JsonObject? unitOfMeasure = null;
+            var searchUnits = new JsonArray();
+            foreach (JsonObject unit in units.OfType<JsonObject>())
+            {
+                unitOfMeasure = Field(unit, "unitOfMeasure") as JsonObject ?? data.Find("UnitsOfMeasure", Text(unit, "unitOfMeasureId") ?? "");
+                searchUnits.Add(Plain(new JsonObject
+                {
+                    ["id"] = Value(unit, "id") ?? 0,
+                    ["unitOfMeasureId"] = Value(unit, "unitOfMeasureId"),
+                    ["packUnits"] = Value(unit, "packUnits") ?? 1,
+                    ["retails"] = Value(unit, "productRetails") ?? Value(unit, "retails") ?? new JsonArray(),
+                    ["unitOfMeasure"] = unitOfMeasure?.DeepClone(),
+                    ["productBarcodes"] = Value(unit, "productBarcodes") ?? new JsonArray(),
+                }));
+            }
+            string? barcode = Text(product, "barcode") ?? searchUnits.OfType<JsonObject>().SelectMany(u => ((JsonArray)u["productBarcodes"]!).OfType<JsonObject>()).Select(b => Text(b, "barcode")).FirstOrDefault();
+            data.Upsert(SearchList, Plain(new JsonObject
+            {
+                ["id"] = Value(product, "id"),
+                ["productMasterId"] = Value(product, "productMasterId") ?? Value(master, "id"),
+                ["sku"] = Value(product, "sku"),
+                ["poductSku"] = Value(product, "sku"),
+                ["barcode"] = barcode,
+                ["productReference"] = Value(product, "productReference"),
+                ["productRefrence"] = Value(product, "productReference"),
+                ["productName"] = Value(product, "productName") ?? Value(master, "productTitle"),
+                ["productName2"] = Value(product, "productName2") ?? Value(master, "productTitle2"),
+                ["hasVariants"] = Value(master, "hasVariants"),
+                ["expires"] = Value(master, "expires"),
+                ["productTypeId"] = Value(master, "productTypeId"),
+                ["unitCategoryId"] = Value(master, "unitCategoryId") ?? unitOfMeasure?["unitCategoryId"]?.DeepClone(),
+                ["unitCategoryName"] = Value(master, "unitCategoryName") ?? unitOfMeasure?["unitCategoryName"]?.DeepClone(),
+                ["categoryId"] = Value(master, "categoryId"),
+                ["categoryName"] = Value(master, "categoryName") ?? (categoryId is null ? null : data.Find("Categories", categoryId)?["categoryName"]?.DeepClone()),
+                ["disabled"] = Value(master, "disabled"),
+                ["stock"] = Value(product, "stockQuantity") ?? Value(product, "stock"),
+                ["cost"] = Value(product, "cost"),
+                ["productSupplierReferences"] = Value(product, "productSupplierReferences") ?? new JsonArray(),
+                ["productUnits"] = searchUnits,
+            }));
+        }
+    }
+
+    /// <summary>A record without its empty fields, which the search record's numbers read as none.</summary>
+    private static JsonObject Plain(JsonObject record)
+    {
+        foreach (string empty in record.Where(p => p.Value is null).Select(p => p.Key).ToList())
+        {
+            record.Remove(empty);
+        }
+        return record;
+    }
 
     /// <summary>
     /// Merges the other products of a MergeProductViewModel into its main product: they are disabled,

@@ -73,6 +73,11 @@ public class InventoryProductsTests : IDisposable
         var unit = stored["products"]![0]!["productUnits"]![0]!;
         Assert.Equal("6291041500213", (string?)unit["barcode"]);
         Assert.Equal(12.5m, (decimal?)unit["productRetails"]![0]!["retail"]);
+        // A document line's code lookup finds it by its barcode, with its unit of measure, and with no stock yet.
+        var found = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Helper/SearchProduct?barcode=6291041500213"))!.AsArray().Single()!;
+        Assert.Equal("Jasmine Rice 2kg", (string?)found["productName"]);
+        Assert.NotNull(found["productUnits"]![0]!["unitOfMeasure"]!["unitName"]);
+        Assert.NotNull(JsonNode.Parse(await host.CreateClient().GetStringAsync($"api/Grn/GetProductStockSummary?productId={found["id"]}&locationid=1")));
     }
 
     [Fact]
