@@ -57,6 +57,20 @@ public static class Records
             {
                 member[field] = id?.DeepClone();
             }
+            // Its own rows (a product's units) get ids of their own too, after the member's: product 5's units are 501, 502...
+            long memberNumber = long.TryParse(JsonStore.IdText(member[memberId]), out long n) ? n : 0;
+            foreach (var rows in member.Select(p => p.Value).OfType<JsonArray>())
+            {
+                int position = 0;
+                foreach (JsonObject row in rows.OfType<JsonObject>())
+                {
+                    position++;
+                    if (JsonStore.IdName(row) is string rowId && IsEmpty(row[rowId]))
+                    {
+                        row[rowId] = memberNumber * 100 + position;
+                    }
+                }
+            }
         }
         foreach (var (name, value) in members[0].ToList())
         {

@@ -77,6 +77,8 @@ public class InventoryProductsTests : IDisposable
         var found = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Helper/SearchProduct?barcode=6291041500213"))!.AsArray().Single()!;
         Assert.Equal("Jasmine Rice 2kg", (string?)found["productName"]);
         Assert.NotNull(found["productUnits"]![0]!["unitOfMeasure"]!["unitName"]);
+        // Its unit has an id of its own, which a document line keeps as its product unit.
+        Assert.NotEqual(0, (int)found["productUnits"]![0]!["id"]!);
         Assert.NotNull(JsonNode.Parse(await host.CreateClient().GetStringAsync($"api/Grn/GetProductStockSummary?productId={found["id"]}&locationid=1")));
     }
 
