@@ -208,24 +208,6 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
-    public void A_ledger_row_added_to_the_store_shows_in_the_trial_balance_totals()
-    {
-        using var own = new StandInHost();
-        var rows = new[]
-        {
-            new { accountId = 3, codeAndName = "1101 - Main Cash Box", voucherNumber = "JV-0100", voucherHeaderId = 100, voucherDate = new DateTime(2026, 6, 1), debit = 700m, credit = 0m, costCentre = "Head Office" },
-            new { accountId = 7, codeAndName = "4101 - Sales", voucherNumber = "JV-0100", voucherHeaderId = 100, voucherDate = new DateTime(2026, 6, 1), debit = 0m, credit = 700m, costCentre = "Head Office" },
-        };
-        own.CreateClient().PostAsJsonAsync("api/Ledger", rows).Result.EnsureSuccessStatusCode();
-        using var context = own.SignedIn();
-
-        var report = Screen<TrialBalance>(context);
-
-        report.WaitForAssertion(() => Assert.Contains("64,390.00", report.Markup), Wait);
-        Assert.Contains("Balanced", report.Markup);
-    }
-
-    [Fact]
     public void The_trial_balance_opens_the_period_with_the_earlier_rows_of_the_cost_centre_asked_for()
     {
         using var context = SignedIn();

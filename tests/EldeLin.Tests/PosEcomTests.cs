@@ -38,17 +38,13 @@ public class PosEcomTests : IClassFixture<StandInHost>
     private static IRenderedComponent<Error> UserScreen<TScreen>(BunitContext context) where TScreen : IComponent =>
         context.Render<Error>(p => p.AddChildContent<CascadingAuthenticationState>(c => c.AddChildContent<TScreen>()));
 
-    // An element that shows once the screen has re-drawn: waited for, then found and used on the renderer's thread.
-    private static void Press(IRenderedComponent<Error> screen, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act) =>
-        screen.Act(find, act);
-
     private static void Click(IRenderedComponent<Error> screen, string text, string within = "") =>
-        Press(screen, () => screen.FindAll(within + " button").First(b => b.TextContent.Trim() == text), b => b.Click());
+        screen.Act(() => screen.FindAll(within + " button").First(b => b.TextContent.Trim() == text), b => b.Click());
 
     private static void Pick(IRenderedComponent<Error> screen, string placeholder, string item, string typed = null)
     {
-        Press(screen, () => screen.Find($".e-dialog input[placeholder=\"{placeholder}\"]"), i => { if (typed is null) i.Click(); else i.Input(typed); });
-        Press(screen, () => screen.FindAll("li.e-list-item").First(li => li.TextContent.Contains(item)), li => li.MouseDown());
+        screen.Act(() => screen.Find($".e-dialog input[placeholder=\"{placeholder}\"]"), i => { if (typed is null) i.Click(); else i.Input(typed); });
+        screen.Act(() => screen.FindAll("li.e-list-item").First(li => li.TextContent.Contains(item)), li => li.MouseDown());
     }
 
     private JsonNode Stored(string route) => JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync(route)).Result)!;
@@ -62,7 +58,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
     private static void OpenMachineSetup(IRenderedComponent<Error> machines)
     {
         machines.WaitForAssertion(() => Assert.True(machines.FindComponent<EldeLin.Blazor.Shared.PointofSales.Components.Machine>().Instance.IsRender), Wait);
-        Press(machines, () => machines.FindAll("button").First(b => b.TextContent.Contains("Add New Machine")), b => b.Click());
+        machines.Act(() => machines.FindAll("button").First(b => b.TextContent.Contains("Add New Machine")), b => b.Click());
         machines.WaitForAssertion(() => Assert.Contains("Machine Setup", machines.Markup), Wait);
     }
 
@@ -74,7 +70,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
         machines.WaitForAssertion(() => Assert.Contains("Till 2", machines.Markup), Wait);
 
         OpenMachineSetup(machines);
-        Press(machines, () => Field(machines, "Machine Name"), i => i.Input("Till 9"));
+        machines.Act(() => Field(machines, "Machine Name"), i => i.Input("Till 9"));
         Click(machines, "Save");
 
         Steps.Eventually(() =>
@@ -90,7 +86,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
         int before = Stored("api/Machines?PageNumber=1&PageSize=50")["list"]!.AsArray().Count;
 
         OpenMachineSetup(machines);
-        Press(machines, () => Field(machines, "Machine Name"), i => i.Input("Till 1 "));
+        machines.Act(() => Field(machines, "Machine Name"), i => i.Input("Till 1 "));
         Click(machines, "Save");
 
         machines.WaitForAssertion(() => Assert.Contains("The Machine Record Already Exists", machines.Markup), Wait);
@@ -105,7 +101,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
         handover.WaitForAssertion(() => Assert.Contains("Cash (Local)", handover.Markup), Wait);
 
         // Cash sales 120.50 and an opening balance of 500 leave 79.50 over when 700 is counted.
-        Press(handover, () => handover.FindAll("table tbody tr input.e-numerictextbox").First(), i => i.Change("700"));
+        handover.Act(() => handover.FindAll("table tbody tr input.e-numerictextbox").First(), i => i.Change("700"));
         handover.WaitForAssertion(() => Assert.Contains("79.50", handover.Markup), Wait);
 
         Click(handover, "Save");
@@ -135,8 +131,8 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var settings = Screen<ECommerceSettings>(context);
         settings.WaitForAssertion(() => Assert.Contains("Saudi Arabia", settings.Markup), Wait);
 
-        Press(settings, () => Field(settings, "Min Order Amount"), i => i.Change("75"));
-        Press(settings, () => Field(settings, "Min Order Amount"), i => i.Input("75"));
+        settings.Act(() => Field(settings, "Min Order Amount"), i => i.Change("75"));
+        settings.Act(() => Field(settings, "Min Order Amount"), i => i.Input("75"));
         Click(settings, "Save");
         Click(settings, "Yes");
 
@@ -167,7 +163,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var drivers = Screen<ECommerceDrivers>(context);
         drivers.WaitForAssertion(() => Assert.Contains("Add New Driver", drivers.Markup), Wait);
 
-        Press(drivers, () => drivers.FindAll("button").First(b => b.TextContent.Contains("Add New Driver")), b => b.Click());
+        drivers.Act(() => drivers.FindAll("button").First(b => b.TextContent.Contains("Add New Driver")), b => b.Click());
         drivers.WaitForAssertion(() => Assert.NotEmpty(drivers.FindAll("#AddNewDriver input[placeholder='Search Employees By Name/Code']")), Wait);
         Assert.False(drivers.Find("#AddNewDriver input[placeholder='Search Employees By Name/Code']").HasAttribute("disabled"));
     }
@@ -194,10 +190,10 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var faqs = Screen<CrmFAQs>(context);
         Click(faqs, "Add New FAQ");
         Pick(faqs, "Please Select Module Here", "Point of Sale");
-        Press(faqs, () => faqs.Find("#AddNew input[placeholder='Please Write Question Here']"), i => i.Change("How do I close a shift?"));
-        Press(faqs, () => faqs.Find("#AddNew textarea[placeholder='Please Write Answer Here']"), i => i.Change("Open Shifts, then End Shift."));
-        Press(faqs, () => faqs.Find("#AddNew input[placeholder='Please Write Foreign Question Here']"), i => i.Change("كيف أغلق الوردية؟"));
-        Press(faqs, () => faqs.Find("#AddNew textarea[placeholder='Please Write Foreign Answer Here']"), i => i.Change("افتح الورديات ثم إنهاء الوردية."));
+        faqs.Act(() => faqs.Find("#AddNew input[placeholder='Please Write Question Here']"), i => i.Change("How do I close a shift?"));
+        faqs.Act(() => faqs.Find("#AddNew textarea[placeholder='Please Write Answer Here']"), i => i.Change("Open Shifts, then End Shift."));
+        faqs.Act(() => faqs.Find("#AddNew input[placeholder='Please Write Foreign Question Here']"), i => i.Change("كيف أغلق الوردية؟"));
+        faqs.Act(() => faqs.Find("#AddNew textarea[placeholder='Please Write Foreign Answer Here']"), i => i.Change("افتح الورديات ثم إنهاء الوردية."));
         Click(faqs, "Save", "#AddNew");
 
         faqs.WaitForAssertion(() => Assert.Contains(faqs.FindAll("tr"), r => r.TextContent.Contains("How do I close a shift?") && r.TextContent.Contains("كيف أغلق الوردية؟")), Wait);
@@ -236,7 +232,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
         tickets.WaitForAssertion(() => Assert.Contains("All Fields Are Required (*)", tickets.Find("#CreateTicker h4").TextContent), Wait);
 
         Pick(tickets, "Please Select Type From This List", "Problem");
-        Press(tickets, () => tickets.Find("#CreateTicker input[placeholder='Please Write Support Subject']"), i => i.Change("Receipt printer prints blank pages"));
+        tickets.Act(() => tickets.Find("#CreateTicker input[placeholder='Please Write Support Subject']"), i => i.Change("Receipt printer prints blank pages"));
         Click(tickets, "Submit", "#CreateTicker");
         Click(tickets, "Skip Attachment", "#CreateTicker");
 
@@ -260,11 +256,11 @@ public class PosEcomTests : IClassFixture<StandInHost>
 
         // An agent closes a ticket once it holds a reply.
         Click(ticket, "Reply");
-        Press(ticket, () => ticket.Find("#CreateComment textarea"), t => t.Change("Please print the invoice again."));
+        ticket.Act(() => ticket.Find("#CreateComment textarea"), t => t.Change("Please print the invoice again."));
         Click(ticket, "Submit", "#CreateComment");
         Click(ticket, "Skip Attachment", "#CreateComment");
         Click(ticket, "Close");
-        Press(ticket, () => ticket.Find("#CreateActionComment textarea"), t => t.Change("The logo prints now."));
+        ticket.Act(() => ticket.Find("#CreateActionComment textarea"), t => t.Change("The logo prints now."));
         Click(ticket, "Submit", "#CreateActionComment");
 
         ticket.WaitForAssertion(() => Assert.Contains("The logo prints now.", ticket.Markup), Wait);
@@ -276,7 +272,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
     {
         using var context = SignedIn();
         var reports = Screen<ShiftXReports>(context);
-        Press(reports, () => reports.FindAll("tr").First(r => r.TextContent.Contains("Morning")), r => r.DoubleClick());
+        reports.Act(() => reports.FindAll("tr").First(r => r.TextContent.Contains("Morning")), r => r.DoubleClick());
 
         reports.WaitForAssertion(() => Assert.Contains(reports.FindAll("#XReportInfo tr"), r => r.TextContent.Contains("cashier") && r.TextContent.Contains("Till 2") && r.TextContent.Contains("300.00")), Wait);
         Assert.Contains("Morning -  X Report", reports.Find("#XReportInfo").TextContent);

@@ -23,13 +23,8 @@ public class SalesTests : IClassFixture<StandInHost>
     private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context) where TScreen : IComponent =>
         context.Render<Error>(p => p.AddChildContent<TScreen>());
 
-    // An element that shows once the screen has re-drawn: waited for, then found and used on the renderer's thread,
-    // so no re-draw comes in between.
-    private static void Press(IRenderedComponent<Error> screen, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act) =>
-        screen.Act(find, act);
-
     private static void Click(IRenderedComponent<Error> screen, string text, string within = "") =>
-        Press(screen, () => screen.FindAll(within + " button").First(b => b.TextContent.Trim() == text && !b.HasAttribute("title")), b => b.Click());
+        screen.Act(() => screen.FindAll(within + " button").First(b => b.TextContent.Trim() == text && !b.HasAttribute("title")), b => b.Click());
 
     private JsonNode Stored(string route) => JsonNode.Parse(Task.Run(() => host.CreateClient().GetStringAsync(route)).Result)!;
 
@@ -42,8 +37,8 @@ public class SalesTests : IClassFixture<StandInHost>
         Assert.DoesNotContain("Omar Hassan", screen.Markup);
 
         Click(screen, "Add");
-        Press(screen, () => screen.Find(".e-dialog input[placeholder='Search Employees By Name/Code']"), i => i.Input("Oma"));
-        Press(screen, () => screen.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Omar Hassan")), li => li.MouseDown());
+        screen.Act(() => screen.Find(".e-dialog input[placeholder='Search Employees By Name/Code']"), i => i.Input("Oma"));
+        screen.Act(() => screen.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Omar Hassan")), li => li.MouseDown());
         Click(screen, "Add", ".e-dialog");
 
         screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("tr"), r => r.TextContent.Contains("Omar Hassan")), Wait);
@@ -76,14 +71,14 @@ public class SalesTests : IClassFixture<StandInHost>
         var screen = Screen<PosQuotation>(context);
         screen.WaitForAssertion(() => Assert.Contains("Quotation Details", screen.Markup), Wait);
 
-        Press(screen, () => screen.Find("#detailsGrid button[title=Add]"), b => b.Click());
-        Press(screen, () => screen.Find("#detailsGrid tr.e-editedrow input.e-textbox"), i => i.Change("RICE-5"));
+        screen.Act(() => screen.Find("#detailsGrid button[title=Add]"), b => b.Click());
+        screen.Act(() => screen.Find("#detailsGrid tr.e-editedrow input.e-textbox"), i => i.Change("RICE-5"));
         // 46 with 15% tax included: 40 net and 6 tax.
         screen.WaitForAssertion(() => Assert.Contains(screen.FindAll("#detailsGrid tr.e-editedrow td"), td => td.TextContent.Trim() == "40"), Wait);
-        Press(screen, () => screen.Find("#detailsGrid tr.e-editedrow button[title=Save]"), b => b.Click());
+        screen.Act(() => screen.Find("#detailsGrid tr.e-editedrow button[title=Save]"), b => b.Click());
         screen.WaitForAssertion(() => Assert.Contains("Basmati Rice 5kg", screen.Find("#detailsGrid").TextContent), Wait);
-        Press(screen, () => screen.FindAll("#BasicCard input.e-textbox:not([disabled])")[1], i => i.Change("Ali Trading"));
-        Press(screen, () => screen.FindAll("#BasicCard input.e-textbox:not([disabled])")[1], i => i.Input("Ali Trading"));
+        screen.Act(() => screen.FindAll("#BasicCard input.e-textbox:not([disabled])")[1], i => i.Change("Ali Trading"));
+        screen.Act(() => screen.FindAll("#BasicCard input.e-textbox:not([disabled])")[1], i => i.Input("Ali Trading"));
         Click(screen, "Save");
         Click(screen, "Yes");
 

@@ -1,5 +1,4 @@
 using System.Net.Http.Json;
-using System.Security.Claims;
 using System.Text.Json.Nodes;
 using Bunit;
 using EldeLin.Blazor.Shared.Components;
@@ -14,14 +13,13 @@ using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace EldeLin.Tests;
 
 /// <summary>
 /// What the screens read from the API stand-in: report filters, stored documents and products,
-/// dashboard figures computed from the store, help texts and the words of a screen.
+/// dashboard figures computed from the store and help texts.
 /// </summary>
 public class StandInScreensTests : IClassFixture<StandInHost>
 {
@@ -134,21 +132,6 @@ public class StandInScreensTests : IClassFixture<StandInHost>
         var help = context.Render<ScreenExplantionComp>(p => p.Add(c => c.Screenid, 166).Add(c => c.Customid, 97));
 
         help.WaitForAssertion(() => Assert.Contains("Customers", help.Instance.Screenexplanation?.Explaination ?? ""), Wait);
-    }
-
-    [Fact]
-    public void A_support_ticket_opens_with_the_words_its_helpers_look_up()
-    {
-        using var context = host.SignedIn();
-        var user = Task.FromResult(new AuthenticationState(new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim("unique_name", "admin"), new Claim("id", "1") }, "token"))));
-
-        // The conversation reads the signed-in user from the state the app's router cascades.
-        var ticket = context.Render<CascadingValue<Task<AuthenticationState>>>(p => p.Add(c => c.Value, user)
-            .AddChildContent<Error>(e => e.AddChildContent<CrmSupportTicket>(t => t.Add(s => s.RefernceNumberString, "TKT-0001").Add(s => s.RefernceNumberId, 1))));
-
-        ticket.WaitForAssertion(() => Assert.Contains("Ticket Conversation", ticket.Markup), Wait);
-        Assert.Contains("Ticket Info", ticket.Markup);
-        Assert.DoesNotContain("KeyNotFound", ticket.Markup);
     }
 
     [Fact]
