@@ -65,8 +65,7 @@ public static class AccountingRoutes
             var ledger = Movements(data, DateFrom, DateTo, null);
             var lines = data.All("EquityStatement").Select(line =>
             {
-                var accounts = (line[JsonStore.FieldName(line, "equityStatementAccounts") ?? ""] as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
-                var ids = accounts.Select(a => Number(a, "accountId")).ToHashSet();
+                var ids = (line[JsonStore.FieldName(line, "equityStatementAccounts") ?? ""] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(a => Number(a, "accountId")).ToHashSet();
                 return (JsonNode)new JsonObject
                 {
                     ["id"] = Number(line, "id"),
@@ -74,7 +73,6 @@ public static class AccountingRoutes
                     ["cashFlowDescriptionForeign"] = Text(line, "equityDescriptionForeign"),
                     ["isHeader"] = Text(line, "isHeader") == "true",
                     ["amount"] = ledger.Where(entry => ids.Contains(Number(entry, "accountId"))).Sum(entry => Number(entry, "credit") - Number(entry, "debit")),
-                    ["cashFlowStatementsAccounts"] = new JsonArray(accounts.Select(a => a.DeepClone()).ToArray()),
                 };
             });
             return StoreEndpoint.Json(new JsonArray(lines.ToArray()));
@@ -249,8 +247,6 @@ public static class AccountingRoutes
             var details = data.All("Ledger").Where(entry => accounts.ContainsKey(Number(entry, "accountId"))).Select(entry => new JsonObject
             {
                 ["id"] = Number(entry, "id"),
-                ["type"] = Type,
-                ["accountId"] = Number(entry, "accountId"),
                 ["account"] = Text(accounts[Number(entry, "accountId")], "accountName"),
                 ["date"] = Text(entry, "voucherDate"),
                 ["partnerName"] = Text(entry, "partner"),
@@ -260,17 +256,14 @@ public static class AccountingRoutes
                 ["currencyName"] = currency,
                 ["fxAmount"] = Number(entry, "debit") + Number(entry, "credit"),
             });
-            var found = JsonStore.Filter(details, new[] { new KeyValuePair<string, string>("SearchString", SearchString ?? "") }).ToList();
-            return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+            return Page(details, PageNumber, PageSize, SearchString);
         });
 
         // The dashboard's recent transactions: the stored invoices and bills of the status asked for, newest first, a page
         // at a time; its status list holds the statuses they are in, and its pie charts count them per status.
         app.MapGet("api/AccDashboard/RecentTransactions", (JsonStore data, byte? StatusId, int? PageNumber, int? PageSize, string? SearchString) =>
         {
-            var found = JsonStore.Filter(Transactions(data).Where(t => StatusId is null || Number(t, "statusId") == StatusId),
-                new[] { new KeyValuePair<string, string>("SearchString", SearchString ?? "") }).ToList();
-            return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+            return Page(Transactions(data).Where(t => StatusId is null || Number(t, "statusId") == StatusId), PageNumber, PageSize, SearchString);
         });
         app.MapGet("api/AccDashboard/Status", (JsonStore data) => StoreEndpoint.Json(new JsonArray(Transactions(data)
             .GroupBy(t => Number(t, "statusId")).OrderBy(status => status.Key)
@@ -333,17 +326,15 @@ public static class AccountingRoutes
                     ["qty"] = Number(product, "stock"),
                     ["expireDate"] = Expiry(product),
                 });
-            var found = JsonStore.Filter(rows, new[] { new KeyValuePair<string, string>("SearchString", SearchString ?? "") }).ToList();
-            return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+            return Page(rows, PageNumber, PageSize, SearchString);
         });
 
         // The reconciliation's reference list: the point-of-sale invoices, each by its barcode and its amount.
-        app.MapGet("api/PosConcil/Ref", (HttpContext context, JsonStore data, int? PageNumber, int? PageSize, string? SearchString) =>
+        app.MapGet("api/PosConcil/Ref", (JsonStore data, int? PageNumber, int? PageSize, string? SearchString) =>
         {
             var references = data.All("PosInvoices").Where(invoice => JsonStore.FieldName(invoice, "barcode") is not null)
-                .Select(invoice => new JsonObject { ["id"] = Number(invoice, "id"), ["reference"] = Text(invoice, "barcode"), ["amount"] = Number(invoice, "amount") })
-                .Where(r => string.IsNullOrEmpty(SearchString) || Text(r, "reference").Contains(SearchString, StringComparison.OrdinalIgnoreCase)).ToList();
-            return StoreEndpoint.Json(StoreEndpoint.PageBody(references, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+                .Select(invoice => new JsonObject { ["id"] = Number(invoice, "id"), ["reference"] = Text(invoice, "barcode"), ["amount"] = Number(invoice, "amount") });
+            return Page(references, PageNumber, PageSize, SearchString);
         });
 
         // The asset form's depreciation types are the ones the depreciation types screen keeps.
@@ -401,14 +392,15 @@ public static class AccountingRoutes
 
     /// <summary>The stored products, and those a product master holds in its list, each with the master's fields it lacks.</summary>
     private static IEnumerable<JsonObject> Products(JsonStore data) => data.All("Product").SelectMany(master =>
-        (master[JsonStore.FieldName(master, "products") ?? ""] as JsonArray)?.OfType<JsonObject>().Select(product =>
-        {
-            foreach (var (name, value) in master.Where(p => p.Value is JsonValue && JsonStore.FieldName(product, p.Key) is null).ToList())
-            {
-                product[name] = value!.DeepClone();
-            }
-            return product;
-        }).Append(master) ?? new[] { master });
+        (master[JsonStore.FieldName(master, "products") ?? ""] as JsonArray)?.OfType<JsonObject>().Select(product => Records.WithFieldsOf(product, master))
+            .Append(master) ?? new[] { master });
+
+    /// <summary>The rows whose text holds the search, a page of them (the first, of 50, when the screen sends none).</summary>
+    private static IResult Page(IEnumerable<JsonObject> rows, int? pageNumber, int? pageSize, string? searchString)
+    {
+        var found = JsonStore.Filter(rows, new[] { new KeyValuePair<string, string>("SearchString", searchString ?? "") }).ToList();
+        return StoreEndpoint.Json(StoreEndpoint.PageBody(found, Math.Max(pageNumber ?? 1, 1), pageSize > 0 ? pageSize.Value : 50));
+    }
 
     /// <summary>The name of a product's category: its own field, or the category its id points at.</summary>
     private static string Category(JsonStore data, JsonObject product) => Text(product, "categoryName") is var name && name != "" ? name

@@ -39,15 +39,8 @@ public static class Figures
         var records = Matching(store, rows, Text(rows, "rows"));
         if (rows["lines"] is not null)
         {
-            records = records.SelectMany(document => Records.Lines(document).SelectMany(l => l.OfType<JsonObject>()).Select(line =>
-            {
-                var row = (JsonObject)line.DeepClone();
-                foreach (var (name, value) in document.Where(p => p.Value is JsonValue && JsonStore.FieldName(line, p.Key) is null))
-                {
-                    row[name] = value!.DeepClone();
-                }
-                return row;
-            }));
+            records = records.SelectMany(document => Records.Lines(document).SelectMany(l => l.OfType<JsonObject>())
+                .Select(line => Records.WithFieldsOf((JsonObject)line.DeepClone(), document)));
         }
         if (rows["newest"] is not null)
         {

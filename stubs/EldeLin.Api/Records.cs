@@ -15,6 +15,16 @@ public static class Records
         .Where(p => p.Key.EndsWith("Details", StringComparison.OrdinalIgnoreCase) && p.Value is JsonArray a && a.All(l => l is JsonObject))
         .Select(p => (JsonArray)p.Value!).ToList();
 
+    /// <summary>A row (a document's line, a master's product) given the plain fields of its document or master that it lacks.</summary>
+    public static JsonObject WithFieldsOf(JsonObject row, JsonObject parent)
+    {
+        foreach (var (name, value) in parent.Where(p => p.Value is JsonValue && JsonStore.FieldName(row, p.Key) is null).ToList())
+        {
+            row[name] = value!.DeepClone();
+        }
+        return row;
+    }
+
     /// <summary>Fills in what a stored document or master record leaves empty; other records are left as they are.</summary>
     public static JsonObject Complete(JsonStore store, string resource, JsonObject record)
     {
