@@ -1,6 +1,5 @@
 // Stand-in routes of the administration screens that the store's generic answers don't give: the tenant's user limit, adding a user,
 // the users' and roles' permissions per screen, the lists of the screens page (api/Dictionaries) and hiding a notification.
-using System.Text.Json;
 using System.Text.Json.Nodes;
 
 namespace EldeLin.Api;
@@ -145,7 +144,7 @@ public static class AdministrationEndpoints
         StandInUser user = accounts.Register(userName, email, password, userName, AuthEndpoints.NextUserId(store));
         user.IsApproved = true;
         JsonObject record = AuthEndpoints.UserRecord(user);
-        foreach (string name in new[] { "RoleId", "CompanyId", "IsPosUser", "Locations" })
+        foreach (string name in new[] { "RoleId", "IsPosUser" })
         {
             if (JsonStore.FieldName(request, name) is string f)
             {
@@ -317,12 +316,8 @@ public static class AdministrationEndpoints
 
     private static IResult List(IEnumerable<JsonObject> records) => StoreEndpoint.Json(new JsonArray(records.Cast<JsonNode>().ToArray()));
 
-    private static string Text(JsonObject? record, string name)
-    {
-        return record is not null && JsonStore.FieldName(record, name) is string field && record[field] is JsonNode value
-            ? value is JsonValue v && v.GetValueKind() is JsonValueKind.True or JsonValueKind.False ? v.ToJsonString() : JsonStore.IdText(value)
-            : "";
-    }
+    private static string Text(JsonObject? record, string name) =>
+        record is not null && JsonStore.FieldName(record, name) is string field ? JsonStore.IdText(record[field]) : "";
 
     private static decimal Number(JsonObject? record, string name) => decimal.TryParse(Text(record, name), out decimal n) ? n : 0;
 

@@ -157,10 +157,7 @@ public static class InventoryRoutes
             var lines = (Field(header, "stockDetails") as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
             foreach (JsonObject record in lines.Prepend(header))
             {
-                foreach (string empty in record.Where(p => p.Value is null).Select(p => p.Key).ToList())
-                {
-                    record.Remove(empty);
-                }
+                Plain(record);
             }
             for (int i = 0; i < lines.Count; i++)
             {
@@ -243,7 +240,7 @@ public static class InventoryRoutes
         }
     }
 
-    /// <summary>A record without its empty fields, which the search record's numbers read as none.</summary>
+    /// <summary>A record without its empty fields, which the numbers of a search record or a transfer read as none.</summary>
     private static JsonObject Plain(JsonObject record)
     {
         foreach (string empty in record.Where(p => p.Value is null).Select(p => p.Key).ToList())

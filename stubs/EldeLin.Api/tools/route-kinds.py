@@ -348,7 +348,7 @@ if holders:
     names = '|'.join(sorted(holders))
     for text in texts:
         words.update(re.findall(r'\b(?:%s)\s*[?!]?\[\s*"([^"]+)"\s*\]' % names, text))
-        words.update(re.findall(r'\b(?:%s)\s*\??\.GetValueOrDefault\(\s*"([^"]+)"' % names, text))
+        words.update(re.findall(r'\b(?:%s)\.GetValueOrDefault\(\s*"([^"]+)"' % names, text))
         properties.update(re.findall(r'\b(?:%s)\s*\??\[\s*@?\(?\s*\w+\??\.(\w+)\s*\)?\s*\]' % names, text))
         # A key held in a member of the screen (langDictionary[AlertMessage], GetValueOrDefault(ErrorMessage)):
         # the texts that member is set to.
