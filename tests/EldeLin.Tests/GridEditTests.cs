@@ -45,8 +45,8 @@ public class GridEditTests : IClassFixture<StandInHost>
             screen.Find("tr.e-editedrow button[title=Save]").TriggerEventAsync("onclick", new MouseEventArgs()))).Wait(Wait));
 
         screen.WaitForAssertion(() => Assert.Contains("Stamp duty", screen.Find("tbody").TextContent), Wait);
-        Assert.Empty(screen.FindAll("tr.e-editedrow"));
-        Assert.Single(StoredTypes(), t => (string)t!["typeName"] == "Stamp duty");
+        screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("tr.e-editedrow")), Wait);
+        Steps.Eventually(() => Assert.Single(StoredTypes(), t => (string)t!["typeName"] == "Stamp duty"));
     }
 
     [Fact]
