@@ -349,6 +349,35 @@ public static class AccountingRoutes
             asset["arabicDepreciationTypeName"] = type is null ? null : Text(type, "arabicTypeName");
             return StoreEndpoint.Json(data.Upsert("FixedAssets", asset));
         });
+        // The asset pickers page through the assets by name (VoucherAsset: id, assetName).
+        app.MapGet("api/FixedAssets/V2", (JsonStore data, int? PageNumber, int? PageSize, string? SearchString) =>
+            Page(data.All("FixedAssets").Select(asset => new JsonObject { ["id"] = Number(asset, "id"), ["assetName"] = Text(asset, "assetMasterName") }),
+                PageNumber, PageSize, SearchString));
+        // The report for one asset: its stored record, with its assets' rows.
+        app.MapGet("api/FixedAssets/GetAssetMaster/{assetId}", (JsonStore data, string assetId) =>
+            data.Find("FixedAssets", assetId) is JsonObject asset ? StoreEndpoint.Json(asset) : Microsoft.AspNetCore.Http.Results.NotFound($"No asset has id {assetId}."));
+        // Its purchase summary, from the stored asset bills whose lines hold it (oldest first); with none, null.
+        app.MapGet("api/FixedAssets/PurchaseInformation/{assetId}", (JsonStore data, string assetId) =>
+        {
+            var bought = data.All("AssetBill").SelectMany(bill => (bill[JsonStore.FieldName(bill, "voucherItems") ?? ""] as JsonArray ?? new JsonArray())
+                    .OfType<JsonObject>().Where(line => Text(line, "productId") == assetId).Select(line => (Bill: bill, Line: line)))
+                .OrderBy(item => Date(item.Bill)).ThenBy(item => Number(item.Bill, "id")).ToList();
+            if (bought.Count == 0)
+            {
+                return StoreEndpoint.Json(null);
+            }
+            var (first, latest) = (bought[0], bought[^1]);
+            return StoreEndpoint.Json(new JsonObject
+            {
+                ["firstPurchaseCost"] = Number(first.Line, "unitCost"),
+                ["firstPurchaseDate"] = Text(first.Bill, "voucherDate"),
+                ["latestBillNumber"] = Number(latest.Bill, "id"),
+                ["latestPurchaseCost"] = Number(latest.Line, "unitCost"),
+                ["latestPurchaseDate"] = Text(latest.Bill, "voucherDate"),
+                ["latestSupplier"] = Text(latest.Bill, "partnerName"),
+                ["purchasedQuantity"] = bought.Sum(item => Number(item.Line, "qty")),
+            });
+        });
     }
 
     /// <summary>The root of the revenue accounts, the first of the income statement's; the roots below it are the balance sheet's.</summary>

@@ -1,4 +1,4 @@
-// Stand-in routes of the administration screens that the store's generic answers don't give: the tenant's user limit, adding a user,
+// Stand-in routes of the administration screens that the store's generic answers don't give: the tenant's user limit, saving a tenant, adding a user,
 // the users' and roles' permissions per screen, the lists of the screens page (api/Dictionaries) and hiding a notification.
 using System.Text.Json.Nodes;
 
@@ -93,6 +93,9 @@ public static class AdministrationEndpoints
             company["currencyName"] = Text(s.Find("Currency/MasterCurrencies", Text(wizard, "CurrencyId")), "Code");
             return StoreEndpoint.Json(s.Add("Company", company));
         });
+
+        // The tenants screen's dialog saves a tenant through the wizard's route: its record in the tenants' list (ClientArea).
+        app.MapPut("api/Wizard/UpdateTenant", (JsonObject tenant, JsonStore s) => StoreEndpoint.Json(s.Upsert("ClientArea", tenant)));
 
         // The notification bar's (x) puts to api/notification/{id} with no body: that notification is hidden.
         app.MapPut("api/notification/{id}", async (HttpContext c, JsonStore s, string id) =>
