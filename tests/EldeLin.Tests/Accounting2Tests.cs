@@ -14,6 +14,7 @@ using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation;
 using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation.Components;
+using EldeLin.Blazor.Shared.FixedAssets.Reports;
 using EldeLin.Blazor.Shared.Pages;
 using EldeLin.Blazor.Shared.Pages.HR;
 using EldeLin.Blazor.Shared.Shared;
@@ -286,6 +287,28 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         screen.WaitForAssertion(() => Assert.Contains("Meeting table", screen.Markup), Wait);
         Assert.Contains("Furniture", screen.Markup);
         Assert.Contains("Straight line", screen.Markup);
+    }
+
+    [Fact]
+    public void The_report_for_a_picked_asset_shows_its_assets_and_its_stored_bills()
+    {
+        using var context = SignedIn();
+        var report = Screen<ReportForSpecificAsset>(context);
+        void PickAsset(string typed, string name)
+        {
+            report.Act("input[placeholder='Search Assets']", i => i.Input(typed));
+            report.Act(() => report.FindAll("li.e-list-item").First(li => li.TextContent.Contains(name)), li => li.MouseDown());
+        }
+
+        PickAsset("lap", "Laptop 14in");
+        report.WaitForAssertion(() => Assert.Contains("AST-LAP-0002", report.Markup), Wait);
+        // Its first bill's cost and its latest bill's number and supplier.
+        Assert.Contains("1200 (", report.Markup);
+        Assert.Contains("Global Packaging Ltd", report.Markup);
+
+        PickAsset("desk", "Office Desk");
+        report.WaitForAssertion(() => Assert.Contains("The Asset has no Bills", report.Markup), Wait);
+        Assert.DoesNotContain("AST-LAP-0002", report.Markup);
     }
 
     [Fact]

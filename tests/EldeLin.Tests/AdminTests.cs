@@ -160,6 +160,17 @@ public class AdminTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_test_grid_page_lists_its_rows_under_its_columns()
+    {
+        using var context = SignedIn();
+
+        var page = context.Render<Test>();
+
+        page.WaitForAssertion(() => Assert.Equal(25, page.FindAll("tbody tr").Count(r => r.TextContent.Contains("debtors") && r.TextContent.Contains("100"))), Wait);
+        Assert.Equal(new[] { "Name", "Amount" }, page.FindAll("thead th").Select(h => h.TextContent.Trim()));
+    }
+
+    [Fact]
     public void The_projects_dashboard_opens()
     {
         using var context = SignedIn();

@@ -3,7 +3,9 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using Bunit;
 using EldeLin.Blazor.Shared.AuthProvider;
+using EldeLin.Application.Shared.Helpers;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Inventory_Pages;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.QuickTransfers;
@@ -270,5 +272,17 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         // The saved draft keeps its two locations, so the second product joins the first.
         Steps.Eventually(() => Assert.Contains(JsonNode.Parse(host.CreateClient().GetStringAsync("api/Transfer").GetAwaiter().GetResult())!.AsArray(),
             t => (int)t!["sourceId"]! == 2 && (int)t["destinationId"]! == 1 && t["stockDetails"]!.AsArray().Count == 2));
+    }
+
+    [Fact]
+    public async Task The_document_browse_of_a_goods_received_note_shows_a_tab_with_its_list_for_each_source_type()
+    {
+        using var context = await SignedIn();
+        var browse = Screen<TransactionListBrowse>(context, p => p.Add(b => b.DocumentTypeId, DocumentTypes.DeliveryNote));
+        browse.Act(() => browse.FindAll("button").First(b => b.QuerySelector("i.fa-magnifying-glass") != null), b => b.Click());
+
+        browse.WaitForAssertion(() => Assert.Equal(new[] { "Purchase order", "Planned purchase order" },
+            browse.FindAll(".e-tab-header .e-toolbar-item").Select(t => t.TextContent.Trim())), TimeSpan.FromSeconds(10));
+        browse.WaitForAssertion(() => Assert.Contains("Reference Number", browse.Find(".e-tab .e-item.e-active").TextContent), TimeSpan.FromSeconds(10));
     }
 }

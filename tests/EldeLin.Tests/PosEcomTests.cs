@@ -203,6 +203,32 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_tenant_is_saved_from_the_tenant_dialog_only_with_a_sub_domain()
+    {
+        using var context = SignedIn();
+        var tenants = Screen<CrmTenants>(context);
+        tenants.Act(() => tenants.FindAll("tr").First(r => r.TextContent.Contains("Harbour Foods LLC")).QuerySelectorAll("button").First(b => b.QuerySelector("i.fa-pencil") != null), b => b.Click());
+        tenants.WaitForAssertion(() => Assert.Equal("harbourfoods", Field(tenants, "Sub Domain").GetAttribute("value")), Wait);
+
+        // Typed, then left: the box keeps its value as the field is left.
+        void Type(string label, string text)
+        {
+            tenants.Act(() => Field(tenants, label), i => i.Input(text));
+            tenants.Act(() => Field(tenants, label), i => i.Change(text));
+        }
+        Type("Sub Domain", "");
+        Type("Business Name", "Harbour Foods Co.");
+        Assert.DoesNotContain(tenants.FindAll("#MachineInfo button"), b => b.TextContent.Trim() == "Save");
+
+        Type("Sub Domain", "harbour");
+        Click(tenants, "Save", "#MachineInfo");
+
+        tenants.WaitForAssertion(() => Assert.Contains(tenants.FindAll("tr"), r => r.TextContent.Contains("Harbour Foods Co.") && r.TextContent.Contains("harbour")), Wait);
+        var stored = Stored("api/ClientArea/2");
+        Assert.Equal(("Harbour Foods Co.", "harbour"), ((string)stored["businessName"], (string)stored["name"]));
+    }
+
+    [Fact]
     public void An_agent_without_a_person_is_refused_and_one_with_a_person_is_added()
     {
         using var context = SignedIn();
