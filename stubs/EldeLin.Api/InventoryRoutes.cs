@@ -100,6 +100,9 @@ public static class InventoryRoutes
         });
         // The product pickers page through the products the product search gives.
         app.MapGet("api/Helper/SearchProductV2", (HttpContext context, JsonStore data) => StoreEndpoint.Handle(context, data, SearchList));
+        // The product details card reads one of them, with its units and their barcodes.
+        app.MapGet("api/Product/ForSearch/{productId}", (string productId, JsonStore data) =>
+            data.Find(SearchList, productId) is JsonObject product ? StoreEndpoint.Json(product) : Results.NotFound());
         // The quick transfer looks a product up by barcode (or by id) among them too.
         app.MapGet("api/Transfer/Products", async (HttpContext context, JsonStore data, int? productId) => productId is null
             ? await StoreEndpoint.Handle(context, data, SearchList)

@@ -6,6 +6,7 @@ using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductLists;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports;
 using EldeLin.Blazor.Shared.Shared;
@@ -45,6 +46,22 @@ public class InventoryProductsTests : IDisposable
         // The seeded basmati rice: its cost and stock, whatever language its name shows in.
         products.WaitForAssertion(() => Assert.Contains("31.00 SAR", products.Markup), Wait);
         Assert.Matches(@"Qty:</b>\s*40\b", products.Markup);
+    }
+
+    [Fact]
+    public async Task The_products_cards_and_a_products_details_card_draw_the_barcodes_as_bars()
+    {
+        using var context = await SignedIn();
+
+        var products = Screen<ProductsListComp>(context);
+        foreach (string barcode in new[] { "6280000000011", "6280000000035" })
+        {
+            products.WaitForAssertion(() => Assert.NotEmpty(products.FindAll($"svg[aria-label='{barcode}'] rect")), Wait);
+        }
+
+        // The quick search's details card of the paper cups: its unit's barcode.
+        var card = context.Render<Error>(p => p.AddChildContent<ProductDetailsCard>(c => c.Add(x => x.ProductId, 3)));
+        card.WaitForAssertion(() => Assert.NotEmpty(card.FindAll("#barcodes svg[aria-label='6280000000035'] rect")), Wait);
     }
 
     [Fact]
