@@ -34,7 +34,11 @@ public static class AdministrationEndpoints
         app.MapPost("api/User", AddUser);
         app.MapGet("api/User/UnApproved", (JsonStore s) => List(s.All("User").Where(u => Text(u, "Approved") != "true")));
         app.MapGet("api/User/Approved", (JsonStore s) => List(s.All("User").Where(u => Text(u, "Approved") == "true")));
-        // A user's roles are the "UserRole" links ({userId, roleId}).
+        // A user's roles are the "UserRole" links ({userId, roleId}); the roles screen's pages and the dashboard's chart
+        // count each role's stored users.
+        app.MapGet("api/User/RoleCount", (JsonStore s) => List(Counted(s)));
+        app.MapGet("api/Role/DetailedRoles", (JsonStore s, string? SearchString, int? PageNumber, int? PageSize) => StoreEndpoint.Json(StoreEndpoint.PageBody(
+            JsonStore.Filter(Counted(s), new[] { KeyValuePair.Create("SearchString", SearchString ?? "") }).ToList(), Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50)));
         app.MapGet("api/Role/GetUserRoles", (JsonStore s, string userId) => List(s.All("Role").Where(r => UserRoles(s, userId).Contains(Text(r, "Id")))));
         app.MapGet("api/Role/GetAllNonUserRoles/{userId}", (JsonStore s, string userId) => List(s.All("Role").Where(r => !UserRoles(s, userId).Contains(Text(r, "Id")))));
         app.MapPut("api/Role/AddRoleToUser", (JsonObject link, JsonStore s) => LinkRole(s, link, true));
@@ -158,6 +162,13 @@ public static class AdministrationEndpoints
         }
         return StoreEndpoint.Json(new JsonObject { ["success"] = true, ["user"] = stored });
     }
+
+    private static IEnumerable<JsonObject> Counted(JsonStore store) => store.All("Role").Select(role =>
+    {
+        role[JsonStore.FieldName(role, "UsersCount") ?? "usersCount"] = store.All("UserRole")
+            .Count(l => Text(l, "RoleId") == Text(role, "Id") && store.Find("User", Text(l, "UserId")) is not null);
+        return role;
+    });
 
     private static HashSet<string> UserRoles(JsonStore store, string userId)
     {

@@ -10,6 +10,7 @@ using EldeLin.Blazor.Shared.CustomerRelationships;
 using EldeLin.Blazor.Shared.FixedAssets;
 using EldeLin.Blazor.Shared.HelpandSupport;
 using EldeLin.Blazor.Shared.Pages;
+using EldeLin.Blazor.Shared.Pages.Dashboard;
 using EldeLin.Blazor.Shared.Pages.User_Pages;
 using EldeLin.Blazor.Shared.Project;
 using EldeLin.Blazor.Shared.ResponseDto;
@@ -64,6 +65,24 @@ public class AdminTests : IClassFixture<StandInHost>
         roles.Act(".modal-form form", f => f.Submit());
 
         Steps.Eventually(() => Assert.Contains(Stored("api/Role"), r => (string)r!["roleName"] == "Auditors"));
+    }
+
+    [Fact]
+    public void The_administration_dashboards_chart_draws_each_roles_stored_users()
+    {
+        // The cashier joins the accountants, as the role's users screen adds a user.
+        host.CreateClient().PutAsJsonAsync("api/Role/AddRoleToUser", new { UserId = 2, RoleId = 2 }).Result.EnsureSuccessStatusCode();
+        using var context = SignedIn();
+
+        var dashboard = context.Render<UsersRequest>();
+
+        var users = Stored("api/User").Select(u => (int)u!["id"]!).ToHashSet();
+        var links = Stored("api/UserRole");
+        foreach (var (role, name) in new[] { (1, "Administrators"), (2, "Accountants") })
+        {
+            int count = links.Count(l => (int)l!["roleId"]! == role && users.Contains((int)l["userId"]!));
+            dashboard.WaitForAssertion(() => Assert.Contains($"<title>{name}: {count}</title>", dashboard.Markup), Wait);
+        }
     }
 
     [Fact]

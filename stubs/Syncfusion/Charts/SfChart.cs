@@ -18,7 +18,7 @@ namespace Syncfusion.Blazor.Charts
         [Parameter] public string Height { get; set; } = "300px";
         [Parameter] public string Background { get; set; }
         [Parameter] public string[] Palettes { get; set; }
-        [Parameter] public string Theme { get; set; }
+        [Parameter] public Theme Theme { get; set; }
         [Parameter] public bool EnableAnimation { get; set; }
 
         protected readonly Dictionary<Type, object> Settings = new Dictionary<Type, object>();
