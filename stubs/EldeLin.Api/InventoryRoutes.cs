@@ -110,6 +110,9 @@ public static class InventoryRoutes
         // A product with no stock summary stored (a new one) has no stock, costs or prices yet.
         app.MapGet("api/Grn/GetProductStockSummary", (HttpContext context, JsonStore data, int productId) => StoreEndpoint.Json(JsonStore.Filter(data.All("Grn/GetProductStockSummary"),
             context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).FirstOrDefault() ?? new JsonObject { ["productId"] = productId }));
+        // So has a product with no stock detail stored at the location: its latest one is empty.
+        app.MapGet("api/Grn/GetLatestStockDetail", (HttpContext context, JsonStore data, int productId, int locationId) => StoreEndpoint.Json(JsonStore.Filter(data.All("Grn/GetLatestStockDetail"),
+            context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).FirstOrDefault() ?? new JsonObject { ["productId"] = productId, ["locationId"] = locationId }));
         app.MapGet("api/ProductOperations/Variants/{masterId}", (string masterId, JsonStore data) =>
             StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "productMasterId") == masterId).Cast<JsonNode>().ToArray())));
         app.MapPost("api/ProductOperations/Merge", (JsonObject merge, JsonStore data) =>

@@ -8,9 +8,12 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.QuickTransfers;
 using EldeLin.Blazor.Shared.Shared;
+using Blazored.Toast;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
+using NPOI.XSSF.UserModel;
 
 namespace EldeLin.Tests;
 
@@ -270,5 +273,49 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         // The saved draft keeps its two locations, so the second product joins the first.
         Steps.Eventually(() => Assert.Contains(JsonNode.Parse(host.CreateClient().GetStringAsync("api/Transfer").GetAwaiter().GetResult())!.AsArray(),
             t => (int)t!["sourceId"]! == 2 && (int)t["destinationId"]! == 1 && t["stockDetails"]!.AsArray().Count == 2));
+    }
+
+    [Fact]
+    public async Task An_opening_balance_takes_a_sheets_two_lines_and_refuses_a_sheet_without_the_product_column()
+    {
+        using var context = await SignedIn();
+        var toasts = context.Render<BlazoredToasts>();
+        var page = Screen<OpeningBalanceDetail>(context);
+        await Press(page, "Actions");
+        await Press(page, "Import Excel");
+
+        // Read by position, a sheet of quantities and costs leaves the third column, the cost, empty.
+        Upload(page, new object[] { 10, 5.2 }, new object[] { 4, 3.75 });
+        await Press(page, "Save Items");
+        toasts.WaitForAssertion(() => Assert.Contains("Missing column: Cost", toasts.Markup), Wait);
+
+        Upload(page, new object[] { "CUP-50", 10, 5.2 }, new object[] { "PLT-20", 4, 3.75 });
+        await Press(page, "Save Items");
+        page.WaitForAssertion(() => Assert.Equal(new[] { "CUP-50", "PLT-20" }, page.FindAll("input[id^='ProductCode_']").Select(i => i.GetAttribute("value"))), Wait);
+        await Press(page, "Save");
+
+        Steps.Eventually(() => Assert.Contains(JsonNode.Parse(host.CreateClient().GetStringAsync("api/Grn/ListDocumentHeaders?typeId=13").Result)!["Items"]!.AsArray(),
+            h => h!["stockDetails"]!.AsArray().Select(l => ((string)l!["productCode"], (double)l["qty"]!, (double)l["unitCost"]!))
+                .SequenceEqual(new[] { ("CUP-50", 10.0, 5.2), ("PLT-20", 4.0, 3.75) })));
+    }
+
+    /// <summary>Gives the import dialog a sheet of these rows.</summary>
+    private static void Upload(IRenderedComponent<Error> page, params object[][] rows)
+    {
+        var workbook = new XSSFWorkbook();
+        var sheet = workbook.CreateSheet("Lines");
+        for (int r = 0; r < rows.Length; r++)
+        {
+            var row = sheet.CreateRow(r);
+            for (int c = 0; c < rows[r].Length; c++)
+            {
+                if (rows[r][c] is string text) row.CreateCell(c).SetCellValue(text); else row.CreateCell(c).SetCellValue(Convert.ToDouble(rows[r][c]));
+            }
+        }
+        using var file = new MemoryStream();
+        workbook.Write(file, true);
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindComponents<InputFile>()), Wait);
+        page.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "lines.xlsx"));
+        page.WaitForAssertion(() => Assert.Contains(page.FindAll("button"), b => b.TextContent.Trim() == "Save Items"), Wait);
     }
 }

@@ -1,3 +1,4 @@
+using Blazored.Toast.Services;
 using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Inventory_Pages.DataImport.ExcelImportComponents;
 using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.InventoryImports;
@@ -18,6 +19,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.Impo
         [Parameter] public string HeaderText { get; set; }
         [Parameter] public Dictionary<string, string> PDictionary { get; set; }
         [Parameter] public EventCallback<IEnumerable<TDetail>> NewExcelStockDetail { get; set; }
+        [Inject] public IToastService ToastService { get; set; }
 
         private bool DialogVisible { get; set; }
 
@@ -61,9 +63,40 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.Impo
         protected static ExcelDataField Column(string field, string header, string headerAr, bool required = false)
             => new ExcelDataField { Field = field, HeaderText = header, HeaderTextAR = headerAr, IsRequired = required };
 
+        /// <summary>
+        /// The columns; the required ones, which the sheet selection starts with, take the sheet's first
+        /// columns in their order.
+        /// </summary>
+        private List<ExcelDataField> SheetColumns()
+        {
+            var columns = Columns();
+            var required = columns.Where(c => c.IsRequired).ToList();
+            required.ForEach(c => c.Index = required.IndexOf(c));
+            return columns;
+        }
+
+        /// <summary>
+        /// A sheet whose rows leave a required column empty (a sheet without that column), or with a cell that
+        /// is not a number, is refused with a warning, and the import stays open.
+        /// </summary>
         private async Task Save(List<TRow> rows)
         {
-            var details = rows.Select(ToDetail).ToList();
+            var missing = SheetColumns().FirstOrDefault(c => c.IsRequired && rows.Any(r => string.IsNullOrWhiteSpace(typeof(TRow).GetProperty(c.Field)?.GetValue(r) as string)));
+            if (missing != null)
+            {
+                ToastService.ShowWarning($"{TranslateTxt("Missing column")}: {TranslateTxt(missing.HeaderText)}");
+                return;
+            }
+            List<TDetail> details;
+            try
+            {
+                details = rows.Select(ToDetail).ToList();
+            }
+            catch (FormatException ex)
+            {
+                ToastService.ShowWarning(ex.Message);
+                return;
+            }
             DialogVisible = false;
             await Deliver(details);
         }
@@ -87,7 +120,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.Impo
                 if (DialogVisible)
                 {
                     dialog.OpenComponent<InventoryExcelImport<TRow>>(13);
-                    dialog.AddAttribute(14, "ColumnsList", Columns());
+                    dialog.AddAttribute(14, "ColumnsList", SheetColumns());
                     dialog.AddAttribute(15, "OnSave", EventCallback.Factory.Create<List<TRow>>(this, Save));
                     dialog.CloseComponent();
                 }
