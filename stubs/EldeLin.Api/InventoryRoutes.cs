@@ -100,6 +100,9 @@ public static class InventoryRoutes
         });
         // The product pickers page through the products the product search gives.
         app.MapGet("api/Helper/SearchProductV2", (HttpContext context, JsonStore data) => StoreEndpoint.Handle(context, data, SearchList));
+        // The product details card reads one of them, with its units and their barcodes.
+        app.MapGet("api/Product/ForSearch/{productId}", (string productId, JsonStore data) =>
+            data.Find(SearchList, productId) is JsonObject product ? StoreEndpoint.Json(product) : Results.NotFound());
         // The quick transfer looks a product up by barcode (or by id) among them too.
         app.MapGet("api/Transfer/Products", async (HttpContext context, JsonStore data, int? productId) => productId is null
             ? await StoreEndpoint.Handle(context, data, SearchList)
@@ -107,6 +110,9 @@ public static class InventoryRoutes
         // A product with no stock summary stored (a new one) has no stock, costs or prices yet.
         app.MapGet("api/Grn/GetProductStockSummary", (HttpContext context, JsonStore data, int productId) => StoreEndpoint.Json(JsonStore.Filter(data.All("Grn/GetProductStockSummary"),
             context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).FirstOrDefault() ?? new JsonObject { ["productId"] = productId }));
+        // So has a product with no stock detail stored at the location: its latest one is empty.
+        app.MapGet("api/Grn/GetLatestStockDetail", (HttpContext context, JsonStore data, int productId, int locationId) => StoreEndpoint.Json(JsonStore.Filter(data.All("Grn/GetLatestStockDetail"),
+            context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).FirstOrDefault() ?? new JsonObject { ["productId"] = productId, ["locationId"] = locationId }));
         app.MapGet("api/ProductOperations/Variants/{masterId}", (string masterId, JsonStore data) =>
             StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "productMasterId") == masterId).Cast<JsonNode>().ToArray())));
         app.MapPost("api/ProductOperations/Merge", (JsonObject merge, JsonStore data) =>
