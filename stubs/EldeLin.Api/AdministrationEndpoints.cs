@@ -1,5 +1,6 @@
 // Stand-in routes of the administration screens that the store's generic answers don't give: the tenant's user limit, adding a user,
-// the users' and roles' permissions per screen, the lists of the screens page (api/Dictionaries) and hiding a notification.
+// the users' and roles' permissions per screen, the lists of the screens page (api/Dictionaries), the company wizard and setup
+// page and hiding a notification.
 using System.Text.Json.Nodes;
 
 namespace EldeLin.Api;
@@ -84,14 +85,43 @@ public static class AdministrationEndpoints
             });
         }
 
-        // A company made by the new-company wizard: its record carries the chosen language's code and master currency.
+        // A company made by the new-company wizard: its record carries the chosen language's code and master currency, and no logo yet.
         app.MapPost("api/Company", (JsonObject wizard, JsonStore s) =>
         {
             var company = (JsonObject)wizard.DeepClone();
             company["languageCode"] = Text(s.Find("Language", Text(wizard, "LanguageId")), "LangCulture").Split('-')[0];
             company["mainCurrencyId"] = Value(Text(wizard, "CurrencyId"));
             company["currencyName"] = Text(s.Find("Currency/MasterCurrencies", Text(wizard, "CurrencyId")), "Code");
-            return StoreEndpoint.Json(s.Add("Company", company));
+            company["companyLogo"] = "";
+            JsonObject stored = s.Add("Company", company);
+            // The account picked per setup type in the wizard (by its code in the chart) is the company's account of that type.
+            var picked = wizard[JsonStore.FieldName(wizard, "DefaultAccounts") ?? "defaultAccounts"] as JsonArray ?? new JsonArray();
+            SaveCompanyAccounts(s, picked.OfType<JsonObject>().Select(a => new JsonObject
+            {
+                ["companyId"] = stored["id"]!.DeepClone(),
+                ["accountSetupTypeId"] = Value(Text(a, "AccountTypeId")),
+                ["accountId"] = s.All("ChartOfAccounts").FirstOrDefault(c => Text(c, "AccountCode") == Text(a, "AccountCode")) is JsonObject c ? Value(Text(c, "Id")) : null,
+            }));
+            return StoreEndpoint.Json(stored);
+        });
+        // A company's setup page: its account per setup type (one row per company and type, a save replacing the
+        // type's row), the chart's accounts it picks from (those that are no group) and its logo (the company's one image, kept for
+        // api/Company/Logo, its name on the company).
+        app.MapPut("api/CompanyAccount", (JsonArray rows, JsonStore s) => List(SaveCompanyAccounts(s, rows.OfType<JsonObject>())));
+        app.MapGet("api/ChartOfAccounts/LeavesByCompany", (JsonStore s) => List(s.All("ChartOfAccounts").Where(a => Text(a, "IsGroup") != "true")));
+        app.MapPost("api/Company/SaveCompanyLogo/{id}", async (HttpContext c, JsonStore s, string id) =>
+        {
+            var form = await c.Request.ReadFormAsync();
+            if (form.Files.FirstOrDefault() is not IFormFile file || s.Find("Company", id) is not JsonObject company)
+            {
+                return Results.BadRequest("No company or no image.");
+            }
+            using var image = new MemoryStream();
+            await file.CopyToAsync(image);
+            s.Upsert("Company/Logo", new JsonObject { ["id"] = Value(id), ["companyId"] = Value(id), ["path"] = file.FileName, ["base64"] = $"data:{file.ContentType};base64,{Convert.ToBase64String(image.ToArray())}" });
+            company[JsonStore.FieldName(company, "CompanyLogo") ?? "companyLogo"] = file.FileName;
+            s.Upsert("Company", company);
+            return Results.Ok();
         });
 
         // The notification bar's (x) puts to api/notification/{id} with no body: that notification is hidden.
@@ -296,6 +326,16 @@ public static class AdministrationEndpoints
         }
         return StoreEndpoint.Json(JsonValue.Create(true));
     }
+
+    private static List<JsonObject> SaveCompanyAccounts(JsonStore store, IEnumerable<JsonObject> rows) => rows.Select(row =>
+    {
+        var saved = (JsonObject)row.DeepClone();
+        if (store.All("CompanyAccount").FirstOrDefault(r => Text(r, "CompanyId") == Text(row, "CompanyId") && Text(r, "AccountSetupTypeId") == Text(row, "AccountSetupTypeId")) is JsonObject same)
+        {
+            saved["id"] = same["id"]!.DeepClone();
+        }
+        return store.Upsert("CompanyAccount", saved);
+    }).ToList();
 
     private static bool Holds(Permissions holder, JsonObject claim) => holder.All || holder.Held.Any(p => Text(p, "ClaimId") == Text(claim, "Id"));
 
