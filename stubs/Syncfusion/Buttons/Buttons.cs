@@ -149,7 +149,8 @@ namespace Syncfusion.Blazor.Buttons
 
         private async Task ToggleAsync(Microsoft.AspNetCore.Components.ChangeEventArgs e)
         {
-            object next = State switch
+            // The box the user ticked or cleared says what it now is (a click handler may already have set the bound value).
+            object next = e?.Value is bool ticked && !EnableTriState ? ticked : State switch
             {
                 null => true,
                 bool b when EnableTriState && typeof(TChecked) == typeof(bool?) && b => null,
