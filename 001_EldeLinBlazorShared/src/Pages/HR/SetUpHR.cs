@@ -21,6 +21,7 @@ namespace EldeLin.Blazor.Shared.Pages.HR
 {
     [Authorize]
     [Layout(typeof(AccountsLayout))]
+    [Route("/Setup")]
     public partial class SetUpHR : ComponentBase
     {
         public Dictionary<string, string> CDictionary { get; set; }
@@ -47,6 +48,8 @@ namespace EldeLin.Blazor.Shared.Pages.HR
         protected override async Task OnInitializedAsync()
         {
             CDictionary = await DictionaryService.GetDictionary(165);
+            // Opened from the menu, the page reads the user's rights on the payroll setup's screen.
+            Perms ??= await authService.GetUserScreenPerms("VHAKC");
             payrollSetupView = await _PayrollSetup.Get();
             // The markup renders nothing until this is true, so the dictionary and payroll setup
             // are loaded before any lookup.
