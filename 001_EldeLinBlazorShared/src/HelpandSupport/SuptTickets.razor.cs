@@ -18,6 +18,7 @@ namespace EldeLin.Blazor.Shared.HelpandSupport
     [Authorize]
     [Layout(typeof(HelpandSupportLayout))]
     [Route("/Supt/SupportTicket")]
+    [Route("/Supt/AllSupportTicket")]
     public partial class SuptTickets : ComponentBase
     {
         [CascadingParameter] protected Task<AuthenticationState>? AuthStat { get; set; } = Task.FromResult<AuthenticationState>(null);
