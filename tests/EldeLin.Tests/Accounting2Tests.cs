@@ -162,6 +162,21 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void An_attendance_type_added_on_the_payroll_setup_page_is_stored()
+    {
+        using var context = SignedIn();
+        var screen = Screen<SetUpHR>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Part Time", screen.Markup), Wait);
+
+        screen.Act("button[title='Add']", b => b.Click());
+        screen.Act("input[name='TypeName']", i => i.Change("Night Shift"));
+        screen.Act("input[name='DayWorkHours']", i => i.Change("10"));
+        screen.Act(() => screen.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Add"), b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/AttendanceType").AsArray(), t => (string)t!["typeName"] == "Night Shift" && (int)t["dayWorkHours"]! == 10));
+    }
+
+    [Fact]
     public void A_payslip_deducts_the_absent_hours_from_the_salary()
     {
         using var context = SignedIn();

@@ -10,6 +10,7 @@ using EldeLin.Blazor.Shared.CustomerRelationships;
 using EldeLin.Blazor.Shared.FixedAssets;
 using EldeLin.Blazor.Shared.HelpandSupport;
 using EldeLin.Blazor.Shared.Pages;
+using EldeLin.Blazor.Shared.Pages.Role_Pages;
 using EldeLin.Blazor.Shared.Pages.User_Pages;
 using EldeLin.Blazor.Shared.Project;
 using EldeLin.Blazor.Shared.ResponseDto;
@@ -283,6 +284,64 @@ public class AdminTests : IClassFixture<StandInHost>
         var again = context.Render<UserPerms>(p => p.Add(c => c.userId, 7));
         Search(again);
         again.WaitForAssertion(() => Assert.Equal(new[] { false, false, true }, Boxes(again).Select(b => b.HasAttribute("checked"))), Wait);
+    }
+
+    [Fact]
+    public void A_screen_given_on_a_roles_permissions_page_is_ticked_when_the_page_opens_again()
+    {
+        host.CreateClient().PostAsJsonAsync("api/Dictionaries/AddNewScreen", new ScreenViewModel { ScreenCode = "RLPT", ScreenName = "Role permits", ModuleCode = "USRM", ScreenTypeId = 1 }).Wait();
+        using var context = SignedIn();
+        var words = host.CreateClient().GetFromJsonAsync<Dictionary<string, string>>("api/Dictionaries/ScreenDictionary/8").Result!;
+        context.RenderTree.Add<Microsoft.AspNetCore.Components.CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, words).Add(c => c.Name, "langDict"));
+        IElement Box(IRenderedComponent<RolePerms> page) => page.FindAll("tr").First(r => r.TextContent.Contains("(RLPT)")).QuerySelector("input[type=checkbox]")!;
+        IRenderedComponent<RolePerms> Open()
+        {
+            var page = context.Render<RolePerms>(p => p.Add(r => r.Id, 3));
+            page.Act(".search-bar input", i => i.Input("RLPT"));
+            page.Act(".search-bar input", i => i.Change("RLPT"));
+            return page;
+        }
+
+        var perms = Open();
+        perms.Act(() => Box(perms), b => b.Click());
+
+        Steps.Eventually(() => Assert.True((bool)Stored("api/Permission/RolePerms?Id=3&SearchString=RLPT")[0]!["hasAllPerms"]!));
+        var again = Open();
+        again.WaitForAssertion(() => Assert.True(Box(again).HasAttribute("checked")), Wait);
+    }
+
+    [Fact]
+    public void An_account_chosen_per_setup_type_on_a_companys_setup_page_is_stored_and_shown_again()
+    {
+        using var context = SignedIn();
+        IRenderedComponent<CompanySetup> Open()
+        {
+            var page = context.Render<CompanySetup>(p => p.Add(s => s.Id, 2));
+            page.WaitForAssertion(() => Assert.Contains("Capital Account", page.Markup), Wait);
+            return page;
+        }
+
+        var setup = Open();
+        Pick(setup, () => setup.Find("h4 + div"), 3, "3101 - Capital");
+        setup.Act(() => setup.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/CompanyAccount/2"), a => (int)a!["accountSetupTypeId"]! == 4 && (int?)a["accountId"] == 14));
+        var again = Open();
+        again.WaitForAssertion(() => Assert.Equal("3101 - Capital", again.FindAll("h4 + div input")[3].GetAttribute("value")), Wait);
+    }
+
+    [Fact]
+    public void The_help_and_support_ticket_list_answers_the_address_a_missing_ticket_sends_to()
+    {
+        using var context = SignedIn();
+        context.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/Supt/AllSupportTicket");
+
+        var router = context.Render<Microsoft.AspNetCore.Components.Routing.Router>(p => p
+            .Add(r => r.AppAssembly, typeof(EldeLin.Blazor.Shared.App).Assembly)
+            .Add(r => r.Found, route => b => b.AddContent(0, route.PageType.Name))
+            .Add(r => r.NotFound, b => b.AddContent(0, "not found")));
+
+        Assert.Equal(nameof(SuptTickets), router.Markup);
     }
 
     [Fact]
