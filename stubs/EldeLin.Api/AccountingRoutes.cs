@@ -1,4 +1,4 @@
-// Stand-in for the product's server: the accounting routes whose answer is not one stored list read as it stands (voucher lists, statements and reports, the dashboard, references, assets).
+// Stand-in for the product's server: the accounting routes whose answer is not one stored list read as it stands (voucher lists, statements and reports, the dashboard, references, assets, attendance records).
 using System.Globalization;
 using System.Text.Json.Nodes;
 
@@ -349,6 +349,53 @@ public static class AccountingRoutes
             asset["arabicDepreciationTypeName"] = type is null ? null : Text(type, "arabicTypeName");
             return StoreEndpoint.Json(data.Upsert("FixedAssets", asset));
         });
+
+        // An attendance record is added, edited and given a status (0 deleted, 1 draft, 2 posted) through these routes,
+        // and kept as its pages read it back: see Attendance.
+        app.MapPost("api/Attendance", (JsonObject record, JsonStore data) => StoreEndpoint.Json(Attendance(data, record)));
+        app.MapPut("api/Attendance/{id:int}", (int id, JsonObject record, JsonStore data) =>
+        {
+            record["id"] = id;
+            return StoreEndpoint.Json(Attendance(data, record));
+        });
+        app.MapPut("api/Attendance/{id:int}/Status", (int id, byte statusId, JsonStore data) =>
+            data.Find("Attendance", id.ToString(CultureInfo.InvariantCulture)) is not null
+                ? StoreEndpoint.Json(Attendance(data, new JsonObject { ["id"] = id, ["statusId"] = statusId, ["statusName"] = null }))
+                : Microsoft.AspNetCore.Http.Results.NotFound($"No attendance record has id {id}."));
+    }
+
+    private static readonly string[] AttendanceStatuses = { "Deleted", "Draft", "Posted" };
+
+    /// <summary>
+    /// Stores an attendance record with what its list and page read besides what was sent: a code (ATT- and its number),
+    /// the name of its status (a new one a draft) and of its cost centre, the day it was made, and on each line the
+    /// employee's code, name, job and day's hours from the employees' attendance rows.
+    /// </summary>
+    private static JsonObject Attendance(JsonStore data, JsonObject record)
+    {
+        JsonObject saved = Records.Complete(data, "Attendance", data.Upsert("Attendance", record));
+        byte status = byte.TryParse(Text(saved, "statusId"), out byte sent) && sent < AttendanceStatuses.Length ? sent : (byte)1;
+        saved["statusId"] = status;
+        saved["statusName"] = AttendanceStatuses[status];
+        if (Text(saved, "attendanceCode") is "" or "null")
+        {
+            saved["attendanceCode"] = $"ATT-{Text(saved, "id").PadLeft(5, '0')}";
+        }
+        saved["costCentreName"] = data.Find("CostCenter", Text(saved, "costCentreId")) is JsonObject centre ? Text(centre, "costCentreName") : null;
+        if (!Set(DateTime.TryParse(Text(saved, "date"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var made) ? made : null))
+        {
+            saved["date"] = DateTime.Today.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+        var employees = data.All("EmployeeAttendance");
+        foreach (JsonObject line in (saved[JsonStore.FieldName(saved, "attendanceDetails") ?? ""] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+        {
+            var employee = employees.FirstOrDefault(row => Text(row, "employeeId") == Text(line, "employeeId"));
+            foreach (string field in new[] { "partnerCode", "employeeName", "jobName", "dayWorkHours" }.Where(f => employee is not null && Text(line, f) is "" or "null"))
+            {
+                line[field] = employee![JsonStore.FieldName(employee, field) ?? field]?.DeepClone();
+            }
+        }
+        return data.Upsert("Attendance", saved);
     }
 
     /// <summary>The root of the revenue accounts, the first of the income statement's; the roots below it are the balance sheet's.</summary>

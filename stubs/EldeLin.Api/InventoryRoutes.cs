@@ -1,4 +1,4 @@
-// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers, the stock document lists with the transfers, the quick transfer's drafts and products, and the asset search of the asset documents.
+// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers, the stock document lists with the transfers, the quick transfer's drafts and products, and the asset search and asset stock of the asset documents.
 using System.Text.Json.Nodes;
 
 namespace EldeLin.Api;
@@ -107,6 +107,9 @@ public static class InventoryRoutes
         // A product with no stock summary stored (a new one) has no stock, costs or prices yet.
         app.MapGet("api/Grn/GetProductStockSummary", (HttpContext context, JsonStore data, int productId) => StoreEndpoint.Json(JsonStore.Filter(data.All("Grn/GetProductStockSummary"),
             context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).FirstOrDefault() ?? new JsonObject { ["productId"] = productId }));
+        // An asset's stock at a location is the quantity its latest stock line there holds.
+        app.MapGet("api/AssetsGrn/GetOldStock", (HttpContext context, JsonStore data) => StoreEndpoint.Json(JsonStore.Filter(data.All("AssetsGrn/GetLatestStockDetail"),
+            context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).Select(line => Value(line, "stockQuantity")).FirstOrDefault() ?? 0));
         app.MapGet("api/ProductOperations/Variants/{masterId}", (string masterId, JsonStore data) =>
             StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "productMasterId") == masterId).Cast<JsonNode>().ToArray())));
         app.MapPost("api/ProductOperations/Merge", (JsonObject merge, JsonStore data) =>

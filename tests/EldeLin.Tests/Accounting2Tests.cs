@@ -194,6 +194,25 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void An_attendance_record_saved_on_the_accounting_new_record_page_opens_again_at_its_address()
+    {
+        using var context = SignedIn();
+        var page = context.Open("/ACC/AttendanceRecords/New");
+        page.Act("td input.e-dropdownlist", i => i.Click());
+        page.Act(() => page.FindAll("li.e-list-item").FirstOrDefault(li => li.TextContent.Contains("City Shop")), li => li.MouseDown());
+        page.WaitForAssertion(() => Assert.Contains("Omar Hassan", page.Markup), Wait);
+        page.Act(() => page.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Save"), b => b.Click());
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.Matches(@"/ACC/AttendanceRecords/\d+$", navigation.Uri), Wait);
+        using var later = SignedIn();
+        var opened = later.Open(new Uri(navigation.Uri).AbsolutePath);
+        opened.WaitForAssertion(() => Assert.Contains("Omar Hassan", opened.Markup), Wait);
+        Assert.Contains("City Shop", opened.Markup);
+        Assert.Matches(@"ATT-\d+", opened.Markup);
+    }
+
+    [Fact]
     public void A_pos_reconciliation_takes_its_amount_from_the_chosen_invoice_reference()
     {
         using var context = SignedIn();

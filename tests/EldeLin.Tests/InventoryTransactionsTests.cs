@@ -150,6 +150,42 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
     }
 
 
+    [Fact]
+    public async Task A_point_of_sale_invoice_opens_from_the_inventory_list_with_its_lines()
+    {
+        var invoice = await Store("api/Grn/v2", new
+        {
+            DocumentTypeId = 44, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today,
+            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 4, UnitCost = 5, LocationId = 1 } },
+        });
+        using var context = await SignedIn();
+        var page = context.Open("/PoSInvoices");
+
+        page.Act(() => page.FindAll("tr.e-row").FirstOrDefault(r => r.TextContent.Contains((string)invoice["referenceNumber"]!)), r => r.DoubleClick());
+
+        page.WaitForAssertion(() => Assert.Contains("CUP-50", page.Markup), Wait);
+        Assert.Contains("POS Adjustment", page.Markup);
+    }
+
+    [Fact]
+    public async Task An_asset_sales_order_opens_from_the_sales_orders_assets_tab()
+    {
+        var order = await Store("api/AssetsDocument/CreatDocumentHeaderWithDetails", new
+        {
+            DocumentTypeId = 25, SupplierId = 1, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today,
+            DocumentDetails = new[] { new { ProductId = 2, ProductCode = "AST-DSK", ProductName = "Office Desk", Qty = 3, UnitCost = 650, Price = 800 } },
+        });
+        using var context = await SignedIn();
+        var page = context.Open("/SAL/AssetsSalesOrders");
+        page.Act(() => page.FindAll("[role=tab]").FirstOrDefault(t => t.TextContent.Trim() == "Assets"), t => t.Click());
+
+        page.Act(() => page.FindAll("tr.e-row").FirstOrDefault(r => r.TextContent.Contains((string)order["referenceNumber"]!)), r => r.DoubleClick());
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.EndsWith($"/SAL/AssetsSalesOrders/{order["id"]}", navigation.Uri.Split('?')[0]), Wait);
+        page.WaitForAssertion(() => Assert.Contains("Office Desk", page.Find(".e-grid tbody").TextContent), Wait);
+    }
+
     private async Task<JsonNode> Store(string route, object record)
     {
         var reply = await host.CreateClient().PostAsJsonAsync(route, record);

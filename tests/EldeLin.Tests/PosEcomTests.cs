@@ -125,6 +125,20 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_delivery_notes_breadcrumb_opens_the_point_of_sale_downloads_history()
+    {
+        using var context = SignedIn();
+        var notes = Screen<PerformaInvoices>(context);
+        string address = null;
+        notes.WaitForAssertion(() => address = notes.Find("a[href$=PosDownloads]").GetAttribute("href"), Wait);
+
+        var downloads = context.Open(address.TrimStart('.'));
+
+        downloads.WaitForAssertion(() => Assert.Contains("Point-of-Sales Downloads", downloads.Markup), Wait);
+        downloads.WaitForAssertion(() => Assert.Contains("By Category", downloads.Find("tbody").TextContent), Wait);
+    }
+
+    [Fact]
     public void The_store_settings_save_a_new_minimum_order_amount()
     {
         using var context = SignedIn();

@@ -6,7 +6,9 @@ using Bunit;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared;
+using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Http;
@@ -77,6 +79,27 @@ public static class Steps
     {
         screen.WaitForAssertion(() => Assert.NotNull(find()), Wait);
         return screen.InvokeAsync(() => act(find())).WaitAsync(Wait);
+    }
+
+    /// <summary>
+    /// Goes to the address and shows the page the app's router finds there (without its layout), as App does;
+    /// the page's own navigations are routed the same way.
+    /// </summary>
+    public static IRenderedComponent<Error> Open(this BunitContext context, string address)
+    {
+        context.Services.GetRequiredService<NavigationManager>().NavigateTo(address);
+        return context.Render<Error>(p => p.AddChildContent<Router>(router => router
+            .Add(r => r.AppAssembly, typeof(App).Assembly)
+            .Add(r => r.Found, route => page =>
+            {
+                page.OpenComponent(0, route.PageType);
+                foreach (var (name, value) in route.RouteValues)
+                {
+                    page.AddAttribute(1, name, value);
+                }
+                page.CloseComponent();
+            })
+            .Add(r => r.NotFound, page => page.AddContent(0, "Nothing at " + address))));
     }
 
     /// <summary>Checks the assertion until it holds or the wait is over, as the store may take a save after the last redraw.</summary>

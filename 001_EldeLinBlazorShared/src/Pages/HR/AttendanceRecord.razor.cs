@@ -421,7 +421,7 @@ namespace EldeLin.Blazor.Shared.Pages.HR
 			{
 				AddReadOnlyColumn(columns, 168, "PartnerCode", "Code");
 				AddReadOnlyColumn(columns, 173, "EmployeeName", "Employee");
-				AddReadOnlyColumn(columns, 178, "JobTitle", "Job Title");
+				AddReadOnlyColumn(columns, 178, "JobName", "Job Title");
 				AddReadOnlyColumn(columns, 183, "Salary", "Salary");
 				AddReadOnlyColumn(columns, 188, "DayWorkHours", "Day Working Hours");
 

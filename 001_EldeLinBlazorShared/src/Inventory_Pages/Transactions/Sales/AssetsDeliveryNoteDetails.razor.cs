@@ -10,6 +10,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
 	/// The "/New" route leaves POId at 0, which marks a new document; the int route constraint
 	/// rejects ids that are not numbers.
 	/// </summary>
+	[Microsoft.AspNetCore.Components.Route("/SAL/AssetsDeliveryNote/{POId:int}"), Microsoft.AspNetCore.Components.Route("/SAL/AssetsDeliveryNote/New")]
 	[Microsoft.AspNetCore.Components.Route("/AssetsDeliveryNote/{POId:int}"), Microsoft.AspNetCore.Components.Route("/AssetsDeliveryNote/New"), Microsoft.AspNetCore.Components.Layout(typeof(FixedAssetsLayout))]
 	public class AssetsDeliveryNoteDetails : ComponentBase
 	{

@@ -10,6 +10,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
 	/// <summary>
 	/// The "/New" route leaves POId at 0, for a new quotation of document type 21.
 	/// </summary>
+	[Microsoft.AspNetCore.Components.Route("/SAL/AssetsSaleQoutation/{POId:int}"), Microsoft.AspNetCore.Components.Route("/SAL/AssetsSaleQoutation/New")]
 	[Microsoft.AspNetCore.Components.Route("/AssetsSaleQoutation/{POId:int}"), Microsoft.AspNetCore.Components.Route("/AssetsSaleQoutation/New"), Microsoft.AspNetCore.Components.Layout(typeof(FixedAssetsLayout))]
 	public class AssetsSaleQoutationDetails : ComponentBase
 	{

@@ -11,6 +11,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
 	/// The "/New" route leaves POId at 0, which the shared batch screen takes as a new order of
 	/// document type 25.
 	/// </summary>
+	[Microsoft.AspNetCore.Components.Route("/SAL/AssetsSalesOrders/{POId:int}"), Microsoft.AspNetCore.Components.Route("/SAL/AssetsSalesOrders/New")]
 	[Microsoft.AspNetCore.Components.Route("/AssetsSalesOrders/{POId:int}"), Microsoft.AspNetCore.Components.Route("/AssetsSalesOrders/New"), Microsoft.AspNetCore.Components.Layout(typeof(FixedAssetsLayout))]
 	public class AssetsSaleOrderDetails : ComponentBase
 	{
