@@ -85,6 +85,38 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_supplier_dialogs_currency_list_stores_a_new_suppliers_currencies_on_saving_and_an_existing_ones_at_once()
+    {
+        using var context = SignedIn();
+        var screen = Screen<SuppliersComp>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Global Packaging Ltd", screen.Markup), Wait);
+        var dialog = screen.FindComponent<AddSupplierDialog>();
+        dialog.WaitForState(() => dialog.Instance.CDictionary.Count > 0, Wait);
+        void Pick(string currencyId)
+        {
+            dialog.Act(".e-multiselect input", i => i.Click());
+            dialog.Act($"li.e-list-item[data-value='{currencyId}']", li => li.MouseDown());
+        }
+        JsonArray Currencies(int supplierId) => Stored($"api/Supplier/{supplierId}/Currencies").AsArray();
+
+        screen.InvokeAsync(() => dialog.Instance.Open(0, true)).Wait();
+        dialog.Act("#SupplierName", i => i.Change("Coastal Steel"));
+        dialog.Instance.Supplier.CurrencyId = 1;
+        Pick("2");
+        Pick("3");
+        screen.InvokeAsync(dialog.Instance.Save).Wait();
+        int added = (int)Stored("api/Supplier").AsArray().Single(s => (string)s!["supplierName"] == "Coastal Steel")!["id"]!;
+        Assert.Equal(new[] { 2, 3 }, Currencies(added).Select(c => (int)c!["CurrencyId"]!).Order());
+
+        // Global Packaging trades in SAR besides its USD: EUR is added and SAR taken off as they are picked.
+        screen.InvokeAsync(() => dialog.Instance.Open(4, true)).Wait();
+        dialog.WaitForAssertion(() => Assert.Contains("SAR", dialog.Find(".e-multiselect").TextContent), Wait);
+        Pick("3");
+        dialog.Act(() => dialog.FindAll(".e-multiselect .e-chips").Single(c => c.TextContent.Contains("SAR")).QuerySelector(".e-chips-close"), x => x.MouseDown());
+        Steps.Eventually(() => Assert.Equal(new[] { 3 }, Currencies(4).Select(c => (int)c!["CurrencyId"]!)));
+    }
+
+    [Fact]
     public void A_saved_bill_books_its_expense_lines_against_the_suppliers_payable_account()
     {
         using var context = SignedIn();

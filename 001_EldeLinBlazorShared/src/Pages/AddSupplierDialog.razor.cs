@@ -55,6 +55,11 @@ namespace EldeLin.Blazor.Shared.Pages
         public IEnumerable<ReceivablePayableDto> payables { get; set; } = new List<ReceivablePayableDto>();
         public IEnumerable<PaymentTemplateView> templates { get; set; } = new List<PaymentTemplateView>();
         public IEnumerable<PartnerGroupView> groups { get; set; } = new List<PartnerGroupView>();
+        /// <summary>
+        /// The additional currencies chosen for a supplier not saved yet; they are stored once the
+        /// supplier has its id.
+        /// </summary>
+        public List<PartnerCurrencyDto> NewCurrencies { get; set; } = new();
 
         protected override async Task OnInitializedAsync()
         {
@@ -82,6 +87,7 @@ namespace EldeLin.Blazor.Shared.Pages
             try
             {
                 Supplier = Id == 0 ? new SupplierDto() : (await SupplierService.GetSupplier(Id)).Clone();
+                NewCurrencies = new();
                 this.AllowEdit = AllowEdit || Id == 0;
                 Visible = true;
                 StateHasChanged();
@@ -123,9 +129,17 @@ namespace EldeLin.Blazor.Shared.Pages
                 SupplierDto saved = Supplier.Id == 0
                     ? await SupplierService.AddSupplier(Supplier)
                     : await SupplierService.UpdateSupplier(Supplier);
+                if (Supplier.Id == 0)
+                {
+                    foreach (var currency in NewCurrencies)
+                    {
+                        await SupplierService.AddSupplierCurrency(saved.Id, currency.CurrencyId);
+                    }
+                }
                 await OnSave.InvokeAsync(saved);
                 ToastService.ShowSuccess(CDictionary.GetValueOrDefault(Supplier.Id == 0 ? "Supplier added successfully" : "Supplier updated successfully"));
                 Supplier = new SupplierDto();
+                NewCurrencies = new();
                 Visible = false;
             }
             catch (ApplicationException e)
