@@ -1,4 +1,4 @@
-// Stand-in for the product's server: the accounting routes whose answer is not one stored list read as it stands (voucher lists, statements and reports, the dashboard, references, assets).
+// Stand-in for the product's server: the accounting routes whose answer is not one stored list read as it stands (voucher lists, the vouchers made from receipts and their lines, statements and reports, the dashboard, references, assets).
 using System.Globalization;
 using System.Text.Json.Nodes;
 
@@ -337,6 +337,63 @@ public static class AccountingRoutes
             return Page(references, PageNumber, PageSize, SearchString);
         });
 
+        // The voucher made from a goods received note (a bill of branch 2) or an asset receipt (an asset bill of branch 3):
+        // a draft for the receipt's supplier, currency, date and total, which the receipt points at; made again, the same one.
+        foreach (var (receipts, vouchers, branch) in new[] { ("Grn", "Bill", 2), ("AssetsGrn", "AssetBill", 3) })
+        {
+            app.MapGet($"api/{receipts}/CreateGrnVoucher", (JsonStore data, int headerId, byte? voucherDocumentTypeId) =>
+            {
+                if (data.Find(receipts, headerId.ToString(CultureInfo.InvariantCulture)) is not JsonObject receipt)
+                {
+                    return Microsoft.AspNetCore.Http.Results.NotFound($"No {receipts} record has id {headerId}.");
+                }
+                var currency = data.Find("Currency", Text(receipt, "currencyId")) ?? new JsonObject();
+                var voucher = new JsonObject
+                {
+                    ["id"] = data.Find(vouchers, Text(receipt, "voucherRefId")) is not null ? Number(receipt, "voucherRefId") : 0,
+                    ["documentTypeId"] = voucherDocumentTypeId ?? BillType,
+                    ["documentBranchId"] = branch,
+                    ["statusId"] = 1,
+                    ["statusName"] = "Draft",
+                    ["voucherDate"] = Text(receipt, "documentDate"),
+                    ["dueDate"] = Text(receipt, "documentDate"),
+                    ["voucherReference"] = Text(receipt, "referenceNumber"),
+                    ["partnerId"] = Number(receipt, "supplierId"),
+                    ["partnerName"] = Text(receipt, "supplierName") is var name && name != "" ? name : Text(data.Find("Supplier", Text(receipt, "supplierId")) ?? new JsonObject(), "supplierName"),
+                    ["currencyId"] = Number(receipt, "currencyId"),
+                    ["currencyName"] = Text(currency, "currencyName"),
+                    ["decimalPlaces"] = Number(currency, "decimalPlaces"),
+                    ["rate"] = Number(receipt, "currencyRate") is var rate && rate != 0 ? rate : Number(currency, "rate"),
+                    ["total"] = Number(receipt, "totalAmount") is var total && total != 0 ? total : Number(receipt, "totalAmountForList"),
+                    ["externalDetailsCount"] = (receipt[JsonStore.FieldName(receipt, "stockDetails") ?? ""] as JsonArray)?.Count ?? 0,
+                    ["voucherItems"] = new JsonArray(),
+                    ["voucherDetails"] = new JsonArray(),
+                };
+                // Stored once for its id, then with the reference its list shows as its code.
+                var saved = Records.Complete(data, vouchers, data.Upsert(vouchers, voucher));
+                saved["voucherCode"] = Text(saved, "referenceNumber");
+                saved = data.Upsert(vouchers, saved);
+                receipt[JsonStore.FieldName(receipt, "voucherRefId") ?? "voucherRefId"] = Number(saved, "id");
+                receipt[JsonStore.FieldName(receipt, "voucherRefCode") ?? "voucherRefCode"] = Text(saved, "voucherCode");
+                receipt[JsonStore.FieldName(receipt, "voucherStatusId") ?? "voucherStatusId"] = 1;
+                data.Upsert(receipts, receipt);
+                return StoreEndpoint.Json(JsonValue.Create(Number(saved, "id")));
+            });
+        }
+        // Such a voucher's lines are those of the receipt it was made from: its stock, service and additional cost lines,
+        // an asset receipt's asset lines, in the line form of the voucher's grids, a page of them or (Count=true) their number.
+        app.MapGet("api/AdvancedVoucher/{id}/{lines:regex(^(StockDetails|StockServiceDetails|AdditionalCost|AssetDetails)$)}",
+            (JsonStore data, string id, string lines, bool? Count, int? PageNumber, int? PageSize) =>
+        {
+            string receipts = lines == "AssetDetails" ? "AssetsGrn" : "Grn";
+            var receipt = data.All(receipts).FirstOrDefault(r => Text(r, "voucherRefId") == id) ?? new JsonObject();
+            string field = lines switch { "StockServiceDetails" => "stockServiceDetails", "AdditionalCost" => "additionalCosts", _ => "stockDetails" };
+            var rows = (receipt[JsonStore.FieldName(receipt, field) ?? ""] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
+                .Select(line => field == "stockDetails" ? VoucherStockLine(line) : (JsonObject)line.DeepClone()).ToList();
+            return Count == true ? StoreEndpoint.Json(JsonValue.Create(rows.Count))
+                : StoreEndpoint.Json(StoreEndpoint.PageBody(rows, Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+        });
+
         // The asset form's depreciation types are the ones the depreciation types screen keeps.
         app.MapGet("api/FixedAssets/GetDepreciationTypes", (HttpContext context, JsonStore data) => StoreEndpoint.Handle(context, data, "FixedAssets/DepreciationTypes"));
         // A new asset is kept with the names of its category and depreciation type, which the assets' list shows.
@@ -488,6 +545,19 @@ public static class AccountingRoutes
             ["pdfBase64"] = print ? Convert.ToBase64String(SimplePdf.Of(title, lines)) : "",
         };
     }
+
+    /// <summary>A receipt's stock line as a voucher's stock and asset grids read it: its unit's name, unit cost and net (else its quantity at its cost).</summary>
+    private static JsonObject VoucherStockLine(JsonObject line) => new()
+    {
+        ["productId"] = Number(line, "productId"),
+        ["productName"] = Text(line, "productName"),
+        ["qty"] = Number(line, "qty"),
+        ["unitOfMeasureName"] = Text(line, "unitName"),
+        ["actualPriceOfUnit"] = Number(line, "unitCost"),
+        ["discountAmount"] = Number(line, "discountAmount"),
+        ["taxAmount"] = Number(line, "taxAmount"),
+        ["fxNet"] = new[] { Number(line, "fxNet"), Number(line, "amount"), Number(line, "qty") * Number(line, "unitCost") }.FirstOrDefault(net => net != 0),
+    };
 
     private static List<JsonObject> Vouchers(JsonStore data, bool receipts) =>
         data.All("Disburesment").Where(v => (receipts ? new[] { 18m, 33m } : new[] { 17m, 32m }).Contains(Number(v, "documentTypeId"))).ToList();

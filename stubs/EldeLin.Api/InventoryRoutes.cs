@@ -1,4 +1,4 @@
-// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers, the stock document lists with the transfers, the quick transfer's drafts and products, and the asset search of the asset documents.
+// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers, the stock document lists with the transfers, the quick transfer's drafts and products, posting a goods received note or asset receipt, and the asset search of the asset documents.
 using System.Text.Json.Nodes;
 
 namespace EldeLin.Api;
@@ -166,6 +166,23 @@ public static class InventoryRoutes
             JsonObject saved = data.Upsert("Transfer", header);
             return StoreEndpoint.Json(data.Upsert("Transfer", Records.Complete(data, "Transfer", saved)));
         });
+        // Posting a goods received note or an asset receipt (only its id is sent) marks it posted (8), which its page and
+        // its voucher read; unposting takes it back to a draft (1).
+        foreach (var (route, list) in new[] { ("Grn/V2", "Grn"), ("AssetGrn/V2", "AssetsGrn") })
+        {
+            app.MapPut($"api/{route}/{{action:regex(^(Post|UnPost)$)}}", (JsonStore data, string action, int Id) =>
+            {
+                if (data.Find(list, Id.ToString()) is not JsonObject header)
+                {
+                    return Results.NotFound($"No {list} record has id {Id}.");
+                }
+                bool post = action == "Post";
+                header[JsonStore.FieldName(header, "documentStatusId") ?? "documentStatusId"] = post ? 8 : 1;
+                header[JsonStore.FieldName(header, "isPosted") ?? "isPosted"] = post;
+                header[JsonStore.FieldName(header, "postingDate") ?? "postingDate"] = post ? DateTime.Now.ToString("s") : null;
+                return StoreEndpoint.Json(data.Upsert(list, header));
+            });
+        }
         app.MapGet("api/Transfer/TodaysDrafts", (JsonStore data) => StoreEndpoint.Json(new JsonArray(data.All("Transfer")
             .Where(t => Text(t, "documentTypeId") == "11" && Text(t, "documentStatusId") == "1" && JsonStore.Matches(t["documentDate"], DateTime.Today.ToString("yyyy-MM-dd")))
             .Select(t => (JsonNode)AsStockDocument(data, t)).ToArray())));

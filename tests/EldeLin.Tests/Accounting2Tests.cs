@@ -12,6 +12,7 @@ using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
 using EldeLin.Blazor.Shared.Areas.Accounting;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.FixedAssets;
 using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation;
 using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation.Components;
 using EldeLin.Blazor.Shared.Pages;
@@ -114,6 +115,60 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         Pick("3");
         dialog.Act(() => dialog.FindAll(".e-multiselect .e-chips").Single(c => c.TextContent.Contains("SAR")).QuerySelector(".e-chips-close"), x => x.MouseDown());
         Steps.Eventually(() => Assert.Equal(new[] { 3 }, Currencies(4).Select(c => (int)c!["CurrencyId"]!)));
+    }
+
+    [Fact]
+    public void A_bill_made_from_a_goods_receipt_shows_its_service_and_cost_lines_and_a_bill_entered_in_accounting_its_own()
+    {
+        var client = host.CreateClient();
+        int setup = (int)JsonNode.Parse(client.PostAsJsonAsync("api/AdditionalCostSetup", new { CostsName = "Customs" }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
+        var grn = JsonNode.Parse(client.PostAsJsonAsync("api/Grn/v2", new
+        {
+            DocumentTypeId = 3, SupplierId = 3, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8,
+            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 6, UnitCost = 5 } },
+            StockServiceDetails = new[] { new { Description = "Forklift unloading", Qty = 1, Price = 40 } },
+            AdditionalCosts = new[] { new { AdditionalCostSetupId = setup, CurrencyId = 1, CurrencyRate = 1, FxAmount = 25 } },
+        }).Result.Content.ReadAsStringAsync().Result)!;
+        string billId = client.GetStringAsync($"api/Grn/CreateGrnVoucher?headerId={grn["id"]}&voucherDocumentTypeId=8").Result;
+        using var context = SignedIn();
+        void Open(IRenderedComponent<Error> screen, string tab) =>
+            screen.Act(() => screen.FindAll("div").First(d => d.TextContent.StartsWith(tab)), d => d.Click());
+
+        var bill = Screen<BillEntry>(context, p => p.Add(b => b.Id, int.Parse(billId)));
+        bill.WaitForAssertion(() => Assert.Contains("Service Lines (1)", bill.Markup), Wait);
+        Assert.Contains("Additional Cost Lines (1)", bill.Markup);
+        Open(bill, "Service Lines");
+        bill.WaitForAssertion(() => Assert.Contains("Forklift unloading", bill.Markup), Wait);
+        Open(bill, "Additional Cost Lines");
+        bill.WaitForAssertion(() => Assert.Contains("Customs", bill.Markup), Wait);
+
+        var native = JsonNode.Parse(client.PostAsJsonAsync("api/Bill", new
+        {
+            DocumentTypeId = 8, DocumentBranchId = 1, PartnerId = 3, CurrencyId = 1, CurrencyName = "SAR", VoucherDate = DateTime.Today,
+            VoucherItems = new[] { new { VouhcreItemTypeId = 4, AccountId = 9, AccountName = "Rent", Description = "Window cleaning", Qty = 1, UnitCost = 90, Amount = 90 } },
+        }).Result.Content.ReadAsStringAsync().Result)!;
+        var own = Screen<BillEntry>(context, p => p.Add(b => b.Id, (int)native["id"]!));
+        own.WaitForAssertion(() => Assert.Contains("Service Lines (1)", own.Markup), Wait);
+        Open(own, "Service Lines");
+        own.WaitForAssertion(() => Assert.Contains("Window cleaning", own.Markup), Wait);
+    }
+
+    [Fact]
+    public void An_asset_bill_made_from_an_asset_receipt_shows_the_receipts_asset_lines()
+    {
+        var client = host.CreateClient();
+        var receipt = JsonNode.Parse(client.PostAsJsonAsync("api/AssetGrn/V2", new
+        {
+            DocumentTypeId = 3, SupplierId = 4, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today,
+            StockDetails = new[] { new { ProductId = 1, ProductCode = "AST-LAP", ProductName = "Laptop 14in", Qty = 2, UnitCost = 3500 } },
+        }).Result.Content.ReadAsStringAsync().Result)!;
+        string billId = client.GetStringAsync($"api/AssetsGrn/CreateGrnVoucher?headerId={receipt["id"]}&voucherDocumentTypeId=8").Result;
+        using var context = SignedIn();
+
+        var bill = Screen<AssetBillEntry>(context, p => p.Add(b => b.Id, int.Parse(billId)));
+
+        bill.WaitForAssertion(() => Assert.Contains("Laptop 14in", bill.Markup), Wait);
+        Assert.Contains("7000 SAR", bill.Markup);
     }
 
     [Fact]

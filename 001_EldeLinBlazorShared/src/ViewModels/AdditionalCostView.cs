@@ -11,7 +11,8 @@ namespace EldeLin.Blazor.Shared.ViewModels
         public byte CurrencyId { get; set; }
         public double CurrencyRate { get; set; }
         public double FxAmount { get; set; }
-        public double NetAmount { get; set; }
+        /// <summary>The amount in local currency: the amount at the cost currency's rate.</summary>
+        public double NetAmount => FxAmount * CurrencyRate;
         public int? PartnerId { get; set; }
         public bool IsSupplierLinked { get; set; }
         public string DebitAccountName { get; set; }
