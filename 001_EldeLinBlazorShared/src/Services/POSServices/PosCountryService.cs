@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using ISO3166;
 using System;
+using System.Globalization;
 using System.Text.Json;
 using System.Net.Http.Json;
 
@@ -17,6 +18,21 @@ public class PosCountryService
 {
     public List<Countries> CountriesList { get; set; }
     public string DefaultCountry { get; set; }
+
+    /// <summary>
+    /// The phone rules (by two-letter code) and the cities (by country name) come from the
+    /// library's PosCountryService.json, the currencies from .NET's region data, and the countries
+    /// from the ISO 3166 list.
+    /// </summary>
+    public PosCountryService()
+    {
+        using var file = typeof(PosCountryService).Assembly.GetManifestResourceStream(typeof(PosCountryService).FullName + ".json");
+        using var data = JsonDocument.Parse(file);
+        PhoneNumbers = data.RootElement.GetProperty("PhoneNumbers").Deserialize<Dictionary<string, PhoneNumberInfo>>();
+        countriesAndCities = data.RootElement.GetProperty("Cities").Deserialize<Dictionary<string, List<string>>>();
+        countriesAndCurrencies = Country.List.ToDictionary(c => c.TwoLetterCode, c => new RegionInfo(c.TwoLetterCode).ISOCurrencySymbol);
+        CountriesList = Country.List.Select(MapCountry).ToList();
+    }
 
     /// <summary>
     /// An unknown country gives a new empty list, never null. A known country returns the stored
