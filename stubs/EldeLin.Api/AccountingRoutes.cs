@@ -356,6 +356,20 @@ public static class AccountingRoutes
         // The report for one asset: its stored record, with its assets' rows.
         app.MapGet("api/FixedAssets/GetAssetMaster/{assetId}", (JsonStore data, string assetId) =>
             data.Find("FixedAssets", assetId) is JsonObject asset ? StoreEndpoint.Json(asset) : Microsoft.AspNetCore.Http.Results.NotFound($"No asset has id {assetId}."));
+        // The asset bill screen saves a bill (document type 8) through the shared advanced-voucher route: it is kept with the
+        // asset bills, which their list, the bill's page and the purchase summary read; other vouchers stay under AdvancedVoucher.
+        // Its empty fields are left out, as the list reads them as none (an unpaid bill's amountPaid is 0).
+        app.MapMethods("api/AdvancedVoucher/{id:int?}", new[] { "POST", "PUT" }, async (HttpContext context, JsonStore data, int? id) =>
+        {
+            var voucher = await context.Request.ReadFromJsonAsync<JsonObject>() ?? new JsonObject();
+            foreach (string empty in voucher.Where(p => p.Value is null).Select(p => p.Key).ToList())
+            {
+                voucher.Remove(empty);
+            }
+            context.Request.Body = new MemoryStream(System.Text.Json.JsonSerializer.SerializeToUtf8Bytes(voucher));
+            string list = Number(voucher, "documentTypeId") == BillType ? "AssetBill" : "AdvancedVoucher";
+            return await StoreEndpoint.Handle(context, data, id is null ? list : $"{list}/{id}");
+        });
         // Its purchase summary, from the stored asset bills whose lines hold it (oldest first); with none, null.
         app.MapGet("api/FixedAssets/PurchaseInformation/{assetId}", (JsonStore data, string assetId) =>
         {

@@ -1,4 +1,4 @@
-// Stand-in routes of the administration screens that the store's generic answers don't give: the tenant's user limit, saving a tenant, adding a user,
+// Stand-in routes of the administration screens that the store's generic answers don't give: the tenant's user limit, saving a tenant, adding a user, a role and its users,
 // the users' and roles' permissions per screen, the lists of the screens page (api/Dictionaries) and hiding a notification.
 using System.Text.Json.Nodes;
 
@@ -37,8 +37,19 @@ public static class AdministrationEndpoints
         // A user's roles are the "UserRole" links ({userId, roleId}); the roles screen's pages and the dashboard's chart
         // count each role's stored users.
         app.MapGet("api/User/RoleCount", (JsonStore s) => List(Counted(s)));
-        app.MapGet("api/Role/DetailedRoles", (JsonStore s, string? SearchString, int? PageNumber, int? PageSize) => StoreEndpoint.Json(StoreEndpoint.PageBody(
-            JsonStore.Filter(Counted(s), new[] { KeyValuePair.Create("SearchString", SearchString ?? "") }).ToList(), Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50)));
+        IResult PageOf(IEnumerable<JsonObject> rows, string? SearchString, int? PageNumber, int? PageSize) => StoreEndpoint.Json(StoreEndpoint.PageBody(
+            JsonStore.Filter(rows, new[] { KeyValuePair.Create("SearchString", SearchString ?? "") }).ToList(), Math.Max(PageNumber ?? 1, 1), PageSize > 0 ? PageSize.Value : 50));
+        app.MapGet("api/Role/DetailedRoles", (JsonStore s, string? SearchString, int? PageNumber, int? PageSize) => PageOf(Counted(s), SearchString, PageNumber, PageSize));
+        // A role's users page lists the stored users that the user-role links give that role.
+        app.MapGet("api/Role/{id}/Users", (JsonStore s, string id, string? SearchString, int? PageNumber, int? PageSize) =>
+            PageOf(s.All("User").Where(u => UserRoles(s, Text(u, "Id")).Contains(id)), SearchString, PageNumber, PageSize));
+        // The roles screen adds and renames a role as {roleId, roleName}; the role lists and the users' roles chart read {id, name}.
+        app.MapMethods("api/Role", new[] { "POST", "PUT" }, (JsonObject role, JsonStore s) =>
+        {
+            role["id"] = role[JsonStore.FieldName(role, "RoleId") ?? "id"]?.DeepClone();
+            role["name"] = role[JsonStore.FieldName(role, "RoleName") ?? "name"]?.DeepClone();
+            return StoreEndpoint.Json(s.Upsert("Role", role));
+        });
         app.MapGet("api/Role/GetUserRoles", (JsonStore s, string userId) => List(s.All("Role").Where(r => UserRoles(s, userId).Contains(Text(r, "Id")))));
         app.MapGet("api/Role/GetAllNonUserRoles/{userId}", (JsonStore s, string userId) => List(s.All("Role").Where(r => !UserRoles(s, userId).Contains(Text(r, "Id")))));
         app.MapPut("api/Role/AddRoleToUser", (JsonObject link, JsonStore s) => LinkRole(s, link, true));
