@@ -12,6 +12,7 @@ using EldeLin.Blazor.Shared.AccountingPages.Suppliers;
 using EldeLin.Blazor.Shared.Areas.Accounting;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.FixedAssets;
 using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation;
 using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation.Components;
 using EldeLin.Blazor.Shared.FixedAssets.Reports;
@@ -108,6 +109,32 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var details = bill["voucherDetails"]!.AsArray();
         Assert.Contains(details, d => (int)d!["accountId"]! == 9 && (decimal)d["debit"]! == 1500);
         Assert.Contains(details, d => (int)d!["accountId"]! == 12 && (decimal)d["credit"]! == 1500);
+    }
+
+    [Fact]
+    public void An_asset_bill_saved_on_its_screen_is_listed_with_the_asset_bills_and_counted_in_its_assets_purchase_summary()
+    {
+        using var own = new StandInHost();
+        using var context = own.SignedIn();
+        var screen = Screen<AssetBillEntry>(context, p => p.Add(b => b.Id, 0));
+        screen.WaitForAssertion(() => Assert.Contains("Asset Lines", screen.Markup), Wait);
+        var page = screen.FindComponent<AssetBillEntry>().Instance;
+        var voucher = screen.FindComponent<AdvancedVoucher>().Instance;
+
+        screen.InvokeAsync(async () =>
+        {
+            voucher.voucherHeader.PartnerId = 4;
+            await page.SupplierChosen(new SearchSuppliers.SupplierDTO { Id = 4, SupplierName = "Global Packaging Ltd", CurrencyId = 1, PaymentTerms = new List<Blazor.Shared.ViewModels.PaymentTermView>() }, voucher.voucherHeader);
+            var line = new VoucherItem { TempKey = Guid.NewGuid(), VouhcreItemTypeId = 3, AccountId = 1, AccountName = "Assets", ProductId = 2, Qty = 3, UnitCost = 450 };
+            voucher.CalculatePrice(line);
+            voucher.AssetLines.Add(line);
+            await voucher.Save();
+        }).Wait();
+
+        var list = Screen<AssetBillEntries>(context);
+        list.WaitForAssertion(() => Assert.Contains(list.FindAll("tr"), r => r.TextContent.Contains("Global Packaging Ltd") && r.TextContent.Contains("Draft")), Wait);
+        var bought = JsonNode.Parse(own.CreateClient().GetStringAsync("api/FixedAssets/PurchaseInformation/2").Result)!;
+        Assert.Equal(("Global Packaging Ltd", 3m), ((string)bought["latestSupplier"], (decimal)bought["purchasedQuantity"]!));
     }
 
     [Fact]

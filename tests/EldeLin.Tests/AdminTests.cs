@@ -19,6 +19,7 @@ using EldeLin.Blazor.Shared.ViewModels;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Role = EldeLin.Blazor.Shared.Pages.Role_Pages.Role;
+using RoleUsers = EldeLin.Blazor.Shared.Pages.Role_Pages.RoleUsers;
 using Screens = EldeLin.Blazor.Shared.Pages.Dictionaries.Screens;
 
 namespace EldeLin.Tests;
@@ -64,7 +65,19 @@ public class AdminTests : IClassFixture<StandInHost>
         roles.Act(".modal-form form input", i => i.Change("Auditors"));
         roles.Act(".modal-form form", f => f.Submit());
 
-        Steps.Eventually(() => Assert.Contains(Stored("api/Role"), r => (string)r!["roleName"] == "Auditors"));
+        // Stored under the name that the role lists and the users' roles chart read.
+        Steps.Eventually(() => Assert.Contains(Stored("api/Role"), r => (string)r!["name"] == "Auditors"));
+    }
+
+    [Fact]
+    public void A_roles_users_page_lists_the_users_linked_to_that_role()
+    {
+        using var context = SignedIn();
+
+        var users = context.Render<RoleUsers>(p => p.Add(r => r.Id, 1));
+
+        users.WaitForAssertion(() => Assert.Contains("admin@example.com", users.Markup), Wait);
+        Assert.DoesNotContain("cashier@example.com", users.Markup);
     }
 
     [Fact]
@@ -128,6 +141,22 @@ public class AdminTests : IClassFixture<StandInHost>
         var countries = context.Render<Countries>();
 
         countries.WaitForAssertion(() => Assert.Contains("Saudi Arabia", countries.Markup), Wait);
+    }
+
+    [Fact]
+    public void A_country_picked_on_the_countries_screen_is_stored_with_its_currency()
+    {
+        using var context = SignedIn();
+        var countries = context.Render<Countries>();
+        countries.WaitForAssertion(() => Assert.Contains("Saudi Arabia", countries.Markup), Wait);
+
+        countries.Act("button[title='Add']", b => b.Click());
+        Pick(countries, () => countries.Find(".e-dialog"), 0, "Egypt");
+        countries.Act("#Labelname", i => i.Change("جنيه"));
+        countries.Act("#LabelSubUnit", i => i.Change("قرش"));
+        countries.Act(() => countries.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Save"), b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/Country"), c => (string)c!["countryName"] == "Egypt" && (string)c["currencyCode"] == "EGP"));
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using Blazored.Toast.Services;
 using Bunit;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
@@ -210,22 +211,59 @@ public class PosEcomTests : IClassFixture<StandInHost>
         tenants.Act(() => tenants.FindAll("tr").First(r => r.TextContent.Contains("Harbour Foods LLC")).QuerySelectorAll("button").First(b => b.QuerySelector("i.fa-pencil") != null), b => b.Click());
         tenants.WaitForAssertion(() => Assert.Equal("harbourfoods", Field(tenants, "Sub Domain").GetAttribute("value")), Wait);
 
-        // Typed, then left: the box keeps its value as the field is left.
-        void Type(string label, string text)
-        {
-            tenants.Act(() => Field(tenants, label), i => i.Input(text));
-            tenants.Act(() => Field(tenants, label), i => i.Change(text));
-        }
-        Type("Sub Domain", "");
-        Type("Business Name", "Harbour Foods Co.");
+        Type(tenants, "Sub Domain", "");
+        Type(tenants, "Business Name", "Harbour Foods Co.");
         Assert.DoesNotContain(tenants.FindAll("#MachineInfo button"), b => b.TextContent.Trim() == "Save");
 
-        Type("Sub Domain", "harbour");
+        Type(tenants, "Sub Domain", "harbour");
         Click(tenants, "Save", "#MachineInfo");
 
         tenants.WaitForAssertion(() => Assert.Contains(tenants.FindAll("tr"), r => r.TextContent.Contains("Harbour Foods Co.") && r.TextContent.Contains("harbour")), Wait);
         var stored = Stored("api/ClientArea/2");
         Assert.Equal(("Harbour Foods Co.", "harbour"), ((string)stored["businessName"], (string)stored["name"]));
+    }
+
+    // Typed, then left: the box keeps its value as the field is left.
+    private static void Type(IRenderedComponent<Error> screen, string label, string text)
+    {
+        screen.Act(() => Field(screen, label), i => i.Input(text));
+        screen.Act(() => Field(screen, label), i => i.Change(text));
+    }
+
+    [Fact]
+    public void A_tenants_phone_is_refused_unless_it_fits_the_country_picked_and_is_kept_with_that_countrys_calling_code()
+    {
+        using var context = SignedIn();
+        var toasts = new List<ToastLevel>();
+        context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => toasts.Add(level);
+        var tenants = Screen<CrmTenants>(context);
+        tenants.Act(() => tenants.FindAll("tr").First(r => r.TextContent.Contains("Sample Trading Co.")).QuerySelectorAll("button").First(b => b.QuerySelector("i.fa-pencil") != null), b => b.Click());
+        Type(tenants, "Sub Domain", "sampletrading");
+        Pick(tenants, "Select Country", "Saudi Arabia");
+
+        Type(tenants, "Business Phone", "12345");
+        Click(tenants, "Save", "#MachineInfo");
+        // Refused before anything is sent: the dialog says so.
+        Assert.Equal(new[] { ToastLevel.Info }, toasts);
+
+        Type(tenants, "Business Phone", "+966 50 123 4567");
+        Click(tenants, "Save", "#MachineInfo");
+        Steps.Eventually(() => Assert.Equal(("501234567", "+966"), ((string)Stored("api/ClientArea/1")["phoneNumber"], (string)Stored("api/ClientArea/1")["countryCode"])));
+    }
+
+    [Fact]
+    public void A_customer_added_through_the_stores_customer_dialog_keeps_the_phone_with_the_picked_countrys_calling_code()
+    {
+        using var context = SignedIn();
+        var customers = Screen<ECommerceCustomers>(context);
+        Click(customers, "Add New Customer");
+        Type(customers, "Name", "Huda Karim");
+        Pick(customers, "Select Country", "United Arab Emirates");
+        Type(customers, "Contact", "50 123 4567");
+        Click(customers, "Save", "#AddNewCustomer");
+        Click(customers, "Yes", "#EcoDialogeBox");
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/PosCustomer?PageSize=100")["list"]!.AsArray(), c => (string)c!["name"] == "Huda Karim" && (string)c["contact"] == "+971501234567"));
     }
 
     [Fact]
