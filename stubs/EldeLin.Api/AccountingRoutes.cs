@@ -194,7 +194,8 @@ public static class AccountingRoutes
 
         // The accounting dashboard's cards: the balances of the cash funds' and bank accounts' ledger accounts, and of
         // the receivable and payable accounts (the account types its cards open VoucherDetails with, 3 and 9) with the
-        // number of vouchers posted to them. No stored record holds a due date, so nothing is overdue.
+        // number of vouchers posted to them; and what the stored invoices and bills that are overdue still owe, and how
+        // many they are: those posted and not (or partly) paid whose due date is before today, each its total less what was paid.
         app.MapGet("api/AccDashboard/Cards", (JsonStore data) =>
         {
             var ledger = data.All("Ledger");
@@ -204,6 +205,11 @@ public static class AccountingRoutes
                 return debit - credit;
             }
             int Posted(byte type) => ledger.Where(entry => OfType(data, type).Contains(Number(entry, "accountId"))).Select(entry => Text(entry, "voucherHeaderId")).Distinct().Count();
+            List<decimal> Overdue(string list) => data.All(list)
+                .Where(document => Number(document, "statusId") is PostedStatus or PartlyPaidStatus
+                    && DateTime.TryParse(Text(document, "dueDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var due) && due.Date < DateTime.Today)
+                .Select(document => Number(document, "total") - Number(document, "amountPaid")).Where(owed => owed > 0).ToList();
+            var (receivablesDue, payablesDue) = (Overdue("Invoice"), Overdue("Bill"));
             var (currency, format) = Currency(data);
             return StoreEndpoint.Json(new JsonObject
             {
@@ -215,6 +221,10 @@ public static class AccountingRoutes
                 ["receivablesCount"] = Posted(ReceivableType),
                 ["payables"] = -Balance(OfType(data, PayableType)),
                 ["payablesCount"] = Posted(PayableType),
+                ["receivablesDue"] = receivablesDue.Sum(),
+                ["receivablesDueCount"] = receivablesDue.Count,
+                ["payablesDue"] = payablesDue.Sum(),
+                ["payablesDueCount"] = payablesDue.Count,
             });
         });
 
@@ -357,6 +367,8 @@ public static class AccountingRoutes
     private const byte EquityRoot = 3;
     /// <summary>The account types of the receivable and payable accounts (the dashboard's VoucherDetails?Type=3 and 9).</summary>
     private const byte ReceivableType = 3, PayableType = 9;
+    /// <summary>The statuses of a posted voucher, and of one partly paid (the voucher status list's 2 and 3).</summary>
+    private const decimal PostedStatus = 2, PartlyPaidStatus = 3;
 
     /// <summary>The document types of invoices and bills (the dashboard opens a bill, type 8, on /BillEntries), of delivery notes and of goods received notes.</summary>
     private const decimal InvoiceType = 17, BillType = 8, DeliveryNoteType = 27, ReceivedType = 3;

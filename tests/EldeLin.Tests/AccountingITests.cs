@@ -72,6 +72,28 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_accounting_dashboards_overdue_cards_hold_what_the_posted_invoices_and_bills_due_before_today_still_owe()
+    {
+        using var own = new StandInHost();
+        void Store(object invoice) => own.CreateClient().PostAsJsonAsync("api/Invoice", invoice).Result.EnsureSuccessStatusCode();
+        // Beside the seeded INV-0011 (1,250, overdue): one a week overdue with 150 of it paid, one posted but due
+        // tomorrow, and a draft long overdue.
+        Store(new { documentTypeId = 17, statusId = 3, statusName = "Partially Paid", dueDate = DateTime.Today.AddDays(-7), total = 450m, amountPaid = 150m });
+        Store(new { documentTypeId = 17, statusId = 2, statusName = "Posted", dueDate = DateTime.Today.AddDays(1), total = 999m });
+        Store(new { documentTypeId = 17, statusId = 1, statusName = "Draft", dueDate = DateTime.Today.AddDays(-30), total = 777m });
+        using var context = own.SignedIn();
+
+        var dashboard = Screen<AccDashboard>(context);
+
+        string Card(string title) => dashboard.FindAll(".mcards").FirstOrDefault(c => c.TextContent.Contains(title))?.TextContent ?? "";
+        dashboard.WaitForAssertion(() => Assert.Contains("1,550.00", Card("OVERDUE RECEIVABLES")), Wait);
+        Assert.Contains("Invoices #2", Card("OVERDUE RECEIVABLES"));
+        // The seeded BIL-0004.
+        Assert.Contains("640.00", Card("OVERDUE PAYABLES"));
+        Assert.Contains("Bills #1", Card("OVERDUE PAYABLES"));
+    }
+
+    [Fact]
     public void The_general_ledger_lists_the_rows_of_the_period_and_cost_centre_asked_for_after_their_opening()
     {
         using var context = SignedIn();
