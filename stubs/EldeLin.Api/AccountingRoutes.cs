@@ -347,6 +347,21 @@ public static class AccountingRoutes
             return Page(references, PageNumber, PageSize, SearchString);
         });
 
+        // An added or edited account is stored with its code before each of its names, as the tree shows the seeded ones
+        // ("1101 - Main Cash Box").
+        app.MapMethods("api/ChartOfAccounts/{id:long?}", new[] { "POST", "PUT" }, (long? id, JsonObject account, JsonStore data) =>
+        {
+            if (id is long given)
+            {
+                account[JsonStore.IdName(account) ?? "id"] = given;
+            }
+            var stored = data.Upsert("ChartOfAccounts", account);
+            string code = Text(stored, "accountCode");
+            stored[JsonStore.FieldName(stored, "codeAndName") ?? "codeAndName"] = $"{code} - {Text(stored, "accountName")}";
+            stored[JsonStore.FieldName(stored, "codeAndName2") ?? "codeAndName2"] = $"{code} - {Text(stored, "accountName2")}";
+            return StoreEndpoint.Json(data.Upsert("ChartOfAccounts", stored));
+        });
+
         // The asset form's depreciation types are the ones the depreciation types screen keeps.
         app.MapGet("api/FixedAssets/GetDepreciationTypes", (HttpContext context, JsonStore data) => StoreEndpoint.Handle(context, data, "FixedAssets/DepreciationTypes"));
         // A new asset is kept with the names of its category and depreciation type, which the assets' list shows.
