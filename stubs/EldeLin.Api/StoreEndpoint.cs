@@ -226,7 +226,8 @@ public static class StoreEndpoint
                 JsonObject? record = id is not null ? store.Find(resource, id) : records.FirstOrDefault();
                 if (record is null && id is not null && IsId(id))
                 {
-                    return Results.NotFound($"No {resource} record has id {id}.");
+                    // No record has that id: no content, which the client reads as null.
+                    return Results.NoContent();
                 }
                 if (record is null && kind == "object" && filters.Any(f => !string.IsNullOrWhiteSpace(f.Value) && store.All(resource).Any(r => JsonStore.FilterField(r, f.Key) is not null)))
                 {

@@ -268,10 +268,32 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_ticket_the_store_lacks_sends_the_customer_back_to_the_ticket_list()
+    {
+        using var context = SignedIn();
+        var ticket = context.Render<Error>(p => p.AddChildContent<CascadingAuthenticationState>(c =>
+            c.AddChildContent<SuptSupportTicket>(t => t.Add(s => s.RefernceNumberString, "TKT-X").Add(s => s.RefernceNumberId, 999))));
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        ticket.WaitForAssertion(() => Assert.EndsWith("/Supt/AllSupportTicket", navigation.Uri), Wait);
+        Assert.DoesNotContain("Something has gone wrong", ticket.Markup);
+    }
+
+    [Fact]
     public void An_x_report_opens_on_the_shift_picked_with_its_users_machines_and_opening_balances()
     {
         using var context = SignedIn();
         var reports = Screen<ShiftXReports>(context);
+        // Until a shift is picked, the report's dialog asks for shift 0 (which the store lacks) each time the page redraws,
+        // and draws again as each answer comes in; as on a page done loading, the shift is picked once those answers are in.
+        reports.WaitForAssertion(() => Assert.Contains("Morning", reports.Markup), Wait);
+        var dialog = reports.FindComponent<EldeLin.Blazor.Shared.PointofSales.Components.ShiftXReportComp>();
+        Steps.Eventually(() =>
+        {
+            int renders = dialog.RenderCount;
+            Thread.Sleep(300);
+            Assert.Equal(renders, dialog.RenderCount);
+        });
         reports.Act(() => reports.FindAll("tr").First(r => r.TextContent.Contains("Morning")), r => r.DoubleClick());
 
         reports.WaitForAssertion(() => Assert.Contains(reports.FindAll("#XReportInfo tr"), r => r.TextContent.Contains("cashier") && r.TextContent.Contains("Till 2") && r.TextContent.Contains("300.00")), Wait);
