@@ -337,11 +337,13 @@ public static class AccountingRoutes
             return Page(references, PageNumber, PageSize, SearchString);
         });
 
-        // The voucher made from a goods received note (a bill of branch 2) or an asset receipt (an asset bill of branch 3):
-        // a draft for the receipt's supplier, currency, date and total, which the receipt points at; made again, the same one.
-        foreach (var (receipts, vouchers, branch) in new[] { ("Grn", "Bill", 2), ("AssetsGrn", "AssetBill", 3) })
+        // The voucher made from a goods received note (a bill of branch 2), an asset receipt (an asset bill of branch 3) or a
+        // delivery note (an invoice of branch 4, whichever type its caller sends): a draft for the receipt's partner (a delivery
+        // note's customer stands where a supplier would), currency, date and total, which the receipt points at; made again, the same one.
+        foreach (var (receipts, action, vouchers, branch, type) in new (string, string, string, int, decimal?)[]
+            { ("Grn", "CreateGrnVoucher", "Bill", 2, null), ("AssetsGrn", "CreateGrnVoucher", "AssetBill", 3, null), ("Grn", "CreateDeliveryNoteVoucher", "Invoice", 4, InvoiceType) })
         {
-            app.MapGet($"api/{receipts}/CreateGrnVoucher", (JsonStore data, int headerId, byte? voucherDocumentTypeId) =>
+            app.MapGet($"api/{receipts}/{action}", (JsonStore data, int headerId, byte? voucherDocumentTypeId) =>
             {
                 if (data.Find(receipts, headerId.ToString(CultureInfo.InvariantCulture)) is not JsonObject receipt)
                 {
@@ -351,7 +353,7 @@ public static class AccountingRoutes
                 var voucher = new JsonObject
                 {
                     ["id"] = data.Find(vouchers, Text(receipt, "voucherRefId")) is not null ? Number(receipt, "voucherRefId") : 0,
-                    ["documentTypeId"] = voucherDocumentTypeId ?? BillType,
+                    ["documentTypeId"] = type ?? voucherDocumentTypeId ?? BillType,
                     ["documentBranchId"] = branch,
                     ["statusId"] = 1,
                     ["statusName"] = "Draft",
@@ -622,14 +624,14 @@ public static class AccountingRoutes
         };
     }
 
-    /// <summary>A receipt's stock line as a voucher's stock and asset grids read it: its unit's name, unit cost and net (else its quantity at its cost).</summary>
+    /// <summary>A receipt's stock line as a voucher's stock and asset grids read it: its unit's name, unit cost (a delivery note's: its price) and net (else its quantity at its cost).</summary>
     private static JsonObject VoucherStockLine(JsonObject line) => new()
     {
         ["productId"] = Number(line, "productId"),
         ["productName"] = Text(line, "productName"),
         ["qty"] = Number(line, "qty"),
         ["unitOfMeasureName"] = Text(line, "unitName"),
-        ["actualPriceOfUnit"] = Number(line, "unitCost"),
+        ["actualPriceOfUnit"] = Number(line, "unitCost") is var cost && cost != 0 ? cost : Number(line, "price"),
         ["discountAmount"] = Number(line, "discountAmount"),
         ["taxAmount"] = Number(line, "taxAmount"),
         ["fxNet"] = new[] { Number(line, "fxNet"), Number(line, "amount"), Number(line, "qty") * Number(line, "unitCost") }.FirstOrDefault(net => net != 0),

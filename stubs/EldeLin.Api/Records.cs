@@ -127,6 +127,11 @@ public static class Records
         {
             document[status] = 1;
         }
+        // A voucher's list reads what was paid on it as a number: 0 while nothing is (its other numbers are never sent empty).
+        if (JsonStore.FieldName(document, "AmountPaid") is string paid && document[paid] is null)
+        {
+            document[paid] = 0;
+        }
         string reference = JsonStore.FieldName(document, "ReferenceNumber") ?? "referenceNumber";
         if (IsEmpty(document[reference]))
         {

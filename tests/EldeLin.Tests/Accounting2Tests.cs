@@ -18,9 +18,11 @@ using EldeLin.Blazor.Shared.FixedAssets.AssetsInformation.Components;
 using EldeLin.Blazor.Shared.FixedAssets.Reports;
 using EldeLin.Blazor.Shared.Pages;
 using EldeLin.Blazor.Shared.Pages.HR;
+using EldeLin.Blazor.Shared.Services.InventoryServices;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Syncfusion.Blazor.Grids;
@@ -125,7 +127,7 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         int setup = (int)JsonNode.Parse(client.PostAsJsonAsync("api/AdditionalCostSetup", new { CostsName = "Customs" }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
         var grn = JsonNode.Parse(client.PostAsJsonAsync("api/Grn/v2", new
         {
-            DocumentTypeId = 3, SupplierId = 3, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8,
+            DocumentTypeId = 3, SupplierId = 3, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8, TotalAmount = 34.5,
             StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 6, UnitCost = 5 } },
             StockServiceDetails = new[] { new { Description = "Forklift unloading", Qty = 1, Price = 40 } },
             AdditionalCosts = new[] { new { AdditionalCostSetupId = setup, CurrencyId = 1, CurrencyRate = 1, FxAmount = 25 } },
@@ -138,6 +140,8 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var bill = Screen<BillEntry>(context, p => p.Add(b => b.Id, int.Parse(billId)));
         bill.WaitForAssertion(() => Assert.Contains("Service Lines (1)", bill.Markup), Wait);
         Assert.Contains("Additional Cost Lines (1)", bill.Markup);
+        // Its lines are the receipt's, so its total is the receipt's rather than a sum of lines of its own.
+        Assert.Contains("34.5 SAR", bill.Find(".voucher-totals").TextContent);
         Open(bill, "Service Lines");
         bill.WaitForAssertion(() => Assert.Contains("Forklift unloading", bill.Markup), Wait);
         Open(bill, "Additional Cost Lines");
@@ -173,7 +177,7 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
-    public void A_saved_bill_books_its_expense_lines_against_the_suppliers_payable_account()
+    public void A_saved_bill_books_its_expense_lines_against_the_suppliers_payable_account_and_is_listed()
     {
         using var context = SignedIn();
         var screen = Screen<BillEntry>(context, p => p.Add(b => b.Id, 0));
@@ -195,6 +199,32 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var details = bill["voucherDetails"]!.AsArray();
         Assert.Contains(details, d => (int)d!["accountId"]! == 9 && (decimal)d["debit"]! == 1500);
         Assert.Contains(details, d => (int)d!["accountId"]! == 12 && (decimal)d["credit"]! == 1500);
+        // Nothing is paid on it yet: the list reads it with the others.
+        var list = Screen<BillEntries>(context);
+        list.WaitForAssertion(() => Assert.Contains("Desert Foods Supply", list.Markup), Wait);
+        Assert.Contains("BIL-0004", list.Markup);
+    }
+
+    [Fact]
+    public void An_invoice_made_from_a_delivery_note_opens_with_the_notes_lines_and_is_made_once()
+    {
+        var note = JsonNode.Parse(host.CreateClient().PostAsJsonAsync("api/Grn/v2", new
+        {
+            DocumentTypeId = 27, SupplierId = 2, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8,
+            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 4, Price = 9, Net = 36 } },
+        }).Result.Content.ReadAsStringAsync().Result)!;
+        using var context = SignedIn();
+        var notes = context.Services.GetRequiredService<IGrnService>();
+        var header = new GrnHeader { Id = (int)note["id"]! };
+
+        int invoiceId = notes.CreateDeliveryNoteVoucher(header).Result;
+        Assert.Equal(invoiceId, notes.CreateDeliveryNoteVoucher(header).Result);
+
+        var invoice = Screen<InvoiceEntry>(context, p => p.Add(i => i.Id, invoiceId));
+        invoice.WaitForAssertion(() => Assert.Contains("Paper Cups (50)", invoice.Markup), Wait);
+        Assert.Contains("Blue Sea Restaurants", invoice.Markup);
+        Assert.Contains("Stock Lines (1)", invoice.Markup);
+        Assert.Contains("9 SAR", invoice.Markup);
     }
 
     [Fact]
