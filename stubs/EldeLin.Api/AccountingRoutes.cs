@@ -347,11 +347,13 @@ public static class AccountingRoutes
             return Page(references, PageNumber, PageSize, SearchString);
         });
 
-        // The voucher made from a goods received note (a bill of branch 2), an asset receipt (an asset bill of branch 3) or a
-        // delivery note (an invoice of branch 4, whichever type its caller sends): a draft for the receipt's partner (a delivery
-        // note's customer stands where a supplier would), currency, date and total, which the receipt points at; made again, the same one.
+        // The voucher made from a goods received note (a bill of branch 2), an asset receipt (an asset bill of branch 3), a
+        // delivery note (an invoice of branch 4) or an asset delivery note (an asset invoice of branch 3), an invoice whichever type
+        // its caller sends: a draft for the receipt's partner (a delivery note's customer stands where a supplier would), currency,
+        // date and total, which the receipt points at; made again, the same one.
         foreach (var (receipts, action, vouchers, branch, type) in new (string, string, string, int, decimal?)[]
-            { ("Grn", "CreateGrnVoucher", "Bill", 2, null), ("AssetsGrn", "CreateGrnVoucher", "AssetBill", 3, null), ("Grn", "CreateDeliveryNoteVoucher", "Invoice", 4, InvoiceType) })
+            { ("Grn", "CreateGrnVoucher", "Bill", 2, null), ("AssetsGrn", "CreateGrnVoucher", "AssetBill", 3, null), ("Grn", "CreateDeliveryNoteVoucher", "Invoice", 4, InvoiceType),
+              ("AssetsGrn", "CreateDeliveryNoteVoucher", "AssetInvoice", 3, InvoiceType) })
         {
             app.MapGet($"api/{receipts}/{action}", (JsonStore data, int headerId, byte? voucherDocumentTypeId) =>
             {
@@ -382,9 +384,7 @@ public static class AccountingRoutes
                     ["voucherDetails"] = new JsonArray(),
                 };
                 // Stored once for its id, then with the reference its list shows as its code.
-                var saved = Records.Complete(data, vouchers, data.Upsert(vouchers, voucher));
-                saved["voucherCode"] = Text(saved, "referenceNumber");
-                saved = data.Upsert(vouchers, saved);
+                var saved = data.Upsert(vouchers, Records.Complete(data, vouchers, data.Upsert(vouchers, voucher)));
                 receipt[JsonStore.FieldName(receipt, "voucherRefId") ?? "voucherRefId"] = Number(saved, "id");
                 receipt[JsonStore.FieldName(receipt, "voucherRefCode") ?? "voucherRefCode"] = Text(saved, "voucherCode");
                 receipt[JsonStore.FieldName(receipt, "voucherStatusId") ?? "voucherStatusId"] = 1;
@@ -392,8 +392,9 @@ public static class AccountingRoutes
                 return StoreEndpoint.Json(JsonValue.Create(Number(saved, "id")));
             });
         }
-        // Such a voucher's lines are those of the receipt it was made from: its stock, service and additional cost lines,
-        // an asset receipt's asset lines, in the line form of the voucher's grids, a page of them or (Count=true) their number.
+        // Such a voucher's lines are those of the receipt it was made from (its id names one voucher: see JsonStore.VoucherLists):
+        // its stock, service and additional cost lines, an asset receipt's asset lines, in the line form of the voucher's grids,
+        // a page of them or (Count=true) their number.
         app.MapGet("api/AdvancedVoucher/{id}/{lines:regex(^(StockDetails|StockServiceDetails|AdditionalCost|AssetDetails)$)}",
             (JsonStore data, string id, string lines, bool? Count, int? PageNumber, int? PageSize) =>
         {
@@ -453,7 +454,16 @@ public static class AccountingRoutes
             string list = Number(voucher, "documentTypeId") == BillType ? "AssetBill" : "AdvancedVoucher";
             return await StoreEndpoint.Handle(context, data, id is null ? list : $"{list}/{id}");
         });
-        // Its purchase summary, from the stored asset bills whose lines hold it (oldest first); with none, null.
+        // A voucher posted from its page is posted, and unposted a draft again, in whichever list it is kept (its id names one
+        // voucher); the page reads its status, code and total back.
+        foreach (var (route, status, name) in new[] { ("AdvancedVoucher/Post", PostedStatus, "Posted"), ("Voucher/UnPost", 1m, "Draft") })
+        {
+            app.MapPut($"api/{route}/{{id:int}}", (JsonStore data, int id) =>
+                JsonStore.VoucherLists.FirstOrDefault(list => data.Find(list, id.ToString(CultureInfo.InvariantCulture)) is not null) is string list
+                    ? StoreEndpoint.Json(data.Upsert(list, new JsonObject { ["id"] = id, ["statusId"] = status, ["statusName"] = name, ["isPosted"] = status == PostedStatus }))
+                    : Microsoft.AspNetCore.Http.Results.NotFound($"No voucher has id {id}."));
+        }
+        // An asset's purchase summary, from the stored asset bills whose lines hold it (oldest first); with none, null.
         app.MapGet("api/FixedAssets/PurchaseInformation/{assetId}", (JsonStore data, string assetId) =>
         {
             var bought = data.All("AssetBill").SelectMany(bill => (bill[JsonStore.FieldName(bill, "voucherItems") ?? ""] as JsonArray ?? new JsonArray())

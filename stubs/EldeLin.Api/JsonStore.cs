@@ -13,6 +13,12 @@ public class JsonStore
     /// <summary>Answer kinds per route ("R Resource/Action/*" for reads, "W ..." for writes).</summary>
     public Dictionary<string, string> RouteKinds { get; } = new(StringComparer.OrdinalIgnoreCase);
 
+    /// <summary>
+    /// The lists the vouchers are kept in. The client posts, unposts and deletes a voucher and reads its receipt's lines
+    /// by its id alone (api/AdvancedVoucher/Post/{id}, api/Voucher/UnPost/{id}), so one numbering runs through them.
+    /// </summary>
+    public static readonly string[] VoucherLists = { "Bill", "Invoice", "AssetBill", "AssetInvoice", "AdvancedVoucher", "BillReturn", "InvoiceReturn", "Voucher", "Disburesment", "BankTransfer", "DiscountVoucher", "PosConcil" };
+
     /// <summary>Raised after a record is added or changed, with the resource name and the record.</summary>
     public event Action<string, JsonObject>? Changed;
 
@@ -108,7 +114,8 @@ public class JsonStore
             JsonNode? id = idName is null ? null : record[idName];
             if (idName is null || IsEmptyId(id))
             {
-                long next = list.Select(r => NumericId(r)).DefaultIfEmpty(0).Max() + 1;
+                var numbered = VoucherLists.Contains(Key(resource), StringComparer.OrdinalIgnoreCase) ? VoucherLists.SelectMany(l => resources.GetValueOrDefault(l) ?? new()) : list;
+                long next = numbered.Select(r => NumericId(r)).DefaultIfEmpty(0).Max() + 1;
                 record[idName ?? "id"] = next;
             }
             int at = idName is null ? -1 : list.FindIndex(r => SameId(r, IdText(record[idName])));

@@ -141,6 +141,21 @@ public static class Records
             string code = type is not null && JsonStore.FieldName(type, "DocumentCode") is string c ? JsonStore.IdText(type[c]) : JsonStore.Key(resource).ToUpperInvariant();
             document[reference] = $"{code}-{JsonStore.IdText(id).PadLeft(5, '0')}";
         }
+        // A voucher (its page's lines in voucherItems) is known by its reference, and its own lines, when it has them, come to
+        // its total with their tax, as its page's footer shows it: its page sends neither.
+        if (JsonStore.FieldName(document, "VoucherItems") is string items)
+        {
+            string code = JsonStore.FieldName(document, "VoucherCode") ?? "voucherCode";
+            if (IsEmpty(document[code]))
+            {
+                document[code] = document[reference]!.DeepClone();
+            }
+            var lines = (document[items] as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
+            if (lines.Count > 0)
+            {
+                document[JsonStore.FieldName(document, "Total") ?? "total"] = Math.Round(lines.Sum(l => (Number(l, "amount") ?? 0) + (Number(l, "taxAmount") ?? 0)), 3);
+            }
+        }
         // A name beside an id (supplierName beside supplierId, targetLocationName beside targetLocationId) is the name of the record it points at;
         // a delivery order from an internal location (source type 1) holds that location where a supplier would be.
         bool fromLocation = JsonStore.FieldName(document, "SourceType") is string sourceType && JsonStore.IdText(document[sourceType]) == "1";

@@ -199,32 +199,92 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         var details = bill["voucherDetails"]!.AsArray();
         Assert.Contains(details, d => (int)d!["accountId"]! == 9 && (decimal)d["debit"]! == 1500);
         Assert.Contains(details, d => (int)d!["accountId"]! == 12 && (decimal)d["credit"]! == 1500);
-        // Nothing is paid on it yet: the list reads it with the others.
+        // Nothing is paid on it yet: the list reads it with the others, by the code and total the page sends none of.
         var list = Screen<BillEntries>(context);
         list.WaitForAssertion(() => Assert.Contains("Desert Foods Supply", list.Markup), Wait);
         Assert.Contains("BIL-0004", list.Markup);
+        Assert.Contains(list.FindAll("tr"), r => r.TextContent.Contains((string)bill["voucherCode"]!) && r.TextContent.Contains("1500"));
     }
 
     [Fact]
-    public void An_invoice_made_from_a_delivery_note_opens_with_the_notes_lines_and_is_made_once()
+    public void An_invoice_made_from_a_delivery_note_opens_with_the_notes_lines_and_is_made_once_and_bills_made_from_receipts_with_theirs()
     {
-        var note = JsonNode.Parse(host.CreateClient().PostAsJsonAsync("api/Grn/v2", new
+        using var own = new StandInHost();
+        int Receipt(int type, int productId, string product) => (int)JsonNode.Parse(own.CreateClient().PostAsJsonAsync("api/Grn/v2", new
         {
-            DocumentTypeId = 27, SupplierId = 2, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8,
-            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 4, Price = 9, Net = 36 } },
-        }).Result.Content.ReadAsStringAsync().Result)!;
-        using var context = SignedIn();
+            DocumentTypeId = type, SupplierId = 2, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8,
+            StockDetails = new[] { new { ProductId = productId, ProductName = product, Qty = 4, Price = 9, Net = 36 } },
+        }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
+        var header = new GrnHeader { Id = Receipt(27, 3, "Paper Cups (50)") };
+        using var context = own.SignedIn();
         var notes = context.Services.GetRequiredService<IGrnService>();
-        var header = new GrnHeader { Id = (int)note["id"]! };
 
         int invoiceId = notes.CreateDeliveryNoteVoucher(header).Result;
         Assert.Equal(invoiceId, notes.CreateDeliveryNoteVoucher(header).Result);
+        // The bills made from goods receipts are numbered past it, and each shows its own receipt's lines.
+        int billId;
+        do
+        {
+            billId = notes.CreateGrnVoucher(new GrnHeader { Id = Receipt(3, 2, "Olive Oil 1L") }).Result;
+        }
+        while (billId < invoiceId);
+        var bill = Screen<BillEntry>(context, p => p.Add(b => b.Id, billId));
+        bill.WaitForAssertion(() => Assert.Contains("Olive Oil 1L", bill.Markup), Wait);
+        Assert.DoesNotContain("Paper Cups (50)", bill.Markup);
 
         var invoice = Screen<InvoiceEntry>(context, p => p.Add(i => i.Id, invoiceId));
         invoice.WaitForAssertion(() => Assert.Contains("Paper Cups (50)", invoice.Markup), Wait);
         Assert.Contains("Blue Sea Restaurants", invoice.Markup);
         Assert.Contains("Stock Lines (1)", invoice.Markup);
         Assert.Contains("9 SAR", invoice.Markup);
+        Assert.DoesNotContain("Olive Oil 1L", invoice.Markup);
+    }
+
+    [Fact]
+    public void An_asset_invoice_made_from_an_asset_delivery_note_opens_with_the_notes_assets()
+    {
+        var note = JsonNode.Parse(host.CreateClient().PostAsJsonAsync("api/AssetGrn/V2", new
+        {
+            DocumentTypeId = 27, SupplierId = 2, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8,
+            StockDetails = new[] { new { ProductId = 1, ProductCode = "AST-LAP", ProductName = "Laptop 14in", Qty = 1, UnitCost = 3100 } },
+        }).Result.Content.ReadAsStringAsync().Result)!;
+        using var context = SignedIn();
+
+        int invoiceId = context.Services.GetRequiredService<IAssetsGrnService>().CreateDeliveryNoteVoucher(new AssetsGrnHeader { Id = (int)note["id"]! }).Result;
+
+        var invoice = Screen<AssetInvoiceEntry>(context, p => p.Add(i => i.Id, invoiceId));
+        invoice.WaitForAssertion(() => Assert.Contains("Laptop 14in", invoice.Markup), Wait);
+        Assert.Contains("Blue Sea Restaurants", invoice.Markup);
+        Assert.Contains("3100 SAR", invoice.Find(".voucher-totals").TextContent);
+    }
+
+    [Fact]
+    public void An_invoice_posted_from_its_page_is_posted_with_its_code_and_counted_in_the_overdue_receivables()
+    {
+        using var own = new StandInHost();
+        using var context = own.SignedIn();
+        var screen = Screen<InvoiceEntry>(context, p => p.Add(i => i.Id, 0));
+        screen.WaitForAssertion(() => Assert.Contains("Expense Lines", screen.Markup), Wait);
+        var page = screen.FindComponent<InvoiceEntry>().Instance;
+        var voucher = screen.FindComponent<AdvancedVoucher>().Instance;
+
+        screen.InvokeAsync(async () =>
+        {
+            voucher.voucherHeader.PartnerId = 1;
+            await page.ClientChosen(new Blazor.Shared.Inventory_Pages.SearchCustomers.CustomerDTO { Id = 1, CustomerName = "Al Noor Supermarket", CurrencyId = 1, PaymentTerms = new List<Blazor.Shared.ViewModels.PaymentTermView>() }, voucher.voucherHeader);
+            voucher.voucherHeader.DueDate = DateTime.Today.AddDays(-3);
+            var line = new VoucherItem { TempKey = Guid.NewGuid(), VouhcreItemTypeId = 1, AccountId = 7, AccountName = "Sales", Qty = 4, UnitCost = 95 };
+            voucher.CalculatePrice(line);
+            voucher.ExpenseLines.Add(line);
+            await voucher.Post();
+        }).Wait();
+
+        Assert.Matches(@"^INV-\d+$", voucher.voucherHeader.VoucherCode);
+        // It owes its 380 beside the seeded INV-0011's 1,250.
+        var dashboard = Screen<AccDashboard>(context);
+        string Card() => dashboard.FindAll(".mcards").FirstOrDefault(c => c.TextContent.Contains("OVERDUE RECEIVABLES"))?.TextContent ?? "";
+        dashboard.WaitForAssertion(() => Assert.Contains("Invoices #2", Card()), Wait);
+        Assert.Contains("1,630.00", Card());
     }
 
     [Fact]
