@@ -1,4 +1,4 @@
-// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product pickers, the stock document lists with the transfers, the quick transfer's drafts and products, posting a goods received note or asset receipt, and the asset search and asset stock of the asset documents.
+// Stand-in routes of the inventory screens that work across lists: the Excel imports (the rows become suppliers, categories and products), the product merge, the product page, the product pickers, the product movement and aging reports, the stock document lists with the transfers, the quick transfer's drafts and products, posting a goods received note or asset receipt, and the asset search and asset stock of the asset documents.
 using System.Text.Json.Nodes;
 
 namespace EldeLin.Api;
@@ -116,6 +116,36 @@ public static class InventoryRoutes
         // An asset's stock at a location is the quantity its latest stock line there holds.
         app.MapGet("api/AssetsGrn/GetOldStock", (HttpContext context, JsonStore data) => StoreEndpoint.Json(JsonStore.Filter(data.All("AssetsGrn/GetLatestStockDetail"),
             context.Request.Query.Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()))).Select(line => Value(line, "stockQuantity")).FirstOrDefault() ?? 0));
+        // The product page reads a master with its products, each with its units: those the master holds, or else
+        // the stored products of that master (a product stored alone is its own) with the units stored for each.
+        app.MapGet("api/Product/Details/{masterId}", (string masterId, JsonStore data) =>
+        {
+            if (data.Find("Product", masterId) is not JsonObject master)
+            {
+                return Results.NotFound();
+            }
+            if (Field(master, "products") is not JsonArray { Count: > 0 })
+            {
+                var units = data.All("Product/GetProductUnitsById").Concat(data.All("Product/Units")).ToList();
+                master["products"] = new JsonArray(data.All("Product").Where(p => Text(p, "productMasterId") == masterId).Select(product =>
+                {
+                    product["stockQuantity"] = Value(product, "stockQuantity") ?? Value(product, "stock");
+                    product["productUnits"] = Value(product, "productUnits") ?? new JsonArray(units.Where(u => Text(u, "productId") == Text(product, "id")).Select(u => (JsonNode)u).ToArray());
+                    return (JsonNode)product;
+                }).ToArray());
+            }
+            return StoreEndpoint.Json(master);
+        });
+        // A product's movements in the report's period (DateFrom to DateTo, whole days); Date, the day the report
+        // is asked on, bounds nothing more.
+        app.MapGet("api/InventoryReports/ProductMovementReportDetails", (HttpContext context, JsonStore data, DateTime? DateFrom, DateTime? DateTo) =>
+            Report(context, data, "ProductMovementReportDetails", row => DateTime.TryParse(Text(row, "transactionDate"), out var day)
+                && (DateFrom is null || day.Date >= DateFrom.Value.Date) && (DateTo is null || day.Date <= DateTo.Value.Date)));
+        // The aging report and a product's receipts in it, as stored: their Date and Period name no field of theirs.
+        foreach (string report in new[] { "DeterminationOfProductAging", "DeterminationOfProductAgingDetails" })
+        {
+            app.MapGet($"api/InventoryReports/{report}", (HttpContext context, JsonStore data) => Report(context, data, report, row => true));
+        }
         app.MapGet("api/ProductOperations/Variants/{masterId}", (string masterId, JsonStore data) =>
             StoreEndpoint.Json(new JsonArray(data.All(SearchList).Where(p => Text(p, "productMasterId") == masterId).Cast<JsonNode>().ToArray())));
         app.MapPost("api/ProductOperations/Merge", (JsonObject merge, JsonStore data) =>
@@ -202,6 +232,21 @@ public static class InventoryRoutes
                 .Where(a => string.IsNullOrEmpty(AssetCode) || string.Equals(Text(a, "assetCode"), AssetCode, StringComparison.OrdinalIgnoreCase))
                 .Where(a => string.IsNullOrEmpty(AssetName) || (Text(a, "assetMasterName") ?? "").Contains(AssetName, StringComparison.OrdinalIgnoreCase))
                 .Cast<JsonNode>().ToArray())));
+    }
+
+    /// <summary>A page (or OData page) of a report's stored rows that the query's values other than its dates, period and page match, and that it keeps.</summary>
+    private static IResult Report(HttpContext context, JsonStore data, string report, Func<JsonObject, bool> keep)
+    {
+        var query = context.Request.Query.Where(q => !q.Key.StartsWith("Date") && !q.Key.StartsWith('$') && q.Key is not ("Period" or "PageNumber" or "PageSize"))
+            .Select(q => KeyValuePair.Create(q.Key, q.Value.ToString()));
+        var rows = JsonStore.Filter(data.All($"InventoryReports/{report}"), query).Where(keep).ToList();
+        if (DataManagerQuery.IsODataQuery(context.Request.Query))
+        {
+            return StoreEndpoint.Json(DataManagerQuery.ODataPage(rows, context.Request.Query));
+        }
+        int.TryParse(context.Request.Query["PageNumber"], out int page);
+        int.TryParse(context.Request.Query["PageSize"], out int size);
+        return StoreEndpoint.Json(StoreEndpoint.PageBody(rows, Math.Max(page, 1), size > 0 ? size : 50));
     }
 
     private const string SearchList = "Helper/SearchProduct";

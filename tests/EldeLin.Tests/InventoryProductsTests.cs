@@ -7,6 +7,7 @@ using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.ProductComponents;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails;
+using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetailsComponents;
 using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductLists;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports;
 using EldeLin.Blazor.Shared.Shared;
@@ -62,6 +63,18 @@ public class InventoryProductsTests : IDisposable
         // The quick search's details card of the paper cups: its unit's barcode.
         var card = context.Render<Error>(p => p.AddChildContent<ProductDetailsCard>(c => c.Add(x => x.ProductId, 3)));
         card.WaitForAssertion(() => Assert.NotEmpty(card.FindAll("#barcodes svg[aria-label='6280000000035'] rect")), Wait);
+    }
+
+    [Fact]
+    public async Task A_products_page_shows_its_details_and_its_stored_units()
+    {
+        using var context = await SignedIn();
+
+        var page = context.Render<Error>(p => p.AddChildContent<MasterProductDetailsPage>(c => c.Add(x => x.ProductMasterId, 1)));
+
+        // The basmati rice's tab: its SKU, and its unit of 5 kilograms in the units grid.
+        page.WaitForAssertion(() => Assert.Contains("RICE-5", page.Markup), Wait);
+        page.WaitForAssertion(() => Assert.Contains("Kilogram", page.Markup), Wait);
     }
 
     [Fact]
