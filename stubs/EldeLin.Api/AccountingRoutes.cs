@@ -440,18 +440,25 @@ public static class AccountingRoutes
         // The report for one asset: its stored record, with its assets' rows.
         app.MapGet("api/FixedAssets/GetAssetMaster/{assetId}", (JsonStore data, string assetId) =>
             data.Find("FixedAssets", assetId) is JsonObject asset ? StoreEndpoint.Json(asset) : Microsoft.AspNetCore.Http.Results.NotFound($"No asset has id {assetId}."));
-        // The asset bill screen saves a bill (document type 8) through the shared advanced-voucher route: it is kept with the
-        // asset bills, which their list, the bill's page and the purchase summary read; other vouchers stay under AdvancedVoucher.
-        // Its empty fields are left out, as the list reads them as none (an unpaid bill's amountPaid is 0).
+        // The asset bill and asset invoice screens save a bill (document type 8) or an invoice (17), and a bill's or invoice's page
+        // makes its return (23, 24), through the shared advanced-voucher route: each is kept where its list and page read it (the
+        // asset bills, which the purchase summary reads too, the asset invoices, the bill returns, the invoice returns); other
+        // vouchers stay under AdvancedVoucher.
+        // Its empty fields are left out, as the list reads them as none (an unpaid bill's amountPaid is 0). A return is sent as a
+        // copy of its bill or invoice: made, it is a new voucher (its own id and code), not posted till it is.
         app.MapMethods("api/AdvancedVoucher/{id:int?}", new[] { "POST", "PUT" }, async (HttpContext context, JsonStore data, int? id) =>
         {
             var voucher = await context.Request.ReadFromJsonAsync<JsonObject>() ?? new JsonObject();
+            foreach (string made in new[] { "id", "voucherCode", "isPosted" }.Where(_ => id is null))
+            {
+                voucher[JsonStore.FieldName(voucher, made) ?? made] = null;
+            }
             foreach (string empty in voucher.Where(p => p.Value is null).Select(p => p.Key).ToList())
             {
                 voucher.Remove(empty);
             }
             context.Request.Body = new MemoryStream(System.Text.Json.JsonSerializer.SerializeToUtf8Bytes(voucher));
-            string list = Number(voucher, "documentTypeId") == BillType ? "AssetBill" : "AdvancedVoucher";
+            string list = Number(voucher, "documentTypeId") switch { BillType => "AssetBill", InvoiceType => "AssetInvoice", 23m => "BillReturn", 24m => "InvoiceReturn", _ => "AdvancedVoucher" };
             return await StoreEndpoint.Handle(context, data, id is null ? list : $"{list}/{id}");
         });
         // A voucher posted from its page is posted, and unposted a draft again, in whichever list it is kept (its id names one
@@ -463,6 +470,14 @@ public static class AccountingRoutes
                     ? StoreEndpoint.Json(data.Upsert(list, new JsonObject { ["id"] = id, ["statusId"] = status, ["statusName"] = name, ["isPosted"] = status == PostedStatus }))
                     : Microsoft.AspNetCore.Http.Results.NotFound($"No voucher has id {id}."));
         }
+        // A voucher list's footer (its data route + "/Totals"): what its stored vouchers come to, those posted (and partly or
+        // fully paid), those not (drafts, approved) and all of them but the deleted.
+        app.MapGet("api/{list}/Totals", (string list, JsonStore data) =>
+        {
+            var vouchers = data.All(list).Where(v => Number(v, "statusId") != 0).ToList();
+            decimal Sum(bool posted) => vouchers.Where(v => (Number(v, "statusId") is PostedStatus or PartlyPaidStatus or 4m) == posted).Sum(v => Number(v, "total"));
+            return StoreEndpoint.Json(new JsonObject { ["sumPosted"] = Sum(true), ["sumUnPosted"] = Sum(false), ["sumTotal"] = Sum(true) + Sum(false) });
+        });
         // An asset's purchase summary, from the stored asset bills whose lines hold it (oldest first); with none, null.
         app.MapGet("api/FixedAssets/PurchaseInformation/{assetId}", (JsonStore data, string assetId) =>
         {
@@ -674,7 +689,7 @@ public static class AccountingRoutes
         };
     }
 
-    /// <summary>A receipt's stock line as a voucher's stock and asset grids read it: its unit's name, unit cost (a delivery note's: its price) and net (else its quantity at its cost).</summary>
+    /// <summary>A receipt's stock line as a voucher's stock and asset grids read it: its unit's name, unit cost (a delivery note's: its price) and net (else its quantity at that cost or price).</summary>
     private static JsonObject VoucherStockLine(JsonObject line) => new()
     {
         ["productId"] = Number(line, "productId"),
@@ -684,7 +699,7 @@ public static class AccountingRoutes
         ["actualPriceOfUnit"] = Number(line, "unitCost") is var cost && cost != 0 ? cost : Number(line, "price"),
         ["discountAmount"] = Number(line, "discountAmount"),
         ["taxAmount"] = Number(line, "taxAmount"),
-        ["fxNet"] = new[] { Number(line, "fxNet"), Number(line, "amount"), Number(line, "qty") * Number(line, "unitCost") }.FirstOrDefault(net => net != 0),
+        ["fxNet"] = new[] { Number(line, "fxNet"), Number(line, "amount"), Number(line, "qty") * (Number(line, "unitCost") is var unit && unit != 0 ? unit : Number(line, "price")) }.FirstOrDefault(net => net != 0),
     };
 
     private static List<JsonObject> Vouchers(JsonStore data, bool receipts) =>

@@ -237,7 +237,39 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         Assert.Contains("Blue Sea Restaurants", invoice.Markup);
         Assert.Contains("Stock Lines (1)", invoice.Markup);
         Assert.Contains("9 SAR", invoice.Markup);
+        Assert.Contains(invoice.FindAll("tr"), r => r.TextContent.Contains("Paper Cups (50)") && r.TextContent.Contains("36 SAR"));
         Assert.DoesNotContain("Olive Oil 1L", invoice.Markup);
+    }
+
+    [Fact]
+    public void An_invoice_returned_from_its_page_is_a_draft_listed_with_the_invoice_returns()
+    {
+        using var context = SignedIn();
+        var screen = Screen<InvoiceEntry>(context, p => p.Add(i => i.Id, 11));
+        screen.WaitForAssertion(() => Assert.Contains("Catering supplies", screen.Markup), Wait);
+
+        screen.InvokeAsync(() => screen.FindComponent<AdvancedVoucher>().Instance.ReturnVoucher()).Wait();
+
+        var list = Screen<InvoiceReturns>(context);
+        list.WaitForAssertion(() => Assert.Contains(list.FindAll("tr"), r => r.TextContent.Contains("INV-0011") && r.TextContent.Contains("1250") && r.TextContent.Contains("Draft")), Wait);
+    }
+
+    [Fact]
+    public void The_bills_list_footer_sums_the_posted_and_the_draft_bills()
+    {
+        using var own = new StandInHost();
+        own.CreateClient().PostAsJsonAsync("api/Bill", new
+        {
+            DocumentTypeId = 8, PartnerId = 3, StatusId = 1, VoucherDate = DateTime.Today, Total = 90,
+            VoucherItems = new[] { new { VouhcreItemTypeId = 1, AccountId = 9, Qty = 1, UnitCost = 90, Amount = 90 } },
+        }).Wait();
+        using var context = own.SignedIn();
+
+        var list = Screen<BillEntries>(context);
+
+        list.WaitForAssertion(() => Assert.Contains("Posted: 640", list.Markup), Wait);
+        Assert.Contains("Unposted: 90", list.Markup);
+        Assert.Contains("Total: 730", list.Markup);
     }
 
     [Fact]
