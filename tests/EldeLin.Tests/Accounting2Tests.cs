@@ -260,7 +260,7 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         using var own = new StandInHost();
         own.CreateClient().PostAsJsonAsync("api/Bill", new
         {
-            DocumentTypeId = 8, PartnerId = 3, StatusId = 1, VoucherDate = DateTime.Today, Total = 90,
+            DocumentTypeId = 8, PartnerId = 3, StatusId = 1, StatusName = "Draft", VoucherDate = DateTime.Today, Total = 90,
             VoucherItems = new[] { new { VouhcreItemTypeId = 1, AccountId = 9, Qty = 1, UnitCost = 90, Amount = 90 } },
         }).Wait();
         using var context = own.SignedIn();
