@@ -62,6 +62,30 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         }
 
     [Fact]
+    public async Task A_goods_received_notes_line_shows_its_amount_and_the_note_is_stored_with_its_total()
+    {
+        using var context = await SignedIn();
+        var page = Screen<GrnDetails>(context);
+        await page.ActAsync(() => page.Find("input[placeholder='Search Suppliers By Name/Code']"), i => i.InputAsync(new ChangeEventArgs { Value = "Desert" }));
+        await page.ActAsync(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")), li => li.MouseDownAsync(new MouseEventArgs()));
+        page.WaitForAssertion(() => Assert.False(page.Find("button#Grid-3-PGRN_add").HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+        page.Act("button#Grid-3-PGRN_add", b => b.Click());
+        page.Act("#ProductCode_1", i => i.Change("CUP-50"));
+        // The line takes the product's latest cost (5.2) before the user types the price.
+        page.WaitForAssertion(() => Assert.Equal("5.2", page.Find("#UnitCost_1").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        page.Act("#Qty_1", i => i.Change("10"));
+        page.Act("#UnitCost_1", i => i.Change("2"));
+        // The discount is by invoice, so the discount columns that also work out the line are hidden.
+        page.WaitForAssertion(() => Assert.Equal("20", page.Find("#Amount_1").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        await page.ActAsync(() => page.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.Matches(@"/Grns/\d+", navigation.Uri), TimeSpan.FromSeconds(10));
+        var header = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Grn/Header/" + navigation.Uri.Split('/').Last()))!;
+        Assert.Equal(20, (double)header["totalAmount"]!);
+    }
+
+    [Fact]
     public async Task A_transfer_sent_to_another_location_is_stored_with_its_line()
     {
         using var context = await SignedIn();
