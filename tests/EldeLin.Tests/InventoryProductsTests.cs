@@ -79,7 +79,7 @@ public class InventoryProductsTests : IDisposable
         dialog.Instance.CreatedProduct.ProductTitle = "Jasmine Rice 2kg";
         screen.Act("#PackSize", i => i.Change("1"));
         screen.Act("input[placeholder='Barcodes with less than 4 digits will be auto generated']", i => i.Change("6291041500213"));
-        screen.Act("#SalesPrice", i => i.Change("12.5"));
+        await screen.ActAsync(() => screen.Find("#SalesPrice"), i => i.ChangeAsync(new ChangeEventArgs { Value = "12.5" }));
         // The category is set last: the name box, bound to it too, hands its own value back as the fields change.
         dialog.Instance.CreatedProduct.CategoryId = 3;
         await screen.ActAsync(() => screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));

@@ -140,6 +140,17 @@ namespace Syncfusion.Blazor.Buttons
         public override Task SetParametersAsync(ParameterView parameters)
         {
             usesValue = parameters.TryGetValue<object>(nameof(Value), out _) && !parameters.TryGetValue<object>(nameof(Checked), out _);
+            // Markup whose TChecked is inferred hands ValueChange over as a plain change handler: it is called on each change.
+            if (parameters.TryGetValue<object>(nameof(ValueChange), out var change) && change is EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> plain)
+            {
+                var given = new Dictionary<string, object>();
+                foreach (var p in parameters)
+                {
+                    if (p.Cascading) EditContext = p.Value as EditContext;
+                    else given[p.Name] = p.Name == nameof(ValueChange) ? EventCallback.Factory.Create<ChangeEventArgs<TChecked>>(this, e => plain.InvokeAsync(new Microsoft.AspNetCore.Components.ChangeEventArgs { Value = e.Checked })) : p.Value;
+                }
+                parameters = ParameterView.FromDictionary(given);
+            }
             return base.SetParametersAsync(parameters);
         }
 

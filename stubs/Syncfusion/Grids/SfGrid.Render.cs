@@ -32,8 +32,11 @@ namespace Syncfusion.Blazor.Grids
                 return AutoColumns();
             }
             // A column with columns stacked under it only heads them; its children draw the cells.
-            return OrderedColumns().Where(c => c.IsShown && !(c.Columns?.Count > 0)).ToList();
+            return DrawnColumns().Where(c => c.IsShown).ToList();
         }
+
+        /// <summary>As Syncfusion does, a hidden column's header and cells are drawn too, hidden (class e-hide).</summary>
+        private List<GridColumn> DrawnColumns() => Parts.Columns.Count == 0 ? AutoColumns() : OrderedColumns().Where(c => !(c.Columns?.Count > 0)).ToList();
 
         private List<GridColumn> autoColumns;
 
@@ -357,7 +360,7 @@ namespace Syncfusion.Blazor.Grids
 
         private void RenderHeader(RenderTreeBuilder b)
         {
-            var columns = ShownColumns();
+            var columns = DrawnColumns();
             b.OpenElement(0, "thead");
             b.OpenElement(1, "tr");
             b.AddAttribute(2, "class", "e-columnheader");
@@ -383,7 +386,7 @@ namespace Syncfusion.Blazor.Grids
                     b.OpenElement(8, "th");
                     b.CloseElement();
                 }
-                foreach (var column in columns)
+                foreach (var column in columns.Where(c => c.IsShown))
                 {
                     b.OpenRegion(9);
                     RenderFilterBarCell(b, column);
@@ -397,10 +400,11 @@ namespace Syncfusion.Blazor.Grids
         private void RenderHeaderCell(RenderTreeBuilder b, GridColumn column, List<GridColumn> columns)
         {
             b.OpenElement(0, "th");
-            b.AddAttribute(1, "class", "e-headercell" + (column.IsCheckBox ? " e-checkboxcell" : string.Empty));
+            b.AddAttribute(1, "class", "e-headercell" + (column.IsCheckBox ? " e-checkboxcell" : string.Empty) + (column.IsShown ? string.Empty : " e-hide"));
             b.AddAttribute(2, "scope", "col");
             var style = string.Join(";", new[]
             {
+                column.IsShown ? null : "display:none",
                 Css(column.Width) is string w ? "width:" + w : null,
                 Css(column.MinWidth) is string min ? "min-width:" + min : null,
                 Css(column.MaxWidth) is string max ? "max-width:" + max : null,
@@ -535,15 +539,15 @@ namespace Syncfusion.Blazor.Grids
 
         private void RenderBody(RenderTreeBuilder b)
         {
-            var columns = ShownColumns();
+            var columns = DrawnColumns();
             var records = DisplayRecords();
-            int span = columns.Count + (HasDetail ? 1 : 0);
+            int span = columns.Count(c => c.IsShown) + (HasDetail ? 1 : 0);
             b.OpenElement(0, "tbody");
             bool normalAdd = editing != null && editing.IsAdd && EditSettings.Mode == EditMode.Normal;
             if (normalAdd && EditSettings.NewRowPosition == NewRowPosition.Top)
             {
                 b.OpenRegion(1);
-                RenderEditRow(b, columns, editing.Record);
+                RenderEditRow(b, columns.Where(c => c.IsShown).ToList(), editing.Record);
                 b.CloseRegion();
             }
             if (records.Count == 0 && !normalAdd)
@@ -582,7 +586,7 @@ namespace Syncfusion.Blazor.Grids
                 b.OpenRegion(9);
                 if (editing != null && !editing.IsAdd && EditSettings.Mode == EditMode.Normal && ReferenceEquals(editing.Original, record))
                 {
-                    RenderEditRow(b, columns, editing.Record);
+                    RenderEditRow(b, columns.Where(c => c.IsShown).ToList(), editing.Record);
                 }
                 else
                 {
@@ -593,7 +597,7 @@ namespace Syncfusion.Blazor.Grids
             if (normalAdd && EditSettings.NewRowPosition == NewRowPosition.Bottom)
             {
                 b.OpenRegion(10);
-                RenderEditRow(b, columns, editing.Record);
+                RenderEditRow(b, columns.Where(c => c.IsShown).ToList(), editing.Record);
                 b.CloseRegion();
             }
             b.CloseElement();
@@ -711,7 +715,7 @@ namespace Syncfusion.Blazor.Grids
                 b.OpenElement(20, "tr");
                 b.AddAttribute(21, "class", "e-detailrow");
                 b.OpenElement(22, "td");
-                b.AddAttribute(23, "colspan", columns.Count + 1);
+                b.AddAttribute(23, "colspan", columns.Count(c => c.IsShown) + 1);
                 b.AddContent(24, Parts.Templates.DetailTemplate(record));
                 b.CloseElement();
                 b.CloseElement();
@@ -741,9 +745,13 @@ namespace Syncfusion.Blazor.Grids
             var classes = "e-rowcell" + (cellEditing ? " e-editedbatchcell" : string.Empty)
                 + (selectedCell != null && selectedCell.Value.Row == rowIndex && selectedCell.Value.Cell == cellIndex ? " e-cellselectionbackground" : string.Empty)
                 + (column.CustomAttributes != null && column.CustomAttributes.TryGetValue("class", out var extra) ? " " + extra : string.Empty)
-                + (cell.Classes.Count > 0 ? " " + string.Join(" ", cell.Classes) : string.Empty);
+                + (cell.Classes.Count > 0 ? " " + string.Join(" ", cell.Classes) : string.Empty) + (column.IsShown ? string.Empty : " e-hide");
             b.AddAttribute(2, "class", classes);
             var styles = new List<string>(cell.Styles);
+            if (!column.IsShown)
+            {
+                styles.Add("display:none");
+            }
             if (AlignOf(column.TextAlign) is string align)
             {
                 styles.Add("text-align:" + align);

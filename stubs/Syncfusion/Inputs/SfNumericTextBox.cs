@@ -95,6 +95,8 @@ namespace Syncfusion.Blazor.Inputs
             Value = value;
             await ValueChanged.InvokeAsync(value);
             if (ValueExpression != null) EditContext?.NotifyFieldChanged(FieldIdentifier.Create(ValueExpression));
+            // As after the real component's script round trip, the page draws the bound value before the change event reaches it.
+            await Task.Yield();
             var args = new Microsoft.AspNetCore.Components.ChangeEventArgs { Value = value };
             await ValueChange.InvokeAsync(args);
             if (Events != null) await Events.ValueChange.InvokeAsync(args);

@@ -9,6 +9,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
     {
         [Parameter] public string ID { get; set; }
         [Parameter] public EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> OnChange { get; set; }
+        /// <summary>Some callers name the editor's id ElementId, key it by Key or hand its change handler as OnValueChange.</summary>
+        [Parameter] public string ElementId { get => ID; set => ID = value; }
+        [Parameter] public string Key { get; set; }
+        [Parameter] public EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs> OnValueChange { get; set; }
         [Parameter] public TValue Value { get; set; }
         [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
         [Parameter] public bool Enabled { get; set; } = true;

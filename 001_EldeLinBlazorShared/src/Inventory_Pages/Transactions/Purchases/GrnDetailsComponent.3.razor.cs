@@ -210,8 +210,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 __builder2.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<double>>(653);
                 __builder2.AddAttribute(654, "ID", key);
                 __builder2.AddAttribute(655, "Enabled", PODetail.HasProduct && !PODetail.ExactQty.GetValueOrDefault());
-                // Like the price editor, a new quantity works out the line's amount, discount and tax.
-                __builder2.AddAttribute(656, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => { if (PODetail is StockDetailParent line) { CalculateDiscountAmount(line); CalculateTaxAmount(line); } ChangeHappened(); }));
+                __builder2.AddAttribute(656, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new global::System.Action(ChangeHappened)));
                 __builder2.AddAttribute(657, "Value", PODetail.Qty);
                 __builder2.AddAttribute(658, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<double>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<double>(this, __value => PODetail.Qty = __value, PODetail.Qty)));
                 __builder2.CloseComponent();
@@ -290,7 +289,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 __builder2.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents.MdNumericTextBox<double>>(727);
                 __builder2.AddAttribute(728, "ID", key);
                 __builder2.AddAttribute(729, "Enabled", PODetail.HasProduct && !hasReference);
-                __builder2.AddAttribute(730, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => { CalculateDiscountAmount(PODetail); CalculateTaxAmount(PODetail); ChangeHappened(); }));
+                __builder2.AddAttribute(730, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new global::System.Action(ChangeHappened)));
                 __builder2.AddAttribute(731, "Value", PODetail.UnitCost);
                 __builder2.AddAttribute(732, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<double>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<double>(this, __value => PODetail.UnitCost = __value, PODetail.UnitCost)));
                 __builder2.CloseComponent();

@@ -158,7 +158,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				// The key is derived from the row's element id, so each row gets its own editor
 				// instance and typed values do not move to another row when the grid re-renders.
 				__builder8.AddAttribute(1, "Key", ret);
-				__builder8.AddAttribute(2, "Max", PODetail.HasProduct);
+				__builder8.AddAttribute(2, "ReadOnly", PODetail.HasProduct == true);
 				// Any change marks the page as having unsaved edits.
 				__builder8.AddAttribute(3, "OnValueChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => { IsChangesHappend = true; }));
 				__builder8.AddAttribute(4, "Value", PODetail.FreeOfCost);
