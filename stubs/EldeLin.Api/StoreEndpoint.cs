@@ -29,13 +29,14 @@ public static class StoreEndpoint
         }
         // The records live in the route's list: the first segment, or the one the route table names
         // (api/Service/Types/3 in "Service/Types"). A read of a list that nothing has filled yet
-        // reads the resource's own records.
+        // reads the resource's own records, the list's word still naming no action
+        // (api/ProductOperations/Requests/{RequestId} reads record RequestId).
         string resource = place ?? segments[0];
         if (read && place is not null && !store.Has(place))
         {
             resource = segments[0];
         }
-        var listWords = resource.Split('/').Skip(1).ToHashSet(StringComparer.OrdinalIgnoreCase);
+        var listWords = (place ?? resource).Split('/').Skip(1).ToHashSet(StringComparer.OrdinalIgnoreCase);
         string action = segments.Skip(1).Where((s, i) => names[i + 1] is null && !listWords.Remove(s)).FirstOrDefault() ?? "";
         var query = context.Request.Query
             .Where(q => !q.Key.StartsWith('$'))

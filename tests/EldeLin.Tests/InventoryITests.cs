@@ -105,6 +105,23 @@ public class InventoryITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public async Task A_split_request_opens_on_its_own_details_page()
+    {
+        using var context = await SignedIn();
+        JsonNode? last = null;
+        foreach (string reference in new[] { "SPLIT-A", "SPLIT-B" })
+        {
+            var sent = await host.CreateClient().PostAsJsonAsync("api/ProductOperations/Split", new { productId = 1, referenceNumber = reference, productOperationRequestLocations = Array.Empty<object>() });
+            last = JsonNode.Parse(await sent.Content.ReadAsStringAsync());
+        }
+
+        var page = context.Open($"/ProductOperationRequestDetail/{last!["id"]}");
+
+        page.WaitForAssertion(() => Assert.Contains("SPLIT-B", page.Markup), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain("SPLIT-A", page.Markup);
+    }
+
+    [Fact]
     public async Task Suppliers_read_from_an_excel_sheet_are_created()
     {
         using var context = await SignedIn();
