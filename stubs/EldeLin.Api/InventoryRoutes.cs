@@ -102,7 +102,7 @@ public static class InventoryRoutes
         app.MapGet("api/Helper/SearchProductV2", (HttpContext context, JsonStore data) => StoreEndpoint.Handle(context, data, SearchList));
         // The product details card reads one of them, with its units and their barcodes.
         app.MapGet("api/Product/ForSearch/{productId}", (string productId, JsonStore data) =>
-            data.Find(SearchList, productId) is JsonObject product ? StoreEndpoint.Json(product) : Results.NotFound());
+            data.Find(SearchList, productId) is JsonObject product ? StoreEndpoint.Json(product) : Results.NoContent());
         // The quick transfer looks a product up by barcode (or by id) among them too.
         app.MapGet("api/Transfer/Products", async (HttpContext context, JsonStore data, int? productId) => productId is null
             ? await StoreEndpoint.Handle(context, data, SearchList)
@@ -122,7 +122,7 @@ public static class InventoryRoutes
         {
             if (data.Find("Product", masterId) is not JsonObject master)
             {
-                return Results.NotFound();
+                return Results.NoContent();
             }
             if (Field(master, "products") is not JsonArray { Count: > 0 })
             {

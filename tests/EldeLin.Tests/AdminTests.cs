@@ -390,20 +390,6 @@ public class AdminTests : IClassFixture<StandInHost>
     }
 
     [Fact]
-    public void The_help_and_support_ticket_list_answers_the_address_a_missing_ticket_sends_to()
-    {
-        using var context = SignedIn();
-        context.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/Supt/AllSupportTicket");
-
-        var router = context.Render<Microsoft.AspNetCore.Components.Routing.Router>(p => p
-            .Add(r => r.AppAssembly, typeof(EldeLin.Blazor.Shared.App).Assembly)
-            .Add(r => r.Found, route => b => b.AddContent(0, route.PageType.Name))
-            .Add(r => r.NotFound, b => b.AddContent(0, "not found")));
-
-        Assert.Equal(nameof(SuptTickets), router.Markup);
-    }
-
-    [Fact]
     public void The_screens_page_lists_the_stored_screens_with_their_module_and_type_names()
     {
         host.CreateClient().PostAsJsonAsync("api/Dictionaries/AddNewScreen", new ScreenViewModel { ScreenCode = "RCPT", ScreenName = "Receipts", ModuleCode = "ACC", ScreenTypeId = 2 }).Wait();

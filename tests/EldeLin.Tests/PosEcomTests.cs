@@ -349,11 +349,12 @@ public class PosEcomTests : IClassFixture<StandInHost>
     public void A_ticket_the_store_lacks_sends_the_customer_back_to_the_ticket_list()
     {
         using var context = SignedIn();
-        var ticket = context.Render<Error>(p => p.AddChildContent<CascadingAuthenticationState>(c =>
-            c.AddChildContent<SuptSupportTicket>(t => t.Add(s => s.RefernceNumberString, "TKT-X").Add(s => s.RefernceNumberId, 999))));
+        var ticket = context.Open("/Supt/SupportTicket/TKT-X/999");
 
         var navigation = context.Services.GetRequiredService<NavigationManager>();
         ticket.WaitForAssertion(() => Assert.EndsWith("/Supt/AllSupportTicket", navigation.Uri), Wait);
+        // The ticket list answers that address.
+        ticket.WaitForAssertion(() => Assert.NotNull(ticket.FindComponent<SuptTickets>()), Wait);
         Assert.DoesNotContain("Something has gone wrong", ticket.Markup);
     }
 

@@ -82,13 +82,13 @@ public static class Steps
     }
 
     /// <summary>
-    /// Goes to the address and shows the page the app's router finds there (without its layout), as App does;
+    /// Goes to the address and shows the page the app's router finds there (without its layout) under the sign-in state, as App does;
     /// the page's own navigations are routed the same way.
     /// </summary>
     public static IRenderedComponent<Error> Open(this BunitContext context, string address)
     {
         context.Services.GetRequiredService<NavigationManager>().NavigateTo(address);
-        return context.Render<Error>(p => p.AddChildContent<Router>(router => router
+        return context.Render<Error>(p => p.AddChildContent<Microsoft.AspNetCore.Components.Authorization.CascadingAuthenticationState>(auth => auth.AddChildContent<Router>(router => router
             .Add(r => r.AppAssembly, typeof(App).Assembly)
             .Add(r => r.Found, route => page =>
             {
@@ -99,7 +99,7 @@ public static class Steps
                 }
                 page.CloseComponent();
             })
-            .Add(r => r.NotFound, page => page.AddContent(0, "Nothing at " + address))));
+            .Add(r => r.NotFound, page => page.AddContent(0, "Nothing at " + address)))));
     }
 
     /// <summary>Checks the assertion until it holds or the wait is over, as the store may take a save after the last redraw.</summary>
