@@ -10,6 +10,7 @@ using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Http;
 
@@ -28,6 +29,8 @@ public class StandInHost : WebApplicationFactory<Program>
         HttpClient client = CreateClient();
         context.Services.RegisterServices(new ApplicationSettings { BaseAddress = client.BaseAddress.ToString() });
         context.Services.AddScoped(_ => CreateClient());
+        // The program's host gives the components its configuration too (the barcode's print button injects it).
+        context.Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
         // The typed clients the services register (AddHttpClient) reach the in-process stand-in too.
         context.Services.ConfigureAll<HttpClientFactoryOptions>(options =>
             options.HttpMessageHandlerBuilderActions.Add(builder => builder.PrimaryHandler = Server.CreateHandler()));
