@@ -215,6 +215,29 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         page.WaitForAssertion(() => Assert.Contains("Office Desk", page.Find(".e-grid tbody").TextContent), Wait);
     }
 
+    [Fact]
+    public async Task A_reopened_asset_sales_order_shows_the_line_nets_and_total_it_was_saved_with()
+    {
+        // As the page saves it: exclusive tax of 10% on each line's price, cost below the price.
+        var order = await Store("api/AssetsDocument/CreatDocumentHeaderWithDetails", new
+        {
+            DocumentTypeId = 25, SupplierId = 1, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, TaxType = 2,
+            DocumentDetails = new[]
+            {
+                new { ProductId = 1, ProductCode = "AST-LAP", Qty = 2, UnitCost = 2400, Price = 2600, Amount = 5200, TaxPercentage = 10, TaxAmount = 520 },
+                new { ProductId = 2, ProductCode = "AST-DSK", Qty = 3, UnitCost = 650, Price = 800, Amount = 2400, TaxPercentage = 10, TaxAmount = 240 },
+            },
+        });
+        using var context = await SignedIn();
+        var page = context.Open($"/SAL/AssetsSalesOrders/{order["id"]}");
+
+        page.WaitForAssertion(() => Assert.Contains("AST-DSK", page.Find(".e-grid tbody").TextContent), Wait);
+        var cells = page.FindAll(".e-grid td").Select(c => c.TextContent.Trim()).ToList();
+        Assert.Contains("5720", cells);
+        Assert.Contains("2640", cells);
+        Assert.Contains("8360", cells);
+    }
+
     private async Task<JsonNode> Store(string route, object record)
     {
         var reply = await host.CreateClient().PostAsJsonAsync(route, record);

@@ -149,13 +149,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 }
                 NumberFormatString = GetFormatString(ChoosenCurrency.DecimalPlaces);
                 UserCurrencyFormat = GetFormatString(UserCurrency.DecimalPlaces);
+                await CheckDocumentType();
 
                 POHeader.DocumentDetails.ForEach(x => CalculateValues(x));
 
 
                 PODictionary = await translateTask;
                 await GetPermissions();
-                await CheckDocumentType();
                 CheckDocumentStatus();
                 RenderPage = true;
             }
