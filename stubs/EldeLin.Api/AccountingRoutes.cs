@@ -350,7 +350,7 @@ public static class AccountingRoutes
         // The voucher made from a goods received note (a bill of branch 2), an asset receipt (an asset bill of branch 3), a
         // delivery note (an invoice of branch 4) or an asset delivery note (an asset invoice of branch 3), an invoice whichever type
         // its caller sends: a draft for the receipt's partner (a delivery note's customer stands where a supplier would), currency,
-        // date and total, which the receipt points at; made again, the same one.
+        // date and the net its page shows, which the receipt points at; made again, the same one.
         foreach (var (receipts, action, vouchers, branch, type) in new (string, string, string, int, decimal?)[]
             { ("Grn", "CreateGrnVoucher", "Bill", 2, null), ("AssetsGrn", "CreateGrnVoucher", "AssetBill", 3, null), ("Grn", "CreateDeliveryNoteVoucher", "Invoice", 4, InvoiceType),
               ("AssetsGrn", "CreateDeliveryNoteVoucher", "AssetInvoice", 3, InvoiceType) })
@@ -378,7 +378,8 @@ public static class AccountingRoutes
                     ["currencyName"] = Text(currency, "currencyName"),
                     ["decimalPlaces"] = Number(currency, "decimalPlaces"),
                     ["rate"] = Number(receipt, "currencyRate") is var rate && rate != 0 ? rate : Number(currency, "rate"),
-                    ["total"] = Number(receipt, "totalAmount") is var total && total != 0 ? total : Number(receipt, "totalAmountForList"),
+                    ["total"] = (Number(receipt, "totalAmount") is var total && total != 0 ? total : Number(receipt, "totalAmountForList"))
+                        + Number(receipt, "additionalCharges") + Number(receipt, "serviceSum") * (rate != 0 ? rate : Number(currency, "rate")),
                     ["externalDetailsCount"] = (receipt[JsonStore.FieldName(receipt, "stockDetails") ?? ""] as JsonArray)?.Count ?? 0,
                     ["voucherItems"] = new JsonArray(),
                     ["voucherDetails"] = new JsonArray(),

@@ -121,27 +121,29 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
-    public void A_bill_made_from_a_goods_receipt_shows_its_service_and_cost_lines_and_a_bill_entered_in_accounting_its_own()
+    public void A_bill_made_from_a_goods_receipt_totals_its_net_and_shows_its_service_and_cost_lines_and_a_bill_entered_in_accounting_its_own()
     {
         var client = host.CreateClient();
         int setup = (int)JsonNode.Parse(client.PostAsJsonAsync("api/AdditionalCostSetup", new { CostsName = "Customs" }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
-        var grn = JsonNode.Parse(client.PostAsJsonAsync("api/Grn/v2", new
-        {
-            DocumentTypeId = 3, SupplierId = 3, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8, TotalAmount = 34.5,
-            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 6, UnitCost = 5 } },
-            StockServiceDetails = new[] { new { Description = "Forklift unloading", Qty = 1, Price = 40 } },
-            AdditionalCosts = new[] { new { AdditionalCostSetupId = setup, CurrencyId = 1, CurrencyRate = 1, FxAmount = 25 } },
-        }).Result.Content.ReadAsStringAsync().Result)!;
-        string billId = client.GetStringAsync($"api/Grn/CreateGrnVoucher?headerId={grn["id"]}&voucherDocumentTypeId=8").Result;
         using var context = SignedIn();
+        var notes = context.Services.GetRequiredService<IGrnService>();
+        var grn = new GrnHeader
+        {
+            DocumentTypeId = 3, SupplierId = 3, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, DocumentStatusId = 8,
+            StockDetails = { new GrnDetail { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 6, UnitCost = 5, Amount = 30, TaxAmount = 4.5 } },
+            StockServiceDetails = { new Blazor.Shared.ViewModels.StockServiceDetailView { ServiceId = 1, Description = "Forklift unloading", Qty = 1, Price = 40, TotalAmount = 40 } },
+            AdditionalCosts = { new Blazor.Shared.ViewModels.AdditionalCostView { AdditionalCostSetupId = (byte)setup, CurrencyId = 1, CurrencyRate = 1, FxAmount = 25 } },
+        };
+        grn.Id = notes.CreateGrnHeader(grn).Result.Id;
+        int billId = notes.CreateGrnVoucher(grn).Result;
         void Open(IRenderedComponent<Error> screen, string tab) =>
             screen.Act(() => screen.FindAll("div").First(d => d.TextContent.StartsWith(tab)), d => d.Click());
 
-        var bill = Screen<BillEntry>(context, p => p.Add(b => b.Id, int.Parse(billId)));
+        var bill = Screen<BillEntry>(context, p => p.Add(b => b.Id, billId));
         bill.WaitForAssertion(() => Assert.Contains("Service Lines (1)", bill.Markup), Wait);
         Assert.Contains("Additional Cost Lines (1)", bill.Markup);
-        // Its lines are the receipt's, so its total is the receipt's rather than a sum of lines of its own.
-        Assert.Contains("34.5 SAR", bill.Find(".voucher-totals").TextContent);
+        // Its lines are the receipt's, so its total is the net the receipt's page shows (Net Inc. Tax: 34.5 + 25 + 40).
+        Assert.Contains($"{grn.TotalAmount + grn.AdditionalCharges + grn.ServiceSum} SAR", bill.Find(".voucher-totals").TextContent);
         Open(bill, "Service Lines");
         bill.WaitForAssertion(() => Assert.Contains("Forklift unloading", bill.Markup), Wait);
         Open(bill, "Additional Cost Lines");
