@@ -121,7 +121,8 @@ public static class Records
                 .FirstOrDefault(v => v is not null and not 0) ?? 0;
         }
         document[JsonStore.FieldName(document, "ItemCounts") ?? "itemCounts"] = lists.Sum(l => l.Count);
-        document[JsonStore.FieldName(document, "TotalAmountForList") ?? "totalAmountForList"] = Math.Round(total, 3);
+        // A receipt's additional costs, kept apart from its lines, count in its total as its page's net counts them.
+        document[JsonStore.FieldName(document, "TotalAmountForList") ?? "totalAmountForList"] = Math.Round(total + (Number(document, "additionalCharges") ?? 0), 3);
         string status = JsonStore.FieldName(document, "DocumentStatusId") ?? "documentStatusId";
         if (IsEmpty(document[status]))
         {
