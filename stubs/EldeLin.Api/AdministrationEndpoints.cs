@@ -120,10 +120,11 @@ public static class AdministrationEndpoints
             return StoreEndpoint.Json(stored);
         });
         // A company's setup page: its account per setup type (one row per company and type, a save replacing the
-        // type's row), the chart's accounts it picks from (those that are no group, as the wizard's accounts step offers) and its logo (the company's one image, kept for
+        // type's row), the chart's accounts it picks from (those that are no group) and its logo (the company's one image, kept for
         // api/Company/Logo, its name on the company).
         app.MapPut("api/CompanyAccount", (JsonArray rows, JsonStore s) => List(SaveCompanyAccounts(s, rows.OfType<JsonObject>())));
         app.MapGet("api/ChartOfAccounts/LeavesByCompany", (JsonStore s) => List(s.All("ChartOfAccounts").Where(a => Text(a, "IsGroup") != "true")));
+        // The wizard's accounts step picks from the same leaves.
         app.MapGet("api/ChartOfAccounts/GetChartTemplateLeaves", (JsonStore s) => List(s.All("ChartOfAccounts").Where(a => Text(a, "IsGroup") != "true")));
         app.MapPost("api/Company/SaveCompanyLogo/{id}", async (HttpContext c, JsonStore s, string id) =>
         {
