@@ -76,11 +76,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             await AccountTypesGrid.SearchAsync(args.Value);
         }
         /// <summary>
-        /// async void with no try/catch; a failure from the service or a missing dictionary key is
-        /// not handled here.
+        /// async void; a failure from the service or a missing dictionary key goes to the cascading
+        /// Error component.
         /// </summary>
         public async void ActionBeginHandler(ActionEventArgs<AccountTypesView> Args)
         {
+          try
+          {
             if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Save)
             {
                 if (Args.Action == "Add")
@@ -93,6 +95,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                         // itself.
                         toastService.ShowError(ATDictionary.FirstOrDefault(r => r.Key == "Duplicated Name Or Foreign Name Not Allowed").Value ?? "Duplicated Name Or Foreign Name Not Allowed");
                         Args.Data.TypeName2 = Args.Data.TypeName = "";
+                        Args.Cancel = true;
                         return;
                     }
                     await AccountTypesService.AddAccountType(Args.Data);
@@ -107,6 +110,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                     if (AccountTypesViewModel.Any(c => (c.TypeName == Args.Data.TypeName || c.TypeName2 == Args.Data.TypeName2) && c.Id != Args.Data.Id ))
                     {
                         toastService.ShowError(ATDictionary.FirstOrDefault(r => r.Key == "Duplicated Name Or Foreign Name Not Allowed").Value ?? "Duplicated Name Or Foreign Name Not Allowed");
+                        Args.Cancel = true;
                         return;
                     }
                     await AccountTypesService.UpdateAccountType(Args.Data);
@@ -125,6 +129,11 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 await AccountTypesGrid.Refresh();
                 toastService.ShowSuccess(ATDictionary["Data was deleted successfully"]);
             }
+          }
+          catch (Exception ex)
+          {
+            await Error.ProcessError(ex, _languageHelper.IsRTL);
+          }
         }
       
     }
