@@ -416,8 +416,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             {
                 if (IsPosting) throw;
                 // The exception message is used as a dictionary key. A message that is not a key
-                // makes this lookup throw.
-                toastService.ShowError(LangDictionary[e.Message]);
+                // is shown as it is.
+                toastService.ShowError(LangDictionary.GetValueOrDefault(e.Message, e.Message));
             }
             catch (Exception)
             {
@@ -443,15 +443,16 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             }
             catch (ApplicationException e)
             {
-                toastService.ShowError(LangDictionary[e.Message]);
+                toastService.ShowError(LangDictionary.GetValueOrDefault(e.Message, e.Message));
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                toastService.ShowError(e.Message);
             }
 
-            // On a new-voucher page this navigates whether or not posting succeeded.
-            if (!IsEditPage)
+            // On a new-voucher page this navigates once the voucher has an id, whether or not
+            // posting succeeded.
+            if (!IsEditPage && voucherHeader.Id != 0)
                 NavigationManager.NavigateTo($"/{BackLink}/{voucherHeader.Id}");
         }
 
@@ -467,14 +468,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             }
             catch (ApplicationException e)
             {
-                toastService.ShowError(LangDictionary[e.Message]);
+                toastService.ShowError(LangDictionary.GetValueOrDefault(e.Message, e.Message));
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                toastService.ShowError(e.Message);
             }
 
-            if (!IsEditPage)
+            if (!IsEditPage && voucherHeader.Id != 0)
                 NavigationManager.NavigateTo($"/{BackLink}/{voucherHeader.Id}");
         }
 
