@@ -82,8 +82,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
                 // Both predicates carry the column's Uid, or an empty string when the column is
                 // not found.
                 var uid = new String((await this.Grid.GetColumnsAsync()).FirstOrDefault(i => i.Field == args.CurrentFilteringColumn)?.Uid ?? "");
-                // Both bounds are moved one day later, so the window keeps its length.
-                this.Grid.FilterSettings.Columns.Add(new Syncfusion.Blazor.Grids.GridFilterColumn() { Field = args.CurrentFilteringColumn, Operator = Syncfusion.Blazor.Operator.GreaterThanOrEqual, Predicate = "and", Value = StartDate.AddDays(1), Uid = uid });
+                // Only the upper bound is moved one day later.
+                this.Grid.FilterSettings.Columns.Add(new Syncfusion.Blazor.Grids.GridFilterColumn() { Field = args.CurrentFilteringColumn, Operator = Syncfusion.Blazor.Operator.GreaterThanOrEqual, Predicate = "and", Value = StartDate, Uid = uid });
                 this.Grid.FilterSettings.Columns.Add(new Syncfusion.Blazor.Grids.GridFilterColumn() { Field = args.CurrentFilteringColumn, Operator = Syncfusion.Blazor.Operator.LessThanOrEqual, Predicate = "and", Value = EndDate.AddDays(1), Uid = uid });
                 await Grid.Refresh();
             }
