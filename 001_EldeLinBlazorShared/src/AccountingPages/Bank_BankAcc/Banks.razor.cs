@@ -259,6 +259,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
                     // accounts fetched at start-up or at the last account add, update or delete.
                     if (BankHasAcc(args.Data.Id))
                     {
+                        args.Cancel = true;
                         toastService.ShowInfo(CDictionary["Can not delete this bank because it is associated with bank accounts"]);
                     }
                     else
@@ -318,6 +319,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
                     // delete go on to the service.
                     if (args.Data.HasTransaction == true)
                     {
+                        args.Cancel = true;
                         toastService.ShowInfo(CDictionary["Can not delete this bank account because it is associated with a transaction"]);
                     }
                     else
