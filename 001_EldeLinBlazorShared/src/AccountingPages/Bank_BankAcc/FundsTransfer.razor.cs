@@ -21,6 +21,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
         public bool ShowVoucher { get; set; }
         public int Id { get; set; }
         public TransferFundsView transferFundsView { get; set; } = new ();
+        private string errorMessage;
         /// <summary>
         /// Reports closing to the parent through VisibleChanged; the parent owns the Visible value.
         /// </summary>
@@ -39,9 +40,11 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
             {
                 Id = (await bankService.TransferFunds(transferFundsView)).Id;
                 ShowVoucher = true;
+                errorMessage = null;
             }
             catch (Exception)
             {
+                errorMessage = "The funds transfer could not be completed.";
             }
 
         }
@@ -71,7 +74,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
                 {
                     header.AddContent(13, " Funds Transfer ");
                 }));
-                dialog.AddAttribute(14, "Content", (RenderFragment)(content => { }));
+                dialog.AddAttribute(14, "Content", (RenderFragment)(content =>
+                {
+                    if (errorMessage != null)
+                    {
+                        content.AddContent(0, errorMessage);
+                    }
+                }));
                 dialog.CloseComponent();
 
                 dialog.OpenComponent<DialogButtons>(15);
