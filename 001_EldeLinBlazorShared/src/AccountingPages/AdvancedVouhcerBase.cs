@@ -551,7 +551,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 

@@ -202,22 +202,24 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
 
         public async Task Pay()
         {
-            // If OnPayment throws, the exception is swallowed and the dialog and confirmation stay
+            // If OnPayment throws, the error is shown and the dialog and confirmation stay
             // open for another try.
             try
             {
                 PaymentRequestDto.VoucherHeaderId = voucherHeader.Id;
-                // The due amount held by this dialog is reduced before the callback runs, so the
-                // maximum offered on the next opening already excludes this payment.
-                PaymentDetail.AmountPaid += (decimal)PaymentRequestDto.Amount * PaymentDetail.Rate ?? 1;
 
                 await OnPayment.InvokeAsync(PaymentRequestDto);
+
+                // The due amount held by this dialog is reduced once the callback succeeds, so the
+                // maximum offered on the next opening already excludes this payment.
+                PaymentDetail.AmountPaid += (decimal)PaymentRequestDto.Amount * PaymentDetail.Rate ?? 1;
 
                 Visible = false;
                 ShowPaymentConfirmationMessage = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                toastService.ShowError(ex.Message);
                 return;
             }
         }
@@ -443,12 +445,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
                     templateBuilder.AddAttribute(54, "Name", "payment");
                     templateBuilder.AddAttribute(55, "Value", "1");
                     templateBuilder.AddAttribute(56, "Checked", PaymentRequestDto.PaymentTypeId);
+                    templateBuilder.AddAttribute(57, "CheckedChanged", EventCallback.Factory.Create<byte?>(this, value => { PaymentRequestDto.PaymentTypeId = value; }));
                     templateBuilder.CloseComponent();
                     templateBuilder.OpenComponent<SfRadioButton<byte?>>(58);
                     templateBuilder.AddAttribute(59, "Label", langDictionary.GetValueOrDefault("Transfer"));
                     templateBuilder.AddAttribute(60, "Name", "payment");
                     templateBuilder.AddAttribute(61, "Value", "2");
                     templateBuilder.AddAttribute(62, "Checked", PaymentRequestDto.PaymentTypeId);
+                    templateBuilder.AddAttribute(63, "CheckedChanged", EventCallback.Factory.Create<byte?>(this, value => { PaymentRequestDto.PaymentTypeId = value; }));
                     templateBuilder.CloseComponent();
                     templateBuilder.CloseElement();
                 }));
