@@ -27,6 +27,7 @@ public class VoucherAdditionalCostGrid : ComponentBase
     [Inject] public IAdditionalCostService AdditionalCostService { get; set; }
     [Inject] public ICurrencyService CurrencyService { get; set; }
     public bool Render { get; set; }
+    private readonly Dictionary<Guid, double> _rowCounters = new Dictionary<Guid, double>();
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -93,9 +94,12 @@ public class VoucherAdditionalCostGrid : ComponentBase
         columns.AddAttribute(14, "Template", (RenderFragment<object>)(context => cell =>
         {
             var row = context as AdditionalCostView;
-            var counter = GetRowCounter(row.TempKey);
+            _ = UpdateRowCounterAsync(row.TempKey);
             cell.OpenElement(15, "span");
-            cell.AddContent(16, counter.Result);
+            if (_rowCounters.TryGetValue(row.TempKey, out var counter))
+            {
+                cell.AddContent(16, counter);
+            }
             cell.CloseElement();
         }));
         columns.CloseComponent();
@@ -204,5 +208,20 @@ public class VoucherAdditionalCostGrid : ComponentBase
     public async Task<double> GetRowCounter(Guid Id)
     {
         return await AdditionalCostGrid.GetRowIndexByPrimaryKeyAsync(Id) + 1;
+    }
+
+    private async Task UpdateRowCounterAsync(Guid key)
+    {
+        await Task.Yield();
+        if (AdditionalCostGrid == null)
+        {
+            return;
+        }
+        var counter = await GetRowCounter(key);
+        if (!_rowCounters.TryGetValue(key, out var shown) || shown != counter)
+        {
+            _rowCounters[key] = counter;
+            StateHasChanged();
+        }
     }
 }
