@@ -43,16 +43,16 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
 				gridContent.OpenComponent<GridColumns>(5);
 				gridContent.AddAttribute(6, "ChildContent", (RenderFragment)(columns =>
 				{
-					AddColumn(columns, 0, "15%", "ProductId", LangDictionary["Product"], true, ProductTemplate());
-					AddColumn(columns, 1, "11%", "Qty", LangDictionary["Quantity"], true, null);
-					AddColumn(columns, 2, "11%", "UnitOfMeasureName", LangDictionary["UOM"], true, null);
-					AddColumn(columns, 3, "11%", "ActualPriceOfUnit", LangDictionary["Price"], true,
+					AddColumn(columns, 0, "15%", "ProductId", Lang("Product"), true, ProductTemplate());
+					AddColumn(columns, 1, "11%", "Qty", Lang("Quantity"), true, null);
+					AddColumn(columns, 2, "11%", "UnitOfMeasureName", Lang("UOM"), true, null);
+					AddColumn(columns, 3, "11%", "ActualPriceOfUnit", Lang("Price"), true,
 						AmountTemplate(row => Math.Round(row.ActualPriceOfUnit, voucherHeader.DecimalPlaces)));
 					// Hidden rather than left out when tax does not apply, so the TaxAmount footer
 					// sum is still declared.
-					AddColumn(columns, 4, "10%", "TaxAmount", LangDictionary["Tax Amount"], voucherHeader.TaxApplicable,
+					AddColumn(columns, 4, "10%", "TaxAmount", Lang("Tax Amount"), voucherHeader.TaxApplicable,
 						AmountTemplate(row => Math.Round(row.TaxAmount, voucherHeader.DecimalPlaces).ToString()));
-					AddColumn(columns, 5, "10%", "FxNet", LangDictionary["Subtotal"], true,
+					AddColumn(columns, 5, "10%", "FxNet", Lang("Subtotal"), true,
 						AmountTemplate(row => Math.Round(row.FxNet, voucherHeader.DecimalPlaces).ToString()));
 				}));
 				gridContent.CloseComponent();
@@ -75,7 +75,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
 				}));
 				gridContent.CloseComponent();
 			}));
+			builder.AddComponentReferenceCapture(4, grid => SfGrid = (SfGrid<VoucherStockDetailView>)grid);
 			builder.CloseComponent();
+		}
+
+		private string Lang(string key)
+		{
+			return LangDictionary.TryGetValue(key, out var text) ? text : key;
 		}
 
 		/// <summary>
