@@ -69,7 +69,7 @@ public class ClientReceipt : ClientReceiptBase
 #nullable disable
         ));
         // "Client" and "Invoices" point the shared PaymentComp at clients and their invoices.
-        // ScreenCode "CRTE" is the same as on the receipts list page.
+        // ScreenCode defaults to "CRTE", the same as on the receipts list page.
         __builder.AddAttribute(6, "PartnerType", "Client");
         __builder.AddAttribute(7, "LinkedVouchersName", "Invoices");
         __builder.AddAttribute(8, "BaseRoute", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(
@@ -81,7 +81,7 @@ public class ClientReceipt : ClientReceiptBase
 #line hidden
 #nullable disable
         ));
-        __builder.AddAttribute(9, "ScreenCode", "CRTE");
+        __builder.AddAttribute(9, "ScreenCode", (ScreenCode ?? "CRTE"));
         __builder.CloseComponent();
         __builder.AddMarkupContent(10, "\n");
         // Help panel for this page. Screenid is the same as on the list page, but Customid is its
