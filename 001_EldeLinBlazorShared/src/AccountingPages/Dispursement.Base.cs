@@ -370,20 +370,25 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         {
             try
             {
-                // Save is called without IsPosting, so it swallows its own errors. The payment
-                // request goes out even when the save failed.
-                await Save();
+                // Save is called with IsPosting, so a failed save ends the payment here.
+                await Save(true);
                 await DisbursementService.PayDisbursment(voucherHeader.Id);
                 voucherHeader.IsPaid = true;
                 CloneVoucher();
             }
             catch (ApplicationException ex)
             {
-                toastService.ShowWarning(ex.Message);
+                toastService.ShowWarning(DictionaryExtension.GetValueOrDefault(langDictionary, ex.Message));
             }
             catch (HttpRequestException)
             {
             }
+            catch (Exception ex)
+            {
+                toastService.ShowError(ex.Message);
+            }
+            if (!IsEditPage && voucherHeader.Id != 0)
+                NavigationManager.NavigateTo($"{BackLink}/{voucherHeader.Id}");
         }
 
         public async Task ValidateDetails(IEnumerable<PartnerItem> partnerItems)
