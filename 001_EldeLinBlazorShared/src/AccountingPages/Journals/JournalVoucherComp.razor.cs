@@ -173,7 +173,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
 
                 }
                 await HandleRateDifference();
-                if (voucherHeader.VoucherDetails.Count != 0 && CreditSum != DebitSum)
+                if (voucherHeader.VoucherDetails.Count != 0 && voucherHeader.VoucherDetails.Sum(v => v.Credit) != voucherHeader.VoucherDetails.Sum(v => v.Debit))
                 {
                     throw new ApplicationException("Cannot create unbalanced voucher");
                 }
@@ -199,6 +199,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
             }
             catch (HttpRequestException)
             {
+                if (isPosting)
+                    throw;
             }
 
         }
@@ -210,7 +212,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
                 // Only unsaved edits are saved first. A read-only voucher is posted as loaded.
                 if (IsEditing)
                     await Save(true);
-                if (voucherHeader.VoucherDetails.Count != 0 && CreditSum != DebitSum)
+                if (voucherHeader.VoucherDetails.Count != 0 && voucherHeader.VoucherDetails.Sum(v => v.Credit) != voucherHeader.VoucherDetails.Sum(v => v.Debit))
                 {
                     throw new ApplicationException("Cannot create unbalanced voucher");
                 }
