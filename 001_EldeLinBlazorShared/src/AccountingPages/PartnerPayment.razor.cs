@@ -138,19 +138,19 @@ namespace EldeLin.Blazor.Shared.AccountingPages
 
         /// <summary>
         /// Called after the grid flips voucher.Checked, so the flag already holds the new state.
-        /// The running total is in main currency: balance 100 at rate 3.5 adds 350.
+        /// The running total is in the batch currency, matching SelectAllWhichAreNotAdded.
         /// </summary>
         public void AddBill(CheckedVoucher voucher)
         {
             if(voucher.Checked)
             {
                 batch.Bills.Add(voucher.Id);
-                SelectedBillsTotalBalance += (voucher.Balance * voucher.Rate);
+                SelectedBillsTotalBalance += (UsesFxCurrency() ? voucher.FxAmount : voucher.Balance);
             }
             else
             {
                 batch.Bills.Remove(voucher.Id);
-                SelectedBillsTotalBalance -= (voucher.Balance * voucher.Rate);
+                SelectedBillsTotalBalance -= (UsesFxCurrency() ? voucher.FxAmount : voucher.Balance);
             }
         }
 
@@ -189,8 +189,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 if (!voucher.Checked)
                 {
                     batch.Bills.Add(voucher.Id);
-                    // This total uses FxAmount or Balance without the rate, unlike AddBill, which
-                    // multiplies by Rate.
+                    // This total uses FxAmount or Balance without the rate, as AddBill does.
                     SelectedBillsTotalBalance += (UsesFxCurrency() ? voucher.FxAmount : voucher.Balance);
                 }
                 voucher.Checked = true;
@@ -232,9 +231,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             }
             catch (ApplicationException ex)
             {
-                // The exception message is used as a dictionary key. An unknown key throws
-                // KeyNotFoundException here.
-                toastService.ShowWarning(langDictionary[ex.Message]);
+                // The exception message is used as a dictionary key. An unknown key shows the
+                // message itself.
+                toastService.ShowWarning(langDictionary.GetValueOrDefault(ex.Message, ex.Message));
             }
             catch(HttpRequestException)
             {
@@ -306,7 +305,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         public void HandleAmountChanged(Microsoft.AspNetCore.Components.ChangeEventArgs args)
         {
             if (batch.CurrencyId != comanySettings.MainCurrencyId)
-                batch.AmountInMainCurr = ((decimal)(args.Value ?? 0)) * batch.Rate;
+                batch.AmountInMainCurr = (decimal.TryParse(args.Value?.ToString(), out var value) ? value : decimal.Zero) * batch.Rate;
         }
     }
 }
