@@ -144,7 +144,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
                 else
                 {
                     ToastService.ShowWarning(ADictionary["Can not create Attendance Record with Empty employees records"]);
-                    shouldRender = false;
+                    shouldRender = true;
 
                 }
             }
