@@ -112,7 +112,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
         /// ActionBeginHandler
         /// </summary>
         /// <param name="Args"></param>
-        public async void ActionBeginHandler(ActionEventArgs<AttendanceTypeView> Args)
+        public async Task ActionBeginHandler(ActionEventArgs<AttendanceTypeView> Args)
         {
             try
             {
@@ -141,6 +141,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
                 // If the request fails, the grid action is cancelled, so nothing unsaved stays in
                 // the grid.
                 Args.Cancel = true;
+                toastService.ShowError(ex.Message);
             }
             catch (Exception ex)
             {
