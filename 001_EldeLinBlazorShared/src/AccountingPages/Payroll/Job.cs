@@ -132,9 +132,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
                         if (res != null)
                         {
                             JobList = (await _JobView.Get()).ToList();
-                            await JobGrid.AddRecordAsync();
                             await JobGrid.Refresh();
-                            await JobGrid.EndEditAsync();
                             // Copies the stored Id back into the edited row, so a later save of
                             // this row takes the update path.
                             Args.Data.Id = res.Id;
