@@ -64,6 +64,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
         public SfNumericTextBox<decimal?> NetSalaryRef { get; set; }
         public SfNumericTextBox<decimal> LoanRef { get; set; }
         public SfNumericTextBox<decimal> AdvancedSalRef { get; set; }
+        [Parameter]
         public EventCallback<AttendanceHeaderView> OnHeaderRetrive { get; set; }
 
         public List<AttendanceDtailsView> AttdenDetailDataSource { get; set; } = new List<AttendanceDtailsView>();
@@ -77,15 +78,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
             {
                 AttendanceView = await _attendanceHeaderView.RetrieveAttendance(AttendanceCode);
                 await OnHeaderRetrive.InvokeAsync(AttendanceView);          
-                // Deductions are computed with RoundingNumber before it is reset from the currency
-                // below, so the first load rounds to 2 places.
-                AttdenDetailDataSource = GetDataSourceWDeduction(AttendanceView);
-
                 // A company with no main currency is looked up as currency id 0.
                 byte maincurrencyId = this.SharedAuthService.ActiveCompany.MainCurrencyId ?? 0;
 
                 Currencies cuurency = await this.CurrencyService.GetCurrency(maincurrencyId);
                 RoundingNumber = cuurency.DecimalPlaces;
+
+                // Deductions are computed after RoundingNumber is set from the currency above.
+                AttdenDetailDataSource = GetDataSourceWDeduction(AttendanceView);
 
             }
             catch (Exception exc)
@@ -138,9 +138,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
 
             if (Nsalary != null)
             {
-                // A null deduction is not equal to zero, so it takes this branch and the net
-                // becomes null.
-                if (Nsalary.PayslipsView.SalaryDeduction != 0)
+                // A null deduction is treated as zero, so the net is the full salary.
+                if (Nsalary.PayslipsView.SalaryDeduction.GetValueOrDefault() != 0)
                 {
 
                     Nsalary.PayslipsView.NetSalary = Convert.ToDecimal(Nsalary.Salary) - Nsalary.PayslipsView.SalaryDeduction;
