@@ -81,6 +81,7 @@ public class PosConcil : ComponentBase
 		// tab.
 		if (!IsEditPage)
 		{
+			posConcil = new();
 			IsEditing = true;
 			Tabs = new() { "Items" };
 			Render = true;
@@ -212,7 +213,7 @@ public class PosConcil : ComponentBase
 			{
 				await Save(true);
 			}
-			PosConcilHeader response = await posConcileService.PostPosConcil(Id);
+			PosConcilHeader response = await posConcileService.PostPosConcil(IsEditPage ? Id : posConcil.Id);
 			// Only the voucher lines come from the post response. The status is then set locally
 			// to the posted values.
 			posConcil.VoucherDetails = response.VoucherDetails;
@@ -249,9 +250,9 @@ public class PosConcil : ComponentBase
 			posConcil.StatusId = 1;
 
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
-			throw;
+			await Error.ProcessError(e);
 		}
 
 	}
