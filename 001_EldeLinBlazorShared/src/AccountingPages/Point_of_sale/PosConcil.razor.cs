@@ -1,4 +1,5 @@
 using Blazored.Toast.Services;
+using Microsoft.AspNetCore.Authorization;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Components.Cards;
 using EldeLin.Blazor.Shared.Components.CommonUI;
@@ -28,6 +29,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Point_of_sale;
 /// Page for one point-of-sale reconciliation record. "/PosConcil/new" leaves Id at 0, which makes
 /// the page treat the record as new. "/PosConcil/{Id}" loads an existing record.
 /// </summary>
+[Authorize]
 [Layout(typeof(AccountsLayout))]
 [Route("/PosConcil/new")]
 [Route("/PosConcil/{Id:int}")]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor.Grids;
@@ -9,9 +10,10 @@ using EldeLin.Blazor.Shared.ViewModels.Accounting;
 namespace EldeLin.Blazor.Shared.AccountingPages.Point_of_sale
 {
     /// <summary>
-    /// Unlike the other pages here, this route carries no Authorize attribute and sits outside the
+    /// Unlike the other pages here, this route sits outside the
     /// /Acc prefix.
     /// </summary>
+    [Authorize]
     [Layout(typeof(AccountsLayout))]
     [Route("/PosConcil")]
     public class PosConcils : ComponentBase
