@@ -8,9 +8,10 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Products;
 
 
 /// <summary>
-/// Routes the asset-categories screen into the accounts layout; unlike the other asset routes here
-/// it carries no Authorize attribute.
+/// Routes the asset-categories screen into the accounts layout; like the other asset routes here
+/// it requires an authorized user.
 /// </summary>
+[Authorize]
 [Route("/AssetsCategoriesAcc")]
 [Layout(typeof(AccountsLayout))]
 public class AccAssetsCategories : ComponentBase
