@@ -435,9 +435,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Products
             {
                 builder.OpenElement(14, "button");
                 builder.AddAttribute(15, "class", "white-button");
-                // Discard only leaves edit mode. Edits already bound into `asset` stay in memory
-                // until the page reloads.
-                builder.AddAttribute(16, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => isEdit = false));
+                // Discard reloads the asset from the service and leaves edit mode, so edits bound
+                // into `asset` are dropped.
+                builder.AddAttribute(16, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, async () =>
+                {
+                    asset = await _assetService.GetAssetMaster(Id);
+                    asset.DepreciationYears = (asset.DepreciationYears == null) ? 0 : asset.DepreciationYears;
+                    isEdit = false;
+                }));
                 builder.AddContent(17, ADictionary["Discard"]);
                 builder.CloseElement();
                 builder.AddMarkupContent(18, " ");
