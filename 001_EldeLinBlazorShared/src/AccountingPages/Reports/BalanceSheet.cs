@@ -18,10 +18,11 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
     public partial class BalanceSheet:ComponentBase
     {
         /// <summary>
-        /// Static as well; a value set by one page instance is seen by all others.
+        /// CurrencyName stays static: FinancialAccountsGrid reads it as BalanceSheet.CurrencyName.
+        /// The company name is held per page instance.
         /// </summary>
         public static  string? CurrencyName { get; set; }= null;
-        public static string? CompanyName { get; set; } = null;
+        public string? CompanyName { get; set; } = null;
 
         protected override async Task OnInitializedAsync()
         {
@@ -105,10 +106,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
         }
 
         /// <summary>
-        /// Static, so the lines are shared by every instance of this component and persist between
-        /// page loads until reassigned.
+        /// Held per instance of this component and kept for that instance until reassigned.
         /// </summary>
-        static IEnumerable<FinancialReportView> FinancialReport = new List<FinancialReportView>();
+        IEnumerable<FinancialReportView> FinancialReport = new List<FinancialReportView>();
     }
 
 
