@@ -166,7 +166,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             // totals.
             await Filter();
             PdfGridFont font = new PdfGridFont { IsTrueType = true, FontSize = 8, FontFamily = arabicFont };
-            string companyText = "شركة النموذج للبرمجيات";
+            string companyText = CompanyName ?? "";
             // Reverse the text for correct RTL
             companyText = new string(companyText.ToCharArray().Reverse().ToArray());
 
