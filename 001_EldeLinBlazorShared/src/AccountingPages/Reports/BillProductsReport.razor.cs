@@ -55,7 +55,11 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                     Parameter += "?";
                 else
                     Parameter += "&";
-                Parameter += $"{item.Name}={item.GetValue(ObjectParameter)}";
+                // A list gives one "Name=value" pair per element.
+                var value = item.GetValue(ObjectParameter);
+                Parameter += value is System.Collections.IEnumerable list && value is not string
+                    ? string.Join("&", list.Cast<object>().Select(v => $"{item.Name}={v}"))
+                    : $"{item.Name}={value}";
             }
             return Parameter;
         }

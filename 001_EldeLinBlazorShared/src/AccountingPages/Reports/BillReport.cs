@@ -82,7 +82,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 // the side-panel values changes nothing here until Filter runs and the page
                 // re-renders. WebApiAdaptor sends paging and sorting to the server as query
                 // options appended to this URL.
-                __builder2.AddAttribute(38, "Url", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>("api/Bill/ReportBill?" + Parameter));
+                __builder2.AddAttribute(38, "Url", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>("api/Bill/ReportBill" + Parameter));
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(39, "\n            ");
                 __builder2.OpenComponent<global::Syncfusion.Blazor.Grids.GridColumns>(40);
@@ -366,7 +366,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             var result = string.Empty;
             foreach (var item in ObjectParameter.GetType().GetProperties())
             {
-                // An empty result marks the first property. Every pass appends at least "Name=",
+                // An empty result marks the first property. Every pass appends a separator,
                 // so after the first item result is never empty again.
                 if (result == string.Empty)
                 {
@@ -378,7 +378,21 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 }
                 // Each value is formatted with its default ToString under the current culture. A
                 // null value gives "Name=" with nothing after the equals sign.
-                result += $"{item.Name}={item.GetValue(ObjectParameter, null)}";
+                // A list gives one "Name=value" pair per element.
+                var value = item.GetValue(ObjectParameter, null);
+                if (value is System.Collections.IEnumerable list && !(value is string))
+                {
+                    var values = new List<string>();
+                    foreach (var entry in list)
+                    {
+                        values.Add($"{item.Name}={entry}");
+                    }
+                    result += string.Join("&", values);
+                }
+                else
+                {
+                    result += $"{item.Name}={value}";
+                }
             }
             return result;
         }

@@ -124,7 +124,11 @@ public class PrintReportList<TValue> : ComponentBase
             {
                 Parameter += "&";
             }
-            Parameter += $"{item.Name}={item.GetValue(ObjectPatameter, null)}";
+            // A list gives one "Name=value" pair per element.
+            var value = item.GetValue(ObjectPatameter, null);
+            Parameter += value is System.Collections.IEnumerable list && value is not string
+                ? string.Join("&", list.Cast<object>().Select(v => $"{item.Name}={v}"))
+                : $"{item.Name}={value}";
         }
         // With no properties this still opens the query with "?", so the type flag always has a
         // valid separator in front of it.
