@@ -741,6 +741,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 // sent to the service until OK is pressed.
                 if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Delete)
                 {
+                    Args.Cancel = true;
                     StatementSelected = Args.Data;
                     await Dialog.ShowAsync();
                 }
@@ -750,6 +751,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
 
         public async void OkClick()
         {
+            try
+            {
             // The order is service delete, then local removal, then grid refresh, then closing the
             // dialog. The local list is changed in place rather than reloaded, so the grid only
             // reflects the removal after the refresh.
@@ -761,6 +764,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             await CashFlowGrid.Refresh();
             await Dialog.HideAsync();
             Toasting.ShowSuccess(response);
+            }
+            catch (Exception ex) { await Error.ProcessError(ex, _languageHelper.IsRTL); }
         }
 
         public async void CancelClick()
