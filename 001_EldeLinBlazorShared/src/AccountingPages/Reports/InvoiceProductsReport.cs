@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.AuthProvider;
@@ -84,7 +85,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 // The URL is rebuilt from Parameter on every render, so a new Parameter set by
                 // Filter only reaches the data manager once the component re-renders or the grid
                 // refreshes.
-                gridContent.AddAttribute(32, "Url", $"api/Invoice/InvoiceProductsReport?{Parameter}");
+                gridContent.AddAttribute(32, "Url", $"api/Invoice/InvoiceProductsReport{Parameter}");
                 gridContent.CloseComponent();
                 gridContent.OpenComponent<GridColumns>(33);
                 gridContent.AddAttribute(34, "ChildContent", (RenderFragment)(columns =>
@@ -276,8 +277,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
         /// <summary>
         /// Builds a query string from every public property of the object, in reflection order: the
         /// first pair is prefixed with "?" and the rest with "&amp;". An object with no properties
-        /// yields an empty string. Each value is written through its ToString form with no URL
-        /// encoding.
+        /// yields an empty string. Each value is URL-encoded from its ToString form, and each item
+        /// of a list is written as its own pair under the property name.
         /// </summary>
         private string getParameters(object ObjectParameter)
         {
@@ -293,7 +294,15 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 {
                     parameters += "&";
                 }
-                parameters += $"{p.Name}={p.GetValue(ObjectParameter, null)}";
+                var value = p.GetValue(ObjectParameter, null);
+                if (value is System.Collections.IEnumerable list && value is not string)
+                {
+                    parameters += string.Join("&", list.Cast<object>().Select(v => $"{p.Name}={Uri.EscapeDataString(v?.ToString() ?? string.Empty)}"));
+                }
+                else
+                {
+                    parameters += $"{p.Name}={Uri.EscapeDataString(value?.ToString() ?? string.Empty)}";
+                }
             }
             return parameters;
         }
