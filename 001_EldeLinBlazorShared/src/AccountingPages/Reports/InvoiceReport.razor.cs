@@ -104,13 +104,19 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             string parameter = string.Empty;
             foreach (var prop in ObjectParameter.GetType().GetProperties())
             {
-                if (parameter == string.Empty)
-                    parameter += "?";
-                else
-                    parameter += "&";
-                // Each value is written with its default string conversion, so dates follow the
-                // current culture's format.
-                parameter += $"{prop.Name}={prop.GetValue(ObjectParameter, null)}";
+                var value = prop.GetValue(ObjectParameter, null);
+                var values = value is System.Collections.IEnumerable list && value is not string
+                    ? list.Cast<object>() : new[] { value };
+                foreach (var item in values)
+                {
+                    if (parameter == string.Empty)
+                        parameter += "?";
+                    else
+                        parameter += "&";
+                    // Each value is written with its default string conversion, so dates follow the
+                    // current culture's format.
+                    parameter += $"{Uri.EscapeDataString(prop.Name)}={Uri.EscapeDataString(item?.ToString() ?? string.Empty)}";
+                }
             }
 
             return parameter;
@@ -191,7 +197,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 // ReportUrl with the filter query appended.
                 content.AddAttribute(3, "Adaptor", (object)Syncfusion.Blazor.Adaptors.WebApiAdaptor);
                 // The URL is rebuilt from Parameter on every render of the grid's content.
-                content.AddAttribute(4, "Url", ReportUrl + "?" + Parameter);
+                content.AddAttribute(4, "Url", ReportUrl + Parameter);
                 content.CloseComponent();
 
                 content.OpenComponent<GridAggregates>(5);
