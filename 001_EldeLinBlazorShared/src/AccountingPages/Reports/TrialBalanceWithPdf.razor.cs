@@ -135,7 +135,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             // The grid font is TrueType so the Arabic font family can render non-Latin text in
             // headers and records.
             PdfGridFont pdfGridFont = new PdfGridFont() { IsTrueType = true, FontSize = 8, FontFamily = arabicFont };
-            String num = "شركة النموذج";
+            String num = ReportParameters.CompanyName ?? "";
             List<PdfHeaderFooterContent> PdfHeaderData = new List<PdfHeaderFooterContent>
             {
                     new PdfHeaderFooterContent
@@ -241,9 +241,12 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             // Only columns currently visible in the grid are exported. Hidden columns, such as the
             // opening pair, are left out of the PDF.
             columns.AddRange(DefaultGrid.Columns.Where(x => x.Visible));
-            // Reversing the visible columns makes the first grid column come out last in the PDF.
-            // This matches the right-to-left header layout.
-            columns.Reverse();
+            // In RTL mode, reversing the visible columns makes the first grid column come out last
+            // in the PDF. This matches the right-to-left header layout.
+            if (_languageHelper.IsRTL)
+            {
+                columns.Reverse();
+            }
             ExportProperties.Columns = columns;
             await this.DefaultGrid.ExportToPdfAsync(ExportProperties);
         }
