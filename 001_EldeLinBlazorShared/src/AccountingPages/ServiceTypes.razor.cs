@@ -68,9 +68,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             {
                 if (Args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.Save))
                 {
-                    // The name check passes only when at least one existing service type has a
-                    // different name, so on an empty list the add branch never runs.
-                    if (Args.Action=="Add"&&!string.IsNullOrEmpty(Args.Data.ServiceTypeName)&&ServiceTypes.Any(t=>t.ServiceTypeName!=Args.Data.ServiceTypeName))
+                    // The name check passes only when no existing service type has the same
+                    // name, so an empty list allows the add branch to run.
+                    if (Args.Action=="Add"&&!string.IsNullOrEmpty(Args.Data.ServiceTypeName)&&!ServiceTypes.Any(t=>t.ServiceTypeName==Args.Data.ServiceTypeName))
                     {
                         // This branch can only be reached with a non-empty name, since the
                         // enclosing condition already requires one.
