@@ -106,14 +106,20 @@ public class AccountTypes : AccountTypesBase
                             __builder4.AddAttribute(48, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                                 __builder5.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumns>(49);
                                 __builder5.AddAttribute(50, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
-                                    // The Edit button needs the EDIT key itself. A user holding
-                                    // only DELETE gets the column with Save and Cancel but no Edit
-                                    // or Delete button.
+                                    // The Edit button needs the EDIT key itself, and the Delete
+                                    // button needs the DELETE key.
                                     if (Perms.ContainsKey("EDIT"))
                                     {
                                         __builder6.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(51);
                                         __builder6.AddAttribute(52, "Type", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Edit));
                                         __builder6.AddAttribute(53, "ButtonOption", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-edit", CssClass = "e-flat" }));
+                                        __builder6.CloseComponent();
+                                    }
+                                    if (Perms.ContainsKey("DELETE"))
+                                    {
+                                        __builder6.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(62);
+                                        __builder6.AddAttribute(63, "Type", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Delete));
+                                        __builder6.AddAttribute(64, "ButtonOption", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-delete", CssClass = "e-flat" }));
                                         __builder6.CloseComponent();
                                     }
                                     // Save and Cancel are always placed when the column exists,
