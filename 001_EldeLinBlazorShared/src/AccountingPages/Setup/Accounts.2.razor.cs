@@ -210,6 +210,7 @@ public partial class AccountsV1
 			//Check There is no existing transactions
 			if (args.Data.Balance != 0)
 			{
+				args.Cancel = true;
 				ToastContent = "Cannot delete this account because it is associated with a transaction";
 			}
 			else

@@ -235,6 +235,7 @@ public partial class Accounts : ComponentBase
             // Accounts that still carry a balance are kept, and the toast explains why.
             if(args.Data.Balance != 0)
             {
+                args.Cancel = true;
                 ToastContent = "Cannot delete this account because it is associated with a transaction";
             }
             else
