@@ -141,7 +141,7 @@ public partial class Accounts : ComponentBase
     internal async void OnSearch(InputEventArgs args)
     {
         AccountChartGrid.PreventRender(true);
-        // A search runs only from three characters on, so "ca" refreshes the grid while "cas"
+        // A search runs only from three characters on, so "ca" clears the search while "cas"
         // searches.
         if (args.Value.ToString().Length > 2)
         {
@@ -150,7 +150,7 @@ public partial class Accounts : ComponentBase
         }
         else
         {
-            await AccountChartGrid.RefreshAsync();
+            await AccountChartGrid.SearchAsync(string.Empty);
         }
     }
 
@@ -212,7 +212,7 @@ public partial class Accounts : ComponentBase
 
     public async void ActionBeginHandler(ActionEventArgs<AccountChartDto> args)
     {
-        if (args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.BeginEdit))
+        if (args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.Save))
         {
             if (args.Action == "Add")
             {
@@ -283,14 +283,20 @@ public partial class Accounts : ComponentBase
             // The toolbar button shows "+" when the tree is collapsed and "-" when expanded, so it
             // is kept in step here.
             ToggleButtonContent = "+";
-            await AccountChartGrid.CollapseAllAsync();
+            if (args.RowData == null)
+            {
+                await AccountChartGrid.CollapseAllAsync();
+            }
         }
 
         if (args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.Expand))
         {
             Console.WriteLine("args:" + args.RowData?.ToString());
             ToggleButtonContent = "-";
-            await AccountChartGrid.ExpandAllAsync();
+            if (args.RowData == null)
+            {
+                await AccountChartGrid.ExpandAllAsync();
+            }
         }
     }
 
