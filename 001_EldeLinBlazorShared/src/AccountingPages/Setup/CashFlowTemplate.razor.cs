@@ -168,6 +168,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
                 if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Delete)
                 {
                     // Deletion waits for the confirmation dialog; OkClick deletes this record.
+                    Args.Cancel = true;
                     StatementSelected = Args.Data;
                     await Dialog.ShowAsync();
                 }
