@@ -116,7 +116,16 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
         {
             SpinnerVisible = true;
 
-            ChartTemplate = (await ChartOfAccountsService.GetChartTemplate(args.Value)).ToList();
+            try
+            {
+                ChartTemplate = (await ChartOfAccountsService.GetChartTemplate(args.Value)).ToList();
+            }
+            catch (Exception ex)
+            {
+                SpinnerVisible = false;
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
+                return;
+            }
 
             SpinnerVisible = false;
 
@@ -154,16 +163,32 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
 
             // msg must be assigned before ProgressValue reaches 100, because
             // ProgressCompletedHandler reads it to choose the dialog text.
-            msg = await ChartOfAccountsService.CreateChartFromTemplate(TemplateChosen, CompanyId);
+            try
+            {
+                msg = await ChartOfAccountsService.CreateChartFromTemplate(TemplateChosen, CompanyId);
+            }
+            catch (Exception ex)
+            {
+                IsVisible = false;
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
+                return;
+            }
 
             // In edit-company mode the dialog is not rendered (see the InEditcompany check in
             // BuildRenderTree). The toast and the forced full reload of company setup are the only
             // feedback there.
             if (InEditcompany)
             {
-                toastService.ShowSuccess(CDictionary["The chart of accounts has been Added successfully"]);
+                if (msg == null)
+                {
+                    toastService.ShowError(CDictionary["Something Went Wrong. Please try again.."]);
+                }
+                else
+                {
+                    toastService.ShowSuccess(CDictionary["The chart of accounts has been Added successfully"]);
 
-                NavigationManager.NavigateTo("/CompanySetup" + "/" + CompanyId, true);
+                    NavigationManager.NavigateTo("/CompanySetup" + "/" + CompanyId, true);
+                }
             }
 
 
