@@ -130,7 +130,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
 		/// Only Save requests are handled; Add, BeginEdit and Cancel pass through to the grid
 		/// unchanged.
 		/// </summary>
-		public async void ActionBeginHandler(ActionEventArgs<CostCenterView> Args)
+		public async Task ActionBeginHandler(ActionEventArgs<CostCenterView> Args)
 		{
 			try
 			{
@@ -153,7 +153,6 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
 						// server-assigned values such as the new Id rather than only the dialog's
 						// copy.
 						costCentreDtos = (await costCenterSevice.GetCostCenters()).ToList();
-						await this.CostCentreGrid.AddRecordAsync(Args.Data);
 						await this.CostCentreGrid.Refresh();
 						Args.Cancel = false;
 						ToastService.ShowSuccess(CDictionary["Cost Centre added successfully"]);
@@ -173,11 +172,10 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
 				}
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Rethrowing from an async void handler does not reach the caller; unlike
-				// OnInitializedAsync, errors here bypass Error.ProcessError.
-				throw;
+				// As in OnInitializedAsync, errors here are passed to Error.ProcessError.
+				await this.Error.ProcessError(ex, _languageHelper.IsRTL);
 			}
 		}
 		public string GetHeaderText(CostCenterView costCenterView)
@@ -297,9 +295,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
 			builder.AddAttribute(3, "Query", new Query().Where("DivisionId", "equal", costcentervar.Id, false, false));
 			builder.AddAttribute(4, "EnableRtl", _languageHelper.IsRTL);
 			builder.AddAttribute(5, "ChildContent", (RenderFragment)(grid => RenderCostCentreGridContent(grid, costcentervar, permissions)));
-			// Every detail grid writes to the same CostCentreGrid field, so it holds whichever
-			// grid rendered last; Cancel, Save and the toolbar act on that one.
-			builder.AddComponentReferenceCapture(6, value => CostCentreGrid = (SfGrid<CostCenterView>)value);
+			// Only the division 1 grid, which holds the Add toolbar and edit button, is kept in
+			// CostCentreGrid; Cancel, Save and the toolbar act on that one.
+			builder.AddComponentReferenceCapture(6, value => { if (costcentervar.Id == 1) CostCentreGrid = (SfGrid<CostCenterView>)value; });
 			builder.CloseComponent();
 		}
 
