@@ -151,6 +151,7 @@ public class Currency : CurrencyBase
                     {
                         editor.OpenComponent<Syncfusion.Blazor.Inputs.SfNumericTextBox<decimal>>(68);
                         editor.AddAttribute(69, "Value", currency.Rate);
+                        editor.AddAttribute(70, "ValueChanged", EventCallback.Factory.Create<decimal>(this, value => currency.Rate = value));
                         editor.CloseComponent();
                     }
                 }));
@@ -200,7 +201,7 @@ public class Currency : CurrencyBase
                         column.OpenComponent<GridCommandColumns>(100);
                         column.AddAttribute(101, "ChildContent", (RenderFragment)(commands =>
                         {
-                            if (!Perms.ContainsKey("EDIT") && !Perms.ContainsKey("ADD"))
+                            if (!Perms.ContainsKey("EDIT") && !Perms.ContainsKey("ADD") && !Perms.ContainsKey("DELETE"))
                             {
                                 return;
                             }
@@ -215,15 +216,18 @@ public class Currency : CurrencyBase
 
                             // Save and Cancel render whenever EDIT or ADD is held, since both an
                             // edited row and an added row need a way to commit or back out.
-                            commands.OpenComponent<GridCommandColumn>(105);
-                            commands.AddAttribute(106, "Type", CommandButtonType.Save);
-                            commands.AddAttribute(107, "ButtonOption", new CommandButtonOptions { IconCss = "e-icons e-save", CssClass = "e-flat" });
-                            commands.CloseComponent();
+                            if (Perms.ContainsKey("EDIT") || Perms.ContainsKey("ADD"))
+                            {
+                                commands.OpenComponent<GridCommandColumn>(105);
+                                commands.AddAttribute(106, "Type", CommandButtonType.Save);
+                                commands.AddAttribute(107, "ButtonOption", new CommandButtonOptions { IconCss = "e-icons e-save", CssClass = "e-flat" });
+                                commands.CloseComponent();
 
-                            commands.OpenComponent<GridCommandColumn>(109);
-                            commands.AddAttribute(110, "Type", CommandButtonType.Cancel);
-                            commands.AddAttribute(111, "ButtonOption", new CommandButtonOptions { IconCss = "e-icons e-cancel-icon", CssClass = "e-flat" });
-                            commands.CloseComponent();
+                                commands.OpenComponent<GridCommandColumn>(109);
+                                commands.AddAttribute(110, "Type", CommandButtonType.Cancel);
+                                commands.AddAttribute(111, "ButtonOption", new CommandButtonOptions { IconCss = "e-icons e-cancel-icon", CssClass = "e-flat" });
+                                commands.CloseComponent();
+                            }
 
                             if (Perms.ContainsKey("DELETE"))
                             {
