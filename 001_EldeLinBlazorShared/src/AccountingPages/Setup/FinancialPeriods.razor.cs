@@ -69,6 +69,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             }
             catch (Exception ex)
             {
+                ToastService.ShowError(ex.Message);
             }
         }
 
@@ -113,7 +114,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             {
                 if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Save)
                 {
-                    // A failed add is swallowed, but the grid is still refreshed.
+                    // A failed add is reported to the user, but the grid is still refreshed.
                     // ActionCompleteHandler then reloads the data.
                     if (Args.Action == "Add")//In case of Insert
                     {
@@ -124,6 +125,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
                         }
                         catch (Exception ex)
                         {
+                            ToastService.ShowError(ex.Message);
                         }
                         await FinancialYearsGrid.Refresh();
                     }
@@ -135,6 +137,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
                     var Deleted = await FinancialYearsService.Delete(Args.Data.Id);
                     if (!Deleted)
                     {
+                        Args.Cancel = true;
                         ToastService.ShowWarning(Translate("Can not delete this year because it is associated with a transaction"));
                     }
                     else
@@ -147,6 +150,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             }
             catch (Exception ex)
             {
+                Args.Cancel = true;
+                ToastService.ShowError(ex.Message);
             }
 
         }
@@ -157,9 +162,16 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
         /// <param name="Args"></param>
         public async void ActionCompleteHandler(ActionEventArgs<FinancialYearsView> Args)
         {
-            if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Save)
+            try
             {
-                await GetDataAndRefreshGrids();
+                if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Save)
+                {
+                    await GetDataAndRefreshGrids();
+                }
+            }
+            catch (Exception ex)
+            {
+                ToastService.ShowError(ex.Message);
             }
         }
 
