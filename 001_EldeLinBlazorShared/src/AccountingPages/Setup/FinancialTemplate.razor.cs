@@ -7,7 +7,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
     /// <summary>
     /// Code-behind for report templates, where each report type keeps at most one default template.
     /// </summary>
-    public class FinancialTemplateBase : ComponentBase
+    public class FinancialTemplateBase : ComponentBase, IDisposable
     {
         #region Services
         [Inject]
