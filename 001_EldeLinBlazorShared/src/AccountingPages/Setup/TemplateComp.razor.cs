@@ -35,6 +35,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
         [Parameter] public Dictionary<string, string> Perms { get; set; }
         [Inject] public TemplateAccountService templateAccountService { get; set; }
         [Inject] public ReportTemplateService reportTemplateService { get; set; }
+        [Inject] public Blazored.Toast.Services.IToastService toastService { get; set; }
 
         public IEnumerable<ReportType> reportTypes { get; set; } = new List<ReportType>();
         public ReportTemplate templateCopy { get; set; }
@@ -245,22 +246,25 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
         }
         public void DiscardTemplateChanges()
         {
-            // Restore from a fresh clone, so later edits to the template never reach the snapshot
-            // itself.
-            template = templateCopy.Clone();
+            // Restore the edited fields in place from the snapshot, so the object shared with the
+            // parent is reset as well and the snapshot itself is never modified.
+            template.Name = templateCopy.Name;
+            template.ReportTypeId = templateCopy.ReportTypeId;
+            template.Default = templateCopy.Default;
             HasDataChanged = false;
         }
         public async Task UpdateTemplate()
         {
             try
             {
-                // The current values become the new baseline for any later Discard.
-                this.templateCopy = this.template.Clone();
+                // Once saved, the current values become the new baseline for any later Discard.
                 await this.reportTemplateService.UpdateTemplate(template);
+                this.templateCopy = this.template.Clone();
                 HasDataChanged = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                toastService.ShowError(ex.Message);
             }
         }
         public async Task DeleteTemplate()
