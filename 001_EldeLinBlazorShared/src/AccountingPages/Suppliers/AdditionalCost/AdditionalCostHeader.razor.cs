@@ -94,6 +94,10 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers.AdditionalCost
                 }
                 if (!IsEditPage)
                 {
+                    if (PrevId != Id)
+                    {
+                        Header = new AdditionalCostHeaderDto();
+                    }
                     IsEditing = true;
                 }
                 References = Header.AdditionalCostReferences.Select(v => v.DocReferenceNumber).ToList();
@@ -132,8 +136,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers.AdditionalCost
             {
                 navigationManager.NavigateTo("BatchAdditionalCost");
             }
-            References = Header.AdditionalCostReferences.Select(v => v.DocReferenceNumber).ToList();
             Header = TempHeader.Clone();
+            References = Header.AdditionalCostReferences.Select(v => v.DocReferenceNumber).ToList();
             IsEditing = false;
         }
 
@@ -174,7 +178,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers.AdditionalCost
             try
             {
                 Validate();
-                if (IsEditPage)
+                if (IsEditPage || Header.Id != 0)
                 {
                     await AdditionalCostHeaderService.UpdateDocument(Header);
                 }
