@@ -225,8 +225,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers
                 
 
 
-                // Tax is not split by cost centre. Its FxAmount is positive, while the item lines
-                // store a negative FxAmount.
+                // Tax is not split by cost centre. Like the item lines, it stores a negative
+                // FxAmount.
                 if (bill.TaxApplicable)
                     details.Add(GetTaxDetail(bill));
 
@@ -258,15 +258,15 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers
                 FxAccountName = settings.PurchaseAccountName,
                 PartnerId = bill.PartnerId,
                 Description = "Tax amount for debit note",
-                FxAmount = (ClientUsesFxCurrency(bill) ? TotalTax : 0),
+                FxAmount = -1 * (ClientUsesFxCurrency(bill) ? TotalTax : 0),
                 Credit = ClientUsesFxCurrency(bill) ? TotalTax * bill.Rate : TotalTax,
                 Rate = bill.Rate
             };
         }
 
         /// <summary>
-        /// The debit equals the sum of all credits, so the voucher balances. Absolute values let
-        /// the negative item FxAmounts and the positive tax FxAmount add up: -100 and 15 give 115.
+        /// The debit equals the sum of all credits, so the voucher balances. Absolute values turn
+        /// the negative credit FxAmounts into a positive total: -100 and -15 give 115.
         /// </summary>
         public VoucherDetail GetDebitDetail(BillHeader bill, List<VoucherDetail> details)
         {
