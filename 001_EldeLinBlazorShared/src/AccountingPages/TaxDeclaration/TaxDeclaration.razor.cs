@@ -29,6 +29,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.TaxDeclaration
 
         [Inject] public AuthProvider.SharedAuthService sharedAuthService { get; set; }
 
+        [Inject] public Blazored.Toast.Services.IToastService toastService { get; set; }
+
         [Parameter] public int Id { get; set; }
 
         public int? PrevId { get; set; }
@@ -129,8 +131,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages.TaxDeclaration
                 navigationManager.NavigateTo($"TaxDeclarations/{Header.Id}");
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                toastService.ShowError(ex.Message);
 
                 
             }
