@@ -102,8 +102,8 @@ namespace EldeLin.Blazor.Shared.Administration
         }
         /// <summary>
         /// Handles grid actions: sets the add/edit mode before the dialog opens, validates and
-        /// persists on save, and clears the error text on cancel. Exceptions are only written to
-        /// the console, so a failed save shows no message to the user.
+        /// persists on save, and clears the error text on cancel. Exceptions are written to the
+        /// console and passed to the cascading Error handler.
         /// </summary>
         public async void ActionBeginHandler(ActionEventArgs<CountryView> Args)
         {
@@ -128,9 +128,8 @@ namespace EldeLin.Blazor.Shared.Administration
                     // Cancel first so the grid never commits the row while validation and the
                     // service call are still running; the branches below set it again for clarity.
                     Args.Cancel = true;
-                    // Only empty strings are checked here, so a null label or subunit passes this
-                    // validation.
-                    if(Args.Data.Label == string.Empty)
+                    // A null or empty label or subunit fails this validation.
+                    if(string.IsNullOrEmpty(Args.Data.Label))
                     {
                         Errormessage = TranslateTxt("The Currency label is required!.");
                         Args.Cancel = true;
@@ -138,7 +137,7 @@ namespace EldeLin.Blazor.Shared.Administration
                         await InvokeAsync(StateHasChanged);
                     }
                     else
-                    if (Args.Data.LabelSubUnit == string.Empty)
+                    if (string.IsNullOrEmpty(Args.Data.LabelSubUnit))
                     {
                         Errormessage = TranslateTxt("The Currency label unit is required!.");
                         Args.Cancel = true;
@@ -223,6 +222,7 @@ namespace EldeLin.Blazor.Shared.Administration
             catch (Exception ex)
             {
                 Console.WriteLine("Error:" + ex.Message);
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
         }
 
