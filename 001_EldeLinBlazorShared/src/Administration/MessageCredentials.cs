@@ -169,7 +169,7 @@ public class MessageCredentials : ComponentBase
         }
         catch (Exception ex)
         {
-
+            toastService.ShowError(ex.Message);
         }
     }
 
@@ -348,10 +348,9 @@ public class MessageCredentials : ComponentBase
     {
         builder.OpenElement(79, "div");
         builder.AddAttribute(80, "style", "margin: 1.5rem;");
-        // A type with no stored credential gets a fresh view created on this render. That view is
-        // not in MessageCredentialsList, so Save never iterates it, and its values do not survive
-        // the next render.
-        var credential = MessageCredentialsList.FirstOrDefault(l => l.CredentialTypeId == credentialType.Id) ?? new MessageCredentialView();
+        // A type with no stored credential gets a fresh view for its type. That view joins
+        // MessageCredentialsList once its switch changes, so Save then iterates it.
+        var credential = MessageCredentialsList.FirstOrDefault(l => l.CredentialTypeId == credentialType.Id) ?? new MessageCredentialView { CredentialTypeId = credentialType.Id };
 
         builder.OpenComponent<SfCard>(81);
         builder.AddAttribute(82, "ID", "Card");
@@ -379,10 +378,16 @@ public class MessageCredentials : ComponentBase
                 header.AddAttribute(99, "OffLabel", langDictionary.GetValueOrDefault("NO"));
                 header.AddAttribute(100, "OnLabel", langDictionary.GetValueOrDefault("YES"));
                 header.AddAttribute(101, "ValueChange", EventCallback.Factory.Create<SwitchChangeEventArgs>(this, Changehappend));
-                // This switch is the only control on the card not gated by canEdit.
+                // Like the other controls on the card, this switch is gated by canEdit.
                 header.AddAttribute(102, "Checked", credential.IsEnabled);
-                header.AddAttribute(103, "CheckedChanged", EventCallback.Factory.Create<bool>(this, value => credential.IsEnabled = value));
+                header.AddAttribute(103, "CheckedChanged", EventCallback.Factory.Create<bool>(this, value =>
+                {
+                    credential.IsEnabled = value;
+                    if (!MessageCredentialsList.Contains(credential))
+                        MessageCredentialsList.Add(credential);
+                }));
                 header.AddAttribute(104, "CheckedExpression", (Expression<Func<bool>>)(() => credential.IsEnabled));
+                header.AddAttribute(105, "Disabled", !canEdit);
                 header.CloseComponent();
                 header.CloseElement();
 
