@@ -11,6 +11,7 @@ using Syncfusion.Blazor.Grids;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
 using static EldeLin.Blazor.Shared.helper.DictionaryExtension;
 
@@ -59,9 +60,9 @@ namespace EldeLin.Blazor.Shared.Administration
         /// </summary>
         public void EditButtonClicked(PaymentType EntityToEdit)
         {
-            // The dialog binds to this same row object, so typed values change it before Save is
-            // pressed.
-            EditingEntity = EntityToEdit;
+            // The dialog binds to a copy of the row, so typed values do not change the grid row
+            // before Save succeeds.
+            EditingEntity = JsonSerializer.Deserialize<PaymentType>(JsonSerializer.Serialize(EntityToEdit));
             ShowEditDialog = true;
         }
         /// <summary>
@@ -109,10 +110,13 @@ namespace EldeLin.Blazor.Shared.Administration
                     // The checkbox binds a bool?, so a new record whose box was never touched
                     // would carry null; it is stored as false instead.
                     EditingEntity.ShowInPos ??= false;
-                    // A null result skips only the success toast; the list is still reloaded and
-                    // the dialog closed below.
-                    if(await PosPaymentTypeService.Add(EditingEntity) is not null)
-                        toastService.ShowSuccess(TranslateTxt("Record was added successfully"));
+                    // A null result shows an error and keeps the dialog open with the entered data.
+                    if(await PosPaymentTypeService.Add(EditingEntity) is null)
+                    {
+                        toastService.ShowError(TranslateTxt("An error occurred while updating the record."));
+                        return;
+                    }
+                    toastService.ShowSuccess(TranslateTxt("Record was added successfully"));
 
                 }
                 else
