@@ -143,6 +143,7 @@ namespace EldeLin.Blazor.Shared
 
 		async ValueTask IAsyncDisposable.DisposeAsync()
 		{
+			Dispose();
 			await notificatoinService.Dispose();
 		}
 
