@@ -218,9 +218,8 @@ namespace EldeLin.Blazor.Shared.AuthProvider
                 try
                 {
                     HttpResponseMessage responseMessage = await httpClient.PostAsJsonAsync("api/Auth/ResetPassword", resetPassword);
-                    // Only 500 is raised to the caller. Any other non-success status completes
-                    // silently.
-                    if (responseMessage.StatusCode == System.Net.HttpStatusCode.InternalServerError)
+                    // Any non-success status is raised to the caller.
+                    if (!responseMessage.IsSuccessStatusCode)
                     {
                         throw new Exception(await responseMessage.Content.ReadAsStringAsync());
                     }
@@ -347,6 +346,7 @@ namespace EldeLin.Blazor.Shared.AuthProvider
         {
             Task<AuthenticationState> authState = Task.FromResult(_anonymous);
             this.authService.Logout();
+            FirstLoad = true;
 
             NotifyAuthenticationStateChanged(authState);
         }
