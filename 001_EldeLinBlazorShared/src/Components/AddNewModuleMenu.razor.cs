@@ -314,6 +314,7 @@ namespace EldeLin.Blazor.Shared.Components
             // The claims need the Id assigned by the service, so they can only be built after this
             // call.
             var NewScreen = await DictionaryService.AddNewScreen(customData);
+            customData.Id = NewScreen.Id;
 
             // ClaimTypeId follows a fixed pairing: 1 VIEW, 2 ADD, 3 EDIT, 4 DELETE. Each claim
             // name is the action word followed by the screen name.
