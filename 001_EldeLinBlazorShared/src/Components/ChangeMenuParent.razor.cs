@@ -45,6 +45,7 @@ namespace EldeLin.Blazor.Shared.Components
             // the Menu reference taken above.
             ModuleMenus.Remove(Menu);
             ModuleMenus = ModuleMenus.Where(b=>b.ModuleCode == Menu.ModuleCode).ToList();
+            ParentId = Convert.ToInt32(Menu.ParentId);
             IsVisible = true;
             this.StateHasChanged();
         }
@@ -67,9 +68,9 @@ namespace EldeLin.Blazor.Shared.Components
         /// </summary>
         public async Task AddProRef()
         {
-            // ParentId starts at 0 and stays 0 until the combo box picks a value, so saving
-            // without a choice writes 0.
-            Menu.ParentId = ParentId;
+            // ParentId is loaded from the edited menu when the dialog opens, so saving
+            // without a choice keeps the current parent; 0 stands for a top-level menu (null).
+            Menu.ParentId = ParentId == 0 ? null : ParentId;
             await DictionaryService.UpdateModuleMenu(Menu);
             // After saving, ModuleMenus holds every module's menus again, including the edited
             // one, until OpenDialog filters it anew.
