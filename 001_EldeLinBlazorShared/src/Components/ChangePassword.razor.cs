@@ -49,12 +49,12 @@ namespace EldeLin.Blazor.Shared.Components
         }
 
         /// <summary>
-        /// Only the local property changes; VisibilityChanged is not raised, so an owner binding
-        /// Visibility keeps its old value.
+        /// Hides the dialog and raises VisibilityChanged so an owner binding Visibility is updated.
         /// </summary>
         public void CancelClick()
         {
             Visibility = false;
+            _ = VisibilityChanged.InvokeAsync(false);
         }
         /// <summary>
         /// The dialog closes only when the service returns true; on false or an exception it stays
@@ -69,6 +69,7 @@ namespace EldeLin.Blazor.Shared.Components
                     toastService.ShowSuccess("Password was changed successfully");
 
                     Visibility = false;
+                    await VisibilityChanged.InvokeAsync(false);
                 }
 
             }
@@ -108,13 +109,16 @@ namespace EldeLin.Blazor.Shared.Components
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenElement(0, "div");
+            // Clicks inside the dialog stop here, so an owner's element that opens it on click
+            // does not reopen it when Cancel or OK closes it.
+            builder.AddEventStopPropagationAttribute(57, "onclick", true);
             builder.OpenComponent<SfDialog>(1);
             builder.AddAttribute(2, "Width", "300px");
             builder.AddAttribute(3, "ShowCloseIcon", true);
             builder.AddAttribute(4, "AllowPrerender", true);
             builder.AddAttribute(5, "IsModal", true);
             builder.AddAttribute(6, "Visible", Visibility);
-            builder.AddAttribute(7, "VisibleChanged", EventCallback.Factory.Create<bool>(this, value => Visibility = value));
+            builder.AddAttribute(7, "VisibleChanged", EventCallback.Factory.Create<bool>(this, value => { Visibility = value; return VisibilityChanged.InvokeAsync(value); }));
             builder.AddAttribute(8, "ChildContent", (RenderFragment)(dialog =>
             {
                 dialog.OpenComponent<DialogTemplates>(9);
