@@ -1,8 +1,9 @@
+using System;
 using Microsoft.AspNetCore.Components;
 
 namespace EldeLin.Blazor.Shared.Components.CommonUI
 {
-	public class SnTab : ComponentBase
+	public class SnTab : ComponentBase, IDisposable
 	{
 		[Parameter] public RenderFragment TitleTemplate { get; set; }
 		[Parameter] public string Tab { get; set; } = string.Empty;
@@ -16,6 +17,8 @@ namespace EldeLin.Blazor.Shared.Components.CommonUI
 		/// cascaded value is null and this throws.
 		/// </summary>
 		protected override void OnInitialized() => snTabs.Tabs.Add(this);
+
+		public void Dispose() => snTabs?.Tabs.Remove(this);
 
 	}
 }
