@@ -132,8 +132,8 @@ public class ExcelColumnsSelector<TItem> : ComponentBase
         builder.OpenElement(9, "div");
         builder.OpenComponent<SfDropDownList<string, ExcelColumn<TItem>>>(10);
         // Fields already in Values are filtered out by Field, so each field can be chosen only
-        // once.
-        builder.AddAttribute(11, "DataSource", ColumnsList.Where(c => !Values.Any(v => v.Field == c.Field)));
+        // once; each SKIP option is filtered out only once that same option is chosen.
+        builder.AddAttribute(11, "DataSource", ColumnsList.Where(c => !Values.Any(v => v.Field == c.Field && (c.Field != "SKIP" || ReferenceEquals(v, c)))));
         // Numbers the next slot: with three fields chosen it reads "Column no. 4".
         builder.AddAttribute(12, "Placeholder", $"{TranslateTxt("Column no")}. {Values.Count + 1}");
         builder.AddAttribute(13, "ChildContent", (RenderFragment)(dropDown =>
