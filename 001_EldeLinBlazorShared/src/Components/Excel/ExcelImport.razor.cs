@@ -204,7 +204,7 @@ public partial class ExcelImport<TItem> : ComponentBase
 			// A new key rebuilds the InputFile, so the same file can be picked again after a
 			// failure.
 			_inputFileId = Guid.NewGuid().ToString();
-			ToastService.ShowWarning(TranslateTxt(e.Message));
+			ToastService.ShowWarning(TranslateTxt(e.Message) ?? e.Message);
 		}
 		catch (Exception e)
 		{
