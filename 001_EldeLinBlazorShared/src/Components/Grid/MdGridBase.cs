@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Components;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.ResponseDto;
+using EldeLin.Blazor.Shared.Shared;
 
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Data;
@@ -20,6 +21,9 @@ namespace EldeLin.Blazor.Shared.Components.Grid
     {
         [Inject]
         public NavigationManager navManager { get; set; }
+
+        [CascadingParameter]
+        public Error Error { get; set; } = new Error();
 
         [Parameter]
         public RenderFragment MdGridColumns { get; set; }
@@ -78,7 +82,8 @@ namespace EldeLin.Blazor.Shared.Components.Grid
                 // The search text goes to the grid's data request as the query parameter
                 // "searchString"; Refresh sends a new request.
                 GridQuery = new Query().AddParams("searchString", SearchString);
-                await Grid.Refresh();
+                if (Grid != null)
+                    await Grid.Refresh();
             }
             else if (AllowInfiniteScroll)
             {
@@ -127,10 +132,13 @@ namespace EldeLin.Blazor.Shared.Components.Grid
                 if (Grid != null)
                     await Grid.Refresh();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await Error.ProcessError(ex);
 
-
+                // The page was not loaded, so the next request asks for it again.
+                if (Params.PageNumber > 1)
+                    Params.PageNumber--;
             }
         }
 
