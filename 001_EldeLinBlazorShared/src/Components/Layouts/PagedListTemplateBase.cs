@@ -3,6 +3,7 @@ using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.RequestDto;
 using EldeLin.Blazor.Shared.Services.Components;
 using EldeLin.Blazor.Shared.Services.Contracts;
+using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Data;
@@ -50,6 +51,7 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
         [Parameter] public string DataRoute { get; set; } = string.Empty;
         [Parameter] public object CustomFilters { get; set; } = new();
         [Inject] public helper.LanguageHelper _languageHelper { get; set; }
+        [CascadingParameter] public Error Error { get; set; } = new Error();
         protected override async Task OnInitializedAsync()
         {
             // Only infinite scroll loads eagerly. In paged mode, the grid requests data itself.
@@ -98,11 +100,11 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
             }
             catch (HttpRequestException ex)
             {
-                
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
             catch (Exception ex)
-            { 
-            
+            {
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
         }
         public void OnCommandClicked(CommandClickEventArgs<TValue> args)
@@ -147,7 +149,12 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
                 }
             }
             catch (Exception ex)
-            {}
+            {
+                // The page was not loaded, so the next request asks for it again.
+                if (Params.PageNumber > 1)
+                    Params.PageNumber--;
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
+            }
         }
 
         public void ViewBill(RecordDoubleClickEventArgs<TValue> args)
