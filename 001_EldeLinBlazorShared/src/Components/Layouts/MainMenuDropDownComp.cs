@@ -35,12 +35,12 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
                     tabs.AddAttribute(3, "DropDownName", (RenderFragment)(name => name.AddContent(4, menu.MenuName)));
                     tabs.AddAttribute(5, "Links", (RenderFragment)(links =>
                     {
-                        foreach (UserMenuViewModel child in menu.UserMenus)
+                        foreach (UserMenuViewModel child in menu.UserMenus ?? new List<UserMenuViewModel>())
                         {
                             // Children with no entries of their own become plain links. Those that
                             // have entries become a link whose SubMenu lists the grandchildren,
                             // and the parent itself gets no Href.
-                            if (child.UserMenus.Count() == 0)
+                            if ((child.UserMenus?.Count() ?? 0) == 0)
                             {
                                 links.OpenComponent<DropDownLink>(6);
                                 links.AddAttribute(7, "menu", child);

@@ -50,6 +50,8 @@ public class SmeLinks : ComponentBase
             builder.AddAttribute(3, "Name", menu.MenuName);
             builder.AddAttribute(4, "ChildContent", (RenderFragment)(childBuilder =>
             {
+                if (menu.UserMenus == null)
+                    return;
                 foreach (var item in menu.UserMenus)
                 {
                     childBuilder.OpenComponent<SmeLink>(5);

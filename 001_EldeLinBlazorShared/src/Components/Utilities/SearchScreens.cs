@@ -43,7 +43,7 @@ public partial class SearchScreens
 
         foreach (var menu in lst)
         {
-            if (menu.UserMenus.Any())
+            if (menu.UserMenus?.Any() == true)
             {
                 result.AddRange(FlattenRecursiveList(menu.UserMenus));
             }
