@@ -352,16 +352,27 @@ namespace EldeLin.Blazor.Shared.Components
         IsLoading = true;
         await LoadingDialog.ShowAsync();
 
-        // The URL from GetUrl always ends with "type=true" after a '?' or '&', so appending
-        // "&TemplateId" keeps the query string well formed.
-        Base64 = await httpClientHelper.Get<string>($"{Url}&TemplateId={TemplateId}",true);
+        try
+        {
+            // The URL from GetUrl always ends with "type=true" after a '?' or '&', so appending
+            // "&TemplateId" keeps the query string well formed.
+            Base64 = await httpClientHelper.Get<string>($"{Url}&TemplateId={TemplateId}",true);
 
-        // IsLoading is cleared only after the size check. This keeps the loading dialog in its
-        // spinner branch until the size decision is made.
-        await checkSize();
-        PrintButton.EndLoading();
+            // IsLoading is cleared only after the size check. This keeps the loading dialog in its
+            // spinner branch until the size decision is made.
+            await checkSize();
+        }
+        catch
+        {
+            await LoadingDialog.HideAsync();
+            throw;
+        }
+        finally
+        {
+            PrintButton.EndLoading();
 
-        IsLoading = false;
+            IsLoading = false;
+        }
 
 
     }
@@ -398,7 +409,15 @@ namespace EldeLin.Blazor.Shared.Components
       string Url = GetUrl("IsPrint");
       // Item ids are rendered from template.Id.ToString(), so they parse back to the template id.
       // The chosen template replaces DefaultTemplate for this print only.
-      await Print(Url, int.Parse(args.Item.Id));
+      try
+      {
+        await Print(Url, int.Parse(args.Item.Id));
+      }
+      catch (Exception ex)
+      {
+        Console.WriteLine($"Error:" + ex.Message);
+      }
+      await InvokeAsync(StateHasChanged);
     }
 
     private async Task DownloadPdf()
