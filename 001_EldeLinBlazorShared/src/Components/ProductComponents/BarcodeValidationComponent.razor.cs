@@ -55,8 +55,8 @@ public partial class BarcodeValidationComponent : ComponentBase
     {
         try
         {
-            // Only barcodes longer than four characters are checked against existing products.
-            if (Barcode.Length > 4)
+            // Only barcodes of four or more characters are checked against existing products.
+            if (Barcode.Length >= 4)
             {
                 var Item = await ProductsService.CheckBarcode(UrlEncode(Barcode));
                 // Any non-null result means another product already uses this barcode.

@@ -444,7 +444,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
         {
             BarcodeDto existingBarcode = null;
             //check barcode is unique
-            if(EditBarcode.Barcode!=null && EditBarcode.Barcode.Trim().Length > 4)
+            if(EditBarcode.Barcode!=null && EditBarcode.Barcode.Trim().Length >= 4)
              existingBarcode = await ProductsService.CheckBarcode(HttpUtility.UrlEncode(EditBarcode.Barcode));
 
             if (existingBarcode != null)
