@@ -60,12 +60,24 @@ public partial class CategoryHierarchyComp : ComponentBase
 
     #region Methods
 
-    public async void ChangeCategory(int CategoryId)
+    public async Task ChangeCategory(int CategoryId)
     {
         await CategoryIdChanged.InvokeAsync(CategoryId);
-        // The parent is notified first. The list loaded here skips the ShowSelectedCategory and
-        // HideLevel1Category filters until parameters are set again.
-        categoryHierarchies = await categoriesService.GetCategoryHierarchy(CategoryId);
+        // The parent is notified first. The list loaded here applies the ShowSelectedCategory and
+        // HideLevel1Category filters in the same way as a parameter update.
+        var hierarchy = await categoriesService.GetCategoryHierarchy(CategoryId);
+        if (!ShowSelectedCategory)
+        {
+            hierarchy.RemoveAll(c => c.Id == CategoryId);
+        }
+
+        if (HideLevel1Category)
+        {
+            hierarchy.RemoveAll(c => !c.ParentId.HasValue);
+        }
+
+        categoryHierarchies = hierarchy;
+        StateHasChanged();
     }
 
     #endregion
