@@ -211,7 +211,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
             await CategoryIdChanged.InvokeAsync(CategoryId);
             if (product != null)
             {
-                // The three callbacks are raised in this order only when a product matched.
+                // The three callbacks are raised in this order when a product matched.
                 await OnNameSelected.InvokeAsync(true);
                 await NameChosen.InvokeAsync(product);
                 await ProductSearchChanged.InvokeAsync(ProductSearch);
@@ -219,6 +219,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
             else
             {
                 await OnNameSelected.InvokeAsync(false);
+                await ProductSearchChanged.InvokeAsync(ProductSearch);
             }
         }
         public void Opened(Syncfusion.Blazor.DropDowns.PopupEventArgs args)
