@@ -57,7 +57,11 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
             await BarcodesChanged.InvokeAsync(Barcodes);
         }
 
-
+        private async Task Cleared()
+        {
+            Barcodes = new List<string>();
+            await BarcodesChanged.InvokeAsync(Barcodes);
+        }
 
         #endregion
 
@@ -72,9 +76,9 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
             builder.AddAttribute(2, "AllowFiltering", true);
             builder.AddAttribute(3, "FilterBarPlaceholder", "ttt");
             builder.AddAttribute(4, "Value", Barcodes);
-            // ValueChanged replaces Barcodes with the dropdown's list, so later Add and Remove
-            // calls may act on a different instance than the one the host passed.
-            builder.AddAttribute(5, "ValueChanged", EventCallback.Factory.Create<List<string>>(this, value => { Barcodes = value; }));
+            // ValueChanged keeps the list the host passed; the select and remove handlers
+            // update that same instance, and Cleared hands the host a new empty one.
+            builder.AddAttribute(5, "ValueChanged", EventCallback.Factory.Create<List<string>>(this, value => { }));
             builder.AddAttribute(6, "ValueExpression", (Expression<Func<List<string>>>)(() => Barcodes));
             builder.AddAttribute(7, "ChildContent", (RenderFragment)(childBuilder =>
             {
@@ -89,11 +93,12 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
                 childBuilder.CloseComponent();
                 childBuilder.OpenComponent<MultiSelectFieldSettings>(14);
                 childBuilder.AddAttribute(15, "Text", "Barcode");
-                childBuilder.AddAttribute(16, "Value", "Id");
+                childBuilder.AddAttribute(16, "Value", "Barcode");
                 childBuilder.CloseComponent();
                 childBuilder.OpenComponent<MultiSelectEvents<List<string>, BarcodeDropDownView>>(18);
                 childBuilder.AddAttribute(19, "OnValueRemove", EventCallback.Factory.Create<RemoveEventArgs<BarcodeDropDownView>>(this, HandleRemoveSelect));
                 childBuilder.AddAttribute(20, "OnValueSelect", EventCallback.Factory.Create<SelectEventArgs<BarcodeDropDownView>>(this, HandleSelect));
+                childBuilder.AddAttribute(21, "Cleared", EventCallback.Factory.Create<MouseEventArgs>(this, Cleared));
                 childBuilder.CloseComponent();
             }));
             builder.CloseComponent();
