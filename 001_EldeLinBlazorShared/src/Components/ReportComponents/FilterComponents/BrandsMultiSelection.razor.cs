@@ -93,6 +93,14 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
             }
         }
 
+        private async Task Cleared()
+        {
+            Brands = new List<int>();
+            BrandsDisplay = new List<string>();
+            await BrandsChanged.InvokeAsync(Brands);
+            await BrandsDisplayChanged.InvokeAsync(BrandsDisplay);
+        }
+
 
 
         #endregion
@@ -113,6 +121,7 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
                 childBuilder.OpenComponent<MultiSelectEvents<List<int>, BrandDto>>(8);
                 childBuilder.AddAttribute(9, "OnValueRemove", EventCallback.Factory.Create<RemoveEventArgs<BrandDto>>(this, HandleRemoveSelect));
                 childBuilder.AddAttribute(10, "OnValueSelect", EventCallback.Factory.Create<SelectEventArgs<BrandDto>>(this, HandleSelect));
+                childBuilder.AddAttribute(11, "Cleared", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cleared));
                 childBuilder.CloseComponent();
             }));
             builder.CloseComponent();

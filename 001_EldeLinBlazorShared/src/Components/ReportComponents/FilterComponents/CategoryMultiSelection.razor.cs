@@ -78,7 +78,13 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
             }
         }
 
-
+        private async Task Cleared()
+        {
+            Categories = new List<int>();
+            CategoriesDisplay = new List<string>();
+            await CategoriesChanged.InvokeAsync(Categories);
+            await CategoriesDisplayChanged.InvokeAsync(CategoriesDisplay);
+        }
 
         #endregion
 
@@ -96,6 +102,7 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
                 childBuilder.OpenComponent<MultiSelectEvents<List<int>, SearchCategories>>(8);
                 childBuilder.AddAttribute(9, "OnValueRemove", EventCallback.Factory.Create<RemoveEventArgs<SearchCategories>>(this, HandleRemoveSelect));
                 childBuilder.AddAttribute(10, "OnValueSelect", EventCallback.Factory.Create<SelectEventArgs<SearchCategories>>(this, HandleSelect));
+                childBuilder.AddAttribute(11, "Cleared", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cleared));
                 childBuilder.CloseComponent();
             }));
             builder.CloseComponent();

@@ -54,6 +54,7 @@ public class ProductMultiSelection : ComponentBase
             content.OpenComponent<MultiSelectEvents<List<int>, ProductDropDownView>>(18);
             content.AddAttribute(19, "OnValueRemove", EventCallback.Factory.Create<RemoveEventArgs<ProductDropDownView>>(this, HandleRemoveSelect));
             content.AddAttribute(20, "OnValueSelect", EventCallback.Factory.Create<SelectEventArgs<ProductDropDownView>>(this, HandleSelect));
+            content.AddAttribute(21, "Cleared", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cleared));
             content.CloseComponent();
         }));
         builder.CloseComponent();
@@ -92,6 +93,14 @@ public class ProductMultiSelection : ComponentBase
             ProductsDisplay.Add(args.ItemData.ProductName);
             await ProductsDisplayChanged.InvokeAsync(ProductsDisplay);
         }
+    }
+
+    private async Task Cleared()
+    {
+        Products = new List<int>();
+        ProductsDisplay = new List<string>();
+        await ProductsChanged.InvokeAsync(Products);
+        await ProductsDisplayChanged.InvokeAsync(ProductsDisplay);
     }
 
     private string Translate(string key)

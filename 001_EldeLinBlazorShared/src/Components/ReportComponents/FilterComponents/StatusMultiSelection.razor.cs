@@ -35,6 +35,7 @@ public class StatusMultiSelection : ComponentBase
             content.OpenComponent<MultiSelectEvents<List<byte>, StatusView>>(9);
             content.AddAttribute(10, "OnValueRemove", EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.RemoveEventArgs<StatusView>>(this, HandleRemoveSelect));
             content.AddAttribute(11, "OnValueSelect", EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.SelectEventArgs<StatusView>>(this, HandleSelect));
+            content.AddAttribute(12, "Cleared", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cleared));
             content.CloseComponent();
         }));
         builder.CloseComponent();
@@ -97,6 +98,15 @@ public class StatusMultiSelection : ComponentBase
             StatusDisplay.Add(args.ItemData.StatusName);
             await LocationsDisplayChanged.InvokeAsync(StatusDisplay);
         }
+    }
+
+    private async Task Cleared()
+    {
+        Status = new List<byte>();
+        StatusDisplay = new List<string>();
+        await StatusChanged.InvokeAsync(Status);
+        await StatusRefresh.InvokeAsync(Status);
+        await LocationsDisplayChanged.InvokeAsync(StatusDisplay);
     }
     /// <summary>
     /// Arabic returns the Lang entry, or null when the key is missing. Any other language returns
