@@ -56,11 +56,8 @@ public class ShiftSelect : ComponentBase
     {
         try
         {
-            // A value of 0, which is the int default, is ignored. Clearing the combo therefore
-            // never reaches the parent, which keeps its previous shift. Exceptions from the
-            // parent's handler are caught and dropped.
-            if (value == 0)
-                return;
+            // Clearing the combo reports 0, which reaches the parent like any other change.
+            // Exceptions from the parent's handler are caught and dropped.
             Value = value;
             await ValueChanged.InvokeAsync(Value);
         }
