@@ -46,6 +46,10 @@ public class SearchPartners : ComponentBase
             // longer active can still be loaded and shown.
             AdaptorUrl = $"api/Partner?";
         }
+        else
+        {
+            AdaptorUrl = "api/Partner?IsActive=true";
+        }
     }
     public async Task valueChanged(int? value)
     {
@@ -88,8 +92,9 @@ public class SearchPartners : ComponentBase
     public async void EmployeeSelected(EmployeeViewModel employee)
     {
         PartnerId = employee.Id;
-        // The combo box value changes here without going through valueChanged, so PartnerIdChanged
-        // and ChosenPartner are not raised.
+        // The combo box value changes here without going through valueChanged, so ChosenPartner is
+        // not raised.
+        await PartnerIdChanged.InvokeAsync(PartnerId);
         await InvokeAsync(StateHasChanged);
     }
     public string GetPlaceHolder()
