@@ -189,12 +189,13 @@ namespace EldeLin.Blazor.Shared.Components
 
         }
         /// <summary>
-        /// Called when the modal reports a chosen employee; this updates only the local value and
-        /// raises neither EmployeeIdValueChanged nor EmployeeChosen.
+        /// Called when the modal reports a chosen employee; this updates the local value and
+        /// raises EmployeeIdValueChanged but not EmployeeChosen.
         /// </summary>
         public async void EmployeeSelected(EmployeeViewModel employee)
         {    
             EmployeeIdValue = employee.Id;
+            await EmployeeIdValueChanged.InvokeAsync(EmployeeIdValue);
             // The call goes through InvokeAsync because it starts from the modal's callback, so
             // the re-render runs on the renderer's context.
             await InvokeAsync(StateHasChanged);
