@@ -237,10 +237,12 @@ namespace EldeLin.Blazor.Shared.Components
         /// </summary>
         public async void EmployeeSelected(bool arg)
         {
+            employeeView = null;
+            ShowAddButtom = false;
             if (EmployeeId != null)
             {
                 var _employeeView = await EmployeeService.GetEmployee(EmployeeId.Value);
-                // A null result leaves any previously shown employee and Save button unchanged.
+                // A null result leaves no employee shown and no Save button.
                 if (_employeeView != null)
                 {
                     employeeView = _employeeView;
