@@ -124,7 +124,8 @@ namespace EldeLin.Blazor.Shared.Components
         byte[] buf = new byte[resizedFile.Size];
         using (var stream = resizedFile.OpenReadStream(512000))
         {
-          await stream.ReadAsync(buf);
+          int total = 0, n;
+          while ((n = await stream.ReadAsync(buf, total, buf.Length - total)) > 0) total += n;
         }
         //  ========= to split the file name to get the extension ========
         if ((CallerId == 0) && ProductId != 0)
@@ -168,9 +169,6 @@ namespace EldeLin.Blazor.Shared.Components
       {
 
 
-        // Paths are joined with a backslash: PathFromParameter "img" and "42q.png" give
-        // "img\42q.png".
-        DisplayUrl.Add(PathFromParameter + "\\" + file.FileName);
         file.Path = PathFromParameter;
 
 
@@ -184,9 +182,14 @@ namespace EldeLin.Blazor.Shared.Components
         isDisabled = false;
         if (response.IsSuccessStatusCode)
         {
+          // Paths are joined with a backslash: PathFromParameter "img" and "42q.png" give
+          // "img\42q.png".
+          foreach (var file in filesBase64)
+            DisplayUrl.Add(PathFromParameter + "\\" + file.FileName);
           // The message changes only on success; otherwise it keeps asking the user to click
           // upload.
           message = $"{filesBase64.Count} files uploaded";
+          filesBase64.Clear();
         }
       }
       DisplayUrl = DisplayUrlers;

@@ -232,7 +232,9 @@ public class LogoUpload : ComponentBase
         var imgFile = e.File;
         var buffers = new byte[imgFile.Size];
         // OpenReadStream throws if the file is larger than 512000 bytes.
-        await imgFile.OpenReadStream(512000).ReadAsync(buffers);
+        var stream = imgFile.OpenReadStream(512000);
+        int total = 0, n;
+        while ((n = await stream.ReadAsync(buffers, total, buffers.Length - total)) > 0) total += n;
         string imageType = imgFile.ContentType;
         imgUrl = $"data:{imageType};base64,{Convert.ToBase64String(buffers)}";
     }
