@@ -90,7 +90,7 @@ namespace EldeLin.Blazor.Shared.Components.Utilities
                 {
                     // Removes '#' and '/' from the header text. This changes the live grid column,
                     // so the grid shows the stripped text afterwards. These characters are not
-                    // URL-encoded when the query string is built.
+                    // passed on to the export request.
                     item.HeaderText = item.HeaderText.Replace("#", "")
                                                 .Replace("/", "");
                     // Builds pairs in the form "Field=Header,". For example, fields Id and Name
@@ -149,10 +149,12 @@ namespace EldeLin.Blazor.Shared.Components.Utilities
                 return;
             }
 
-            // Starts the button spinner before the awaited work. It is ended only on the success
-            // path, so an exception leaves IsLoading true and blocks later clicks.
+            // Starts the button spinner before the awaited work. It is ended whether the work
+            // succeeds or throws, so later clicks are not blocked.
             PrintButton.StartLoading();
             IsLoading = true;
+            try
+            {
             await OnActionBegin.InvokeAsync();
             if (GetGrid != null)
             {
@@ -174,8 +176,12 @@ namespace EldeLin.Blazor.Shared.Components.Utilities
             var exportType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
             var type = "xlsx";
             await JSRuntime.InvokeAsync<object>("saveAs", fileName, fileStream, exportType, type);
+            }
+            finally
+            {
             PrintButton.EndLoading();
             IsLoading = false;
+            }
         }
         string GetUrl(string type = "IsExcel", int? Take = 50)
         {
@@ -190,7 +196,7 @@ namespace EldeLin.Blazor.Shared.Components.Utilities
                     Parameter += "?";
                 else
                     Parameter += "&";
-                Parameter += $"{property.Name}={property.GetValue(ObjectPatameter, null)}";
+                Parameter += $"{property.Name}={Uri.EscapeDataString($"{property.GetValue(ObjectPatameter, null)}")}";
             }
             // Guarantees the separator before the filter string and the type flag, whether or not
             // any object properties were added.
@@ -203,8 +209,8 @@ namespace EldeLin.Blazor.Shared.Components.Utilities
             // A Take of 0 leaves out $top, so the server returns every row. Any other value limits
             // the rows returned, with 50 used by the button.
             if (Take == 0)
-                return $"{URL}{Parameter}{type}=true&ColumnsName={ColumnsName}&NameFile={FileName}&HeadersName={HeadersName}";
-            return $"{URL}{Parameter}{type}=true&ColumnsName={ColumnsName}&NameFile={FileName}&HeadersName={HeadersName}&$top={Take}";
+                return $"{URL}{Parameter}{type}=true&ColumnsName={Uri.EscapeDataString(ColumnsName ?? "")}&NameFile={Uri.EscapeDataString(FileName ?? "")}&HeadersName={Uri.EscapeDataString(HeadersName ?? "")}";
+            return $"{URL}{Parameter}{type}=true&ColumnsName={Uri.EscapeDataString(ColumnsName ?? "")}&NameFile={Uri.EscapeDataString(FileName ?? "")}&HeadersName={Uri.EscapeDataString(HeadersName ?? "")}&$top={Take}";
         }
 
         private async void ItemSelected(MenuEventArgs args)

@@ -124,11 +124,11 @@ public class PrintReportList<TValue> : ComponentBase
             {
                 Parameter += "&";
             }
-            // A list gives one "Name=value" pair per element.
+            // A list gives one "Name=value" pair per element; each value is URL-encoded.
             var value = item.GetValue(ObjectPatameter, null);
             Parameter += value is System.Collections.IEnumerable list && value is not string
-                ? string.Join("&", list.Cast<object>().Select(v => $"{item.Name}={v}"))
-                : $"{item.Name}={value}";
+                ? string.Join("&", list.Cast<object>().Select(v => $"{item.Name}={Uri.EscapeDataString($"{v}")}"))
+                : $"{item.Name}={Uri.EscapeDataString($"{value}")}";
         }
         // With no properties this still opens the query with "?", so the type flag always has a
         // valid separator in front of it.
@@ -159,23 +159,35 @@ public class PrintReportList<TValue> : ComponentBase
         string url = GetUrl("IsPrint", Take);
         PrintButton.StartLoading();
         IsLoading = true;
-        string result = await httpClientHelper.Get<string>(url ?? "", true);
-        // Base64 is set before the dialog opens so that the dialog content renders the newly
-        // fetched PDF.
-        Base64 = result;
-        await Dialog.ShowAsync();
-        PrintButton.EndLoading();
-        IsLoading = false;
+        try
+        {
+            string result = await httpClientHelper.Get<string>(url ?? "", true);
+            // Base64 is set before the dialog opens so that the dialog content renders the newly
+            // fetched PDF.
+            Base64 = result;
+            await Dialog.ShowAsync();
+        }
+        finally
+        {
+            PrintButton.EndLoading();
+            IsLoading = false;
+        }
     }
     private async Task PrintByMethod()
     {
         if (IsLoading) return;
         PrintButton.StartLoading();
         IsLoading = true;
-        await OnOpenPrintDialog.InvokeAsync();
-        await Dialog.ShowAsync();
-        PrintButton.EndLoading();
-        IsLoading = false;
+        try
+        {
+            await OnOpenPrintDialog.InvokeAsync();
+            await Dialog.ShowAsync();
+        }
+        finally
+        {
+            PrintButton.EndLoading();
+            IsLoading = false;
+        }
     }
     private async void ItemSelected(MenuEventArgs args)
     {

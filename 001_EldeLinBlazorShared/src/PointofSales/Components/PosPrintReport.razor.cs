@@ -184,10 +184,16 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             ShowReasonBox = false;
             PrintButton.StartLoading();
             IsLoading = true;
-            Base64 = await httpClient.Get<string>(Url, true);
-            await Dialog.ShowAsync();
-            PrintButton.EndLoading();
-            IsLoading = false;
+            try
+            {
+                Base64 = await httpClient.Get<string>(Url, true);
+                await Dialog.ShowAsync();
+            }
+            finally
+            {
+                PrintButton.EndLoading();
+                IsLoading = false;
+            }
             ShowReasonBox = false;
             reasonChecked = 7;
         }
