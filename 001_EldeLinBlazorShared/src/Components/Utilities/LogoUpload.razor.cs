@@ -167,6 +167,7 @@ public class LogoUpload : ComponentBase
       
         // Previews are reset on every change, so only the latest selection is shown.
         files = new List<fileInfo>();
+        DisplayUrl.Clear();
         foreach (UploadFiles file in args.Files)
         {
             string imagePath = Path.Combine(Path.Combine(new string[] { Directory.GetCurrentDirectory() }), file.FileInfo.Name);
@@ -175,8 +176,8 @@ public class LogoUpload : ComponentBase
             // With Type "png" the preview source begins "data:image/png;base64,".
             files.Add(new fileInfo { Path = "data:image/" + file.FileInfo.Type + ";base64," + base64, Name = file.FileInfo.Name, Size = file.FileInfo.Size });
 
-                // DisplayUrl is not cleared here, so addresses from earlier selections stay in the
-                // list. There is no separator between ApiAddress and PathFromParameter: "api" +
+                // DisplayUrl is cleared above, so only addresses from the latest selection are in
+                // the list. There is no separator between ApiAddress and PathFromParameter: "api" +
                 // "/img" + "/" + "a.png" gives "api/img/a.png".
                 DisplayUrl.Add(ApiAddress+PathFromParameter + "/" + file.FileInfo.Name);
         }
