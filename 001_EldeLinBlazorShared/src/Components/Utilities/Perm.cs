@@ -44,6 +44,7 @@ public class Perm : ComponentBase
             {
                 NavManager.NavigateTo(RedirectRoute, false, false);
             }
+            Show = false;
             if(Perms.ContainsKey(RequiredPerm))
             {
                 Show = true;
