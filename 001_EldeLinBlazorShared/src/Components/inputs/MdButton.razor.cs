@@ -199,6 +199,7 @@ namespace EldeLin.Blazor.Shared.Components.inputs
         /// </summary>
         public async Task HandleClick()
         {
+            var started = false;
             try
             {
                 if (IsDisabled) return;
@@ -222,6 +223,7 @@ namespace EldeLin.Blazor.Shared.Components.inputs
                 // the action never runs twice at the same time.
                 if (IsLoading) return;
                 IsLoading = true;
+                started = true;
                 await OnClick.InvokeAsync();
                 IsLoading = false;
             }
@@ -233,7 +235,7 @@ namespace EldeLin.Blazor.Shared.Components.inputs
             {
                 // The finally block clears the loading state even when OnClick throws; the
                 // exception itself still propagates to the caller.
-                IsLoading = false;
+                if (started) IsLoading = false;
             }
         }
         /// <summary>
@@ -245,6 +247,10 @@ namespace EldeLin.Blazor.Shared.Components.inputs
         {
             ShowConfirmationDialog = false;
             ShowReasonDialog = false;
+            if (!string.IsNullOrEmpty(NavLink))
+            {
+                NavManager.NavigateTo(NavLink);
+            }
             IsLoading = true;
             if (SpecifyReason)
             {
