@@ -190,12 +190,14 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 
         private string SelectedCountry { get; set; } = "BH";
         /// <summary>
-        /// Runs on every parameter update, not just the first. Each run reloads the tenant and
-        /// retakes the discard snapshot.
+        /// Runs on every parameter update, not just the first. Each run without pending changes
+        /// reloads the tenant and retakes the discard snapshot.
         /// </summary>
         protected override async Task OnParametersSetAsync()
 
         {
+            // Pending edits for the same tenant are kept; a different Id clears ChangeOccured.
+            if (ChangeOccured) return;
             try
             {
                 // The markup reads TenantInfo, so nothing is rendered until the tenant has loaded.
@@ -298,6 +300,8 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 
         public async Task Save()
         {
+            var originalPhoneNumber = TenantInfo.PhoneNumber;
+            var originalCountryCode = TenantInfo.CountryCode;
             try
             {
 
@@ -349,8 +353,12 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
                 await ClientChanged.InvokeAsync(true);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                TenantInfo.PhoneNumber = originalPhoneNumber;
+                TenantInfo.CountryCode = originalCountryCode;
+                Console.WriteLine("Error during Save: " + ex.Message);
+                toastService.ShowError(Translate("Changes could not be saved") ?? "Changes could not be saved");
             }
         }
 
