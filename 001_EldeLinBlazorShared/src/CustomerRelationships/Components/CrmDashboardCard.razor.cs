@@ -111,12 +111,13 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 
             // The outer h1 is always emitted to hold the figure's style. The inner h1 with the
             // text is added only when Figure is non-empty, so an empty card keeps its spacing.
-            builder.OpenElement(15, "h1");
-            builder.AddAttribute(16, "style", "font-weight: " + (FigureIsBold ? "bold" : "normal") + "; font-size: " + FigureFontSize + ";");
-            builder.AddAttribute(17, ScopeAttribute);
+            builder.OpenElement(14, "h1");
+            builder.AddAttribute(15, "style", "font-weight: " + (FigureIsBold ? "bold" : "normal") + "; font-size: " + FigureFontSize + ";");
+            builder.AddAttribute(16, ScopeAttribute);
             if (!string.IsNullOrEmpty(Figure))
             {
-                builder.OpenElement(18, "h1");
+                builder.OpenElement(17, "h1");
+                builder.AddAttribute(18, "style", "font-weight: inherit; font-size: inherit;");
                 builder.AddAttribute(19, ScopeAttribute);
                 builder.AddContent(20, Figure);
                 builder.CloseElement();
