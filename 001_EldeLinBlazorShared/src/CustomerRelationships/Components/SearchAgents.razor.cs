@@ -145,10 +145,17 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
         /// </summary>
         public async void OnNewSessionReceived(bool State)
         {
-            AgentSessions = await CrmAgentService.GetAgentSessions();
-            // The hub event arrives outside Blazor's own event pipeline, so the component has to
-            // ask to re-render itself.
-            StateHasChanged();
+            try
+            {
+                AgentSessions = await CrmAgentService.GetAgentSessions();
+                // The hub event arrives outside Blazor's own event pipeline, so the component has to
+                // ask to re-render itself.
+                StateHasChanged();
+            }
+            catch (Exception)
+            {
+                // Keep the previously loaded sessions; the next hub event reloads them.
+            }
         }
 
         public void Dispose()
