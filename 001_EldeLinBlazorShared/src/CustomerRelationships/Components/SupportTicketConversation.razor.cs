@@ -516,8 +516,12 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 
         public async Task AssignTickettoAnotherAgent()
         {
-            // Requires an agent to have been picked, since UserId.Value throws
-            // InvalidOperationException when no agent is chosen.
+            // Nothing is submitted until an agent has been picked.
+            if (!SelectedAgentinfo.UserId.HasValue)
+            {
+                return;
+            }
+
             var assignmentRecord = new AssignmentRecordView
             {
                 AgentId = SelectedAgentinfo.UserId.Value,
@@ -931,7 +935,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 
                 if (comment.CommentRecord.Attachments.Count > 0)
                 {
-                    var link = comment.Attachments.FirstOrDefault().AttachmentPath ?? "";
+                    var link = comment.CommentRecord.Attachments.FirstOrDefault()?.AttachmentPath ?? "";
                     builder.OpenComponent<TicketImage>(45);
                     builder.AddAttribute(46, "link", link);
                     builder.CloseComponent();
