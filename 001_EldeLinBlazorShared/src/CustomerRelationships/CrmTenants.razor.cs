@@ -228,7 +228,7 @@ public partial class CrmTenants : ComponentBase
         }
         catch(Exception ex) 
         {
-
+            toastService.ShowError(ex.Message);
         }
     }
 }
