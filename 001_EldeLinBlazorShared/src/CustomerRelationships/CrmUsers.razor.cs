@@ -325,7 +325,7 @@ public class CrmUsers : ComponentBase
 
         Agentinfo.SupportAgentRatings = AgentInfoForUpdate
        .SupportAgentRatings
-       .Select(v => v.Clone())
+       ?.Select(v => v.Clone())
        .ToList();
 
         ErrorMessage = string.Empty;
