@@ -30,9 +30,9 @@ public partial class AdministrationLayout : LayoutComponentBase
         {
             IsLoading = true;
             Modules = await authService.GetUserModules();
-            // Users without "INV" are sent to the first module key, used as a relative path.
+            // Users without "USRM" are sent to the first module key, used as a relative path.
             // Dictionary enumeration order decides which module that is.
-            if (!Modules.ContainsKey("INV") && Modules.Count != 0)
+            if (!Modules.ContainsKey("USRM") && Modules.Count != 0)
             {
                 NavManager.NavigateTo(Modules.FirstOrDefault().Key);
             }
@@ -110,7 +110,7 @@ public partial class AdministrationLayout : LayoutComponentBase
     };
 
     /// <summary>
-    /// Null until the first load finishes. Keys are module codes, used both for the "INV" check and
+    /// Null until the first load finishes. Keys are module codes, used both for the "USRM" check and
     /// as navigation targets.
     /// </summary>
     public Dictionary<string, Module> Modules;

@@ -38,10 +38,10 @@ public partial class CRLayout
         try
         {
             IsLoading = true;
-            // Users whose modules lack the "INV" key go to the first module's key. An empty set
+            // Users whose modules lack the "CRM" key go to the first module's key. An empty set
             // goes to the app root.
             Modules = await authService.GetUserModules();
-            if (!Modules.ContainsKey("INV") && Modules.Count != 0)
+            if (!Modules.ContainsKey("CRM") && Modules.Count != 0)
                 NavManager.NavigateTo(Modules.FirstOrDefault().Key);
             if (Modules.Count == 0)
                 NavManager.NavigateTo("");

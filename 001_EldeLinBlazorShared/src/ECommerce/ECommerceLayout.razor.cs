@@ -38,10 +38,10 @@ public class ECommerceLayout : LayoutComponentBase
             IsLoading = true;
 
             Modules = await authService.GetUserModules();
-            // A user whose modules lack the "INV" key is sent to the route named by the first
+            // A user whose modules lack the "ECO" key is sent to the route named by the first
             // module key. The Count check matters: on an empty dictionary FirstOrDefault gives a
             // default pair whose Key is null, so there is nothing to navigate to.
-            if (!Modules.ContainsKey("INV") && Modules.Count != 0)
+            if (!Modules.ContainsKey("ECO") && Modules.Count != 0)
                 NavManager.NavigateTo(Modules.FirstOrDefault().Key);
             // A user with no modules at all goes to the app's base address.
             if (Modules.Count == 0)

@@ -73,9 +73,9 @@ public class PointofSalesLayout : LayoutComponentBase
             // dereference it with no null test.
             Modules = await authService.GetUserModules();
 
-            // With modules but no "INV" key, the user goes to the first key the dictionary
+            // With modules but no "POS" key, the user goes to the first key the dictionary
             // enumerates, used as a URL. An empty dictionary sends the user to the app root.
-            if (!Modules.ContainsKey("INV") && Modules.Count != 0)
+            if (!Modules.ContainsKey("POS") && Modules.Count != 0)
             {
                 NavManager.NavigateTo(Modules.FirstOrDefault().Key);
             }

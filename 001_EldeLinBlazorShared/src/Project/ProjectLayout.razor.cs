@@ -58,9 +58,9 @@ namespace EldeLin.Blazor.Shared.Project
 				Modules = await authService.GetUserModules();
 
 
-				// ******************* CHECK IF PAGE IS INV OR NOT ******************** //
+				// ******************* CHECK IF PAGE IS PRJ OR NOT ******************** //
 
-				if (!Modules.ContainsKey("INV") && Modules.Count != 0)
+				if (!Modules.ContainsKey("PRJ") && Modules.Count != 0)
 				{
 					// The user is sent to the first module's key as a relative address. Which
 					// module comes first follows the dictionary's enumeration order. This branch

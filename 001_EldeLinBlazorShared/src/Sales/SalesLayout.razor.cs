@@ -39,7 +39,7 @@ namespace EldeLin.Blazor.Shared.Sales
         public bool SpinnerVisible { get; set; } = true;
         /// <summary>
         /// Loads the user's modules and may redirect before the template shows. With no modules the
-        /// user goes to the base URI. With modules but no "INV" key, the user goes to the first
+        /// user goes to the base URI. With modules but no "SAL" key, the user goes to the first
         /// module's key as a relative path.
         /// </summary>
         protected override async Task OnInitializedAsync()
@@ -51,7 +51,7 @@ namespace EldeLin.Blazor.Shared.Sales
 
                 // The Count > 0 guard keeps this branch and the empty branch below from both
                 // firing.
-                if (!Modules.ContainsKey("INV") && Modules.Count > 0)
+                if (!Modules.ContainsKey("SAL") && Modules.Count > 0)
                 {
                     NavManager.NavigateTo(Modules.FirstOrDefault().Key);
                 }
