@@ -44,7 +44,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
         /// These are the fields handed to the grid's search settings. They are matched by name
         /// against EmailBodySentenceView properties.
         /// </summary>
-        public string[] SearchCols = new string[] { "KeyValue", "KeyName", "ScreenName" };
+        public string[] SearchCols = new string[] { "TemplateKey", "TextValue", "ForeignTextValue" };
         public List<EmailBodySentenceView> EmailBodySentences { get; set; } = new();
         public List<EmailTypesView> EmailTypes { get; set; } = new();
         /// <summary>
