@@ -147,6 +147,7 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
 
             IsVisible = false;
             ShowAddButtom = false;
+            SelectedCity = string.Empty;
             NewCity = null;
             Deliveryfee = 0;
         }
