@@ -117,6 +117,7 @@ public partial class AddNewCountry : ComponentBase
     {
         IsVisible = false;
         ShowAddButtom = false;
+        _SelectedCountry = string.Empty;
         NewCountry = null;
     }
     public async Task AddProRef()
