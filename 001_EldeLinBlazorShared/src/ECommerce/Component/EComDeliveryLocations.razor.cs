@@ -89,7 +89,14 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
 		/// </summary>
 		public async void ChangeHasOccured(EComLocationsView comLocationsView)
 		{
-			await ECommerceService!.UpdateLocation(comLocationsView);
+			try
+			{
+				await ECommerceService!.UpdateLocation(comLocationsView);
+			}
+			catch (Exception e)
+			{
+				await Error!.ProcessError(e, _languageHelper!.IsRTL);
+			}
 		}
 
 		public async Task Confirmdelete()
