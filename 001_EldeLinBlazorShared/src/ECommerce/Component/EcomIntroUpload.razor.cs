@@ -60,9 +60,9 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
                 uploaderContent.OpenComponent<UploaderEvents>(15);
                 uploaderContent.AddAttribute(16, "BeforeUpload", EventCallback.Factory.Create<BeforeUploadEventArgs>(this, BeforeUploadHandler));
                 uploaderContent.AddAttribute(17, "BeforeRemove", EventCallback.Factory.Create<BeforeRemoveEventArgs>(this, BeforeRemoveHandler));
-                // Setting HasIntro after any completed action switches this component to the image
+                // Setting HasIntro after a successful upload switches this component to the image
                 // view on its next render.
-                uploaderContent.AddAttribute(18, "OnActionComplete", EventCallback.Factory.Create<ActionCompleteEventArgs>(this, () => { EComSettings.HasIntro = true; }));
+                uploaderContent.AddAttribute(18, "Success", EventCallback.Factory.Create<SuccessEventArgs>(this, args => { if (args.Operation == "upload") EComSettings.HasIntro = true; }));
                 uploaderContent.CloseComponent();
                 uploaderContent.OpenComponent<UploaderAsyncSettings>(19);
                 uploaderContent.AddAttribute(20, "SaveUrl", _uploadUrl ?? "");
