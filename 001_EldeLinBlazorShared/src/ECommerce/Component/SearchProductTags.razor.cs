@@ -90,10 +90,10 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
             }
         }
         /// <summary>
-        /// The query selects only TagName, yet the Id field is needed both for the value mapping
+        /// The query selects TagName and Id; the Id field is needed both for the value mapping
         /// and for the lookup in valueChanged. RequiresCount asks the server for a total, which
         /// virtual scrolling uses to size the list.
         /// </summary>
-        public Query Query = new Query().Select(new List<string>() { "TagName"}).Take(20).RequiresCount();
+        public Query Query = new Query().Select(new List<string>() { "TagName", "Id" }).Take(20).RequiresCount();
     }
 }
