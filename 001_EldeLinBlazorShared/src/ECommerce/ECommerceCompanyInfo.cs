@@ -97,6 +97,7 @@ public partial class ECommerceCompanyInfo : ComponentBase
 
     public async Task ConfirmDeleteDictionary()
     {
+        ShowDeleteConfirmation = false;
         await eComCompanyInfoService.DeleteEcomCompanyInfo(EComCompanyToDelete);
         // The local list is updated after the service call, so the grid drops the row without a
         // reload.
@@ -140,6 +141,7 @@ public partial class ECommerceCompanyInfo : ComponentBase
     private async Task SaveOrUpdate(Func<Task<EcomCompanyInfoView>> saveOrUpdateAction)
     {
         var Response = await saveOrUpdateAction.Invoke();
+        EditMode = false;
         AddnewDialogeBox = false;
         // An edit returns an existing Id, so the old row is removed first to avoid a duplicate; a
         // new entry finds no match and is only appended.
