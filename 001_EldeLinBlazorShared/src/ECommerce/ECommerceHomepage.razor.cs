@@ -134,7 +134,10 @@ public partial class ECommerceHomepage : ComponentBase
     {
         var pagedList = await eComHomePageService.GetEComHomepageHeaders(Params);
         EComHomepageHeaders ??= new List<EComHomepageHeadersView>();
-        EComHomepageHeaders = pagedList.List;
+        if (Params.PageNumber > 1)
+            EComHomepageHeaders.AddRange(pagedList.List);
+        else
+            EComHomepageHeaders = pagedList.List;
         metaData = pagedList.MetaData;
         // On first load this runs before IsRender is set, so the grid is not yet rendered. Any
         // exception from Refresh is ignored so loading still completes.
@@ -181,7 +184,7 @@ public partial class ECommerceHomepage : ComponentBase
             };
 
             await eComHomePageService.SwitchFieldsOrder(headersOrderSwitchView);
-            await GetHeadersRecord();
+            await Search();
         }
         catch (Exception ex)
         {
