@@ -90,6 +90,8 @@ namespace EldeLin.Blazor.Shared.ECommerce
 			{
 				SelectedFilterValue = FilterId;
 			}
+			Params.PageNumber = 1;
+			InvoicesViewModels = new List<EComInvoiceHeaderView>();
 			StateHasChanged();
 			await GetInvoicerecord();
 		}
@@ -115,7 +117,7 @@ namespace EldeLin.Blazor.Shared.ECommerce
 			PagedList<EComInvoiceHeaderView> InvoicesViewModelsPage = await eComInvoicesService.GetAllInvoices(Params, FilterId.Value);
 			if (InvoicesViewModels == null)
 				InvoicesViewModels = new List<EComInvoiceHeaderView>();
-			InvoicesViewModels = InvoicesViewModelsPage.List;
+			InvoicesViewModels = InvoicesViewModels.Concat(InvoicesViewModelsPage.List).ToList();
 			metaData = InvoicesViewModelsPage.MetaData;
 			try
 			{
