@@ -68,7 +68,7 @@ public partial class ECommercePolicies
     public void Save() => ShowSaveConfirmation = true;
     public async Task ConfirmSave()
     {
-        if(EComCompanyPolicies.Any(v=>v.EComPolicyId == 1 && v.IsActive)== TempEComCompanyPolicies.Any(v => v.EComPolicyId == 1 && v.IsActive))
+        if(EComCompanyPolicies.Any(v=>v.EComPolicyId == 1 && v.IsActive)!= TempEComCompanyPolicies.Any(v => v.EComPolicyId == 1 && v.IsActive))
         {
             if(await eComInvoicesService.ShowStockUpdate())
             {
@@ -89,6 +89,7 @@ public partial class ECommercePolicies
     public void ConfirmDiscard()
     {
         ChangeOccured = false;
+        ShowDiscardConfirmation = false;
         // Restores from fresh clones rather than from the snapshot list itself. This keeps the
         // snapshot unchanged, so later edits can still be discarded again.
         EComCompanyPolicies = TempEComCompanyPolicies.Select(v=>v.Clone()).ToList();
