@@ -434,8 +434,8 @@ namespace EldeLin.Blazor.Shared.ECommerce
         {
             ShowSpinnerDialogBox = true;
 
-            string createdFrom = ModifiedDateFrom.ToString("yyyy-MM-dd HH:mm:ss.fff");
-            string createdTo = ModifiedDateTo.ToString("yyyy-MM-dd HH:mm:ss.fff");
+            string createdFrom = (ProductChoosenOption == 3 ? CreatedDateFrom : ModifiedDateFrom).ToString("yyyy-MM-dd HH:mm:ss.fff");
+            string createdTo = (ProductChoosenOption == 3 ? CreatedDateTo : ModifiedDateTo).ToString("yyyy-MM-dd HH:mm:ss.fff");
 
 
             try
