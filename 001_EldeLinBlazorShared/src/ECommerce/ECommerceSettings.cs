@@ -79,7 +79,7 @@ namespace EldeLin.Blazor.Shared.ECommerce
             // grid do not also change the copy. Locations are not cloned here, so whether a fee
             // edit reaches the copy depends on Clone.
             TempCompanyECommerceSettings = CompanyECommerceSettings.Clone();
-            TempCompanyECommerceSettings.ECommerceCountries = CompanyECommerceSettings.ECommerceCountries.Select(v => v.Clone()).ToList();
+            TempCompanyECommerceSettings.ECommerceCountries = CompanyECommerceSettings.ECommerceCountries?.Select(v => v.Clone()).ToList();
         }
 
         public void ChangeHasOccured()
@@ -127,7 +127,7 @@ namespace EldeLin.Blazor.Shared.ECommerce
             // The snapshot is cloned again rather than assigned, so later edits cannot change it
             // and a second Discard still restores it.
             CompanyECommerceSettings = TempCompanyECommerceSettings.Clone();
-            CompanyECommerceSettings.ECommerceCountries = TempCompanyECommerceSettings.ECommerceCountries.Select(v => v.Clone()).ToList();
+            CompanyECommerceSettings.ECommerceCountries = TempCompanyECommerceSettings.ECommerceCountries?.Select(v => v.Clone()).ToList();
         }
 
         public void ToolbarClickedHandler(ClickEventArgs args)
