@@ -40,7 +40,7 @@ public static class HttpClientExtensions
 			var contentDisposition = contentHeaders.ContentDisposition;
 			if (!string.IsNullOrEmpty(contentDisposition.FileName))
 			{
-				return contentDisposition.FileName;
+				return contentDisposition.FileName.Trim('"');
 			}
 		}
 
