@@ -57,10 +57,10 @@ public static class SfGridExtensions
             // Text operators lower-case both the field and the value so the match ignores case.
             // With field Name and value "Ab", StartsWith gives "(startswith(tolower(Name),'ab'))".
             if (item.Operator.ToString() == "StartsWith" || item.Operator.ToString() == "EndsWith")
-                Predicate += $"({item.Operator.ToString().ToLower()}(tolower({item.Field}),'{item.Value?.ToString()?.ToLower()}'))";
+                Predicate += $"({item.Operator.ToString().ToLower()}(tolower({item.Field}),'{item.Value?.ToString()?.ToLower()?.Replace("'", "''")}'))";
             
             else if (item.Operator.ToString() == "Contains")
-                Predicate += $"(substringof('{item.Value?.ToString()?.ToLower()}',tolower({item.Field})))";
+                Predicate += $"(substringof('{item.Value?.ToString()?.ToLower()?.Replace("'", "''")}',tolower({item.Field})))";
             
             else
                 Predicate += $"({item.Field} {Cond} {item.Value?.ToString()?.ToLower()})";
