@@ -121,6 +121,8 @@ public class AssetDetail: ComponentBase
                 return;
             }
 
+            RenderPage = true;
+
             AssetMaster = master;
             CopyAssetMaster = master;
             PurchaseInformation = await AssetService.GetPurchaseInformation(Id);
