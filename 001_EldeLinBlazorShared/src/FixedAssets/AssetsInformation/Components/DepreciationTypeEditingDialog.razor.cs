@@ -31,12 +31,14 @@ public class DepreciationTypeEditingDialog:ComponentBase
     /// completes this is an unattached instance.
     /// </summary>
     public Syncfusion.Blazor.Popups.SfDialog EditingDialog { get; set; } = new Syncfusion.Blazor.Popups.SfDialog();
+    private bool _dialogVisible;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<Syncfusion.Blazor.Popups.SfDialog>(0);
         // Starts hidden; OpenDialog is the only place in this class that shows it.
-        builder.AddAttribute(1, "Visible", false);
+        builder.AddAttribute(1, "Visible", _dialogVisible);
+        builder.AddAttribute(44, "VisibleChanged", EventCallback.Factory.Create<bool>(this, value => _dialogVisible = value));
         builder.AddAttribute(2, "IsModal", true);
         builder.AddAttribute(3, "ShowCloseIcon", true);
         builder.AddAttribute(4, "Width", "500");
@@ -136,6 +138,7 @@ public class DepreciationTypeEditingDialog:ComponentBase
             // dialog is closed without saving.
             EditingType = type;
         }
+        _dialogVisible = true;
         await EditingDialog.ShowAsync();
     }
     public async Task SaveType()
@@ -153,6 +156,7 @@ public class DepreciationTypeEditingDialog:ComponentBase
            // The parent gets the service's response, not EditingType, and the dialog closes only
            // after both calls succeed.
            await OnSave.InvokeAsync(response);
+            _dialogVisible = false;
             await EditingDialog.HideAsync();
         }
         catch (Exception ex)
