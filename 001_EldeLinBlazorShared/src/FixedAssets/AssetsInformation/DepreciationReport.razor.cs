@@ -54,8 +54,8 @@ namespace EldeLin.Blazor.Shared.FixedAssets.AssetsInformation
             }
         }
         /// <summary>
-        /// Errors go to the cascading Error handler with the current text direction. Assets is not
-        /// reloaded here.
+        /// Errors go to the cascading Error handler with the current text direction. Assets is
+        /// reloaded after the calculation.
         /// </summary>
         public async Task DepreciateAssets()
         {
@@ -63,6 +63,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets.AssetsInformation
             {
 
                 await AssetService.CalculateDepreciation();
+                Assets = (await AssetService.GetDepreciationReport()).ToList();
             }
             catch (Exception ex)
             {
