@@ -158,7 +158,7 @@ namespace EldeLin.Blazor.Shared.HelpandSupport
 
         public async Task Logout()
         {
-            if (!cRMAgentHubService.IsConnected)
+            if (cRMAgentHubService.IsConnected)
             {
                 await cRMAgentHubService.Disconnect();
             }
