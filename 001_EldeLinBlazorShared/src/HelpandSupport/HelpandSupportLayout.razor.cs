@@ -74,9 +74,9 @@ namespace EldeLin.Blazor.Shared.HelpandSupport
 
                 Modules = await authService.GetUserModules();
 
-                // Only a non-empty module set without an "INV" key redirects, to the first entry's
+                // Only a non-empty module set without a "SUPT" key redirects, to the first entry's
                 // key used as a relative route.
-                if (!Modules.ContainsKey("INV") && Modules.Count != 0)
+                if (!Modules.ContainsKey("SUPT") && Modules.Count != 0)
                 {
                     NavManager?.NavigateTo(Modules.FirstOrDefault().Key);
                 }
