@@ -111,6 +111,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             }
             catch (Exception)
             {
+                _ToastService.ShowError("The product reference could not be saved");
             }
 
         }
