@@ -298,6 +298,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                         if (SavingError)
                         {
                             toastService.ShowWarning(OPDictionary["You can't choose same location twice"]);
+                            args.Cancel = true;
                             return;
                         }
 
@@ -325,6 +326,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                         {
                             // Closing AllowAddition and reloading CustomRoutes lets the route grid
                             // show that no more stops can be added.
+                            customroutetoedit.StopsNo = customRoute.StopsNo;
                             customroutetoedit.AllowAddition = false;
                             await CustomRouteService.UpdateCustomRoute(customroutetoedit);
                             CustomRoutes = (await CustomRouteService.GetAllCustomRoutes(1)).ToList();
