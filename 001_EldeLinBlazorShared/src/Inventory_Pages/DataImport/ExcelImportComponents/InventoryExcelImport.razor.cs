@@ -272,6 +272,10 @@ public partial class InventoryExcelImport<TItem> : ComponentBase
 		ExcelItems = new List<TItem>();
 		// Resetting keeps only the required columns as the selection.
 		SelectedColumnsList = ColumnsList.Where((ExcelDataField c) => c.IsRequired).ToList();
+		for (int k = 0; k < SelectedColumnsList.Count; k++)
+		{
+			SelectedColumnsList[k].Index = k;
+		}
 		StateHasChanged();
 	}
 }
