@@ -116,12 +116,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.DataImport
                 {
                     IRow row = sheet.GetRow(i);
                     if (row == null) continue;
-                    for (short j = row.FirstCellNum; j < cellCount; j++)
+                    for (short j = 0; j < cellCount; j++)
                     {
                         var celldata = (row.GetCell(j)?.ToString() ?? "");
                         data.Add(celldata);
                     }
-                    if (data.Count > 0)
+                    if (data.Any(d => d != string.Empty))
                     {
                         // The sheet row index is the row's Id, which is unique per row. Save and
                         // delete in GridEventHandler find rows by it, and skipped null rows leave

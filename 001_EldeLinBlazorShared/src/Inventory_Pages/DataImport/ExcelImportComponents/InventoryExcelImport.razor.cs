@@ -160,9 +160,8 @@ public partial class InventoryExcelImport<TItem> : ComponentBase
 						break;
 					}
 					// Missing cells are added as null so each list position keeps matching its
-					// column offset from FirstCellNum. If the row does not start in the first
-					// column, positions shift against the mapped Index.
-					for (short x = row.FirstCellNum; x < row.LastCellNum; x++)
+					// spreadsheet column, also when the row does not start in the first column.
+					for (short x = 0; x < row.LastCellNum; x++)
 					{
 						if (row.GetCell(x) != null)
 						{
