@@ -235,7 +235,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
         /// <summary>
         /// Declared async void because the grid raises it as an event; exceptions thrown after the
-        /// first await cannot reach the grid, so every path is caught here and swallowed.
+        /// first await cannot reach the grid, so every path is caught here and reported.
         /// </summary>
         public async void ActionBeginHandler(ActionEventArgs<LocationViewModel> Args)
         {
@@ -282,6 +282,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                 }
                 if (Args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.Delete))
                 {
+                    // Cancelling before the first await stops the grid from removing the row
+                    // itself; the row goes only when the service delete succeeds and the list is
+                    // reloaded.
+                    Args.Cancel = true;
 
                     // Any report returned for this location counts as a transaction and blocks the
                     // delete; only an empty result lets it through.
@@ -295,6 +299,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                         {
                             ToastService.ShowSuccess(OPDictionary["Location is Deleted."]);
                             locationDtos = (await LocationService.ReturnLocations()).ToList();
+                            await LocationGrid.Refresh();
                             StateHasChanged();
                         }
 
@@ -305,11 +310,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                     }
                 }
             }
-            catch (ApplicationException)
+            catch (ApplicationException ex)
             {
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
         }
 
