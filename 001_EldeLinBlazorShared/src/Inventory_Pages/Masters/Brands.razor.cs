@@ -196,17 +196,23 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
 
         public async void OkClick()
         {
-
-            // The dialog closes only after the delete and reload have finished. If the delete
-            // fails, the dialog stays open.
-            await BrandService.DeleteBrand(DeletedBrandId);
-            BrandsListDto = (await BrandService.GetBrands()).ToList();
-            // Remove uses reference equality on a freshly loaded list, so it only matters if
-            // BrandDto overrides Equals.
-            BrandsListDto.Remove(DeletedBrand);
-            await InvokeAsync(StateHasChanged);
-            await BrandsGrid.Refresh();
-            await DeleteDialog.HideAsync();
+            try
+            {
+                // The dialog closes only after the delete and reload have finished. If the delete
+                // fails, the dialog stays open.
+                await BrandService.DeleteBrand(DeletedBrandId);
+                BrandsListDto = (await BrandService.GetBrands()).ToList();
+                // Remove uses reference equality on a freshly loaded list, so it only matters if
+                // BrandDto overrides Equals.
+                BrandsListDto.Remove(DeletedBrand);
+                await InvokeAsync(StateHasChanged);
+                await BrandsGrid.Refresh();
+                await DeleteDialog.HideAsync();
+            }
+            catch (Exception error)
+            {
+                await Error.ProcessError(error, languageHelper.IsRTL);
+            }
         }
 
         public async void CancelClick()

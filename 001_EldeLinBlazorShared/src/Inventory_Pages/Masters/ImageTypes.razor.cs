@@ -84,11 +84,18 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
 
         public async void OkClick()
         {
-            ImageTypeService.DeleteImageType(DeletedImageTypeId);
-            ImageTypesListDto = (await ImageTypeService.GetImageTypes()).ToList();
-            InvokeAsync(StateHasChanged);
-            ImageTypesGrid.Refresh();
-            Dialog.HideAsync();
+            try
+            {
+                ImageTypeService.DeleteImageType(DeletedImageTypeId);
+                ImageTypesListDto = (await ImageTypeService.GetImageTypes()).ToList();
+                InvokeAsync(StateHasChanged);
+                ImageTypesGrid.Refresh();
+                Dialog.HideAsync();
+            }
+            catch (Exception E)
+            {
+                Console.WriteLine(E.Message);
+            }
         }
 
         public void CancelClick()

@@ -73,11 +73,18 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
         }
         public async void OkClick()
         {
-            ProductTypeService.DeleteProductType(DeletedProductTypeId);
-            ProductTypesListDto = (await ProductTypeService.GetProductTypes()).ToList();
-            InvokeAsync(StateHasChanged);
-            ProductTypesGrid.Refresh();
-            Dialog.HideAsync();
+            try
+            {
+                ProductTypeService.DeleteProductType(DeletedProductTypeId);
+                ProductTypesListDto = (await ProductTypeService.GetProductTypes()).ToList();
+                InvokeAsync(StateHasChanged);
+                ProductTypesGrid.Refresh();
+                Dialog.HideAsync();
+            }
+            catch (Exception ex)
+            {
+                System.Console.WriteLine(ex.Message);
+            }
         }
         public void CancelClick()
         {
