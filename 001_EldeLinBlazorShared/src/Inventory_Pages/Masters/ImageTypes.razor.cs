@@ -77,6 +77,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
                 // data.
                 Name = Args.Data.ImageTypeName;
                 DeletedImageTypeId = Args.Data.Id;
+                Args.Cancel = true;
                 Dialog.ShowAsync();
 
             }
