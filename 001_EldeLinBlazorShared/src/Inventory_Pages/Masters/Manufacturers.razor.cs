@@ -94,6 +94,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
 
         public async void ActionBeginHandler(ActionEventArgs<ManufacturersDto> Args)
         {
+            try
+            {
             if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Save)
             {
                 if (Args.Action == "Add")
@@ -122,6 +124,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
                 DeletedManufacturer = Args.Data;
                 DeletedManufacturerId = Args.Data.Id;
                 DeleteConfirmation.Show();
+            }
+            }
+            catch (Exception error)
+            {
+                await Error.ProcessError(error, _languageHelper.IsRTL);
             }
         }
 
