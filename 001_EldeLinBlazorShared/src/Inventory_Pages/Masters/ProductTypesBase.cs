@@ -68,6 +68,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
                 // the dialog is confirmed. OkClick reads DeletedProductTypeId, and a later delete
                 // request overwrites it.
                 DeletedProductTypeId = Args.Data.Id;
+                Args.Cancel = true;
                 Dialog.ShowAsync();
             }
         }
