@@ -147,6 +147,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
         /// </summary>
         public async Task ConfirmDelete(bool deletConfirmed)
         {
+            try
+            {
             if (deletConfirmed)
             {
                 await tagsService.DeleteTag(TagToDelete.Id);
@@ -154,6 +156,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
                 // a local removal.
                 TagsList = await tagsService.GetTags();
                 ToastService.ShowSuccess(" \"" + TagToDelete.TagName + "\" "+ PDictionary["Deleted Successfully"]);
+            }
+            }
+            catch (Exception ex)
+            {
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
             DeleteConfirm.close();
         }
