@@ -386,9 +386,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             policiesViewModel = (await PolicySetupService.GetAllPolicies()).ToList();
             CustomRoutes = (await CustomRouteService.GetAllCustomRoutes(1)).ToList();
 
-            // This needs at least one route returned for type 1, since the Id is read straight
-            // from FirstOrDefault.
-            customroute = CustomRoutes.FirstOrDefault().Id;
+            // If no route is returned for type 1, customroute keeps its default.
+            customroute = CustomRoutes.FirstOrDefault()?.Id ?? customroute;
 
 
             INTDictionary = await GrnService.GetDictionary(35);
@@ -458,7 +457,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
             // The default destination is the SecondStop of the last stop listed for the route, in
             // the order the service returned them. For example, stops A→B, B→C, C→D give D.
-            EndLocation = CustomRouteStops.Where(b => b.CustomRoutesId == customroute).LastOrDefault().SecondStop;
+            EndLocation = CustomRouteStops.Where(b => b.CustomRoutesId == customroute).LastOrDefault()?.SecondStop ?? EndLocation;
 
 
 
@@ -479,11 +478,14 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
         /// <summary>
         /// This rebuilds the source list for the newly chosen route using the same rule as
-        /// initialisation. It resets EndLocation to that route's last stop, but it does not clear
-        /// FirstLocation or EndLocations from the previous route.
+        /// initialisation. It clears FirstLocation and EndLocations from the previous route and
+        /// resets EndLocation to that route's last stop.
         /// </summary>
         public void RouteSelected()
         {
+            FirstLocations = null;
+            FirstLocation = 0;
+            EndLocations = UserLocations;
             int x = 0;
             foreach (CustomRouteStopViewModel customRouteStop in CustomRouteStops.Where(b => b.CustomRoutesId == customroute))
             {
@@ -519,9 +521,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
 
 
-            // This needs the new route to have at least one stop, since SecondStop is read
-            // straight from LastOrDefault.
-            EndLocation = CustomRouteStops.Where(b => b.CustomRoutesId == customroute).LastOrDefault().SecondStop;
+            // A route with no stops leaves no destination chosen.
+            EndLocation = CustomRouteStops.Where(b => b.CustomRoutesId == customroute).LastOrDefault()?.SecondStop ?? 0;
 
         }
 
@@ -713,6 +714,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                 }
                 ShowLocations = true;
                 ShowLastLocations = true;
+            }
+            if (fullroute == false && !this.EndLocations.Any(b => b.LocationId == EndLocation))
+            {
+                EndLocation = 0;
+                ShowCustomRouteAdd = false;
             }
         }
 
