@@ -110,6 +110,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                 // rebuilds PoliciesList as an independent copy that Discard and Filter restore
                 // from.
                 FilteredPoliciesList = (await PolicySetupService.GetAllPolicies()).ToList();
+                if ((FilteredPoliciesList.FirstOrDefault(b => b.Id == 7)
+                    .Policies?.FirstOrDefault(b => b.Id == 11)?.PolicyValue ?? false) == false)
+                {
+                    FilteredPoliciesList.FirstOrDefault(b => b.Id == 7).Policies.Remove(
+                        FilteredPoliciesList.FirstOrDefault(b => b.Id == 7).Policies.FirstOrDefault(b => b.Id == 12));
+                }
                 PoliciesList = FilteredPoliciesList;
                 ClonePolicies();
                 _ToastService.ShowSuccess("Changes has been saved successfully");
@@ -128,8 +134,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                 }
                 _ToastService.ShowWarning(message);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Console.WriteLine(e.Message);
+                _ToastService.ShowError("Changes could not be saved");
             }
         }
         public async Task Discard()
@@ -151,7 +159,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                 // saved before this one, making the feature's policies mutually exclusive.
                 if (policy.PolicyValue != checker.PolicyValue)
                 {
-                    foreach (PolicySetupViewModel features in this.FilteredPoliciesList)
+                    foreach (PolicySetupViewModel features in this.PoliciesList)
                     {
                         if (features.Id == checker.FeatureId && features.Policies != null)
                         {
@@ -160,7 +168,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                                 if (Val.Id != checker.Id)
                                 {
                                     Val.PolicyValue = false;
-                                    await PolicySetupService.UpdatePolicy(Val);
+                                    Policy shown = FilteredPoliciesList.Where(f => f.Policies != null)
+                                        .SelectMany(f => f.Policies).FirstOrDefault(s => s.Id == Val.Id) ?? Val;
+                                    shown.PolicyValue = false;
+                                    await PolicySetupService.UpdatePolicy(shown);
                                 }
                             }
                         }
