@@ -145,6 +145,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.PriceGroup
                             columns.AddAttribute(51, "HeaderText", "ID");
                             columns.AddAttribute(52, "ShowInColumnChooser", false);
                             columns.AddAttribute(53, "Visible", false);
+                            columns.AddAttribute(54, "IsPrimaryKey", true);
                             columns.CloseComponent();
 
                             columns.OpenComponent<GridColumn>(55);
