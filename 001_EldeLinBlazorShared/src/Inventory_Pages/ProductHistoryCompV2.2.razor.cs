@@ -647,8 +647,8 @@ public class ProductHistoryCompV2Base : MdBlazorComponent
 
     /// <summary>
     /// Adds the translation for each key whose name matches a property of the values object, then
-    /// shows the modal. Entries accumulate across calls, and Dictionary.Add throws if the same key
-    /// is added twice.
+    /// shows the modal. Entries accumulate across calls, and a key that is already present gets its
+    /// value replaced.
     /// </summary>
     protected async Task OpenTransactionDetailsModal(string page, object values)
     {
@@ -658,12 +658,12 @@ public class ProductHistoryCompV2Base : MdBlazorComponent
             {
                 if (ModalDictionary != null)
                 {
-                    ModalDictionary.Add(item.Key.Value, item.Value);
+                    ModalDictionary[item.Key.Value] = item.Value;
                 }
                 else
                 {
                     ModalDictionary = new Dictionary<string, string>();
-                    ModalDictionary.Add(item.Key.Value, item.Value);
+                    ModalDictionary[item.Key.Value] = item.Value;
                 }
             }
         }
