@@ -639,11 +639,9 @@ public class ProductHistoryCompV2 : ProductHistoryCompV2Base
         builder.AddAttribute(315, "class", "location_details_div d-flex gap-3");
         foreach (var detail in latestDetails)
         {
-            // Skips cards for other locations when stock view mode is on or a specific location is
-            // chosen. In stock view mode LocationIdCheck is null, so every card with a non-null
-            // LocationId is skipped. When no location filter is set and stock view mode is off,
-            // every location shows.
-            if (LocationIdCheck != detail.LocationId && (Showstock || (LocationIdCheck != 0 && LocationIdCheck != null)))
+            // Skips cards for other locations when a specific location is chosen. When no location
+            // filter is set, every location shows.
+            if (LocationIdCheck != detail.LocationId && LocationIdCheck != 0 && LocationIdCheck != null)
                 continue;
 
             builder.OpenComponent<MdFieldSet>(316);
