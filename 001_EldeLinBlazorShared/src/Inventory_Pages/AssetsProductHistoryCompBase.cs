@@ -226,15 +226,15 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
         public bool Show { get; set; } = true;
 
         /// <summary>
-        /// Resets the location filter and reloads latest details for the current product without
-        /// isMaster, then clears the grid's own filters and sorting. ShowDraft is reset but the
+        /// Resets the location filter and reloads latest details for the current product, then
+        /// clears the grid's own filters and sorting. ShowDraft is reset but the
         /// grid is not refreshed here.
         /// </summary>
         public async Task ClearFilter()
         {
             LocationId = null;
             latestDetails = await httpClientHelper.Get<IEnumerable<AssetsProductHistory>>
-                ($"/api/Grn/getProductLocationsLatestDetail?productId={ProductId}&locationId={LocationId}", true);
+                ($"/api/Grn/getProductLocationsLatestDetail?productId={ProductId}&isMaster={IsMaster}&locationId={LocationId}", true);
 
             ShowDraft = false;
 

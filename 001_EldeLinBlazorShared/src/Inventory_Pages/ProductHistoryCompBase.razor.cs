@@ -186,7 +186,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
         public async Task ClearFilter()
         {
             LocationId = null;
-            var latestDetails = await httpClientHelper.Get<IEnumerable<ProductHistory>>($"/api/Grn/getProductLocationsLatestDetail?productId={ProductId}&locationId={LocationId}", true);
+            var latestDetails = await httpClientHelper.Get<IEnumerable<ProductHistory>>($"/api/Grn/getProductLocationsLatestDetail?productId={ProductId}&isMaster={IsMaster}&locationId={LocationId}", true);
             this.latestDetails = latestDetails;
             ShowDraftEntries = false;
             await Grid.ClearFilteringAsync();

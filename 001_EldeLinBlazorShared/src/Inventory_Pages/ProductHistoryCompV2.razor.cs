@@ -275,7 +275,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
         public async Task ClearFilter()
         {
             LocationId = null;
-            var result = await httpClientHelper.Get<IEnumerable<ProductHistory>>($"/api/Grn/getProductLocationsLatestDetail?productId={ProductId}&locationId={LocationId}", true);
+            var result = await httpClientHelper.Get<IEnumerable<ProductHistory>>($"/api/Grn/getProductLocationsLatestDetail?productId={ProductId}&isMaster={IsMaster}&locationId={LocationId}", true);
             latestDetails = result;
             ShowDraftEntries = false;
             await Grid.ClearFilteringAsync();
