@@ -25,7 +25,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
 
         /// <summary>
-        /// There is no await in the body, so this completes synchronously. A null productId is
+        /// The body only awaits a re-render request on the renderer's dispatcher. A null productId is
         /// stored as it is.
         /// </summary>
         public async Task Open(int? productId, bool isMaster = false, short? locationId = null)
@@ -34,6 +34,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             ProductId = productId;
             IsMaster = isMaster;
             LocationId = locationId;
+            await InvokeAsync(StateHasChanged);
         }
 
         /// <summary>
