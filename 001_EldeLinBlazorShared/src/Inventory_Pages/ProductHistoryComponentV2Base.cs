@@ -54,6 +54,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             ProductId = productId;
             IsMaster = isMaster;
             LocationId = locationId;
+            StateHasChanged();
         }
 
 
