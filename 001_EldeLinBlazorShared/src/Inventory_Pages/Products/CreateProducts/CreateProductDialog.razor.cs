@@ -139,7 +139,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
         /// <summary>
         /// Builds the products into CreatedProduct.Products and sends them to the service. It can
         /// be entered directly from the reference modal, and then only the checks that ran before
-        /// the modal apply.
+        /// the modal and the variant count check apply.
         /// </summary>
         public async Task CreateProduct()
         {
@@ -150,7 +150,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                 await this.VariantsTooltip.CloseAsync();
                 // Upper-casing is done once, outside the loop. With ProductReference "abc", the
                 // second variant gets "SUPP-REF-2-ABC".
-                var UpperCaseRef = ProductSupplierReference.ProductReference.ToUpper();
+                var UpperCaseRef = ProductSupplierReference?.ProductReference?.ToUpper() ?? string.Empty;
                 foreach (var (Variant, index) in ProductVariants.Select((value, i) => (value, i)))
                 {
                     // building the new product name with the variants        
@@ -200,8 +200,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                         // Every other unit keeps its own unit price and gets no barcode.
                         if (unit.Id == 1)
                         {
-                            // A variant price of 0 or less falls back to NewUnit.price.
-                            NewRetail = Variant.Price > 0 ? Variant.Price : NewUnit.price;
+                            // A variant price of 0 or less falls back to unit.price.
+                            NewRetail = Variant.Price > 0 ? Variant.Price : unit.price;
                             if (Variant.Barcode.Trim().Length >= 4)
                             {
                                 NewUnit.ProductBarcodes = new List<BarcodeDto>
@@ -350,6 +350,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
             if (saved)
             {
                 // continue the saving functionality
+                if (CreatedProduct.HasVariants && ProductVariants.Count() < 2)
+                {
+                    this.AttributesErrorMessage = this.PDictionary["at least two variants must be added"];
+                    await AttributesTooltip.OpenAsync();
+                    return;
+                }
                 await CreateProduct();
             }
             else
