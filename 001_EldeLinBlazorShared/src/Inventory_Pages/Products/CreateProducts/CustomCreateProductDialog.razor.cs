@@ -324,7 +324,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
             }
             var unit = new ProductUnitsDto()
             {
-                Id = ProductUnits.Count() + 1,
+                Id = ProductUnits.Select(u => u.Id).DefaultIfEmpty(0).Max() + 1,
                 UnitOfMeasureId = 0,
                 PackUnits = 0,
                 AllowChanging = true
