@@ -346,9 +346,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                 //add
                 if (args.RequestType.Equals(Action.Add))
                 {
-                    // Row Ids are local and count-based, e.g. with 3 units the new row gets Id 4;
+                    // Row Ids are local and one above the highest existing Id, e.g. with Ids 1, 2, 4
+                    // the new row gets Id 5;
                     // they drive the duplicate packing check and the base unit comparison.
-                    args.Data.Id = units.Count() + 1;
+                    args.Data.Id = units.Select(u => u.Id).DefaultIfEmpty(0).Max() + 1;
                     AvaliableUnits = Units.Where(p => p.AllowChanging || !units.Any(u => u.UnitOfMeasureId == p.Id)).ToList();
                 }
 
