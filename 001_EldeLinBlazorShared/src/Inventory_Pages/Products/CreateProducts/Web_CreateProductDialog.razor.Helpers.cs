@@ -355,7 +355,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                        Services.Assets.Constants.GetLocationStock);
 
                 var query = new GetLocationStockQuery
-                { LocationId = PStateContainer.GetLocationId(), ProductId = (int)CreatedProduct.ID };
+                { LocationId = PStateContainer.GetLocationId(), ProductId = (int)(CreatedProduct.ID != null ? CreatedProduct.ID : 0) };
 
                 var lst = await NetworkService
                     .SendGetAsync<LocationStockVM>(query);
@@ -643,7 +643,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
             if (ProductVariants.Count > 0)
             {
                 // When only this attribute was left, all variants are removed.
-                if (ProductVariants.First().Attributes.Count == 0)
+                if (ProductVariants.First().Attributes.All(x => x.AttributeId == args.ItemData.Id))
                 {
                     ProductVariants.Clear();
                 }
