@@ -1,26 +1,34 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using EldeLin.Blazor.Shared.Services;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
 {
-    public partial class CreateProductDialog
+    public partial class CreateProductDialog : IDisposable
     {
+        private readonly CancellationTokenSource _detectorCts = new CancellationTokenSource();
+
+        public void Dispose()
+        {
+            _detectorCts.Cancel();
+            _detectorCts.Dispose();
+        }
+
         protected override void OnInitialized()
         {
             UIComponentHelpersManager();
 
             base.OnInitialized();
 
-            // Started without await and never stopped, so it keeps polling after the dialog
-            // closes.
+            // Started without await; it stops polling once the component is disposed.
             _ = VariableChangedDetector();
         }
 
 
         async Task VariableChangedDetector()
         {
-            while (true)
+            while (!_detectorCts.IsCancellationRequested)
             {
                 try
                 {
