@@ -579,6 +579,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
                 }));
                 retailsGrid.CloseComponent();
             }));
+            detail.AddAttribute(153, "ID", "RetailsGrid");
             // RetailsGrid keeps whichever detail grid rendered last. With several rows expanded it
             // points at just one of them.
             detail.AddComponentReferenceCapture(192, reference => RetailsGrid = (SfGrid<RetailDto>)reference);
