@@ -316,10 +316,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
         }
         /// <summary>
@@ -341,7 +340,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
             }
             // The base unit keeps its packing when its unit of measure changes. Any other row
             // takes the ratio of the selected unit.
-            if (productUnit.Id != baseUnit.Id)
+            if (productUnit.Id != baseUnit?.Id)
             {
                 productUnit.PackUnits = e.ItemData.UnitRatio;
             }
