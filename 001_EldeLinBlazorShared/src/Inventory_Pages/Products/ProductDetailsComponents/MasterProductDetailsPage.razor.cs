@@ -397,6 +397,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetailsComponent
 
 			// Cancel discards unsaved edits by reloading the master from the server.
 			ProductMaster = await ProductsService.GetProductsDetails(ProductMasterId);
+			ProductTax = ProductMaster.ProductTaxes?.FirstOrDefault(p => p.CompanyId == SharedAuthService.ActiveCompany.Id) ?? new ProductTaxesVM();
 			EditState = false;
 			StateHasChanged();
 		}
