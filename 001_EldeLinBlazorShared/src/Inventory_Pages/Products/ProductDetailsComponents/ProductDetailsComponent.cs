@@ -165,6 +165,7 @@ public partial class ProductDetailsComponent : ComponentBase
                                 ProductId = Product.Id
                             };
                             Product.StockQuantity = stock;
+                            Product.Cost = cost;
                         }
                     }
                 }
