@@ -117,6 +117,7 @@ public class ProductSupplierReferencesComponent : ComponentBase
                 if (await ProductsService.ReferenceHasTransactions(Args.Data.Id))
                 {
                     ToastService.ShowWarning(Translate("Cannot Delete This Reference Since it is already Used in Transactions"));
+                    ConfirmRefDelete = false;
                     return;
                 }
 
