@@ -350,6 +350,7 @@ public class ProductsListComp : ComponentBase
         await Task.Run(() => { ProductsQueryBuilderComp.Reset(); });
         if (TableView)
         {
+            ProductsGrid.DataManager.Url = AdaptorUrl;
             await ProductsGrid.Refresh();
         }
         else
@@ -366,8 +367,8 @@ public class ProductsListComp : ComponentBase
     private async void ResetAdaptorUrl()
     {
         tagsArray = Array.Empty<string>();
-        await tagsMultiSelect.ClearAsync();
         AdaptorUrl = MainAdaptorUrl;
+        await tagsMultiSelect.ClearAsync();
         StateHasChanged();
     }
     /// <summary>
@@ -499,7 +500,7 @@ public class ProductsListComp : ComponentBase
                 page.AddAttribute(12, "ChildContent", (RenderFragment)(content => RenderContent(content, perms)));
                 page.CloseComponent();
                 page.OpenComponent<CreateProductDialog>(299);
-                page.AddAttribute(300, "ScreenExpCAllerID", (int?)ScreenExpCAllerID.Value);
+                page.AddAttribute(300, "ScreenExpCAllerID", (int?)ScreenExpCAllerID);
                 page.AddAttribute(301, "RedirectRoute", RedirectRoute);
                 page.AddComponentReferenceCapture(302, value => CreateProductDialog = (CreateProductDialog)value);
                 page.CloseComponent();
@@ -764,7 +765,7 @@ public class ProductsListComp : ComponentBase
             column.OpenComponent<QueryBuilderTemplates>(133);
             column.AddAttribute(134, "ValueTemplate", (RenderFragment<RuleModel>)(rule => value =>
             {
-                byte? productTypeId = (byte?)rule.Value;
+                byte? productTypeId = rule.Value == null ? (byte?)null : Convert.ToByte(rule.Value);
                 value.OpenComponent<SfDropDownList<byte?, ProductTypeDto>>(135);
                 value.AddAttribute(136, "DataSource", (IEnumerable<ProductTypeDto>)ProductTypes);
                 value.AddAttribute(137, "Value", productTypeId);
