@@ -159,11 +159,19 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductOps
 
         public async Task LocationChanged(ChangeEventArgs<short, UserLocationAccessView> args)
         {
-            var products = await ProductOperationsService.GetCombinedProducts(MainProductId, args.Value, combinedProducts);
-            products.Min(p => p.AvailableStock / p.Quantity);
-            // The block is looked up by the newly chosen id, so its LocationId must already hold
-            // args.Value; First throws otherwise.
-            LocationBundles.First(l => l.LocationId == args.Value).products = products;
+            try
+            {
+                var products = await ProductOperationsService.GetCombinedProducts(MainProductId, args.Value, combinedProducts);
+                products.Min(p => p.AvailableStock / p.Quantity);
+                // The block is looked up by the newly chosen id, so its LocationId must already hold
+                // args.Value; First throws otherwise.
+                LocationBundles.First(l => l.LocationId == args.Value).products = products;
+            }
+            catch (Exception ex)
+            {
+
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
+            }
         }
 
         public List<LocationAdjustment> LocationBundles { get; set; } = new List<LocationAdjustment>();
