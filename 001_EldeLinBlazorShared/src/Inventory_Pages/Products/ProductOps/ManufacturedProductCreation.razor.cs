@@ -63,6 +63,7 @@ public partial class ManufacturedProductCreation
 
     public CombinedProduct NewCombinedProduct { get; set; } = new CombinedProduct();
     public List<ProductStockDto> NewBundleProductStock { get; set; } = new List<ProductStockDto>();
+    private Dictionary<int, List<ProductStockDto>> ComponentStocks = new Dictionary<int, List<ProductStockDto>>();
 
     public int MainProductId { get; set; } = 0;
     public int MainProductMasterId { get; set; } = 0;
@@ -134,6 +135,7 @@ public partial class ManufacturedProductCreation
             {
                 AddFailMessage = string.Empty;
                 NewBundleProductStock = (await ProductsService.GetProductStock(SelectedProduct.Id)).ToList();
+                ComponentStocks[SelectedProduct.Id] = NewBundleProductStock;
 
                 var ProductAvgCost = await ProductsService.CompanyProductStock(SelectedProduct.Id);
 
@@ -192,9 +194,9 @@ public partial class ManufacturedProductCreation
 
     public void BundleLocationChange(Syncfusion.Blazor.DropDowns.ChangeEventArgs<short?, UserLocationAccessView> args, CombinedProduct combinedProduct)
     {
-        // Looks up NewBundleProductStock, which holds the stock of the product most recently
-        // passed to ValidateProduct.
-        var loc = NewBundleProductStock.FirstOrDefault(l => l.locationId == args.ItemData.LocationId);
+        // Looks up the stock list loaded for this row's product in ValidateProduct.
+        var rowStock = ComponentStocks.TryGetValue(combinedProduct.CombinedProductId, out var stocks) ? stocks : new List<ProductStockDto>();
+        var loc = rowStock.FirstOrDefault(l => l.locationId == args.ItemData.LocationId);
 
         combinedProduct.AvailableStock = loc?.quantity ?? 0;
 
@@ -260,6 +262,7 @@ public partial class ManufacturedProductCreation
         {
             if (args.Data.Quantity <= 0)
             {
+                args.Cancel = true;
                 await StockValidationTooltip.OpenAsync();
                 return;
             }
