@@ -300,7 +300,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductOps
 
                 //if Barcode is not Empty and a product with that barcode already added, return
                 if (!args.Data.Barcode.IsNullOrEmpty() && SplitRequestVm.ProductOperationRequestDetails
-                         .Any(p => p.Barcode == args.Data.Barcode))
+                         .Any(p => p.Id != args.Data.Id && p.Barcode == args.Data.Barcode))
                 {
                      await BarcodeComponent.OpenTooltip(TranslateTxt("a product with this Barcode is already added"));
 
