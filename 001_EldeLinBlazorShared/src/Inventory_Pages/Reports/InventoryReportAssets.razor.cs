@@ -168,8 +168,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
             columns.AddMarkupContent(51, "\n                     ");
 
             columns.OpenComponent<GridColumn>(52);
-            // The header shows the field name, because no HeaderText is set for this column.
-            columns.AddAttribute(53, "Field", TranslateTxt("Unit"));
+            // The header shows the translated label. Its HeaderText uses 188, the next unused number.
+            columns.AddAttribute(53, "Field", "Unit");
+            columns.AddAttribute(188, "HeaderText", TranslateTxt("Unit"));
             columns.AddAttribute(54, "Width", "80px");
             columns.CloseComponent();
             columns.AddMarkupContent(55, "\n                    ");

@@ -5,6 +5,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports
     {
         public string Category { get; set; }
         public string ProductName { get; set; }
+        public string Unit { get; set; }
         public double Opening { get; set; }
         public double In { get; set; }
         public double Out { get; set; }
