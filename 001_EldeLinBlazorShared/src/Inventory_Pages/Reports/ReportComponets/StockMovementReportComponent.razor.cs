@@ -132,15 +132,15 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     new Operator() { Id=6,Type=TranslateTxt("Opening Balance & Have Movement") }
 
                 };
-                // The query string is built here, before the default selections below are applied,
-                // so until Filter runs it carries the values that were set before them.
-                Parameter = getParameters(ReportParameters);
+                // The query string is built after the default selections below are applied,
+                // so the first fetch matches the displayed dropdowns.
                 ReportParameters.GroupBy = 1;
                 ReportParameters.ReportType = 1;
                 ReportParameters.ViewReport = 2;
                 ReportParameters.FilterByMovement = 1;
                 ReportParameters.Unit = 1;
                 ReportParameters.CostCalculation = 2;
+                Parameter = getParameters(ReportParameters);
 
 
 
@@ -164,10 +164,14 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         public async Task Filter()
         {
             // Grouping is only recalculated when UpdateGrouping last set the flag for GroupBy 2, 3
-            // or 4. For other choices the earlier Grouping is kept.
+            // or 4. For other choices the Grouping is cleared.
             if (groupingFlag)
             {
                 getgrouping();
+            }
+            else
+            {
+                Grouping = new string[] { };
             }
             StateHasChanged();
             // The query string must be rebuilt before Grid.Refresh so the grid fetches with the
@@ -182,14 +186,23 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         {
             // Builds the query string from every public property of the object, in reflection
             // order: the first gets "?" and the rest "&", e.g. "?DateFrom=...&GroupBy=1". Values
-            // are not URL-encoded, and a collection property is written by its ToString().
+            // are URL-encoded, and a collection property is written once per item.
             var retVal = string.Empty;
             var properties = ObjectParameter.GetType().GetProperties();
             foreach (var prop in properties)
             {
+                var value = prop.GetValue(ObjectParameter, null);
+                if (value is System.Collections.IEnumerable items && !(value is string))
+                {
+                    foreach (var item in items)
+                    {
+                        retVal += (retVal == string.Empty ? "?" : "&") + $"{prop.Name}={Uri.EscapeDataString(item?.ToString() ?? string.Empty)}";
+                    }
+                    continue;
+                }
                 if (retVal == string.Empty) retVal += "?";
                 else retVal += "&";
-                retVal += $"{prop.Name}={prop.GetValue(ObjectParameter, null)}";
+                retVal += $"{prop.Name}={Uri.EscapeDataString(value?.ToString() ?? string.Empty)}";
             }
             return retVal;
         }
