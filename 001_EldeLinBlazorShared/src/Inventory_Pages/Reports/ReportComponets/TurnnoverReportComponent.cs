@@ -119,7 +119,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     // without its own leading "?". An empty Parameter leaves a bare trailing "?".
                     // The data manager fetches again when this Url string differs from the last
                     // render, which is how a new filter reaches the grid.
-                    __builder2.AddAttribute(36, "Url", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("api/InventoryReports/TurnnoverReport?" + Parameter));
+                    __builder2.AddAttribute(36, "Url", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("api/InventoryReports/TurnnoverReport" + Parameter));
                     __builder2.CloseComponent();
                     __builder2.AddMarkupContent(37, "\n                 ");
                     __builder2.OpenComponent<Syncfusion.Blazor.Grids.GridEvents<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.TurnnoverReportView>>(38);

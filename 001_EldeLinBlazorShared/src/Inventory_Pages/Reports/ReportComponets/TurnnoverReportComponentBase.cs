@@ -90,7 +90,15 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     QueryParam += "&";
                 }
 
-                QueryParam += $"{item.Name}={item.GetValue(ObjectParameter, null)}";
+                object? value = item.GetValue(ObjectParameter, null);
+                if (value is System.Collections.IEnumerable values && value is not string)
+                {
+                    QueryParam += string.Join("&", values.Cast<object>().Select(v => $"{item.Name}={v}"));
+                }
+                else
+                {
+                    QueryParam += $"{item.Name}={value}";
+                }
             }
 
             return QueryParam;
