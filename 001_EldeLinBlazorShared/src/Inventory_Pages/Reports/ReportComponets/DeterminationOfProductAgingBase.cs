@@ -101,7 +101,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         /// <summary>
         /// Turns every public property of the object into name=value pairs. Example: {Period=3,
         /// LocationId=0} gives "?Period=3&amp;LocationId=0". Values are neither encoded nor omitted
-        /// when null, and a null value gives "Name=".
+        /// when null, and a null value gives "Name=". A list gives one pair per item.
         /// </summary>
         private string getParameters(object ObjectParameter)
         {
@@ -111,7 +111,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             {
                 if (Result == string.Empty) Result += "?";
                 else Result += "&";
-                Result += Temp.Name + "=" + Temp.GetValue(ObjectParameter, null);
+                var value = Temp.GetValue(ObjectParameter, null);
+                if (value is System.Collections.IEnumerable values && value is not string)
+                    Result += string.Join("&", values.Cast<object>().Select(v => Temp.Name + "=" + v));
+                else
+                    Result += Temp.Name + "=" + value;
             }
             return Result;
         }

@@ -124,7 +124,7 @@ public class StockBalanceReportComponent: StockBalanceReportComponentBase
                 // filter query string, and the WebApiAdaptor adds its own paging and sorting
                 // options to this URL.
                 __builder2.AddAttribute(33, "Url", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(
-                                         $"api/InventoryReports/StockBalanceReport?{Parameter}"
+                                         $"api/InventoryReports/StockBalanceReport{Parameter}"
                 ));
                 __builder2.AddAttribute(34, "Adaptor", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Adaptors>(
                                          Syncfusion.Blazor.Adaptors.WebApiAdaptor
@@ -352,7 +352,7 @@ public class StockBalanceReportComponent: StockBalanceReportComponentBase
                                           Syncfusion.Blazor.Adaptors.WebApiAdaptor
                 ));
                 __builder2.AddAttribute(115, "Url", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(
-                                          $"api/InventoryReports/StockBalanceReport?{Parameter}"
+                                          $"api/InventoryReports/StockBalanceReport{Parameter}"
                 ));
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(116, "\n                    ");

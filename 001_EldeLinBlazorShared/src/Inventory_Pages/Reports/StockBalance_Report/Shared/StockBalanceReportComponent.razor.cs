@@ -191,8 +191,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.StockBalance_Report.Shar
 
         /// <summary>
         /// This builds "?Name=Value&amp;Name=Value" from every public property, in reflection
-        /// order. Values are not URL-encoded, so a collection property is sent as its type name,
-        /// not as its items. Dates use the current culture format.
+        /// order. Values are URL-encoded, and a collection property is sent as one Name=Value pair
+        /// per item. Dates use the current culture format.
         /// </summary>
         private string getParameters(object ObjectParameter)
         {
@@ -200,6 +200,15 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.StockBalance_Report.Shar
             PropertyInfo[] i = ObjectParameter.GetType().GetProperties();
             foreach (var item in i)
             {
+                var value = item.GetValue(ObjectParameter);
+                if (value is System.Collections.IEnumerable list && value is not string)
+                {
+                    foreach (var element in list)
+                    {
+                        u += (u == string.Empty ? "?" : "&") + $"{item.Name}={System.Uri.EscapeDataString(System.Convert.ToString(element) ?? string.Empty)}";
+                    }
+                    continue;
+                }
                 if (u == string.Empty)
                 {
                     u += "?";
@@ -208,7 +217,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.StockBalance_Report.Shar
                 {
                     u += "&";
                 }
-                u += $"{item.Name}={item.GetValue(ObjectParameter)}";
+                u += $"{item.Name}={System.Uri.EscapeDataString(System.Convert.ToString(value) ?? string.Empty)}";
             }
             return u;
         }
