@@ -209,6 +209,8 @@ public class SearchAssetChildsComponent:ComponentBase
 	public async Task SearchByAssetMasterId(int? MasterId)
 	{
 		AssetMasterId = MasterId;
+		StateHasChanged();
+		await Task.Yield();
 		await SearchHandler();
 		Show = true;
 	}
