@@ -18,8 +18,8 @@ public class SearchAssetsComponent : ComponentBase
 {
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
-        // Leaving the dialog out while hidden means its close icon cannot set Show back to false,
-        // because there is no VisibleChanged binding; Show also has no change callback.
+        // The dialog is left out while hidden; its close icon sets Show back to false through the
+        // VisibleChanged binding. Show has no change callback.
         if (Show)
         {
             __builder.OpenComponent<SfDialog>(0);
@@ -44,6 +44,8 @@ public class SearchAssetsComponent : ComponentBase
                 }));
                 __builder2.CloseComponent();
             }));
+            __builder.AddAttribute(15, "Visible", (object)Show);
+            __builder.AddAttribute(16, "VisibleChanged", (object)EventCallback.Factory.Create<bool>((object)this, (bool visible) => Show = visible));
             __builder.CloseComponent();
         }
     }
