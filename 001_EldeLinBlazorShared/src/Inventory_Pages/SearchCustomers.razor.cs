@@ -96,7 +96,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
         /// <summary>
         /// Each server request returns at most 20 matching customers, plus the total count.
         /// </summary>
-        public Query Query = new Query().Select(new List<string> { "CustomerName" }).Take(20).RequiresCount();
+        public Query Query = new Query().Select(new List<string> { nameof(CustomerDTO.Id), nameof(CustomerDTO.IsIndividual), nameof(CustomerDTO.PriceListId), nameof(CustomerDTO.PaymentTerms), nameof(CustomerDTO.CustomerName), nameof(CustomerDTO.CustomerCode), nameof(CustomerDTO.Address), nameof(CustomerDTO.Mobile), nameof(CustomerDTO.Phone), nameof(CustomerDTO.Email), nameof(CustomerDTO.WebSite), nameof(CustomerDTO.CurrencyId), nameof(CustomerDTO.CurrencyName), nameof(CustomerDTO.CompanyId), nameof(CustomerDTO.PaymentTemplateName) }).Take(20).RequiresCount();
 
         [Parameter]
         public bool IsEditing { get; set; } = true;
