@@ -151,6 +151,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup
                     StickerFields.Remove(StickerFields.First(f => f.Id == NewFieldId));
 
                     NewFieldOrder = false;
+                    NewFieldId = 0;
 
                     // This is async void, so the component doesn't re-render after the await on
                     // its own; this call does it.
@@ -259,7 +260,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup
 
             // The ZPL is appended to the URL path, so zpl holds the whole preview image URL and
             // not raw ZPL.
-            zpl += zpl_left;
+            zpl += Uri.EscapeDataString(zpl_left);
 
             Preview = true;
         }
@@ -369,6 +370,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup
 
         public async void PrintersEventHandler(ActionEventArgs<LocationPrinterViewModel> args)
         {
+            try
+            {
             if (args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.Save))
             {
                 // The save is cancelled by default, so any failed check returns with the row still
@@ -422,6 +425,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup.BarcodeSetup
                 // The delete is sent to the server without cancelling the grid action, so the grid
                 // drops the row as well.
                 await PrinterService.Delete(args.Data.Id);
+            }
+            }
+            catch (Exception exc)
+            {
+                await Error.ProcessError(exc, _languageHelper.IsRTL);
             }
         }
 
