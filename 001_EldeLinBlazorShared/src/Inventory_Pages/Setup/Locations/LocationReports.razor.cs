@@ -71,7 +71,7 @@ public class LocationReports : LocationReportsBase
                 items.AddAttribute(9, "Url", "/Locations");
                 items.CloseComponent();
                 items.OpenComponent<Navigations.BreadcrumbItem>(10);
-                items.AddAttribute(11, "Text", Location.LocationName);
+                items.AddAttribute(11, "Text", Location?.LocationName);
                 items.AddAttribute(12, "Url", "./breadcrumb/default-functionalities");
                 items.CloseComponent();
             }));
