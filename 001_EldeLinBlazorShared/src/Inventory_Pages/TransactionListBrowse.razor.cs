@@ -92,13 +92,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
         }
 
-        public void OpenVoucherComp()
+        public async void OpenVoucherComp()
         {
             try
             {
                 // If validation throws here, the user gets a warning toast and the dialog stays
                 // closed.
-                ValidateBeforeOpen.InvokeAsync();
+                await ValidateBeforeOpen.InvokeAsync();
             }
             catch (Exception ex)
             {
@@ -106,6 +106,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                 return;
             }
             IsVoucherCompVisible = true;
+            StateHasChanged();
 
 
         }
