@@ -672,9 +672,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     await CreateNegativeGrn();
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                Header.DocumentStatusId = 1;
+                _ToastService.ShowWarning(e.Message ?? "");
+                if (!IsApproved)
+                {
+                    Header.DocumentStatusId = 1;
+                }
                 StateHasChanged();
             }
         }
@@ -712,6 +716,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         {
             GrnHeader negative = new GrnHeader();
             negative.DocumentTypeId = DocumentType.BillLandedCostSettlement;
+            negative.TargetLocationId = Header.TargetLocationId;
             await CopyPOToGrn(Header, negative);
             // Ids are zeroed so that the copied header and lines are inserted as new records
             // instead of updating the source.
@@ -887,10 +892,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             }
             else if (QtyDiffChange)
             {
-                // Because ?? binds looser than -, this reads as OldStockQuantity ?? (0 - Qty):
-                // with a stored old quantity the result is that value unchanged, and only when it
-                // is null does it become -Qty (old null, Qty 4 gives -4).
-                args.StockQuantity = args.OldStockQuantity ?? 0 - args.Qty;
+                // The stock quantity is the old quantity, with null treated as 0, minus Qty
+                // (old 10, Qty 4 gives 6; old null, Qty 4 gives -4).
+                args.StockQuantity = (args.OldStockQuantity ?? 0) - args.Qty;
                 args.Qty = args.Qty;
                 args.StockQuantity = args.StockQuantity;
                 await DetailsGrid.EndEditAsync();
@@ -1142,6 +1146,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 
         public void changesInReason(Syncfusion.Blazor.DropDowns.ChangeEventArgs<byte?, ReasonTypes> args)
         {
+            ChosenReasonType = args.ItemData;
             CheckChoosenReason(args.ItemData);
         }
 
