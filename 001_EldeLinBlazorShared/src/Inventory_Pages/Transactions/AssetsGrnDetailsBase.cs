@@ -190,7 +190,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                         IsApproved = true;
                         _ToastService.ShowWarning("note: you dont have edit privilege");
                     }
-                    IsApproved = false;
+                    else
+                    {
+                        IsApproved = false;
+                    }
                     break;
             }
         }
@@ -354,8 +357,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                         GrnHeader = nh;
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    _ToastService.ShowWarning(ex.Message ?? "");
                     return false;
                 }
             }
@@ -733,10 +737,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     }
                     else
                     {
-                        // Days until the stored RetrieveDate must reach Frequency. For example,
+                        // Days since the stored RetrieveDate must reach Frequency. For example,
                         // with Frequency 30 and 10 days, retrieval is refused and the message says
                         // 20 days remain.
-                        int days = ((res.RetrieveDate - DateTime.Now)?.Days)??0;
+                        int days = ((DateTime.Now - res.RetrieveDate)?.Days)??0;
                         if (days < res.Frequency)
                         {
                             _ToastService.ShowWarning($"Cannot retrive Planned in {days} days you can after {res.Frequency - days} days");
@@ -1092,24 +1096,30 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         public async Task UnPost()
         {
             ShouldRenderPage = false;
-            GrnHeader.DocumentStatusId = 1;
-            DateTime? oldPostingDate = GrnHeader.PostingDate;
-            GrnHeader.PostingDate = null;
-            if (await SaveBatchHandler())
+            try
             {
-                EnableDetailsEdit = true;
-                EnableHeaderEdit = true;
-                IsApproved = false;
-                StateHasChanged();
+                GrnHeader.DocumentStatusId = 1;
+                DateTime? oldPostingDate = GrnHeader.PostingDate;
+                GrnHeader.PostingDate = null;
+                if (await SaveBatchHandler())
+                {
+                    EnableDetailsEdit = true;
+                    EnableHeaderEdit = true;
+                    IsApproved = false;
+                    StateHasChanged();
+                }
+                else
+                {
+                    GrnHeader.DocumentStatusId = 8;
+                    GrnHeader.PostingDate = oldPostingDate;
+                    StateHasChanged();
+                }
             }
-            else
+            finally
             {
-                GrnHeader.DocumentStatusId = 8;
-                GrnHeader.PostingDate = oldPostingDate;
-                StateHasChanged();
+                // Rendering must be re-enabled on every path, because ShouldRender returns this flag.
+                ShouldRenderPage = true;
             }
-            // Rendering must be re-enabled on every path, because ShouldRender returns this flag.
-            ShouldRenderPage = true;
         }
         public bool CheckShowPost()
         {
