@@ -472,13 +472,14 @@ public class CommonTransactionFunctions<HeaderType, DetailType> : ComponentBase
 
         return rowCounter ?? 0;
     }
+    private Task? _pendingClearFiltering;
+
     /// <summary>
-    /// ClearFiltering is not awaited, so the reset may still be running when the caller goes on to
-    /// add the row.
+    /// ClearFiltering is not awaited here; AddNewDetailToGrid awaits it before adding the row.
     /// </summary>
     public void BeforeAddNewDetail()
     {
-        ClearFiltering();
+        _pendingClearFiltering = ClearFiltering();
     }
 
     /// <summary>
@@ -495,6 +496,13 @@ public class CommonTransactionFunctions<HeaderType, DetailType> : ComponentBase
     }
     public async Task AddNewDetailToGrid()
     {
+        if (_pendingClearFiltering != null)
+        {
+            var pending = _pendingClearFiltering;
+            _pendingClearFiltering = null;
+            await pending;
+        }
+
         // Any open edit is committed before adding, and the added row is committed right away, so
         // the row count used for paging already includes it.
         await DetailsGrid!.EndEditAsync();
