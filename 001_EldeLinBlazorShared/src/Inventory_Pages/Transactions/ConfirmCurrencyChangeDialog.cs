@@ -40,9 +40,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 		{
 			builder.OpenComponent<SfDialog>(0);
 			builder.AddAttribute(1, "IsModal", true);
-			// Visible is always passed as false on every render, so this component never shows the
-			// dialog by its own parameters.
-			builder.AddAttribute(2, "Visible", false);
+			// Visible is passed as true on every render, so the dialog shows whenever the parent
+			// renders this component.
+			builder.AddAttribute(2, "Visible", true);
 			builder.AddAttribute(3, "Width", "300");
 			builder.AddAttribute(4, "ChildContent", (RenderFragment)RenderTemplates);
 			builder.CloseComponent();
