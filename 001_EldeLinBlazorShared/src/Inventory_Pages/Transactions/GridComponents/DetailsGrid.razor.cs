@@ -289,6 +289,7 @@ public class DetailsGrid<DetailType> : ComponentBase
             {
                 // LatestLandingCost
                 var LatestLandingCostSummaryItems = ExistedSummaryItems.ElementAtOrDefault(0);
+                ToolbarItems.RemoveAll(x => x is ItemModel item && item.Id == "SummaryItems" && item != LatestLandingCostSummaryItems);
                 if (LatestLandingCostSummaryItems is null)
                 {
                     ToolbarItems.Add(new ItemModel { Text = string2() + Math.Round(SelectedRowStockSummary?.LatestLandingCost ?? 0, 2), Id = "SummaryItems", Align = ItemAlign.Center });
