@@ -19,6 +19,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<SfDatePicker<TValue>>(0);
+            // A new key after a refused date makes the picker start again from Value.
+            builder.SetKey(refusedCount);
             builder.AddAttribute(1, "Enabled", Enabled);
             builder.AddAttribute(2, "Value", Value);
             // Changes go through ValueChangeHandler rather than straight to ValueChanged, so a
@@ -33,6 +35,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
 
         [Inject]
         private SharedAuthService SharedAuthService { get; set; } = null!;
+
+        private int refusedCount;
 
         [Parameter]
         public bool Enabled { get; set; }
@@ -88,9 +92,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
 
             if (monthStatus.IsClosed)
             {
-                // A refused date is replaced locally with the current time, and ValueChanged is
-                // not raised, so the parent keeps its previous value.
-                Value = (TValue)(object)DateTime.Now;
+                // A refused date is not stored; the picker is drawn again with the existing
+                // value, and ValueChanged is not raised, so the parent keeps its previous value.
+                refusedCount++;
+                StateHasChanged();
                 toastService.ShowWarning(Warning);
             }
             else
