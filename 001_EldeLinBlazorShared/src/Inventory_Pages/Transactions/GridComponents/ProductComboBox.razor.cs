@@ -55,6 +55,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
             .Where(filterCondition);
             // An empty search text falls back to the unfiltered first page.
             query = !string.IsNullOrEmpty(args.Text) ? query : new Query().Take(20).RequiresCount();
+            Query = query;
         }
 
         public class ProductComboBoxList
