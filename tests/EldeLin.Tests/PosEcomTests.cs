@@ -378,4 +378,20 @@ public class PosEcomTests : IClassFixture<StandInHost>
         reports.WaitForAssertion(() => Assert.Contains(reports.FindAll("#XReportInfo tr"), r => r.TextContent.Contains("cashier") && r.TextContent.Contains("Till 2") && r.TextContent.Contains("300.00")), Wait);
         Assert.Contains("Morning -  X Report", reports.Find("#XReportInfo").TextContent);
     }
+
+    [Fact]
+    public void The_email_placeholders_search_finds_a_sentence_by_its_text_value()
+    {
+        var client = host.CreateClient();
+        Task.Run(() => client.PostAsJsonAsync("api/EmailPlaceholder", new { templateKey = "OrderNo", textValue = "Your order number", foreignTextValue = "رقم طلبك", languageCode = "en", emailTypeId = 1 })).Wait();
+        Task.Run(() => client.PostAsJsonAsync("api/EmailPlaceholder", new { templateKey = "ShopName", textValue = "Shop name", foreignTextValue = "اسم المتجر", languageCode = "en", emailTypeId = 1 })).Wait();
+        using var context = SignedIn();
+        var placeholders = Screen<EmailPlaceholders>(context);
+        placeholders.WaitForAssertion(() => Assert.Contains("Shop name", placeholders.Markup), Wait);
+
+        placeholders.InvokeAsync(() => placeholders.FindComponent<EmailPlaceholders>().Instance.OnSearch("order number")).Wait();
+
+        placeholders.WaitForAssertion(() => Assert.Contains(placeholders.FindAll("tr"), r => r.TextContent.Contains("Your order number")), Wait);
+        Assert.DoesNotContain("Shop name", placeholders.Markup);
+    }
 }
