@@ -331,4 +331,19 @@ public class AccountingITests : IClassFixture<StandInHost>
         // The page sets no period, so every ledger row counts.
         Assert.Contains("63,690.00", report.Markup);
     }
+
+    [Fact]
+    public void A_cash_flow_line_whose_delete_is_cancelled_stays_listed()
+    {
+        using var context = SignedIn();
+        var template = Screen<CashFlowTemplate>(context);
+        template.WaitForAssertion(() => Assert.Contains("Movement", template.Markup), Wait);
+        int lines = template.FindAll("tbody tr").Count;
+
+        template.Act("button[title=Delete]", b => b.Click());
+        template.Act(() => template.FindAll(".e-popup-open .e-footer-content button").First(b => b.TextContent == "Cancel"), b => b.Click());
+
+        template.WaitForAssertion(() => Assert.Empty(template.FindAll(".e-popup-open")), Wait);
+        Assert.Equal(lines, template.FindAll("tbody tr").Count);
+    }
 }
