@@ -346,4 +346,20 @@ public class AccountingITests : IClassFixture<StandInHost>
         template.WaitForAssertion(() => Assert.Empty(template.FindAll(".e-popup-open")), Wait);
         Assert.Equal(lines, template.FindAll("tbody tr").Count);
     }
+
+    [Fact]
+    public void A_cost_centre_added_through_its_dialog_is_listed_once_and_the_dialog_closes()
+    {
+        using var context = SignedIn();
+        context.RenderTree.Add<CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, new Dictionary<string, string> { ["ACCR"] = "Cost Centre" }));
+        var screen = Screen<CostCentre>(context);
+
+        screen.Act("#Add button", b => b.Click());
+        screen.Act(".e-edit-dialog input[name=CostCentreName]", i => i.Change("Harbour Desk"));
+        screen.Act(".e-edit-dialog .e-footer-content .e-primary", b => b.Click());
+
+        screen.WaitForAssertion(() => Assert.Empty(screen.FindAll(".e-edit-dialog")), Wait);
+        Assert.Single(screen.FindAll("td"), c => c.TextContent.Trim() == "Harbour Desk");
+        Assert.Single(Stored("api/CostCenter"), c => (string)c!["costCentreName"] == "Harbour Desk");
+    }
 }
