@@ -362,4 +362,19 @@ public class AccountingITests : IClassFixture<StandInHost>
         Assert.Single(screen.FindAll("td"), c => c.TextContent.Trim() == "Harbour Desk");
         Assert.Single(Stored("api/CostCenter"), c => (string)c!["costCentreName"] == "Harbour Desk");
     }
+
+    [Fact]
+    public void A_rate_typed_into_a_currencys_row_is_stored()
+    {
+        using var context = SignedIn();
+        context.RenderTree.Add<CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, new Dictionary<string, string> { ["ACURR"] = "Currencies" }));
+        var screen = Screen<EldeLin.Blazor.Shared.AccountingPages.Setup.Currency>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Euro", screen.Find("tbody").TextContent), Wait);
+
+        screen.Act(() => screen.FindAll("tbody tr").First(r => r.TextContent.Contains("Euro")).QuerySelector("button[title=Edit]"), b => b.Click());
+        screen.Act("tr.e-editedrow input.e-numerictextbox", i => i.Change("4.25"));
+        screen.Act("tr.e-editedrow button[title=Save]", b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/Currency"), c => (string)c!["currencyName"] == "EUR" && (decimal)c["rate"] == 4.25m));
+    }
 }
