@@ -12,6 +12,8 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductLists;
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.Shared.Inventory_Pages.Products.ProductOps;
+using EldeLin.Blazor.Shared.Services.InventoryServices.Products;
+using EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
@@ -212,5 +214,15 @@ public class InventoryProductsTests : IDisposable
         report.WaitForAssertion(() => Assert.Contains("Olive Oil 1L", report.Markup), Wait);
         Assert.Contains("Basmati Rice 5kg", report.Markup);
         Assert.Contains("70.00", report.Markup);
+    }
+
+    [Fact]
+    public async Task A_four_digit_barcode_that_another_product_uses_is_refused()
+    {
+        using var context = await SignedIn();
+        await context.Services.GetRequiredService<IProductsService>().NewProduct(new ProductDetailDto { ProductTitle = "Green Tea 100g", Barcode = "4455" });
+        var barcode = context.Render<BarcodeValidationComponent>(p => p.Add(c => c.Barcode, "4455"));
+
+        Assert.True(await barcode.InvokeAsync(() => barcode.Instance.IsDuplicateBarcode()));
     }
 }
