@@ -1,5 +1,6 @@
 using System.Text.Json.Nodes;
 using Bunit;
+using EldeLin.Blazor.Shared.Components.inputs;
 using EldeLin.Blazor.Shared.Pages;
 using EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases;
 using EldeLin.Blazor.Shared.Shared;
@@ -81,5 +82,19 @@ public class GridEditTests : IClassFixture<StandInHost>
         Assert.True(add.Wait(Wait), "adding a line did not finish");
 
         order.WaitForAssertion(() => Assert.Single(order.FindAll("input#ProductCode")), Wait);
+    }
+
+    [Fact]
+    public async Task A_button_clicked_again_while_its_action_runs_runs_it_once()
+    {
+        using var context = host.CreateContext();
+        int runs = 0;
+        var saving = new TaskCompletionSource();
+        var button = context.Render<MdButton>(p => p.Add(b => b.OnClick, EventCallback.Factory.Create(this, () => { runs++; return saving.Task; })));
+        var clicks = Enumerable.Range(0, 3).Select(_ => button.Find("button").ClickAsync(new MouseEventArgs())).ToList();
+        saving.SetResult();
+        await Task.WhenAll(clicks);
+
+        Assert.Equal(1, runs);
     }
 }
