@@ -225,4 +225,33 @@ public class InventoryProductsTests : IDisposable
 
         Assert.True(await barcode.InvokeAsync(() => barcode.Instance.IsDuplicateBarcode()));
     }
+
+    [Fact]
+    public async Task A_product_with_two_variants_and_no_supplier_reference_is_stored_with_both_variants()
+    {
+        using var context = await SignedIn();
+        var screen = context.Render<Error>(parameters => parameters.AddChildContent<CreateProductDialog>(dialog => dialog.Add(d => d.NavigateToDetailsPage, false)));
+        var dialog = screen.FindComponent<CreateProductDialog>();
+        await dialog.InvokeAsync(() => dialog.Instance.OpenDialog());
+        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
+        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindComponent<CategorySelection>().Instance.ParentCategories), Wait);
+
+        dialog.Instance.CreatedProduct.ProductTitle = "Cotton Shirt";
+        screen.Act("#PackSize", i => i.Change("1"));
+        dialog.Instance.CreatedProduct.HasVariants = true;
+        // Two variants entered in the variant dialog, a red and a blue one.
+        foreach (var (id, colour) in new[] { ((short)1, "Red"), ((short)2, "Blue") })
+        {
+            await dialog.InvokeAsync(() => dialog.Instance.NewVariant());
+            dialog.Instance.EditingVariant.Attributes.Add(new EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Products.ProductVariantsDto { AttributeId = 1, AttributesVariantId = id, AttributeName = colour, ParentAttributeName = "Colour" });
+            await dialog.InvokeAsync(() => dialog.Instance.SaveVariant());
+        }
+        dialog.Instance.CreatedProduct.CategoryId = 3;
+        await screen.ActAsync(() => screen.FindAll("#CreateDialog button").First(b => b.TextContent.Trim() == "Save"), b => b.ClickAsync(new MouseEventArgs()));
+
+        screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("#CreateDialog")), Wait);
+        var stored = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/Product"))!.AsArray()
+            .Single(p => (string?)p!["productTitle"] == "Cotton Shirt")!;
+        Assert.Equal(new[] { "Red Cotton Shirt", "Blue Cotton Shirt" }, stored["products"]!.AsArray().Select(p => (string?)p!["productName"]));
+    }
 }
