@@ -601,4 +601,17 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         screen.WaitForAssertion(() => Assert.Contains("Units of production", screen.Find("table").TextContent), Wait);
         Assert.Contains(Stored("api/FixedAssets/DepreciationTypes").AsArray(), t => (string)t!["typeName"] == "Units of production" && (int)t["months"]! == 48);
     }
+
+    [Fact]
+    public void A_payslip_pays_the_whole_salary_when_no_absent_hours_are_recorded()
+    {
+        using var context = SignedIn();
+        var screen = Screen<PayslipDetails>(context, p => p.Add(d => d.AttendanceCode, "ATT-2026-11"));
+        screen.WaitForAssertion(() => Assert.Contains("Omar Hassan", screen.Markup), Wait);
+        var details = screen.FindComponent<PayslipDetails>().Instance;
+        var omar = details.AttdenDetailDataSource.Single(d => d.EmployeeName == "Omar Hassan");
+        omar.AbsentByHours = null;
+
+        Assert.Equal(4500m, details.CalculateDeduction(omar).NetSalary);
+    }
 }
