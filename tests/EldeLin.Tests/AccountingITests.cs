@@ -377,4 +377,18 @@ public class AccountingITests : IClassFixture<StandInHost>
 
         Steps.Eventually(() => Assert.Contains(Stored("api/Currency"), c => (string)c!["currencyName"] == "EUR" && (decimal)c["rate"] == 4.25m));
     }
+
+    [Fact]
+    public void A_bank_with_bank_accounts_stays_listed_when_it_is_deleted()
+    {
+        using var context = SignedIn();
+        var screen = Screen<BankAndCash>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Harbor National Bank", screen.Markup), Wait);
+        var grid = screen.FindComponent<Syncfusion.Blazor.Grids.SfGrid<Blazor.Shared.ViewModels.Accounting.BankDto>>();
+        var bank = screen.FindComponent<Banks>().Instance.BankDtos.Single(b => b.BankName == "Harbor National Bank");
+
+        grid.InvokeAsync(() => grid.Instance.DeleteRecordAsync("Id", bank)).Wait();
+
+        Assert.Contains("Harbor National Bank", grid.Markup);
+    }
 }
