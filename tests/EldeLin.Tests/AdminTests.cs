@@ -439,4 +439,19 @@ public class AdminTests : IClassFixture<StandInHost>
 
         Assert.True((bool)Stored("api/notification").First(n => (int)n!["id"]! == 2)!["isHidden"]!);
     }
+
+    [Fact]
+    public void A_menus_parent_dialog_saved_without_a_choice_keeps_the_menus_parent()
+    {
+        var client = host.CreateClient();
+        int parent = (int)JsonNode.Parse(client.PostAsJsonAsync("api/Dictionaries/AddNewModuleMenu", new { MenuName = "Reports", ModuleCode = "USRM" }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
+        int child = (int)JsonNode.Parse(client.PostAsJsonAsync("api/Dictionaries/AddNewModuleMenu", new { MenuName = "Daily", ModuleCode = "USRM", ParentId = parent }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
+        using var context = SignedIn();
+
+        var dialog = context.Render<ChangeMenuParent>(p => p.Add(c => c.MenuId, child));
+        dialog.InvokeAsync(dialog.Instance.OpenDialog).Wait();
+        dialog.Act(() => dialog.FindAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.Click());
+
+        Steps.Eventually(() => Assert.Equal(parent, (int?)Stored("api/Dictionaries/GetAllModuleMenus").First(m => (int)m!["id"]! == child)!["parentId"]));
+    }
 }
