@@ -454,4 +454,18 @@ public class AdminTests : IClassFixture<StandInHost>
 
         Steps.Eventually(() => Assert.Equal(parent, (int?)Stored("api/Dictionaries/GetAllModuleMenus").First(m => (int)m!["id"]! == child)!["parentId"]));
     }
+
+    [Fact]
+    public void A_payment_types_edit_closed_unsaved_leaves_the_row_as_stored()
+    {
+        using var context = SignedIn();
+        var types = context.Render<PaymentTypesManagement>();
+        types.WaitForAssertion(() => Assert.Contains("Card", types.Markup), Wait);
+
+        types.Act(() => types.FindAll("tr.e-row").First(r => r.TextContent.Contains("Card")).QuerySelectorAll("button").First(b => b.TextContent.Contains("Edit")), b => b.Click());
+        types.Act("#Name", i => i.Change("Visa"));
+        types.Act(() => types.FindAll(".e-dlg-closeicon-btn").Last(), b => b.Click());
+
+        types.WaitForAssertion(() => Assert.Contains("Card", types.FindAll("tr.e-row").Select(r => r.TextContent).First(t => t.Contains("بطاقة"))), Wait);
+    }
 }
