@@ -1,6 +1,7 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using Blazored.Toast.Services;
 using Bunit;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.Inventory_Pages;
@@ -171,4 +172,21 @@ public class InventoryITests : IClassFixture<StandInHost>
         Assert.Contains(categories, c => (string)c!["categoryName"] == "Beverages" && (int)c["categoryLevel"]! == 1);
         Assert.Contains(categories, c => (string)c!["categoryName"] == "Dairy");
     }
+
+    [Fact]
+    public async Task A_location_with_transactions_stays_listed_when_its_delete_is_refused()
+    {
+        using var context = await SignedIn();
+        var warnings = new List<ToastLevel>();
+        context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => warnings.Add(level);
+        var locations = Screen<LocationInventory>(context);
+        locations.WaitForAssertion(() => Assert.Contains("Harbour Store", locations.Markup), TimeSpan.FromSeconds(10));
+
+        locations.Act(() => locations.FindAll("tr").Last(r => r.TextContent.Contains("Harbour Road")).QuerySelector("button[title=Delete]")!, b => b.Click());
+        locations.Act(".e-confirm-dialog button.e-primary", b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(ToastLevel.Warning, warnings));
+        Assert.Contains("Harbour Road", locations.Markup);
+    }
+
 }
