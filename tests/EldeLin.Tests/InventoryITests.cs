@@ -189,4 +189,25 @@ public class InventoryITests : IClassFixture<StandInHost>
         Assert.Contains("Harbour Road", locations.Markup);
     }
 
+    [Fact]
+    public async Task Suppliers_after_a_blank_row_of_the_sheet_are_read_too()
+    {
+        using var context = await SignedIn();
+        var import = Screen<SuppliersImports>(context);
+        import.WaitForAssertion(() => Assert.NotEmpty(import.FindComponents<InputFile>()), TimeSpan.FromSeconds(10));
+        import.Act("input.e-dropdownlist", i => i.Click());
+        import.Act("li.e-list-item[data-value='SupplierName']", li => li.MouseDown());
+
+        var workbook = new XSSFWorkbook();
+        var sheet = workbook.CreateSheet("Suppliers");
+        sheet.CreateRow(0).CreateCell(0).SetCellValue("Supplier Name");
+        sheet.CreateRow(1).CreateCell(0).SetCellValue("Oasis Supply");
+        sheet.CreateRow(2);
+        sheet.CreateRow(3).CreateCell(0).SetCellValue("Palm Wholesale");
+        using var file = new MemoryStream();
+        workbook.Write(file, true);
+
+        import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "suppliers.xlsx"));
+        import.WaitForAssertion(() => Assert.Contains("Palm Wholesale", import.Markup), TimeSpan.FromSeconds(10));
+    }
 }
