@@ -359,7 +359,7 @@ public class AccountingITests : IClassFixture<StandInHost>
         screen.Act(".e-edit-dialog .e-footer-content .e-primary", b => b.Click());
 
         screen.WaitForAssertion(() => Assert.Empty(screen.FindAll(".e-edit-dialog")), Wait);
-        Assert.Single(screen.FindAll("td"), c => c.TextContent.Trim() == "Harbour Desk");
+        screen.WaitForAssertion(() => Assert.Single(screen.FindAll("td"), c => c.TextContent.Trim() == "Harbour Desk"), Wait);
         Assert.Single(Stored("api/CostCenter"), c => (string)c!["costCentreName"] == "Harbour Desk");
     }
 

@@ -415,4 +415,25 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         page.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "lines.xlsx"));
         page.WaitForAssertion(() => Assert.Contains(page.FindAll("button"), b => b.TextContent.Trim() == "Save Items"), Wait);
     }
+
+    [Fact]
+    public async Task Moving_a_routes_source_past_the_chosen_destination_clears_the_destination()
+    {
+        using var context = await SignedIn();
+        var page = Screen<NewAddNewTransfer>(context);
+        page.Act(() => page.FindAll("input.e-radio")[0], r => r.Change(true));
+        page.WaitForAssertion(() => Assert.Equal(3, page.FindAll("input.e-dropdownlist").Count), Wait);
+        void Pick(int list, string location)
+        {
+            page.Act(() => page.FindAll("input.e-dropdownlist")[list], i => i.Click());
+            page.Act(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains(location)), li => li.MouseDown());
+        }
+
+        // Route: Main Warehouse, City Shop, Harbour Store.
+        Pick(1, "Main Warehouse");
+        Pick(2, "City Shop");
+        Pick(1, "City Shop");
+
+        page.WaitForAssertion(() => Assert.Equal("", page.FindAll("input.e-dropdownlist")[2].GetAttribute("value") ?? ""), Wait);
+    }
 }
