@@ -137,15 +137,21 @@ public class InventoryITests : IClassFixture<StandInHost>
         var sheet = workbook.CreateSheet("Suppliers");
         sheet.CreateRow(0).CreateCell(0).SetCellValue("Supplier Name");
         sheet.CreateRow(1).CreateCell(0).SetCellValue("Desert Traders");
+        // A blank row between two suppliers is skipped, and the supplier after it is read too.
+        sheet.CreateRow(2);
+        sheet.CreateRow(3).CreateCell(0).SetCellValue("Palm Wholesale");
         using var file = new MemoryStream();
         workbook.Write(file, true);
 
         import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "suppliers.xlsx"));
-        import.WaitForAssertion(() => Assert.Contains("Desert Traders", import.Markup), TimeSpan.FromSeconds(10));
+        import.WaitForAssertion(() => Assert.Contains("Palm Wholesale", import.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Desert Traders", import.Markup);
         await import.ActAsync(() => import.FindAll("button").First(b => b.TextContent.Contains("Create Suppliers")), b => b.ClickAsync(new MouseEventArgs()));
 
         import.WaitForAssertion(() => Assert.DoesNotContain(import.FindAll("button"), b => b.TextContent.Trim() == "Create Suppliers"), TimeSpan.FromSeconds(10));
-        Assert.Contains("Desert Traders", await Stored("api/Supplier"));
+        var stored = await Stored("api/Supplier");
+        Assert.Contains("Desert Traders", stored);
+        Assert.Contains("Palm Wholesale", stored);
     }
 
     [Fact]
@@ -187,27 +193,5 @@ public class InventoryITests : IClassFixture<StandInHost>
 
         Steps.Eventually(() => Assert.Contains(ToastLevel.Warning, warnings));
         Assert.Contains("Harbour Road", locations.Markup);
-    }
-
-    [Fact]
-    public async Task Suppliers_after_a_blank_row_of_the_sheet_are_read_too()
-    {
-        using var context = await SignedIn();
-        var import = Screen<SuppliersImports>(context);
-        import.WaitForAssertion(() => Assert.NotEmpty(import.FindComponents<InputFile>()), TimeSpan.FromSeconds(10));
-        import.Act("input.e-dropdownlist", i => i.Click());
-        import.Act("li.e-list-item[data-value='SupplierName']", li => li.MouseDown());
-
-        var workbook = new XSSFWorkbook();
-        var sheet = workbook.CreateSheet("Suppliers");
-        sheet.CreateRow(0).CreateCell(0).SetCellValue("Supplier Name");
-        sheet.CreateRow(1).CreateCell(0).SetCellValue("Oasis Supply");
-        sheet.CreateRow(2);
-        sheet.CreateRow(3).CreateCell(0).SetCellValue("Palm Wholesale");
-        using var file = new MemoryStream();
-        workbook.Write(file, true);
-
-        import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "suppliers.xlsx"));
-        import.WaitForAssertion(() => Assert.Contains("Palm Wholesale", import.Markup), TimeSpan.FromSeconds(10));
     }
 }

@@ -36,6 +36,17 @@ public class InventoryProductsTests : IDisposable
 
     private Task<BunitContext> SignedIn() => Task.FromResult(host.SignedIn());
 
+    // The create dialog, opened, once its category boxes have loaded their lists (a category is chosen after that).
+    private static async Task<(IRenderedComponent<Error> screen, IRenderedComponent<CreateProductDialog> dialog)> OpenCreateDialog(BunitContext context)
+    {
+        var screen = context.Render<Error>(parameters => parameters.AddChildContent<CreateProductDialog>(dialog => dialog.Add(d => d.NavigateToDetailsPage, false)));
+        var dialog = screen.FindComponent<CreateProductDialog>();
+        await dialog.InvokeAsync(() => dialog.Instance.OpenDialog());
+        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
+        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindComponent<CategorySelection>().Instance.ParentCategories), Wait);
+        return (screen, dialog);
+    }
+
     private static IRenderedComponent<Error> Screen<TScreen>(BunitContext context) where TScreen : IComponent =>
         context.Render<Error>(parameters => parameters.AddChildContent<TScreen>());
 
@@ -83,12 +94,7 @@ public class InventoryProductsTests : IDisposable
     public async Task A_product_saved_in_the_create_dialog_is_stored_with_its_barcode_and_price()
     {
         using var context = await SignedIn();
-        var screen = context.Render<Error>(parameters => parameters.AddChildContent<CreateProductDialog>(dialog => dialog.Add(d => d.NavigateToDetailsPage, false)));
-        var dialog = screen.FindComponent<CreateProductDialog>();
-        await dialog.InvokeAsync(() => dialog.Instance.OpenDialog());
-        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
-        // The category boxes load their lists after the dialog opens; the choice is made after that.
-        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindComponent<CategorySelection>().Instance.ParentCategories), Wait);
+        var (screen, dialog) = await OpenCreateDialog(context);
 
         // The name and category come from their search boxes; the unit fields are typed in.
         dialog.Instance.CreatedProduct.ProductTitle = "Jasmine Rice 2kg";
@@ -230,11 +236,7 @@ public class InventoryProductsTests : IDisposable
     public async Task A_product_with_two_variants_and_no_supplier_reference_is_stored_with_both_variants()
     {
         using var context = await SignedIn();
-        var screen = context.Render<Error>(parameters => parameters.AddChildContent<CreateProductDialog>(dialog => dialog.Add(d => d.NavigateToDetailsPage, false)));
-        var dialog = screen.FindComponent<CreateProductDialog>();
-        await dialog.InvokeAsync(() => dialog.Instance.OpenDialog());
-        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindAll("#CreateDialog")), Wait);
-        screen.WaitForAssertion(() => Assert.NotEmpty(screen.FindComponent<CategorySelection>().Instance.ParentCategories), Wait);
+        var (screen, dialog) = await OpenCreateDialog(context);
 
         dialog.Instance.CreatedProduct.ProductTitle = "Cotton Shirt";
         screen.Act("#PackSize", i => i.Change("1"));
