@@ -463,9 +463,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 }
                 if (res.DocumentTypeId == (byte)EDocumentType.PlannedPurchaseOrder && res.RetrieveDate != null)
                 {
-                    // The retrieve date minus now is negative once that date has passed. In that
-                    // case the frequency check always blocks until the frequency is below it.
-                    var dayspassed = (res.RetrieveDate - DateTime.Now).Value.Days;
+                    // Days passed since the last retrieve date must reach the frequency before
+                    // the order can be retrieved again.
+                    var dayspassed = (DateTime.Now - res.RetrieveDate).Value.Days;
                     if (dayspassed < res.Frequency)
                     {
                         _ToastService.ShowWarning(TranslateTxt("Cannot retrieve this Planned PO Now you, can after days") + "(" + (res.Frequency - dayspassed) + ")");
@@ -500,9 +500,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 if (StockServiceDetailsComponent != null)
                     await StockServiceDetailsComponent.RefreshGrid();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                _ToastService.ShowWarning(ex.Message ?? "");
             }
         }
 
