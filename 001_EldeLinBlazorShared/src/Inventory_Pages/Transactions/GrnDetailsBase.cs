@@ -1704,6 +1704,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             }
             catch (Exception)
             {
+                ShowLoader = false;
                 throw;
             }
         }
@@ -1743,9 +1744,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                         }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                _ToastService.ShowWarning(e.Message);
+                throw;
             }
         }
         public void ChangeInCurrency(Currencies args)

@@ -35,6 +35,7 @@ public partial class GrnDetailsSOBase
         }
         catch (Exception)
         {
+            ShowLoader = false;
             throw;
         }
     }
@@ -68,8 +69,8 @@ public partial class GrnDetailsSOBase
             }
             else if (result.ConfirmationLevel == ConfirmationLevel.Confirm)
             {
-                // The retry passes no level, so the default 0 is sent again.
-                _ConfirmationService.ShowConfirmation(() => ChangeSupplier(NewSupplier.Value), result.ConfirmationMessage,"",TranslateTxt("Confirm"),TranslateTxt("Cancel"));
+                // The retry passes back the level the server asked the user to confirm.
+                _ConfirmationService.ShowConfirmation(() => ChangeSupplier(NewSupplier.Value, (int)result.ConfirmationLevel), result.ConfirmationMessage,"",TranslateTxt("Confirm"),TranslateTxt("Cancel"));
             }
             else if (result.ConfirmationLevel == ConfirmationLevel.Reject)
             {
@@ -82,8 +83,8 @@ public partial class GrnDetailsSOBase
         }
         catch (Exception e)
         {
-
-
+            _ToastService.ShowWarning(e.Message);
+            throw;
         }
     }
 

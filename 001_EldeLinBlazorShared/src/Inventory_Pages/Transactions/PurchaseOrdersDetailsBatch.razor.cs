@@ -1066,6 +1066,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
         }
         catch (Exception)
         {
+            ShowLoader = false;
             throw;
         }
     }
@@ -1104,9 +1105,10 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
         }
 
 
-        catch (Exception)
+        catch (Exception e)
         {
-
+            _ToastService.ShowWarning(e.Message);
+            throw;
         }
     }
 
