@@ -460,8 +460,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         }
 
         /// <summary>
-        /// Deletes through the GRN service and then reloads by POId. On a document opened as new,
-        /// POId is 0.
+        /// Deletes through the GRN service and then reloads by the header's own id.
         /// </summary>
         public async Task Delete()
         {
@@ -470,7 +469,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 
                 await GrnService.DeleteGrnHeader(Header.Id);
 
-                Header = await TransferService.GetTransfer(POId);
+                Header = await TransferService.GetTransfer(Header.Id);
                 CheckDocumentStatus();
             }
             catch (Exception)
@@ -1055,8 +1054,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         {
             foreach (var detail in header.StockDetails)
             {
+                detail.Id = 0;
                 await AutoFill(detail);
             }
+            Header.StockDetails.AddRange(header.StockDetails);
+            await DetailsGrid.Refresh();
 
             return;
         }
@@ -1069,7 +1071,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         {
             foreach (var detail in header.StockDetails)
             {
+                var countBefore = Header.StockDetails.Count;
                 await AddNewDetail();
+                if (Header.StockDetails.Count == countBefore)
+                {
+                    return;
+                }
                 var d = Header.StockDetails.Last();
                 d.ProductCode = detail.ProductCode;
                 await AutoFill(d);
@@ -1213,13 +1220,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 }
 
                 if ((Header.DocumentTypeId == (int)InternalTransfers.Recieve) &&
-                   (res.DocumentTypeId != (int)InternalTransfers.Post) && (!InventoryTransactionHelperShared.IsInTranset(res.DocumentStatusId)))
+                   ((res.DocumentTypeId != (int)InternalTransfers.Post) || (res.DocumentStatusId != DocumentStatuses.DraftId && !InventoryTransactionHelperShared.IsInTranset(res.DocumentStatusId))))
                 {
                     return;
                 }
 
                 if ((Header.DocumentTypeId == (int)InternalTransfers.ReturnRequest) &&
-                  (res.DocumentTypeId != (int)InternalTransfers.Recieve) && (res.DocumentStatusId != (int)DocumentStatuses.Posted))
+                  ((res.DocumentTypeId != (int)InternalTransfers.Recieve) || (res.DocumentStatusId != (int)DocumentStatuses.Posted)))
                 {
                     return;
                 }
