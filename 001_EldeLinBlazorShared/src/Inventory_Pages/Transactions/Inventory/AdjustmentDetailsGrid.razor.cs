@@ -70,9 +70,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
 
                     // A zero Id marks a new row, so it is tied to the current header before it is
                     // posted.
-                    if (args.RowData.Id == 0)
+                    if (args.Data.Id == 0)
                     {
-                        args.RowData.StockHeaderId = Header.Id;
+                        args.Data.StockHeaderId = Header.Id;
                     }
                 }
                 catch (Exception ex)
