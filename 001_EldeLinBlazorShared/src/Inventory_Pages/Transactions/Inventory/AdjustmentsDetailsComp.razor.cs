@@ -486,9 +486,8 @@ public class AdjustmentsDetailsComp : AdjustmentsDetailsBaseV2
         {
             builder.OpenComponent<AdjustmentDetailsGrid>(7);
             builder.AddAttribute(8, "Header", Header);
-            // This parameter is driven by the posted flag and the inverse of this page's edit
-            // mode. It is not driven by EnableDetailsEdit directly.
-            builder.AddAttribute(9, "EnableDetailsEdit", !Header.IsPosted && !EnableDetailsEdit);
+            // This parameter is driven by the posted flag and this page's edit mode.
+            builder.AddAttribute(9, "EnableDetailsEdit", !Header.IsPosted && EnableDetailsEdit);
             builder.AddAttribute(10, "AllowCostChange", AllowCostChange);
             builder.AddAttribute(11, "IsBillSettelment", IsBillSettelment);
             builder.AddAttribute(12, "CurrencyRate", CurrencyRate);
