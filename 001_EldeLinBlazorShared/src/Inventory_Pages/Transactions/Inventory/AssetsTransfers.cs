@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using EldeLin.Blazor.Shared.Components;
@@ -9,6 +10,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
     /// List page for asset transfers. New documents route to AssetsInternalTransfersDetails at
     /// /AssetsTransfers/New.
     /// </summary>
+    [Authorize]
     [Layout(typeof(EldeLin.Blazor.Shared.FixedAssets.FixedAssetsLayout))]
     [Route("/AssetsTransfers")]
     public class AssetsTransfers : ComponentBase
