@@ -271,9 +271,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     PODetail.Products = Product.ConvertToProductPO();
                     SetProductUnit(PODetail);
                     PODetail.LocationId = Header.TargetLocationId;
-                    // Existing stock is read for Header.SourceLocationId, while the line's
-                    // location and the latest landing cost use Header.TargetLocationId.
-                    PODetail.StockQuantity = await GrnService.getOldStock(Product.Id, Header.SourceLocationId);
+                    // Existing stock, the line's location and the latest landing cost all use
+                    // Header.TargetLocationId.
+                    PODetail.StockQuantity = await GrnService.getOldStock(Product.Id, Header.TargetLocationId);
                     PODetail.CurrencyRate = CurrencyRate;
                     var landingCostDetail = await GrnService.GetLatestStockDetail(Product.Id, Header.TargetLocationId);
                     PODetail.LandingCost = landingCostDetail.LandingCost;
