@@ -965,8 +965,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             else if (GrnHeader.TaxType == 2)
             {
                 // TaxType 2 adds tax on top of the discounted amount. The percentage is re-derived
-                // from TaxAmount only when Amount is positive. Example: tax 20 on 200 gives 10%.
-                detail.TaxPercentage = ((detail.Amount > 0.0) ? ((detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0.0))) * 100.0) : detail.TaxPercentage);
+                // from TaxAmount only when Amount is positive and the net not zero. Example: tax
+                // 20 on 200 gives 10%.
+                detail.TaxPercentage = ((detail.Amount > 0.0 && detail.Amount - (detail.DiscountAmount ?? 0.0) != 0.0) ? ((detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0.0))) * 100.0) : detail.TaxPercentage);
                 // Recomputes the amount from the percentage so it follows any change in quantity
                 // or cost.
                 detail.TaxAmount = (detail.TaxPercentage * (detail.Amount - detail.DiscountAmount)) / 100.0;

@@ -969,7 +969,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             }
             else if (POHeader.TaxType == 2)
             {
-                detail.TaxPercentage = detail.Amount > 0 ? (detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0))) * 100 : detail.TaxPercentage;
+                detail.TaxPercentage = detail.Amount > 0 && detail.Amount - (detail.DiscountAmount ?? 0) != 0 ? (detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0))) * 100 : detail.TaxPercentage;
                 detail.TaxAmount = (detail.TaxPercentage * (detail.Amount - detail.DiscountAmount)) / 100;
             }
 

@@ -2090,7 +2090,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 // For additional tax the percentage comes from the current tax amount before the
                 // amount is rebuilt. Example: amount 100, discount 0 and tax 15 give 15%, so a
                 // later qty change scales the tax at 15%.
-                if (detail.Amount > 0)
+                if (detail.Amount > 0 && detail.Amount - (detail.DiscountAmount ?? 0) != 0)
                     detail.TaxPercentage = (detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0))) * 100;
                 detail.TaxAmount = (detail.TaxPercentage * (detail.Amount - detail.DiscountAmount)) / 100;
             }

@@ -898,9 +898,9 @@ public partial class GrnDetailsSOBase : CommonTransactionFunctions<GrnHeader, Gr
                 break;
             case (int)HeaderTaxType.Exclusive:
                 // For exclusive tax, the rate is tax / (amount − discount). Example: tax 15 on 100
-                // gives 15%, and tax is then 15. When the amount is zero or less, the existing
-                // percentage is kept.
-                detail.TaxPercentage = detail.Amount > 0
+                // gives 15%, and tax is then 15. When the amount is zero or less, or the net is
+                // zero, the existing percentage is kept.
+                detail.TaxPercentage = detail.Amount > 0 && detail.Amount - (detail.DiscountAmount ?? 0) != 0
                     ? detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0)) * 100
                     : detail.TaxPercentage;
                 detail.TaxAmount = detail.TaxPercentage * (detail.Amount - detail.DiscountAmount) / 100;

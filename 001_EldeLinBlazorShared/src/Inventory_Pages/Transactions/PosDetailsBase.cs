@@ -379,8 +379,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 // Type 2 adds tax on top of the net. The percentage is taken from the current tax
                 // amount and then reapplied: tax 10 on net 100 gives 10%.
                 case 2:
-                    // With an amount of zero or less, the existing percentage is kept.
-                    if (detail.Amount > 0)
+                    // With an amount of zero or less, or a zero net, the existing percentage is kept.
+                    if (detail.Amount > 0 && (detail.Amount - (detail.DiscountAmount ?? 0)) != 0)
                         detail.TaxPercentage = (detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0))) * 100;
 
                     detail.TaxAmount = (detail.TaxPercentage * (detail.Amount - detail.DiscountAmount)) / 100;

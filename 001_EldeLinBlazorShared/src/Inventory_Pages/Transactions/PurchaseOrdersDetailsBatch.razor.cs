@@ -1670,9 +1670,10 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
         else if (Header.TaxType == (byte)TaxType.BeforeDiscount)
         {
             // BeforeDiscount derives the percentage back from the stored TaxAmount over the
-            // discounted amount when Amount is positive, then rebuilds TaxAmount from it. Example:
-            // amount 200, discount 20, tax 18 gives 10% and then 18 again.
-            detail.TaxPercentage = !(detail.Amount > 0) ? detail.TaxPercentage : detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0)) * 100;
+            // discounted amount when Amount is positive and the net not zero, then rebuilds
+            // TaxAmount from it. Example: amount 200, discount 20, tax 18 gives 10% and then 18
+            // again.
+            detail.TaxPercentage = !(detail.Amount > 0) || detail.Amount - (detail.DiscountAmount ?? 0) == 0 ? detail.TaxPercentage : detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0)) * 100;
             detail.TaxAmount = detail.TaxPercentage / 100 * (detail.Amount - detail.DiscountAmount);
         }
     }
@@ -1705,7 +1706,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
                 }
                 else if (Header.TaxType == (byte)TaxType.BeforeDiscount)
                 {
-                    detail.TaxPercentage = !(detail.Amount > 0) ? detail.TaxPercentage : detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0)) * 100;
+                    detail.TaxPercentage = !(detail.Amount > 0) || detail.Amount - (detail.DiscountAmount ?? 0) == 0 ? detail.TaxPercentage : detail.TaxAmount / (detail.Amount - (detail.DiscountAmount ?? 0)) * 100;
                 }
 
             }
