@@ -564,7 +564,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
         }
         catch (HttpRequestException)
         {
-
+            return false;
         }
         catch (Exception LocationDetailMultipleResultsException)
         {
@@ -1652,9 +1652,8 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
             if (taxAmount != 0 && taxAmount != null)
             {
                 // With AfterDiscount the tax is taken as already included in the discounted
-                // amount. Example: amount 100, discount 0, existing TaxAmount -15 gives taxAmount
-                // 115 and ratio 100/115-1, so the sign of TaxAmount decides the sign of the
-                // derived percentage.
+                // amount. Example: amount 115, discount 0, existing TaxAmount 15 gives taxAmount
+                // 100 and ratio 115/100-1, so 15%.
                 var initial = ((detail.Amount - detail.DiscountAmount) / taxAmount) - 1;
                 detail.TaxPercentage = initial * 100;
             }
@@ -1662,7 +1661,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
                 detail.TaxPercentage = detail.TaxPercentage;
             double? tax = (detail.TaxPercentage / 100) + 1;
             if (tax != 0)
-                detail.TaxAmount = ((detail.Amount - detail.DiscountAmount) / tax) - (detail.Amount - detail.DiscountAmount);
+                detail.TaxAmount = (detail.Amount - detail.DiscountAmount) - ((detail.Amount - detail.DiscountAmount) / tax);
             else
                 detail.TaxAmount = 0;
 
@@ -1717,7 +1716,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
             // only a -100% percentage makes it zero.
             var total = ((detail.TaxPercentage / 100) + 1);
             if (total != 0)
-                detail.TaxAmount = ((detail.Amount - detail.DiscountAmount) / total) - (detail.Amount - detail.DiscountAmount);
+                detail.TaxAmount = (detail.Amount - detail.DiscountAmount) - ((detail.Amount - detail.DiscountAmount) / total);
             else
                 detail.TaxAmount = 0;
         }
