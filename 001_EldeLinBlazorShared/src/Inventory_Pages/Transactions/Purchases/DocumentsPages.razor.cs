@@ -37,6 +37,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
     /// This page always renders a help panel with Customid 268, and then adds a second one that
     /// depends on POId.
     /// </summary>
+    [Authorize]
     [Layout(typeof(FixedAssetsLayout))]
     [Route("/AssetsPO/{POId:int}")]
     [Route("/AssetsPO/New")]

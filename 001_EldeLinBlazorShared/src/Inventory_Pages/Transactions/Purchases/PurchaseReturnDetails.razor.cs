@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Authorization;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
     /// <summary>
@@ -7,6 +8,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
     [Layout(typeof(InventoryLayout))]
     [Route("/PurchaseReturn/{POId:int}")]
     [Route("/PurchaseReturn/New")]
+    [Authorize]
     public class PurchaseReturnDetails : ComponentBase
     {
         [Parameter] public int POId { get; set; } = new();

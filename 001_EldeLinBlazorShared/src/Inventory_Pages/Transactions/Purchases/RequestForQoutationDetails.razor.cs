@@ -1,5 +1,6 @@
 using Syncfusion.Blazor.Grids;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Authorization;
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 {
     using Inventory;
@@ -11,6 +12,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
     [Layout(typeof(InventoryLayout))]
     [Route("/RequestForQoutation/{POId:int}")]
     [Route("/RequestForQoutation/New")]
+    [Authorize]
     public class QoutationDetails : ComponentBase
     {
         [Parameter] public int POId { get; set; } = new();
