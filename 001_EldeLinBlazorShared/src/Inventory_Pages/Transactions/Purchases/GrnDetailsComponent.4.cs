@@ -100,9 +100,9 @@ public partial class GrnDetailsComponent
         {
             var PODetail = context as GrnDetail;
             __builder9.OpenComponent<SfCheckBox<bool?>>(907);
-            // This is read-only only when the row is retrieved and details editing is on at the
-            // same time. ExactQty2Template uses a different rule on the same two flags.
-            __builder9.AddAttribute(908, "readonly", IsRetrieved && EnableDetailsEdit);
+            // This is read-only when the row is retrieved or when details editing is off.
+            // ExactQty2Template uses the same rule on the same two flags.
+            __builder9.AddAttribute(908, "readonly", IsRetrieved || !EnableDetailsEdit);
             __builder9.AddAttribute(909, "OnChange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () =>
             {
                 // Any toggle marks the screen as changed before the new value is bound back to
