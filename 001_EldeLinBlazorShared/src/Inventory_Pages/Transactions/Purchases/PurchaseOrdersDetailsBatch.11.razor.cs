@@ -54,8 +54,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             var poDetail = context as PurchaseOrderDetail;
             CalculateValues(poDetail);
             builder.OpenComponent<GridComponents.MdNumericTextBox<double?>>(850);
-            // Every row gets the same fixed ID.
-            builder.AddAttribute(851, "ID", "TaxPercentage");
+            // Every row gets its own ID.
+            builder.AddAttribute(851, "ID", poDetail.GetElementId("TaxPercentage"));
             builder.AddAttribute(852, "Enabled", poDetail.HasProduct);
             builder.AddAttribute(853, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () =>
             {
