@@ -27,11 +27,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.OpenComponent<GridAggregateColumn>(489);
 						columnBuilder.AddAttribute(490, "Field", "TaxAmount");
 						columnBuilder.AddAttribute(491, "Type", (object)AggregateType.Sum);
-						// The footer context arrives as object and is cast to AggregateResult,
+						// The footer context arrives as object and is cast to AggregateTemplateContext,
 						// whose Sum is converted to decimal before formatting, so every total uses
 						// the same decimal rupee formatting.
 						columnBuilder.AddAttribute(492, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
-							footerBuilder.AddContent(493, Convert.ToDecimal(((AggregateResult)context).Sum).ToSriLankaRupee());
+							footerBuilder.AddContent(493, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
 						columnBuilder.CloseComponent();
 						// Whitespace markup between columns; it emits only text and has no effect
@@ -41,7 +41,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddAttribute(498, "Field", "Amount");
 						columnBuilder.AddAttribute(499, "Type", (object)AggregateType.Sum);
 						columnBuilder.AddAttribute(500, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
-							footerBuilder.AddContent(501, Convert.ToDecimal(((AggregateResult)context).Sum).ToSriLankaRupee());
+							footerBuilder.AddContent(501, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
 						columnBuilder.CloseComponent();
 						columnBuilder.AddMarkupContent(504, "\n\t\t\t\t\t\t\t\t\t\t\t\t");
@@ -49,7 +49,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddAttribute(506, "Field", "DiscountAmount");
 						columnBuilder.AddAttribute(507, "Type", (object)AggregateType.Sum);
 						columnBuilder.AddAttribute(508, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
-							footerBuilder.AddContent(509, Convert.ToDecimal(((AggregateResult)context).Sum).ToSriLankaRupee());
+							footerBuilder.AddContent(509, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
 						columnBuilder.CloseComponent();
 						columnBuilder.AddMarkupContent(512, "\n\t\t\t\t\t\t\t\t\t\t\t\t");
@@ -57,7 +57,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddAttribute(514, "Field", "Net");
 						columnBuilder.AddAttribute(515, "Type", (object)AggregateType.Sum);
 						columnBuilder.AddAttribute(516, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
-							footerBuilder.AddContent(517, Convert.ToDecimal(((AggregateResult)context).Sum).ToSriLankaRupee());
+							footerBuilder.AddContent(517, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
 						columnBuilder.CloseComponent();
 						columnBuilder.AddMarkupContent(520, "\n\t\t\t\t\t\t\t\t\t\t\t\t");
@@ -68,7 +68,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddAttribute(522, "Field", "FxNet");
 						columnBuilder.AddAttribute(523, "Type", (object)AggregateType.Sum);
 						columnBuilder.AddAttribute(524, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
-							footerBuilder.AddContent(525, Convert.ToDecimal(((AggregateResult)context).Sum).ToSriLankaRupee());
+							footerBuilder.AddContent(525, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
 						columnBuilder.CloseComponent();
 						columnBuilder.AddMarkupContent(528, "\n\t\t\t\t\t\t\t\t\t\t\t\t");
@@ -77,7 +77,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddAttribute(530, "Field", "FxNetAfterDiscount");
 						columnBuilder.AddAttribute(531, "Type", (object)AggregateType.Sum);
 						columnBuilder.AddAttribute(532, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
-							footerBuilder.AddContent(533, Convert.ToDecimal(((AggregateResult)context).Sum).ToSriLankaRupee());
+							footerBuilder.AddContent(533, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
 						columnBuilder.CloseComponent();
 					}));
