@@ -661,7 +661,7 @@ public partial class PurchaseOrdersDetailsBatch : PurchaseOrdersDetailsBatchBase
 						// Ticking the partial box marks the page as changed, so Save and Discard
 						// appear.
 						b.AddAttribute(3, nameof(SfCheckBox<bool?>.Change), EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => IsChangesHappend = true));
-						b.AddAttribute(4, nameof(SfCheckBox<bool?>.Enabled), !CheckEnableHeaderEdit());
+						b.AddAttribute(4, nameof(SfCheckBox<bool?>.Enabled), CheckEnableHeaderEdit());
 						b.AddAttribute(5, nameof(SfCheckBox<bool?>.Checked), Header.IsPartial);
 						b.AddAttribute(6, nameof(SfCheckBox<bool?>.CheckedChanged), EventCallback.Factory.Create<bool?>(this, (bool? __value) => Header.IsPartial = __value));
 						b.AddAttribute(7, nameof(SfCheckBox<bool?>.CheckedExpression), (System.Linq.Expressions.Expression<global::System.Func<bool?>>)(() => Header.IsPartial));
