@@ -305,6 +305,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.QuickTransfers
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message); 
+                ToastService.ShowError(ex.Message);
                 return false;
             }
         }
@@ -417,7 +418,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.QuickTransfers
         public void PrevDoc()
         {
             // Back from index 0, or from a new transfer at -1, only shows a warning.
-            if (Transfers.Count == 0 || Index == 0)
+            if (Transfers.Count == 0 || Index <= 0)
             {
                 ToastService.ShowWarning("No More back");
             }
