@@ -15,6 +15,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
     [Layout(typeof(InventoryLayout))]
     [Route("/PricingEntries/{POId:int}")]
     [Route("/PricingEntries/New")]
+    [Authorize]
     public class PricingEntryDetails : ComponentBase
     {
         /// <summary>
@@ -65,7 +66,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
 
 
     /// <summary>
-    /// Sales order list page; the details page for the same BaseRoute carries no [Authorize].
+    /// Sales order list page; the details page for the same BaseRoute also carries [Authorize].
     /// </summary>
     [Layout(typeof(InventoryLayout))]
     [Route("/SalesOrders")]
@@ -89,6 +90,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
     [Layout(typeof(InventoryLayout))]
     [Route("/SalesOrders/{POId:int}")]
     [Route("/SalesOrders/New")]
+    [Authorize]
     public class SaleOrderDetails : ComponentBase
     {
         [Parameter]
@@ -138,6 +140,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Sales
     [Layout(typeof(InventoryLayout))]
     [Route("/SaleQoutation/{POId:int}")]
     [Route("/SaleQoutation/New")]
+    [Authorize]
     public class SaleQoutationDetails : ComponentBase
     {
         [Parameter]
