@@ -133,9 +133,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             builder.AddAttribute(41, "Template", (RenderFragment<object>)(context => rowBuilder =>
             {
                 var detail = context as StockServiceDetailView;
-                var rowNumber = GetRowCounter(detail.TempKey);
+                var rowNumber = StockServiceDetails.FindIndex(x => x.TempKey == detail.TempKey) + 1;
                 rowBuilder.OpenElement(42, "span");
-                rowBuilder.AddContent(43, rowNumber.Result);
+                rowBuilder.AddContent(43, rowNumber);
                 rowBuilder.CloseElement();
             }));
             builder.CloseComponent();
@@ -494,7 +494,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 if (detail.ServiceId.IsNullOrDefault())
                 {
                     var lineNumber = await GetRowCounter(detail.TempKey);
-                    lineNumber++;
                     _ToastService.ShowWarning(PODictionary.GetValueOrDefault("Check Services at line") + ": (" + lineNumber.ToString() + ")");
                     return false;
                 }
