@@ -365,10 +365,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.UOM
                 {
                     await UOMService.DeleteCategory(CategoryToDelete.Id);
 
-                    // Categories are reloaded before the grid row is removed, so duplicate checks
+                    // Categories are reloaded before the grid is refreshed, so duplicate checks
                     // stop seeing the deleted name.
                     categories = (await UOMService.GetCategories()).ToList();
-                    await categoryGrid.DeleteRecordAsync();
+                    await categoryGrid.Refresh();
                     ToastService.ShowSuccess(Translate("Deleted successfully"));
 
                     DeleteConfirmation.close();
