@@ -151,8 +151,8 @@ namespace EldeLin.Blazor.Shared.Pages
         }
         /// <summary>
         /// Validation failures are thrown as ApplicationException and caught below, where the
-        /// message is used as a dictionary key for the toast. HttpRequestException is swallowed, so
-        /// the dialog stays open with no message.
+        /// message is used as a dictionary key for the toast. HttpRequestException shows an error
+        /// toast and the dialog stays open.
         /// </summary>
         public async Task AddEmployee()
         {
@@ -161,16 +161,16 @@ namespace EldeLin.Blazor.Shared.Pages
                 // A CurrencyId of 0 counts as no currency chosen; the dropdown binds a
                 // non-nullable byte.
                 if (Employee.CurrencyId == 0)
-                    throw new ApplicationException(EDictionary.GetValueOrDefault("Currency is required"));
+                    throw new ApplicationException("Currency is required");
 
                 // DepartmentId is nullable, so both null and 0 mean no department chosen.
                 if (Employee.DepartmentId == null || Employee.DepartmentId == 0)
-                    throw new ApplicationException(EDictionary.GetValueOrDefault("Department is required"));
+                    throw new ApplicationException("Department is required");
                 #region required Email
                 if (Employee.Email.IsNullOrEmpty())
-                    throw new ApplicationException(EDictionary.GetValueOrDefault("Email is required"));
+                    throw new ApplicationException("Email is required");
                 if (!Employee.Email.ValidEmailAddress())
-                    throw new ApplicationException(EDictionary.GetValueOrDefault("Please enter a valid email"));
+                    throw new ApplicationException("Please enter a valid email");
                 #endregion
                 // With CustomAddMethod set, the parent saves the employee through OnEmployeeAdded,
                 // and this component never calls AddEmployee on the service.
@@ -189,8 +189,9 @@ namespace EldeLin.Blazor.Shared.Pages
 
 
             }
-            catch (HttpRequestException)
+            catch (HttpRequestException e)
             {
+                ToastService.ShowError(e.Message);
             }
             catch (Exception e)
             {
@@ -223,7 +224,7 @@ namespace EldeLin.Blazor.Shared.Pages
         }
         /// <summary>
         /// Routes on Employee.Id: 0 adds, anything else updates. Exceptions other than
-        /// ApplicationException are swallowed here.
+        /// ApplicationException are shown as an error toast here.
         /// </summary>
         public async Task ActionBeginHandler()
         {
@@ -242,9 +243,9 @@ namespace EldeLin.Blazor.Shared.Pages
             {
                 ToastService.ShowWarning(EDictionary.GetValueOrDefault(exMSG.Message));
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                ToastService.ShowError(e.Message);
             }
         }
         public string ExistingEmail { get; set; } = string.Empty;
