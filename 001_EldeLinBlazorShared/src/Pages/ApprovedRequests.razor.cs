@@ -1,5 +1,6 @@
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services;
+using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
 
 namespace EldeLin.Blazor.Shared.Pages
@@ -10,6 +11,8 @@ namespace EldeLin.Blazor.Shared.Pages
         public NavigationManager NavigationManager { get; set; }
         [Inject]
         public UserService userService { get; set; }
+        [CascadingParameter]
+        public Error Error { get; set; } = new();
         [CascadingParameter(Name = "LangDict")]
         public Dictionary<string, string> langDict { get; set; }
         public List<UserDto> ApprovedRequest { get; set; }
@@ -21,8 +24,10 @@ namespace EldeLin.Blazor.Shared.Pages
             {
                 ApprovedRequest = await userService.GetApprovedUsers();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                // The list stays null, so nothing is listed; the message goes to the user.
+                await Error.ProcessError(e);
             }
         }
         public void SelectedUser(UserDto User, Dictionary<string, string> Perms)
