@@ -67,24 +67,26 @@ namespace EldeLin.Blazor.Shared.Pages
 
         /// <summary>
         /// Restores clones rather than the snapshots themselves, so later edits cannot change the
-        /// snapshot. Settings are not restored here, only the two schedules.
+        /// snapshot. Settings are restored along with the two schedules.
         /// </summary>
         public void DiscardHandler()
         {
             BackUpSchedules = tempBackUpSchedules.Clone();
             diffBackUpSchedules = tempDiffBackUpSchedules.Clone();
+            backUpSettings = tempBackUpSettings.Clone();
             ChangesOccured = false;
         }
 
         /// <summary>
-        /// Nothing here refreshes the snapshots, so a Discard after saving restores the values
-        /// loaded with the page.
+        /// The snapshots are refreshed after saving, so a Discard after saving restores the saved
+        /// values.
         /// </summary>
         public async Task SaveHandler()
         {
             await DbBackUpService.UpdateBackUpSettings(backUpSettings);
             await DbBackUpService.UpdateBackUpSchedules(BackUpSchedules);
             await DbBackUpService.UpdateBackUpSchedules(diffBackUpSchedules);
+            CloneData();
             ChangesOccured = false;
         }
 
