@@ -129,7 +129,7 @@ namespace EldeLin.Blazor.Shared.Pages
                         // The list is reloaded from the service before the grid is told about the
                         // change, so the grid shows the stored data.
                         departmentsView = (await DepartmentService.GetDepartmentss()).ToList();
-                        await Department.AddRecordAsync();
+                        await Department.Refresh();
                         ToastService.ShowSuccess(CDictionary["Department added successfully"]);
                     }
                     else
@@ -157,9 +157,9 @@ namespace EldeLin.Blazor.Shared.Pages
                 // ApplicationException here must exist in CDictionary.
                 ToastService.ShowWarning(CDictionary[ex.Message]);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                await Error.ProcessError(ex, _languageHelper.IsRTL);
             }
         }
     }
