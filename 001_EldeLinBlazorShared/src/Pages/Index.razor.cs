@@ -282,7 +282,7 @@ namespace EldeLin.Blazor.Shared.Pages
       // does not cause a redirect. Initialization carries on after NavigateTo.
       var IcomingModules = await authService.GetUserModules();
       if (!string.IsNullOrEmpty(activeModule) && IcomingModules.Any(kv => kv.Value.ModuleCode == activeModule))
-        navigationManager.NavigateTo(activeModule);
+        navigationManager.NavigateTo(ShowSimpleLayout ? $"Sme/{activeModule}" : activeModule);
 
       /* Authenticate User if page is loaded to setup dependent information*/
       var user = (await AuthStat).User;
