@@ -179,13 +179,17 @@ namespace EldeLin.Blazor.Shared.Pages
         public async Task BECOMEAPARENT(ModuleMenuViewModel parent)
         {
             var MyParent = Modules.LastOrDefault(b => b.Id == parent.ParentId);
+            if (MyParent == null)
+                return;
             parent.Ordinal = (byte)(MyParent.Ordinal.Value + 1);
             parent.ParentId = MyParent.ParentId;
             await DictionaryService.UpdateModuleMenu(parent);
 
-            // Modules are reloaded from the service instead of regrouped locally, and
+            // Modules are reloaded from the service and their menu entries regrouped, and
             // StateHasChanged then redraws the page.
             ParentModules = (await DictionaryService.GetAllModules()).ToList();
+            foreach (var module in ParentModules)
+                module.ModuleMenus = Modules.Where(b => b.ModuleCode == module.ModuleCode).ToList();
 
             StateHasChanged();
 
