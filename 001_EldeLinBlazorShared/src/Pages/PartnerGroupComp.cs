@@ -296,11 +296,11 @@ namespace EldeLin.Blazor.Shared.Pages
                             Args.Data.PartnerTypeId = (byte)PartnerTypeId;
                             await _partnergroupview.Add(Args.Data, Args.Data.CompanyId);
                             Args.Cancel = false;
-                            // The list is reloaded before AddRecordAsync, so the grid refresh
+                            // The list is reloaded before the edit is closed, so the grid refresh
                             // shows the server's copy, including its assigned Id.
                             partnerGroupView = (await _partnergroupview.Get((byte)this.PartnerTypeId)).ToList();
 
-                            await this.GroupGrid.AddRecordAsync();
+                            await this.GroupGrid.CloseEditAsync();
                             await this.GroupGrid.Refresh();
                             ToastService.ShowSuccess(CDictionary["Group was added Successfully"]);
                             await InvokeAsync(StateHasChanged);
@@ -358,8 +358,8 @@ namespace EldeLin.Blazor.Shared.Pages
 
         /// <summary>
         /// Callback from DeleteConfirmModal. A false answer does nothing. A true one deletes
-        /// DataToDelete on the server, reloads the list, then removes the selected grid record and
-        /// closes the modal.
+        /// DataToDelete on the server, reloads the list, then refreshes the grid and closes the
+        /// modal.
         /// </summary>
         public async Task Confirmdelete(bool deletConfirmed)
         {
@@ -372,7 +372,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     await _partnergroupview.Delete(DataToDelete.Id);
                     partnerGroupView = (await _partnergroupview.Get((byte)this.PartnerTypeId)).ToList();
 
-                    await this.GroupGrid.DeleteRecordAsync();
+                    await this.GroupGrid.Refresh();
                     DeleteConfirmation.close();
                     ToastService.ShowSuccess(CDictionary["Group was Deleted Successfully"]);
                 }
