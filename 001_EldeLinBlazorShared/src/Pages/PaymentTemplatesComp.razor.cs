@@ -151,6 +151,9 @@ namespace EldeLin.Blazor.Shared.Pages
 
         public char deletedDatatype { get; set; }
 
+        private byte deletedTermTemplateId;
+        private readonly Dictionary<byte, SfGrid<PaymentTermView>> termGrids = new();
+
         public async Task Confirmdelete(bool deletConfirmed)
         {
             try
@@ -165,11 +168,11 @@ namespace EldeLin.Blazor.Shared.Pages
 					{
 						 await PaymentTermService.DeletePaymentTermById(DataToDeleteChild.Id);
                         // The server delete runs first. The list is then reloaded before the grid
-                        // row is removed, so the detail grid's DataSource matches the server.
+                        // is refreshed, so the detail grid's DataSource matches the server.
                         paymentTermViews = (await PaymentTermService.GetPaymentTerms()).ToList();
 
 						//showing result notification
-                        await TermGrid.DeleteRecordAsync();
+                        await termGrids[deletedTermTemplateId].Refresh();
                         DeleteConfirmation.close();
                         toast_Service.ShowSuccess(PDictionary["Payment term was Deleted Successfully"]);
 					} 
@@ -182,7 +185,7 @@ namespace EldeLin.Blazor.Shared.Pages
                         paymentTemplateViews = (await PaymentTemplateService.GetAllPaymentTemplate(IsSupplier)).ToList();
 
 						//showing result notification
-                        await TemplateGrid.DeleteRecordAsync();
+                        await TemplateGrid.Refresh();
                         DeleteConfirmation.close();
                         toast_Service.ShowSuccess(PDictionary["Payment template was Deleted Successfully"]);
 					} 
@@ -213,6 +216,8 @@ namespace EldeLin.Blazor.Shared.Pages
         }
         public async Task ActionBeginHandler(ActionEventArgs<PaymentTermView> Args, byte templateId)
         {
+            // The footer's Save and Cancel act on TermGrid, so it follows the grid being edited.
+            TermGrid = termGrids[templateId];
             try
             {
                 if (Args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.Save))
@@ -236,7 +241,7 @@ namespace EldeLin.Blazor.Shared.Pages
                         // The shared term list is reloaded so every template's detail grid reads
                         // the updated values. Then the row at Args.RowIndex is refreshed in place.
                         paymentTermViews = (await PaymentTermService.GetPaymentTerms()).ToList();
-                        await TermGrid.UpdateRowAsync(Args.RowIndex, Args.Data);
+                        await termGrids[templateId].UpdateRowAsync(Args.RowIndex, Args.Data);
 						toast_Service.ShowSuccess(PDictionary["Payment term was updated successfully"]);
                     }
 					
@@ -248,6 +253,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     // grid to use once the user answers.
                     Args.Cancel = true;
                     DataToDeleteChild = Args.Data;
+                    deletedTermTemplateId = templateId;
 					deletedDatatype = 't';
                     DeleteConfirmation.Show();
                 }
@@ -530,7 +536,7 @@ namespace EldeLin.Blazor.Shared.Pages
             }));
             // Every rendered detail grid writes to this one field, so TermGrid refers to whichever
             // detail grid captured it last.
-            builder.AddComponentReferenceCapture(174, grid => TermGrid = (SfGrid<PaymentTermView>)grid);
+            builder.AddComponentReferenceCapture(174, grid => { TermGrid = (SfGrid<PaymentTermView>)grid; termGrids[template.Id] = TermGrid; });
             builder.CloseComponent();
         };
 
