@@ -48,7 +48,7 @@ public class ProductAccountSetupsComp : ComponentBase
                         // accountChartsTemp, so each row filters from all accounts, not from the
                         // previous row's subset.
                         accountChartsDto = accountChartsTemp.Where(x => x.AccountTypeId == type.AccountType).ToList();
-                        if (type.ShowInPayRoll)
+                        if (IsPayroll && type.ShowInPayRoll)
                         {
                             var payrollAccountSetup =
                                 PayrollAccountSetupViews?
@@ -116,12 +116,11 @@ public class ProductAccountSetupsComp : ComponentBase
                             // count is shared by all three branches and equals the number of rows
                             // rendered so far in this pass.
                             count++;
-                            // A new payroll entry is appended only while the list is shorter than
-                            // the rows rendered. Example: 2 entries were loaded and a third row
-                            // renders, so count is 3, 2 < 3 is true, and the new entry is added.
-                            // If the list is null, the lifted comparison is false and nothing is
+                            // A new payroll entry is appended only when the list holds no entry
+                            // for this setup type yet, so stored entries are never added twice.
+                            // If the list is null, the lifted check is not false and nothing is
                             // added.
-                            if (PayrollAccountSetupViews?.Count < count)
+                            if (PayrollAccountSetupViews?.Any(x => x.AccountSetupTypeId == type.Id) is false)
                             {
                                 PayrollAccountSetupViews?.Add(payrollAccountSetup);
                             }
@@ -184,7 +183,7 @@ public class ProductAccountSetupsComp : ComponentBase
                             __builder.CloseComponent();
 
                             count++;
-                            if (ServicesAccountsSetupViews?.Count < count)
+                            if (ServicesAccountsSetupViews?.Any(x => x.AccountSetupTypeId == type.Id) is false)
                             {
                                 ServicesAccountsSetupViews?.Add(servicesAccountsSetup);
                             }
@@ -323,7 +322,7 @@ public class ProductAccountSetupsComp : ComponentBase
 
         // accountChartsTemp is the source that every row's per-type filter reads. It must be
         // filled before ren is set, or rows would show empty pickers.
-        accountChartsTemp.AddRange(accountChartsDto); ;
+        accountChartsTemp = accountChartsDto.ToList();
         // Nothing but the style block renders until all lists above have loaded.
         ren = true;
     }
@@ -353,6 +352,10 @@ public class ProductAccountSetupsComp : ComponentBase
         if (result is false)
         {
             Console.WriteLine("ياربي تعبت");
+            throw new Exception(
+                LangCode.Equals("ar")
+                    ? "Failed to save category account"
+                    : "فشل حفظ الحسابات");
         }
 
         // The list is emptied after saving. The next render then re-creates the entries from
