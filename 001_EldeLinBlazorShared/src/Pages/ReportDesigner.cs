@@ -138,6 +138,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 // Both field lists are disabled together whenever IsFactory is set, so factory
                 // templates cannot have their visible or hidden fields rearranged.
                 builder.AddAttribute(71, "Enabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!IsFactory));
+                builder.AddAttribute(71, "AllowDragAndDrop", (object)true);
                 builder.AddAttribute(72, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((builder2) => {
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.ListBoxFieldSettings>(73);
                     builder2.AddAttribute(74, "Text", "FieldName");
@@ -168,8 +169,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.AddAttribute(89, "DataSource", (object)ReportFieldsHidden);
                 builder.AddAttribute(90, "SortOrder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.DropDowns.SortOrder>(Syncfusion.Blazor.DropDowns.SortOrder.Descending));
                 builder.AddAttribute(91, "Enabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!IsFactory));
-                // Only the hidden-fields list sets AllowDragAndDrop explicitly; the visible-fields
-                // list relies on the shared scope.
+                // Both list boxes set AllowDragAndDrop explicitly, alongside the shared scope.
                 builder.AddAttribute(92, "AllowDragAndDrop", (object)true);
                 builder.AddAttribute(93, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((builder2) => {
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.ListBoxFieldSettings>(94);
