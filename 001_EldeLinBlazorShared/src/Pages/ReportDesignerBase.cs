@@ -157,6 +157,7 @@ namespace EldeLin.Blazor.Shared.Pages
             // Keeps the server reply, with its id, so ChangeHidden can later remove this row by
             // id.
             ReportHiddenFields.Add(await ReportDesignerService.AddHiddenField(Request));
+            ReportFieldsHidden.Add(args.Items.First());
 
 
         }
@@ -172,6 +173,7 @@ namespace EldeLin.Blazor.Shared.Pages
             // Throws if the dragged field has no hidden-field row loaded for this template.
             ReportTemplateHiddenFieldView Item = ReportHiddenFields.First(x => x.ReportFieldId == args.Items.First().Id);
             ReportHiddenFields.Remove(Item);
+            ReportFieldsHidden.RemoveAll(x => x.Id == Item.ReportFieldId);
             await ReportDesignerService.RemoveHiddenField(Item.Id);
         }
 
