@@ -50,7 +50,10 @@ namespace EldeLin.Blazor.Shared.Pages.Reports
         /// </summary>
         protected override void OnAfterRender(bool firstRender)
         {
-            RenderReport();
+            if (firstRender)
+            {
+                RenderReport();
+            }
         }
     }
 }

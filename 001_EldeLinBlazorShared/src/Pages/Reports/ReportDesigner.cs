@@ -43,7 +43,10 @@ namespace EldeLin.Blazor.Shared.Pages.Reports
         /// </summary>
         protected override void OnAfterRender(bool firstRender)
         {
-            RenderReportDesigner();
+            if (firstRender)
+            {
+                RenderReportDesigner();
+            }
         }
     }
 }
