@@ -133,7 +133,7 @@ namespace EldeLin.Blazor.Shared.Pages
 
                         // Checks for duplicates again at save time. If the role is already used, a
                         // toast is shown and the screen list is reloaded.
-                        if (Reports != null && Reports.FirstOrDefault(b => b.RoleId == args.Data.RoleId) == null)
+                        if (Reports == null || Reports.FirstOrDefault(b => b.RoleId == args.Data.RoleId) == null)
                         {
                             if (args.Data.RoleId != null && args.Data.SignatureName == null)
                             {
@@ -150,13 +150,17 @@ namespace EldeLin.Blazor.Shared.Pages
                         {
                             await StopExists.ShowAsync();
                             ScreenReports = (await ReportsSignatureService.GetAllReports()).ToList();
+                            foreach (var item in ScreenReports)
+                            {
+                                item.Roles = new List<RoleDto>(Roles);
+                            }
 
                         }
-                        // Adds every role back, whatever was removed, which can add the same role
-                        // more than once.
+                        // Adds back every role that was removed.
                         foreach (var role in Roles)
                         {
-                            Screen.Roles.Add(role);
+                            if (!Screen.Roles.Contains(role))
+                                Screen.Roles.Add(role);
                         }
 
                     }
@@ -168,7 +172,8 @@ namespace EldeLin.Blazor.Shared.Pages
                     await ReportsSignatureService.UpdatePORetriveDate(args.Data);
                     foreach (var role in Roles)
                     {
-                        Screen.Roles.Add(role);
+                        if (!Screen.Roles.Contains(role))
+                            Screen.Roles.Add(role);
                     }
                 }
             }
