@@ -57,8 +57,9 @@ namespace EldeLin.Blazor.Shared.Pages
         {
             try
             {
-                // passwordsMatch starts false and is recomputed only by the confirm box's oninput.
-                // A submit before anything is typed there sends nothing and shows no error.
+                // passwordsMatch is recomputed here from both bound model properties, as well as by
+                // the confirm box's oninput. A mismatch sends nothing and shows no error.
+                CheckPasswordsMatch(null);
                 if (passwordsMatch)
                 {
                     // The token is percent-encoded, and then only '+', '/' and '=' are restored,
