@@ -36,6 +36,7 @@ namespace EldeLin.Blazor.Shared.Pages
 		public Dictionary<string, string> langDict { get; set; } = null!;
 
         public bool isSaving { get; set; }
+        protected override Task OnParametersSetAsync() => OnInitializedAsync();
         protected override async Task OnInitializedAsync()
         {
             try
@@ -54,8 +55,8 @@ namespace EldeLin.Blazor.Shared.Pages
                     else RoleId = prevId;
                 }
 
-                // Any failure here leaves Role and langDict null and is swallowed, with no message
-                // shown.
+                // Any failure here leaves Role and langDict null, with the message kept in
+                // ErrorMessage.
                 Role = await roleService.GetRole(RoleId);
                 langDict = await dictionaryService.GetDictionary(8);
                 updateRoleDetailsDto = new UpdateRoleDetailsDto
@@ -67,8 +68,9 @@ namespace EldeLin.Blazor.Shared.Pages
 
 
 			}
-            catch (Exception)
+            catch (Exception e)
             {
+                ErrorMessage = e.Message;
             }
         }
         public bool InEditMode { get; set; }
@@ -81,6 +83,10 @@ namespace EldeLin.Blazor.Shared.Pages
         /// </summary>
         public async Task ToggleEditMode()
         {
+            if (Role is null)
+            {
+                return;
+            }
             updateRoleDetailsDto.RoleId = RoleId;
             updateRoleDetailsDto.RoleName = Role.Name;
             updateRoleDetailsDto.DepartmentId = Role.DepartmentId;

@@ -49,13 +49,14 @@ public class RoleDetails : RoleDetailsBase
     }
 
     /// <summary>
-    /// Renders nothing until both Role and langDict are set, so the breadcrumb, title and form
-    /// never read from an unloaded role or a missing translation table.
+    /// Renders only the load error, if any, until both Role and langDict are set, so the
+    /// breadcrumb, title and form never read from an unloaded role or a missing translation table.
     /// </summary>
     private void RenderPage(RenderTreeBuilder builder, Dictionary<string, string> perms)
     {
         if (Role == null || langDict == null)
         {
+            builder.AddContent(122, ErrorMessage);
             return;
         }
 
