@@ -49,7 +49,7 @@ public class UserPermsBase : ComponentBase
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
-        ClaimsSummary = await permissionService.GetUserClaimsSummary(userId, ModuleCode);
+        ClaimsSummary = await permissionService.GetUserClaimsSummary(userId, ModuleCode) ?? new();
     }
 
     public async Task SetModule(string SelModuleCode)

@@ -53,7 +53,7 @@ namespace EldeLin.Blazor.Shared.Pages.Role_Pages
         {
             // ModuleCode is still empty here, so the first summary is requested with an empty
             // module code.
-            ClaimsSummary = await permissionService.GetRoleClaimsSummary(Id, ModuleCode);
+            ClaimsSummary = await permissionService.GetRoleClaimsSummary(Id, ModuleCode) ?? new();
         }
 
         public async Task SetModule(string SelModuleCode)
