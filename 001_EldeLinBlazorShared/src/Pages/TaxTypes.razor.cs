@@ -93,7 +93,13 @@ namespace EldeLin.Blazor.Shared.Pages
         {
             if (Args.RequestType.Equals(Syncfusion.Blazor.Grids.Action.Save))
             {
-                TaxTypesViewModel = (await TaxTypesService.GetTaxTypes()).ToList();
+                try
+                {
+                    TaxTypesViewModel = (await TaxTypesService.GetTaxTypes()).ToList();
+                    StateHasChanged();
+                }
+                catch (Exception e)
+                { Console.WriteLine(e.Message); }
             }
         }
 
