@@ -58,7 +58,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 object id;
                 // userId comes from the "userId" route value of the RouteView wrapped in Body. If
                 // Body is not a RouteView or the key is absent, the previous userId is kept. A
-                // non-numeric value makes int.Parse throw, and the catch below swallows it.
+                // non-numeric value makes int.Parse throw, and the catch below reports it.
                 if ((Body.Target as RouteView)?.RouteData.RouteValues?.TryGetValue("userId", out id) == true) { userId = int.Parse(id?.ToString()); }
                 
                 // Reloading happens only when the id changes, so repeated parameter sets for the
@@ -70,7 +70,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     user = await userService.GetUserById(userId);
                     IsAdmin = await authService.IsAdmin();
                     // Copies the loaded user into NewDetails before anything else reads it. If
-                    // user came back null, this throws and the exception is swallowed.
+                    // user came back null, this throws and the catch below reports it.
                     SetValues();
                     // The special request is fetched only for users whose Approved flag is true.
                     // Otherwise SpecialReq stays null, or keeps the value from a previously viewed
@@ -84,6 +84,7 @@ namespace EldeLin.Blazor.Shared.Pages
             }
             catch (System.Exception)
             {
+                toastService.ShowError("User details could not be loaded", null);
             }
         }
 
@@ -115,13 +116,15 @@ namespace EldeLin.Blazor.Shared.Pages
                 // was saved.
                 user = await userService.UpdateUserDetails(NewDetails);
                 toastService.ShowSuccess("Changes have been successfully saved", null);
-                // isSaving is cleared only on success. If the update throws, the flag stays true
-                // and edit mode is left on.
+                // isSaving is cleared on success and on failure. If the update throws, edit mode
+                // is left on.
                 isSaving = false;
                 ToggleEditMode();
             }
             catch (System.Exception)
             {
+                isSaving = false;
+                toastService.ShowError("Changes could not be saved", null);
             }
         }
         public void HandleNavBack()
