@@ -65,8 +65,9 @@ public class UserRolesBase : ComponentBase
         };
         await roleService.RemoveRoleFromUser(UpdateUserRoleDto);
 
-        // Only the local list is trimmed; the removed role is not put back into NonUserRoles here.
+        // The local list is trimmed and the assignable roles are fetched again from the server.
         Roles.RemoveAll(R => R.Id == RoleToDelete.Id);
+        NonUserRoles = await roleService.GetAllNonUserRoles(userId);
         AddRoleErrorMessage = "";
 
         try
