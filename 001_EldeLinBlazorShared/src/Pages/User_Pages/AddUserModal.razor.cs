@@ -108,8 +108,10 @@ namespace EldeLin.Blazor.Shared.Pages.User_Pages
         }
         public async Task OnEmployeeAdded()
         {
-            // Retries the same request now that the employee exists.
+            // Retries the same request now that the employee exists. A failure is thrown on to the
+            // employee dialog, which shows it and stays open.
             var data = await userService.AddUser(CreateUserRequestDto);
+            if (!data.Success) return;
             await OnUserCreated.InvokeAsync(data.User);
 
         }
