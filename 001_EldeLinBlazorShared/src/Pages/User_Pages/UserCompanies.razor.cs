@@ -164,7 +164,8 @@ namespace EldeLin.Blazor.Shared.Pages.User_Pages
         {
             // The old main company is cleared before the new one is set, so at most one row shows
             // as main locally.
-            Companies.FirstOrDefault(v => v.MainCompany == true).MainCompany = false;
+            var oldMain = Companies.FirstOrDefault(v => v.MainCompany == true);
+            if (oldMain != null) oldMain.MainCompany = false;
             userCompany.MainCompany = true;
             await CompaniesService.ChangeMainCompany(userCompany);
             try { await UpdateGrid(); } catch (Exception) { }
