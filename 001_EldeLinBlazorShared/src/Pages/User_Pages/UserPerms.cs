@@ -140,13 +140,13 @@ namespace EldeLin.Blazor.Shared.Pages.User_Pages
                     content.AddAttribute(67, "Checked", claimType.HasPerm);
                     content.AddAttribute(68, "CheckedChanged", EventCallback.Factory.Create<bool>(this, e => ClaimTypePermChanged(e, claimType)));
                     // Enabled when removal is allowed (the type is held, DELETE is present and the
-                    // user is not 1) or when adding is allowed (not every permission is held yet
-                    // and ADD is present). For example, HasPerm false, HasAllPerms false and ADD
+                    // user is not 1) or when adding is allowed (the type is not held, not every
+                    // permission is held yet and ADD is present). For example, HasPerm false, HasAllPerms false and ADD
                     // present gives enabled. Once HasAllPerms is true, only removal can enable the
                     // box.
                     content.AddAttribute(69, "Disabled",
                         (!claimType.HasPerm || !perms.ContainsKey("DELETE") || userId == 1)
-                        && (ClaimsSummary.HasAllPerms || !perms.ContainsKey("ADD")));
+                        && (claimType.HasPerm || ClaimsSummary.HasAllPerms || !perms.ContainsKey("ADD")));
                     content.CloseComponent();
                     content.AddMarkupContent(70, "\n\t\t\t\t\t\t\t");
                     content.OpenComponent<ToolTip>(71);
