@@ -95,6 +95,7 @@ namespace EldeLin.Blazor.Shared.Pages
             await userService.DenyRequest(SelectedRequestToDeny.Id);
             UserRequests.Remove(SelectedRequestToDeny);
             SelectedRequestToDeny = null;
+            ShowConfirmationDialog = false;
         }
         public async Task ApproveRequest()
         {            
