@@ -170,6 +170,8 @@ public class AllConcilReport : ComponentBase
     public async Task Filter()
     {
         Parameter = getParameters(ReportParameters);
+        StateHasChanged();
+        await Task.Yield();
         await ShiftHistoryGrid.Refresh();
 
     }
@@ -207,6 +209,8 @@ public class AllConcilReport : ComponentBase
         ReportParameters.DateTo = SharedAuthService.ActiveCompany.EndDate;
         ReportParameters.FilterBy = 1;
         Parameter = getParameters(ReportParameters);
+        StateHasChanged();
+        await Task.Yield();
         await ShiftHistoryGrid.Refresh();
     }
 
