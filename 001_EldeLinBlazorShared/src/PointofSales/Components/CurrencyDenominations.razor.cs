@@ -227,8 +227,8 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
         }
         /// <summary>
         /// Saves the working copy, then updates only the matching grid row from the server result.
-        /// On a null result the grid row keeps its previous denominations while the dialog still
-        /// closes and the success toast still shows.
+        /// On a null result the grid row keeps its previous denominations, the dialog stays open
+        /// with its edits and an error toast shows.
         /// </summary>
         public async void SaveDenomination()
         {
@@ -236,6 +236,12 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             // and 10 send only 5 and 10.
             SelectedCurrency.PosCurrencyDenominations = SelectedCurrency.PosCurrencyDenominations?.Where(v => v.DenominationValue > 0).ToList();
             var res = await currencyDenominationService.AddorUpdateDenominations(SelectedCurrency, SelectedCurrency.Id);
+            if (res == null)
+            {
+                this.StateHasChanged();
+                toastService.ShowError(langDictionary.GetValueOrDefault("Changes Could Not Be Saved") ?? "Changes Could Not Be Saved");
+                return;
+            }
             if (res != null)
             {
                 // The returned list is not re-sorted here, so its order is whatever the service
