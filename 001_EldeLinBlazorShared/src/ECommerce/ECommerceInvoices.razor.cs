@@ -135,7 +135,7 @@ namespace EldeLin.Blazor.Shared.ECommerce
 			try
 			{
 				ShowSpinnerDialogBox = true;
-				string InvoiceString = await eComInvoicesService.GetInvoice(Barcode).ConfigureAwait(false);
+				string InvoiceString = await eComInvoicesService.GetInvoice(Barcode).ConfigureAwait(true);
 				InvoiceBase64 = InvoiceString;
 				ShowSpinnerDialogBox = false;
 				await Dialog.ShowAsync();

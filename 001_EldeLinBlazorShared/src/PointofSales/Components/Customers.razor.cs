@@ -105,7 +105,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
                 DialogContent = this.langDictionary!.GetValueOrDefault("Loading Invoice.. Just a moment");
                 await posInvoiceLookupService.CheckBarcode(Barcode).ConfigureAwait(true);
                 DialogContent = this.langDictionary!.GetValueOrDefault("Loading Invoice.. Please wait!");
-                InvoiceBase64 = await posInvoiceLookupService.GetInvoice(Barcode).ConfigureAwait(false);
+                InvoiceBase64 = await posInvoiceLookupService.GetInvoice(Barcode).ConfigureAwait(true);
                 this.ShowProgressBox = false;
                 await this.Dialog!.ShowAsync();
             }
