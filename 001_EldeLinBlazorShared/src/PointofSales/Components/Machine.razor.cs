@@ -208,12 +208,13 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
                 }
                 // Saved values become the new Discard baseline.
                 CloneData();
-                toastService.ShowSuccess(langDictionary["Machine Record Has been saved"]);
+                toastService.ShowSuccess(langDictionary.GetValueOrDefault("Machine Record Has been saved"));
                 ChangeOccured = false;
                 ShowDialogBox = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                toastService.ShowError(ex.Message);
             }
         }
 
