@@ -92,6 +92,8 @@ public partial class PosConcilReportUser
             // State is reset on every parameter change so values from a previously shown cashier
             // do not carry over.
             SavedStatus = false;
+            IsEditPage = false;
+            OpeningBalnaceBydenomination = false;
 
             
             ActivePosDenominations = new();
