@@ -235,6 +235,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             if (string.IsNullOrEmpty(Name))
             {
                 // Clearing the name hides Save and Discard.
+                machine.MachineName = Name;
                 ChangeOccured = false;
                 return;
             }

@@ -246,6 +246,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             if (string.IsNullOrEmpty(Name))
             {
                 // Clearing the name clears the dirty flag, even after other edits.
+                printer.PrinterName = Name;
                 ChangeOccured = false;
                 return;
             }
