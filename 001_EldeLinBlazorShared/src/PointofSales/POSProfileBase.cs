@@ -27,6 +27,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         public List<PosProfilePolicyView> TempPosProfilePolicies { get; set; } = new List<PosProfilePolicyView>();
         public List<PosProfileProductView> TempPosProfileProducts { get; set; } = new List<PosProfileProductView>();
         public PosDeliveryProfileView TempPosDeliveryProfile { get; set; } = new PosDeliveryProfileView();
+        private List<PosOpeningBalanceByDenominationView> TempDenominationCount = new List<PosOpeningBalanceByDenominationView>();
 
 
         public SfGrid<PosProfilePolicyView> PolicyGrid { get; set; } = new SfGrid<PosProfilePolicyView>();
@@ -206,6 +207,15 @@ namespace EldeLin.Blazor.Shared.PointofSales
             TempSelectedPosCurrencies = SelectedPosCurrencies.Select(v => v.Clone()).ToList();
             TempCustomerServiceDevice = posProfile.CustomerServiceDevices.Select(v => v.Clone()).ToList();
             TempPosDeliveryProfile = posProfile.PosDeliveryPolicies.Clone();
+            TempDenominationCount = DenominationCount.Select(v => new PosOpeningBalanceByDenominationView()
+            {
+                Id = v.Id,
+                PosProfileId = v.PosProfileId,
+                PosCurrencyDenominationsId = v.PosCurrencyDenominationsId,
+                DenominationValue = v.DenominationValue,
+                DenominationUnit = v.DenominationUnit,
+                Count = v.Count
+            }).ToList();
         }
         #endregion Loaading Data
         #region Save Data
@@ -320,6 +330,12 @@ namespace EldeLin.Blazor.Shared.PointofSales
             // on the saved times.
             SliderValues = new int[] { (int)TempPosDeliveryProfile.DeliveryStartDate.AddMinutes(15).TimeOfDay.TotalMilliseconds, (int)TempPosDeliveryProfile.DeliveryEndDate.AddMinutes(15).TimeOfDay.TotalMilliseconds };
             ChangeOccured = false;
+            for (int i = 0; i < DenominationCount.Count && i < TempDenominationCount.Count; i++)
+            {
+                DenominationCount[i].Count = TempDenominationCount[i].Count;
+            }
+            TotalOpeningBalance = DenominationCount.Sum(v => v.Count * v.DenominationValue);
+            DenominationChangeOccured = false;
             await PolicyGrid.Refresh();
             await DeliverySlider.RepositionAsync();
             StateHasChanged();
@@ -373,8 +389,8 @@ namespace EldeLin.Blazor.Shared.PointofSales
         public void HandleRemovePaymentType(RemoveEventArgs<PaymentType> args)
         {
             ChangeHasOccured();
-            // Types added in this session have PaymentTypeId 0 (see HandleAddPaymentType), so they
-            // are matched by name instead, and every entry with that name is removed.
+            // A payment type with Id 0 is matched by name instead, and every entry with that name
+            // is removed.
             if (args.ItemData.Id == 0)
             {
                 posProfile.PosProfilePayments.RemoveAll(a => a.PaymentTypeName == args.ItemData.PaymentTypeName);
@@ -392,7 +408,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             ChangeHasOccured();
             posProfile.PosProfilePayments.Add(new PosProfilePaymentView
             {
-                PaymentTypeId = 0,
+                PaymentTypeId = args.ItemData.Id,
                 PosProfileId = posProfile.Id,
                 PaymentTypeName = args.ItemData.PaymentTypeName,
             });
@@ -492,13 +508,13 @@ namespace EldeLin.Blazor.Shared.PointofSales
             endTime = endTime.AddMinutes(-15);
 
             // The start is floored to a quarter hour but the end is rounded to the nearest one, so
-            // 9:08 to 17:08 becomes 9:00 to 17:15. An end at 23:53 would round to 60 minutes,
-            // which the DateTime constructor below rejects.
+            // 9:08 to 17:08 becomes 9:00 to 17:15. An end minute that rounds to 60 carries into
+            // the next hour.
             int roundedStartMinutes = (int)(Math.Floor(startTime.Minute / 15.0) * 15);
             int roundedEndMinutes = (int)(Math.Round(endTime.Minute / 15.0) * 15);
 
             startTime = new DateTime(startTime.Year, startTime.Month, startTime.Day, startTime.Hour, roundedStartMinutes, 0);
-            endTime = new DateTime(endTime.Year, endTime.Month, endTime.Day, endTime.Hour, roundedEndMinutes, 0);
+            endTime = new DateTime(endTime.Year, endTime.Month, endTime.Day, endTime.Hour, 0, 0).AddMinutes(roundedEndMinutes);
 
             string start = startTime.ToString("h:mm tt");
             string end = endTime.ToString("h:mm tt");
@@ -539,8 +555,8 @@ namespace EldeLin.Blazor.Shared.PointofSales
         public void ShowDenominations()
         {
             // Blocks the dialog when a POS currency has no denominations or no opening-balance
-            // rows exist. In that case policy 30 in the live profile is put back to the baseline
-            // object itself, not a clone.
+            // rows exist. In that case policy 30 in the live profile is put back to a clone of the
+            // baseline object.
             if (PosDenominations.Any(v => v.PosCurrencyDenominations?.Count == 0) || (DenominationCount == null || DenominationCount.Any()==false))
             {
                 AlertMessage = Dictionary["Please provide the currency denominations for the POS currencies that are missing entries in the system"];
@@ -552,7 +568,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                     if (currencyPolicy != null)
                     {
                         var index = posProfile.PosProfilePolicies.IndexOf(currencyPolicy);
-                        posProfile.PosProfilePolicies[index] = currencyPolicyProfile;
+                        posProfile.PosProfilePolicies[index] = currencyPolicyProfile.Clone();
                     }
                 }
             }
