@@ -144,10 +144,10 @@ namespace EldeLin.Blazor.Shared.PointofSales
             var presentvalue = args.Value ?? string.Empty;
             // The comparison uses object.Equals, so the boxed values are compared with their own
             // type's equality rather than by reference.
-            if (previousValue.Equals(presentvalue))
+            if (previousValue.Equals(presentvalue) && !ChangeOccured)
             {
                 // An unchanged cell puts Invoice back to the saved state and hides Save/Discard.
-                // This happens even if other cells were changed earlier.
+                // This happens only when no other change is pending.
                 Invoice = DuplicateInvoice;
                 ChangeOccured = false;
             }
