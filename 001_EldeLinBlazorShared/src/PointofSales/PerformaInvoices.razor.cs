@@ -100,12 +100,12 @@ namespace EldeLin.Blazor.Shared.PointofSales
         };
 
         /// <summary>
-        /// Barcode is kept only when SelectedFilter is 3. The barcode box itself only appears when
+        /// Barcode is kept only when SelectedFilter is 4. The barcode box itself only appears when
         /// SelectedFilter is 4.
         /// </summary>
         public void changesInFilter()
         {
-            if (SelectedFilter != 3)
+            if (SelectedFilter != 4)
             {
                 Barcode = string.Empty;
             }
