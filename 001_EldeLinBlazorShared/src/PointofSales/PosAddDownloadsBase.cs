@@ -305,8 +305,8 @@ namespace EldeLin.Blazor.Shared.PointofSales
             CategoryDownloadClass = "yellow-color";
         }
         /// <summary>
-        /// This follows the same flow as the currency download, with DownloadType 3. It has no
-        /// try/catch, so a service exception skips the closing of the progress box.
+        /// This follows the same flow as the currency download, with DownloadType 3. The progress
+        /// box is closed whatever the outcome.
         /// </summary>
         public async Task DownloadCategories()
         {
@@ -317,24 +317,35 @@ namespace EldeLin.Blazor.Shared.PointofSales
             DialogContent = "Downloading Data.. Please wait!";
             ShowProgressBox = true;
             ProgressValue = 0;
-            var result = await posDownloadsService.AddCategory();
-            ProgressValue = 80;
-            if (result)
+            try
             {
-                NewEntry = await posDownloadsService.UpdateDownloadEntry(NewEntry);
-                ProgressValue = 100;
-                CategoryDownloadStatus = true;
-                CategoryDownloadmessage = langDictionary["Downloads Posted"];
-                CategoryDownloadClass = "green-color";
-                CategoryDownloaded = true;
-                StateHasChanged();
+                var result = await posDownloadsService.AddCategory();
+                ProgressValue = 80;
+                if (result)
+                {
+                    NewEntry = await posDownloadsService.UpdateDownloadEntry(NewEntry);
+                    ProgressValue = 100;
+                    CategoryDownloadStatus = true;
+                    CategoryDownloadmessage = langDictionary["Downloads Posted"];
+                    CategoryDownloadClass = "green-color";
+                    CategoryDownloaded = true;
+                    StateHasChanged();
+                }
+                else
+                {
+                    DialogContent = "Error Downloading Data.. Please Try Again!";
+                    DialogButtonMessage = langDictionary["Close"];
+                }
             }
-            else
+            catch (Exception)
             {
                 DialogContent = "Error Downloading Data.. Please Try Again!";
                 DialogButtonMessage = langDictionary["Close"];
             }
-            ShowProgressBox = false;
+            finally
+            {
+                ShowProgressBox = false;
+            }
         }
         /// <summary>
         /// Option 1 covers all products. The grid's data URL is rebuilt for the target location,
@@ -593,11 +604,11 @@ namespace EldeLin.Blazor.Shared.PointofSales
             ShowProgressBox = true;
             ProgressValue = 0;
             ProgressValue = 20;
-            // AddProduct always receives the modified date range, whatever option is chosen. It
-            // receives all the selector values and relies on ProductChoosenOption to pick which
-            // ones apply.
-            var OmodifiedDateFrom = ModifiedDateFrom.ToString("yyyy-MM-dd HH:mm:ss.fff");
-            var OmodifiedDateTo = ModifiedDateTo.ToString("yyyy-MM-dd HH:mm:ss.fff");
+            // AddProduct receives the created date range for option 3 and the modified date range
+            // otherwise. It receives all the selector values and relies on ProductChoosenOption to
+            // pick which ones apply.
+            var OmodifiedDateFrom = (ProductChoosenOption == 3 ? CreatedDateFrom : ModifiedDateFrom).ToString("yyyy-MM-dd HH:mm:ss.fff");
+            var OmodifiedDateTo = (ProductChoosenOption == 3 ? CreatedDateTo : ModifiedDateTo).ToString("yyyy-MM-dd HH:mm:ss.fff");
             try
             {
                 var result = await posDownloadsService.AddProduct(ProductChoosenOption, SelectValue, OmodifiedDateFrom, OmodifiedDateTo, BarcodeInput, TargetLocationId);
