@@ -55,7 +55,7 @@ public partial class PosInvoiceLookup
 
 
 
-    public async void Enter(KeyboardEventArgs e)
+    public async Task Enter(KeyboardEventArgs e)
     {
         if (e.Code == "Enter" || e.Code == "NumpadEnter")
         {
@@ -96,12 +96,12 @@ public partial class PosInvoiceLookup
 
             // Swaps the search button's label for a spinner until the finally block clears it.
             IsLoading = true;
-            var checkbarcode = await posInvoiceLookupService.CheckBarcode(Barcode).ConfigureAwait(false);
+            var checkbarcode = await posInvoiceLookupService.CheckBarcode(Barcode);
 
             if (checkbarcode)
             {
                 // The PDF is fetched only after CheckBarcode accepts the barcode.
-                var invoice = await posInvoiceLookupService.GetInvoice(Barcode).ConfigureAwait(false);
+                var invoice = await posInvoiceLookupService.GetInvoice(Barcode);
                 InvoiceBase64 = invoice;
                 // InvoiceBase64 is set first so the dialog's viewer shows this invoice.
                 await Dialog!.ShowAsync();
