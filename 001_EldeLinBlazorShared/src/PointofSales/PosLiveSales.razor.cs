@@ -364,7 +364,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                     cardContent.AddContent(70, langDictionary["Select Shift:"]);
                     cardContent.CloseElement();
                     // The drop-down is typed by the int shift Id. The templates display
-                    // SequenceName, while the field settings map both text and value to Id.
+                    // SequenceName, and the field settings map text to SequenceName and value to Id.
                     cardContent.OpenComponent<SfDropDownList<int, ShiftFundsView>>(72);
                     cardContent.AddAttribute(73, "DataSource", ActiveShifts);
                     cardContent.AddAttribute(74, "AllowFiltering", true);
@@ -394,7 +394,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                         }));
                         dropDown.CloseComponent();
                         dropDown.OpenComponent<DropDownListFieldSettings>(89);
-                        dropDown.AddAttribute(90, "Text", "Id");
+                        dropDown.AddAttribute(90, "Text", "SequenceName");
                         dropDown.AddAttribute(91, "Value", "Id");
                         dropDown.CloseComponent();
                     }));
