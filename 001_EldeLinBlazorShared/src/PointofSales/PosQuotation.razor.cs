@@ -143,6 +143,9 @@ namespace EldeLin.Blazor.Shared.PointofSales
             }
             catch (Exception ex)
             {
+                ShowSpinnerDialogBox = false;
+                toastService.ShowError(langDictionary.GetValueOrDefault("Failed To Save The Quotation") ?? "Failed To Save The Quotation");
+                ChangeHasOccured();
             }
         }
 
@@ -163,6 +166,8 @@ namespace EldeLin.Blazor.Shared.PointofSales
             }
             catch (Exception ex)
             {
+                ShowSpinnerDialogBox = false;
+                toastService.ShowError(langDictionary.GetValueOrDefault("Failed To Load The Quotation") ?? "Failed To Load The Quotation");
             }
         }
 
