@@ -97,7 +97,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         public async Task HandleSearch()
         {
             pagination.PageNumber = 1;
-            await GetPrinters();
+            await GetPrinters(true);
         }
 
         public async Task GetNextSet()
