@@ -18,6 +18,7 @@ using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
+using System.Globalization;
 using System.Linq.Expressions;
 using System.Reflection;
 
@@ -180,8 +181,7 @@ public class AllConcilReport : ComponentBase
     /// Turns every public property of the object into name=value pairs. The first pair gets "?" and
     /// the rest get "&amp;". For an object with A = 1 and B = null this gives "?A=1&amp;B=",
     /// because a null value interpolates as empty text. An object with no public properties gives
-    /// an empty string. Values use their default ToString, so dates follow the current culture's
-    /// format.
+    /// an empty string. Values are formatted with the invariant culture and URL-encoded.
     /// </summary>
     private string getParameters(object ObjectParameter)
     {
@@ -194,7 +194,7 @@ public class AllConcilReport : ComponentBase
                 par += "?";
             else
                 par += "&";
-            par += $"{prop.Name}={prop.GetValue(ObjectParameter, null)}";
+            par += $"{prop.Name}={Uri.EscapeDataString(Convert.ToString(prop.GetValue(ObjectParameter, null), CultureInfo.InvariantCulture) ?? string.Empty)}";
         }
         return par;
     }

@@ -14,6 +14,7 @@ using EldeLin.Blazor.Shared.ViewModels.POS;
 using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.Calendars;
 using Syncfusion.Blazor.DropDowns;
+using System.Globalization;
 using System.Linq.Expressions;
 using PivotView = Syncfusion.Blazor.PivotView;
 
@@ -95,9 +96,8 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
         /// <summary>
         /// Builds a query string from every public property of the object, in reflection order. The
         /// first property gets "?" and the rest get "&amp;". With UserId 5 and FilterBy 2 this
-        /// gives something like "?UserId=5&amp;FilterBy=2&amp;...". Values pass through their
-        /// default ToString without URL encoding, so a null shows up as "Name=" and dates use the
-        /// current culture's format.
+        /// gives something like "?UserId=5&amp;FilterBy=2&amp;...". Values are formatted with the
+        /// invariant culture and URL-encoded, so a null shows up as "Name=".
         /// </summary>
         private string getParameters(Object ObjectParameter)
         {
@@ -109,7 +109,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
                     parameters += "?";
                 else
                     parameters += "&";
-                parameters += $"{p.Name}={p.GetValue(ObjectParameter,null)}";
+                parameters += $"{p.Name}={Uri.EscapeDataString(Convert.ToString(p.GetValue(ObjectParameter,null), CultureInfo.InvariantCulture) ?? string.Empty)}";
             }
             return parameters;
 
