@@ -59,6 +59,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             }
         }
 
+        private int fetchVersion;
+
         /// <summary>
         /// Appends the fetched page to the rows already shown; callers must clear the list first
         /// when the query changes.
@@ -67,7 +69,10 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         {
             try
             {
+                var version = fetchVersion;
                 var Res = await GetPartnersStatements(paginationParams);
+                if (version != fetchVersion)
+                    return;
                 if (statements is null)
                 {
                     statements = new List<Statement>();
@@ -101,6 +106,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             paginationParams.SearchString = value;
             paginationParams.PageNumber = 1;
             statements.Clear();
+            fetchVersion++;
 
             await GetStatements();
         }

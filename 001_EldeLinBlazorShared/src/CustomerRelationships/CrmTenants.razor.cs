@@ -59,6 +59,8 @@ public partial class CrmTenants : ComponentBase
         await GetTenants();
         isRender = true;
     }
+    private int fetchVersion;
+
     public async Task GetTenants(bool IsRefresh = false)
     {
         try
@@ -69,7 +71,10 @@ public partial class CrmTenants : ComponentBase
                 pagination.PageNumber = 1;
             // Matches the grid's PageSize of 18.
             pagination.PageSize = 18;
+            var version = fetchVersion;
             var response = await clientAreaService.GetAllTenantsPaged(pagination);
+            if (version != fetchVersion)
+                return;
             metaData = response.MetaData;
             if (IsRefresh)
             {
@@ -99,6 +104,7 @@ public partial class CrmTenants : ComponentBase
     {
         pagination.PageNumber = 1;
         pagination.PageSize = 18;
+        fetchVersion++;
         await GetTenants(IsRefresh:true);
     }
     public void ShowTenantConnectionStrings(TenantView Tenant)

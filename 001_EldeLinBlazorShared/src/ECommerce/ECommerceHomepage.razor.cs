@@ -115,6 +115,7 @@ public partial class ECommerceHomepage : ComponentBase
         // A new search always restarts at page 1 with an empty list.
         Params.PageNumber = 1;
         EComHomepageHeaders = new List<EComHomepageHeadersView>();
+        fetchVersion++;
         await GetHeadersRecord();
     }
 
@@ -130,9 +131,14 @@ public partial class ECommerceHomepage : ComponentBase
         await GetHeadersRecord();
     }
 
+    private int fetchVersion;
+
     public async Task GetHeadersRecord()
     {
+        var version = fetchVersion;
         var pagedList = await eComHomePageService.GetEComHomepageHeaders(Params);
+        if (version != fetchVersion)
+            return;
         EComHomepageHeaders ??= new List<EComHomepageHeadersView>();
         if (Params.PageNumber > 1)
             EComHomepageHeaders.AddRange(pagedList.List);

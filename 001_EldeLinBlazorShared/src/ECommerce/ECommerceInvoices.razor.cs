@@ -92,6 +92,7 @@ namespace EldeLin.Blazor.Shared.ECommerce
 			}
 			Params.PageNumber = 1;
 			InvoicesViewModels = new List<EComInvoiceHeaderView>();
+			fetchVersion++;
 			StateHasChanged();
 			await GetInvoicerecord();
 		}
@@ -99,6 +100,7 @@ namespace EldeLin.Blazor.Shared.ECommerce
 		{
 			Params.PageNumber = 1;
 			InvoicesViewModels = new List<EComInvoiceHeaderView>();
+			fetchVersion++;
 			await GetInvoicerecord();
 		}
 		public async Task GetNextSet()
@@ -109,12 +111,17 @@ namespace EldeLin.Blazor.Shared.ECommerce
 			Params.PageNumber++;
 			await GetInvoicerecord();
 		}
+		private int fetchVersion;
+
 		public async Task GetInvoicerecord()
 		{
 			// When no status filter is selected, 0 is sent. This is the same value the route uses
 			// for "no filter".
 			int? FilterId = SelectedFilterValue.HasValue == true ? SelectedFilterValue : 0;
+			var version = fetchVersion;
 			PagedList<EComInvoiceHeaderView> InvoicesViewModelsPage = await eComInvoicesService.GetAllInvoices(Params, FilterId.Value);
+			if (version != fetchVersion)
+				return;
 			if (InvoicesViewModels == null)
 				InvoicesViewModels = new List<EComInvoiceHeaderView>();
 			InvoicesViewModels = InvoicesViewModels.Concat(InvoicesViewModelsPage.List).ToList();

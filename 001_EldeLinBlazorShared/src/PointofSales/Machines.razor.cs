@@ -93,12 +93,17 @@ public partial class Machines : ComponentBase
 
     }
 
+    private int fetchVersion;
+
     public async Task GetMachines(bool IsRefresh = false)
     {
+        var version = fetchVersion;
         // The allowance is fetched again on every load so the add button and the usage line follow
         // the current machine count.
         AllowedMachines = await machineService.GetAllowedMachines();
         var response = await machineService.GetMachines(pagination);
+        if (version != fetchVersion)
+            return;
 
         this.metaData = response.MetaData;
 
@@ -137,6 +142,7 @@ public partial class Machines : ComponentBase
     {
         pagination.PageNumber = 1;
         machines = null;
+        fetchVersion++;
         await GetMachines();
     }
 

@@ -116,6 +116,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         {
             Params.PageNumber = 1;
             Permissions = new List<PosPermissionView>();
+            fetchVersion++;
 
             await GetPosPermissions();
         }
@@ -136,13 +137,18 @@ namespace EldeLin.Blazor.Shared.PointofSales
             await GetPosPermissions();
         }
 
+        private int fetchVersion;
+
         /// <summary>
         /// New rows are always appended to Permissions. Callers that want a fresh list, as Search
         /// does, must empty it before calling.
         /// </summary>
         public async Task GetPosPermissions()
         {
+            var version = fetchVersion;
             var data = await PosPermissionService.GetPermissions(Params);
+            if (version != fetchVersion)
+                return;
 
             if (Permissions == null)
             {

@@ -94,6 +94,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             // rather than replacing it.
             Params.PageNumber = 1;
             posRoles = new();
+            fetchVersion++;
             await GetPosRoles();
         }
 
@@ -108,9 +109,13 @@ namespace EldeLin.Blazor.Shared.PointofSales
         #endregion
 
         #region CRUD Operations
+        private int fetchVersion;
+
         public async Task GetPosRoles()
         {
+            var version = fetchVersion;
             var result = await PosRoleService.GetRoles(Params);
+            if (version != fetchVersion) { return; }
             if (posRoles is null) { posRoles = new(); }
             // Each page is added to the rows already loaded, so the grid grows as the user
             // scrolls.

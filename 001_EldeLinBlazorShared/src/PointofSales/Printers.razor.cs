@@ -70,9 +70,14 @@ namespace EldeLin.Blazor.Shared.PointofSales
             IsRender = true;
         }
 
+        private int fetchVersion;
+
         public async Task GetPrinters(bool IsRefresh = false)
         {
+            var version = fetchVersion;
             var response = await PrinterService.GetPrinters(pagination);
+            if (version != fetchVersion)
+                return;
 
             metaData = response.MetaData;
             printers ??= new List<PrinterView>();
@@ -97,6 +102,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         public async Task HandleSearch()
         {
             pagination.PageNumber = 1;
+            fetchVersion++;
             await GetPrinters(true);
         }
 

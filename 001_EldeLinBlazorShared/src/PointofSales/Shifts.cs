@@ -75,9 +75,14 @@ namespace EldeLin.Blazor.Shared.PointofSales
 
         }
 
+        private int fetchVersion;
+
         public async Task GetUserShifts()
         {
+            var version = fetchVersion;
             var returnedobject = await posShiftService.GetAllShifts(pagination);
+            if (version != fetchVersion)
+                return;
             metaData = returnedobject.MetaData;
             // After HandleSearch the list is null, so a new list is built and the grid gets a new
             // DataSource reference.
@@ -113,6 +118,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             // While it is null, RenderBody leaves out the scroll sentinel, so GetNextSet cannot
             // append an older page during the search.
             UserShifts = default;
+            fetchVersion++;
             await GetUserShifts();
         }
 

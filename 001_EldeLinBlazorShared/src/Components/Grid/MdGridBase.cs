@@ -93,6 +93,7 @@ namespace EldeLin.Blazor.Shared.Components.Grid
                 // the previous search's rows.
                 Params.PageNumber = 1;
                 Items = new List<TValue>();
+                fetchVersion++;
                 await GetBills();
             }
 
@@ -115,12 +116,17 @@ namespace EldeLin.Blazor.Shared.Components.Grid
             await GetBills();
         }
 
+        private int fetchVersion;
+
         public async Task GetBills()
         {
             try
             {
+                var version = fetchVersion;
                 // Each call appends one page; with PageSize 30, page 3 adds rows 61 to 90.
                 var bills = await GetItems(Params);
+                if (version != fetchVersion)
+                    return;
 
                 if (Items == null)
                     Items = new List<TValue>();

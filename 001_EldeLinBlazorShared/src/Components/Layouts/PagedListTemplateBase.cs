@@ -76,6 +76,7 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
                 // an empty list.
                 Params.PageNumber = 1;
                 Items = new List<TValue>();
+                fetchVersion++;
                 await GetBills();
             }
         }
@@ -131,11 +132,16 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
             Params.PageNumber++;
             await GetBills();
         }
+        private int fetchVersion;
+
         public async Task GetBills()
         {
             try
             {
+                var version = fetchVersion;
                 var response = await GetItems(Params);
+                if (version != fetchVersion)
+                    return;
                 // Items stays null until the first load or search creates it.
                 if(Items == null)
                 {

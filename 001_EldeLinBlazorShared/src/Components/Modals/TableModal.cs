@@ -155,9 +155,14 @@ namespace EldeLin.Blazor.Shared.Components.Modals
 			metadata = res.MetaData;
 		}
 
+		private int fetchVersion;
+
 		public async Task  GetAccountLeaves()
 		{
+			var version = fetchVersion;
 			var res = await httpClientHelper.Get<PagedList<TItem>>($"{ApiRoute}?SearchString={Uri.EscapeDataString(SearchString.SearchString ?? string.Empty)}&PageNumber={SearchString.PageNumber}&PageSize={SearchString.PageSize}",true);
+			if (version != fetchVersion)
+				return;
 			// Metadata is replaced on every fetch, so HasNext always describes the last page
 			// fetched.
 			metadata = res.MetaData;
@@ -179,6 +184,7 @@ namespace EldeLin.Blazor.Shared.Components.Modals
 			// results start at page 1 and are not appended to the old search.
 			SearchString.PageNumber = 1;
 			accountChartDto = null;
+			fetchVersion++;
 			await GetAccountLeaves();
 		}
 

@@ -53,9 +53,14 @@ namespace EldeLin.Blazor.Shared.Pages.Users
         {
             navigationManager.NavigateTo($"USRM/Role/{args.RowData.Id}");
         }
+        private int fetchVersion;
+
         public async Task GetRoles(bool IsRefresh = false)
         {
+            var version = fetchVersion;
             var result = await roleService.GetDetailedRoles(pagination);
+            if (version != fetchVersion)
+                return;
             metaData = result.MetaData;
             // HandleSearch sets Roles to null to start from page 1, so the list is built again
             // here.
@@ -95,6 +100,7 @@ namespace EldeLin.Blazor.Shared.Pages.Users
         {
             pagination.PageNumber = 1;
             Roles = null;
+            fetchVersion++;
             await GetRoles();
         }
         public void CreateRole()
