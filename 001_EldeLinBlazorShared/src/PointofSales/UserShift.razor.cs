@@ -98,7 +98,7 @@ public partial class UserShift : ComponentBase
             // A barcode check that throws skips loading and the dialog.
             await posInvoiceLookupService.CheckBarcode(Barcode).ConfigureAwait(true);
             DialogContent = DictionaryExtension.GetValueOrDefault(langDictionary, "Loading Invoice.. Please wait!");
-            var base64 = await posInvoiceLookupService.GetInvoice(Barcode).ConfigureAwait(false);
+            var base64 = await posInvoiceLookupService.GetInvoice(Barcode).ConfigureAwait(true);
             InvoiceBase64 = base64;
             ShowProgressBox = false;
             await Dialog.ShowAsync();
