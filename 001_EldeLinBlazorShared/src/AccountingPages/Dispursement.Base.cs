@@ -300,7 +300,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             }
             // A new voucher moves to its own edit route even when approval failed, as long as Save
             // assigned an Id.
-            if (!IsEditPage)
+            if (!IsEditPage && voucherHeader.Id != 0)
                 NavigationManager.NavigateTo($"/{BackLink}/{voucherHeader.Id}");
         }
 

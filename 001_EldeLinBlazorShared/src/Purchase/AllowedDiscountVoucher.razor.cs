@@ -270,7 +270,12 @@ public partial class AllowedDiscountVoucher : ComponentBase
 			isEditing = false;
 		}
 
-		catch (HttpRequestException) { }
+		catch (HttpRequestException e)
+		{
+			if (IsPosting) throw;
+			ShowValidationMessage = true;
+			ValidationMessage = e.Message;
+		}
 
 		catch (Exception e)
 		{
@@ -310,7 +315,7 @@ public partial class AllowedDiscountVoucher : ComponentBase
 			ValidationMessage = e.Message;
 		}
 
-		if (!IsEditPage) NavigationManager.NavigateTo($"/{BackLink}/{voucherHeader.Id}");
+		if (!IsEditPage && voucherHeader.Id > 0) NavigationManager.NavigateTo($"/{BackLink}/{voucherHeader.Id}");
 
 	}
 
@@ -360,7 +365,7 @@ public partial class AllowedDiscountVoucher : ComponentBase
 			if (!voucherHeader.PartnerId.HasValue)
 				throw new ApplicationException("Select a supplier for the bill");
 
-			await VoucherService.ApproveVoucher(Id);
+			await VoucherService.ApproveVoucher(voucherHeader.Id);
 			voucherHeader.StatusId = 5;
 			voucherHeader.StatusName = "Approved";
 		}

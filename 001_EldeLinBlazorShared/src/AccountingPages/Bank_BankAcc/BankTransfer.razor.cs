@@ -272,7 +272,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
 
 			// Runs whether or not posting succeeded, so a newly created voucher is reopened under
 			// its own Id.
-			if (!IsEditPage)
+			if (!IsEditPage && voucherHeader.Id != 0)
 				NavManager.NavigateTo($"/{BaseRoute}/{voucherHeader.Id}", false);
 		}
 

@@ -227,7 +227,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
             catch (HttpRequestException)
             {
             }
-            if (!IsEditPage)
+            if (!IsEditPage && voucherHeader.Id != 0)
             {
                 NavManager.NavigateTo($"/{BaseRoute}/{voucherHeader.Id}");
             }
