@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 
 using EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
@@ -10,6 +11,7 @@ namespace EldeLin.Blazor.Shared.Purchase.Reports;
 /// layout.
 /// </summary>
 [Route("/PUR/InvoicingProfitReport")]
+[Authorize]
 [Layout(typeof(PurchaseLayout))]
 public class InvoicingProfitReport : ComponentBase
 {
