@@ -9,6 +9,7 @@ namespace EldeLin.Blazor.Shared.Sales.Reports
 {
 #nullable disable
 
+	[Authorize]
 	[Layout(typeof(SalesLayout))]
 	[Route("/SAL/ProductMovementReport")]
 
