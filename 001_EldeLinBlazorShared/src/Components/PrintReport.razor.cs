@@ -317,8 +317,8 @@ namespace EldeLin.Blazor.Shared.Components
           Parameter += "&";
         }
 
-        // Values are written as their ToString() text.
-        Parameter += $"{prop.Name}={prop.GetValue(ObjectPatameter, null)}";
+        // Values are written as their ToString() text, URL-encoded.
+        Parameter += $"{prop.Name}={Uri.EscapeDataString($"{prop.GetValue(ObjectPatameter, null)}")}";
       }
 
       // The filter delegate is invoked twice, so it must return the same text on each call.

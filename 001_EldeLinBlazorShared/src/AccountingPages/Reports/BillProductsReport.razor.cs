@@ -44,7 +44,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
         /// Builds the query string from every public property of the object by reflection, in the
         /// order GetProperties returns them. The first pair gets "?" and later pairs get "&amp;",
         /// so two properties A=1 and B=2 give "?A=1&amp;B=2". Values are written with their default
-        /// ToString form. An object with no properties gives an empty string.
+        /// ToString form, URL-encoded. An object with no properties gives an empty string.
         /// </summary>
         private string getParameters(object ObjectParameter)
         {
@@ -58,8 +58,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 // A list gives one "Name=value" pair per element.
                 var value = item.GetValue(ObjectParameter);
                 Parameter += value is System.Collections.IEnumerable list && value is not string
-                    ? string.Join("&", list.Cast<object>().Select(v => $"{item.Name}={v}"))
-                    : $"{item.Name}={value}";
+                    ? string.Join("&", list.Cast<object>().Select(v => $"{item.Name}={Uri.EscapeDataString($"{v}")}"))
+                    : $"{item.Name}={Uri.EscapeDataString($"{value}")}";
             }
             return Parameter;
         }

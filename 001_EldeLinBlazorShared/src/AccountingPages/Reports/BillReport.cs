@@ -376,8 +376,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 {
                     result += "&";
                 }
-                // Each value is formatted with its default ToString under the current culture. A
-                // null value gives "Name=" with nothing after the equals sign.
+                // Each value is formatted with its default ToString under the current culture and
+                // URL-encoded. A null value gives "Name=" with nothing after the equals sign.
                 // A list gives one "Name=value" pair per element.
                 var value = item.GetValue(ObjectParameter, null);
                 if (value is System.Collections.IEnumerable list && !(value is string))
@@ -385,13 +385,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                     var values = new List<string>();
                     foreach (var entry in list)
                     {
-                        values.Add($"{item.Name}={entry}");
+                        values.Add($"{item.Name}={Uri.EscapeDataString($"{entry}")}");
                     }
                     result += string.Join("&", values);
                 }
                 else
                 {
-                    result += $"{item.Name}={value}";
+                    result += $"{item.Name}={Uri.EscapeDataString($"{value}")}";
                 }
             }
             return result;

@@ -57,7 +57,7 @@ namespace EldeLin.Blazor.Shared.Sales.Reports
                 }
                 // Values go in through their string form, and null becomes empty. The order is
                 // whatever GetProperties returns.
-                parameter += $"{prop.Name}={prop.GetValue(ObjectParameter, null)}";
+                parameter += $"{prop.Name}={Uri.EscapeDataString(Convert.ToString(prop.GetValue(ObjectParameter, null)) ?? string.Empty)}";
             }
             return parameter;
         }

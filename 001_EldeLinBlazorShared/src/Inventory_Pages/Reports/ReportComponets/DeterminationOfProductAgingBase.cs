@@ -100,7 +100,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         public string[] Grouping { get; set; } = new string[] { };
         /// <summary>
         /// Turns every public property of the object into name=value pairs. Example: {Period=3,
-        /// LocationId=0} gives "?Period=3&amp;LocationId=0". Values are neither encoded nor omitted
+        /// LocationId=0} gives "?Period=3&amp;LocationId=0". Values are URL-encoded but not omitted
         /// when null, and a null value gives "Name=". A list gives one pair per item.
         /// </summary>
         private string getParameters(object ObjectParameter)
@@ -113,9 +113,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 else Result += "&";
                 var value = Temp.GetValue(ObjectParameter, null);
                 if (value is System.Collections.IEnumerable values && value is not string)
-                    Result += string.Join("&", values.Cast<object>().Select(v => Temp.Name + "=" + v));
+                    Result += string.Join("&", values.Cast<object>().Select(v => Temp.Name + "=" + Uri.EscapeDataString($"{v}")));
                 else
-                    Result += Temp.Name + "=" + value;
+                    Result += Temp.Name + "=" + Uri.EscapeDataString($"{value}");
             }
             return Result;
         }

@@ -70,7 +70,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
 
         /// <summary>
         /// Builds a query string from every public property of the object, in reflection order,
-        /// with values neither URL-encoded nor formatted for culture. Example: { LocationId = 0,
+        /// with values URL-encoded but not formatted for culture. Example: { LocationId = 0,
         /// GroupBy = 2 } gives "?LocationId=0&amp;GroupBy=2". An object with no properties gives an
         /// empty string.
         /// </summary>
@@ -93,11 +93,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 object? value = item.GetValue(ObjectParameter, null);
                 if (value is System.Collections.IEnumerable values && value is not string)
                 {
-                    QueryParam += string.Join("&", values.Cast<object>().Select(v => $"{item.Name}={v}"));
+                    QueryParam += string.Join("&", values.Cast<object>().Select(v => $"{item.Name}={Uri.EscapeDataString($"{v}")}"));
                 }
                 else
                 {
-                    QueryParam += $"{item.Name}={value}";
+                    QueryParam += $"{item.Name}={Uri.EscapeDataString($"{value}")}";
                 }
             }
 
