@@ -8,6 +8,7 @@ using EldeLin.Blazor.Shared.Inventory_Pages.Setup.Locations;
 
 namespace EldeLin.Blazor.Shared.Inventory_Pages.Setup
 {
+    [Authorize]
     [Route("/Locations/{LocationId:int}")]
     [Layout(typeof(InventoryLayout))]
     public class INVlocationReport : ComponentBase

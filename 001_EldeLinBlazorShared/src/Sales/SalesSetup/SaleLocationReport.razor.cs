@@ -13,6 +13,7 @@ namespace EldeLin.Blazor.Shared.Sales.SalesSetup
     /// Shows the report for one location. The :int constraint makes a non-numeric segment fall
     /// through to other routes instead of binding.
     /// </summary>
+    [Microsoft.AspNetCore.Authorization.Authorize]
     [Layout(typeof(SalesLayout))]
     [Route("/SAL/Locations/{LocationId:int}")]
     public class SALElocationReport : ComponentBase
