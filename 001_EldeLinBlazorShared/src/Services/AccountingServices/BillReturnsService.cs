@@ -34,12 +34,12 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
         }
         public async Task<PagedList<Voucher>> GetBillReturns(PaginationParams paginationParams)
         {
-            return await httpClientHelper.Get<PagedList<Voucher>>($"api/BillReturns?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}");
+            return await httpClientHelper.Get<PagedList<Voucher>>($"api/BillReturns?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? "")}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}");
         }
         public async Task<PagedList<Voucher>> GetSuppBills(PaginationParams paginationParams, int SuppId)
         {
             // The supplier id goes in the path, and paging and search go in the query.
-            return await httpClientHelper.Get<PagedList<Voucher>>($"api/BillReturns/SupplierBills/{SuppId}?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}");
+            return await httpClientHelper.Get<PagedList<Voucher>>($"api/BillReturns/SupplierBills/{SuppId}?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? "")}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}");
         }
         public async Task<VoucherHeader> DeleteVoucher(int Id)
         {
