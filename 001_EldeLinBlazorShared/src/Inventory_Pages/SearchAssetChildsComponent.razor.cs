@@ -157,9 +157,9 @@ public class SearchAssetChildsComponent:ComponentBase
 	{
 		get
 		{
-			// SearchString is put in the query without encoding, so a value with '&' or '#'
-			// changes the query itself; a null AssetMasterId gives an empty AssetMasterId value.
-			return $"api/FixedAssets/Children?AssetMasterId={AssetMasterId}&SearchString={SearchString}";
+			// SearchString is escaped, so a value with '&' or '#' stays one value; a null
+			// AssetMasterId gives an empty AssetMasterId value.
+			return $"api/FixedAssets/Children?AssetMasterId={AssetMasterId}&SearchString={Uri.EscapeDataString(SearchString ?? string.Empty)}";
 		}
 	}
 

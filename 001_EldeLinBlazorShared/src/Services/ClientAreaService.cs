@@ -46,9 +46,9 @@ namespace EldeLin.Blazor.Shared.Services
         }
         public async Task<PagedList<TenantView>> GetAllTenantsPaged(PaginationParams paginationParams)
         {
-            // Values are interpolated without URL encoding. A null SearchString becomes an empty
+            // The search text is escaped. A null SearchString becomes an empty
             // parameter, e.g. "SearchString=&PageNumber=1&PageSize=10".
-            return await httpClientHelper.Get<PagedList<TenantView>>($"api/ClientArea/TenantsPaged?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            return await httpClientHelper.Get<PagedList<TenantView>>($"api/ClientArea/TenantsPaged?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
         public async Task<TenantView> GetTenant(int ID)
         {

@@ -31,7 +31,7 @@ namespace EldeLin.Blazor.Shared.Services
 
         public async Task<PagedList<CompaniesView>> GetCompaniesV2(PaginationParams paginationParams)
         {
-            return await httpClientHelper.Get<PagedList<CompaniesView>>($"api/Company/V2?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            return await httpClientHelper.Get<PagedList<CompaniesView>>($"api/Company/V2?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
 
         public async Task<CompaniesView> GetCompany(byte id)

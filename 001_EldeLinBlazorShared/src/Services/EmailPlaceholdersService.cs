@@ -29,8 +29,8 @@ namespace EldeLin.Blazor.Shared.Services
         }   
         public async Task<PagedList<EmailBodySentenceView>> GetAllEmailBodySentencesPaged(PaginationParams paginationParams)
         {
-            // Parameters are interpolated unencoded. A null SearchString sends an empty value.
-            return await httpClientHelper.Get<PagedList<EmailBodySentenceView>>($"api/EmailPlaceholder?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            // The search text is escaped. A null SearchString sends an empty value.
+            return await httpClientHelper.Get<PagedList<EmailBodySentenceView>>($"api/EmailPlaceholder?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
         public async Task<EmailBodySentenceView> GetEmailBodySentenceByIdAsync(int id)
         {

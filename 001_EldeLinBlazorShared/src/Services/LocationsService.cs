@@ -86,7 +86,7 @@ namespace EldeLin.Blazor.Shared.Services
         {
             try
             {
-                return await httpClientHelper.Get<PagedList<LocationsView>>($"api/Locations/V2?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+                return await httpClientHelper.Get<PagedList<LocationsView>>($"api/Locations/V2?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
                  }
             catch
             {
@@ -190,7 +190,7 @@ namespace EldeLin.Blazor.Shared.Services
         {
             try
             {
-                return await httpClientHelper.Get<PagedList<LocationsView>>($"api/Locations/GetCompanyLocations/V2/{companyId}?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+                return await httpClientHelper.Get<PagedList<LocationsView>>($"api/Locations/GetCompanyLocations/V2/{companyId}?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
 
              
             }

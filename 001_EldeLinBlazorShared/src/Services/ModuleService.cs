@@ -80,7 +80,7 @@ namespace EldeLin.Blazor.Shared.Services
         {
             try
             {
-                return await httpClientHelper.Get<PagedList<Module>>($"api/Module?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+                return await httpClientHelper.Get<PagedList<Module>>($"api/Module?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
 
             }
             catch (Exception)

@@ -85,7 +85,7 @@ namespace EldeLin.Blazor.Shared.Services
 		{
 			try
 			{
-				return await httpClientHelper.Get<PagedList<DetailedRoleDto>>($"api/Role/DetailedRoles?SearchString={RoleParams.SearchString}&PageNumber={RoleParams.PageNumber}&PageSize={RoleParams.PageSize}", true);
+				return await httpClientHelper.Get<PagedList<DetailedRoleDto>>($"api/Role/DetailedRoles?SearchString={Uri.EscapeDataString(RoleParams.SearchString ?? string.Empty)}&PageNumber={RoleParams.PageNumber}&PageSize={RoleParams.PageSize}", true);
 			}
 			catch (Exception)
 			{
@@ -98,7 +98,7 @@ namespace EldeLin.Blazor.Shared.Services
 		{
 			try
 			{
-				return await httpClientHelper.Get<PagedList<RoleDto>>($"api/Role?SearchString={RoleParams.SearchString}&PageNumber={RoleParams.PageNumber}&PageSize={RoleParams.PageSize}", true);
+				return await httpClientHelper.Get<PagedList<RoleDto>>($"api/Role?SearchString={Uri.EscapeDataString(RoleParams.SearchString ?? string.Empty)}&PageNumber={RoleParams.PageNumber}&PageSize={RoleParams.PageSize}", true);
 			}
 			catch (Exception)
 			{

@@ -20,7 +20,7 @@ namespace EldeLin.Blazor.Shared.Services
 
         public async Task<PagedList<UserDto>> GetUsers(PaginationParams paginationParams)
         {
-            return await httpClientHelper.Get<PagedList<UserDto>>($"api/User?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            return await httpClientHelper.Get<PagedList<UserDto>>($"api/User?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
 
         public async Task<UserDto> GetUserById(int userId)

@@ -115,9 +115,8 @@ namespace EldeLin.Blazor.Shared.Components.Tables
 
             // Url must already contain a query string, because the paging values are appended with
             // '&'. For example, "api/items?x=1" on page 2 with size 20 becomes
-            // "api/items?x=1&PageNumber=2&PageSize=20&SearchString=". The search text is inserted
-            // as given.
-            var res = await httpClientHelper.Get<PagedList<TItem>>($"{Url}&PageNumber={paginationParams.PageNumber}&PageSize={PageSize}&SearchString={paginationParams.SearchString}", true);
+            // "api/items?x=1&PageNumber=2&PageSize=20&SearchString=". The search text is escaped.
+            var res = await httpClientHelper.Get<PagedList<TItem>>($"{Url}&PageNumber={paginationParams.PageNumber}&PageSize={PageSize}&SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}", true);
             if (Items is null)
                 Items = res.List;
             else

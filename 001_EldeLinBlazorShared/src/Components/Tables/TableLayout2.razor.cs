@@ -77,7 +77,7 @@ namespace EldeLin.Blazor.Shared.Components.Tables
 
             // Same query format as TableLayout: Url must already contain a query string, since the
             // paging values are appended with '&'.
-            var res = await httpClientHelper.Get<PagedList<TItem>>($"{Url}&PageNumber={paginationParams.PageNumber}&PageSize={PageSize}&SearchString={paginationParams.SearchString}", true);
+            var res = await httpClientHelper.Get<PagedList<TItem>>($"{Url}&PageNumber={paginationParams.PageNumber}&PageSize={PageSize}&SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}", true);
             if (Items is null)
                 Items = res.List;
             else

@@ -34,7 +34,7 @@ public class AssetBillService : AdvancedVoucherService
 
     public async Task<PagedList<Voucher>> GetBills(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<Voucher>>($"api/AssetBill?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<Voucher>>($"api/AssetBill?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     public async Task<VoucherHeader> DeleteVoucher(int Id)

@@ -33,7 +33,7 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
 
         public async Task<PagedList<BankTransferView>> GetVoucherHeaders(PaginationParams Params)
         {
-            return await httpClientHelper.Get<PagedList<BankTransferView>>($"api/BankTransfers?SearchString={Params.SearchString}&PageNumber={Params.PageNumber}&PageSize={Params.PageSize}");
+            return await httpClientHelper.Get<PagedList<BankTransferView>>($"api/BankTransfers?SearchString={Uri.EscapeDataString(Params.SearchString ?? string.Empty)}&PageNumber={Params.PageNumber}&PageSize={Params.PageSize}");
         }
         public async Task<BankTransferHeaderView> GetVoucherHeader(int Id)
         {

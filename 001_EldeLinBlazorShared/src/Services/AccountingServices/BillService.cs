@@ -35,7 +35,7 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
         public async Task<PagedList<Voucher>> GetBills(PaginationParams paginationParams, bool IsDue = false)
         {
             // IsDue is always sent and is "False" unless the caller asks for due bills.
-            return await httpClientHelper.Get<PagedList<Voucher>>($"api/Bill?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}&IsDue={IsDue}");
+            return await httpClientHelper.Get<PagedList<Voucher>>($"api/Bill?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}&IsDue={IsDue}");
         }
         public async Task<VoucherHeader> DeleteVoucher(int Id)
         {

@@ -25,7 +25,7 @@ public class CustomerService : ICustomerService
 
     public async Task<PagedList<CustomerDto>> GetCustomersPaged(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<CustomerDto>>($"api/Customer/Paged?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<CustomerDto>>($"api/Customer/Paged?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     public async Task<CustomerDto> GetCustomer(int id)

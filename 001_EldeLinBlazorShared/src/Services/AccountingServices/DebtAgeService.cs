@@ -19,11 +19,11 @@ public class DebtAgeService
 
     public async Task<PagedList<PartnergDebtAge>> GetClientsDebt(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<PartnergDebtAge>>($"api/DebtAge/Clients?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<PartnergDebtAge>>($"api/DebtAge/Clients?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     public async Task<PagedList<PartnergDebtAge>> GetSuppliersDebt(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<PartnergDebtAge>>($"api/DebtAge/Suppliers?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<PartnergDebtAge>>($"api/DebtAge/Suppliers?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 }

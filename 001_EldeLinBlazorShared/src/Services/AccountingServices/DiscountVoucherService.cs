@@ -32,7 +32,7 @@ public class DiscountVoucherService
 
     public async Task<PagedList<DiscountVoucher>> GetDiscountVouchers(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<DiscountVoucher>>($"api/DiscountVoucher?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<DiscountVoucher>>($"api/DiscountVoucher?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     public async Task<DiscountVoucher> GetDiscountVoucher(int Id)

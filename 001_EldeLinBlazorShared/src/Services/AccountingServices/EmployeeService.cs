@@ -32,7 +32,7 @@ public class EmployeeService : IEmployeeService
 
     public async Task<PagedList<EmployeeViewModel>> GetEmployeesPagedList(byte partnertype, PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<EmployeeViewModel>>($"api/Employee/Paged?PartnerType={partnertype}&SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<EmployeeViewModel>>($"api/Employee/Paged?PartnerType={partnertype}&SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     public async Task<EmployeeViewModel> AddEmployee(EmployeeViewModel employee)

@@ -32,7 +32,7 @@ public class InvoiceReturnService:AdvancedVoucherService
     }
     public async Task<PagedList<Voucher>> GetInvoiceReturns(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<Voucher>>($"api/InvoiceReturn?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}",true);
+        return await httpClientHelper.Get<PagedList<Voucher>>($"api/InvoiceReturn?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}",true);
     }
     /// <summary>
     /// Deletion goes through the general Voucher endpoint rather than api/InvoiceReturn. The cached

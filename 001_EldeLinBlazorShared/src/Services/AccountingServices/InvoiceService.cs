@@ -37,7 +37,7 @@ public class InvoiceService : AdvancedVoucherService
     /// </summary>
     public async Task<PagedList<Voucher>> GetInvoices(PaginationParams paginationParams,bool IsDue=false)
     {
-        return await httpClientHelper.Get<PagedList<Voucher>>($"api/Invoice?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}&IsDue={IsDue}",true);
+        return await httpClientHelper.Get<PagedList<Voucher>>($"api/Invoice?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}&IsDue={IsDue}",true);
     }
     public async Task<VoucherHeader> DeleteVoucher(int Id)
     {

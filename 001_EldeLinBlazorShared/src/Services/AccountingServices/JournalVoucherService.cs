@@ -32,7 +32,7 @@ public class JournalVoucherService
     }
     public async Task<PagedList<VoucherHeader>> GetVoucherHeaders(PaginationParams Params)
     {
-        return await httpClientHelper.Get<PagedList<VoucherHeader>>($"api/Voucher?SearchString={Params.SearchString}&PageNumber={Params.PageNumber}&PageSize={Params.PageSize}",true);
+        return await httpClientHelper.Get<PagedList<VoucherHeader>>($"api/Voucher?SearchString={Uri.EscapeDataString(Params.SearchString ?? string.Empty)}&PageNumber={Params.PageNumber}&PageSize={Params.PageSize}",true);
     }
     public async Task<VoucherHeader> GetVoucherHeader(int Id)
     {
@@ -52,7 +52,7 @@ public class JournalVoucherService
     }
     public async Task<IEnumerable<VoucherDetail>> GetVoucherDetails(string SearchString)
     {
-        return await httpClientHelper.Get<IEnumerable<VoucherDetail>>("api/Voucher/VoucherDetails?SearchString=" + SearchString,true);
+        return await httpClientHelper.Get<IEnumerable<VoucherDetail>>("api/Voucher/VoucherDetails?SearchString=" + Uri.EscapeDataString(SearchString ?? string.Empty),true);
     }
     public async Task<VoucherHeader> CreateVoucher(VoucherHeader  voucherHeader)
     {

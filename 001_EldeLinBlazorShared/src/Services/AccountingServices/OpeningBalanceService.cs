@@ -28,7 +28,7 @@ public class OpeningBalanceService
     }
     public async Task<PagedList<VoucherHeader>> GetVoucherHeaders(PaginationParams Params)
     {
-        return await httpClientHelper.Get<PagedList<VoucherHeader>>($"api/OpeningBalance?SearchString={Params.SearchString}&PageNumber={Params.PageNumber}&PageSize={Params.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<VoucherHeader>>($"api/OpeningBalance?SearchString={Uri.EscapeDataString(Params.SearchString ?? string.Empty)}&PageNumber={Params.PageNumber}&PageSize={Params.PageSize}", true);
     }
     public async Task<VoucherHeader> GetVoucherHeader(int Id)
     {

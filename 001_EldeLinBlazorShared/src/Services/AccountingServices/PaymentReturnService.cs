@@ -67,7 +67,7 @@ public class PaymentReturnService
     }
     public async Task<PagedList<Payment>> GetPaymentReturns(PaginationParams paginationParams)
     {
-        return await httpClient.Get<PagedList<Payment>>($"api/PaymentReturn?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}",true);
+        return await httpClient.Get<PagedList<Payment>>($"api/PaymentReturn?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}",true);
     }
     public async Task<IEnumerable<Voucher>> GetPaymentBills(int Id)
     {

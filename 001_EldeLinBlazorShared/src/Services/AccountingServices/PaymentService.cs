@@ -73,7 +73,7 @@ public class PaymentService
 
     public async Task<PagedList<Payment>> GetBillPayments(PaginationParams paginationParams)
     {
-        return await httpClient.Get<PagedList<Payment>>($"api/Payment?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClient.Get<PagedList<Payment>>($"api/Payment?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     /// <summary>

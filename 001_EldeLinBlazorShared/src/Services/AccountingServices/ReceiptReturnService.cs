@@ -38,7 +38,7 @@ public class ReceiptReturnService
 
     public async Task<PagedList<Payment>> GetReceipts(PaginationParams paginationParams)
     {
-        return await httpClient.Get<PagedList<Payment>>($"api/ReceiptReturn?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClient.Get<PagedList<Payment>>($"api/ReceiptReturn?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     /// <summary>

@@ -57,7 +57,7 @@ public class ReceiptService
 
     public async Task<PagedList<Payment>> GetReceipts(PaginationParams paginationParams)
     {
-        return await httpClient.Get<PagedList<Payment>>($"api/Receipt?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClient.Get<PagedList<Payment>>($"api/Receipt?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     /// <summary>

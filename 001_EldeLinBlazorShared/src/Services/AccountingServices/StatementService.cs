@@ -20,12 +20,12 @@ public class StatementService
 
     public async Task<PagedList<Statement>> GetClientStatements(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<Statement>>($"api/Statement/Clients?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<Statement>>($"api/Statement/Clients?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     public async Task<PagedList<Statement>> GetVendorStatements(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<Statement>>($"api/Statement/Vendors?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<Statement>>($"api/Statement/Vendors?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     /// <summary>
@@ -36,6 +36,6 @@ public class StatementService
     {
         var from = From.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         var to = To.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-        return await httpClientHelper.Get<IEnumerable<StatementVoucher>>($"api/Statement/{Id}?From={from}&To={to}&ShowDrafts={ShowDrafts}&IsClient={IsClient}&SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<IEnumerable<StatementVoucher>>($"api/Statement/{Id}?From={from}&To={to}&ShowDrafts={ShowDrafts}&IsClient={IsClient}&SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 }

@@ -21,7 +21,7 @@ public class TaxDeclarationService
 
     public async Task<PagedList<TaxDeclarationDto>> GetTaxDeclaration(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<TaxDeclarationDto>>($"api/TaxDeclaration?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<TaxDeclarationDto>>($"api/TaxDeclaration?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
 
     public async Task<TaxDeclarationHeaderDto> GetTaxDeclaration(int Id)

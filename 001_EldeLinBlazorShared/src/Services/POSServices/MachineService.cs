@@ -39,12 +39,11 @@ public class MachineService
     }
 
     /// <summary>
-    /// The search string is inserted unescaped. It must not contain "&amp;" or "#", or the query
-    /// splits into extra parameters.
+    /// The search string is escaped, so "&amp;" or "#" in it stays part of the search.
     /// </summary>
     public async Task<PagedList<MachineView>> GetMachines(PaginationParams paginationParams)
     {
-        return await httpClientHelper.Get<PagedList<MachineView>>($"api/Machines?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+        return await httpClientHelper.Get<PagedList<MachineView>>($"api/Machines?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
     }
     /// <summary>
     /// This overload posts to the same route with no body. The overload below sends the machine.

@@ -59,7 +59,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
 
         public async Task<PagedList<DetailedUserShiftView>> GetAllShifts(PaginationParams paginationParams)
         {
-            PagedList<DetailedUserShiftView> Orders = await httpClientHelper.Get<PagedList<DetailedUserShiftView>>($"api/Shifts/AllShifts?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            PagedList<DetailedUserShiftView> Orders = await httpClientHelper.Get<PagedList<DetailedUserShiftView>>($"api/Shifts/AllShifts?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
             return Orders;
         }
 

@@ -35,7 +35,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
 
         public async Task<PagedList<PrinterView>> GetPrinters(PaginationParams paginationParams)
         {
-            PagedList<PrinterView> Printer = await httpClientHelper.Get<PagedList<PrinterView>>($"api/Printers?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            PagedList<PrinterView> Printer = await httpClientHelper.Get<PagedList<PrinterView>>($"api/Printers?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
             return Printer;
         }
 

@@ -41,7 +41,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll
 
         public async Task<PagedList<AttendanceHeaderView>> GetAll(PaginationParams paginationParams)
         {
-            return await httpClientHelper.Get<PagedList<AttendanceHeaderView>>($"api/Attendance/Paged?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            return await httpClientHelper.Get<PagedList<AttendanceHeaderView>>($"api/Attendance/Paged?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting.Payroll
 
         public async Task<PagedList<PayslipHeaderView>> GetAll(PaginationParams paginationParams)
         {
-            return await httpClientHelper.Get<PagedList<PayslipHeaderView>>($"api/Payslip/Paged?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+            return await httpClientHelper.Get<PagedList<PayslipHeaderView>>($"api/Payslip/Paged?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
 
         public async Task<PayslipHeaderView> AddPayslip(PayslipHeaderView payslip)
