@@ -21,15 +21,15 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
         public async Task<IEnumerable<AccountGroups>> GetAccountsHierarchy(string searchText)
         {
 
-           // The text is concatenated as it is, and a null search sends "SearchText=" with an
+           // The text is escaped before it is concatenated, and a null search sends "SearchText=" with an
            // empty value.
-           return await httpClientHelper.Get<IEnumerable<AccountGroups>>("api/ChartOfAccounts/Hierarchy?SearchText=" + searchText);
+           return await httpClientHelper.Get<IEnumerable<AccountGroups>>("api/ChartOfAccounts/Hierarchy?SearchText=" + Uri.EscapeDataString(searchText ?? string.Empty));
         }
 
         public async Task<IEnumerable<AccountChartDto>> GetLeaves(string SearchString)
         {
-            // The string is appended as it is, and null gives an empty SearchString value.
-            return await httpClientHelper.Get<IEnumerable<AccountChartDto>>("api/ChartOfAccounts/Leaves?SearchString=" + SearchString);
+            // The string is escaped before it is appended, and null gives an empty SearchString value.
+            return await httpClientHelper.Get<IEnumerable<AccountChartDto>>("api/ChartOfAccounts/Leaves?SearchString=" + Uri.EscapeDataString(SearchString ?? string.Empty));
         }
 
         public async Task<IEnumerable<AccountChartDto>> GetAccountsForSetup()
