@@ -158,10 +158,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         private void BuildBottomRight(RenderTreeBuilder builder)
         {
             builder.OpenComponent<PrintReportV2>(58);
-            // DateTime and bool values are interpolated with the current culture's ToString. The
-            // query therefore carries forms such as "True" and a culture-dependent date text, and
-            // the server has to parse them that way.
-            builder.AddAttribute(59, "Url", $"api/Statement/{Id}?From={From}&To={To}&Print={true}&ShowDraft={ShowDrafts}&IsClient={IsClient}");
+            // The dates are written as yyyy-MM-dd whatever the culture; bool values go out as
+            // "True" or "False".
+            builder.AddAttribute(59, "Url", $"api/Statement/{Id}?From={From.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture)}&To={To.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture)}&Print={true}&ShowDraft={ShowDrafts}&IsClient={IsClient}");
             builder.CloseComponent();
 
             builder.OpenComponent<MdButton>(61);

@@ -126,9 +126,8 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
 
         public async Task<FinancialMonthsView> CheckAccountingMonth(DateTime date)
         {
-            // The DateTime is formatted by the current culture when interpolated, so the server
-            // must parse that same format.
-            return await _httpClientHelper.Get<FinancialMonthsView>($"api/FinancialYears/CheckAccountingMonth?date={date}", true);
+            // The DateTime is written in a culture-independent sortable format.
+            return await _httpClientHelper.Get<FinancialMonthsView>($"api/FinancialYears/CheckAccountingMonth?date={Uri.EscapeDataString(date.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}", true);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using EldeLin.Blazor.Shared.helper;
 using EldeLin.Blazor.Shared.Services.AccountingServices.Contracts;
 using EldeLin.Blazor.Shared.ViewModels.Accounting;
@@ -17,7 +18,7 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
         }
         public async Task<IEnumerable<LedgerItemVm>> GetLedgers(int accountId, ReportParams reportParams)
         {
-            var ledgers = await httpClientHelper.Get<IEnumerable<LedgerItemVm>>($"api/Ledger?accountId={accountId}&IncludeDrafts={reportParams.IncludeDrafts}&CostCentreId={reportParams.CostCentreId}&CostCentreName={reportParams.CostCentreName}&PartnerId={reportParams.PartnerId}&IncludeOpening={reportParams.IncludeOpening}&IncludeForeignNames={reportParams.IncludeForeignNames}&IncludeZeroBalances={reportParams.IncludeZeroBalances}&DateFrom={reportParams.DateFrom}&DateTo={reportParams.DateTo}&PrintReport={reportParams.PrintReport}&SearchAccount={reportParams.SearchAccount}",true);
+            var ledgers = await httpClientHelper.Get<IEnumerable<LedgerItemVm>>($"api/Ledger?accountId={accountId}&IncludeDrafts={reportParams.IncludeDrafts}&CostCentreId={reportParams.CostCentreId}&CostCentreName={reportParams.CostCentreName}&PartnerId={reportParams.PartnerId}&IncludeOpening={reportParams.IncludeOpening}&IncludeForeignNames={reportParams.IncludeForeignNames}&IncludeZeroBalances={reportParams.IncludeZeroBalances}&DateFrom={FormatQueryValue(reportParams.DateFrom)}&DateTo={FormatQueryValue(reportParams.DateTo)}&PrintReport={reportParams.PrintReport}&SearchAccount={reportParams.SearchAccount}",true);
            
             // Balances are written onto the item objects, so the returned sequence must yield the
             // same instances as this list.
@@ -48,7 +49,11 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
         /// </summary>
         public async Task<object> GetLedgersPrint(int accountId, ReportParams reportParams, bool? IsPrint = false)
         {
-           return await httpClientHelper.Get<string>($"api/Ledger?accountId={accountId}&IncludeDrafts={reportParams.IncludeDrafts}&CostCentreId={reportParams.CostCentreId}&CostCentreName={reportParams.CostCentreName}&IncludeOpening={reportParams.IncludeOpening}&IncludeForeignNames={reportParams.IncludeForeignNames}&IncludeZeroBalances={reportParams.IncludeZeroBalances}&DateFrom={reportParams.DateFrom}&DateTo={reportParams.DateTo}&PrintReport={reportParams.PrintReport}&SearchAccount={reportParams.SearchAccount}&IsLandscape={reportParams.IsLandscape}" +(IsPrint == true ? "&IsPrint=true" : ""),true);
+           return await httpClientHelper.Get<string>($"api/Ledger?accountId={accountId}&IncludeDrafts={reportParams.IncludeDrafts}&CostCentreId={reportParams.CostCentreId}&CostCentreName={reportParams.CostCentreName}&IncludeOpening={reportParams.IncludeOpening}&IncludeForeignNames={reportParams.IncludeForeignNames}&IncludeZeroBalances={reportParams.IncludeZeroBalances}&DateFrom={FormatQueryValue(reportParams.DateFrom)}&DateTo={FormatQueryValue(reportParams.DateTo)}&PrintReport={reportParams.PrintReport}&SearchAccount={reportParams.SearchAccount}&IsLandscape={reportParams.IsLandscape}" +(IsPrint == true ? "&IsPrint=true" : ""),true);
+        }
+        private static string FormatQueryValue(object? value)
+        {
+            return Uri.EscapeDataString(Convert.ToString(value, CultureInfo.InvariantCulture) ?? string.Empty);
         }
     }
 }

@@ -79,11 +79,11 @@ public class PaymentReturnService
     }
 
     /// <summary>
-    /// Null To or CostCenterId go out as empty query values. To is formatted by the current
-    /// culture.
+    /// Null To or CostCenterId go out as empty query values.
     /// </summary>
     public async Task<IEnumerable<CheckedVoucher>> GetUnpaidBills(int PartnerId, DateTime? To, int? CostCenterId,int CurrencyId)
     {
-        return await httpClient.Get<IEnumerable<CheckedVoucher>>($"api/PaymentReturn/UnPaidBills?PartnerId={PartnerId}&To={To}&CostCenterId={CostCenterId}&CurrencyId={CurrencyId}",true);
+        var to = To?.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+        return await httpClient.Get<IEnumerable<CheckedVoucher>>($"api/PaymentReturn/UnPaidBills?PartnerId={PartnerId}&To={to}&CostCenterId={CostCenterId}&CurrencyId={CurrencyId}",true);
     }
 }

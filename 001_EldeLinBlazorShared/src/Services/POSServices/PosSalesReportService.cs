@@ -15,9 +15,9 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
             return await httpClientHelper.Get<List<ShiftUsersInSalesResportRangeView>>($"api/Shifts/SalesStamentHistory?InvoiceDetailsReportType={ReportParameters.InvoiceDetailsReportType}&"+
                 $"SelectedFilterValue={ReportParameters.SelectedFilterValue}&"+
                 $"ShiftIdValue={ReportParameters.ShiftIdValue}&"+
-                $"DateFrom={ReportParameters.DateFrom}&"+
-                $"DateTo={ReportParameters.DateTo}&"+
-                $"Date={ReportParameters.Date}", true);
+                $"DateFrom={Uri.EscapeDataString(ReportParameters.DateFrom.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}&"+
+                $"DateTo={Uri.EscapeDataString(ReportParameters.DateTo.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}&"+
+                $"Date={Uri.EscapeDataString(ReportParameters.Date.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}", true);
         }
     }
 }
