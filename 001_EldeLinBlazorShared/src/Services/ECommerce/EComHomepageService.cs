@@ -39,8 +39,8 @@ public class EComHomePageService
 
     public async Task<PagedList<EComHomepageHeadersView>> GetEComHomepageHeaders(PaginationParams paginationParams)
     {
-        // The search text and paging values are put into the query string exactly as given.
-        return await httpClientHelper.Get<PagedList<EComHomepageHeadersView>>($"api/EComHomepage/GetAllHeaders?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PagSize={paginationParams.PageSize}");
+        // The search text is escaped; the paging values are put into the query string as given.
+        return await httpClientHelper.Get<PagedList<EComHomepageHeadersView>>($"api/EComHomepage/GetAllHeaders?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}");
     }
 
 
