@@ -31,7 +31,7 @@ public class EComInvoicesService
     /// </summary>
     public async Task<PagedList<EComInvoiceHeaderView>> GetAllInvoices(PaginationParams paginationParams,int StatusId = 0)
     {
-        return await httpClientHelper.Get<PagedList<EComInvoiceHeaderView>>($"api/EComInvoices/AllInvoices/{StatusId}?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PagSize={paginationParams.PageSize}");
+        return await httpClientHelper.Get<PagedList<EComInvoiceHeaderView>>($"api/EComInvoices/AllInvoices/{StatusId}?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}");
     }
 
 
