@@ -372,9 +372,8 @@ public class ProductHistoryCompV2 : ProductHistoryCompV2Base
             grid.AddMarkupContent(165, "\n                        ");
             grid.OpenComponent<SfDataManager>(166);
             grid.AddAttribute(167, "Adaptor", Syncfusion.Blazor.Adaptors.WebApiAdaptor);
-            // Dates are escaped after culture-specific formatting, as in GetTotals. The server has
-            // to parse them in the client culture.
-            grid.AddAttribute(168, "Url", $"api/Grn/getProductHistoryV2?productId={ProductId}&sku={Sku}&DateFrom={Uri.EscapeDataString(DateFrom.ToString())}&DateTo={Uri.EscapeDataString(DateTo.ToString())}&isMaster={IsMaster}&locationId={LocationIdCheck}&ShowDraftEntries={ShowDraftEntries}&IsDescending={IsDescending}");
+            // Dates are written in a culture-independent sortable format, then escaped.
+            grid.AddAttribute(168, "Url", $"api/Grn/getProductHistoryV2?productId={ProductId}&sku={Sku}&DateFrom={Uri.EscapeDataString(DateFrom.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}&DateTo={Uri.EscapeDataString(DateTo.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}&isMaster={IsMaster}&locationId={LocationIdCheck}&ShowDraftEntries={ShowDraftEntries}&IsDescending={IsDescending}");
             grid.CloseComponent();
             grid.AddMarkupContent(169, "\n                        ");
             grid.OpenComponent<GridColumns>(170);

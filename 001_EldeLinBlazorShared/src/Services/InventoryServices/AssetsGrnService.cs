@@ -116,6 +116,10 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         public async Task<double?> GetLatestProductPriceInBase(int productId, short locationId, byte unitTypeId = (byte)eUnitType.Base, decimal unitRatio = 1)
         {
             AssetsGrnDetail? grnDetail = await httpClientHelper.Get<AssetsGrnDetail>($"api/AssetsGrn/GetLatestStockDetail?productID={productId}&LocationId={locationId}", true);
+            if (grnDetail == null)
+            {
+                return 0;
+            }
             double? unitPrice;
 
             // Step one reads the unit type the latest detail was stored in. For example, a
@@ -301,7 +305,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
               await httpClientHelper.Get<AssetsGrnDetail>
                 ($"api/AssetsGrn/getMinimumProductPrice/{productId}", true) ?? null;
 
-                return histories.UnitCost;
+                return histories?.UnitCost;
         }
 
         public async Task<int> CreateGrnVoucher(AssetsGrnHeader newGrn)
@@ -344,8 +348,8 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         public async Task<StockSummary> GetProductStockSummary(int productId, short? locationid, DateTime dateTime, int? headerId = null, int? ExcludeHeaderId = null)
         {
             // Null headerId or ExcludeHeaderId are interpolated as empty query values. dateTime is
-            // written using the current culture's default format.
-            return await httpClientHelper.Get<StockSummary>($"api/AssetsGrn/GetProductStockSummary?productId={productId}&locationId={locationid}&dateTime={dateTime}&headerId={headerId}&ExcludeHeaderId={ExcludeHeaderId}", true);
+            // written in a culture-independent sortable format.
+            return await httpClientHelper.Get<StockSummary>($"api/AssetsGrn/GetProductStockSummary?productId={productId}&locationId={locationid}&dateTime={Uri.EscapeDataString(dateTime.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}&headerId={headerId}&ExcludeHeaderId={ExcludeHeaderId}", true);
         }
 
         public async Task<IEnumerable<AssetsGrnHeader>> GetAllHeadersUseReference(string documentReferenceNumber)

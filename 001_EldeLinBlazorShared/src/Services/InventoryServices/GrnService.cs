@@ -71,9 +71,9 @@ public class GrnService : IGrnService
 
 	public async Task<double?> GetProductStockMovement(int? productId, short locationId, byte? UomId , DateTime StockDate)
 	{
-		// A null productId or UomId becomes an empty query value. StockDate is formatted with the
-		// current culture.
-		return await httpClientHelper.Get<double?>($"/api/Grn/GetProductStockMovement?productId={productId}&locationId={locationId}&StockDate={StockDate}&UomId={UomId}");
+		// A null productId or UomId becomes an empty query value. StockDate is written in a
+		// culture-independent sortable format.
+		return await httpClientHelper.Get<double?>($"/api/Grn/GetProductStockMovement?productId={productId}&locationId={locationId}&StockDate={Uri.EscapeDataString(StockDate.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}&UomId={UomId}");
 	}
 
 	public async Task<GrnHeader> getSingleGrnHeader(int Id)
@@ -261,9 +261,9 @@ public class GrnService : IGrnService
 
 	public async Task<StockSummary> GetProductStockSummary(int productId, short? locationid, DateTime dateTime,int? headerId =null,int? ExcludeHeaderId = null, int? supplierId = null)
 	{
-		// Null optional ids become empty query values. dateTime is formatted with the current
-		// culture.
-		return await httpClientHelper.Get<StockSummary>($"api/Grn/GetProductStockSummary?productId={productId}&locationid={locationid}&dateTime={dateTime}&headerId={headerId}&ExcludeHeaderId={ExcludeHeaderId}&supplierId={supplierId}");
+		// Null optional ids become empty query values. dateTime is written in a culture-independent
+		// sortable format.
+		return await httpClientHelper.Get<StockSummary>($"api/Grn/GetProductStockSummary?productId={productId}&locationid={locationid}&dateTime={Uri.EscapeDataString(dateTime.ToString("s", System.Globalization.CultureInfo.InvariantCulture))}&headerId={headerId}&ExcludeHeaderId={ExcludeHeaderId}&supplierId={supplierId}");
 	}
 
 	public async Task<GrnHeader> DuplicateStockHeader(int stockHeaderId)
@@ -288,7 +288,7 @@ public class GrnService : IGrnService
 		)
 	{
 		return await httpClientHelper.Update<GrnHeader, GrnHeader>(
-			$"api/Grn/V2/ChangeDocumentHeaderInfo?newDate={NewDate}&LocationId={LocationId}",header);
+			$"api/Grn/V2/ChangeDocumentHeaderInfo?newDate={NewDate?.ToString("s", System.Globalization.CultureInfo.InvariantCulture)}&LocationId={LocationId}",header);
 	}
 
     /// <summary>

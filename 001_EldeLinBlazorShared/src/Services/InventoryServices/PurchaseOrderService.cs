@@ -155,8 +155,9 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
 
         /// <summary>
         /// A null NewDate or LocationId is written as empty text, giving
-        /// "newDate=&amp;LocationId=". A set date is formatted with the current culture.
+        /// "newDate=&amp;LocationId=". A set date is written in a culture-independent sortable
+        /// format.
         /// </summary>
-        public async Task<PurchaseOrderHeader> ChangeDocumentHeaderInfo(PurchaseOrderHeader header, DateTime? NewDate = null, short? LocationId = null) => await httpClientHelper.Update<PurchaseOrderHeader, PurchaseOrderHeader>($"api/PurchaseOrder/ChangeDocumentHeaderInfo?newDate={NewDate}&LocationId={LocationId}", header);
+        public async Task<PurchaseOrderHeader> ChangeDocumentHeaderInfo(PurchaseOrderHeader header, DateTime? NewDate = null, short? LocationId = null) => await httpClientHelper.Update<PurchaseOrderHeader, PurchaseOrderHeader>($"api/PurchaseOrder/ChangeDocumentHeaderInfo?newDate={NewDate?.ToString("s", System.Globalization.CultureInfo.InvariantCulture)}&LocationId={LocationId}", header);
     }
 }
