@@ -24,6 +24,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         public async Task CreateRoute(CustomRouteViewModel Route)
         {
             var result = await _httpClient.PostAsJsonAsync("api/CustomRoute/NewRoute", Route);
+            result.EnsureSuccessStatusCode();
         }
         public async Task<CustomRouteViewModel> AddRoute(CustomRouteViewModel Route)
         {
@@ -36,6 +37,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         public async Task DeleteRoute(byte id)
         {
             var result = await _httpClient.DeleteAsync($"api/CustomRoute/DeleteRoute/{id}");
+            result.EnsureSuccessStatusCode();
         }
         public async Task CreateRouteStop(CustomRouteStopViewModel Route)
         {
