@@ -236,13 +236,12 @@ public class GrnService : IGrnService
 	{
 		try
 		{
-			// Exceptions are caught and dropped, so this call completes whether or not the delete
-			// succeeded.
+			// Exceptions are rethrown with their original stack, so callers see a failed delete.
 			await httpClientHelper.Delete<object>($"api/Grn/v2/{Id}");
 		}
 		catch (Exception)
 		{
-
+			throw;
 		}
 	}
 
