@@ -23,7 +23,8 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         }
         public async Task CreateLocation(LocationViewModel location)
         {
-            await _httpClient.PostAsJsonAsync("api/Location/NewLocation", location);
+            var response = await _httpClient.PostAsJsonAsync("api/Location/NewLocation", location);
+            response.EnsureSuccessStatusCode();
             // The reload runs only after the post completes, so the stored list includes the new
             // location.
             await GetLocations();
