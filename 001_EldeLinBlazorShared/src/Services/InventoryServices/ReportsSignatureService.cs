@@ -37,9 +37,10 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
 
         public async Task<ScreenSignaturesViewModel> GetScreenReport()
         {
-            // Calls the same route as GetAllReports, but reads the reply as a single object
-            // instead of a list.
-            return await httpClientHelper.Get<ScreenSignaturesViewModel>($"api/ReportsSignature/Reports/");
+            // Calls the same route as GetAllReports, reads the reply as a list and returns
+            // its first entry.
+            var reports = await httpClientHelper.Get<List<ScreenSignaturesViewModel>>($"api/ReportsSignature/Reports/");
+            return reports != null && reports.Count > 0 ? reports[0] : null;
         }
         public async Task<ReportsSignatureViewModel> AddNewSignature(ReportsSignatureViewModel newSignature)
         {
