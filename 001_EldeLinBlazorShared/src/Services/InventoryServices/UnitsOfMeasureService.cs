@@ -36,7 +36,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
         /// The new name travels only in the query string. The empty UnitCategoryDto just fills the
         /// body argument.
         /// </summary>
-        public async Task<UnitCategoryDto> UpdateCategory(int id, string name) => await _clientHelper.Update<UnitCategoryDto, UnitCategoryDto>($"api/UnitsOfMeasure/updateCategory/{id}?name={name}", new UnitCategoryDto());
+        public async Task<UnitCategoryDto> UpdateCategory(int id, string name) => await _clientHelper.Update<UnitCategoryDto, UnitCategoryDto>($"api/UnitsOfMeasure/updateCategory/{id}?name={Uri.EscapeDataString(name ?? string.Empty)}", new UnitCategoryDto());
         /// <summary>
         /// The route id is read from Unit, so Unit must not be null.
         /// </summary>
