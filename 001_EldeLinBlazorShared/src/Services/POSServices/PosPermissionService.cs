@@ -14,7 +14,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
         }
         public async Task<PagedList<PosPermissionView>> GetPermissions(PaginationParams paginationParams)
         {
-            return await httpClientHelper.Get<PagedList<PosPermissionView>>($"api/PosPermission?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PagSize={paginationParams.PageSize}", true);
+            return await httpClientHelper.Get<PagedList<PosPermissionView>>($"api/PosPermission?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
         public async Task<Dictionary<string, string>> GetUserPermissions()
         {
