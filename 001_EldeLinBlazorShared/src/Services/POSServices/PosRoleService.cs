@@ -14,7 +14,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
         }
         public async Task<PagedList<PosRoleView>> GetRoles(PaginationParams paginationParams)
         {
-            return await httpClientHelper.Get<PagedList<PosRoleView>>($"api/PosRole?SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PagSize={paginationParams.PageSize}", true);
+            return await httpClientHelper.Get<PagedList<PosRoleView>>($"api/PosRole?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
         public async Task<PosRoleView> UpdateRole(PosRoleView posRole)
         {
