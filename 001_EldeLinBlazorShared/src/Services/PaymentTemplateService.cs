@@ -26,7 +26,7 @@ namespace EldeLin.Blazor.Shared.Services
             // Posts directly with HttpClient. The leading slash resolves against the host root of
             // the base address, and the body is read as the saved template.
             var result = await _httpClient.PostAsJsonAsync($"/api/PaymentTemplate?IsSupplier={IsSupplier}", paymentTemplateView);
-            
+            result.EnsureSuccessStatusCode();
             var res = await result.Content.ReadFromJsonAsync<PaymentTemplateView>();
 
             return res;
@@ -35,8 +35,9 @@ namespace EldeLin.Blazor.Shared.Services
         public async Task DeletePaymentTemplateById(byte id)
         {
             // The id travels as a query value on the literal path segment "id". The response is
-            // not read.
-            await _httpClient.DeleteAsync($"api/PaymentTemplate/id?id={id}");
+            // checked for success; its body is not read.
+            var result = await _httpClient.DeleteAsync($"api/PaymentTemplate/id?id={id}");
+            result.EnsureSuccessStatusCode();
         }
 
         public async Task<IEnumerable<PaymentTemplateView>> GetAllPaymentTemplate(bool IsSupplier)
