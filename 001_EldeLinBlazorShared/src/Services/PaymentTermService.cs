@@ -30,8 +30,9 @@ namespace EldeLin.Blazor.Shared.Services
 
         public async Task DeletePaymentTermById(byte id)
         {
-            // The response is not read, so only a failed send surfaces as an exception.
-            await _httpClient.DeleteAsync($"api/PaymentTerm/id?id={id}");
+            // A failed send or a non-success status surfaces as an exception.
+            var response = await _httpClient.DeleteAsync($"api/PaymentTerm/id?id={id}");
+            response.EnsureSuccessStatusCode();
         }
 
         public async Task<PaymentTermView> GetPaymentTermById(byte id)
