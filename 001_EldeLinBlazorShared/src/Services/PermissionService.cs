@@ -31,7 +31,7 @@ namespace EldeLin.Blazor.Shared.Services
 		{
 			try
 			{
-				var response = await httpClientHelper.Get<List<ScreenDto>>($"api/Permission/RolePerms?Id={RoleId}&SearchString={paginationParams.SearchString}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
+				var response = await httpClientHelper.Get<List<ScreenDto>>($"api/Permission/RolePerms?Id={RoleId}&SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
 				return response;
 			}
 			catch (Exception)
@@ -93,6 +93,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 
@@ -105,6 +106,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 
@@ -121,6 +123,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 
@@ -137,6 +140,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 
@@ -149,6 +153,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 
@@ -164,6 +169,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 
@@ -176,6 +182,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 
@@ -188,6 +195,7 @@ namespace EldeLin.Blazor.Shared.Services
 			catch (Exception)
 			{
 
+				throw;
 			}
 		}
 	}
