@@ -47,9 +47,10 @@ namespace EldeLin.Blazor.Shared.Services
 		{
 			try
 			{			 
-				// Calls HttpClient directly, so a non-success status does not throw. Only
-				// transport failures reach the catch, and the response is discarded.
-				await httpClient.PutAsJsonAsync("api/Screen/REmoveScreenFromRole", updateRoleScreenDto);
+				// Calls HttpClient directly, so a non-success status is raised explicitly
+				// from the response before returning.
+				var response = await httpClient.PutAsJsonAsync("api/Screen/REmoveScreenFromRole", updateRoleScreenDto);
+				response.EnsureSuccessStatusCode();
 			}
 			catch (Exception)
 			{
@@ -93,7 +94,8 @@ namespace EldeLin.Blazor.Shared.Services
 				// The leading slash makes this path root-relative against the HttpClient base
 				// address. "api/Screen/REmoveScreenFromRole" above resolves under the base path
 				// instead.
-				await httpClient.PutAsJsonAsync("/api/Screen/RemoveScreenFromUser",updateUserScreenCodeRequestDto);
+				var response = await httpClient.PutAsJsonAsync("/api/Screen/RemoveScreenFromUser",updateUserScreenCodeRequestDto);
+				response.EnsureSuccessStatusCode();
 			}
 			catch (Exception)
 			{
@@ -119,7 +121,7 @@ namespace EldeLin.Blazor.Shared.Services
 		{
 			try
 			{
-				return await httpClientHelper.Get<PagedList<Screen>>("api/Screen?SearchString=" + ScreenParams.SearchString, true);
+				return await httpClientHelper.Get<PagedList<Screen>>("api/Screen?SearchString=" + Uri.EscapeDataString(ScreenParams.SearchString ?? string.Empty), true);
 
 			}
 			catch (Exception)
