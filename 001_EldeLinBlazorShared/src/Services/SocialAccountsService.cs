@@ -101,6 +101,8 @@ namespace EldeLin.Blazor.Shared.Services
 			try
 			{
 				var response = await httpClient.PostAsJsonAsync("/api/SocialAccounts", socialAccounts);
+				if (!response.IsSuccessStatusCode)
+					throw new Exception($"Http status code: {response.StatusCode} message: {await response.Content.ReadAsStringAsync()}");
 				return await response.Content.ReadFromJsonAsync<SocialAccounts>();
 			}
 			catch (Exception)
@@ -114,6 +116,8 @@ namespace EldeLin.Blazor.Shared.Services
 			// The id in the path comes from the object itself, so socialAccounts.Id must be set
 			// before calling.
 			var response = await httpClient.PutAsJsonAsync("/api/SocialAccounts/" + socialAccounts.Id, socialAccounts);
+			if (!response.IsSuccessStatusCode)
+				throw new Exception($"Http status code: {response.StatusCode} message: {await response.Content.ReadAsStringAsync()}");
 			return await response.Content.ReadFromJsonAsync<SocialAccounts>();
 		}
 
@@ -121,9 +125,11 @@ namespace EldeLin.Blazor.Shared.Services
 		{
 			try
 			{
-				// DeleteAsync does not throw on a non-success status; only transport failures
-				// reach the catch.
-				await httpClient.DeleteAsync($"api/SocialAccounts/{id}");
+				// DeleteAsync does not throw on a non-success status, so the status is
+				// checked here.
+				var response = await httpClient.DeleteAsync($"api/SocialAccounts/{id}");
+				if (!response.IsSuccessStatusCode)
+					throw new Exception($"Http status code: {response.StatusCode} message: {await response.Content.ReadAsStringAsync()}");
 			}
 			catch (Exception)
 			{
