@@ -161,8 +161,9 @@ namespace EldeLin.Blazor.Shared.Shared
 				// the error text.
 				await AuthService.Login(LoginCredentials);
 				// The dialog hides only when Login completes without throwing; the entered
-				// password stays in LoginCredentials.
+				// password is then cleared from LoginCredentials.
 				await LoginDialog.HideAsync();
+				LoginCredentials.Password = string.Empty;
 				ErrorMessage = string.Empty;
 			}
 			catch (System.Exception ex)
