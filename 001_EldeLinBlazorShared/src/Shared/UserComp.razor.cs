@@ -138,7 +138,7 @@ namespace EldeLin.Blazor.Shared.Shared
         #region Private Methods
         public async Task Logout()
         {
-            if (!cRMAgentHubService.IsConnected)
+            if (cRMAgentHubService.IsConnected)
             {
                 await cRMAgentHubService.Disconnect();
 
