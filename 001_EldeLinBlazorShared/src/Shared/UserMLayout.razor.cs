@@ -42,13 +42,14 @@ namespace EldeLin.Blazor.Shared.Shared
                     NavManager.NavigateTo("");
                 }
                 // Markup renders only once Screens is non-null. A throw anywhere above leaves it
-                // null and the layout stays empty.
+                // null and the exception is passed on.
                 Screens = await authService.GetViewableModuleScreen("USRM");
                 IsLoading = false;
             }
             catch (Exception)
             {
-
+                IsLoading = false;
+                throw;
             }
         }
         #endregion
