@@ -25,9 +25,9 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         {
             get
             {
-                // Null propagation applies here. If StockServiceDetails is null, the whole sum
-                // becomes null and this returns 0, not the stock-line total.
-                return (StockDetails.Sum(x => x.DiscountAmount) + StockServiceDetails?.Sum(s => s.DiscountAmount)).GetValueOrDefault();
+                // Null propagation applies here. If StockServiceDetails is null, the service part
+                // counts as 0 and the stock-line total is returned.
+                return (StockDetails.Sum(x => x.DiscountAmount) + (StockServiceDetails?.Sum(s => s.DiscountAmount) ?? 0)).GetValueOrDefault();
             }
             // Setters on the computed totals ignore the value, so the totals always come from the
             // current lines.
@@ -49,8 +49,8 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         {
             get
             {
-                // Null StockServiceDetails makes the whole sum null, which returns 0.
-                return (StockDetails.Sum(x => x.TaxAmount) + StockServiceDetails?.Sum(x => x.TaxAmount)).GetValueOrDefault();
+                // Null StockServiceDetails counts as 0 for the service part.
+                return (StockDetails.Sum(x => x.TaxAmount) + (StockServiceDetails?.Sum(x => x.TaxAmount) ?? 0)).GetValueOrDefault();
             }
             set
             {
