@@ -118,6 +118,26 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_general_ledger_in_arabic_asks_for_the_last_seven_days_only()
+    {
+        using var context = SignedIn();
+        // Arabic writes a date day first, with its own marks for the time of day.
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ar");
+        try
+        {
+            var ledger = Screen<Ledger>(context);
+
+            ledger.WaitForAssertion(() => Assert.Contains("No records to display", ledger.Markup), Wait);
+            Assert.DoesNotContain("Office rent January", ledger.Markup);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void The_small_business_dashboard_shows_the_months_figures_of_the_ledger_and_the_categories_sold()
     {
         using var own = new StandInHost();
