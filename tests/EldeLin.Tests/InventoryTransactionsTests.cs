@@ -436,4 +436,22 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
 
         page.WaitForAssertion(() => Assert.Equal("", page.FindAll("input.e-dropdownlist")[2].GetAttribute("value") ?? ""), Wait);
     }
+
+    [Fact]
+    public async Task An_asset_its_location_holds_none_of_yet_is_taken_onto_an_asset_purchase_orders_line()
+    {
+        using var context = await SignedIn();
+        var page = Screen<AssetsPODetails>(context);
+        await page.ActAsync(() => page.Find("input[placeholder='Search Suppliers By Name/Code']"), i => i.InputAsync(new ChangeEventArgs { Value = "Desert" }));
+        await page.ActAsync(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains("Desert Foods Supply")), li => li.MouseDownAsync(new MouseEventArgs()));
+        // The City Shop has received no laptop yet, so it has no latest price for one.
+        page.Act(() => page.FindAll("input.e-dropdownlist").FirstOrDefault(i => i.GetAttribute("value") == "Main Warehouse"), i => i.Click());
+        page.Act(() => page.FindAll("li.e-list-item").First(li => li.TextContent.Contains("City Shop")), li => li.MouseDown());
+        page.Act("button[title=Add]", b => b.Click());
+        page.Act(() => page.FindAll("tr.e-insertedrow td")[5], c => c.Click());
+        page.Act(() => page.FindAll("button.blue-button").FirstOrDefault(b => b.QuerySelector("i.fa-magnifying-glass") != null), b => b.Click());
+        page.Act(() => page.FindAll("tr").FirstOrDefault(r => r.TextContent.Contains("AST-LAP")), r => r.DoubleClick());
+
+        page.WaitForAssertion(() => Assert.Contains("Laptop 14in", page.Find("tr.e-insertedrow").TextContent), Wait);
+    }
 }
