@@ -330,6 +330,23 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public async Task A_sent_transfer_already_delivered_is_not_taken_into_a_new_receipt()
+    {
+        // Delivered (17): the transfer has left transit, received once already.
+        var sent = await Store("api/Transfer", new { DocumentTypeId = 11, DocumentStatusId = 17, SourceId = 1, DestinationId = 2, DocumentDate = DateTime.Today, StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", Qty = 5 } } });
+        using var context = await SignedIn();
+        var page = Screen<GrnDetailsTransferReceive>(context);
+        page.WaitForAssertion(() => Assert.Equal(2, page.FindAll(".retreive-div").Count), Wait);
+
+        page.Act(() => page.FindAll(".retreive-div")[1].QuerySelector("input"), i => i.Change((string)sent["referenceNumber"]!));
+        await page.ActAsync(() => page.FindAll(".retreive-div")[1].QuerySelector("button"), b => b.ClickAsync(new MouseEventArgs()));
+
+        // The receipt stays empty, its retrieve box still offered.
+        Assert.Equal(2, page.FindAll(".retreive-div").Count);
+        Assert.Empty(page.FindAll(".e-grid tbody"));
+    }
+
+    [Fact]
     public async Task A_quick_transfer_takes_two_scanned_products_into_its_draft()
     {
         using var context = await SignedIn();
