@@ -86,6 +86,23 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public async Task A_planned_order_last_retrieved_longer_ago_than_its_frequency_is_retrieved_into_a_goods_received_note()
+    {
+        // Retrieved ten days ago, every seven days: due again.
+        var unit = new { Id = 30, UnitOfMeasureId = 1, PackUnits = 1, UnitOfMeasure = new { Id = 1, UnitName = "Piece", UnitTypeId = 1 } };
+        var order = await Store("api/PurchaseOrder/CreatDocumentHeaderWithDetails", new { DocumentTypeId = 28, DocumentStatusId = 2, TargetLocationId = 1, SupplierId = 1, CurrencyId = 1,
+            DocumentDate = DateTime.Today.AddDays(-10), RetrieveDate = DateTime.Today.AddDays(-10), Frequency = 7,
+            DocumentDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 4, UnitCost = 5.2, ProductUnitId = 30, Products = new { Id = 3, ProductUnits = new[] { unit } } } } });
+        using var context = await SignedIn();
+        var page = Screen<GrnDetails>(context);
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".retreive-div button i.fa-download")), Wait);
+
+        page.Act(() => page.Find(".retreive-div input"), i => i.Change((string)order["referenceNumber"]!));
+        await page.ActAsync(() => page.Find(".retreive-div i.fa-download").ParentElement, b => b.ClickAsync(new MouseEventArgs()));
+        page.WaitForAssertion(() => Assert.Contains("Paper Cups (50)", page.Find(".e-grid tbody").TextContent), Wait);
+    }
+
+    [Fact]
     public async Task A_transfer_sent_to_another_location_is_stored_with_its_line()
     {
         using var context = await SignedIn();
