@@ -237,6 +237,23 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_new_journal_entry_that_cannot_be_saved_stays_on_its_page_when_posted()
+    {
+        using var context = SignedIn();
+        var toasts = context.Render<Blazored.Toast.BlazoredToasts>();
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        navigation.NavigateTo("/JournalEntries/New");
+        var entry = Screen<JournalEntry>(context);
+
+        entry.Act(() => entry.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Post"), b => b.Click());
+        entry.Act(() => entry.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Yes"), b => b.Click());
+
+        // The save refuses a voucher without lines; the page keeps what was entered rather than opening voucher 0.
+        toasts.WaitForAssertion(() => Assert.Contains("the voucher must have atleast 2 lines", toasts.Markup), Wait);
+        Assert.EndsWith("/JournalEntries/New", navigation.Uri);
+    }
+
+    [Fact]
     public void The_trial_balance_totals_the_posting_accounts_and_shows_it_balanced()
     {
         using var context = SignedIn();
