@@ -1,6 +1,7 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using Blazored.Toast.Services;
 using Bunit;
 using EldeLin.Blazor.Shared.AccountingPages;
 using EldeLin.Blazor.Shared.AccountingPages.Components;
@@ -536,6 +537,26 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         dialog.Instance.Employee.CurrencyId = 1;
         screen.InvokeAsync(dialog.Instance.ActionBeginHandler).Wait();
         Assert.Contains(Stored("api/Employee").AsArray(), e => (string)e!["employeeName"] == "Omar Haddad" && (int)e["departmentId"]! == 2);
+    }
+
+    [Fact]
+    public void A_department_saved_from_the_add_dialog_is_stored_and_the_dialog_stays_closed()
+    {
+        using var context = SignedIn();
+        var shown = new List<ToastLevel>();
+        context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => shown.Add(level);
+        var screen = Screen<DepartmentsComp>(context);
+        screen.WaitForAssertion(() => Assert.Contains("Finance", screen.Markup), Wait);
+
+        screen.Act("button[title=Add]", b => b.Click());
+        screen.Act(".e-edit-dialog input[name=Name]", i => i.Input("Logistics"));
+        screen.Act(".e-edit-dialog input.e-dropdownlist", i => i.Click());
+        screen.Act(() => screen.FindAll("li.e-list-item").Single(li => li.TextContent.Contains("City Shop")), li => li.MouseDown());
+        screen.Act(".e-edit-dialog .e-footer-content button.e-primary", b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(ToastLevel.Success, shown));
+        Assert.Empty(screen.FindAll(".e-edit-dialog"));
+        Assert.Contains(Stored("api/Department").AsArray(), d => (string)d!["name"] == "Logistics" && (int)d["locationId"]! == 2);
     }
 
     [Fact]
