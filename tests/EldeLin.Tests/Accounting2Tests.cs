@@ -560,6 +560,28 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_term_edited_in_the_first_of_two_opened_payment_templates_is_saved()
+    {
+        var client = host.CreateClient();
+        int second = (int)JsonNode.Parse(client.PostAsJsonAsync("api/PaymentTemplate?IsSupplier=true", new { PaymentTemplateName = "Net 45", IsSupplier = true }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
+        client.PostAsJsonAsync("api/PaymentTerm", new { PaymentTermTemplateId = 1, PaymentTermName = "Deposit", PaymentTermPeriod = 7, PaymentPercent = 30 }).Wait();
+        client.PostAsJsonAsync("api/PaymentTerm", new { PaymentTermTemplateId = second, PaymentTermName = "Balance", PaymentTermPeriod = 45, PaymentPercent = 70 }).Wait();
+        using var context = SignedIn();
+        var screen = Screen<PaymentTemplatesComp>(context, p => p.Add(c => c.IsSupplier, true));
+        screen.WaitForAssertion(() => Assert.Contains("Net 45", screen.Markup), Wait);
+
+        foreach (var name in new[] { "Net 30", "Net 45" })
+        {
+            screen.Act(() => screen.FindAll("tr.e-row").First(r => r.TextContent.Contains(name)).QuerySelector("button.e-detailicon"), b => b.Click());
+        }
+        screen.Act(() => screen.FindAll("tr.e-row").Last(r => r.TextContent.Contains("Deposit")).QuerySelector("button[title=Edit]"), b => b.Click());
+        screen.Act(".e-edit-dialog #PaymentTermName", i => i.Change("Deposit on order"));
+        screen.Act(".e-edit-dialog .e-footer-content button.e-primary", b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/PaymentTerm/GetAllPaymentTerms").AsArray(), t => (string)t!["paymentTermName"] == "Deposit on order"));
+    }
+
+    [Fact]
     public void An_asset_made_on_a_searched_category_is_listed_with_its_category_and_depreciation_type()
     {
         using var context = SignedIn();
