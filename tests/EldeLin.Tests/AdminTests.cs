@@ -456,6 +456,25 @@ public class AdminTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_menu_made_a_parent_on_the_module_menus_screen_stays_listed_under_its_module()
+    {
+        var client = host.CreateClient();
+        int Add(object menu) => (int)JsonNode.Parse(client.PostAsJsonAsync("api/Dictionaries/AddNewModuleMenu", menu).Result.Content.ReadAsStringAsync().Result)!["id"]!;
+        int top = Add(new { MenuName = "Stock setup", ModuleCode = "INV", Ordinal = 1 });
+        int middle = Add(new { MenuName = "Stock lists", ModuleCode = "INV", Ordinal = 1, ParentId = top });
+        Add(new { MenuName = "Bin locations", ModuleCode = "INV", Ordinal = 1, ParentId = middle });
+        using var context = SignedIn();
+        var screen = context.Render<Blazor.Shared.Pages.Dictionaries.ModuleMenuDictionary>();
+        screen.WaitForAssertion(() => Assert.Contains("Bin locations", screen.Markup), Wait);
+
+        screen.ActAsync(() => screen.FindAll("tr").Last(r => r.TextContent.Contains("Bin locations")).QuerySelectorAll("button").First(b => b.TextContent.Contains("Make A parent")), b => b.ClickAsync(new MouseEventArgs())).Wait();
+
+        screen.WaitForAssertion(() => Assert.Contains("Bin locations", screen.Markup), Wait);
+        Assert.Contains("Stock lists", screen.Markup);
+        Assert.Equal(top, (int?)Stored("api/Dictionaries/GetAllModuleMenus").Single(m => (string)m!["menuName"] == "Bin locations")!["parentId"]);
+    }
+
+    [Fact]
     public void A_payment_types_edit_closed_unsaved_leaves_the_row_as_stored()
     {
         using var context = SignedIn();
