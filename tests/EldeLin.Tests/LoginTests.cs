@@ -1,4 +1,6 @@
+using System.Net.Http.Json;
 using Bunit;
+using EldeLin.Api;
 using EldeLin.Blazor.Shared.Pages;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -45,6 +47,25 @@ public class LoginTests : IClassFixture<StandInHost>
 
         login.WaitForAssertion(() => Assert.Contains("Invalid Email/UserName or Password", login.Find("h6").TextContent), TimeSpan.FromSeconds(10));
         Assert.NotEqual(navigation.BaseUri, navigation.Uri);
+    }
+
+    [Fact]
+    public async Task A_new_password_changed_after_its_confirmation_is_not_sent()
+    {
+        (await host.CreateClient().PostAsJsonAsync("api/Auth/Register", new { Email = "sara@sample.example", UserName = "sara", Password = "Pass@1234" })).EnsureSuccessStatusCode();
+        var accounts = host.Services.GetRequiredService<Accounts>();
+        using var context = host.CreateContext();
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        navigation.NavigateTo(navigation.GetUriWithQueryParameter("Token", accounts.NewResetToken(accounts.Find("sara")!)));
+        var reset = context.Render<ResetPassword>();
+
+        var boxes = reset.FindAll("input");
+        boxes[0].Input("New@1234");
+        boxes[1].Input("New@1234");
+        reset.FindAll("input")[0].Input("Other@1234");
+        await reset.Find("form").SubmitAsync();
+
+        Assert.Equal("Pass@1234", accounts.Find("sara")!.Password);
     }
 
     [Fact]
