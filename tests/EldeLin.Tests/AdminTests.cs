@@ -100,6 +100,20 @@ public class AdminTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_registration_request_denied_on_the_dashboard_leaves_its_list_and_question()
+    {
+        host.CreateClient().PostAsJsonAsync("api/Auth/Register", new { Email = "rana@sample.example", UserName = "rana", Password = "Pass@1234" }).Result.EnsureSuccessStatusCode();
+        using var context = SignedIn();
+        var dashboard = context.Render<UsersRequest>();
+
+        dashboard.Act(() => dashboard.FindAll("tr").First(r => r.TextContent.Contains("rana@sample.example")).QuerySelectorAll("button").First(b => b.TextContent.Contains("Delete")), b => b.Click());
+        dashboard.Act(() => dashboard.FindAll(".buttons button").First(b => b.TextContent.Trim() == "Yes"), b => b.Click());
+
+        dashboard.WaitForAssertion(() => Assert.DoesNotContain("rana@sample.example", dashboard.Markup), Wait);
+        Assert.Empty(dashboard.FindAll(".buttons"));
+    }
+
+    [Fact]
     public void A_role_that_still_has_users_is_not_deleted()
     {
         using var context = SignedIn();
