@@ -360,6 +360,19 @@ public class AdminTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_main_company_picked_on_a_users_companies_page_with_none_main_is_stored()
+    {
+        using var context = SignedIn();
+        var words = host.CreateClient().GetFromJsonAsync<Dictionary<string, string>>("api/Dictionaries/ScreenDictionary/8").Result!;
+        context.RenderTree.Add<Microsoft.AspNetCore.Components.CascadingValue<Dictionary<string, string>>>(p => p.Add(c => c.Value, words).Add(c => c.Name, "LangDict"));
+        var companies = context.Render<UserCompanies>(p => p.Add(c => c.userId, 1));
+
+        companies.Act("tr.e-row input[type=checkbox]", c => c.Change(true));
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/Company/UserCompanies/1"), l => (bool?)l!["mainCompany"] == true));
+    }
+
+    [Fact]
     public void A_screen_given_on_a_roles_permissions_page_is_ticked_when_the_page_opens_again()
     {
         host.CreateClient().PostAsJsonAsync("api/Dictionaries/AddNewScreen", new ScreenViewModel { ScreenCode = "RLPT", ScreenName = "Role permits", ModuleCode = "USRM", ScreenTypeId = 1 }).Wait();
