@@ -2,6 +2,7 @@ using System.Net.Http.Json;
 using Bunit;
 using EldeLin.Api;
 using EldeLin.Blazor.Shared.Pages;
+using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
@@ -66,6 +67,23 @@ public class LoginTests : IClassFixture<StandInHost>
         await reset.Find("form").SubmitAsync();
 
         Assert.Equal("Pass@1234", accounts.Find("sara")!.Password);
+    }
+
+    [Fact]
+    public void A_screen_locked_again_after_an_unlock_asks_for_the_password_anew()
+    {
+        using var context = host.SignedIn();
+        var screen = context.Render<Microsoft.AspNetCore.Components.Authorization.CascadingAuthenticationState>(p => p.AddChildContent<LockScreen>());
+
+        screen.Act(".icon", i => i.Click());
+        // The user the screen asks the password of is known once it is shown.
+        screen.WaitForAssertion(() => Assert.Equal("admin", screen.Find("#LoginDialogCss b").TextContent), TimeSpan.FromSeconds(10));
+        screen.Act("#LoginDialogCss input[type=password]", i => i.Change("Admin@123"));
+        screen.Act("#LoginDialogCss form", f => f.Submit());
+        screen.WaitForAssertion(() => Assert.Empty(screen.FindAll("#LoginDialogCss input")), TimeSpan.FromSeconds(10));
+        screen.Act(".icon", i => i.Click());
+
+        screen.WaitForAssertion(() => Assert.Equal("", screen.Find("#LoginDialogCss input[type=password]").GetAttribute("value") ?? ""), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
