@@ -116,6 +116,24 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_purchase_order_with_tax_included_opens_with_the_rate_and_tax_it_was_saved_with()
+    {
+        Store("api/PurchaseOrder/CreatDocumentHeaderWithDetails", new { documentTypeId = 2, referenceNumber = "PO-T-0031", taxType = 1, supplierId = 3, targetLocationId = 1, documentDate = DateTime.Today,
+            documentDetails = new[] { new { productId = 1, productCode = "RICE-5", qty = 1, unitCost = 115, amount = 115, taxPercentage = 15, taxAmount = 15, lineNumber = 1 } } });
+        int id = (int)Stored("api/PurchaseOrder/ListDocumentHeaders?typeId=2").Single(h => (string)h!["referenceNumber"] == "PO-T-0031")!["id"]!;
+        using var context = SignedIn();
+
+        var order = Screen<PurchaseOrdersDetailsForPurchase>(context, p => p.Add(x => x.POId, id));
+
+        // 115 with 15% included holds 15 of tax, however often the lines are worked out again.
+        var batch = order.FindComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases.PurchaseOrdersDetailsBatch>();
+        order.WaitForAssertion(() => Assert.Equal("RICE-5", batch.Instance.Header.DocumentDetails.Single().ProductCode), TimeSpan.FromSeconds(10));
+        var line = batch.Instance.Header.DocumentDetails.Single();
+        Assert.Equal(15, line.TaxPercentage!.Value, 2);
+        Assert.Equal(15, line.TaxAmount!.Value, 2);
+    }
+
+    [Fact]
     public void The_purchase_reorder_screen_lists_the_stored_reorder_levels()
     {
         Store("api/ProductReorder", new { companyId = 1, productId = 2, productName = "Olive Oil 1L", locationId = 1, minQty = 4, maxQty = 40, isActive = true });
