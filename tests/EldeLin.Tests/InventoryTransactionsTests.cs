@@ -62,6 +62,24 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         }
 
     [Fact]
+    public async Task A_saved_adjustments_lines_can_be_added_to_only_once_edit_is_pressed()
+    {
+        var saved = await Store("api/Grn/v2", new
+        {
+            DocumentTypeId = 14, TargetLocationId = 1, CurrencyId = 1, ReasonTypeId = 1, DocumentDate = DateTime.Today,
+            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", Qty = 4, UnitCost = 5, LocationId = 1 } },
+        });
+        using var context = await SignedIn();
+        var page = Screen<AdjustmentDetailsNew>(context, p => p.Add(x => x.POId, (int)saved["id"]!));
+        page.WaitForAssertion(() => Assert.NotNull(page.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Edit")), Wait);
+        Assert.True(page.Find("button[title=Add]").HasAttribute("disabled"));
+
+        await Press(page, "Edit");
+
+        page.WaitForAssertion(() => Assert.False(page.Find("button[title=Add]").HasAttribute("disabled")), Wait);
+    }
+
+    [Fact]
     public async Task A_goods_received_notes_line_shows_its_amount_and_the_note_is_stored_with_its_total()
     {
         using var context = await SignedIn();
