@@ -14,6 +14,7 @@ using EldeLin.Blazor.Shared.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 
 namespace EldeLin.Tests;
 
@@ -210,6 +211,21 @@ public class PurchaseSalesTests : IClassFixture<StandInHost>
         toasts.WaitForAssertion(() => Assert.Contains("PO Is Approved", toasts.Markup), TimeSpan.FromSeconds(10));
         Assert.Equal(2, opened.FindAll("tbody tr.e-row").Count);
         Assert.Equal(2, (int)Stored("api/PricingEntry/ListDocumentHeaders?typeId=20").Single(h => (int)h!["id"]! == (int)saved["id"]!)!["documentStatusId"]!);
+    }
+
+    [Fact]
+    public void A_signed_out_user_opening_a_new_sales_order_is_sent_to_sign_in()
+    {
+        using var context = host.CreateContext();
+        // The app's own authorization service in place of bUnit's placeholder.
+        context.Services.RemoveAll<Microsoft.AspNetCore.Authorization.IAuthorizationService>();
+        context.Services.AddAuthorizationCore();
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        navigation.NavigateTo("/SalesOrders/New");
+
+        var app = context.Render<EldeLin.Blazor.Shared.App>();
+
+        app.WaitForAssertion(() => Assert.StartsWith(navigation.BaseUri + "Login", navigation.Uri), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
