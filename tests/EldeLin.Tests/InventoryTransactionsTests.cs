@@ -232,6 +232,22 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public async Task A_point_of_sale_invoice_line_discounted_to_nothing_opens_with_no_tax()
+    {
+        var invoice = await Store("api/Grn/v2", new
+        {
+            DocumentTypeId = 44, TaxType = 2, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today,
+            StockDetails = new[] { new { ProductId = 3, ProductCode = "CUP-50", ProductName = "Paper Cups (50)", Qty = 1, Price = 7, DiscountAmount = 7, TaxPercentage = 15, TaxAmount = 0, LocationId = 1 } },
+        });
+        using var context = await SignedIn();
+
+        var page = context.Open("/PoSInvoices/" + invoice["id"]);
+
+        page.WaitForAssertion(() => Assert.Contains("CUP-50", page.Markup), Wait);
+        Assert.DoesNotContain("NaN", page.Markup);
+    }
+
+    [Fact]
     public async Task An_asset_sales_order_opens_from_the_sales_orders_assets_tab()
     {
         var order = await Store("api/AssetsDocument/CreatDocumentHeaderWithDetails", new
