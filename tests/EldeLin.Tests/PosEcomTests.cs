@@ -199,6 +199,17 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_barcode_the_store_lacks_looked_up_with_enter_is_refused_with_a_message()
+    {
+        using var context = SignedIn();
+        var lookup = Screen<PosInvoiceLookup>(context);
+        lookup.Act(() => lookup.Find("#Barcode"), i => i.Input("1234567890123456"));
+        lookup.Act(() => lookup.Find("#Barcode"), i => i.KeyPress(Key.Enter));
+
+        lookup.WaitForAssertion(() => Assert.Contains("The Barcode is Not Valid", lookup.Find(".e-dialog").TextContent), Wait);
+    }
+
+    [Fact]
     public void A_crm_question_is_kept_with_its_foreign_question_and_listed()
     {
         using var context = SignedIn();
