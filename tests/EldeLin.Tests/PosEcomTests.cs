@@ -113,6 +113,24 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_payment_type_added_to_a_pos_profile_is_saved_with_its_own_id()
+    {
+        using var own = new StandInHost();
+        // The profile is edited only while no shift is open at the location.
+        Task.Run(() => own.CreateClient().DeleteAsync("api/Shifts/1")).Wait();
+        Task.Run(() => own.CreateClient().DeleteAsync("api/Shifts/2")).Wait();
+        using var context = own.SignedIn();
+        var profile = Screen<PosProfile>(context, p => p.Add(s => s.Id, 1));
+        profile.Act(() => profile.FindAll(".e-card").LastOrDefault(c => c.TextContent.Contains("Payment Types"))?.QuerySelector("input"), i => i.Click());
+        profile.Act(() => profile.FindAll("li.e-list-item").FirstOrDefault(li => li.TextContent.Contains("Foreign Currency")), li => li.MouseDown());
+        Click(profile, "Save");
+        Click(profile, "Yes");
+
+        Steps.Eventually(() => Assert.Contains(JsonNode.Parse(own.CreateClient().GetStringAsync("api/PosProfile/1").Result)!["posProfilePayments"]!.AsArray(),
+            p => (string)p!["paymentTypeName"] == "Foreign Currency" && (int)p["paymentTypeId"]! == 2));
+    }
+
+    [Fact]
     public void Delivery_notes_list_the_invoice_delivered_today_and_open_its_details()
     {
         using var context = SignedIn();
