@@ -39,7 +39,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         /// data from a reference, or the linked reference number, then an optional Returns button
         /// and, for saved documents, the status badge.
         /// </summary>
-        private void mxj(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3)
+        private void RenderReferenceArea(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3)
         {
             // The retrieve box appears only on a new document that has no reference yet, when the
             // user holds the ADD permission and the caller is not 2. If any of these fails and a
