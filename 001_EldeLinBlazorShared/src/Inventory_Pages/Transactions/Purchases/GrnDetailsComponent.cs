@@ -60,8 +60,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // Visibility comes from ShowReturns. The VisibleChanged callback keeps that flag in
             // sync when the user closes the dialog with its close icon.
             builder.AddAttribute(1150, "Visible", ShowReturns);
-            builder.AddAttribute(1151, "VisibleChanged", EventCallback.Factory.Create<bool>(this, ncp));
-            builder.AddAttribute(1152, "ChildContent", new RenderFragment(ncq));
+            builder.AddAttribute(1151, "VisibleChanged", EventCallback.Factory.Create<bool>(this, ShowReturnsChanged));
+            builder.AddAttribute(1152, "ChildContent", new RenderFragment(RenderReturnsDialogContent));
             builder.CloseComponent();
             builder.AddMarkupContent(1171, "\n\n\n\n\n");
 
@@ -70,7 +70,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // Product search is limited to the header supplier only when a supplier reference is
             // mandatory. Otherwise null is passed and no supplier filter applies.
             builder.AddAttribute(1174, "SupplierId", IsSupplierReferenceMandatory() ? Header.SupplierId : (int?)null);
-            builder.AddComponentReferenceCapture(1175, nct);
+            builder.AddComponentReferenceCapture(1175, CaptureSearchModal);
             builder.CloseComponent();
             builder.AddMarkupContent(1176, "\n\n");
 
@@ -79,32 +79,32 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // both paths add the product the same way.
             builder.AddAttribute(1178, "ProductRef", EventCallback.Factory.Create<string>(this, NewProductCode));
             builder.AddAttribute(1179, "PODictionary", PODictionary);
-            builder.AddComponentReferenceCapture(1180, ncu);
+            builder.AddComponentReferenceCapture(1180, CaptureAddProductReferenceComp);
             builder.CloseComponent();
             builder.AddMarkupContent(1181, "\n");
 
             builder.OpenComponent<TransactionDetailsModal>(1182);
-            builder.AddComponentReferenceCapture(1183, ncv);
+            builder.AddComponentReferenceCapture(1183, CaptureTransactionDetailsModal);
             builder.CloseComponent();
             builder.AddMarkupContent(1184, "\n");
 
             builder.OpenComponent<ExpiryProductBarcodeSelect>(1185);
-            builder.AddAttribute(1186, "BarcodeSelected", EventCallback.Factory.Create<string>(this, ncw));
+            builder.AddAttribute(1186, "BarcodeSelected", EventCallback.Factory.Create<string>(this, ExpiryBarcodeSelected));
             builder.AddAttribute(1187, "PODictionary", PODictionary);
-            builder.AddComponentReferenceCapture(1188, ncx);
+            builder.AddComponentReferenceCapture(1188, CaptureExpiryProductBarcodeSelect);
             builder.CloseComponent();
             builder.AddMarkupContent(1189, "\n");
 
             builder.OpenComponent<CreateProductDialog>(1190);
             builder.AddAttribute(1191, "ProductAddedSku", EventCallback.Factory.Create<string>(this, NewProductCode));
-            builder.AddComponentReferenceCapture(1192, ncy);
+            builder.AddComponentReferenceCapture(1192, CaptureCreateProductDialogRef);
             builder.CloseComponent();
             builder.AddMarkupContent(1193, "\n");
 
             builder.OpenComponent<AddMultipleProductReference>(1194);
             builder.AddAttribute(1195, "PODictionary", PODictionary);
-            builder.AddAttribute(1196, "OnRefsAdded", EventCallback.Factory.Create<string>(this, ncz));
-            builder.AddComponentReferenceCapture(1197, nda);
+            builder.AddAttribute(1196, "OnRefsAdded", EventCallback.Factory.Create<string>(this, ProductRefsAdded));
+            builder.AddComponentReferenceCapture(1197, CaptureAddMultipleProductReferenceComp);
             builder.CloseComponent();
         }
 
@@ -112,10 +112,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         {
             // The closure holds this component and the permission dictionary, so the returned
             // fragment renders with the permissions current at this call.
-            var closure = new dwn();
-            closure.aqsu = this;
+            var closure = new PermContentClosure();
+            closure.Component = this;
             closure.Perm = Perm;
-            return closure.aqsv;
+            return closure.Content;
         }
 
         private void RenderRetrieveSection(RenderTreeBuilder builder)
