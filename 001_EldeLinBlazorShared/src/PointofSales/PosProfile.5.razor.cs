@@ -15,7 +15,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
     [Route("/PosProfile/{Id:int}")]
     public partial class PosProfile : PosProfileBase
     {
-        private sealed partial class bpk
+        private sealed partial class ProfileCardFragments
         {
             /// <summary>
             /// Renders the editable rows of the profile settings: print copies, connection check
@@ -23,11 +23,11 @@ namespace EldeLin.Blazor.Shared.PointofSales
             /// refund periods. Every input writes straight into page.posProfile and also flags the
             /// page as changed.
             /// </summary>
-            internal void aglh(RenderTreeBuilder builder)
+            internal void RenderTechnicalSettingsRows(RenderTreeBuilder builder)
             {
                 // Every row below reads and writes through this one page instance. The value
                 // bindings and the change flag therefore point at the same profile object.
-                var page = agks.agjh.agjf;
+                var page = outerLocals.outerLocals.page;
 
                 builder.OpenElement(454, "div");
                 builder.AddAttribute(455, "class", "d-flex flex-column gap-1 row-highlight");
@@ -241,11 +241,11 @@ namespace EldeLin.Blazor.Shared.PointofSales
 
             /// <summary>
             /// Builds the currency card: a header carrying the translated title and a content area
-            /// whose body is drawn by aglj.
+            /// whose body is drawn by RenderCurrencyCardContent.
             /// </summary>
-            internal void agli(RenderTreeBuilder builder)
+            internal void RenderCurrencyCard(RenderTreeBuilder builder)
             {
-                var page = agks.agjh.agjf;
+                var page = outerLocals.outerLocals.page;
 
                 builder.OpenComponent<CardHeader>(599);
                 // The title text goes through page.Dictionary like every other label. The key
@@ -254,9 +254,9 @@ namespace EldeLin.Blazor.Shared.PointofSales
                 builder.CloseComponent();
                 builder.AddMarkupContent(601, "\n                            ");
                 builder.OpenComponent<CardContent>(602);
-                // The content is passed as a RenderFragment delegate, so aglj runs only when
-                // CardContent renders its child content.
-                builder.AddAttribute(603, "ChildContent", (RenderFragment)aglj);
+                // The content is passed as a RenderFragment delegate, so RenderCurrencyCardContent
+                // runs only when CardContent renders its child content.
+                builder.AddAttribute(603, "ChildContent", (RenderFragment)RenderCurrencyCardContent);
                 builder.CloseComponent();
             }
         }
