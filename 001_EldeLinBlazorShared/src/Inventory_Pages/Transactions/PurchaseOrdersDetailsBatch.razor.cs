@@ -139,10 +139,10 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
                     CurrencyId = ChoosenCurrency.Id,
                     DocumentTypeId = DocumentTypeId,
                     TargetLocationId = ChoosenLocation.LocationId,
-                    PriceRetrieveMethodId = 1
+                    PriceRetrieveMethodId = (byte)PriceRetrieveMethodEnum.lastLCP
                 };
                 // Sales documents default to retrieve method 5, other new documents to 1.
-                if(IsSaleQuotationOrSaleOrder()) Header.PriceRetrieveMethodId = 5;
+                if(IsSaleQuotationOrSaleOrder()) Header.PriceRetrieveMethodId = (byte)PriceRetrieveMethodEnum.Price;
                 // A new document dated in a closed accounting month gets no date, so saving stops
                 // at the date check.
                 if (await IsMonthClosed(Header.DocumentDate.Value))
@@ -891,7 +891,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
             ValidateProductIsActive(ProductResponse);
             // These numeric type ids get the supplier reference handling. On a match the row shows
             // the supplier's reference code as type 2.
-            if (Header.DocumentTypeId == 2 || Header.DocumentTypeId == 1 || Header.DocumentTypeId == 28)
+            if (Header.DocumentTypeId == (int)DocTypes.PurchaseOrder || Header.DocumentTypeId == (int)DocTypes.RequestForQuotation || Header.DocumentTypeId == (int)DocTypes.PlannedPurchaseOrder)
             {
                 ProductSearchSupplierReferenceDto? SupplierRef = ProductResponse.ProductSupplierReferences?
                        .FirstOrDefault(x => x.SupplierId == Header.SupplierId);
