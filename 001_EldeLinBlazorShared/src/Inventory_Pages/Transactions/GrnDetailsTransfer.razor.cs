@@ -768,7 +768,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     throw new ApplicationException($"{TranslateTxt("Check inserted values at line:")} {detail.LineNumber}");
                 }
 
-                if (DocumentTypeId == 16 || DocumentTypeId == 15)
+                if (DocumentTypeId == (int)InternalTransfers.ReturnRequest || DocumentTypeId == (int)InternalTransfers.Recieve)
                 {
                     if (detail.Qty > detail.OrderedQty)
                     {
@@ -776,7 +776,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     }
                 }
 
-                if (DocumentTypeId == 11 || DocumentTypeId == 12)
+                if (DocumentTypeId == (int)InternalTransfers.Post || DocumentTypeId == (int)ReturnTransfers.Post)
                 {
                     // GetProductQty gives the product's total across this document, so splitting a
                     // product over several lines cannot get around the stock check. For example,
@@ -982,7 +982,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         public bool IsShowEmptyPage()
         {
             if (DocumentTypeId == (int)InternalTransfers.Recieve ||
-                (DocumentTypeId == 16) ||
+                (DocumentTypeId == (int)InternalTransfers.ReturnRequest) ||
                 (DocumentTypeId == (int)ReturnTransfers.Post))
             {
                 if (isNew && !ReturnRetrieved)
@@ -1231,7 +1231,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                     return;
                 }
 
-                if ((Header.DocumentTypeId == 16) &&
+                if ((Header.DocumentTypeId == (int)InternalTransfers.ReturnRequest) &&
                  (res.DocumentTypeId != (int)InternalTransfers.ReturnRequest))
                 { return; }
 
