@@ -12,7 +12,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         /// In-progress and error states both set the tax type to 2; other states leave it
         /// unchanged.
         /// </summary>
-        private void REAAPPE()
+        private void SetTaxTypeByState()
 
         {
             if (State == TransactionState.InProgress)
