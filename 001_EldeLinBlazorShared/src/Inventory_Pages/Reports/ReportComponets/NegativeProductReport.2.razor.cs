@@ -1,1 +1,0 @@
-namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets;
