@@ -785,7 +785,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
 
             // The discount is taken off before tax, so tax is always worked out on the discounted
             // amount.
-            item.DiscountAmount = (double)(item.DiscountPercent / 100) * item.Amount;
+            item.DiscountAmount = item.DiscountPercent / 100 * item.Amount;
             item.Amount -= (double)item.DiscountAmount;
 
             if (voucherHeader.TaxApplicable)
@@ -838,7 +838,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             voucherItem.AccountId = asset.AccountId;
             voucherItem.AccountCode = asset.AccountCode;
             voucherItem.AccountName = asset.AccountName;
-            voucherItem.UnitCost = (double)(asset.PurchaseValue ?? 0);
+            voucherItem.UnitCost = asset.PurchaseValue ?? 0;
             voucherItem.Qty = asset.Qty;
             voucherItem.TaxPercentage = asset.SalesTax;
             voucherItem.DiscountPercent = voucherHeader.DiscountByLine ? 0 : voucherHeader.DiscountPercent;

@@ -291,7 +291,7 @@ public class Disburesment : DispursementBase
         builder.AddAttribute(418, "Footer", (RenderFragment)(footer =>
         {
             footer.OpenComponent<ReverseVouchers>(419);
-            footer.AddAttribute(420, "voucherHeader", (VoucherHeaderBase)voucherHeader);
+            footer.AddAttribute(420, "voucherHeader", voucherHeader);
             footer.AddAttribute(421, "BaseRoute", BackLink);
             footer.CloseComponent();
         }));
@@ -593,7 +593,7 @@ public class Disburesment : DispursementBase
         if (activeTab.Equals("Voucher Details") || voucherHeader.DocumentTypeId != DocumentType)
         {
             builder.OpenComponent<VoucherDetailsGrid>(278);
-            builder.AddAttribute(279, "VoucherDetails", (IEnumerable<VoucherDetail>)voucherHeader.VoucherDetails);
+            builder.AddAttribute(279, "VoucherDetails", voucherHeader.VoucherDetails);
             builder.AddAttribute(280, "LDictionary", langDictionary);
             builder.AddAttribute(281, "ShowCostCenters", true);
             builder.CloseComponent();
@@ -603,8 +603,8 @@ public class Disburesment : DispursementBase
         {
             builder.OpenComponent<SfGrid<PartnerItem>>(282);
             builder.AddAttribute(283, "AllowResizing", true);
-            builder.AddAttribute(284, "Toolbar", (object)new List<string> { "Add" });
-            builder.AddAttribute(285, "DataSource", (IEnumerable<PartnerItem>)voucherHeader.VoucherItems);
+            builder.AddAttribute(284, "Toolbar", new List<string> { "Add" });
+            builder.AddAttribute(285, "DataSource", voucherHeader.VoucherItems);
             builder.AddAttribute(286, "ChildContent", (RenderFragment)RenderLineGridContent);
             // LineGrid stays unassigned until this grid has rendered once. The edit handlers below
             // all call it.
@@ -808,7 +808,7 @@ public class Disburesment : DispursementBase
             template.OpenComponent<SfComboBox<int?, CostCenterView>>(364);
             template.AddAttribute(365, "ID", "CostCenterName");
             template.AddAttribute(366, "AllowFiltering", true);
-            template.AddAttribute(367, "DataSource", (IEnumerable<CostCenterView>)costCenters);
+            template.AddAttribute(367, "DataSource", costCenters);
             template.AddAttribute(368, "Value", item.CostCenterId);
             template.AddAttribute(369, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => item.CostCenterId = value));
             template.AddAttribute(370, "ValueExpression", (Expression<Func<int?>>)(() => item.CostCenterId));

@@ -35,8 +35,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<ScreenExplantionComp>(0);
-            builder.AddAttribute(1, "Screenid", (object)159);
-            builder.AddAttribute(2, "Customid", (object)(int?)70);
+            builder.AddAttribute(1, "Screenid", 159);
+            builder.AddAttribute(2, "Customid", (int?)70);
             builder.CloseComponent();
             builder.AddMarkupContent(3, "\n\n");
 
@@ -46,10 +46,10 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             builder.OpenComponent<PagedListTemplate<DisburesmentVoucher>>(4);
             builder.AddAttribute(5, "Title", (object)"Receipt Vouchers");
             builder.AddAttribute(6, "ScreenCode", (object)"ZDOIM");
-            builder.AddAttribute(7, "ScreenId", (object)230);
+            builder.AddAttribute(7, "ScreenId", 230);
             builder.AddAttribute(8, "Route", (object)"DisburesmentSales");
             builder.AddAttribute(9, "DataRoute", (object)"api/DisburesmentSales");
-            builder.AddAttribute(10, "CustomFilters", (object)Filter);
+            builder.AddAttribute(10, "CustomFilters", Filter);
             builder.AddAttribute(11, "AllowPagination", (object)true);
             // The column fragment gets the language dictionary from the template, so header texts
             // are looked up at render time instead of being fixed here.
@@ -105,12 +105,12 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 // The combo binds Id values as byte, so Filter.DocumentTypeId and the Id field of
                 // DocumentTypeViewModel must both fit in a byte.
                 filterBuilder.OpenComponent<SfComboBox<byte, DocumentTypeViewModel>>(44);
-                filterBuilder.AddAttribute(45, "DataSource", (object)(IEnumerable<DocumentTypeViewModel>)documentTypes);
-                filterBuilder.AddAttribute(46, "Value", (object)Filter.DocumentTypeId);
+                filterBuilder.AddAttribute(45, "DataSource", documentTypes);
+                filterBuilder.AddAttribute(46, "Value", Filter.DocumentTypeId);
                 // Only the shared Filter object is updated here. The grid picks up the new value
                 // on its next query, not straight away.
                 filterBuilder.AddAttribute(47, "ValueChanged", EventCallback.Factory.Create<byte>(this, (byte value) => { Filter.DocumentTypeId = value; }));
-                filterBuilder.AddAttribute(48, "ValueExpression", (object)(Expression<Func<byte>>)(() => Filter.DocumentTypeId));
+                filterBuilder.AddAttribute(48, "ValueExpression", (Expression<Func<byte>>)(() => Filter.DocumentTypeId));
                 filterBuilder.AddAttribute(49, "ChildContent", (RenderFragment)(fieldsBuilder =>
                 {
                     fieldsBuilder.OpenComponent<ComboBoxFieldSettings>(50);
@@ -133,14 +133,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 // The status name is used as a translation key, with the dictionary's fallback
                 // when no entry exists.
                 statusBuilder.AddAttribute(59, "StatusName", (object)DictionaryExtension.GetValueOrDefault(langDictionary, voucher.StatusName));
-                statusBuilder.AddAttribute(60, "StatusId", (object)voucher.StatusId);
+                statusBuilder.AddAttribute(60, "StatusId", voucher.StatusId);
                 statusBuilder.AddAttribute(61, "ModuleCode", (object)"ACC");
                 statusBuilder.CloseComponent();
             }));
             builder.AddAttribute(62, "FilterTemplate", (RenderFragment<object>)(context => filterBuilder =>
             {
                 filterBuilder.OpenComponent<StatusSelector>(63);
-                filterBuilder.AddAttribute(64, "Value", (object)Filter.StatusId);
+                filterBuilder.AddAttribute(64, "Value", Filter.StatusId);
                 filterBuilder.AddAttribute(65, "ValueChanged", EventCallback.Factory.Create<byte>(this, (byte value) => { Filter.StatusId = value; }));
                 filterBuilder.CloseComponent();
             }));

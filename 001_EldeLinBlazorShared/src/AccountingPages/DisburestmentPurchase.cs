@@ -53,9 +53,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             builder.AddAttribute(2, "ScreenCode", (object)ScreenCode);
             builder.AddAttribute(3, "VoucherName", (object)Title);
             builder.AddAttribute(4, "IsPurchase", (object)true);
-            builder.AddAttribute(5, "Id", (object)Id);
+            builder.AddAttribute(5, "Id", Id);
             builder.AddAttribute(6, "BackLink", (object)BaseRoute);
-            builder.AddAttribute(7, "DocumentType", (object)(byte)32);
+            builder.AddAttribute(7, "DocumentType", (byte)32);
             // A count function supplied by the parent wins. Without one, the page falls back to
             // its own service count.
             builder.AddAttribute(8, "GetListCount", (object)(GetListCount ?? new Func<Task<ListCount>>(GetList)));
@@ -71,8 +71,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             if (Id == 0)
             {
                 builder.OpenComponent<ScreenExplantionComp>(11);
-                builder.AddAttribute(12, "Screenid", (object)157);
-                builder.AddAttribute(13, "Customid", (object)(int?)69);
+                builder.AddAttribute(12, "Screenid", 157);
+                builder.AddAttribute(13, "Customid", (int?)69);
                 builder.CloseComponent();
                 return;
             }
@@ -80,8 +80,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             // the two help components are never treated as the same one when the page switches
             // between them.
             builder.OpenComponent<ScreenExplantionComp>(14);
-            builder.AddAttribute(15, "Screenid", (object)157);
-            builder.AddAttribute(16, "Customid", (object)(int?)313);
+            builder.AddAttribute(15, "Screenid", 157);
+            builder.AddAttribute(16, "Customid", (int?)313);
             builder.CloseComponent();
         }
     }

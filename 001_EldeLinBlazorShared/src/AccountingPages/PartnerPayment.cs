@@ -518,7 +518,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             {
                 var voucher = context as CheckedVoucher;
                 cell.OpenElement(sequence + 4, "span");
-                cell.AddContent(sequence + 5, Math.Round(amount(voucher), (int)comanySettings.DecimalPlaces));
+                cell.AddContent(sequence + 5, Math.Round(amount(voucher), comanySettings.DecimalPlaces));
                 cell.AddContent(sequence + 6, separator);
                 cell.AddContent(sequence + 7, comanySettings.CurrencyName);
                 cell.CloseElement();
@@ -545,7 +545,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                         // instead.
                         decimal sum = Convert.ToDecimal((context as AggregateTemplateContext).Sum);
                         footer.OpenElement(318, "div");
-                        footer.AddContent(320, Math.Round(sum, (int)comanySettings.DecimalPlaces));
+                        footer.AddContent(320, Math.Round(sum, comanySettings.DecimalPlaces));
                         footer.AddContent(321, " ");
                         footer.AddContent(322, comanySettings.CurrencyName);
                         footer.CloseElement();

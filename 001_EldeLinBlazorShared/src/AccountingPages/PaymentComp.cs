@@ -503,7 +503,7 @@ __builder7.OpenElement(165, "span");
 // Math.Round defaults to banker's rounding. With 2 places, 12.345 shows as 12.34 and 12.355 as
 // 12.36.
 __builder7.AddContent(166, 
-                                                                            Math.Round(voucher.TaxExcluded, (int)settings.DecimalPlaces)
+                                                                            Math.Round(voucher.TaxExcluded, settings.DecimalPlaces)
 );
 __builder7.AddContent(167, " ");
 __builder7.AddContent(168, 
@@ -523,7 +523,7 @@ __builder6.AddAttribute(173, "Template", (Microsoft.AspNetCore.Components.Render
                                                   var voucher = context as Voucher;
 __builder7.OpenElement(174, "span");
 __builder7.AddContent(175, 
-                                                                           Math.Round(voucher.Tax, (int)settings.DecimalPlaces)
+                                                                           Math.Round(voucher.Tax, settings.DecimalPlaces)
 );
 __builder7.AddContent(176, " ");
 __builder7.AddContent(177, 
@@ -543,7 +543,7 @@ __builder6.AddAttribute(182, "Template", (Microsoft.AspNetCore.Components.Render
                                                     var voucher = context as Voucher;
 __builder7.OpenElement(183, "span");
 __builder7.AddContent(184, 
-                                                                             Math.Round(voucher.Total, (int)settings.DecimalPlaces)
+                                                                             Math.Round(voucher.Total, settings.DecimalPlaces)
 );
 __builder7.AddContent(185, " ");
 __builder7.AddContent(186, 
@@ -585,7 +585,7 @@ __builder6.AddAttribute(200, "Template", (Microsoft.AspNetCore.Components.Render
                                                      var voucher = context as Voucher;
 __builder7.OpenElement(201, "span");
 __builder7.AddContent(202, 
-                                                                              Math.Round(voucher.Balance,(int)settings.DecimalPlaces)
+                                                                              Math.Round(voucher.Balance,settings.DecimalPlaces)
 );
 __builder7.AddContent(203, " ");
 __builder7.AddContent(204, 

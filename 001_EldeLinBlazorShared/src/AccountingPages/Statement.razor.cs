@@ -179,7 +179,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             builder.AddAttribute(68, "AllowGrouping", true);
             builder.AddAttribute(69, "AllowFiltering", true);
             builder.AddAttribute(70, "ID", "Grid");
-            builder.AddAttribute(71, "DataSource", (IEnumerable<StatementVoucher>)voucherHeaderDtos);
+            builder.AddAttribute(71, "DataSource", voucherHeaderDtos);
             builder.AddAttribute(72, "Height", "100%");
             builder.AddAttribute(73, "AllowExcelExport", true);
             builder.AddAttribute(74, "AllowPdfExport", true);
@@ -308,7 +308,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 var voucher = context as StatementVoucher;
                 cellBuilder.OpenElement(129, "span");
                 cellBuilder.AddAttribute(130, ScopeId);
-                cellBuilder.AddContent(131, Math.Round(voucher.Credit, (int)company.DecimalPlaces));
+                cellBuilder.AddContent(131, Math.Round(voucher.Credit, company.DecimalPlaces));
                 cellBuilder.AddContent(132, " ");
                 cellBuilder.AddContent(133, company.CurrencyName);
                 cellBuilder.CloseElement();
@@ -340,7 +340,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 var voucher = context as StatementVoucher;
                 cellBuilder.OpenElement(149, "span");
                 cellBuilder.AddAttribute(150, ScopeId);
-                cellBuilder.AddContent(151, Math.Round(voucher.AccBalance, (int)company.DecimalPlaces));
+                cellBuilder.AddContent(151, Math.Round(voucher.AccBalance, company.DecimalPlaces));
                 cellBuilder.AddContent(152, " ");
                 cellBuilder.AddContent(153, company.CurrencyName);
                 cellBuilder.CloseElement();
@@ -388,7 +388,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 CreditCumi = sum;
                 footerBuilder.OpenElement(180, "div");
                 footerBuilder.AddAttribute(181, ScopeId);
-                footerBuilder.AddContent(182, Math.Round(CreditCumi, (int)company.DecimalPlaces));
+                footerBuilder.AddContent(182, Math.Round(CreditCumi, company.DecimalPlaces));
                 footerBuilder.AddContent(183, " ");
                 footerBuilder.AddContent(184, company.CurrencyName);
                 footerBuilder.CloseElement();
@@ -408,7 +408,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 DebitCumi = sum;
                 footerBuilder.OpenElement(191, "div");
                 footerBuilder.AddAttribute(192, ScopeId);
-                footerBuilder.AddContent(193, Math.Round(DebitCumi, (int)company.DecimalPlaces));
+                footerBuilder.AddContent(193, Math.Round(DebitCumi, company.DecimalPlaces));
                 footerBuilder.AddContent(194, " ");
                 footerBuilder.AddContent(195, company.CurrencyName);
                 footerBuilder.CloseElement();
@@ -426,7 +426,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 // The overall balance footer is total debit minus total credit, not the sum of
                 // AccBalance. For example, debit 1500 and credit 400 give 1100. The Sum aggregate
                 // declared on this column is not what gets shown.
-                footerBuilder.AddContent(204, Math.Round(DebitCumi - CreditCumi, (int)company.DecimalPlaces));
+                footerBuilder.AddContent(204, Math.Round(DebitCumi - CreditCumi, company.DecimalPlaces));
                 footerBuilder.AddContent(205, " ");
                 footerBuilder.AddContent(206, company.CurrencyName);
                 footerBuilder.CloseElement();
@@ -442,7 +442,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 decimal sum = Convert.ToDecimal((context as AggregateTemplateContext).Sum);
                 footerBuilder.OpenElement(213, "div");
                 footerBuilder.AddAttribute(214, ScopeId);
-                footerBuilder.AddContent(215, Math.Round(sum, (int)company.DecimalPlaces));
+                footerBuilder.AddContent(215, Math.Round(sum, company.DecimalPlaces));
                 footerBuilder.AddContent(216, " ");
                 footerBuilder.AddContent(217, company.CurrencyName);
                 footerBuilder.CloseElement();
@@ -458,7 +458,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 decimal sum = Convert.ToDecimal((context as AggregateTemplateContext).Sum);
                 footerBuilder.OpenElement(224, "div");
                 footerBuilder.AddAttribute(225, ScopeId);
-                footerBuilder.AddContent(226, Math.Round(sum, (int)company.DecimalPlaces));
+                footerBuilder.AddContent(226, Math.Round(sum, company.DecimalPlaces));
                 footerBuilder.AddContent(227, " ");
                 footerBuilder.AddContent(228, company.CurrencyName);
                 footerBuilder.CloseElement();
@@ -477,7 +477,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 // The foreign amount total is rounded with the group currency's own decimal
                 // places, found through the first voucher of that currency. For example, a
                 // currency with 2 places shows a sum of 10.456 as 10.46.
-                footerBuilder.AddContent(236, Math.Round(sum, (int)(voucherHeaderDtos.FirstOrDefault(v => v.CurrencyName == SumValue.Key)?.DecimalPlaces ?? company.DecimalPlaces)));
+                footerBuilder.AddContent(236, Math.Round(sum, voucherHeaderDtos.FirstOrDefault(v => v.CurrencyName == SumValue.Key)?.DecimalPlaces ?? company.DecimalPlaces));
                 footerBuilder.AddContent(237, " ");
                 // A null group key falls back to the company currency name, matching the
                 // decimal-places fallback.
@@ -502,7 +502,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 // Decimal places come from the first voucher in this currency, falling back to the
                 // company's places. Every voucher of one currency is assumed to carry the same
                 // DecimalPlaces.
-                footerBuilder.AddContent(246, Math.Round(lastBalance, (int)(voucherHeaderDtos.FirstOrDefault(v => v.CurrencyName == SumValue.Key)?.DecimalPlaces ?? company.DecimalPlaces)));
+                footerBuilder.AddContent(246, Math.Round(lastBalance, voucherHeaderDtos.FirstOrDefault(v => v.CurrencyName == SumValue.Key)?.DecimalPlaces ?? company.DecimalPlaces));
                 footerBuilder.AddContent(247, " ");
                 footerBuilder.AddContent(248, SumValue.Key ?? company.CurrencyName);
                 footerBuilder.CloseElement();

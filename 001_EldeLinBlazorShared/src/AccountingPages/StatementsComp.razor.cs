@@ -157,9 +157,9 @@ namespace EldeLin.Blazor.Shared.AccountingPages
 
                 // Rounding uses company.DecimalPlaces with Math.Round's default to-even midpoint
                 // rule. For example, 0.125 at 2 places shows as 0.12, and 12.3456 shows as 12.35.
-                AddAmountColumn(columns, 70, "Debit", langDictionary["Debit"], s => Math.Round(s.Debit, (int)company.DecimalPlaces));
-                AddAmountColumn(columns, 80, "Credit", langDictionary["Credit"], s => Math.Round(s.Credit, (int)company.DecimalPlaces));
-                AddAmountColumn(columns, 90, "AccBalance", langDictionary["Balance"], s => Math.Round(s.AccBalance, (int)company.DecimalPlaces));
+                AddAmountColumn(columns, 70, "Debit", langDictionary["Debit"], s => Math.Round(s.Debit, company.DecimalPlaces));
+                AddAmountColumn(columns, 80, "Credit", langDictionary["Credit"], s => Math.Round(s.Credit, company.DecimalPlaces));
+                AddAmountColumn(columns, 90, "AccBalance", langDictionary["Balance"], s => Math.Round(s.AccBalance, company.DecimalPlaces));
             }));
             builder.CloseComponent();
         }

@@ -97,7 +97,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
 
             // Only items the combo box already holds are searched; a value outside the loaded page
             // yields null and AccountChosen is skipped. A null value also finds nothing.
-            var AccountChose = (await ComboBox.GetItemsAsync()).FirstOrDefault(S => S.Id == (int?)value);
+            var AccountChose = (await ComboBox.GetItemsAsync()).FirstOrDefault(S => S.Id == value);
             if (AccountChose != null)
             {
                 await AccountChosen.InvokeAsync(AccountChose);

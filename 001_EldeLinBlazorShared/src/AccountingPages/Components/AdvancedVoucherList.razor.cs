@@ -66,7 +66,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
             builder.AddAttribute(5, "DataRoute", DataRoute);
             // The same Filter instance is handed to the template and bound by the filter editors,
             // so edits made in DateFilter and StatusFilter land in the object the template holds.
-            builder.AddAttribute(6, "CustomFilters", (object)Filter);
+            builder.AddAttribute(6, "CustomFilters", Filter);
             builder.AddAttribute(7, "AllowPagination", true);
             builder.AddAttribute(8, "BottomRight", (RenderFragment<Dictionary<string, string>>)ExportButtons);
             builder.AddAttribute(9, "PlGridAggregates", (RenderFragment<Dictionary<string, string>>)Aggregates);

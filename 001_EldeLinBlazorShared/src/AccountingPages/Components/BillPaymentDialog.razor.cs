@@ -197,7 +197,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
         {
             PaymentRequestDto.AccountTypeId = account?.AccountTypeId;
             PaymentRequestDto.IsBank = account?.IsBank ?? true;
-            PaymentRequestDto.PaymentTypeId = PaymentRequestDto.AccountTypeId == (int)AccountType.Bank ? (byte)1 : null;
+            PaymentRequestDto.PaymentTypeId = PaymentRequestDto.AccountTypeId == (int)AccountType.Bank ? 1 : null;
         }
 
         public async Task Pay()
@@ -394,7 +394,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
                 builder.AddAttribute(23, "Template", (RenderFragment)(templateBuilder =>
                 {
                     templateBuilder.OpenComponent<SfComboBox<string, PartnerDuePayment>>(24);
-                    templateBuilder.AddAttribute(25, "DataSource", (IEnumerable<PartnerDuePayment>)Partners);
+                    templateBuilder.AddAttribute(25, "DataSource", Partners);
                     templateBuilder.AddAttribute(26, "ShowClearButton", false);
                     templateBuilder.AddAttribute(27, "Value", SelectedPartner);
                     templateBuilder.AddAttribute(28, "ValueChanged", EventCallback.Factory.Create<string>(this, value => { SelectedPartner = value; }));

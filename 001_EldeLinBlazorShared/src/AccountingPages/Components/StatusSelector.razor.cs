@@ -13,7 +13,7 @@ public class StatusSelector : ComponentBase
 	protected override void BuildRenderTree(RenderTreeBuilder builder)
 	{
 		builder.OpenComponent<SfComboBox<byte, ViewModels.Accounting.StatusType>>(0);
-		builder.AddAttribute(1, "DataSource", (IEnumerable<ViewModels.Accounting.StatusType>)statuses);
+		builder.AddAttribute(1, "DataSource", statuses);
 		builder.AddAttribute(2, "Value", Value);
 		// The combo box's selection goes through the Value setter, so the parent hears about it
 		// only via that setter's ValueChanged call.

@@ -74,7 +74,7 @@ public class VoucherAddCostGrid : ComponentBase
                     // Rounds to the currency's decimals, e.g. 12.3456 with DecimalPlaces 2 shows
                     // 12.35. By default Math.Round rounds midpoints to even, and a negative place
                     // count throws ArgumentOutOfRangeException.
-                    cell.AddContent(24, (object)Math.Round(detail.NetAmount, (int)detail.DecimalPlaces));
+                    cell.AddContent(24, Math.Round(detail.NetAmount, detail.DecimalPlaces));
                     cell.AddContent(25, " ");
                     cell.AddContent(26, detail.CurrencyName);
                     cell.CloseElement();

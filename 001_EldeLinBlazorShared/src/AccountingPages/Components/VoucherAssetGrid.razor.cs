@@ -138,7 +138,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Components
 			builder.OpenRegion(region);
 			builder.OpenComponent<GridAggregateColumn>(0);
 			builder.AddAttribute(1, "Field", field);
-			builder.AddAttribute(2, "Type", (object)AggregateType.Sum);
+			builder.AddAttribute(2, "Type", AggregateType.Sum);
 			// The footer template below renders its own rounded text, so this format does not show
 			// in the footer.
 			builder.AddAttribute(3, "Format", "0.000");

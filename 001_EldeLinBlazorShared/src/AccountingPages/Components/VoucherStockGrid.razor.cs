@@ -177,7 +177,7 @@ public class VoucherStockGrid : ComponentBase
                     {
                         aggregateColumns.OpenComponent<GridAggregateColumn>(72);
                         aggregateColumns.AddAttribute(73, "Field", "TaxAmount");
-                        aggregateColumns.AddAttribute(74, "Type", (object)AggregateType.Sum);
+                        aggregateColumns.AddAttribute(74, "Type", AggregateType.Sum);
                         // The footer template renders its own rounded value, so this format string
                         // does not decide what the footer shows.
                         aggregateColumns.AddAttribute(75, "Format", "0.000");
@@ -197,7 +197,7 @@ public class VoucherStockGrid : ComponentBase
 
                         aggregateColumns.OpenComponent<GridAggregateColumn>(81);
                         aggregateColumns.AddAttribute(82, "Field", "FxNet");
-                        aggregateColumns.AddAttribute(83, "Type", (object)AggregateType.Sum);
+                        aggregateColumns.AddAttribute(83, "Type", AggregateType.Sum);
                         aggregateColumns.AddAttribute(84, "Format", "0.000");
                         aggregateColumns.AddAttribute(85, "FooterTemplate", (RenderFragment<object>)(context => footer =>
                         {

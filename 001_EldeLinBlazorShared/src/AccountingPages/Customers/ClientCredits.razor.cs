@@ -135,7 +135,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Customers
 		{
 			builder.OpenComponent<GridAggregateColumn>(0);
 			builder.AddAttribute(1, "Field", field);
-			builder.AddAttribute(2, "Type", (object)AggregateType.Sum);
+			builder.AddAttribute(2, "Type", AggregateType.Sum);
 			// The template context is cast to AggregateTemplateContext; a different context type
 			// would make aggregateContext null and throw on Sum.
 			builder.AddAttribute(3, "FooterTemplate", (RenderFragment<object>)(context => footer =>

@@ -392,7 +392,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
             // set by account selection.
             CurrVoucherDetails.CurrencyId = Partner.CurrencyId;
             CurrVoucherDetails.Rate = Partner.CurrencyRate;
-            CurrVoucherDetails.DecimalPlaces = (byte)Partner.DecimalPlaces;
+            CurrVoucherDetails.DecimalPlaces = Partner.DecimalPlaces;
             if (VoucherDetailsGrid is not null)
             {
                 await VoucherDetailsGrid.SetRowDataAsync(CurrVoucherDetails.Id, CurrVoucherDetails);
@@ -416,7 +416,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
             }
             // Math.Round defaults to banker's rounding. At 2 places, 10.445 becomes 10.44 and
             // 10.455 becomes 10.46.
-            details.Debit = Math.Round(details.Debit, (int)comanySettings.DecimalPlaces);
+            details.Debit = Math.Round(details.Debit, comanySettings.DecimalPlaces);
             if (VoucherDetailsGrid is not null)
                 await VoucherDetailsGrid.SetRowDataAsync(details.Id, details);
         }
@@ -433,7 +433,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
             {
                 details.Credit = 0;
             }
-            details.Credit = Math.Round(details.Credit, (int)comanySettings.DecimalPlaces);
+            details.Credit = Math.Round(details.Credit, comanySettings.DecimalPlaces);
             if (VoucherDetailsGrid is not null)
                 await VoucherDetailsGrid.SetRowDataAsync(details.Id, details);
         }
@@ -444,13 +444,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
         /// </summary>
         public async Task ConvertFxAmount(VoucherDetail details)
         {
-            details.FxAmount = Math.Round(details.FxAmount, (int)details.DecimalPlaces);
+            details.FxAmount = Math.Round(details.FxAmount, details.DecimalPlaces);
             details.Debit =
                 (details.FxAmount > 0)
                     ? details.FxAmount * details.Rate.Value
                     : 0;
 
-            details.Debit = Math.Round(details.Debit, (int)comanySettings.DecimalPlaces);
+            details.Debit = Math.Round(details.Debit, comanySettings.DecimalPlaces);
 
             // A zero or negative FxAmount books a positive credit. For example, -200 at rate 3.75
             // gives Credit 750 and Debit 0.
@@ -459,7 +459,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Journals
                     ? 0
                     : (details.FxAmount * details.Rate.Value) / -1;
 
-            details.Credit = Math.Round(details.Credit, (int)comanySettings.DecimalPlaces);
+            details.Credit = Math.Round(details.Credit, comanySettings.DecimalPlaces);
             if (VoucherDetailsGrid is not null)
             {
                 await VoucherDetailsGrid.SetRowDataAsync(details.Id, details);

@@ -149,7 +149,7 @@ public class OpeningBalance : ComponentBase
         builder.AddAttribute(4, "Id", Id);
         builder.AddAttribute(5, "BaseRoute", "ACC/services");
         builder.AddAttribute(6, "Title", "Opening Balance");
-        builder.AddAttribute(7, "GetLists", (Func<Task<ListCount>>)GetListCount);
+        builder.AddAttribute(7, "GetLists", GetListCount);
         builder.CloseComponent();
 
         builder.OpenComponent<ScreenExplantionComp>(9);

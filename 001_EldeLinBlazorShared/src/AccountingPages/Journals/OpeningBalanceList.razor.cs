@@ -43,7 +43,7 @@ public class JournalEntries : JournalEntriesBase
         builder.AddAttribute(7, "DataRoute", "api/Voucher");
         // The template receives the Filters instance itself, so changes made in the filter
         // templates below are visible to it with no copying.
-        builder.AddAttribute(8, "CustomFilters", (object)Filters);
+        builder.AddAttribute(8, "CustomFilters", Filters);
         builder.AddAttribute(9, "ScreenCode", "JVR");
         builder.AddAttribute(10, "ScreenId", 230);
         builder.AddAttribute(11, "AllowPagination", true);
@@ -110,7 +110,7 @@ public class JournalEntries : JournalEntriesBase
                 filterBuilder.OpenComponent<SfComboBox<byte, JournalEntriesBase.DocType>>(50);
                 // The combo lists DocTypes and binds the selected Id, a byte, into
                 // Filters.DocumentTypeId; ComboBoxFieldSettings below maps the Name and Id fields.
-                filterBuilder.AddAttribute(51, "DataSource", (IEnumerable<JournalEntriesBase.DocType>)DocTypes);
+                filterBuilder.AddAttribute(51, "DataSource", DocTypes);
                 filterBuilder.AddAttribute(52, "Value", Filters.DocumentTypeId);
                 filterBuilder.AddAttribute(53, "ValueChanged", EventCallback.Factory.Create<byte>(this, value => Filters.DocumentTypeId = value));
                 filterBuilder.AddAttribute(54, "ValueExpression", (Expression<Func<byte>>)(() => Filters.DocumentTypeId));

@@ -168,7 +168,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
                 // A month is counted as 30 days, so with 8 daily hours a full month is 240 hours.
                 int monthHoursfromdays = ((int)attendance.DayWorkHours * 30);
                 // Negative input is turned positive before the days are worked out.
-                attendance.AbsentByHours = (short?)Math.Abs(attendance.AbsentByHours.GetValueOrDefault());
+                attendance.AbsentByHours = Math.Abs(attendance.AbsentByHours.GetValueOrDefault());
                 // With zero daily hours the month total is 0, so any absence falls to the next
                 // branch and gives 0 days without dividing by zero.
                 if (attendance.AbsentByHours > 0 && attendance.AbsentByHours < monthHoursfromdays)
@@ -182,13 +182,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
                 }
                 else if (attendance.AbsentByHours > 0 && attendance.AbsentByHours >= monthHoursfromdays)
                 {
-                    attendance.WorkingDays = (byte)(0);
+                    attendance.WorkingDays = 0;
                     StateHasChanged();
                 }
                 else
                 {
                     // No absence, after the sign is dropped, means the full 30 days.
-                    attendance.WorkingDays = (byte)(30);
+                    attendance.WorkingDays = 30;
                     StateHasChanged();
 
                 }

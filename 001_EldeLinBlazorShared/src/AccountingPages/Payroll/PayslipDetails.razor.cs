@@ -148,7 +148,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
                 }
                 else
                 {
-                    Nsalary.PayslipsView.NetSalary = (decimal?)Nsalary.Salary;
+                    Nsalary.PayslipsView.NetSalary = Nsalary.Salary;
                     return Nsalary.PayslipsView.NetSalary;
 
                 }
@@ -168,7 +168,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
 
                 // Net = Salary - deduction - loan - advance. If any term is null, the result is
                 // null. Example: 3000 - 50 - 200 - 100 = 2650.
-                Nsalary.PayslipsView.NetSalary = (decimal?)Nsalary.Salary - Nsalary.PayslipsView.SalaryDeduction;
+                Nsalary.PayslipsView.NetSalary = Nsalary.Salary - Nsalary.PayslipsView.SalaryDeduction;
                 Nsalary.PayslipsView.NetSalary = Nsalary.PayslipsView.NetSalary - Nsalary.PayslipsView.Loan;
                 Nsalary.PayslipsView.NetSalary = Nsalary.PayslipsView.NetSalary - Nsalary.PayslipsView.AdvancedSalary;
                 // Called from the advance and loan box change events so the grid repaints the
@@ -200,21 +200,21 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Payroll
                     // Daily rate is Salary / 30, then divided by DayWorkHours to give an hourly
                     // rate. Example: Salary 3000, DayWorkHours 8 gives 100 per day and 12.5 per
                     // hour, so 4 hours absent deducts 50.
-                    decimal? OneHourSalary = (decimal?)(info.Salary / 30);
-                    decimal? salaryPerHour = (decimal?)info.DayWorkHours;
+                    decimal? OneHourSalary = info.Salary / 30;
+                    decimal? salaryPerHour = info.DayWorkHours;
 
 
                     // A null DayWorkHours makes this null, which carries through to a null
                     // deduction. A zero DayWorkHours throws DivideByZeroException, and the
                     // exception is rethrown up to OnParametersSetAsync.
                     decimal? dedPerHour = OneHourSalary / salaryPerHour;
-                    decimal? absentPerHour = (decimal?)info.AbsentByHours;
+                    decimal? absentPerHour = info.AbsentByHours;
 
                     info.PayslipsView.SalaryDeduction = absentPerHour * dedPerHour;
                     // Only this copy is rounded, to the currency's decimal places. The unrounded
                     // value stays on info.PayslipsView and is the one
                     // CalculateNetsalaryForAttendance subtracts from Salary.
-                    SalaryDeduction = (decimal?)Math.Round(info.PayslipsView.SalaryDeduction.GetValueOrDefault(), RoundingNumber, MidpointRounding.AwayFromZero);
+                    SalaryDeduction = Math.Round(info.PayslipsView.SalaryDeduction.GetValueOrDefault(), RoundingNumber, MidpointRounding.AwayFromZero);
                     Console.WriteLine("deduction for " + info.EmployeeName + " = " + SalaryDeduction);
 
                     // This must run after SalaryDeduction is set on info.PayslipsView, because the

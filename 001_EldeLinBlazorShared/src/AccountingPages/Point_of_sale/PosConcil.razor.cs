@@ -584,7 +584,7 @@ public class PosConcil : ComponentBase
 										// The name is set with the id because the column displays
 										// PaymentTypeName. Without it, the cell would show the old
 										// name after the choice.
-										item.PaymentTypeId = (short)args.ItemData.Id;
+										item.PaymentTypeId = args.ItemData.Id;
 										item.PaymentTypeName = args.ItemData.PaymentTypeName;
 										// The row is pushed back into the grid and the edit is
 										// ended, so the selection is committed at once rather than

@@ -228,14 +228,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Products
             // after asset.Qty has already been read above.
             if (asset == null || available < assetPossision.Qty || assetPossision.Qty < 1 || assetPossision.PartnerId == null)
                 return;
-            assetPossision.AssetId = (int)asset.Id;
+            assetPossision.AssetId = asset.Id;
             assetPossision.Date = DateTime.Now;
             assetPossision.Mode = 1;
             assetPossision.Id = 0;
             await _assetPossisionService.CreateAssetPossision(assetPossision);
             assetPossision = new AssetPositionView();
 
-            AssetPossisions = await _assetPossisionService.GetAssetPossisions((int)asset.Id);
+            AssetPossisions = await _assetPossisionService.GetAssetPossisions(asset.Id);
             await AssetPossisionGrid.Refresh();
         }
         public void OpenRetunDialog(AssetPositionView assetPositionView)
@@ -282,7 +282,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Products
                 CloseRetunDialog();
                 await _assetPossisionService.CreateAssetPossision(newPossReturn);
 
-                AssetPossisions = await _assetPossisionService.GetAssetPossisions((int)newPossReturn.AssetId);
+                AssetPossisions = await _assetPossisionService.GetAssetPossisions(newPossReturn.AssetId);
                 await AssetPossisionGrid.Refresh();
 
             }
@@ -617,7 +617,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Products
             // The dropdown binds to bool through the `value` field of DepreciationMethod, so
             // choosing an item sets IsLinearDepreciation directly.
             builder.OpenComponent<SfDropDownList<bool, DepreciationMethod>>(0);
-            builder.AddAttribute(1, "DataSource", (IEnumerable<DepreciationMethod>)DepreciationMethod);
+            builder.AddAttribute(1, "DataSource", DepreciationMethod);
             builder.AddAttribute(2, "Placeholder", "Select Method");
             builder.AddAttribute(3, "Value", asset.IsLinearDepreciation);
             builder.AddAttribute(4, "ValueChanged", EventCallback.Factory.Create<bool>(this, isLinear => asset.IsLinearDepreciation = isLinear));

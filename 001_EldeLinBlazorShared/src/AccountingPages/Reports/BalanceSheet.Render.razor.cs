@@ -82,7 +82,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                             // exported file reflects the current filter choices, including ones
                             // changed after the last Run.
                             template.AddAttribute(27, "URL", "api/FinancialReports/FinancialReport");
-                            template.AddAttribute(28, "ObjectPatameter", (object)ReportParameters);
+                            template.AddAttribute(28, "ObjectPatameter", ReportParameters);
                             template.AddAttribute(29, "FileName", "IncomeStatement");
                             template.CloseComponent();
                         }));
@@ -108,7 +108,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 builder.AddAttribute(38, "CompanyLangCode", CompanyLangCode);
                 // FirstReport and SecondReport may still be null before the first run; the grid
                 // receives them as they are.
-                builder.AddAttribute(39, "SubReport", (IEnumerable<FinancialReportView>)FirstReport);
+                builder.AddAttribute(39, "SubReport", FirstReport);
                 builder.AddAttribute(40, "IncludeDebitAndCredit", ReportParameters.IncludeDebitAndCredit);
                 builder.AddAttribute(41, "IncludeForeignNames", ReportParameters.IncludeForeignNames);
                 builder.CloseComponent();
@@ -122,7 +122,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 builder.OpenComponent<FinancialAccountsGrid>(46);
                 builder.AddAttribute(47, "GridRef", SecondGridRef);
                 builder.AddAttribute(48, "CompanyLangCode", CompanyLangCode);
-                builder.AddAttribute(49, "SubReport", (IEnumerable<FinancialReportView>)SecondReport);
+                builder.AddAttribute(49, "SubReport", SecondReport);
                 builder.AddAttribute(50, "IncludeDebitAndCredit", ReportParameters.IncludeDebitAndCredit);
                 builder.AddAttribute(51, "IncludeForeignNames", ReportParameters.IncludeForeignNames);
                 builder.CloseComponent();
@@ -203,7 +203,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 builder.AddAttribute(95, "EnablePersistence", true);
                 // Value type is short to match ReportTemplateId; a different numeric type would
                 // not bind.
-                builder.AddAttribute(96, "DataSource", (IEnumerable<ReportTemplate>)Templates);
+                builder.AddAttribute(96, "DataSource", Templates);
                 builder.AddAttribute(97, "Value", ReportParameters.ReportTemplateId);
                 builder.AddAttribute(98, "ValueChanged", EventCallback.Factory.Create<short>(this, value => { ReportParameters.ReportTemplateId = value; }));
                 builder.AddAttribute(99, "ValueExpression", (Expression<Func<short>>)(() => ReportParameters.ReportTemplateId));

@@ -32,7 +32,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 // The grid is passed as a delegate because the reference capture fills grid only
                 // after the grid has rendered. Reading grid directly here would hand the child
                 // null on the first render; the lambda reads it when the child calls it.
-                __builder2.AddAttribute(5, "GetGrid", (global::System.Func<global::Syncfusion.Blazor.Grids.SfGrid<global::EldeLin.Blazor.Shared.ViewModels.Accounting.Voucher>>)(() => grid));
+                __builder2.AddAttribute(5, "GetGrid", () => grid);
                 __builder2.AddAttribute(6, "FileName", "Purchases Report");
                 __builder2.AddAttribute(7, "MultiPage", true);
                 // Export gets ReportParameters, the object the side panel edits, and not the
@@ -45,7 +45,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 // Must stay the same endpoint as the grid's data manager and the export, or the
                 // printed list will not match the grid.
                 __builder2.AddAttribute(11, "URL", "api/Bill/ReportBill");
-                __builder2.AddAttribute(12, "GetGrid", (global::System.Func<global::Syncfusion.Blazor.Grids.SfGrid<global::EldeLin.Blazor.Shared.ViewModels.Accounting.Voucher>>)(() => grid));
+                __builder2.AddAttribute(12, "GetGrid", () => grid);
                 __builder2.AddAttribute(13, "ObjectPatameter", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(ReportParameters));
                 __builder2.CloseComponent();
             }

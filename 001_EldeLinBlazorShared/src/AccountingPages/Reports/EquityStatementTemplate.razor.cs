@@ -59,8 +59,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                     builder55.OpenComponent<Syncfusion.Blazor.Navigations.ToolbarItems>(16);
                     builder55.AddAttribute(17, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((builder56) => {
                         builder56.OpenComponent<Syncfusion.Blazor.Navigations.ToolbarItem>(18);
-                        builder56.AddAttribute(19, "Type", (object)Syncfusion.Blazor.Navigations.ItemType.Input);
-                        builder56.AddAttribute(20, "Align", (object)Syncfusion.Blazor.Navigations.ItemAlign.Center);
+                        builder56.AddAttribute(19, "Type", Syncfusion.Blazor.Navigations.ItemType.Input);
+                        builder56.AddAttribute(20, "Align", Syncfusion.Blazor.Navigations.ItemAlign.Center);
                         builder56.AddAttribute(21, "Template", (Microsoft.AspNetCore.Components.RenderFragment)((builder57) => {
                             builder57.OpenComponent<Syncfusion.Blazor.Inputs.SfTextBox>(22);
                             builder57.AddAttribute(23, "Placeholder", (
@@ -77,8 +77,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                         builder56.CloseComponent();
                         builder56.AddMarkupContent(25, "\n             ");
                         builder56.OpenComponent<Syncfusion.Blazor.Navigations.ToolbarItem>(26);
-                        builder56.AddAttribute(27, "Type", (object)Syncfusion.Blazor.Navigations.ItemType.Input);
-                        builder56.AddAttribute(28, "Align", (object)Syncfusion.Blazor.Navigations.ItemAlign.Left);
+                        builder56.AddAttribute(27, "Type", Syncfusion.Blazor.Navigations.ItemType.Input);
+                        builder56.AddAttribute(28, "Align", Syncfusion.Blazor.Navigations.ItemAlign.Left);
                         builder56.AddAttribute(29, "Template", (Microsoft.AspNetCore.Components.RenderFragment)((builder57) => {
                             builder57.OpenComponent<Syncfusion.Blazor.Buttons.SfButton>(30);
                             builder57.AddAttribute(31, "IsPrimary", (
@@ -105,13 +105,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 childBuilder2.CloseComponent();
                 childBuilder2.AddMarkupContent(35, "\n\n         ");
                 childBuilder2.OpenComponent<Syncfusion.Blazor.Grids.GridEditSettings>(36);
-                childBuilder2.AddAttribute(37, "Dialog", (object)
+                childBuilder2.AddAttribute(37, "Dialog",
                      DialogParams
                 );
                 childBuilder2.AddAttribute(38, "AllowAdding", true);
                 childBuilder2.AddAttribute(39, "AllowEditing", true);
                 childBuilder2.AddAttribute(40, "AllowDeleting", true);
-                childBuilder2.AddAttribute(41, "Mode", (object)Syncfusion.Blazor.Grids.EditMode.Dialog);
+                childBuilder2.AddAttribute(41, "Mode", Syncfusion.Blazor.Grids.EditMode.Dialog);
                 // One template serves both add and edit. Field values write straight back into the
                 // row object through the ValueChanged callbacks.
                 childBuilder2.AddAttribute(42, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)((context) => (builder54) => {
@@ -213,7 +213,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                     // control matches selections by the Id field.
                     builder54.OpenComponent<Syncfusion.Blazor.DropDowns.SfMultiSelect<int[], EldeLin.Blazor.Shared.ViewModels.Accounting.Reports.AccountCombo>>(82);
                     builder54.AddAttribute(83, "ID", "default");
-                    builder54.AddAttribute(84, "Mode", (object)Syncfusion.Blazor.DropDowns.VisualMode.Box);
+                    builder54.AddAttribute(84, "Mode", Syncfusion.Blazor.DropDowns.VisualMode.Box);
                     builder54.AddAttribute(85, "Placeholder", (
                            Translate.GetValueOrDefault("Select Accounts")
                     ));
@@ -223,7 +223,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                     builder54.AddAttribute(87, "AllowFiltering", 
                              true
                     );
-                    builder54.AddAttribute(88, "FilterType", (object)Syncfusion.Blazor.DropDowns.FilterType.Contains);
+                    builder54.AddAttribute(88, "FilterType", Syncfusion.Blazor.DropDowns.FilterType.Contains);
                     builder54.AddAttribute(89, "ShowDropDownIcon", 
                                    true
                     );
@@ -263,7 +263,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                     builder54.AddMarkupContent(104, "\n             ");
                     builder54.OpenComponent<Syncfusion.Blazor.DropDowns.SfMultiSelect<byte[], EldeLin.Blazor.Shared.ViewModels.Accounting.Reports.DocumentCombo>>(105);
                     builder54.AddAttribute(106, "ID", "docs");
-                    builder54.AddAttribute(107, "Mode", (object)Syncfusion.Blazor.DropDowns.VisualMode.Box);
+                    builder54.AddAttribute(107, "Mode", Syncfusion.Blazor.DropDowns.VisualMode.Box);
                     builder54.AddAttribute(108, "Placeholder", (
                            Translate.GetValueOrDefault("Select Document types")
                     ));
@@ -273,7 +273,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                     builder54.AddAttribute(110, "AllowFiltering", 
                              true
                     );
-                    builder54.AddAttribute(111, "FilterType", (object)Syncfusion.Blazor.DropDowns.FilterType.Contains);
+                    builder54.AddAttribute(111, "FilterType", Syncfusion.Blazor.DropDowns.FilterType.Contains);
                     builder54.AddAttribute(112, "ShowDropDownIcon", 
                                    true
                     );
@@ -367,7 +367,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                               Translate.GetValueOrDefault("Description")
                     ));
                     // The grid's own validation requires a description before a save is accepted.
-                    builder54.AddAttribute(160, "ValidationRules", (object)new Syncfusion.Blazor.Grids.ValidationRules() { Required = true });
+                    builder54.AddAttribute(160, "ValidationRules", new Syncfusion.Blazor.Grids.ValidationRules() { Required = true });
                     builder54.AddAttribute(161, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)((context) => (builder55) => {
                         
                           // A null context gives an empty row, so the cell renders an empty span
@@ -429,29 +429,29 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                         builder55.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumns>(184);
                         builder55.AddAttribute(185, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((builder56) => {
                             builder56.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(186);
-                            builder56.AddAttribute(187, "Type", (object)Syncfusion.Blazor.Grids.CommandButtonType.Edit);
-                            builder56.AddAttribute(188, "ButtonOption", (object)
+                            builder56.AddAttribute(187, "Type", Syncfusion.Blazor.Grids.CommandButtonType.Edit);
+                            builder56.AddAttribute(188, "ButtonOption",
                                      new CommandButtonOptions() { IconCss = "e-icons e-edit", CssClass = "e-flat e-primary" }
                             );
                             builder56.CloseComponent();
                             builder56.AddMarkupContent(189, "\n                     ");
                             builder56.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(190);
-                            builder56.AddAttribute(191, "Type", (object)Syncfusion.Blazor.Grids.CommandButtonType.Delete);
-                            builder56.AddAttribute(192, "ButtonOption", (object)
+                            builder56.AddAttribute(191, "Type", Syncfusion.Blazor.Grids.CommandButtonType.Delete);
+                            builder56.AddAttribute(192, "ButtonOption",
                                      new CommandButtonOptions() { IconCss = "e-icons e-delete colorRed", CssClass = "e-flat e-danger" }
                             );
                             builder56.CloseComponent();
                             builder56.AddMarkupContent(193, "\n                     ");
                             builder56.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(194);
-                            builder56.AddAttribute(195, "Type", (object)Syncfusion.Blazor.Grids.CommandButtonType.Save);
-                            builder56.AddAttribute(196, "ButtonOption", (object)
+                            builder56.AddAttribute(195, "Type", Syncfusion.Blazor.Grids.CommandButtonType.Save);
+                            builder56.AddAttribute(196, "ButtonOption",
                                      new CommandButtonOptions() { IconCss = "e-icons e-save", CssClass = "e-flat e-primary" }
                             );
                             builder56.CloseComponent();
                             builder56.AddMarkupContent(197, "\n                     ");
                             builder56.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(198);
-                            builder56.AddAttribute(199, "Type", (object)Syncfusion.Blazor.Grids.CommandButtonType.Cancel);
-                            builder56.AddAttribute(200, "ButtonOption", (object)
+                            builder56.AddAttribute(199, "Type", Syncfusion.Blazor.Grids.CommandButtonType.Cancel);
+                            builder56.AddAttribute(200, "ButtonOption",
                                      new CommandButtonOptions() { IconCss = "e-icons e-cancel-icon colorRed", CssClass = "e-flat e-danger" }
                             );
                             builder56.CloseComponent();

@@ -15,7 +15,7 @@ public class IncomeStatement : ComponentBase
         builder.OpenComponent<BalanceSheet>(0);
         // BalanceSheet is reused as-is; passing IncomeStatement as the report type is all that
         // turns it into this page.
-        builder.AddAttribute(1, "FinancialReportTypeParam", (object)global::EldeLin.Blazor.Shared.ViewModels.Accounting.Reports.FinancialReportType.IncomeStatement);
+        builder.AddAttribute(1, "FinancialReportTypeParam", global::EldeLin.Blazor.Shared.ViewModels.Accounting.Reports.FinancialReportType.IncomeStatement);
         builder.CloseComponent();
     }
 }

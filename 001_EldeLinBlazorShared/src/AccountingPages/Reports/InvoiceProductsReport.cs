@@ -70,7 +70,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             builder.AddAttribute(22, "AllowFiltering", true);
             // Only the column chooser appears on the toolbar; searching and other tools are left
             // out.
-            builder.AddAttribute(23, "Toolbar", (object)new string[] { "ColumnChooser" });
+            builder.AddAttribute(23, "Toolbar", new string[] { "ColumnChooser" });
             builder.AddAttribute(24, "EnableAdaptiveUI", true);
             builder.AddAttribute(25, "AdaptiveUIMode", AdaptiveMode.Mobile);
             // With adaptive UI in Mobile mode, rows are laid out vertically on narrow screens.

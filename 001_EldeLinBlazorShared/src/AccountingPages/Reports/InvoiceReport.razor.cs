@@ -142,14 +142,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 header.AddAttribute(2, "GetGrid", new Func<SfGrid<Voucher>>(() => grid));
                 header.AddAttribute(3, "FileName", "Sales Report");
                 header.AddAttribute(4, "MultiPage", true);
-                header.AddAttribute(5, "ObjectPatameter", (object)ReportParameters);
+                header.AddAttribute(5, "ObjectPatameter", ReportParameters);
                 header.CloseComponent();
 
                 header.OpenComponent<PrintReportSfFilter<Voucher>>(6);
                 header.AddAttribute(7, "URL", ReportUrl);
                 header.AddAttribute(8, "GetGrid", new Func<SfGrid<Voucher>>(() => grid));
-                header.AddAttribute(9, "ObjectPatameter", (object)ReportParameters);
-                header.AddAttribute(10, "ReportId", (object)ReportId);
+                header.AddAttribute(9, "ObjectPatameter", ReportParameters);
+                header.AddAttribute(10, "ReportId", ReportId);
                 header.CloseComponent();
             }));
             builder.CloseComponent();
@@ -181,21 +181,21 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             builder.AddAttribute(5, "ShowColumnChooser", true);
             builder.AddAttribute(6, "AllowSorting", true);
             builder.AddAttribute(7, "AllowFiltering", true);
-            builder.AddAttribute(8, "Toolbar", (object)new string[] { "ColumnChooser" });
-            builder.AddAttribute(9, "Query", (object)GridQuery);
+            builder.AddAttribute(8, "Toolbar", new string[] { "ColumnChooser" });
+            builder.AddAttribute(9, "Query", GridQuery);
             builder.AddAttribute(10, "EnableAdaptiveUI", true);
-            builder.AddAttribute(11, "AdaptiveUIMode", (object)Syncfusion.Blazor.Grids.AdaptiveMode.Mobile);
-            builder.AddAttribute(12, "RowRenderingMode", (object)Syncfusion.Blazor.Grids.RowDirection.Vertical);
+            builder.AddAttribute(11, "AdaptiveUIMode", Syncfusion.Blazor.Grids.AdaptiveMode.Mobile);
+            builder.AddAttribute(12, "RowRenderingMode", Syncfusion.Blazor.Grids.RowDirection.Vertical);
             builder.AddAttribute(13, "ChildContent", (RenderFragment)(content =>
             {
                 content.OpenComponent<GridFilterSettings>(0);
-                content.AddAttribute(1, "Type", (object)Syncfusion.Blazor.Grids.FilterType.Menu);
+                content.AddAttribute(1, "Type", Syncfusion.Blazor.Grids.FilterType.Menu);
                 content.CloseComponent();
 
                 content.OpenComponent<SfDataManager>(2);
                 // Paging, sorting and filtering requests go through the Web API adaptor to
                 // ReportUrl with the filter query appended.
-                content.AddAttribute(3, "Adaptor", (object)Syncfusion.Blazor.Adaptors.WebApiAdaptor);
+                content.AddAttribute(3, "Adaptor", Syncfusion.Blazor.Adaptors.WebApiAdaptor);
                 // The URL is rebuilt from Parameter on every render of the grid's content.
                 content.AddAttribute(4, "Url", ReportUrl + Parameter);
                 content.CloseComponent();
@@ -233,7 +233,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
 
                 content.OpenComponent<GridPageSettings>(9);
                 // Each page shows 20 vouchers.
-                content.AddAttribute(10, "PageSize", (object)20);
+                content.AddAttribute(10, "PageSize", 20);
                 content.CloseComponent();
             }));
             // Assigns grid once the grid component has rendered. Until then grid stays null, which
@@ -283,7 +283,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 status.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.Status>(0);
                 status.AddAttribute(1, "StatusName", Lang.GetValueOrDefault(voucher?.StatusName ?? string.Empty));
                 // A missing row falls back to status id 0 with an empty name.
-                status.AddAttribute(2, "StatusId", (object)(voucher != null ? voucher.StatusId : (byte)0));
+                status.AddAttribute(2, "StatusId", voucher != null ? voucher.StatusId : (byte)0);
                 status.AddAttribute(3, "ModuleCode", "ACC");
                 status.CloseComponent();
             }));
@@ -319,7 +319,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
         {
             columns.OpenComponent<GridAggregateColumn>(sequence);
             columns.AddAttribute(0, "Field", field);
-            columns.AddAttribute(1, "Type", (object)Syncfusion.Blazor.Grids.AggregateType.Sum);
+            columns.AddAttribute(1, "Type", Syncfusion.Blazor.Grids.AggregateType.Sum);
             columns.AddAttribute(2, "Format", FormatCurrencey);
             columns.AddAttribute(3, "FooterTemplate", footer);
             columns.CloseComponent();
@@ -351,13 +351,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             {
                 period.OpenComponent<Syncfusion.Blazor.Calendars.SfDateRangePicker<DateTime>>(0);
                 period.AddAttribute(1, "Format", DateFormat);
-                period.AddAttribute(2, "StartDate", (object)ReportParameters.DateFrom);
+                period.AddAttribute(2, "StartDate", ReportParameters.DateFrom);
                 // Changing the period only stores the date and does not reload the grid.
                 period.AddAttribute(3, "StartDateChanged", EventCallback.Factory.Create<DateTime>(this, value => ReportParameters.DateFrom = value));
-                period.AddAttribute(4, "StartDateExpression", (object)(Expression<Func<DateTime>>)(() => ReportParameters.DateFrom));
-                period.AddAttribute(5, "EndDate", (object)ReportParameters.DateTo);
+                period.AddAttribute(4, "StartDateExpression", (Expression<Func<DateTime>>)(() => ReportParameters.DateFrom));
+                period.AddAttribute(5, "EndDate", ReportParameters.DateTo);
                 period.AddAttribute(6, "EndDateChanged", EventCallback.Factory.Create<DateTime>(this, value => ReportParameters.DateTo = value));
-                period.AddAttribute(7, "EndDateExpression", (object)(Expression<Func<DateTime>>)(() => ReportParameters.DateTo));
+                period.AddAttribute(7, "EndDateExpression", (Expression<Func<DateTime>>)(() => ReportParameters.DateTo));
                 period.CloseComponent();
             }));
             panel.CloseComponent();
@@ -367,7 +367,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             panel.AddAttribute(5, "ChildContent", (RenderFragment)(client =>
             {
                 client.OpenComponent<CustomerMultiSelection>(0);
-                client.AddAttribute(1, "Customers", (object)ReportParameters.SuppliersId);
+                client.AddAttribute(1, "Customers", ReportParameters.SuppliersId);
                 client.AddAttribute(2, "CustomersChanged", EventCallback.Factory.Create<List<int>>(this, value => ReportParameters.SuppliersId = value));
                 client.CloseComponent();
             }));
@@ -378,7 +378,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
             panel.AddAttribute(8, "ChildContent", (RenderFragment)(status =>
             {
                 status.OpenComponent<StatusMultiSelection>(0);
-                status.AddAttribute(1, "Status", (object)ReportParameters.StatusId);
+                status.AddAttribute(1, "Status", ReportParameters.StatusId);
                 status.AddAttribute(2, "StatusChanged", EventCallback.Factory.Create<List<byte>>(this, value => ReportParameters.StatusId = value));
                 status.CloseComponent();
             }));
@@ -391,10 +391,10 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 document.OpenComponent<Syncfusion.Blazor.DropDowns.SfDropDownList<byte, Operator>>(0);
                 // The list offers Id 1 and Id 2 from DocumentType. The selected Id is stored as a
                 // byte in ReportParameters.DocumentType.
-                document.AddAttribute(1, "DataSource", (object)(IEnumerable<Operator>)DocumentType);
-                document.AddAttribute(2, "Value", (object)ReportParameters.DocumentType);
+                document.AddAttribute(1, "DataSource", DocumentType);
+                document.AddAttribute(2, "Value", ReportParameters.DocumentType);
                 document.AddAttribute(3, "ValueChanged", EventCallback.Factory.Create<byte>(this, value => ReportParameters.DocumentType = value));
-                document.AddAttribute(4, "ValueExpression", (object)(Expression<Func<byte>>)(() => ReportParameters.DocumentType));
+                document.AddAttribute(4, "ValueExpression", (Expression<Func<byte>>)(() => ReportParameters.DocumentType));
                 document.AddAttribute(5, "ChildContent", (RenderFragment)(fields =>
                 {
                     fields.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(0);

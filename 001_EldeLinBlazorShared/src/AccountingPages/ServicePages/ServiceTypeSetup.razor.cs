@@ -79,7 +79,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.ServicePages
                                         __builder6.AddAttribute(28, "Placeholder", OPDictionary["Search"]);
                                         // Each keystroke in the search box calls OnInput, which
                                         // handles the grid search.
-                                        __builder6.AddAttribute(29, "Input", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Inputs.InputEventArgs>((object)this, OnInput));
+                                        __builder6.AddAttribute(29, "Input", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Inputs.InputEventArgs>(this, OnInput));
                                         __builder6.CloseComponent();
                                     }
                                     ));

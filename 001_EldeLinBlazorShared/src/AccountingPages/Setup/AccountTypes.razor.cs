@@ -32,7 +32,7 @@ public class AccountTypes : AccountTypesBase
             __builder.AddAttribute(1, "ScreenCode", (object)"AAT");
             __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<System.Collections.Generic.Dictionary<string, string>>)((Perms) => (__builder2) => {
                 __builder2.OpenComponent<EldeLin.Blazor.Shared.Components.ScreenExplantionComp>(3);
-                __builder2.AddAttribute(4, "Screenid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(screenid));
+                __builder2.AddAttribute(4, "Screenid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(screenid));
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(5, "\n\t");
                 __builder2.OpenElement(6, "div");
@@ -48,8 +48,8 @@ public class AccountTypes : AccountTypesBase
                         __builder4.OpenComponent<Syncfusion.Blazor.Navigations.ToolbarItems>(17);
                         __builder4.AddAttribute(18, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                             __builder5.OpenComponent<Syncfusion.Blazor.Navigations.ToolbarItem>(19);
-                            __builder5.AddAttribute(20, "Type", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Navigations.ItemType>(Syncfusion.Blazor.Navigations.ItemType.Input));
-                            __builder5.AddAttribute(21, "Align", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Navigations.ItemAlign>(Syncfusion.Blazor.Navigations.ItemAlign.Right));
+                            __builder5.AddAttribute(20, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Navigations.ItemType>(Syncfusion.Blazor.Navigations.ItemType.Input));
+                            __builder5.AddAttribute(21, "Align", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Navigations.ItemAlign>(Syncfusion.Blazor.Navigations.ItemAlign.Right));
                             __builder5.AddAttribute(22, "Template", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
                                 __builder6.OpenComponent<Syncfusion.Blazor.Inputs.SfTextBox>(23);
                                 // Search box placed as a custom input in the grid toolbar; each
@@ -88,7 +88,7 @@ public class AccountTypes : AccountTypesBase
                         __builder4.AddAttribute(39, "HeaderText", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(ATDictionary["Type Name"]));
                         // A row cannot be saved with an empty type name; the foreign name has no
                         // such rule.
-                        __builder4.AddAttribute(40, "ValidationRules", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ValidationRules>(new Syncfusion.Blazor.Grids.ValidationRules { Required = true }));
+                        __builder4.AddAttribute(40, "ValidationRules", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ValidationRules>(new Syncfusion.Blazor.Grids.ValidationRules { Required = true }));
                         __builder4.CloseComponent();
                         __builder4.AddMarkupContent(41, "\n\t\t\t\t\t");
                         __builder4.OpenComponent<Syncfusion.Blazor.Grids.GridColumn>(42);
@@ -111,27 +111,27 @@ public class AccountTypes : AccountTypesBase
                                     if (Perms.ContainsKey("EDIT"))
                                     {
                                         __builder6.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(51);
-                                        __builder6.AddAttribute(52, "Type", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Edit));
-                                        __builder6.AddAttribute(53, "ButtonOption", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-edit", CssClass = "e-flat" }));
+                                        __builder6.AddAttribute(52, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Edit));
+                                        __builder6.AddAttribute(53, "ButtonOption", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-edit", CssClass = "e-flat" }));
                                         __builder6.CloseComponent();
                                     }
                                     if (Perms.ContainsKey("DELETE"))
                                     {
                                         __builder6.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(62);
-                                        __builder6.AddAttribute(63, "Type", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Delete));
-                                        __builder6.AddAttribute(64, "ButtonOption", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-delete", CssClass = "e-flat" }));
+                                        __builder6.AddAttribute(63, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Delete));
+                                        __builder6.AddAttribute(64, "ButtonOption", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-delete", CssClass = "e-flat" }));
                                         __builder6.CloseComponent();
                                     }
                                     // Save and Cancel are always placed when the column exists,
                                     // since they only act on a row already in edit mode.
                                     __builder6.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(54);
-                                    __builder6.AddAttribute(55, "Type", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Save));
-                                    __builder6.AddAttribute(56, "ButtonOption", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-save", CssClass = "e-flat" }));
+                                    __builder6.AddAttribute(55, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Save));
+                                    __builder6.AddAttribute(56, "ButtonOption", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-save", CssClass = "e-flat" }));
                                     __builder6.CloseComponent();
                                     __builder6.AddMarkupContent(57, "\n\t\t\t\t\t\t\t\t");
                                     __builder6.OpenComponent<Syncfusion.Blazor.Grids.GridCommandColumn>(58);
-                                    __builder6.AddAttribute(59, "Type", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Cancel));
-                                    __builder6.AddAttribute(60, "ButtonOption", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-cancel-icon", CssClass = "e-flat" }));
+                                    __builder6.AddAttribute(59, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonType>(Syncfusion.Blazor.Grids.CommandButtonType.Cancel));
+                                    __builder6.AddAttribute(60, "ButtonOption", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.CommandButtonOptions>(new Syncfusion.Blazor.Grids.CommandButtonOptions() { IconCss = "e-icons e-cancel-icon", CssClass = "e-flat" }));
                                     __builder6.CloseComponent();
                                 }
                                 ));

@@ -455,7 +455,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
                             dialogBuilder.CloseComponent();
 
                             dialogBuilder.OpenComponent<DialogEvents>(103);
-                            dialogBuilder.AddAttribute(104, "Opened", EventCallback.Factory.Create<OpenEventArgs>(this, (Action<OpenEventArgs>)DialogOpened));
+                            dialogBuilder.AddAttribute(104, "Opened", EventCallback.Factory.Create<OpenEventArgs>(this, DialogOpened));
                             dialogBuilder.CloseComponent();
                         }));
                         builder.AddComponentReferenceCapture(105, value => sfDialog = (SfDialog)value);

@@ -123,7 +123,7 @@ true, 20, (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     __builder5.AddAttribute(48, "Format", "d");
                     // New rows start with the startDate and endDate values held by the page, so
                     // both pickers open pre-filled.
-                    __builder5.AddAttribute(49, "DefaultValue", (object)startDate);
+                    __builder5.AddAttribute(49, "DefaultValue", startDate);
                     __builder5.AddAttribute(50, "EditType", Syncfusion.Blazor.Grids.EditType.DatePickerEdit);
                     // A new year cannot be saved without a start date.
                     __builder5.AddAttribute(51, "ValidationRules", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ValidationRules>(new Syncfusion.Blazor.Grids.ValidationRules { Required = true }));
@@ -133,7 +133,7 @@ true, 20, (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     __builder5.AddAttribute(54, "HeaderText", Translate("End Date"));
                     __builder5.AddAttribute(55, "Field", "EndDate");
                     __builder5.AddAttribute(56, "Format", "d");
-                    __builder5.AddAttribute(57, "DefaultValue", (object)endDate);
+                    __builder5.AddAttribute(57, "DefaultValue", endDate);
                     __builder5.AddAttribute(58, "EditType", Syncfusion.Blazor.Grids.EditType.DatePickerEdit);
                     __builder5.CloseComponent();
                     __builder5.AddMarkupContent(59, "\n                        ");

@@ -83,8 +83,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             // oninput marks the form dirty on every keystroke, so Update and Discard appear before
             // the field loses focus. onchange is what actually writes the value.
             builder.AddAttribute(14, "oninput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, DataChanged));
-            builder.AddAttribute(15, "value", BindConverter.FormatValue(template.Name, (CultureInfo)null));
-            builder.AddAttribute(16, "onchange", EventCallback.Factory.CreateBinder(this, new Action<string>(value => template.Name = value), template.Name, (CultureInfo)null));
+            builder.AddAttribute(15, "value", BindConverter.FormatValue(template.Name, null));
+            builder.AddAttribute(16, "onchange", EventCallback.Factory.CreateBinder(this, new Action<string>(value => template.Name = value), template.Name, null));
             // This tells the renderer the browser changes "value" itself, so the bound value is
             // not pushed back while the user types.
             builder.SetUpdatesAttributeName("value");
@@ -104,14 +104,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
             builder.AddAttribute(26, "oninput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, DataChanged));
             // The type id is bound as a nullable byte. Each option value must parse into that
             // range for the binding to accept it.
-            builder.AddAttribute(27, "value", BindConverter.FormatValue<byte?>(template.ReportTypeId, (CultureInfo)null));
-            builder.AddAttribute(28, "onchange", EventCallback.Factory.CreateBinder<byte?>(this, new Action<byte?>(value => template.ReportTypeId = value), template.ReportTypeId, (CultureInfo)null));
+            builder.AddAttribute(27, "value", BindConverter.FormatValue<byte?>(template.ReportTypeId, null));
+            builder.AddAttribute(28, "onchange", EventCallback.Factory.CreateBinder<byte?>(this, new Action<byte?>(value => template.ReportTypeId = value), template.ReportTypeId, null));
             builder.SetUpdatesAttributeName("value");
             builder.AddAttribute(29, Scope);
             foreach (var reportType in reportTypes)
             {
                 builder.OpenElement(30, "option");
-                builder.AddAttribute(31, "value", (object)reportType.Id);
+                builder.AddAttribute(31, "value", reportType.Id);
                 builder.AddAttribute(32, Scope);
                 builder.AddContent(33, DictionaryExtension.GetValueOrDefault(LangDictionary, reportType.ReportName));
                 builder.CloseElement();

@@ -112,7 +112,7 @@ public class ImportChart : ComponentBase
         {
             var obj = new ExpandoObject();
             foreach (DataColumn column in input.Columns)
-                ((IDictionary<string, object>)obj).TryAdd(column.ColumnName, row.ItemArray[column.Ordinal]);
+                obj.TryAdd(column.ColumnName, row.ItemArray[column.Ordinal]);
         
             lst.Add(obj);
         }

@@ -282,7 +282,7 @@ public class BillEntryBase : ComponentBase
             PartnerName = bill.PartnerName,
             Description = "bill payment for vendor " + bill.PartnerName,
             FxAmount = SupplierUsesFxCurrency(bill) ? -1 * fxDebitAmount : decimal.Zero,
-            Credit = (decimal)debitAmount,
+            Credit = debitAmount,
         };
         return voucherDetail;
     }

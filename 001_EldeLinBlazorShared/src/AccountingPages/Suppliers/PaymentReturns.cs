@@ -26,7 +26,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers
             builder.AddAttribute(1, "Title", "Supplier Payment Returns");
             // Route must match the detail page's route prefix so list entries navigate to it.
             builder.AddAttribute(2, "Route", "SupplierPaymentReturns");
-            builder.AddAttribute(3, "GetPayments", (Func<PaginationParams, Task<PagedList<Payment>>>)GetReceipts);
+            builder.AddAttribute(3, "GetPayments", GetReceipts);
             builder.AddAttribute(4, "ScreenCode", "TGKGO");
             builder.CloseComponent();
             builder.OpenComponent<ScreenExplantionComp>(5);

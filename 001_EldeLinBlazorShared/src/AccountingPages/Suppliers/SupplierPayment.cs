@@ -22,11 +22,11 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers
         {
             builder.OpenComponent<PaymentComp>(0);
             builder.AddAttribute(1, "Id", Id);
-            builder.AddAttribute(2, "GetLinkedVouchers", (Func<int, Task<IEnumerable<Voucher>>>)GetLinkedBills);
+            builder.AddAttribute(2, "GetLinkedVouchers", GetLinkedBills);
             // Base-class GetListCount takes precedence; GetPaymentCount applies only when it is
             // null.
-            builder.AddAttribute(3, "GetList", GetListCount ?? (Func<Task<ListCount>>)GetPaymentCount);
-            builder.AddAttribute(4, "GetVoucher", (Func<int, Task<PaymentHeader>>)GetPayment);
+            builder.AddAttribute(3, "GetList", GetListCount ?? GetPaymentCount);
+            builder.AddAttribute(4, "GetVoucher", GetPayment);
             builder.AddAttribute(5, "VoucherName", Title);
             builder.AddAttribute(6, "PartnerType", "Supplier");
             // Linked vouchers are bills, where the return screen links bill returns; both use the

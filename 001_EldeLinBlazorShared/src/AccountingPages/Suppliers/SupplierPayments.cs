@@ -25,7 +25,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers
             builder.AddAttribute(1, "Title", "Supplier Payments");
             builder.AddAttribute(2, "Route", "SupplierPayments");
             // GetReceipts from the base class feeds the list's paged query.
-            builder.AddAttribute(3, "GetPayments", (Func<PaginationParams, Task<PagedList<Payment>>>)GetReceipts);
+            builder.AddAttribute(3, "GetPayments", GetReceipts);
             // Screen code used by the list for permission checks; it differs from the return
             // list's code.
             builder.AddAttribute(4, "ScreenCode", "PSPE");
