@@ -556,7 +556,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         {
             try
             {
-                GrnHeader.PriceGroupId = supplierDTO.PriceListId.HasValue ? (int?)supplierDTO.PriceListId : null;
+                GrnHeader.PriceGroupId = supplierDTO.PriceListId.HasValue ? supplierDTO.PriceListId : null;
             }
             catch (Exception)
             {
@@ -601,7 +601,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         public async Task TaxChanged(byte? taxtype)
         {
             // Tax type 3 clears per-line tax amounts. Other types reload each product's tax.
-            if ((short?)taxtype == 3)
+            if (taxtype == 3)
             {
                 GrnHeader.StockDetails.ForEach((x) => { x.TaxAmount = 0; });
             }

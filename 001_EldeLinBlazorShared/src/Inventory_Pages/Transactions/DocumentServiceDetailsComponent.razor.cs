@@ -104,11 +104,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 
 		private byte? GetTaxId()
 		{
-			return (byte?) (TaxType != 3
+			return TaxType != 3
 				? !IsPurchase
 					? UserCompany.SalesTaxId
 					: UserCompany.PurchaseTaxId
-				: null);
+				: null;
 		}
 
 		public async Task<bool> SaveChanges()

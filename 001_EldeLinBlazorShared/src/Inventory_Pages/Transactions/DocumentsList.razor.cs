@@ -131,7 +131,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                         // RowDoubleClick. The check button in the CallerId 4 layout calls the same
                         // method with the same two values.
                         __builder3.AddAttribute(40, "OnRecordDoubleClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Grids.RecordDoubleClickEventArgs<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrderHeader>>(this, (Syncfusion.Blazor.Grids.RecordDoubleClickEventArgs<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrderHeader> args) => {
-                                                                                 RowDoubleClick(((Syncfusion.Blazor.Grids.RecordClickEventArgs<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrderHeader>)args).RowData.Id, ((Syncfusion.Blazor.Grids.RecordClickEventArgs<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrderHeader>)args).RowData.ReferenceNumber);
+                                                                                 RowDoubleClick(args.RowData.Id, args.RowData.ReferenceNumber);
                         }
                         ));
                         __builder3.AddAttribute(41, "CommandClicked", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Grids.CommandClickEventArgs<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.PurchaseOrderHeader>>(this, 

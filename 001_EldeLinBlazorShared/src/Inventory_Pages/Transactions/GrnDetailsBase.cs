@@ -1818,7 +1818,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             {
                 // The price list id is narrowed to short before widening, so values outside the
                 // short range wrap.
-                Header.PriceGroupId = supplierDTO.PriceListId == null ? null : (int)(short)supplierDTO.PriceListId;
+                Header.PriceGroupId = supplierDTO.PriceListId == null ? null : (short)supplierDTO.PriceListId;
                 SetChoosenPriceList();
                 IsChangesHappend = true;
             }
@@ -1884,7 +1884,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 var GetTaxPercentage = taxtype == (byte)ETaxType.Exempt ? 0 :
                     (double)(IsDeliveryNoteOrSaleReturn() ? SharedAuthService.ActiveCompany.SalesTaxPercentage : SharedAuthService.ActiveCompany.PurchaseTaxPercentage);
 
-                var TaxId = taxtype == (byte)ETaxType.Exempt ? (byte?)null :
+                var TaxId = taxtype == (byte)ETaxType.Exempt ? null :
                      IsDeliveryNoteOrSaleReturn() ? SharedAuthService.ActiveCompany.SalesTaxId : SharedAuthService.ActiveCompany.PurchaseTaxId;
 
                 Header.StockServiceDetails.ForEach(x =>

@@ -70,7 +70,7 @@ public partial class GrnDetailsSOBase
             else if (result.ConfirmationLevel == ConfirmationLevel.Confirm)
             {
                 // The retry passes back the level the server asked the user to confirm.
-                _ConfirmationService.ShowConfirmation(() => ChangeSupplier(NewSupplier.Value, (int)result.ConfirmationLevel), result.ConfirmationMessage,"",TranslateTxt("Confirm"),TranslateTxt("Cancel"));
+                _ConfirmationService.ShowConfirmation(() => ChangeSupplier(NewSupplier.Value, result.ConfirmationLevel), result.ConfirmationMessage,"",TranslateTxt("Confirm"),TranslateTxt("Cancel"));
             }
             else if (result.ConfirmationLevel == ConfirmationLevel.Reject)
             {

@@ -259,25 +259,25 @@ public partial class GrnDetailsSOBase : CommonTransactionFunctions<GrnHeader, Gr
     /// </summary>
     public async Task GetPolicies()
     {
-        RepresentitiveRequired = (await PolicyService.getSinglePolicy((byte)PolicyEnum.SaveWithRepresentative))
+        RepresentitiveRequired = (await PolicyService.getSinglePolicy(PolicyEnum.SaveWithRepresentative))
             .PolicyValue;
 
         AllowInventoryPosting =
-            (await PolicyService.getSinglePolicy((byte)PolicyEnum.AllowavoidingInventoryPosting)).PolicyValue;
+            (await PolicyService.getSinglePolicy(PolicyEnum.AllowavoidingInventoryPosting)).PolicyValue;
         
         AllowVoucherDeletion =
-            (await PolicyService.getSinglePolicy((byte)PolicyEnum.AllowDeletingApprovedWithVoucher)).PolicyValue;
+            (await PolicyService.getSinglePolicy(PolicyEnum.AllowDeletingApprovedWithVoucher)).PolicyValue;
 
-        MaximumAllowedAmount = (await PolicyService.getSinglePolicy((byte)PolicyEnum.MaxmmimumPurchaseOrder))
+        MaximumAllowedAmount = (await PolicyService.getSinglePolicy(PolicyEnum.MaxmmimumPurchaseOrder))
             .BatchSize;
         
         AllowSellingExpiredProducts =
-            (await PolicyService.getSinglePolicy((byte)PolicyEnum.AllowSellingExpiredProducts)).PolicyValue;
+            (await PolicyService.getSinglePolicy(PolicyEnum.AllowSellingExpiredProducts)).PolicyValue;
         AutoPostWhenSaving =
-            (await PolicyService.getSinglePolicy((byte)PolicyEnum.AutoPostWhenSaving)).PolicyValue;
+            (await PolicyService.getSinglePolicy(PolicyEnum.AutoPostWhenSaving)).PolicyValue;
         
         AutoCreateVoucher =
-            (await PolicyService.getSinglePolicy((byte)PolicyEnum.AutoCreateVoucherWhenPosting)).PolicyValue;
+            (await PolicyService.getSinglePolicy(PolicyEnum.AutoCreateVoucherWhenPosting)).PolicyValue;
     }
 
     /// <summary>
@@ -762,7 +762,7 @@ public partial class GrnDetailsSOBase : CommonTransactionFunctions<GrnHeader, Gr
         try
         {
             if (supplierDTO.PriceListId.HasValue)
-                Header.PriceGroupId = (int?)supplierDTO.PriceListId;
+                Header.PriceGroupId = supplierDTO.PriceListId;
         }
         catch (Exception e)
         {

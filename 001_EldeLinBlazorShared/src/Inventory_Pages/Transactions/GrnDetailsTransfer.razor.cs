@@ -1226,7 +1226,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 }
 
                 if ((Header.DocumentTypeId == (int)InternalTransfers.ReturnRequest) &&
-                  ((res.DocumentTypeId != (int)InternalTransfers.Recieve) || (res.DocumentStatusId != (int)DocumentStatuses.Posted)))
+                  ((res.DocumentTypeId != (int)InternalTransfers.Recieve) || (res.DocumentStatusId != DocumentStatuses.Posted)))
                 {
                     return;
                 }

@@ -1131,7 +1131,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
         try
         {
             if (supplierDTO.PriceListId != null)
-                Header.PriceGroupId = (int?)supplierDTO.PriceListId;
+                Header.PriceGroupId = supplierDTO.PriceListId;
             else
                 Header.PriceGroupId = null;
             SetChosenPriceList();
@@ -1843,7 +1843,7 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
         // The header discount as a percentage of products plus services. Example: 30 off 200+100
         // gives 10. A zero base gives null, which ValidDiscountPercentage treats as no discount.
         var ratio = DevideByZeroCheck(discountAmount, discountedAmount) * 100;
-        this.DiscountPercentageFromAmount = (double?)ratio;
+        this.DiscountPercentageFromAmount = ratio;
     }
 
     public async Task GetselectedProductsExport()

@@ -142,7 +142,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             // because the pager setting is an int.
             builder.AddAttribute(35, "PageCount", 5);
             builder.AddAttribute(36, "PageSize", (int)PageSize);
-            builder.AddAttribute(37, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+            builder.AddAttribute(37, "PageSizes", new string[] { "5", "10", "20", "50" });
             builder.CloseComponent();
 
             builder.OpenComponent<GridGroupSettings>(39);
@@ -201,7 +201,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 // UserLocations, with LocationName shown and LocationId used as the short value.
                 fragment.OpenComponent<SfDropDownList<short, UserLocationAccessView>>(66);
                 fragment.AddAttribute(67, "Enabled", true);
-                fragment.AddAttribute(68, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+                fragment.AddAttribute(68, "DataSource", UserLocations);
                 fragment.AddAttribute(69, "Value", HeaderFilter.LocationId);
                 fragment.AddAttribute(70, "ValueChanged", EventCallback.Factory.Create<short>(this, value => { HeaderFilter.LocationId = value; }));
                 fragment.AddAttribute(71, "ValueExpression", (Expression<Func<short>>)(() => HeaderFilter.LocationId));
@@ -236,7 +236,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 {
                     fragment.OpenComponent<SfDropDownList<int?, UserLocationAccessView>>(83);
                     fragment.AddAttribute(84, "Enabled", true);
-                    fragment.AddAttribute(85, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+                    fragment.AddAttribute(85, "DataSource", UserLocations);
                     fragment.AddAttribute(86, "Value", HeaderFilter.SupplierId);
                     fragment.AddAttribute(87, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => { HeaderFilter.SupplierId = value; }));
                     fragment.AddAttribute(88, "ValueExpression", (Expression<Func<int?>>)(() => HeaderFilter.SupplierId));
@@ -381,7 +381,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             {
                 fragment.OpenComponent<SfDropDownList<byte, DocumentStatus>>(160);
                 fragment.AddAttribute(161, "Enabled", true);
-                fragment.AddAttribute(162, "DataSource", (IEnumerable<DocumentStatus>)DocumentStatusesPO);
+                fragment.AddAttribute(162, "DataSource", DocumentStatusesPO);
                 fragment.AddAttribute(163, "Value", HeaderFilter.StatusId);
                 fragment.AddAttribute(164, "ValueChanged", EventCallback.Factory.Create<byte>(this, value => { HeaderFilter.StatusId = value; }));
                 fragment.AddAttribute(165, "ValueExpression", (Expression<Func<byte>>)(() => HeaderFilter.StatusId));

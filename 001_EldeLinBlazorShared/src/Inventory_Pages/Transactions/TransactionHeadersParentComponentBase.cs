@@ -177,7 +177,7 @@ public class TransactionHeadersParentComponentBase : ComponentBase
 
         // Only statuses whose Id is in filterIds survive, so a listed Id missing from
         // DocumentStatuses just drops out rather than failing.
-        DocumentStatusesPO = DocumentStatuses.Where(x => filterIds.Contains((int)x.Id)).ToList();
+        DocumentStatusesPO = DocumentStatuses.Where(x => filterIds.Contains(x.Id)).ToList();
 
         DocumentsTypes = (await getDocumentTypes).ToList();
 

@@ -317,7 +317,7 @@ public class DetailsGrid<DetailType> : ComponentBase
             // DetailType is open, so ProductId is read by reflection. A missing property or a null
             // row gives null, and both null and 0 open nothing. The cast needs ProductId to be int
             // or int?, otherwise it throws.
-            int? ProductId = (int?)args.RowInfo.RowData?.GetType().GetProperty("ProductId")?.GetValue((object)args.RowInfo.RowData);
+            int? ProductId = (int?)args.RowInfo.RowData?.GetType().GetProperty("ProductId")?.GetValue(args.RowInfo.RowData);
             if (ProductId != null && ProductId != 0) { ProductMasterDetailsDialog.Open((int)ProductId); }
         }
         else if (args.Item.Id == "Add")
@@ -326,7 +326,7 @@ public class DetailsGrid<DetailType> : ComponentBase
         }
         else if (args.Item.Id == "ProductHistory")
         {
-            int? ProductId = (int?)args.RowInfo.RowData?.GetType().GetProperty("ProductId")?.GetValue((object)args.RowInfo.RowData);
+            int? ProductId = (int?)args.RowInfo.RowData?.GetType().GetProperty("ProductId")?.GetValue(args.RowInfo.RowData);
             if (ProductId != null && ProductId != 0) { await ProductHistoryModal.Open(ProductId); }
         }
         else if (args.Item.Id == "Delete2")
@@ -347,7 +347,7 @@ public class DetailsGrid<DetailType> : ComponentBase
         {
             // The cell is read by reflection using the clicked column's Field. A null value or an
             // unknown property copies nothing.
-            var colValue = args.RowInfo.RowData?.GetType().GetProperty(args.Column.Field)?.GetValue((object)args.RowInfo.RowData);
+            var colValue = args.RowInfo.RowData?.GetType().GetProperty(args.Column.Field)?.GetValue(args.RowInfo.RowData);
 
             if (colValue != null)
             {

@@ -78,7 +78,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.GridComponents
                     return (T)(object)short.MaxValue;
             }
 
-            return (T)default!;
+            return default!;
         }
     }
 }

@@ -342,7 +342,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
                 {
                     if (unitRatio != decimal.Zero)
                     {
-                        return (double?)(qty / (double)unitRatio);
+                        return qty / (double)unitRatio;
                     }
 
                     return 0;
@@ -350,7 +350,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
 
                 case 3:
                 {
-                    return (double?)(qty * (double)unitRatio);
+                    return qty * (double)unitRatio;
                 }
 
                 default:

@@ -549,7 +549,7 @@ public class AdjustmentsDetailsComp : AdjustmentsDetailsBaseV2
             builder.AddAttribute(19, "URL", $"api/Grn/V2/HeaderExport/{Header.Id}");
             builder.AddAttribute(20, "OnActionBegin", EventCallback.Factory.Create(this, GetselectedProductsExport));
             builder.AddAttribute(21, "FileName", GetFileExportName());
-            builder.AddAttribute(22, "GetGrid", (Func<SfGrid<GrnDetail>>)GetActiveGrid);
+            builder.AddAttribute(22, "GetGrid", GetActiveGrid);
             builder.AddAttribute(23, "ObjectPatameter", productExcelParameters);
             builder.CloseComponent();
             builder.CloseElement();

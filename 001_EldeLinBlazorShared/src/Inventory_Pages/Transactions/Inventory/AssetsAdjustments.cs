@@ -19,7 +19,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<AssetStockHeaderV2>(0);
-            builder.AddAttribute(1, "DocumentTypeId", (byte)DocumentTypes.Adjustments);
+            builder.AddAttribute(1, "DocumentTypeId", DocumentTypes.Adjustments);
             // Screen code must stay paired with DocumentTypes.Adjustments for this list.
             builder.AddAttribute(2, "ScreenCode", "YRIWG");
             builder.AddAttribute(3, "BaseRoute", "AssetsAdjustments");

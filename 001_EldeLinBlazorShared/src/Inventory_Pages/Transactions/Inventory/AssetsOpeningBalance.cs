@@ -19,7 +19,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
             builder.OpenComponent<AssetStockHeaderV2>(0);
             // Document type comes from DocumentTypes.OpeningBalanceAssets and goes into the
             // AssetsGrn data URL built by AssetStockHeaderV2.
-            builder.AddAttribute(1, "DocumentTypeId", (byte)DocumentTypes.OpeningBalanceAssets);
+            builder.AddAttribute(1, "DocumentTypeId", DocumentTypes.OpeningBalanceAssets);
             builder.AddAttribute(2, "ScreenCode", "UQKRZ");
             builder.AddAttribute(3, "BaseRoute", "AssetsOpeningBalance");
             builder.CloseComponent();

@@ -21,7 +21,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
         {
             builder.OpenComponent<AssetStockHeaderV2>(0);
             // Uses DocumentTypes.TransfersAssets, and ScreenCode "GOGBY" must stay paired with it.
-            builder.AddAttribute(1, "DocumentTypeId", (byte)DocumentTypes.TransfersAssets);
+            builder.AddAttribute(1, "DocumentTypeId", DocumentTypes.TransfersAssets);
             builder.AddAttribute(2, "ScreenCode", "GOGBY");
             builder.AddAttribute(3, "BaseRoute", "AssetsTransfers");
             builder.CloseComponent();

@@ -16,16 +16,16 @@ public class DeliveryNoteListAcc:ComponentBase
 {
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder) {
         __builder.OpenComponent<ScreenExplantionComp>(0);
-        __builder.AddAttribute(1, "Screenid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.DeliveryNotes));
-        __builder.AddAttribute(2, "Customid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.DnoteAcc));
-        __builder.AddAttribute(3, "CallerId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ExplanationCallerTransId.Absolute));
+        __builder.AddAttribute(1, "Screenid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.DeliveryNotes));
+        __builder.AddAttribute(2, "Customid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.DnoteAcc));
+        __builder.AddAttribute(3, "CallerId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ExplanationCallerTransId.Absolute));
         __builder.CloseComponent();
         __builder.AddMarkupContent(4, "\n");
         __builder.OpenComponent<InvStockHeaders>(5);
-        __builder.AddAttribute(6, "DocumentTypeId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DlvrieNotes));
+        __builder.AddAttribute(6, "DocumentTypeId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DlvrieNotes));
         // Accounting is passed explicitly as the caller, so InvStockHeaders does not fall back to
         // any store-side default.
-        __builder.AddAttribute(7, "CallerId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)CallerClSl.Accounting));
+        __builder.AddAttribute(7, "CallerId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)CallerClSl.Accounting));
         __builder.AddAttribute(8, "ScreenCode", (object)"DLVN");
         // Must equal the page route without its leading slash.
         __builder.AddAttribute(9, "BaseRoute", (object)"Acc/DeliveryNote");

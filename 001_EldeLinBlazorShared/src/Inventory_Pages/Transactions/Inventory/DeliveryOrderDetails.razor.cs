@@ -23,8 +23,8 @@ public class DeliveryOrderDetails:ComponentBase
     [Parameter] public int POId { get; set; }
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder) {
         __builder.OpenComponent<PurchaseOrdersDetailsBatch>(0);
-        __builder.AddAttribute(1, "DocumentTypeId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DeliveryOrders));
-        __builder.AddAttribute(2, "POId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(POId));
+        __builder.AddAttribute(1, "DocumentTypeId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DeliveryOrders));
+        __builder.AddAttribute(2, "POId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(POId));
         __builder.AddAttribute(3, "BaseRoute", (object)"DeliveryOrders");
         __builder.AddAttribute(4, "ScreenCode", (object)"IDO");
         __builder.CloseComponent();
@@ -34,15 +34,15 @@ public class DeliveryOrderDetails:ComponentBase
         {
             // New delivery orders show the DMR_ID explanation; existing ones show IdoD.
             __builder.OpenComponent<ScreenExplantionComp>(5);
-            __builder.AddAttribute(6, "Screenid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.IssueDeliveryOrders));
-            __builder.AddAttribute(7, "Customid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.DMR_ID));
+            __builder.AddAttribute(6, "Screenid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.IssueDeliveryOrders));
+            __builder.AddAttribute(7, "Customid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.DMR_ID));
             __builder.CloseComponent();
         }
         else
         {
             __builder.OpenComponent<ScreenExplantionComp>(8);
-            __builder.AddAttribute(9, "Screenid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.IssueDeliveryOrders));
-            __builder.AddAttribute(10, "Customid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.IdoD));
+            __builder.AddAttribute(9, "Screenid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.IssueDeliveryOrders));
+            __builder.AddAttribute(10, "Customid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.IdoD));
             __builder.CloseComponent();
         }
     }

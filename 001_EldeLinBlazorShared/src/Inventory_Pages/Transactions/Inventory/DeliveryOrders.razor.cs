@@ -17,14 +17,14 @@ public class DeliveryOrders:ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder) {
         // No CallerId is passed, so DocHeaders uses its Store default.
         __builder.OpenComponent<DocHeaders>(0);
-        __builder.AddAttribute(1, "DocumentTypeId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DeliveryOrders));
+        __builder.AddAttribute(1, "DocumentTypeId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DeliveryOrders));
         __builder.AddAttribute(2, "BaseRoute", (object)"DeliveryOrders");
         __builder.AddAttribute(3, "ScreenCode", (object)"IDO");
         __builder.CloseComponent();
         __builder.AddMarkupContent(4, "\n  ");
         __builder.OpenComponent<ScreenExplantionComp>(5);
-        __builder.AddAttribute(6, "Screenid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.IssueDeliveryOrders));
-        __builder.AddAttribute(7, "Customid", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.IdoM));
+        __builder.AddAttribute(6, "Screenid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)ScreensMdl.IssueDeliveryOrders));
+        __builder.AddAttribute(7, "Customid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>((int?)ExplanationCustomId.IdoM));
         __builder.CloseComponent();
     }
 }

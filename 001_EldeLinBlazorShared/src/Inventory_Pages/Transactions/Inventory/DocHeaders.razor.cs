@@ -25,8 +25,8 @@ public class DocHeaders:ComponentBase
     {
         __builder.OpenComponent<StockHeadersComponent>(0);
         __builder.AddAttribute(1, "BaseRoute", (object)(BaseRoute));
-        __builder.AddAttribute(2, "CallerId", (object)(CallerId));
-        __builder.AddAttribute(3, "DocumentTypeId", (object)(DocumentTypeId));
+        __builder.AddAttribute(2, "CallerId", CallerId);
+        __builder.AddAttribute(3, "DocumentTypeId", DocumentTypeId);
         __builder.AddAttribute(4, "ScreenCode", (object)(ScreenCode));
         // With DocumentTypeId 5, CallerId 2 and ServicesOnly false this gives
         // "...?typeId=5&callerId=2&ServicesOnly=False"; all three are numbers or bool, so nothing

@@ -354,7 +354,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                         // The target location can only be chosen on a new document. Once saved,
                         // the location is fixed in this view.
                         b4.AddAttribute(179, "Enabled", isNew && IsEditing && CheckEnableHeaderEdit());
-                        b4.AddAttribute(180, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+                        b4.AddAttribute(180, "DataSource", UserLocations);
                         b4.AddAttribute(181, "Value", GrnHeader.TargetLocationId);
                         b4.AddAttribute(182, "ValueChanged", EventCallback.Factory.Create<short>(this, value => GrnHeader.TargetLocationId = value));
                         b4.AddAttribute(183, "ValueExpression", (Expression<Func<short>>)(() => GrnHeader.TargetLocationId));
@@ -507,7 +507,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                             b5.AddAttribute(271, "ContentTemplate", (RenderFragment)(b6 =>
                             {
                                 b6.OpenComponent<DetailsGrid<AssetsGrnDetail>>(272);
-                                b6.AddAttribute(273, "DataSource", (IEnumerable<AssetsGrnDetail>)GrnHeader.StockDetails);
+                                b6.AddAttribute(273, "DataSource", GrnHeader.StockDetails);
                                 b6.AddAttribute(274, "ScreenCode", ScreenCode);
                                 b6.AddAttribute(275, "DocumentTypeId", DocumentTypeId);
                                 b6.AddAttribute(276, "Actions", TranslateTxt("Actions"));

@@ -369,7 +369,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         private void RenderPriceGroup(RenderTreeBuilder builder)
         {
             builder.OpenComponent<SfComboBox<int?, PriceGroups>>(117);
-            builder.AddAttribute(118, "DataSource", (IEnumerable<PriceGroups>)priceGroups);
+            builder.AddAttribute(118, "DataSource", priceGroups);
             builder.AddAttribute(119, "Autofill", true);
             builder.AddAttribute(120, "Enabled", IsEditing);
             builder.AddAttribute(121, "AllowFiltering", true);
@@ -396,7 +396,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // The target location can only be chosen on a new document that is being edited. After
             // that it is fixed.
             builder.AddAttribute(137, "Enabled", isNew && IsEditing);
-            builder.AddAttribute(138, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+            builder.AddAttribute(138, "DataSource", UserLocations);
             builder.AddAttribute(139, "Value", POHeader.TargetLocationId);
             builder.AddAttribute(140, "ValueChanged", EventCallback.Factory.Create<short>(this, value => POHeader.TargetLocationId = value));
             builder.AddAttribute(141, "ValueExpression", (Expression<Func<short>>)(() => POHeader.TargetLocationId));
@@ -545,7 +545,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         private void RenderDetailsGrid(RenderTreeBuilder builder)
         {
             builder.OpenComponent<DetailsGrid<AssetsDocumentDetailView>>(285);
-            builder.AddAttribute(286, "DataSource", (IEnumerable<AssetsDocumentDetailView>)POHeader.DocumentDetails);
+            builder.AddAttribute(286, "DataSource", POHeader.DocumentDetails);
             builder.AddAttribute(287, "Actions", TranslateTxt("Actions"));
             builder.AddAttribute(288, "OnAdd", EventCallback.Factory.Create(this, AddNewDetail));
             builder.AddAttribute(289, "ScreenCode", ScreenCode);
@@ -636,7 +636,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         {
             builder.OpenComponent<GridAggregateColumn>(sequence);
             builder.AddAttribute(sequence + 1, "Field", field);
-            builder.AddAttribute(sequence + 2, "Type", (object)Syncfusion.Blazor.Grids.AggregateType.Sum);
+            builder.AddAttribute(sequence + 2, "Type", Syncfusion.Blazor.Grids.AggregateType.Sum);
             // The footer context is passed in as object and cast to AggregateTemplateContext to
             // read the Sum of this column.
             builder.AddAttribute(sequence + 3, "FooterTemplate", (RenderFragment<object>)(context => footer =>
@@ -732,7 +732,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(473, "HeaderText", TranslateTxt("Stock Qty"));
             builder.AddAttribute(474, "Field", "PrevStockConverted");
             builder.AddAttribute(475, "AllowEditing", false);
-            builder.AddAttribute(476, "CustomAttributes", (IDictionary<string, object>)readOnlyCell);
+            builder.AddAttribute(476, "CustomAttributes", readOnlyCell);
             builder.AddAttribute(477, "Visible", false);
             builder.AddAttribute(478, "MinWidth", "91");
             builder.AddAttribute(479, "Width", "91");
@@ -796,7 +796,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(551, "HeaderText", TranslateTxt("Prev Price"));
                 builder.AddAttribute(552, "Field", "PrevPrice");
                 builder.AddAttribute(553, "AllowEditing", false);
-                builder.AddAttribute(554, "CustomAttributes", (IDictionary<string, object>)readOnlyCell);
+                builder.AddAttribute(554, "CustomAttributes", readOnlyCell);
                 builder.AddAttribute(555, "Visible", false);
                 builder.AddAttribute(556, "MinWidth", "92");
                 builder.AddAttribute(557, "Width", "92");
@@ -894,7 +894,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(679, "HeaderText", TranslateTxt("FxNet"));
                 builder.AddAttribute(680, "Field", "FxNet");
                 builder.AddAttribute(681, "AllowEditing", false);
-                builder.AddAttribute(682, "CustomAttributes", (IDictionary<string, object>)readOnlyCell);
+                builder.AddAttribute(682, "CustomAttributes", readOnlyCell);
                 builder.AddAttribute(683, "MinWidth", "90");
                 builder.AddAttribute(684, "Width", "90");
                 // The FxNet column is shown only when ChoosenCurrency.Id is not 1. The footer
@@ -919,7 +919,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(702, "HeaderText", TranslateTxt("Net"));
                 builder.AddAttribute(703, "Field", "Net");
                 builder.AddAttribute(704, "AllowEditing", false);
-                builder.AddAttribute(705, "CustomAttributes", (IDictionary<string, object>)readOnlyCell);
+                builder.AddAttribute(705, "CustomAttributes", readOnlyCell);
                 builder.AddAttribute(706, "MinWidth", "94");
                 builder.AddAttribute(707, "Width", "94");
                 builder.AddAttribute(708, "HeaderTemplate", (RenderFragment<object>)(context => header =>

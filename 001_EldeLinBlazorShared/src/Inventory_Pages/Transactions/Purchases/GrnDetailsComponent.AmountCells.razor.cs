@@ -303,7 +303,7 @@ public partial class GrnDetailsComponent
             __builder9.AddAttribute(891, "readonly", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
             __builder9.AddAttribute(892, "Checked", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(PODetail.ExactQty));
             __builder9.AddAttribute(893, "CheckedChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Nullable<System.Boolean>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Boolean>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => PODetail.ExactQty = __value, PODetail.ExactQty))));
-            __builder9.AddAttribute(894, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>>((System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>)(() => PODetail.ExactQty)));
+            __builder9.AddAttribute(894, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>>(() => PODetail.ExactQty));
             __builder9.CloseComponent();
         };
     }
@@ -319,7 +319,7 @@ public partial class GrnDetailsComponent
             __builder9.AddAttribute(898, "OnChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, new System.Action(ChangeHappened))));
             __builder9.AddAttribute(899, "Checked", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Boolean>>(PODetail.ExactQty));
             __builder9.AddAttribute(900, "CheckedChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Nullable<System.Boolean>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Boolean>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => PODetail.ExactQty = __value, PODetail.ExactQty))));
-            __builder9.AddAttribute(901, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>>((System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>)(() => PODetail.ExactQty)));
+            __builder9.AddAttribute(901, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Boolean>>>>(() => PODetail.ExactQty));
             __builder9.CloseComponent();
         };
     }

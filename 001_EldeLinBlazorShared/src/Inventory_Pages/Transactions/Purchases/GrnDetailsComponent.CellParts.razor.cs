@@ -43,7 +43,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             // The category cell is delegated to CategoryColumn, which gets the row as an object
             // Context.
             builder.OpenComponent<CategoryColumn>(595);
-            builder.AddAttribute(596, "Context", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>((object)details));
+            builder.AddAttribute(596, "Context", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(details));
             builder.CloseComponent();
         };
 
@@ -53,7 +53,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 
             builder.OpenElement(687, "span");
 
-            builder.AddContent(688, (object)details.OrderedQty);
+            builder.AddContent(688, details.OrderedQty);
             builder.CloseElement();
         };
         #endregion

@@ -69,7 +69,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                     __builder3.CloseElement();
                     __builder3.AddMarkupContent(21, "\n                    ");
                     __builder3.OpenComponent<MdButton>(22);
-                    __builder3.AddAttribute(23, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => RetrieveButtonClicked())));
+                    __builder3.AddAttribute(23, "OnClick", EventCallback.Factory.Create(this, () => RetrieveButtonClicked()));
                     __builder3.AddAttribute(24, "IconClass", "fa fa-download");
                     __builder3.AddAttribute(25, "ChildContent", (RenderFragment)(__builder4 =>
                     {
@@ -113,7 +113,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         // Edit stays hidden while HideEditButton is set or when
                         // CheckAllowEditingReferencedDocument refuses editing.
                         __builder3.AddAttribute(49, "Visible", !HideEditButton && CheckAllowEditingReferencedDocument());
-                        __builder3.AddAttribute(50, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => OnEditClicked())));
+                        __builder3.AddAttribute(50, "OnClick", EventCallback.Factory.Create(this, () => OnEditClicked()));
                         __builder3.AddAttribute(51, "IconClass", "fa-solid fa-pen");
                         __builder3.AddAttribute(52, "ChildContent", (RenderFragment)(__builder4 =>
                         {
@@ -123,7 +123,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         __builder3.AddMarkupContent(54, "\n                    ");
                         __builder3.OpenComponent<MdButton>(55);
                         __builder3.AddAttribute(56, "Visible", ShowSaveButton);
-                        __builder3.AddAttribute(57, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => Discard())));
+                        __builder3.AddAttribute(57, "OnClick", EventCallback.Factory.Create(this, () => Discard()));
                         __builder3.AddAttribute(58, "IconClass", "fa-solid fa-xmark");
                         __builder3.AddAttribute(59, "Color", MdButton.Colors.Gray);
                         __builder3.AddAttribute(60, "ChildContent", (RenderFragment)(__builder4 =>
@@ -136,7 +136,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         __builder3.AddAttribute(64, "Visible", ShowSaveButton);
                         // An empty string and false are passed as the save handler arguments for a
                         // normal manual save.
-                        __builder3.AddAttribute(65, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => SaveBatchHandler("", false))));
+                        __builder3.AddAttribute(65, "OnClick", EventCallback.Factory.Create(this, () => SaveBatchHandler("", false)));
                         __builder3.AddAttribute(66, "IconClass", "fas fa-save");
                         // Save stays disabled until a change has been recorded in
                         // IsChangesHappend. The handlers wired to ChangeHappened across the page
@@ -159,7 +159,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         {
                             __builder3.OpenComponent<MdButton>(71);
                             __builder3.AddAttribute(72, "LoadingType", MdButton.LoadingTypes.FullScreen);
-                            __builder3.AddAttribute(73, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => Post())));
+                            __builder3.AddAttribute(73, "OnClick", EventCallback.Factory.Create(this, () => Post()));
                             __builder3.AddAttribute(74, "IconClass", "fa-solid fa-check");
                             __builder3.AddAttribute(75, "ChildContent", (RenderFragment)(__builder4 =>
                             {
@@ -171,7 +171,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         {
                             __builder3.OpenComponent<MdButton>(77);
                             __builder3.AddAttribute(78, "LoadingType", MdButton.LoadingTypes.FullScreen);
-                            __builder3.AddAttribute(79, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => UnPost())));
+                            __builder3.AddAttribute(79, "OnClick", EventCallback.Factory.Create(this, () => UnPost()));
                             __builder3.AddAttribute(80, "IconClass", "fa-solid fa-arrow-rotate-left");
                             __builder3.AddAttribute(81, "ChildContent", (RenderFragment)(__builder4 =>
                             {
@@ -185,7 +185,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                             // re-creating the voucher.
                             var voucherButtonTex = !Header.VoucherRefId.HasValue ? TranslateTxt("Create Voucher") : TranslateTxt("ReCreate Voucher");
                             __builder3.OpenComponent<MdButton>(83);
-                            __builder3.AddAttribute(84, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => CreateBill())));
+                            __builder3.AddAttribute(84, "OnClick", EventCallback.Factory.Create(this, () => CreateBill()));
                             __builder3.AddAttribute(85, "IconClass", "fa-solid fa-check");
                             __builder3.AddAttribute(86, "ChildContent", (RenderFragment)(__builder4 =>
                             {
@@ -199,7 +199,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                             __builder3.AddAttribute(89, "Color", MdButton.Colors.Red);
                             __builder3.AddAttribute(90, "Confirm", true);
                             // Confirm makes the button ask the user before DeleteHeader runs.
-                            __builder3.AddAttribute(91, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => DeleteHeader())));
+                            __builder3.AddAttribute(91, "OnClick", EventCallback.Factory.Create(this, () => DeleteHeader()));
                             __builder3.AddAttribute(92, "ChildContent", (RenderFragment)(__builder4 =>
                             {
                                 __builder4.AddContent(93, TranslateTxt("Delete"));
@@ -213,7 +213,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                             // The two return buttons differ only in their visibility check and in
                             // the number passed to GoToReferencePage. Both pass the current
                             // reference number.
-                            __builder3.AddAttribute(96, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => GoToReferencePage(Header.ReferenceNumber, 19, null, false))));
+                            __builder3.AddAttribute(96, "OnClick", EventCallback.Factory.Create(this, () => GoToReferencePage(Header.ReferenceNumber, 19, null, false)));
                             __builder3.AddAttribute(97, "ChildContent", (RenderFragment)(__builder4 =>
                             {
                                 __builder4.AddContent(98, TranslateTxt("Return"));
@@ -224,7 +224,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         {
                             __builder3.OpenComponent<MdButton>(99);
                             __builder3.AddAttribute(100, "Confirm", true);
-                            __builder3.AddAttribute(101, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => GoToReferencePage(Header.ReferenceNumber, 30, null, false))));
+                            __builder3.AddAttribute(101, "OnClick", EventCallback.Factory.Create(this, () => GoToReferencePage(Header.ReferenceNumber, 30, null, false)));
                             __builder3.AddAttribute(102, "ChildContent", (RenderFragment)(__builder4 =>
                             {
                                 __builder4.AddContent(103, TranslateTxt("Return"));
@@ -238,7 +238,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                             if (CheckShowDuplicate())
                             {
                                 __builder3.OpenComponent<MdButton>(104);
-                                __builder3.AddAttribute(105, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => DuplicateStockHeader())));
+                                __builder3.AddAttribute(105, "OnClick", EventCallback.Factory.Create(this, () => DuplicateStockHeader()));
                                 __builder3.AddAttribute(106, "ChildContent", (RenderFragment)(__builder4 =>
                                 {
                                     __builder4.AddContent(107, TranslateTxt("Duplicate"));
@@ -305,7 +305,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(137, "\n                        ");
                         __builder3.OpenComponent<MdButton>(138);
-                        __builder3.AddAttribute(139, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => RetrieveButtonClicked())));
+                        __builder3.AddAttribute(139, "OnClick", EventCallback.Factory.Create(this, () => RetrieveButtonClicked()));
                         __builder3.AddAttribute(140, "IconClass", "fa fa-download");
                         __builder3.CloseComponent();
                         __builder3.CloseElement();
@@ -327,7 +327,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(152, "\n                        ");
                         __builder3.OpenComponent<MdButton>(153);
-                        __builder3.AddAttribute(154, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => OpenReferencedTransactionDialog())));
+                        __builder3.AddAttribute(154, "OnClick", EventCallback.Factory.Create(this, () => OpenReferencedTransactionDialog()));
                         __builder3.AddAttribute(155, "IconClass", "fa-regular fa-eye");
                         __builder3.CloseComponent();
                         __builder3.CloseElement();
@@ -337,7 +337,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
                     if (!HeadersUseReference.IsNullOrEmpty())
                     {
                         __builder3.OpenComponent<MdButton>(156);
-                        __builder3.AddAttribute(157, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => ShowReturns = true)));
+                        __builder3.AddAttribute(157, "OnClick", EventCallback.Factory.Create(this, () => ShowReturns = true));
                         __builder3.AddAttribute(158, "ChildContent", (RenderFragment)(__builder4 =>
                         {
                             __builder4.AddContent(159, TranslateTxt("Returns"));
@@ -1053,7 +1053,7 @@ public partial class GrnDetailsComponent : GrnDetailsBase
         __builder.CloseComponent();
         __builder.OpenComponent<SearchProductComponent>(1172);
         __builder.AddAttribute(1173, "OnProductSelected", EventCallback.Factory.Create<ProductForSearch>(this, SaveSearchedProduct));
-        __builder.AddAttribute(1174, "SupplierId", IsSupplierReferenceMandatory() ? Header.SupplierId : (int?)null);
+        __builder.AddAttribute(1174, "SupplierId", IsSupplierReferenceMandatory() ? Header.SupplierId : null);
         __builder.AddComponentReferenceCapture(1175, value => SearchModal = (SearchProductComponent)value);
         __builder.CloseComponent();
         __builder.OpenComponent<AddProductReference>(1177);

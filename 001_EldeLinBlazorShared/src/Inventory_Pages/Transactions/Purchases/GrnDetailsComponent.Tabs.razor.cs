@@ -156,7 +156,7 @@ ActionTooltip = (global::Syncfusion.Blazor.Popups.SfTooltip)__value;
             __builder7.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.ExcelExport<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.GrnDetail>>(420);
             // The export URL is built from Header.Id, so it only resolves for a header that
             // already has an id. This is why export is kept off for new documents.
-            __builder7.AddAttribute(421, "URL", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>((string)$"api/Grn/V2/HeaderExport/{Header.Id}"));
+            __builder7.AddAttribute(421, "URL", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>($"api/Grn/V2/HeaderExport/{Header.Id}"));
             __builder7.AddAttribute(422, "FileName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(getExportFileName()));
             __builder7.AddAttribute(423, "GetGrid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Func<global::Syncfusion.Blazor.Grids.SfGrid<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.GrnDetail>>>(GetActiveGrid));
             __builder7.AddAttribute(424, "ObjectPatameter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(productExcelParameters));

@@ -421,7 +421,7 @@ public class GrnDetailsSPO : GrnDetailsSOBase
             builder.AddAttribute(186, "URL", $"api/Grn/V2/HeaderExport/{Header.Id}");
             builder.AddAttribute(187, "FileName", getExportFileName());
             builder.AddAttribute(188, "GetGrid", new Func<SfGrid<GrnDetail>>(GetActiveGrid));
-            builder.AddAttribute(189, "ObjectPatameter", (object)productExcelParameters);
+            builder.AddAttribute(189, "ObjectPatameter", productExcelParameters);
             builder.CloseComponent();
             builder.CloseElement();
             builder.AddMarkupContent(190, "  <br>");
@@ -656,7 +656,7 @@ public class GrnDetailsSPO : GrnDetailsSOBase
         {
             GrnDetail detail = context as GrnDetail ?? new GrnDetail();
             b.OpenComponent<CategoryColumn>(330);
-            b.AddAttribute(331, "Context", (object)detail);
+            b.AddAttribute(331, "Context", detail);
             b.CloseComponent();
         }));
         builder.CloseComponent();

@@ -474,7 +474,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                 // it runs, not during render, so the grid reference captured later
                                 // in this method is already set by then.
                                 __builder4.AddAttribute(201, "GetGrid", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Func<Syncfusion.Blazor.Grids.SfGrid<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Transaction.TransferDetail>>>(GetActiveGrid));
-                                __builder4.AddAttribute(202, "ObjectPatameter", (object)(productExcelParameters));
+                                __builder4.AddAttribute(202, "ObjectPatameter", productExcelParameters);
                                 __builder4.CloseComponent();
                                 __builder4.CloseElement();
                             }

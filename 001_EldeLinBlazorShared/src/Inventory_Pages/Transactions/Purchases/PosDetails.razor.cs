@@ -453,7 +453,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				content.OpenComponent<Utilities.ExcelExport<GrnDetail>>(197);
 				// The grid is passed as a delegate so it is looked up when the export runs.
 				// Component references are still unset during the first render.
-				content.AddAttribute(198, "GetGrid", (Func<SfGrid<GrnDetail>>)GetActiveGrid);
+				content.AddAttribute(198, "GetGrid", GetActiveGrid);
 				content.AddAttribute(199, "URL", $"api/Grn/V2/HeaderExport/{Header.Id}");
 				content.AddAttribute(200, "FileName", TranslateTxt("POS Inventory"));
 				content.CloseComponent();
@@ -600,7 +600,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			{
 				var detail = context as GrnDetail ?? new GrnDetail();
 				cell.OpenComponent<CategoryColumn>(286);
-				cell.AddAttribute(287, "Context", (object)detail);
+				cell.AddAttribute(287, "Context", detail);
 				cell.CloseComponent();
 			}));
 			builder.CloseComponent();

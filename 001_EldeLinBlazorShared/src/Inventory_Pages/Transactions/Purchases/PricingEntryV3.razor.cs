@@ -192,7 +192,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 // it is looked up in CurrentViewData by the Id given in the delete filter. The
                 // (int) cast unboxes the filter value, so that value must be a boxed int. When
                 // nothing is found, an empty detail is used, which matches no saved Id.
-                PricingEntryDetail? ro = (GridComp.Grid.ValueProperty == null ? Args.RowData as PricingEntryDetail ?? new PricingEntryDetail() : GridComp.Grid.CurrentViewData.Where(o => o.Id == (int)Args.Where.Where(p => p.Field == GridComp.Grid.ValueProperty.Identifier).Select(q => q.value).FirstOrDefault()).FirstOrDefault()) ?? new PricingEntryDetail();
+                PricingEntryDetail? ro = (GridComp.Grid.ValueProperty == null ? Args.RowData ?? new PricingEntryDetail() : GridComp.Grid.CurrentViewData.Where(o => o.Id == (int)Args.Where.Where(p => p.Field == GridComp.Grid.ValueProperty.Identifier).Select(q => q.value).FirstOrDefault()).FirstOrDefault()) ?? new PricingEntryDetail();
                 try
                 {
                     // Saved rows are matched by Id and unsaved rows by TempKey. The Id != 0 guard
@@ -617,7 +617,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         {
             builder.OpenComponent<SfDropDownList<int?, PriceGroups>>(101);
             builder.AddAttribute(102, "ShowClearButton", false);
-            builder.AddAttribute(103, "DataSource", (IEnumerable<PriceGroups>)priceGroups);
+            builder.AddAttribute(103, "DataSource", priceGroups);
             builder.AddAttribute(104, "Enabled", !IsApproved);
             builder.AddAttribute(105, "AllowFiltering", true);
             // IsEditing is shared with the document date picker, which is enabled only while
@@ -683,7 +683,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.AddAttribute(145, "OnInput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, ShowSave));
             builder.AddAttribute(146, "Placeholder", "Select Type");
             builder.AddAttribute(147, "ShowClearButton", false);
-            builder.AddAttribute(148, "DataSource", (IEnumerable<PricingType>)PricingTypesList);
+            builder.AddAttribute(148, "DataSource", PricingTypesList);
             builder.AddAttribute(149, "Value", Header.PricingTypeId);
             builder.AddAttribute(150, "ValueChanged", EventCallback.Factory.Create<byte?>(this, value => Header.PricingTypeId = value));
             builder.AddAttribute(151, "ValueExpression", (Expression<Func<byte?>>)(() => Header.PricingTypeId));
@@ -781,7 +781,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             builder.OpenComponent<DetailsGrid<PricingEntryDetail>>(281);
             builder.AddAttribute(282, "ScreenCode", ScreenCode);
             builder.AddAttribute(283, "DocumentTypeId", DocumentTypeId);
-            builder.AddAttribute(284, "DataSource", (IEnumerable<PricingEntryDetail>)Header.DocumentDetails);
+            builder.AddAttribute(284, "DataSource", Header.DocumentDetails);
             builder.AddAttribute(285, "Actions", TranslateTxt("Actions"));
             builder.AddAttribute(286, "OnDelete", EventCallback.Factory.Create(this, DeleteSelectedRecords));
             builder.AddAttribute(287, "ChildContent", new RenderFragment(RenderGridContent));
@@ -821,7 +821,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(257, "URL", $"api/PricingEntry/HeaderExport/{Header.Id}");
                 builder.AddAttribute(258, "FileName", TranslateTxt("POS Pricing Entry"));
                 builder.AddAttribute(259, "GetGrid", new Func<SfGrid<PricingEntryDetail>>(GetActiveGrid));
-                builder.AddAttribute(260, "ObjectPatameter", (object)productExcelParameters);
+                builder.AddAttribute(260, "ObjectPatameter", productExcelParameters);
                 builder.AddComponentReferenceCapture(261, value => ExcelExportComp = (ExcelExport<PricingEntryDetail>)value);
                 builder.CloseComponent();
                 builder.CloseElement();
@@ -1153,7 +1153,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
         {
             var detail = context as PricingEntryDetail ?? new PricingEntryDetail();
             builder.OpenComponent<CategoryColumn>(446);
-            builder.AddAttribute(447, "Context", (object)detail);
+            builder.AddAttribute(447, "Context", detail);
             builder.CloseComponent();
         };
 

@@ -26,7 +26,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					columnsBuilder.AddAttribute(488, "ChildContent", (RenderFragment)(columnBuilder => {
 						columnBuilder.OpenComponent<GridAggregateColumn>(489);
 						columnBuilder.AddAttribute(490, "Field", "TaxAmount");
-						columnBuilder.AddAttribute(491, "Type", (object)AggregateType.Sum);
+						columnBuilder.AddAttribute(491, "Type", AggregateType.Sum);
 						// The footer context arrives as object and is cast to AggregateTemplateContext,
 						// whose Sum is converted to decimal before formatting, so every total uses
 						// the same decimal rupee formatting.
@@ -39,7 +39,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddMarkupContent(496, "\n\t\t\t\t\t\t\t\t\t\t\t\t");
 						columnBuilder.OpenComponent<GridAggregateColumn>(497);
 						columnBuilder.AddAttribute(498, "Field", "Amount");
-						columnBuilder.AddAttribute(499, "Type", (object)AggregateType.Sum);
+						columnBuilder.AddAttribute(499, "Type", AggregateType.Sum);
 						columnBuilder.AddAttribute(500, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
 							footerBuilder.AddContent(501, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
@@ -47,7 +47,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddMarkupContent(504, "\n\t\t\t\t\t\t\t\t\t\t\t\t");
 						columnBuilder.OpenComponent<GridAggregateColumn>(505);
 						columnBuilder.AddAttribute(506, "Field", "DiscountAmount");
-						columnBuilder.AddAttribute(507, "Type", (object)AggregateType.Sum);
+						columnBuilder.AddAttribute(507, "Type", AggregateType.Sum);
 						columnBuilder.AddAttribute(508, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
 							footerBuilder.AddContent(509, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
@@ -55,7 +55,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.AddMarkupContent(512, "\n\t\t\t\t\t\t\t\t\t\t\t\t");
 						columnBuilder.OpenComponent<GridAggregateColumn>(513);
 						columnBuilder.AddAttribute(514, "Field", "Net");
-						columnBuilder.AddAttribute(515, "Type", (object)AggregateType.Sum);
+						columnBuilder.AddAttribute(515, "Type", AggregateType.Sum);
 						columnBuilder.AddAttribute(516, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
 							footerBuilder.AddContent(517, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
@@ -66,7 +66,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						// through ToSriLankaRupee, so they are shown in the same format as the
 						// local-currency totals.
 						columnBuilder.AddAttribute(522, "Field", "FxNet");
-						columnBuilder.AddAttribute(523, "Type", (object)AggregateType.Sum);
+						columnBuilder.AddAttribute(523, "Type", AggregateType.Sum);
 						columnBuilder.AddAttribute(524, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
 							footerBuilder.AddContent(525, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));
@@ -75,7 +75,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						columnBuilder.OpenComponent<GridAggregateColumn>(529);
 						// The last column needs no trailing whitespace before the builder closes.
 						columnBuilder.AddAttribute(530, "Field", "FxNetAfterDiscount");
-						columnBuilder.AddAttribute(531, "Type", (object)AggregateType.Sum);
+						columnBuilder.AddAttribute(531, "Type", AggregateType.Sum);
 						columnBuilder.AddAttribute(532, "FooterTemplate", (RenderFragment<object>)(context => footerBuilder => {
 							footerBuilder.AddContent(533, Convert.ToDecimal(((AggregateTemplateContext)context).Sum).ToSriLankaRupee());
 						}));

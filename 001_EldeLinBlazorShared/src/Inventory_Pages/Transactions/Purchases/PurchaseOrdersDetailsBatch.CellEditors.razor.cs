@@ -38,9 +38,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 {
                     __builder10.OpenComponent<SfTextBox>(589);
                     __builder10.AddAttribute(590, "ID", TypeCheck<string>(elementId));
-                    __builder10.AddAttribute(591, "OnFocus", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.Web.FocusEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>((object)this, (Func<Task>)(() => FocusTextBox(elementId)))));
+                    __builder10.AddAttribute(591, "OnFocus", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.Web.FocusEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>(this, () => FocusTextBox(elementId))));
                     __builder10.AddAttribute(592, "Enabled", true);
-                    __builder10.AddAttribute(593, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
+                    __builder10.AddAttribute(593, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () =>
                     {
                         // The code is trimmed before AutoFill so the lookup sees it without
                         // padding. A null code stays null because of the ?. operator.
@@ -51,8 +51,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                         await AutoFill(PODetail, true);
                     })));
                     __builder10.AddAttribute(594, "Value", TypeCheck<string>(PODetail.ProductCode));
-                    __builder10.AddAttribute(595, "ValueChanged", TypeCheck<EventCallback<string>>(EventCallback.Factory.Create<string>((object)this, EventCallback.Factory.CreateInferred((object)this, (Action<string>)(__value => PODetail.ProductCode = __value), PODetail.ProductCode))));
-                    __builder10.AddAttribute(596, "ValueExpression", TypeCheck<Expression<Func<string>>>((Expression<Func<string>>)(() => PODetail.ProductCode)));
+                    __builder10.AddAttribute(595, "ValueChanged", TypeCheck<EventCallback<string>>(EventCallback.Factory.Create<string>(this, EventCallback.Factory.CreateInferred(this, __value => PODetail.ProductCode = __value, PODetail.ProductCode))));
+                    __builder10.AddAttribute(596, "ValueExpression", TypeCheck<Expression<Func<string>>>(() => PODetail.ProductCode));
                     __builder10.CloseComponent();
                 }));
                 __builder.CloseComponent();
@@ -82,7 +82,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					// Quantity, price, unit cost and discount cannot be edited until HasProduct is
 					// true.
 					__builder10.AddAttribute(687, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-					__builder10.AddAttribute(688, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
+					__builder10.AddAttribute(688, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () =>
 					{
 						// The discount is recalculated before the tax, and the grid is refreshed
 						// afterwards so that other cells and the footer totals read the new
@@ -93,7 +93,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                         IsChangesHappend = true;
                     })));
 					__builder10.AddAttribute(689, "Value", TypeCheck<double>(PODetail.Qty));
-					__builder10.AddAttribute(690, "ValueChanged", TypeCheck<EventCallback<double>>(EventCallback.Factory.Create<double>((object)this, EventCallback.Factory.CreateInferred((object)this, (Action<double>)(__value => PODetail.Qty = __value), PODetail.Qty))));
+					__builder10.AddAttribute(690, "ValueChanged", TypeCheck<EventCallback<double>>(EventCallback.Factory.Create<double>(this, EventCallback.Factory.CreateInferred(this, __value => PODetail.Qty = __value, PODetail.Qty))));
 					__builder10.CloseComponent();
 				}));
                 __builder.CloseComponent();
@@ -116,7 +116,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     __builder10.OpenComponent<MdNumericTextBox<double?>>(738);
                     __builder10.AddAttribute(739, "ID", TypeCheck<string>(elementId));
                     __builder10.AddAttribute(740, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-                    __builder10.AddAttribute(741, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
+                    __builder10.AddAttribute(741, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () =>
 				{
 						// This uses the same order as the quantity editor: discount, then tax,
 						// then refresh.
@@ -126,7 +126,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                         IsChangesHappend = true;
                     })));
                     __builder10.AddAttribute(742, "Value", TypeCheck<double?>(PODetail.Price));
-                    __builder10.AddAttribute(743, "ValueChanged", TypeCheck<EventCallback<double?>>(EventCallback.Factory.Create<double?>((object)this, EventCallback.Factory.CreateInferred((object)this, (Action<double?>)(__value => PODetail.Price = __value), PODetail.Price))));
+                    __builder10.AddAttribute(743, "ValueChanged", TypeCheck<EventCallback<double?>>(EventCallback.Factory.Create<double?>(this, EventCallback.Factory.CreateInferred(this, __value => PODetail.Price = __value, PODetail.Price))));
                     __builder10.CloseComponent();
 				}));
                 __builder.CloseComponent();
@@ -146,7 +146,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					__builder10.OpenComponent<MdNumericTextBox<double>>(757);
 					__builder10.AddAttribute(758, "ID", TypeCheck<string>(elementId));
 					__builder10.AddAttribute(759, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-					__builder10.AddAttribute(760, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, () =>
+					__builder10.AddAttribute(760, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () =>
 					{
 						CalculateDiscountAmount(PODetail);
 						CalculateTaxAmount(PODetail);
@@ -154,7 +154,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 						IsChangesHappend = true;
 					})));
 					__builder10.AddAttribute(761, "Value", TypeCheck<double>(PODetail.UnitCost));
-					__builder10.AddAttribute(762, "ValueChanged", TypeCheck<EventCallback<double>>(EventCallback.Factory.Create<double>((object)this, EventCallback.Factory.CreateInferred((object)this, (Action<double>)(__value => PODetail.UnitCost = __value), PODetail.UnitCost))));
+					__builder10.AddAttribute(762, "ValueChanged", TypeCheck<EventCallback<double>>(EventCallback.Factory.Create<double>(this, EventCallback.Factory.CreateInferred(this, __value => PODetail.UnitCost = __value, PODetail.UnitCost))));
 					__builder10.CloseComponent();
 				}));
                 __builder.CloseComponent();
@@ -198,7 +198,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 // The editor keeps the percentage between 0 and 99.
                 __builder.AddAttribute(801, "Max", TypeCheck<double?>(99));
                 __builder.AddAttribute(802, "Enabled", TypeCheck<bool>(PODetail.HasProduct));
-                __builder.AddAttribute(803, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, async () =>
+                __builder.AddAttribute(803, "OnChange", TypeCheck<EventCallback<Microsoft.AspNetCore.Components.ChangeEventArgs>>(EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, async () =>
 				{
 					// Only the discount and tax are recalculated here, and the grid is not
 					// refreshed, unlike the quantity and price editors.
@@ -207,7 +207,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					IsChangesHappend = true;
 				})));
                 __builder.AddAttribute(804, "Value", TypeCheck<double?>(PODetail.DiscountPercentage));
-                __builder.AddAttribute(805, "ValueChanged", TypeCheck<EventCallback<double?>>(EventCallback.Factory.Create<double?>((object)this, EventCallback.Factory.CreateInferred((object)this, (Action<double?>)(value => PODetail.DiscountPercentage = value), PODetail.DiscountPercentage))));
+                __builder.AddAttribute(805, "ValueChanged", TypeCheck<EventCallback<double?>>(EventCallback.Factory.Create<double?>(this, EventCallback.Factory.CreateInferred(this, value => PODetail.DiscountPercentage = value, PODetail.DiscountPercentage))));
                 __builder.CloseComponent();
             };
         }

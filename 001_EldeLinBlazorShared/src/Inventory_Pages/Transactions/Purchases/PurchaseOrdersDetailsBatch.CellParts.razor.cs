@@ -55,7 +55,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			// Passes the whole detail to CategoryColumn as Context, matching how the grid hands
 			// rows to templates.
 			__builder.OpenComponent<CategoryColumn>(0);
-			__builder.AddAttribute(1, "Context", (object)product);
+			__builder.AddAttribute(1, "Context", product);
 			__builder.CloseComponent();
 		};
 

@@ -76,7 +76,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(580, "ShowInColumnChooser", false);
 			builder.AddAttribute(581, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, ProductUnitKeyDown));
 			builder.AddAttribute(582, "Template", (RenderFragment<object>)ProductCodeTemplate);
-			builder.AddAttribute(585, "EditTemplate", (RenderFragment<object>)ProductCodeColumnTemplate());
+			builder.AddAttribute(585, "EditTemplate", ProductCodeColumnTemplate());
 			builder.CloseComponent();
 			builder.AddMarkupContent(597, "\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -103,7 +103,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(630, "Visible", false);
 			builder.AddAttribute(631, "MinWidth", "200");
 			builder.AddAttribute(632, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, LineNumberKeyDown));
-			builder.AddAttribute(633, "Template", (RenderFragment<object>)CategoryTemplate);
+			builder.AddAttribute(633, "Template", CategoryTemplate);
 			builder.CloseComponent();
 			builder.AddMarkupContent(636, "\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -131,7 +131,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 			builder.AddAttribute(674, "ShowInColumnChooser", false);
 			builder.AddAttribute(675, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, QtyKeyDown));
 			builder.AddAttribute(676, "Template", (RenderFragment<object>)QtyTemplate);
-			builder.AddAttribute(680, "EditTemplate", (RenderFragment<object>)QtyColumnTemplate());
+			builder.AddAttribute(680, "EditTemplate", QtyColumnTemplate());
 			builder.CloseComponent();
 			builder.AddMarkupContent(691, "\n\n\n\t\t\t\t\t\t\t\t\t\t\n\t\t\t\t\t\t\t\t\t\t");
 
@@ -185,7 +185,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					builder.AddAttribute(729, "Width", "90");
 					builder.AddAttribute(730, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, PriceKeyDown));
 					builder.AddAttribute(731, "Template", (RenderFragment<object>)PriceTemplate);
-					builder.AddAttribute(734, "EditTemplate", (RenderFragment<object>)InternalColumnTemplate());
+					builder.AddAttribute(734, "EditTemplate", InternalColumnTemplate());
 					builder.CloseComponent();
 				}
 				else
@@ -201,7 +201,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					builder.AddAttribute(750, "Width", "90");
 					builder.AddAttribute(751, "ShowInColumnChooser", false);
 					builder.AddAttribute(752, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, UnitCostKeyDown));
-					builder.AddAttribute(753, "EditTemplate", (RenderFragment<object>)UnitCostColumnTemplate());
+					builder.AddAttribute(753, "EditTemplate", UnitCostColumnTemplate());
 					builder.AddAttribute(763, "Template", (RenderFragment<object>)UnitCostTemplate);
 					builder.CloseComponent();
 				}
@@ -242,7 +242,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(794, "MinWidth", "110");
 				builder.AddAttribute(795, "Width", "110");
 				builder.AddAttribute(796, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, DiscountKeyDown));
-				builder.AddAttribute(797, "EditTemplate", (RenderFragment<object>)DiscountPercentageColumnTemplate());
+				builder.AddAttribute(797, "EditTemplate", DiscountPercentageColumnTemplate());
 				builder.AddAttribute(806, "Template", (RenderFragment<object>)DiscountTemplate);
 				builder.CloseComponent();
 				builder.AddMarkupContent(809, "\n\t\t\t\t\t\t\t\t\t\t\t");
@@ -256,7 +256,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(816, "Width", "151");
 				builder.AddAttribute(817, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, DiscountAmountKeyDown));
 				builder.AddAttribute(818, "Template", (RenderFragment<object>)BeginningBalanceRF);
-				builder.AddAttribute(821, "EditTemplate", (RenderFragment<object>)DiscountAmountTemplate);
+				builder.AddAttribute(821, "EditTemplate", DiscountAmountTemplate);
 				builder.CloseComponent();
 
 				// Sub Net shows FxNetAfterDiscount, the line value in the document currency after
@@ -283,7 +283,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 				builder.AddAttribute(846, "MinWidth", "90");
 				builder.AddAttribute(847, "Width", "90");
 				builder.AddAttribute(848, "Onkeydown", EventCallback.Factory.Create<MdGridColumn.EventColumn>(this, OnKeyDownTaxAmount));
-				builder.AddAttribute(849, "EditTemplate", (RenderFragment<object>)TaxPercentageTemplate);
+				builder.AddAttribute(849, "EditTemplate", TaxPercentageTemplate);
 				builder.AddAttribute(856, "Template", (RenderFragment<object>)TaxAmountEditTemplate1);
 				builder.CloseComponent();
 				builder.AddMarkupContent(859, "\n\t\t\t\t\t\t\t\t\t\t\t");

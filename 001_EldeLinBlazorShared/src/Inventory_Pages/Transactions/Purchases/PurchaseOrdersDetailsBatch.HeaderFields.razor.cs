@@ -83,7 +83,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     {
                         content.OpenComponent<SfDropDownList<short, UserLocationAccessView>>(139);
                         content.AddAttribute(140, "Enabled", EnableFullHeaderEdit);
-                        content.AddAttribute(141, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+                        content.AddAttribute(141, "DataSource", UserLocations);
                         content.AddAttribute(142, "Value", Header.SourceLocationId);
                         // The two-way binding writes the new id. The ValueChange event below then
                         // calls SourceLocationChanged, so the handler sees the updated
@@ -130,7 +130,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 builder.AddAttribute(163, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenComponent<SfComboBox<int?, PriceListView>>(164);
-                    content.AddAttribute(165, "DataSource", (IEnumerable<PriceListView>)PriceLists);
+                    content.AddAttribute(165, "DataSource", PriceLists);
                     content.AddAttribute(166, "Autofill", true);
                     content.AddAttribute(167, "AllowFiltering", true);
                     // Enabled is always false, so the user cannot pick a price list here.
@@ -165,7 +165,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             {
                 content.OpenComponent<SfDropDownList<short, UserLocationAccessView>>(184);
                 content.AddAttribute(185, "Enabled", CheckEnableHeaderEdit());
-                content.AddAttribute(186, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+                content.AddAttribute(186, "DataSource", UserLocations);
                 content.AddAttribute(187, "Value", Header.TargetLocationId);
                 // No setter or ValueExpression is given. Header.TargetLocationId changes only if
                 // DocumentLocationChange assigns it.

@@ -130,13 +130,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 								__builder5.AddAttribute(419, "class", "m-2 row d-flex justify-content-center");
 								__builder5.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.ExcelExport<PurchaseOrderDetail>>(420);
 								__builder5.AddAttribute(421, "IsDisabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>((a <= 0)));
-								__builder5.AddAttribute(422, "URL", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>((System.String)$"api/PurchaseOrder/HeaderExport/{Header.Id}"));
+								__builder5.AddAttribute(422, "URL", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>($"api/PurchaseOrder/HeaderExport/{Header.Id}"));
 								// The file name is recomputed on every render of the tooltip.
 								__builder5.AddAttribute(423, "FileName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetFileExportName()));
 								// The grid is passed as a delegate, so the export reads whichever
 								// grid is active when it runs, not the one present at render time.
-								__builder5.AddAttribute(424, "GetGrid", (System.Func<SfGrid<PurchaseOrderDetail>>)(() => GetActiveGrid()));
-								__builder5.AddAttribute(425, "ObjectPatameter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Object>((System.Object)productExcelParameters));
+								__builder5.AddAttribute(424, "GetGrid", () => GetActiveGrid());
+								__builder5.AddAttribute(425, "ObjectPatameter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Object>(productExcelParameters));
 								__builder5.CloseComponent();
 								__builder5.CloseElement();
 								__builder5.AddMarkupContent(426, "  <br>");
@@ -303,7 +303,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
 					
 					__builder3.OpenComponent<TabEvents>(977);
 					// Every tab change runs TabSwitchEvent. The selecting arguments are ignored.
-					__builder3.AddAttribute(978, "Selecting", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Navigations.SelectingEventArgs>(this, (Func<Task>)(() => TabSwitchEvent())));
+					__builder3.AddAttribute(978, "Selecting", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Navigations.SelectingEventArgs>(this, () => TabSwitchEvent()));
 					__builder3.CloseComponent();
 
 					__builder3.AddMarkupContent(979, "\n\n\t\t\t\t\t\t");

@@ -72,7 +72,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                 // itself, for example through its close icon. The guard at the top then drops the
                 // whole dialog from the tree on the next render. Nothing else in this class clears
                 // Show, so the dialog only comes back through another OpenModal call.
-                __builder.AddAttribute(4, "VisibleChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => Show = __value, Show)));
+                __builder.AddAttribute(4, "VisibleChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => Show = __value, Show)));
                 __builder.AddAttribute(5, "ChildContent", (RenderFragment)(__builder2 =>
                 {
                     __builder2.OpenComponent<DialogEvents>(6);
@@ -80,7 +80,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                     // them and only forwards the notification, so the parent hears about the close
                     // but cannot cancel it here. Resetting Show is left to the VisibleChanged
                     // binding above.
-                    __builder2.AddAttribute(7, "OnClose", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<BeforeCloseEventArgs>((object)this, new Func<Task>(HandleClose)));
+                    __builder2.AddAttribute(7, "OnClose", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<BeforeCloseEventArgs>(this, new Func<Task>(HandleClose)));
                     __builder2.CloseComponent();
                     __builder2.AddMarkupContent(8, "\n         ");
                     __builder2.OpenComponent<DialogTemplates>(9);
@@ -102,18 +102,18 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                     // literal byte rather than the DocumentTypeId field. Changing
                                     // an enum value will not update these literals, so each case
                                     // has to be kept in step by hand.
-                                    case (byte)DocumentType.AssetsPO:
+                                    case DocumentType.AssetsPO:
                                         __builder3.OpenComponent<AssetsPOBatch>(11);
-                                        __builder3.AddAttribute(12, "POId", (object)POId);
+                                        __builder3.AddAttribute(12, "POId", POId);
                                         __builder3.AddAttribute(13, "BaseRoute", (object)"AssetsPO");
-                                        __builder3.AddAttribute(14, "DocumentTypeId", (object)(byte)2);
+                                        __builder3.AddAttribute(14, "DocumentTypeId", (byte)2);
                                         __builder3.AddAttribute(15, "ScreenCode", (object)"KZODT");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.PurchaseInvoice:
+                                    case DocumentType.PurchaseInvoice:
                                         __builder3.OpenComponent<AssetsGrnDetails>(16);
-                                        __builder3.AddAttribute(17, "DocumentTypeId", (object)(byte)3);
-                                        __builder3.AddAttribute(18, "POId", (object)POId);
+                                        __builder3.AddAttribute(17, "DocumentTypeId", (byte)3);
+                                        __builder3.AddAttribute(18, "POId", POId);
                                         __builder3.AddAttribute(19, "ScreenCode", (object)"PGRN");
                                         __builder3.AddAttribute(20, "BaseRoute", (object)"AssetsReceipts");
                                         __builder3.CloseComponent();
@@ -122,28 +122,28 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                     // AssetsPOBatch, as the asset PO case does. They differ from
                                     // it in route, screen code and document type, and they also
                                     // pass ModuleCode "FA", which the PO case omits.
-                                    case (byte)DocumentType.AssetsSalesQuotation:
+                                    case DocumentType.AssetsSalesQuotation:
                                         __builder3.OpenComponent<AssetsPOBatch>(21);
                                         __builder3.AddAttribute(22, "BaseRoute", (object)"AssetsSaleQoutation");
                                         __builder3.AddAttribute(23, "ScreenCode", (object)"NYJUN");
-                                        __builder3.AddAttribute(24, "DocumentTypeId", (object)(byte)21);
-                                        __builder3.AddAttribute(25, "POId", (object)POId);
+                                        __builder3.AddAttribute(24, "DocumentTypeId", (byte)21);
+                                        __builder3.AddAttribute(25, "POId", POId);
                                         __builder3.AddAttribute(26, "ModuleCode", (object)"FA");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.AssetsSalesOrder:
+                                    case DocumentType.AssetsSalesOrder:
                                         __builder3.OpenComponent<AssetsPOBatch>(27);
-                                        __builder3.AddAttribute(28, "DocumentTypeId", (object)(byte)25);
+                                        __builder3.AddAttribute(28, "DocumentTypeId", (byte)25);
                                         __builder3.AddAttribute(29, "BaseRoute", (object)"AssetsSalesOrders");
-                                        __builder3.AddAttribute(30, "POId", (object)POId);
+                                        __builder3.AddAttribute(30, "POId", POId);
                                         __builder3.AddAttribute(31, "ScreenCode", (object)"LLHXC");
                                         __builder3.AddAttribute(32, "ModuleCode", (object)"FA");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.AssetsDelivery:
+                                    case DocumentType.AssetsDelivery:
                                         __builder3.OpenComponent<AssetsGrnDetails>(33);
-                                        __builder3.AddAttribute(34, "DocumentTypeId", (object)(byte)27);
-                                        __builder3.AddAttribute(35, "POId", (object)POId);
+                                        __builder3.AddAttribute(34, "DocumentTypeId", (byte)27);
+                                        __builder3.AddAttribute(35, "POId", POId);
                                         // Of the asset views, only the delivery view sets
                                         // IsReturn. It is also the only one opened through
                                         // AssetsGrnDetails with a ModuleCode.
@@ -159,21 +159,21 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                             {
                                 switch (DocumentTypeId)
                                 {
-                                    case (byte)DocumentType.Cash:
-                                    case (byte)DocumentType.Card:
-                                    case (byte)DocumentType.CurrentAdjustment:
-                                    case (byte)DocumentType.CreditMemo:
-                                    case (byte)DocumentType.CashMemo:
-                                    case (byte)DocumentType.DebitMemo:
-                                    case (byte)DocumentType.Advance:
-                                    case (byte)DocumentType.Pdc:
-                                    case (byte)DocumentType.Quotere:
-                                    case (byte)DocumentType.Packing:
-                                    case (byte)DocumentType.Shipment:
-                                    case (byte)DocumentType.Purchase:
-                                    case (byte)DocumentType.PurchaseQuote:
-                                    case (byte)DocumentType.SalesInvoice:
-                                    case (byte)DocumentType.CreditCard:
+                                    case DocumentType.Cash:
+                                    case DocumentType.Card:
+                                    case DocumentType.CurrentAdjustment:
+                                    case DocumentType.CreditMemo:
+                                    case DocumentType.CashMemo:
+                                    case DocumentType.DebitMemo:
+                                    case DocumentType.Advance:
+                                    case DocumentType.Pdc:
+                                    case DocumentType.Quotere:
+                                    case DocumentType.Packing:
+                                    case DocumentType.Shipment:
+                                    case DocumentType.Purchase:
+                                    case DocumentType.PurchaseQuote:
+                                    case DocumentType.SalesInvoice:
+                                    case DocumentType.CreditCard:
                                         // Returning here exits only the Content fragment lambda,
                                         // not BuildRenderTree. The dialog still opens, but its
                                         // body is empty for these document types. Any type not
@@ -183,79 +183,79 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                     // Only the add adjustment opens OpeningBalanceDetailsComp,
                                     // with document type 13. The subtract adjustment below uses a
                                     // different component with document type 14.
-                                    case (byte)DocumentType.AdjustmentsAdd:
+                                    case DocumentType.AdjustmentsAdd:
                                         __builder3.OpenComponent<OpeningBalanceDetailsComp>(40);
-                                        __builder3.AddAttribute(41, "POId", (object)POId);
+                                        __builder3.AddAttribute(41, "POId", POId);
                                         __builder3.AddAttribute(42, "ScreenCode", (object)"IOP");
                                         __builder3.AddAttribute(43, "BaseRoute", (object)"OpeningBalance");
-                                        __builder3.AddAttribute(44, "DocumentTypeId", (object)(byte)13);
+                                        __builder3.AddAttribute(44, "DocumentTypeId", (byte)13);
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.PurchaseInvoice:
+                                    case DocumentType.PurchaseInvoice:
                                         __builder3.OpenComponent<GrnDetailsComponent>(45);
-                                        __builder3.AddAttribute(46, "DocumentTypeId", (object)(byte)3);
-                                        __builder3.AddAttribute(47, "POId", (object)POId);
+                                        __builder3.AddAttribute(46, "DocumentTypeId", (byte)3);
+                                        __builder3.AddAttribute(47, "POId", POId);
                                         __builder3.AddAttribute(48, "ScreenCode", (object)"PGRN");
                                         __builder3.AddAttribute(49, "BaseRoute", (object)"Grns");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.SalesDelivery:
+                                    case DocumentType.SalesDelivery:
                                         __builder3.OpenComponent<GrnDetailsComponent>(50);
-                                        __builder3.AddAttribute(51, "DocumentTypeId", (object)(byte)27);
-                                        __builder3.AddAttribute(52, "POId", (object)POId);
+                                        __builder3.AddAttribute(51, "DocumentTypeId", (byte)27);
+                                        __builder3.AddAttribute(52, "POId", POId);
                                         __builder3.AddAttribute(53, "ScreenCode", (object)"DLVN");
                                         __builder3.AddAttribute(54, "BaseRoute", (object)"DeliveryNote");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.PurchaseReturn:
+                                    case DocumentType.PurchaseReturn:
                                         __builder3.OpenComponent<GrnDetailsComponent>(55);
-                                        __builder3.AddAttribute(56, "DocumentTypeId", (object)(byte)19);
-                                        __builder3.AddAttribute(57, "POId", (object)POId);
+                                        __builder3.AddAttribute(56, "DocumentTypeId", (byte)19);
+                                        __builder3.AddAttribute(57, "POId", POId);
                                         __builder3.AddAttribute(58, "BaseRoute", (object)"PurchaseReturn");
                                         __builder3.AddAttribute(59, "ScreenCode", (object)"PPR");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.ReturnNote:
+                                    case DocumentType.ReturnNote:
                                         __builder3.OpenComponent<GrnDetailsComponent>(60);
-                                        __builder3.AddAttribute(61, "DocumentTypeId", (object)(byte)30);
-                                        __builder3.AddAttribute(62, "POId", (object)POId);
+                                        __builder3.AddAttribute(61, "DocumentTypeId", (byte)30);
+                                        __builder3.AddAttribute(62, "POId", POId);
                                         __builder3.AddAttribute(63, "BaseRoute", (object)"SReturns");
                                         __builder3.AddAttribute(64, "ScreenCode", (object)"SRTN");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.AdjustmentsSubtract:
+                                    case DocumentType.AdjustmentsSubtract:
                                         // The fully qualified name picks AdjustmentsDetailsComp
                                         // from the Inventory namespace. This namespace does not
                                         // import it.
                                         __builder3.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory.AdjustmentsDetailsComp>(65);
-                                        __builder3.AddAttribute(66, "DocumentTypeId", (object)(byte)14);
-                                        __builder3.AddAttribute(67, "POId", (object)POId);
+                                        __builder3.AddAttribute(66, "DocumentTypeId", (byte)14);
+                                        __builder3.AddAttribute(67, "POId", POId);
                                         __builder3.AddAttribute(68, "ScreenCode", (object)"IIA");
                                         __builder3.AddAttribute(69, "BaseRoute", (object)"Adjustments");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.Transfer:
-                                    case (byte)DocumentType.TransferRequest:
-                                    case (byte)DocumentType.TransferReturn:
-                                    case (byte)DocumentType.ReturnRequest:
+                                    case DocumentType.Transfer:
+                                    case DocumentType.TransferRequest:
+                                    case DocumentType.TransferReturn:
+                                    case DocumentType.ReturnRequest:
                                         // All four transfer-related types share one view, and the
                                         // child always receives document type 12 and the same
                                         // route and screen code. It never receives the value that
                                         // was passed to OpenModal. If one of these types needs its
                                         // own id or route, it must be split into its own case.
                                         __builder3.OpenComponent<GrnDetails_Transfer>(70);
-                                        __builder3.AddAttribute(71, "DocumentTypeId", (object)(byte)12);
-                                        __builder3.AddAttribute(72, "POId", (object)POId);
+                                        __builder3.AddAttribute(71, "DocumentTypeId", (byte)12);
+                                        __builder3.AddAttribute(72, "POId", POId);
                                         __builder3.AddAttribute(73, "ScreenCode", (object)"IIT");
                                         __builder3.AddAttribute(74, "BaseRoute", (object)"TransfersReturn");
                                         __builder3.CloseComponent();
                                         break;
                                     // Point-of-sale documents get their own PosDetails view, with
                                     // document type 44.
-                                    case (byte)DocumentType.PosSales:
+                                    case DocumentType.PosSales:
                                         __builder3.OpenComponent<PosDetails>(75);
-                                        __builder3.AddAttribute(76, "DocumentTypeId", (object)(byte)44);
-                                        __builder3.AddAttribute(77, "POId", (object)POId);
+                                        __builder3.AddAttribute(76, "DocumentTypeId", (byte)44);
+                                        __builder3.AddAttribute(77, "POId", POId);
                                         __builder3.AddAttribute(78, "BaseRoute", (object)"PoSInvoices");
                                         __builder3.AddAttribute(79, "ScreenCode", (object)"SPOS");
                                         __builder3.CloseComponent();
@@ -264,50 +264,50 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                     // PurchaseOrdersDetailsBatch. Only DocumentTypeId, ScreenCode
                                     // and BaseRoute tell them apart, so all three must be set
                                     // consistently for each case.
-                                    case (byte)DocumentType.PreparePurchaseOrder:
+                                    case DocumentType.PreparePurchaseOrder:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(80);
-                                        __builder3.AddAttribute(81, "DocumentTypeId", (object)(byte)2);
-                                        __builder3.AddAttribute(82, "POId", (object)POId);
+                                        __builder3.AddAttribute(81, "DocumentTypeId", (byte)2);
+                                        __builder3.AddAttribute(82, "POId", POId);
                                         __builder3.AddAttribute(83, "BaseRoute", (object)"PurchaseOrders");
                                         __builder3.AddAttribute(84, "ScreenCode", (object)"PPO");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.PlannedPurchaseOrder:
+                                    case DocumentType.PlannedPurchaseOrder:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(85);
-                                        __builder3.AddAttribute(86, "DocumentTypeId", (object)(byte)28);
-                                        __builder3.AddAttribute(87, "POId", (object)POId);
+                                        __builder3.AddAttribute(86, "DocumentTypeId", (byte)28);
+                                        __builder3.AddAttribute(87, "POId", POId);
                                         __builder3.AddAttribute(88, "ScreenCode", (object)"PPPO");
                                         __builder3.AddAttribute(89, "BaseRoute", (object)"PlannedPurchaseOrders");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.SalesOrder:
+                                    case DocumentType.SalesOrder:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(90);
-                                        __builder3.AddAttribute(91, "DocumentTypeId", (object)(byte)25);
-                                        __builder3.AddAttribute(92, "POId", (object)POId);
+                                        __builder3.AddAttribute(91, "DocumentTypeId", (byte)25);
+                                        __builder3.AddAttribute(92, "POId", POId);
                                         __builder3.AddAttribute(93, "BaseRoute", (object)"SalesOrders");
                                         __builder3.AddAttribute(94, "ScreenCode", (object)"SORD");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.SaleQoutation:
+                                    case DocumentType.SaleQoutation:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(95);
-                                        __builder3.AddAttribute(96, "DocumentTypeId", (object)(byte)21);
-                                        __builder3.AddAttribute(97, "POId", (object)POId);
+                                        __builder3.AddAttribute(96, "DocumentTypeId", (byte)21);
+                                        __builder3.AddAttribute(97, "POId", POId);
                                         __builder3.AddAttribute(98, "ScreenCode", (object)"SQOT");
                                         __builder3.AddAttribute(99, "BaseRoute", (object)"SaleQoutation");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.PurchaseOrderRequest:
+                                    case DocumentType.PurchaseOrderRequest:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(100);
-                                        __builder3.AddAttribute(101, "DocumentTypeId", (object)(byte)31);
-                                        __builder3.AddAttribute(102, "POId", (object)POId);
+                                        __builder3.AddAttribute(101, "DocumentTypeId", (byte)31);
+                                        __builder3.AddAttribute(102, "POId", POId);
                                         __builder3.AddAttribute(103, "ScreenCode", (object)"PRR");
                                         __builder3.AddAttribute(104, "BaseRoute", (object)"PurchaseOrderRequests");
                                         __builder3.CloseComponent();
                                         break;
-                                    case (byte)DocumentType.RequestForQoutation:
+                                    case DocumentType.RequestForQoutation:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(105);
-                                        __builder3.AddAttribute(106, "DocumentTypeId", (object)(byte)1);
-                                        __builder3.AddAttribute(107, "POId", (object)POId);
+                                        __builder3.AddAttribute(106, "DocumentTypeId", (byte)1);
+                                        __builder3.AddAttribute(107, "POId", POId);
                                         __builder3.AddAttribute(108, "BaseRoute", (object)"RequestForQoutation");
                                         __builder3.AddAttribute(109, "ScreenCode", (object)"PQR");
                                         __builder3.CloseComponent();
