@@ -151,7 +151,7 @@ public class AssetProductMovementReport : AssetProductMovementReportBase
         builder.AddAttribute(117, "ShowColumnChooser", true);
         // The Toolbar shows only the column chooser, which is the only way to reveal the hidden
         // User and Location columns.
-        builder.AddAttribute(118, "Toolbar", (object)new string[] { "ColumnChooser" });
+        builder.AddAttribute(118, "Toolbar", new string[] { "ColumnChooser" });
         builder.AddAttribute(119, "ChildContent", (RenderFragment)(gridBuilder =>
         {
             gridBuilder.OpenComponent<GridEvents<ProductMovementReportDetailsView>>(120);
@@ -171,7 +171,7 @@ public class AssetProductMovementReport : AssetProductMovementReportBase
                 // The parameter name is spelled "ObjectPatameter" and "URl" on purpose. They must
                 // match CustomAdapterV2's parameter names exactly, or the attributes are not
                 // bound.
-                adaptorBuilder.AddAttribute(127, "ObjectPatameter", (object)ReportParameters);
+                adaptorBuilder.AddAttribute(127, "ObjectPatameter", ReportParameters);
                 adaptorBuilder.AddAttribute(128, "URl", "api/ReportsAssets/AssetMovementReportDetails");
                 adaptorBuilder.CloseComponent();
             }));

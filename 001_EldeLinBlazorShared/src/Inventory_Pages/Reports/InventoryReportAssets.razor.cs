@@ -102,7 +102,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
             builder.AddAttribute(21, "AllowResizing", true);
             builder.AddAttribute(22, "AllowPaging", true);
             builder.AddAttribute(23, "ShowColumnChooser", true);
-            builder.AddAttribute(24, "Toolbar", (object)new string[] { "ColumnChooser" });
+            builder.AddAttribute(24, "Toolbar", new string[] { "ColumnChooser" });
             builder.AddAttribute(25, "ChildContent", (RenderFragment)(gridContent =>
             {
                 gridContent.OpenComponent<GridEvents<AssetInventoryReportView>>(26);
@@ -126,7 +126,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
                     // The same ReportParameters object is handed over, not a copy of its fields.
                     // Sidebar inputs write into that object, so the next request the adaptor makes
                     // picks up the current filter values.
-                    managerContent.AddAttribute(34, "ObjectPatameter", (object)ReportParameters);
+                    managerContent.AddAttribute(34, "ObjectPatameter", ReportParameters);
                     managerContent.AddAttribute(35, "URl", "api/ReportsAssets/InventoryReportAssetsV2");
                     managerContent.CloseComponent();
                 }));
@@ -331,7 +331,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
             // The value is typed short? to match ReportParameters.LocationId. The list only offers
             // the locations in UserLocations.
             builder.OpenComponent<SfDropDownList<short?, UserLocationAccessView>>(148);
-            builder.AddAttribute(149, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+            builder.AddAttribute(149, "DataSource", UserLocations);
             builder.AddAttribute(150, "Value", ReportParameters.LocationId);
             builder.AddAttribute(151, "ValueChanged",
                 EventCallback.Factory.Create<short?>(this, new Action<short?>(value => ReportParameters.LocationId = value)));

@@ -69,7 +69,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         {
             builder.OpenComponent<ExcelExport<DeterminationOfProductAgingDetailsView>>(0);
             builder.AddAttribute(1, "URL", ReportUrl);
-            builder.AddAttribute(2, "ObjectPatameter", (object)ReportParameters);
+            builder.AddAttribute(2, "ObjectPatameter", ReportParameters);
             builder.AddAttribute(3, "FileName", "ProductAgingDetails");
             // The grid is handed over as a delegate rather than a value, because the grid
             // reference is captured only after the grid renders and is unset while Render is
@@ -87,7 +87,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.AddAttribute(4, "AllowPaging", true);
             builder.AddAttribute(5, "ShowColumnChooser", true);
             builder.AddAttribute(6, "AllowSorting", true);
-            builder.AddAttribute(7, "Toolbar", (object)new string[] { "ColumnChooser" });
+            builder.AddAttribute(7, "Toolbar", new string[] { "ColumnChooser" });
             builder.AddAttribute(8, "ChildContent", (RenderFragment)BuildGridContent);
             // Captures the rendered grid into Grid, which the export delegate reads later.
             builder.AddComponentReferenceCapture(9, value => Grid = (SfGrid<DeterminationOfProductAgingDetailsView>)value);
@@ -110,7 +110,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 // The same ReportParameters instance is shared by the export, the data adaptor and
                 // the filter inputs, so edits made in the side bar reach both the server query and
                 // the Excel export.
-                adapter.AddAttribute(1, "ObjectPatameter", (object)ReportParameters);
+                adapter.AddAttribute(1, "ObjectPatameter", ReportParameters);
                 adapter.AddAttribute(2, "URl", ReportUrl);
                 adapter.CloseComponent();
             }));
@@ -121,7 +121,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             // size in PageSizes.
             builder.AddAttribute(6, "PageCount", 5);
             builder.AddAttribute(7, "PageSize", 20);
-            builder.AddAttribute(8, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+            builder.AddAttribute(8, "PageSizes", new string[] { "5", "10", "20", "50" });
             builder.CloseComponent();
 
             builder.OpenComponent<GridColumns>(9);

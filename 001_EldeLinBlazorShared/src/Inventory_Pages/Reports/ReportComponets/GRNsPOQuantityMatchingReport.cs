@@ -67,7 +67,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         // has rendered. Reading it through the lambda gives the exporter whatever
                         // grid exists when it runs. That is null before the first render and
                         // whenever Render is false.
-                        __builder3.AddAttribute(14, "GetGrid", (Func<SfGrid<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.GRNsPOQuantityMatchingView>>)(() => grid));
+                        __builder3.AddAttribute(14, "GetGrid", () => grid);
                         __builder3.CloseComponent();
                     }
                     ));

@@ -79,13 +79,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         private void BuildHeaderActions(RenderTreeBuilder builder)
         {
             builder.OpenComponent<PrintReport>(3);
-            builder.AddAttribute(4, "ObjectPatameter", (object)ReportParameters);
+            builder.AddAttribute(4, "ObjectPatameter", ReportParameters);
             builder.AddAttribute(5, "URL", ReportUrl);
             builder.CloseComponent();
             builder.AddMarkupContent(6, "\n        ");
             builder.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.ExcelExport<InventoryReportView>>(7);
             builder.AddAttribute(8, "URL", ReportUrl);
-            builder.AddAttribute(9, "ObjectPatameter", (object)ReportParameters);
+            builder.AddAttribute(9, "ObjectPatameter", ReportParameters);
             builder.AddAttribute(10, "FileName", "InventoryReport");
             // A Func is passed instead of the grid itself. Grid is captured only after the grid
             // renders, and export must read the current instance when it runs, not the value held
@@ -105,9 +105,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.AddAttribute(23, "AllowResizing", true);
             builder.AddAttribute(24, "AllowPaging", true);
             builder.AddAttribute(25, "ShowColumnChooser", true);
-            builder.AddAttribute(26, "Toolbar", (object)new string[] { "ColumnChooser" });
+            builder.AddAttribute(26, "Toolbar", new string[] { "ColumnChooser" });
             builder.AddAttribute(27, "AllowExcelExport", true);
-            builder.AddAttribute(28, "ClipMode", (object)ClipMode.EllipsisWithTooltip);
+            builder.AddAttribute(28, "ClipMode", ClipMode.EllipsisWithTooltip);
             builder.AddAttribute(29, "ChildContent", (RenderFragment)BuildGridContent);
             builder.AddComponentReferenceCapture(162, value => Grid = (SfGrid<InventoryReportView>)value);
             builder.CloseComponent();
@@ -118,11 +118,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.OpenComponent<Syncfusion.Blazor.Data.SfDataManager>(30);
             // With CustomAdaptor, data requests go to the adaptor component nested inside, which
             // is given the report URL and parameters.
-            builder.AddAttribute(31, "Adaptor", (object)Syncfusion.Blazor.Adaptors.CustomAdaptor);
+            builder.AddAttribute(31, "Adaptor", Syncfusion.Blazor.Adaptors.CustomAdaptor);
             builder.AddAttribute(32, "ChildContent", (RenderFragment)(adaptor =>
             {
                 adaptor.OpenComponent<CustomAdapterV2<InventoryReportView>>(33);
-                adaptor.AddAttribute(34, "ObjectPatameter", (object)ReportParameters);
+                adaptor.AddAttribute(34, "ObjectPatameter", ReportParameters);
                 adaptor.AddAttribute(35, "URl", ReportUrl);
                 adaptor.CloseComponent();
             }));
@@ -131,9 +131,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.OpenComponent<GridPageSettings>(37);
             // The default PageSize of 20 is one of the entries in PageSizes, so the size dropdown
             // shows the page size actually in use.
-            builder.AddAttribute(38, "PageCount", (object)5);
-            builder.AddAttribute(39, "PageSize", (object)20);
-            builder.AddAttribute(40, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+            builder.AddAttribute(38, "PageCount", 5);
+            builder.AddAttribute(39, "PageSize", 20);
+            builder.AddAttribute(40, "PageSizes", new string[] { "5", "10", "20", "50" });
             builder.CloseComponent();
             builder.AddMarkupContent(41, "\n                     ");
             builder.OpenComponent<GridColumns>(42);
@@ -159,7 +159,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.OpenComponent<GridColumn>(68);
             builder.AddAttribute(69, "MinWidth", "360px");
             builder.AddAttribute(70, "HeaderText", Text("Stock"));
-            builder.AddAttribute(71, "TextAlign", (object)TextAlign.Center);
+            builder.AddAttribute(71, "TextAlign", TextAlign.Center);
             builder.AddAttribute(72, "ChildContent", (RenderFragment)(stock =>
             {
                 stock.OpenComponent<GridColumns>(73);
@@ -307,7 +307,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 // ValueExpression gives the input a field identifier for binding and validation.
                 // Without it, the two-way binding through Value and ValueChanged is incomplete for
                 // inputs that require one.
-                field.AddAttribute(173, "ValueExpression", (object)(Expression<Func<string>>)(() => ReportParameters.SKU));
+                field.AddAttribute(173, "ValueExpression", (Expression<Func<string>>)(() => ReportParameters.SKU));
                 field.CloseComponent();
             }));
             builder.CloseComponent();
@@ -318,11 +318,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.AddAttribute(177, "ChildContent", (RenderFragment)(field =>
             {
                 field.OpenComponent<TagMultiSelection>(178);
-                field.AddAttribute(179, "Tags", (object)ReportParameters.TagsId);
+                field.AddAttribute(179, "Tags", ReportParameters.TagsId);
                 // Selected ids and their display texts are stored as separate lists. Both
                 // callbacks must stay wired, or the chips shown and the ids sent will disagree.
                 field.AddAttribute(180, "TagsChanged", EventCallback.Factory.Create<List<int>>(this, value => ReportParameters.TagsId = value));
-                field.AddAttribute(181, "TagsDisplay", (object)ReportParameters.TagsIdDisplay);
+                field.AddAttribute(181, "TagsDisplay", ReportParameters.TagsIdDisplay);
                 field.AddAttribute(182, "TagsDisplayChanged", EventCallback.Factory.Create<List<string>>(this, value => ReportParameters.TagsIdDisplay = value));
                 field.CloseComponent();
             }));
@@ -334,11 +334,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             {
                 field.OpenComponent<CategorySelection>(186);
                 field.AddAttribute(187, "Required", false);
-                field.AddAttribute(188, "CategoryId", (object)ReportParameters.CategoryId);
+                field.AddAttribute(188, "CategoryId", ReportParameters.CategoryId);
                 // Category id, parent id and display name each have their own callback, so all
                 // three are kept on ReportParameters together.
                 field.AddAttribute(189, "CategoryIdChanged", EventCallback.Factory.Create<int>(this, value => ReportParameters.CategoryId = value));
-                field.AddAttribute(190, "CategoryParentId", (object)ReportParameters.ParentCategoryId);
+                field.AddAttribute(190, "CategoryParentId", ReportParameters.ParentCategoryId);
                 field.AddAttribute(191, "CategoryParentIdChanged", EventCallback.Factory.Create<int>(this, value => ReportParameters.ParentCategoryId = value));
                 field.AddAttribute(192, "CategoryName", ReportParameters.CategoryDisplay);
                 field.AddAttribute(193, "CategoryNameChanged", EventCallback.Factory.Create<string>(this, value => ReportParameters.CategoryDisplay = value));
@@ -352,11 +352,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.AddAttribute(197, "ChildContent", (RenderFragment)(field =>
             {
                 field.OpenComponent<LocationMultiSelection>(198);
-                field.AddAttribute(199, "Locations", (object)ReportParameters.LocationsId);
+                field.AddAttribute(199, "Locations", ReportParameters.LocationsId);
                 // Location ids are short, unlike tag ids, which are int. The callback type must
                 // match the component's parameter type.
                 field.AddAttribute(200, "LocationsChanged", EventCallback.Factory.Create<List<short>>(this, value => ReportParameters.LocationsId = value));
-                field.AddAttribute(201, "LocationsDisplay", (object)ReportParameters.LocationsIdDisplay);
+                field.AddAttribute(201, "LocationsDisplay", ReportParameters.LocationsIdDisplay);
                 field.AddAttribute(202, "LocationsDisplayChanged", EventCallback.Factory.Create<List<string>>(this, value => ReportParameters.LocationsIdDisplay = value));
                 field.CloseComponent();
             }));
@@ -368,7 +368,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.AddAttribute(206, "ChildContent", (RenderFragment)(field =>
             {
                 field.OpenComponent<SearchSuppliers>(207);
-                field.AddAttribute(208, "SupplierIdValue", (object)ReportParameters.SupplierId);
+                field.AddAttribute(208, "SupplierIdValue", ReportParameters.SupplierId);
                 // SupplierId is nullable, so clearing the selection can set it to null.
                 field.AddAttribute(209, "SupplierIdValueChanged", EventCallback.Factory.Create<int?>(this, value => ReportParameters.SupplierId = value));
                 field.CloseComponent();
@@ -383,12 +383,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 field.OpenComponent<Syncfusion.Blazor.Calendars.SfDateRangePicker<DateTime>>(214);
                 // Both ends of the range bind separately to DateFrom and DateTo.
                 field.AddAttribute(215, "Format", DateFormat);
-                field.AddAttribute(216, "StartDate", (object)ReportParameters.DateFrom);
+                field.AddAttribute(216, "StartDate", ReportParameters.DateFrom);
                 field.AddAttribute(217, "StartDateChanged", EventCallback.Factory.Create<DateTime>(this, value => ReportParameters.DateFrom = value));
-                field.AddAttribute(218, "StartDateExpression", (object)(Expression<Func<DateTime>>)(() => ReportParameters.DateFrom));
-                field.AddAttribute(219, "EndDate", (object)ReportParameters.DateTo);
+                field.AddAttribute(218, "StartDateExpression", (Expression<Func<DateTime>>)(() => ReportParameters.DateFrom));
+                field.AddAttribute(219, "EndDate", ReportParameters.DateTo);
                 field.AddAttribute(220, "EndDateChanged", EventCallback.Factory.Create<DateTime>(this, value => ReportParameters.DateTo = value));
-                field.AddAttribute(221, "EndDateExpression", (object)(Expression<Func<DateTime>>)(() => ReportParameters.DateTo));
+                field.AddAttribute(221, "EndDateExpression", (Expression<Func<DateTime>>)(() => ReportParameters.DateTo));
                 field.CloseComponent();
             }));
             builder.CloseComponent();
@@ -399,11 +399,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.AddAttribute(225, "ChildContent", (RenderFragment)(field =>
             {
                 field.OpenComponent<OperatorField>(226);
-                field.AddAttribute(227, "Operator", (object)ReportParameters.Operator);
+                field.AddAttribute(227, "Operator", ReportParameters.Operator);
                 // The operator is a byte code and Qty is nullable. An empty Qty can be held as
                 // null alongside any operator.
                 field.AddAttribute(228, "OperatorChanged", EventCallback.Factory.Create<byte>(this, value => ReportParameters.Operator = value));
-                field.AddAttribute(229, "Qty", (object)ReportParameters.Qty);
+                field.AddAttribute(229, "Qty", ReportParameters.Qty);
                 field.AddAttribute(230, "QtyChanged", EventCallback.Factory.Create<int?>(this, value => ReportParameters.Qty = value));
                 field.CloseComponent();
             }));

@@ -67,12 +67,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     // Print, export and the grid adapter all get the same ReportParameters
                     // instance. The filter inputs below change that object in place, so all three
                     // use the values shown in the panel.
-                    header.AddAttribute(9, "ObjectPatameter", (object)ReportParameters);
+                    header.AddAttribute(9, "ObjectPatameter", ReportParameters);
                     header.CloseComponent();
 
                     header.OpenComponent<ExcelExport<MostActiveProductReportView>>(11);
                     header.AddAttribute(12, "URL", ReportUrl);
-                    header.AddAttribute(13, "ObjectPatameter", (object)ReportParameters);
+                    header.AddAttribute(13, "ObjectPatameter", ReportParameters);
                     header.AddAttribute(14, "FileName", "MostActiveProductReport");
                     // A delegate is passed instead of Grid itself because Grid is set only by the
                     // reference capture after the grid renders, and it stays unset while Render is
@@ -176,7 +176,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     builder.AddAttribute(73, "AllowSorting", true);
                     // ShowColumnChooser only has an effect when the toolbar includes the
                     // "ColumnChooser" item, so these two settings go together.
-                    builder.AddAttribute(74, "Toolbar", (object)new string[] { "ColumnChooser" });
+                    builder.AddAttribute(74, "Toolbar", new string[] { "ColumnChooser" });
                     builder.AddAttribute(75, "EnableAdaptiveUI", true);
                     builder.AddAttribute(76, "AdaptiveUIMode", AdaptiveMode.Mobile);
                     // With adaptive UI in mobile mode, rows display vertically on small screens.
@@ -188,7 +188,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         grid.AddAttribute(81, "ChildContent", (RenderFragment)(dataManager =>
                         {
                             dataManager.OpenComponent<CustomAdapterV2<MostActiveProductReportView>>(82);
-                            dataManager.AddAttribute(83, "ObjectPatameter", (object)ReportParameters);
+                            dataManager.AddAttribute(83, "ObjectPatameter", ReportParameters);
                             dataManager.AddAttribute(84, "URl", ReportUrl);
                             // The adapter reports when its requests start and finish. That drives
                             // the spinner and the Filter button's disabled state.
@@ -202,7 +202,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         // The default size of 20 must be one of the PageSizes entries so the page
                         // size dropdown shows it as selected.
                         grid.AddAttribute(89, "PageSize", 20);
-                        grid.AddAttribute(90, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+                        grid.AddAttribute(90, "PageSizes", new string[] { "5", "10", "20", "50" });
                         grid.CloseComponent();
 
                         grid.OpenComponent<GridColumns>(92);

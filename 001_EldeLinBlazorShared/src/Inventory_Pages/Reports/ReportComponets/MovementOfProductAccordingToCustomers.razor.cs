@@ -105,7 +105,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 // The pivot receives the whole sequence from DataSource and groups it itself: one
                 // column per ProductName, one row per CustomerName, and Qty and Price aggregated
                 // in each cell.
-                pivot.AddAttribute(16, "DataSource", (IEnumerable<MovementOfProductAccordingToCustomersView>)DataSource);
+                pivot.AddAttribute(16, "DataSource", DataSource);
                 pivot.AddAttribute(17, "ChildContent", (RenderFragment)(settings =>
                 {
                     settings.OpenComponent<PivotViewColumns>(18);

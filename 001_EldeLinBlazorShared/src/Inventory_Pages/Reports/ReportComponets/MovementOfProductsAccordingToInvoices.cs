@@ -59,7 +59,7 @@ public class MovementOfProductsAccordingToInvoices : MovementOfProductsAccording
         {
             header.OpenComponent<ExcelExport<MovementOfProductsAccordingToInvoicesView>>(6);
             header.AddAttribute(7, "URL", ReportUrl);
-            header.AddAttribute(8, "ObjectPatameter", (object)ReportParameters);
+            header.AddAttribute(8, "ObjectPatameter", ReportParameters);
             header.AddAttribute(9, "FileName", "ProductsAccordingToInvoices");
             // Passed as a delegate so the export reads Grid when it runs. Grid is only assigned by
             // the reference capture after the grid renders, and it stays unassigned while Render
@@ -104,7 +104,7 @@ public class MovementOfProductsAccordingToInvoices : MovementOfProductsAccording
         builder.AddAttribute(22, "AllowResizing", true);
         builder.AddAttribute(23, "AllowPaging", true);
         builder.AddAttribute(24, "ShowColumnChooser", true);
-        builder.AddAttribute(25, "Toolbar", (object)new string[] { "ColumnChooser" });
+        builder.AddAttribute(25, "Toolbar", new string[] { "ColumnChooser" });
         builder.AddAttribute(26, "ChildContent", (RenderFragment)(grid =>
         {
             grid.OpenComponent<SfDataManager>(27);
@@ -114,7 +114,7 @@ public class MovementOfProductsAccordingToInvoices : MovementOfProductsAccording
                 manager.OpenComponent<CustomAdapterV2<MovementOfProductsAccordingToInvoicesView>>(30);
                 // The adaptor and the Excel export receive the same ReportParameters. The sidebar
                 // writes its filter values there.
-                manager.AddAttribute(31, "ObjectPatameter", (object)ReportParameters);
+                manager.AddAttribute(31, "ObjectPatameter", ReportParameters);
                 manager.AddAttribute(32, "URl", ReportUrl);
                 manager.CloseComponent();
 
@@ -127,9 +127,9 @@ public class MovementOfProductsAccordingToInvoices : MovementOfProductsAccording
             grid.CloseComponent();
 
             grid.OpenComponent<GridPageSettings>(37);
-            grid.AddAttribute(38, "PageCount", (object)5);
-            grid.AddAttribute(39, "PageSize", (object)20);
-            grid.AddAttribute(40, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+            grid.AddAttribute(38, "PageCount", 5);
+            grid.AddAttribute(39, "PageSize", 20);
+            grid.AddAttribute(40, "PageSizes", new string[] { "5", "10", "20", "50" });
             grid.CloseComponent();
 
             grid.OpenComponent<GridColumns>(42);
@@ -249,7 +249,7 @@ public class MovementOfProductsAccordingToInvoices : MovementOfProductsAccording
 
         builder.OpenComponent<LocationSelector>(237);
         // LocationId is a nullable short, and the selector can hand back null.
-        builder.AddAttribute(238, "LocationId", (object)ReportParameters.LocationId);
+        builder.AddAttribute(238, "LocationId", ReportParameters.LocationId);
         builder.AddAttribute(239, "LocationIdChanged", EventCallback.Factory.Create<short?>(this, (short? value) => ReportParameters.LocationId = value));
         builder.CloseComponent();
 
@@ -263,10 +263,10 @@ public class MovementOfProductsAccordingToInvoices : MovementOfProductsAccording
         // than DateTime?.
         builder.OpenComponent<Syncfusion.Blazor.Calendars.SfDateRangePicker<DateTime>>(246);
         builder.AddAttribute(247, "Format", DateFormat);
-        builder.AddAttribute(248, "StartDate", (object)ReportParameters.DateFrom);
+        builder.AddAttribute(248, "StartDate", ReportParameters.DateFrom);
         builder.AddAttribute(249, "StartDateChanged", EventCallback.Factory.Create<DateTime>(this, (DateTime value) => ReportParameters.DateFrom = value));
         builder.AddAttribute(250, "StartDateExpression", (Expression<Func<DateTime>>)(() => ReportParameters.DateFrom));
-        builder.AddAttribute(251, "EndDate", (object)ReportParameters.DateTo);
+        builder.AddAttribute(251, "EndDate", ReportParameters.DateTo);
         builder.AddAttribute(252, "EndDateChanged", EventCallback.Factory.Create<DateTime>(this, (DateTime value) => ReportParameters.DateTo = value));
         builder.AddAttribute(253, "EndDateExpression", (Expression<Func<DateTime>>)(() => ReportParameters.DateTo));
         builder.CloseComponent();

@@ -34,7 +34,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         {
             PDictionary = await Dictionary.GetDictionary(226);
             // A location of zero is the starting filter value before the user picks one.
-            ReportParameters.LocationId = (short?)0;
+            ReportParameters.LocationId = 0;
             DateFormat = SharedAuthService.ActiveCompany.DateFormat
                  ;
             // The date range starts as the active company's period, so the first load covers the

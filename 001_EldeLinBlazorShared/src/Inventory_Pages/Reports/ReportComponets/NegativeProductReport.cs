@@ -47,12 +47,12 @@ public class NegativeProductReport : NegativeProductReportBase
         {
             header.OpenComponent<PrintReport>(3);
             header.AddAttribute(4, "URL", ReportUrl);
-            header.AddAttribute(5, "ObjectPatameter", (object)ReportParameters);
+            header.AddAttribute(5, "ObjectPatameter", ReportParameters);
             header.CloseComponent();
 
             header.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.ExcelExport<NegativeProductReportView>>(7);
             header.AddAttribute(8, "URL", ReportUrl);
-            header.AddAttribute(9, "ObjectPatameter", (object)ReportParameters);
+            header.AddAttribute(9, "ObjectPatameter", ReportParameters);
             header.AddAttribute(10, "FileName", "NegativeProductReport");
             // A delegate is passed rather than Grid itself because Grid is only set once the grid
             // renders, which happens after this header and only when Render is true.
@@ -99,7 +99,7 @@ public class NegativeProductReport : NegativeProductReportBase
         builder.AddAttribute(22, "AllowPaging", true);
         builder.AddAttribute(23, "ShowColumnChooser", true);
         builder.AddAttribute(24, "AllowSorting", true);
-        builder.AddAttribute(25, "Toolbar", (object)new string[] { "ColumnChooser" });
+        builder.AddAttribute(25, "Toolbar", new string[] { "ColumnChooser" });
         builder.AddAttribute(26, "EnableAdaptiveUI", true);
         builder.AddAttribute(27, "AdaptiveUIMode", AdaptiveMode.Mobile);
         builder.AddAttribute(28, "RowRenderingMode", RowDirection.Vertical);
@@ -115,7 +115,7 @@ public class NegativeProductReport : NegativeProductReportBase
             grid.AddAttribute(35, "ChildContent", (RenderFragment)(dataManager =>
             {
                 dataManager.OpenComponent<CustomAdapterV2<NegativeProductReportView>>(36);
-                dataManager.AddAttribute(37, "ObjectPatameter", (object)ReportParameters);
+                dataManager.AddAttribute(37, "ObjectPatameter", ReportParameters);
                 dataManager.AddAttribute(38, "URl", ReportUrl);
                 dataManager.CloseComponent();
             }));
@@ -124,7 +124,7 @@ public class NegativeProductReport : NegativeProductReportBase
             grid.OpenComponent<GridPageSettings>(40);
             grid.AddAttribute(41, "PageCount", 5);
             grid.AddAttribute(42, "PageSize", 20);
-            grid.AddAttribute(43, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+            grid.AddAttribute(43, "PageSizes", new string[] { "5", "10", "20", "50" });
             grid.CloseComponent();
 
             grid.OpenComponent<GridColumns>(45);

@@ -33,7 +33,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             PDictionary = await Dictionary.GetDictionary(219);
             // The location starts at zero and the dates start at the company period, the same as
             // the other report pages.
-            ReportParameters.LocationId = (short?)0;
+            ReportParameters.LocationId = 0;
             DateFormat = SharedAuthService.ActiveCompany.DateFormat
                     ;
             ReportParameters.DateFrom = SharedAuthService.ActiveCompany.StartDate;

@@ -36,7 +36,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         protected override async Task OnInitializedAsync()
         {
             PDictionary = await Dictionary.GetDictionary(225);
-            ReportParameters.LocationId = (short?)0;
+            ReportParameters.LocationId = 0;
             DateFormat = SharedAuthService.ActiveCompany.DateFormat
                  ;
             ReportParameters.DateFrom = SharedAuthService.ActiveCompany.StartDate;

@@ -112,13 +112,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.OpenComponent<PrintReport>(0);
             // Print, Excel export and the grid's adaptor all get the same ReportParameters object
             // and the same URL. The filters chosen in the side panel therefore drive all three.
-            builder.AddAttribute(1, "ObjectPatameter", (object)ReportParameters);
+            builder.AddAttribute(1, "ObjectPatameter", ReportParameters);
             builder.AddAttribute(2, "URL", ReportUrl);
             builder.CloseComponent();
 
             builder.OpenComponent<ExcelExport<ProductEarningReportView>>(3);
             builder.AddAttribute(4, "URL", ReportUrl);
-            builder.AddAttribute(5, "ObjectPatameter", (object)ReportParameters);
+            builder.AddAttribute(5, "ObjectPatameter", ReportParameters);
             builder.AddAttribute(6, "FileName", "ProductEarningReport");
             // This is a delegate, not the grid itself. Grid is still null when the header first
             // renders and is only set once the grid renders, so the export reads it when it runs.
@@ -133,7 +133,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             builder.AddAttribute(2, "ChildContent", (RenderFragment)(adaptorBuilder =>
             {
                 adaptorBuilder.OpenComponent<CustomAdapterV2<ProductEarningReportView>>(0);
-                adaptorBuilder.AddAttribute(1, "ObjectPatameter", (object)ReportParameters);
+                adaptorBuilder.AddAttribute(1, "ObjectPatameter", ReportParameters);
                 adaptorBuilder.AddAttribute(2, "URl", ReportUrl);
                 // The adaptor reports its own loading state back here. That drives both the
                 // spinner and the Filter button's Disabled state.

@@ -35,7 +35,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
         {
             PDictionary = await Dictionary.GetDictionary(217);
             // The location starts at zero and the dates start at the active company's period.
-            ReportParameters.LocationId = (short?)0;
+            ReportParameters.LocationId = 0;
             DateFormat = SharedAuthService.ActiveCompany.DateFormat
                         ;
             ReportParameters.DateFrom = SharedAuthService.ActiveCompany.StartDate;

@@ -51,7 +51,7 @@ public class StockBalanceReportComponent: StockBalanceReportComponentBase
             // This is passed as a function, so the export reads Grid when it runs, not when the
             // header renders. Grid is set by the reference capture of whichever grid branch
             // rendered last.
-            __builder2.AddAttribute(9, "GetGrid", (global::System.Func<global::Syncfusion.Blazor.Grids.SfGrid<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.StockBalanceReportView>>)(() => Grid));
+            __builder2.AddAttribute(9, "GetGrid", () => Grid);
             // This is the same condition that selects the pivot view below, where no SfGrid is on
             // the page. Export is switched off whenever the pivot is shown, so keep the two
             // conditions in step if either changes.

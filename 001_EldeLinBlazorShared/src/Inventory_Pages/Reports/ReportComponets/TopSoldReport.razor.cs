@@ -78,7 +78,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 grid.AddAttribute(21, "PageSize", 20);
                 // Default PageSize 20 appears in this list, so the selector can show the active
                 // size.
-                grid.AddAttribute(22, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+                grid.AddAttribute(22, "PageSizes", new string[] { "5", "10", "20", "50" });
                 grid.CloseComponent();
 
                 grid.OpenComponent<GridColumns>(23);

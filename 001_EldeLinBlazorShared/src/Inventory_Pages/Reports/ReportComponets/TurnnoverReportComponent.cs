@@ -56,7 +56,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     // the same endpoint. Edits made in the side panel therefore reach print and
                     // export at once, even before Filter is pressed. The grid only sees them once
                     // its Url changes.
-                    __builder2.AddAttribute(4, "ObjectPatameter", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(ReportParameters));
+                    __builder2.AddAttribute(4, "ObjectPatameter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(ReportParameters));
                     // This endpoint must stay the same as the grid's data Url below, apart from
                     // the query string. Otherwise the printed and exported figures can differ from
                     // what the grid shows.
@@ -68,8 +68,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     // assigned by the reference capture after the grid has rendered, so a direct
                     // value would hand the exporter null on the first render. Through the delegate
                     // it is read at export time.
-                    __builder2.AddAttribute(8, "GetGrid", (System.Func<Syncfusion.Blazor.Grids.SfGrid<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.TurnnoverReportView>>)(() => Grid));
-                    __builder2.AddAttribute(9, "ObjectPatameter", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(ReportParameters));
+                    __builder2.AddAttribute(8, "GetGrid", () => Grid);
+                    __builder2.AddAttribute(9, "ObjectPatameter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(ReportParameters));
                     // This is the same endpoint as print and the grid, so the exported rows come
                     // from the same server query.
                     __builder2.AddAttribute(10, "URL", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("api/InventoryReports/TurnnoverReport"));
@@ -94,13 +94,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 __builder.AddAttribute(23, "AllowGrouping", (object)true);
                 // The toolbar holds only the column-chooser button. Print and Excel are rendered
                 // separately in the header above.
-                __builder.AddAttribute(24, "Toolbar", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(new string[] {
+                __builder.AddAttribute(24, "Toolbar", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(new string[] {
             "ColumnChooser"}));
                 __builder.AddAttribute(25, "AllowExcelExport", (object)true);
-                __builder.AddAttribute(26, "ClipMode", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ClipMode>((Syncfusion.Blazor.Grids.ClipMode)2));
+                __builder.AddAttribute(26, "ClipMode", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ClipMode>((Syncfusion.Blazor.Grids.ClipMode)2));
                 __builder.AddAttribute(27, "EnableAdaptiveUI", (object)true);
-                __builder.AddAttribute(28, "AdaptiveUIMode", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.AdaptiveMode>((Syncfusion.Blazor.Grids.AdaptiveMode)1));
-                __builder.AddAttribute(29, "RowRenderingMode", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.RowDirection>((Syncfusion.Blazor.Grids.RowDirection)1));
+                __builder.AddAttribute(28, "AdaptiveUIMode", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.AdaptiveMode>((Syncfusion.Blazor.Grids.AdaptiveMode)1));
+                __builder.AddAttribute(29, "RowRenderingMode", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.RowDirection>((Syncfusion.Blazor.Grids.RowDirection)1));
                 __builder.AddAttribute(30, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
                 {
                     // The group settings must come before the columns, because the names in
@@ -109,11 +109,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     // Grouping holds field names, and each must match a GridColumn Field below,
                     // such as "Category" or "LocationName". A name with no matching column gives
                     // no grouping for it. Null or an empty array shows the grid ungrouped.
-                    __builder2.AddAttribute(32, "Columns", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string[]>(Grouping));
+                    __builder2.AddAttribute(32, "Columns", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string[]>(Grouping));
                     __builder2.CloseComponent();
                     __builder2.AddMarkupContent(33, "\n                 ");
                     __builder2.OpenComponent<Syncfusion.Blazor.Data.SfDataManager>(34);
-                    __builder2.AddAttribute(35, "Adaptor", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Adaptors>((Syncfusion.Blazor.Adaptors)5));
+                    __builder2.AddAttribute(35, "Adaptor", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Adaptors>((Syncfusion.Blazor.Adaptors)5));
                     // The grid's query comes from this Url, and Parameter is appended after a
                     // literal "?". Parameter must therefore already be an encoded query string
                     // without its own leading "?". An empty Parameter leaves a bare trailing "?".
@@ -131,12 +131,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     __builder2.OpenComponent<Syncfusion.Blazor.Grids.GridPageSettings>(41);
                     // PageCount limits the pager to five page-number buttons at a time. It does
                     // not limit the number of pages.
-                    __builder2.AddAttribute(42, "PageCount", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(5));
+                    __builder2.AddAttribute(42, "PageCount", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(5));
                     // PageSize 20 is also one of the entries in PageSizes, so the page-size picker
                     // opens showing the size actually in use. If you change the default, keep it
                     // in the list.
-                    __builder2.AddAttribute(43, "PageSize", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(20));
-                    __builder2.AddAttribute(44, "PageSizes", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(new string[] {
+                    __builder2.AddAttribute(43, "PageSize", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(20));
+                    __builder2.AddAttribute(44, "PageSizes", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(new string[] {
             "5",
             "10",
             "20",
@@ -277,14 +277,14 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         // DateTo, using the shared DateFormat for display.
                         __builder3.OpenComponent<Syncfusion.Blazor.Calendars.SfDateRangePicker<System.DateTime>>(115);
                         __builder3.AddAttribute(116, "Format", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(DateFormat));
-                        __builder3.AddAttribute(117, "StartDate", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.DateTime>(ReportParameters.DateFrom));
+                        __builder3.AddAttribute(117, "StartDate", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.DateTime>(ReportParameters.DateFrom));
                         // Each side-panel binding writes straight into ReportParameters as the
                         // user changes it. Nothing is refetched until Filter is pressed.
                         __builder3.AddAttribute(118, "StartDateChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.DateTime>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.DateTime>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.DateFrom = __value, ReportParameters.DateFrom))));
-                        __builder3.AddAttribute(119, "StartDateExpression", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.DateTime>>>(() => ReportParameters.DateFrom));
-                        __builder3.AddAttribute(120, "EndDate", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.DateTime>(ReportParameters.DateTo));
+                        __builder3.AddAttribute(119, "StartDateExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.DateTime>>>(() => ReportParameters.DateFrom));
+                        __builder3.AddAttribute(120, "EndDate", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.DateTime>(ReportParameters.DateTo));
                         __builder3.AddAttribute(121, "EndDateChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.DateTime>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.DateTime>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.DateTo = __value, ReportParameters.DateTo))));
-                        __builder3.AddAttribute(122, "EndDateExpression", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.DateTime>>>(() => ReportParameters.DateTo));
+                        __builder3.AddAttribute(122, "EndDateExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<System.DateTime>>>(() => ReportParameters.DateTo));
                         __builder3.CloseComponent();
                     }));
                     __builder2.CloseComponent();
@@ -294,14 +294,14 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     __builder2.AddAttribute(126, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
                     {
                         __builder3.OpenComponent<Syncfusion.Blazor.DropDowns.SfDropDownList<byte, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(127);
-                        __builder3.AddAttribute(128, "DataSource", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(ReportTypes));
+                        __builder3.AddAttribute(128, "DataSource", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(ReportTypes));
                         // The drop-down is bound by Id to a byte in ReportParameters, and the
                         // Operator's Type property supplies the text shown. The chosen Id should
                         // exist in ReportTypes. Otherwise the list shows no selection while
                         // ReportType keeps its old value.
-                        __builder3.AddAttribute(129, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>(ReportParameters.ReportType));
+                        __builder3.AddAttribute(129, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>(ReportParameters.ReportType));
                         __builder3.AddAttribute(130, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<byte>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<byte>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.ReportType = __value, ReportParameters.ReportType))));
-                        __builder3.AddAttribute(131, "ValueExpression", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<byte>>>(() => ReportParameters.ReportType));
+                        __builder3.AddAttribute(131, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<byte>>>(() => ReportParameters.ReportType));
                         __builder3.AddAttribute(132, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
                             __builder4.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(133);
@@ -318,12 +318,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     __builder2.AddAttribute(139, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
                     {
                         __builder3.OpenComponent<Syncfusion.Blazor.DropDowns.SfDropDownList<byte, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(140);
-                        __builder3.AddAttribute(141, "DataSource", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(GroupByList));
+                        __builder3.AddAttribute(141, "DataSource", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(GroupByList));
                         // GroupBy is a filter value sent with the parameters. It is separate from
                         // the Grouping array that groups the grid on the client.
-                        __builder3.AddAttribute(142, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>(ReportParameters.GroupBy));
+                        __builder3.AddAttribute(142, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>(ReportParameters.GroupBy));
                         __builder3.AddAttribute(143, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<byte>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<byte>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.GroupBy = __value, ReportParameters.GroupBy))));
-                        __builder3.AddAttribute(144, "ValueExpression", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<byte>>>(() => ReportParameters.GroupBy));
+                        __builder3.AddAttribute(144, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<byte>>>(() => ReportParameters.GroupBy));
                         __builder3.AddAttribute(145, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
                             __builder4.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(146);
@@ -342,9 +342,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.OpenComponent<EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents.SupplierMultiSelection>(153);
                         // The supplier picker updates two lists in parallel: the Ids sent to the
                         // server and their display names. Keep both bindings so they stay in step.
-                        __builder3.AddAttribute(154, "Suppliers", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<int>>(ReportParameters.SuppliersId));
+                        __builder3.AddAttribute(154, "Suppliers", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<int>>(ReportParameters.SuppliersId));
                         __builder3.AddAttribute(155, "SuppliersChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Collections.Generic.List<int>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.List<int>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.SuppliersId = __value, ReportParameters.SuppliersId))));
-                        __builder3.AddAttribute(156, "SuppliersDisplay", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<string>>(ReportParameters.SuppliersIdDisplay));
+                        __builder3.AddAttribute(156, "SuppliersDisplay", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<string>>(ReportParameters.SuppliersIdDisplay));
                         __builder3.AddAttribute(157, "SuppliersDisplayChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Collections.Generic.List<string>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.List<string>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.SuppliersIdDisplay = __value, ReportParameters.SuppliersIdDisplay))));
                         __builder3.CloseComponent();
                     }));
@@ -359,9 +359,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         // The category is optional here. Each selection writes both the category
                         // Id and its parent Id, plus the display name.
                         __builder3.AddAttribute(162, "Required", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
-                        __builder3.AddAttribute(163, "CategoryId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(ReportParameters.CategoryId));
+                        __builder3.AddAttribute(163, "CategoryId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(ReportParameters.CategoryId));
                         __builder3.AddAttribute(164, "CategoryIdChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.CategoryId = __value, ReportParameters.CategoryId))));
-                        __builder3.AddAttribute(165, "CategoryParentId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(ReportParameters.ParentCategoryId));
+                        __builder3.AddAttribute(165, "CategoryParentId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(ReportParameters.ParentCategoryId));
                         __builder3.AddAttribute(166, "CategoryParentIdChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.ParentCategoryId = __value, ReportParameters.ParentCategoryId))));
                         __builder3.AddAttribute(167, "CategoryName", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(ReportParameters.CategoryDisplay));
                         __builder3.AddAttribute(168, "CategoryNameChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.CategoryDisplay = __value, ReportParameters.CategoryDisplay))));
@@ -376,9 +376,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.OpenComponent<EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents.TagMultiSelection>(173);
                         // Tags work like suppliers: the Ids and the display names are bound
                         // separately and must both be kept.
-                        __builder3.AddAttribute(174, "Tags", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<int>>(ReportParameters.TagsId));
+                        __builder3.AddAttribute(174, "Tags", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<int>>(ReportParameters.TagsId));
                         __builder3.AddAttribute(175, "TagsChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Collections.Generic.List<int>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.List<int>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.TagsId = __value, ReportParameters.TagsId))));
-                        __builder3.AddAttribute(176, "TagsDisplay", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<string>>(ReportParameters.TagsIdDisplay));
+                        __builder3.AddAttribute(176, "TagsDisplay", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<string>>(ReportParameters.TagsIdDisplay));
                         __builder3.AddAttribute(177, "TagsDisplayChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Collections.Generic.List<string>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Collections.Generic.List<string>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.TagsIdDisplay = __value, ReportParameters.TagsIdDisplay))));
                         __builder3.CloseComponent();
                     }));
@@ -389,12 +389,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     __builder2.AddAttribute(181, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
                     {
                         __builder3.OpenComponent<Syncfusion.Blazor.DropDowns.SfDropDownList<byte, EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(182);
-                        __builder3.AddAttribute(183, "DataSource", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(Units));
+                        __builder3.AddAttribute(183, "DataSource", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.Operator>>(Units));
                         // Unit is a byte Id chosen from Units and follows the same Id and Type
                         // mapping as the other drop-downs.
-                        __builder3.AddAttribute(184, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>(ReportParameters.Unit));
+                        __builder3.AddAttribute(184, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>(ReportParameters.Unit));
                         __builder3.AddAttribute(185, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<byte>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<byte>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.Unit = __value, ReportParameters.Unit))));
-                        __builder3.AddAttribute(186, "ValueExpression", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<byte>>>(() => ReportParameters.Unit));
+                        __builder3.AddAttribute(186, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<byte>>>(() => ReportParameters.Unit));
                         __builder3.AddAttribute(187, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
                             __builder4.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(188);
@@ -422,7 +422,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.AddAttribute(200, "Value", (object)"true");
                         __builder3.AddAttribute(201, "Checked", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(ReportParameters.IsDescending));
                         __builder3.AddAttribute(202, "CheckedChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<bool>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.IsDescending = __value, ReportParameters.IsDescending))));
-                        __builder3.AddAttribute(203, "CheckedExpression", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<bool>>>(() => ReportParameters.IsDescending));
+                        __builder3.AddAttribute(203, "CheckedExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<bool>>>(() => ReportParameters.IsDescending));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(204, "\n                    ");
                         __builder3.OpenComponent<Syncfusion.Blazor.Buttons.SfRadioButton<bool>>(205);
@@ -431,7 +431,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.AddAttribute(208, "Value", (object)"false");
                         __builder3.AddAttribute(209, "Checked", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(ReportParameters.IsDescending));
                         __builder3.AddAttribute(210, "CheckedChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<bool>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.IsDescending = __value, ReportParameters.IsDescending))));
-                        __builder3.AddAttribute(211, "CheckedExpression", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<bool>>>(() => ReportParameters.IsDescending));
+                        __builder3.AddAttribute(211, "CheckedExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<bool>>>(() => ReportParameters.IsDescending));
                         __builder3.CloseComponent();
                         __builder3.CloseElement();
                     }));
@@ -448,7 +448,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         // reference string. That handler is what adds to grnId.
                         __builder3.AddAttribute(219, "ReferenceNumberChoosen", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, ReRetrieveData)));
                         // The browser is limited to one document type by this fixed Id.
-                        __builder3.AddAttribute(220, "DocumentTypeId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)19));
+                        __builder3.AddAttribute(220, "DocumentTypeId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>(19));
                         __builder3.CloseComponent();
                         __builder3.CloseElement();
                         // The selected list is shown only when grnId is non-null and has at least
@@ -478,7 +478,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                                 // uses !important to override the button's default look.
                                 __builder3.AddAttribute(230, "CssClass", (object)"e-small actionbtnclose");
                                 __builder3.AddAttribute(231, "IconClass", (object)"fa-solid fa-times");
-                                __builder3.AddAttribute(232, "FontSize", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(1d));
+                                __builder3.AddAttribute(232, "FontSize", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(1d));
                                 // The lambda captures the loop variable. In C#, each foreach
                                 // iteration gets a fresh variable, so every Remove button passes
                                 // its own reference number to RemoveData.
