@@ -300,7 +300,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 										// Price field named above.
 										__builder6.AddAttribute(126, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)delegate (object context)
 										{
-											return (Microsoft.AspNetCore.Components.RenderFragment)delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
+											return delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
 											{
 												// The template receives the row as object. The "as"
 												// cast yields null for any other type instead of
@@ -325,7 +325,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 										__builder6.AddAttribute(134, "HeaderText", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(PDictionary.GetValueOrDefault("Qty")));
 										__builder6.AddAttribute(135, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)delegate (object context)
 										{
-											return (Microsoft.AspNetCore.Components.RenderFragment)delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
+											return delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
 											{
 												__builder7.OpenElement(136, "span");
 												// N2 formats with group separators and two decimals
@@ -558,7 +558,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 										__builder6.AddAttribute(260, "HeaderText", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(PDictionary.GetValueOrDefault("Status")));
 										__builder6.AddAttribute(261, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)delegate (object context)
 										{
-											return (Microsoft.AspNetCore.Components.RenderFragment)delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
+											return delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
 											{
 												__builder7.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.InventoryStatus>(262);
 												// Any row that is not a LatestTransfersView,
@@ -659,7 +659,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 										__builder6.AddAttribute(308, "HeaderText", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(PDictionary.GetValueOrDefault("Supplier Name")));
 										__builder6.AddAttribute(309, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)delegate (object context)
 										{
-											return (Microsoft.AspNetCore.Components.RenderFragment)delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
+											return delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
 											{
 												// The supplier name is wrapped in a p so that the
 												// page-wide rule below, normal white-space, lets
@@ -684,7 +684,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 										__builder6.AddAttribute(320, "HeaderText", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(PDictionary.GetValueOrDefault("Status")));
 										__builder6.AddAttribute(321, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)delegate (object context)
 										{
-											return (Microsoft.AspNetCore.Components.RenderFragment)delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
+											return delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
 											{
 												__builder7.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.InventoryStatus>(322);
 												// Same fallback as the transfers status: any row
@@ -892,7 +892,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 										// the page-wide p rule in the style block.
 										__builder6.AddAttribute(426, "Template", (Microsoft.AspNetCore.Components.RenderFragment<object>)delegate (object context)
 										{
-											return (Microsoft.AspNetCore.Components.RenderFragment)delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
+											return delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder7)
 											{
 												ViewModels.InventoryQuavoto.TopProductsView topProductsView = context as ViewModels.InventoryQuavoto.TopProductsView;
 												__builder7.OpenElement(427, "p");

@@ -81,7 +81,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                     // This anonymous object carries the same six values as the grid URL, so print
                     // output matches what the grid shows. Add any new filter parameter here, in
                     // the export below and in the grid URL together.
-                    builder.AddAttribute(18, "ObjectPatameter", (object)new { ProductId, Sku, IsMaster, LocationId, ShowDraftEntries, IsDescending });
+                    builder.AddAttribute(18, "ObjectPatameter", new { ProductId, Sku, IsMaster, LocationId, ShowDraftEntries, IsDescending });
                     builder.CloseComponent();
 
                     builder.OpenComponent<ExcelExport<ProductHistory>>(19);
@@ -91,7 +91,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                     // at click time rather than the one present at render.
                     builder.AddAttribute(22, "GetGrid", new Func<SfGrid<ProductHistory>>(() => Grid));
                     // Keep in step with the print parameters and the grid URL query string above.
-                    builder.AddAttribute(23, "ObjectPatameter", (object)new { ProductId, Sku, IsMaster, LocationId, ShowDraftEntries, IsDescending });
+                    builder.AddAttribute(23, "ObjectPatameter", new { ProductId, Sku, IsMaster, LocationId, ShowDraftEntries, IsDescending });
                     builder.CloseComponent();
                 }
                 builder.CloseElement();
@@ -266,8 +266,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                     builder.AddAttribute(102, "AllowResizing", true);
                     builder.AddAttribute(103, "ShowColumnChooser", true);
                     builder.AddAttribute(104, "AllowTextWrap", true);
-                    builder.AddAttribute(105, "Toolbar", (object)Toolbaritems);
-                    builder.AddAttribute(106, "DataSource", (object)ProductHistoryDetails);
+                    builder.AddAttribute(105, "Toolbar", Toolbaritems);
+                    builder.AddAttribute(106, "DataSource", ProductHistoryDetails);
                     builder.AddAttribute(107, "ChildContent", (RenderFragment)(gridBuilder =>
                     {
                         gridBuilder.OpenComponent<GridEvents<ProductHistory>>(108);
@@ -282,7 +282,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                         // switch between the listed page sizes.
                         gridBuilder.AddAttribute(112, "PageCount", 5);
                         gridBuilder.AddAttribute(113, "PageSize", 10);
-                        gridBuilder.AddAttribute(114, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+                        gridBuilder.AddAttribute(114, "PageSizes", new string[] { "5", "10", "20", "50" });
                         gridBuilder.CloseComponent();
 
                         gridBuilder.OpenComponent<GridEvents<ProductHistory>>(115);
@@ -301,7 +301,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
                         gridBuilder.OpenComponent<SfDataManager>(120);
                         gridBuilder.AddAttribute(121, "Offline", false);
-                        gridBuilder.AddAttribute(122, "Data", (object)ProductHistoryDetails);
+                        gridBuilder.AddAttribute(122, "Data", ProductHistoryDetails);
                         gridBuilder.AddAttribute(123, "Adaptor", Adaptors.WebApiAdaptor);
                         // The grid pulls each page from the server through WebApiAdaptor using
                         // this query string. The values are read at render time, so changing any
@@ -412,7 +412,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                                 // The cell's class comes from Qty, but the displayed number is
                                 // QtyInBase rounded down. Math.Floor rounds toward negative
                                 // infinity: 2.7 shows as 2 and -2.5 shows as -3.
-                                cellBuilder.AddContent(187, (object)Math.Floor(history.QtyInBase));
+                                cellBuilder.AddContent(187, Math.Floor(history.QtyInBase));
                                 cellBuilder.CloseElement();
                             }));
                             columnsBuilder.CloseComponent();
@@ -429,7 +429,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                                 cellBuilder.AddAttribute(195, "class", ValidateQty(history.StockQuantity));
                                 // Floor drops the fraction, so 12.9 in stock shows as "12"
                                 // followed by the base unit name.
-                                cellBuilder.AddContent(196, (object)Math.Floor(history.StockQuantity));
+                                cellBuilder.AddContent(196, Math.Floor(history.StockQuantity));
                                 cellBuilder.AddContent(197, " ");
                                 cellBuilder.AddContent(198, history.UnitNameBase);
                                 cellBuilder.CloseElement();
@@ -448,7 +448,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                                 // A missing company quantity is treated as 0 for both the class
                                 // and the displayed value.
                                 cellBuilder.AddAttribute(206, "class", ValidateQty(history.CompanyStockQty.GetValueOrDefault()));
-                                cellBuilder.AddContent(207, (object)Math.Floor(history.CompanyStockQty.GetValueOrDefault()));
+                                cellBuilder.AddContent(207, Math.Floor(history.CompanyStockQty.GetValueOrDefault()));
                                 cellBuilder.AddContent(208, " ");
                                 cellBuilder.AddContent(209, history.UnitNameBase);
                                 cellBuilder.CloseElement();

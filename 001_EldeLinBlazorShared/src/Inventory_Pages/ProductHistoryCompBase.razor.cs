@@ -223,7 +223,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
         {
             // Maps a quantity to a CSS class: -2 gives "number negative-number", 3 gives "number
             // positive-number", and 0 gives an empty string.
-            return qty < (double)0 ? "number negative-number" : (qty > (double)0 ? "number positive-number" : string.Empty);
+            return qty < 0 ? "number negative-number" : (qty > 0 ? "number positive-number" : string.Empty);
         }
 
         public class DocTypeRetailRoute

@@ -169,7 +169,7 @@ public class ProductHistoryCompV2 : ProductHistoryCompV2Base
                 topRight.AddAttribute(59, "class", "Printbtn col-md-auto");
                 topRight.OpenComponent<PrintReport>(60);
                 topRight.AddAttribute(61, "URL", "api/Grn/getProductHistoryV2");
-                topRight.AddAttribute(62, "ObjectPatameter", (object)new { ProductId, Sku, IsMaster, LocationId, ShowDraftEntries, IsDescending, DateFrom, DateTo });
+                topRight.AddAttribute(62, "ObjectPatameter", new { ProductId, Sku, IsMaster, LocationId, ShowDraftEntries, IsDescending, DateFrom, DateTo });
                 topRight.CloseComponent();
                 topRight.CloseElement();
             }
@@ -339,7 +339,7 @@ public class ProductHistoryCompV2 : ProductHistoryCompV2Base
         builder.AddAttribute(145, "ShowColumnChooser", true);
         builder.AddAttribute(146, "AllowFiltering", true);
         builder.AddAttribute(147, "AllowReordering", true);
-        builder.AddAttribute(148, "Toolbar", (object)Toolbaritems);
+        builder.AddAttribute(148, "Toolbar", Toolbaritems);
         builder.AddAttribute(149, "ChildContent", (RenderFragment)(grid =>
         {
             // This is an empty GridEvents block. The second one below carries the real handlers.
@@ -353,7 +353,7 @@ public class ProductHistoryCompV2 : ProductHistoryCompV2Base
             grid.OpenComponent<GridPageSettings>(155);
             grid.AddAttribute(156, "PageCount", 5);
             grid.AddAttribute(157, "PageSize", 10);
-            grid.AddAttribute(158, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+            grid.AddAttribute(158, "PageSizes", new string[] { "5", "10", "20", "50" });
             grid.CloseComponent();
             grid.AddMarkupContent(159, "\n                        ");
             grid.OpenComponent<GridEvents<ProductHistory>>(160);

@@ -18,7 +18,7 @@ public class ProductHistoryComponent<TItem>:ProductHistoryComponentBase<TItem>
 		// Show is two-way bound through VisibleChanged, so closing the dialog with its close icon
 		// writes false back into Show.
 		__builder.AddAttribute(7, "Visible", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Show));
-		__builder.AddAttribute(8, "VisibleChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<bool>((object)this, (global::System.Action<bool>)((__value) => { Show = __value; }), Show))));
+		__builder.AddAttribute(8, "VisibleChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<bool>(this, (__value) => { Show = __value; }, Show))));
 		__builder.AddAttribute(9, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
 			__builder2.OpenComponent<global::Syncfusion.Blazor.Popups.DialogTemplates>(10);
 			__builder2.AddAttribute(11, "Content", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
@@ -32,8 +32,8 @@ public class ProductHistoryComponent<TItem>:ProductHistoryComponentBase<TItem>
 				// component.
 				__builder3.OpenComponent<global::EldeLin.Blazor.Shared.Inventory_Pages.ProductHistoryComp>(15);
 				__builder3.AddAttribute(16, "IsMaster", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(IsMaster));
-				__builder3.AddAttribute(17, "ProductId", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(ProductId));
-				__builder3.AddAttribute(18, "LocationId", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<short?>(LocationId));
+				__builder3.AddAttribute(17, "ProductId", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(ProductId));
+				__builder3.AddAttribute(18, "LocationId", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<short?>(LocationId));
 				__builder3.AddAttribute(19, "Sku", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Sku));
 				__builder3.CloseComponent();
 				__builder3.CloseElement();

@@ -26,7 +26,7 @@ public class SearchAssetChildsComponent:ComponentBase
 		__builder.AddAttribute(5, "Width", (object)"1368");
 		__builder.AddAttribute(6, "Height", (object)"835");
 		__builder.AddAttribute(7, "Visible", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Show));
-		__builder.AddAttribute(8, "VisibleChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<bool>((object)this, (global::System.Action<bool>)((__value) => { Show = __value; }), Show))));
+		__builder.AddAttribute(8, "VisibleChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<bool>(this, (__value) => { Show = __value; }, Show))));
 		__builder.AddAttribute(9, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
 			__builder2.OpenComponent<DialogTemplates>(10);
 			__builder2.AddAttribute(11, "Header", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
@@ -38,9 +38,9 @@ public class SearchAssetChildsComponent:ComponentBase
 				__builder3.AddAttribute(16, "style", "max-height:835px; height:100%");
 				__builder3.AddAttribute(17, "b-6t3ngd7ran");
 				__builder3.OpenComponent<SearchBar2>(18);
-				__builder3.AddAttribute(19, "HandleSearch", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<string>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>((object)this, SearchHandler)));
+				__builder3.AddAttribute(19, "HandleSearch", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<string>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, SearchHandler)));
 				__builder3.AddAttribute(20, "Value", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(SearchString));
-				__builder3.AddAttribute(21, "ValueChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<string>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>((object)this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>((object)this, (global::System.Action<string>)((__value) => { SearchString = __value; }), SearchString))));
+				__builder3.AddAttribute(21, "ValueChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<string>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, (__value) => { SearchString = __value; }, SearchString))));
 				__builder3.CloseComponent();
 				// The name and code rows appear only after SearchHandler has loaded the master, so
 				// they stay hidden when AssetMasterId is null.
@@ -62,24 +62,24 @@ public class SearchAssetChildsComponent:ComponentBase
 				__builder3.AddAttribute(32, "AllowPaging", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
 				__builder3.AddAttribute(33, "AllowResizing", (object)true);
 				__builder3.AddAttribute(34, "Height", (object)"100%");
-				__builder3.AddAttribute(35, "Toolbar", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.List<string>>(new System.Collections.Generic.List<string>()
+				__builder3.AddAttribute(35, "Toolbar", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.List<string>>(new System.Collections.Generic.List<string>()
 				{
 					"ColumnChooser"
 				}));
 				__builder3.AddAttribute(36, "ShowColumnChooser", (object)true);
 				__builder3.AddAttribute(37, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 					__builder4.OpenComponent<GridPageSettings>(38);
-					__builder4.AddAttribute(39, "PageCount", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(5));
-					__builder4.AddAttribute(40, "PageSize", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(20));
-					__builder4.AddAttribute(41, "PageSizes", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string[]>(new string[] { "5", "10", "20", "50" }));
+					__builder4.AddAttribute(39, "PageCount", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(5));
+					__builder4.AddAttribute(40, "PageSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(20));
+					__builder4.AddAttribute(41, "PageSizes", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string[]>(new string[] { "5", "10", "20", "50" }));
 					__builder4.CloseComponent();
 					__builder4.AddMarkupContent(42, "\n\t\t\t\t\t");
 					__builder4.OpenComponent<GridEvents<AssetView>>(43);
-					__builder4.AddAttribute(44, "OnRecordClick", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<RecordClickEventArgs<AssetView>>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Grids.RecordClickEventArgs<EldeLin.Blazor.Shared.ViewModels.Accounting.AssetView>>((object)this, OnRecordClicked)));
+					__builder4.AddAttribute(44, "OnRecordClick", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<RecordClickEventArgs<AssetView>>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Grids.RecordClickEventArgs<EldeLin.Blazor.Shared.ViewModels.Accounting.AssetView>>(this, OnRecordClicked)));
 					__builder4.CloseComponent();
 					__builder4.AddMarkupContent(45, "\n\t\t\t\t\t");
 					__builder4.OpenComponent<SfDataManager>(46);
-					__builder4.AddAttribute(47, "Adaptor", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Syncfusion.Blazor.Adaptors>(global::Syncfusion.Blazor.Adaptors.CustomAdaptor));
+					__builder4.AddAttribute(47, "Adaptor", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Syncfusion.Blazor.Adaptors>(global::Syncfusion.Blazor.Adaptors.CustomAdaptor));
 					__builder4.AddAttribute(48, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 						// The adaptor reads from Url, which is rebuilt on every render from
 						// AssetMasterId and SearchString, so a render followed by Grid.Refresh is

@@ -39,13 +39,13 @@ public class SearchAssetsComponent : ComponentBase
                     // SearchedProducts are not passed to it.
                     __builder3.OpenComponent<Assets>(12);
                     __builder3.AddAttribute(13, "ShowHeader", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
-                    __builder3.AddAttribute(14, "OnRecordDoubleClick", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<AssetMasterListView>>(EventCallback.Factory.Create<AssetMasterListView>((object)this, OnRecordClicked)));
+                    __builder3.AddAttribute(14, "OnRecordDoubleClick", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<AssetMasterListView>>(EventCallback.Factory.Create<AssetMasterListView>(this, OnRecordClicked)));
                     __builder3.CloseComponent();
                 }));
                 __builder2.CloseComponent();
             }));
             __builder.AddAttribute(15, "Visible", (object)Show);
-            __builder.AddAttribute(16, "VisibleChanged", (object)EventCallback.Factory.Create<bool>((object)this, (bool visible) => Show = visible));
+            __builder.AddAttribute(16, "VisibleChanged", (object)EventCallback.Factory.Create<bool>(this, (bool visible) => Show = visible));
             __builder.CloseComponent();
         }
     }

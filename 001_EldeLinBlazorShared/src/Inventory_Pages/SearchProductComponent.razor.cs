@@ -208,13 +208,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                         // switch to 5, 20 or 50.
                         grid.AddAttribute(81, "PageCount", 5);
                         grid.AddAttribute(82, "PageSize", 10);
-                        grid.AddAttribute(83, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+                        grid.AddAttribute(83, "PageSizes", new string[] { "5", "10", "20", "50" });
                         grid.CloseComponent();
 
                         // The WebApiAdaptor sends paging and the Where filters to AdaptorUrl. Rows
                         // come from that endpoint's response.
                         grid.OpenComponent<SfDataManager>(85);
-                        grid.AddAttribute(86, "Data", (object)SearchedProducts);
+                        grid.AddAttribute(86, "Data", SearchedProducts);
                         grid.AddAttribute(87, "Adaptor", Adaptors.WebApiAdaptor);
                         grid.AddAttribute(88, "Url", AdaptorUrl);
                         grid.CloseComponent();
@@ -288,7 +288,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
                                                     fieldSet.OpenElement(124, "div");
                                                     fieldSet.AddAttribute(125, CssScope);
                                                     fieldSet.AddContent(126, "Qty: ");
-                                                    fieldSet.AddContent(127, (object)barcode.AvailableQty);
+                                                    fieldSet.AddContent(127, barcode.AvailableQty);
                                                     fieldSet.CloseElement();
                                                     fieldSet.OpenElement(129, "div");
                                                     fieldSet.AddAttribute(130, CssScope);

@@ -170,75 +170,75 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
 
             switch (typeId)
             {
-                case (byte)DocumentTypes.DeliveryNote:
-                    ids.Add((byte)DocumentTypes.PurchaseOrder);
-                    ids.Add((byte)DocumentTypes.PlannedPurchaseOrder);
+                case DocumentTypes.DeliveryNote:
+                    ids.Add(DocumentTypes.PurchaseOrder);
+                    ids.Add(DocumentTypes.PlannedPurchaseOrder);
                     break;
 
-                case (byte)DocumentTypes.SaleDeliveryNote:
-                    ids.Add((byte)DocumentTypes.SaleOrder);
+                case DocumentTypes.SaleDeliveryNote:
+                    ids.Add(DocumentTypes.SaleOrder);
                     break;
 
-                case (byte)DocumentTypes.PurchaseInvoice:
-                    ids.Add((byte)DocumentTypes.DeliveryNote);
+                case DocumentTypes.PurchaseInvoice:
+                    ids.Add(DocumentTypes.DeliveryNote);
                     break;
 
-                case (byte)DocumentTypes.SaleInvoice:
-                    ids.Add((byte)DocumentTypes.SaleDeliveryNote);
+                case DocumentTypes.SaleInvoice:
+                    ids.Add(DocumentTypes.SaleDeliveryNote);
                     break;
-                case (byte)DocumentTypes.PurchaseOrder:
-                    ids.Add((byte)DocumentTypes.PurchaseQuotation);
-                    ids.Add((byte)DocumentTypes.PlannedPurchaseQoutation);
+                case DocumentTypes.PurchaseOrder:
+                    ids.Add(DocumentTypes.PurchaseQuotation);
+                    ids.Add(DocumentTypes.PlannedPurchaseQoutation);
 
                     break;
 
-                case (byte)DocumentTypes.SaleOrder:
-                    ids.Add((byte)DocumentTypes.SaleQoutation);
+                case DocumentTypes.SaleOrder:
+                    ids.Add(DocumentTypes.SaleQoutation);
 
                     break;
                 //Pricing Entries
-                case (byte)DocumentTypes.PricingEntries:
+                case DocumentTypes.PricingEntries:
                 // Pricing entries and their edit screen share the same source types and the
                 // approved-status filter.
-                case (byte)DocumentTypes.PricingEntriesEdit:
-                    ids.Add((byte)DocumentTypes.DeliveryNote);
-                    ids.Add((byte)DocumentTypes.CW_InventoryReceive);
+                case DocumentTypes.PricingEntriesEdit:
+                    ids.Add(DocumentTypes.DeliveryNote);
+                    ids.Add(DocumentTypes.CW_InventoryReceive);
                     // ShowDocType only checks Contains, so adding the same id twice shows one tab,
                     // not two.
-                    ids.Add((byte)DocumentTypes.CW_InventoryReceive);
+                    ids.Add(DocumentTypes.CW_InventoryReceive);
                     // Only the purchase order and planned purchase order tabs pass
                     // DocumentStatusIdToFilter, so this status limits just those two lists.
                     DocumentStatusIdToFilter.Add(DocStatuses.Approved);
-                    ids.Add((byte)DocumentTypes.PurchaseOrder);
-                    ids.Add((byte)DocumentTypes.PlannedPurchaseOrder);
+                    ids.Add(DocumentTypes.PurchaseOrder);
+                    ids.Add(DocumentTypes.PlannedPurchaseOrder);
                     break;
-                case (byte)DocumentTypes.InventoryIssue:
+                case DocumentTypes.InventoryIssue:
                     // An inventory issue can take another inventory issue as its source.
-                    ids.Add((byte)DocumentTypes.InventoryIssue);
-                    ids.Add((byte)DocumentTypes.DeliveryNote);
-                    ids.Add((byte)DocumentTypes.CW_InventoryReceive);
-                    ids.Add((byte)DocumentTypes.Pr_SendProcurmentQuotation);
+                    ids.Add(DocumentTypes.InventoryIssue);
+                    ids.Add(DocumentTypes.DeliveryNote);
+                    ids.Add(DocumentTypes.CW_InventoryReceive);
+                    ids.Add(DocumentTypes.Pr_SendProcurmentQuotation);
                     break;
-                case (byte)DocumentTypes.InventoryReceive:
-                    ids.Add((byte)DocumentTypes.InventoryIssue);
+                case DocumentTypes.InventoryReceive:
+                    ids.Add(DocumentTypes.InventoryIssue);
                     break;
-                case (byte)DocumentTypes.CW_InventoryIssue:
-                    ids.Add((byte)DocumentTypes.InventoryReceive);
+                case DocumentTypes.CW_InventoryIssue:
+                    ids.Add(DocumentTypes.InventoryReceive);
                     break;
-                case (byte)DocumentTypes.MC_InventoryIssue:
-                    ids.Add((byte)DocumentTypes.CW_InventoryIssue);
+                case DocumentTypes.MC_InventoryIssue:
+                    ids.Add(DocumentTypes.CW_InventoryIssue);
                     break;
-                case (byte)DocumentTypes.PurchaseReturn:
-                    ids.Add((byte)DocumentTypes.DeliveryNote);
+                case DocumentTypes.PurchaseReturn:
+                    ids.Add(DocumentTypes.DeliveryNote);
                     break;
-                case (byte)DocumentTypes.PrincingPO:
+                case DocumentTypes.PrincingPO:
                     DocumentStatusIdToFilter.Add(DocStatuses.Posted);
-                    ids.Add((byte)DocumentTypes.DeliveryNote);
-                    ids.Add((byte)DocumentTypes.InventoryReceive);
-                    ids.Add((byte)DocumentTypes.PricingEntries);
+                    ids.Add(DocumentTypes.DeliveryNote);
+                    ids.Add(DocumentTypes.InventoryReceive);
+                    ids.Add(DocumentTypes.PricingEntries);
                     break;
-                case (byte)DocumentTypes.PlannedPurchaseOrder:
-                    ids.Add((byte)DocumentTypes.PurchaseQuotation);
+                case DocumentTypes.PlannedPurchaseOrder:
+                    ids.Add(DocumentTypes.PurchaseQuotation);
                     break;
                 // Unlisted types get an empty list, so the dialog opens with no tabs.
                 default:
@@ -256,25 +256,25 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             switch (typeId)
             {
 
-                case (byte)DocumentTypes.DeliveryNote:
-                    ids.Add((byte)DocumentTypes.PurchaseOrder);
+                case DocumentTypes.DeliveryNote:
+                    ids.Add(DocumentTypes.PurchaseOrder);
 
                     break;
 
-                case (byte)DocumentTypes.SaleDeliveryNote:
-                    ids.Add((byte)DocumentTypes.SaleOrder);
+                case DocumentTypes.SaleDeliveryNote:
+                    ids.Add(DocumentTypes.SaleOrder);
 
                     break;
-                case (byte)DocumentTypes.PurchaseOrder:
-                    ids.Add((byte)DocumentTypes.PurchaseQuotation);
-                    ids.Add((byte)DocumentTypes.PlannedPurchaseQoutation);
+                case DocumentTypes.PurchaseOrder:
+                    ids.Add(DocumentTypes.PurchaseQuotation);
+                    ids.Add(DocumentTypes.PlannedPurchaseQoutation);
 
                     break;
 
-                case (byte)DocumentTypes.SaleOrder:
+                case DocumentTypes.SaleOrder:
                     // In asset mode the markup only has tabs for purchase order, sale quotation
                     // and sale order. Any other id listed here shows no tab.
-                    ids.Add((byte)DocumentTypes.SaleQoutation);
+                    ids.Add(DocumentTypes.SaleQoutation);
 
                     break;
                 default:

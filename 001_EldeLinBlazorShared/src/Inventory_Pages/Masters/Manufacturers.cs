@@ -219,7 +219,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Masters
             builder.OpenComponent<SfDropDownList<byte?, CountryView>>(61);
             builder.AddAttribute(62, "Placeholder", MDictionary["Origin Country"]);
             builder.AddAttribute(63, "Enabled", true);
-            builder.AddAttribute(64, "DataSource", (IEnumerable<CountryView>)CountriesList);
+            builder.AddAttribute(64, "DataSource", CountriesList);
             builder.AddAttribute(65, "Value", manufacturer.CountryId);
             // The chosen value is written straight into the row's DTO being edited, so the grid's
             // save picks it up.

@@ -171,7 +171,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.PriceGroup
                                 if (context is PriceListView priceListView && priceListView.DiscountPercentage.HasValue)
                                 {
                                     template.OpenElement(67, "div");
-                                    template.AddContent(68, (object)priceListView.DiscountPercentage);
+                                    template.AddContent(68, priceListView.DiscountPercentage);
                                     template.AddContent(69, " %");
                                     template.CloseElement();
                                 }

@@ -67,7 +67,7 @@ public class DocumentTypeSettings : DocumentTypeSettingBase
         builder.AddAttribute(19, "DataSource", DocumentTypesList);
         // The handler receives the selected id as byte? and passes e.Value on.
         builder.AddAttribute(20, "ValueChanged",
-            EventCallback.Factory.Create<byte?>(this, (Action<byte?>)(e => DocTypeIdChangeHandler(e.Value))));
+            EventCallback.Factory.Create<byte?>(this, e => DocTypeIdChangeHandler(e.Value)));
         builder.AddAttribute(21, "ChildContent", (RenderFragment)(fields =>
         {
             fields.OpenComponent<DropDownListFieldSettings>(22);
@@ -91,7 +91,7 @@ public class DocumentTypeSettings : DocumentTypeSettingBase
             builder.OpenComponent<MdButton>(28);
             // Only the pencil is visible outside edit mode, and the save, delete and discard
             // buttons only inside it. Every button toggles on the same IsEditing flag.
-            builder.AddAttribute(29, "OnClick", EventCallback.Factory.Create(this, (System.Action)(() => IsEditing = true)));
+            builder.AddAttribute(29, "OnClick", EventCallback.Factory.Create(this, () => IsEditing = true));
             builder.AddAttribute(30, "IconClass", "fa-solid fa-pen");
             builder.AddAttribute(31, "Visible", !IsEditing);
             builder.CloseComponent();
@@ -118,7 +118,7 @@ public class DocumentTypeSettings : DocumentTypeSettingBase
 
             builder.OpenComponent<MdButton>(46);
             builder.AddAttribute(47, "Visible", IsEditing);
-            builder.AddAttribute(48, "OnClick", EventCallback.Factory.Create(this, (System.Action)DiscardChanges));
+            builder.AddAttribute(48, "OnClick", EventCallback.Factory.Create(this, DiscardChanges));
             builder.AddAttribute(49, "IconClass", "fa-solid fa-arrow-rotate-left");
             builder.AddAttribute(50, "Confirm", true);
             builder.CloseComponent();
@@ -137,7 +137,7 @@ public class DocumentTypeSettings : DocumentTypeSettingBase
             // Each keystroke writes straight into DocumentTypeSettingToEdit, so discarding must
             // restore that object rather than only leave edit mode.
             builder.AddAttribute(58, "ValueChanged",
-                EventCallback.Factory.Create<string>(this, (Action<string>)(value => DocumentTypeSettingToEdit.DefaultTerm = value)));
+                EventCallback.Factory.Create<string>(this, value => DocumentTypeSettingToEdit.DefaultTerm = value));
             builder.CloseComponent();
 
             builder.OpenElement(59, "h4");
@@ -149,7 +149,7 @@ public class DocumentTypeSettings : DocumentTypeSettingBase
             builder.AddAttribute(64, "MaxLength", 200);
             builder.AddAttribute(65, "Value", DocumentTypeSettingToEdit.DefaultDescription);
             builder.AddAttribute(66, "ValueChanged",
-                EventCallback.Factory.Create<string>(this, (Action<string>)(value => DocumentTypeSettingToEdit.DefaultDescription = value)));
+                EventCallback.Factory.Create<string>(this, value => DocumentTypeSettingToEdit.DefaultDescription = value));
             builder.CloseComponent();
 
             builder.CloseElement();

@@ -87,7 +87,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                         // GrnGrid is a component reference that is only assigned after rendering.
                         // Reading it at print time picks up the live grid instead of a null
                         // captured on the first render.
-                        __builder2.AddAttribute(27, "GetGrid", (System.Func<Syncfusion.Blazor.Grids.SfGrid<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.TransactionHeaderParentView>>)(() => GrnGrid));
+                        __builder2.AddAttribute(27, "GetGrid", () => GrnGrid);
                         // DocTypeId is cast to byte, so the value sent to the endpoint must fit in
                         // 0–255. A larger id would wrap silently rather than throw.
                         __builder2.AddAttribute(28, "ObjectPatameter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Object>(new { DocTypeId = (byte)DocumentTypeId }));

@@ -100,7 +100,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                 {
                     ProductTypeId = 1,
                     UnitCategoryId = UOMCategorylist?.FirstOrDefault()?.Id ?? 0,
-                    ManufacturerId = (short?)0,
+                    ManufacturerId = 0,
                     HasVariants = false,
                     Products = new List<NewProductDto>()
                 };
@@ -214,7 +214,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
                     ProductTitle = Product.ProductTitle,
                     ProductTitle2 = Product.ProductTitle2,
                     Expires = Product.Expires,
-                    ManufacturerId = (short?)0,
+                    ManufacturerId = 0,
                     HasVariants = Product.HasVariants,
                     Products = new List<NewProductDto>()
                 };

@@ -192,7 +192,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.CreateProducts
             builder.AddAttribute(45, "ID", "variantsgrid");
             // The grid shows the master's own Products collection, so rows added or deleted there
             // are the ones that get saved.
-            builder.AddAttribute(46, "DataSource", (IEnumerable<BatchProductVM>)MasterProduct.Products);
+            builder.AddAttribute(46, "DataSource", MasterProduct.Products);
             builder.AddAttribute(47, "ChildContent", (RenderFragment)(gridBuilder =>
             {
                 gridBuilder.OpenComponent<GridEditSettings>(0);

@@ -140,7 +140,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
             // This ID must match the #CombinedGrid selector in the style block at the end, which
             // hides this grid's column headers.
             builder.AddAttribute(7, "ID", "CombinedGrid");
-            builder.AddAttribute(8, "DataSource", (IEnumerable<CombinedProduct>)CombinedProducts);
+            builder.AddAttribute(8, "DataSource", CombinedProducts);
             builder.AddAttribute(9, "ChildContent", (RenderFragment)(gridBuilder =>
             {
                 gridBuilder.OpenComponent<GridEditSettings>(10);
@@ -237,7 +237,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
                             {
                                 valueBuilder.OpenElement(58, "h3");
                                 valueBuilder.OpenElement(59, "b");
-                                valueBuilder.AddContent(60, (object)product.Cost);
+                                valueBuilder.AddContent(60, product.Cost);
                                 valueBuilder.CloseElement();
                                 valueBuilder.CloseElement();
                             }));
@@ -255,7 +255,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
                                 valueBuilder.OpenElement(68, "b");
                                 // Renders quantity followed by the unit in brackets, for example
                                 // Quantity 5 and UnitName "kg" give "5 (kg)".
-                                valueBuilder.AddContent(69, (object)product.Quantity);
+                                valueBuilder.AddContent(69, product.Quantity);
                                 valueBuilder.AddContent(70, " (");
                                 valueBuilder.AddContent(71, product.UnitName);
                                 valueBuilder.AddContent(72, ")");

@@ -261,8 +261,8 @@ using Syncfusion.Blazor.Navigations;
 						// Null costs become 0, then are rounded to decimalplaces. Math.Round
 						// accepts only 0 to 15 digits and throws outside that range. With
 						// decimalplaces 2, an AvgCost of 12.3456 shows as 12.35.
-						double Cost = Math.Round(ProductStockInCompany.AvgCost ?? 0, (int)decimalplaces);
-						double initialCost = Math.Round(ProductStockInCompany.InitialCost ?? 0, (int)decimalplaces);
+						double Cost = Math.Round(ProductStockInCompany.AvgCost ?? 0, decimalplaces);
+						double initialCost = Math.Round(ProductStockInCompany.InitialCost ?? 0, decimalplaces);
 						// ProductCost is assigned during render, before the units tab at a later
 						// point of this same pass reads it. If VCOST is missing or the edit branch
 						// is taken, ProductCost keeps whatever value it had before.

@@ -365,7 +365,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
                 // Display only: PackUnits is rounded to decimalplaces digits for the cell. The
                 // stored value is unchanged. For example, 12.3456 with decimalplaces 2 shows as
                 // 12.35.
-                var packUnits = Math.Round((context as ProductUnitsDto ?? new ProductUnitsDto()).PackUnits, (int)decimalplaces);
+                var packUnits = Math.Round((context as ProductUnitsDto ?? new ProductUnitsDto()).PackUnits, decimalplaces);
                 cell.OpenElement(74, "b");
                 cell.AddContent(75, PDictionary["Packing"]);
                 cell.AddContent(76, " : \u00A0\u00A0 ");
@@ -378,7 +378,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductDetails
                 // The CannotEditMessage tooltip is attached always, not only when the box is
                 // disabled.
                 var titleAttributes = new Dictionary<string, object> { { "title", CannotEditMessage } };
-                int? decimals = (int)decimalplaces;
+                int? decimals = decimalplaces;
                 cell.OpenComponent<SfNumericTextBox<decimal>>(79);
                 cell.AddAttribute(80, "Decimals", decimals);
                 cell.AddAttribute(81, "HtmlAttributes", titleAttributes);

@@ -500,7 +500,7 @@ public class ProductsListComp : ComponentBase
                 page.AddAttribute(12, "ChildContent", (RenderFragment)(content => RenderContent(content, perms)));
                 page.CloseComponent();
                 page.OpenComponent<CreateProductDialog>(299);
-                page.AddAttribute(300, "ScreenExpCAllerID", (int?)ScreenExpCAllerID);
+                page.AddAttribute(300, "ScreenExpCAllerID", ScreenExpCAllerID);
                 page.AddAttribute(301, "RedirectRoute", RedirectRoute);
                 page.AddComponentReferenceCapture(302, value => CreateProductDialog = (CreateProductDialog)value);
                 page.CloseComponent();
@@ -649,7 +649,7 @@ public class ProductsListComp : ComponentBase
     {
         builder.OpenComponent<SfQueryBuilder<ProductListDto>>(59);
         builder.AddAttribute(60, "ID", "QueryBuilder");
-        builder.AddAttribute(61, "DataSource", (IEnumerable<ProductListDto>)Productslist);
+        builder.AddAttribute(61, "DataSource", Productslist);
         builder.AddAttribute(62, "EnablePersistence", true);
         builder.AddAttribute(63, "ChildContent", (RenderFragment)(queryBuilder =>
         {
@@ -765,9 +765,9 @@ public class ProductsListComp : ComponentBase
             column.OpenComponent<QueryBuilderTemplates>(133);
             column.AddAttribute(134, "ValueTemplate", (RenderFragment<RuleModel>)(rule => value =>
             {
-                byte? productTypeId = rule.Value == null ? (byte?)null : Convert.ToByte(rule.Value);
+                byte? productTypeId = rule.Value == null ? null : Convert.ToByte(rule.Value);
                 value.OpenComponent<SfDropDownList<byte?, ProductTypeDto>>(135);
-                value.AddAttribute(136, "DataSource", (IEnumerable<ProductTypeDto>)ProductTypes);
+                value.AddAttribute(136, "DataSource", ProductTypes);
                 value.AddAttribute(137, "Value", productTypeId);
                 value.AddAttribute(138, "ValueChanged", EventCallback.Factory.Create<byte?>(this, id => ChangeValue(id, rule)));
                 value.AddAttribute(139, "ChildContent", (RenderFragment)(dropDown =>
@@ -857,7 +857,7 @@ public class ProductsListComp : ComponentBase
         builder.AddAttribute(227, "AdaptiveUIMode", AdaptiveMode.Mobile);
         builder.AddAttribute(228, "RowRenderingMode", RowDirection.Vertical);
         builder.AddAttribute(229, "ShowColumnChooser", true);
-        builder.AddAttribute(230, "Toolbar", (object)new List<string>() { "ColumnChooser" });
+        builder.AddAttribute(230, "Toolbar", new List<string>() { "ColumnChooser" });
         builder.AddAttribute(231, "ChildContent", (RenderFragment)(grid =>
         {
             grid.OpenComponent<GridEvents<ProductListDto>>(232);
@@ -866,7 +866,7 @@ public class ProductsListComp : ComponentBase
             grid.CloseComponent();
 
             grid.OpenComponent<SfDataManager>(236);
-            grid.AddAttribute(237, "Data", (object)Productslist);
+            grid.AddAttribute(237, "Data", Productslist);
             grid.AddAttribute(238, "Adaptor", Adaptors.WebApiAdaptor);
             // Read at render time; Filter also sets it on the live data manager.
             grid.AddAttribute(239, "Url", AdaptorUrl);

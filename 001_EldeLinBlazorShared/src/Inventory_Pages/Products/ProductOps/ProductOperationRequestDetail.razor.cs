@@ -76,8 +76,8 @@ public partial class ProductOperationRequestDetail
             {
                 if (Request.ProductId != null)
                 {
-                    MainProduct = await ProductsService.GetProductForSearch((int)Request.ProductId);
-                    var StockPerLocation = (await ProductsService.GetProductStock((int)Request.ProductId, false)).ToList();
+                    MainProduct = await ProductsService.GetProductForSearch(Request.ProductId);
+                    var StockPerLocation = (await ProductsService.GetProductStock(Request.ProductId, false)).ToList();
                     // MaxQty is only filled when the request has a ProductId; otherwise it keeps
                     // whatever the service returned.
                     Request.ProductOperationRequestLocations.ForEach(Loc =>

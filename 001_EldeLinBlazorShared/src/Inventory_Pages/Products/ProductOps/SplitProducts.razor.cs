@@ -132,7 +132,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Products.ProductOps
                 return;
             }
 
-            await ProductSelectionModal.OpenDialog((byte)1);
+            await ProductSelectionModal.OpenDialog(1);
         }
 
         /// <summary>

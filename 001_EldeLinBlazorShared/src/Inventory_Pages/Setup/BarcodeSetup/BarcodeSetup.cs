@@ -187,7 +187,7 @@ public class BarcodeSetup:SingleBarcodeSetupBase
         builder.OpenComponent<GridForeignColumn<BarcodeTypeDto>>(71);
         builder.AddAttribute(72, "HeaderText", OPDictionary["Type"]);
         // The grid shows the TypeName of the entry whose Id equals the row's BarcodeTypeId.
-        builder.AddAttribute(73, "ForeignDataSource", (IEnumerable<BarcodeTypeDto>)barcodeTypeDtos);
+        builder.AddAttribute(73, "ForeignDataSource", barcodeTypeDtos);
         builder.AddAttribute(74, "ForeignKeyField", "Id");
         builder.AddAttribute(75, "ForeignKeyValue", "TypeName");
         builder.AddAttribute(76, "Field", "BarcodeTypeId");
@@ -223,7 +223,7 @@ public class BarcodeSetup:SingleBarcodeSetupBase
         builder.CloseElement();
 
         builder.OpenComponent<Syncfusion.Blazor.DropDowns.SfDropDownList<byte, BarcodeEncodingDto>>(86);
-        builder.AddAttribute(87, "DataSource", (IEnumerable<BarcodeEncodingDto>)barcodeEncodingDtos);
+        builder.AddAttribute(87, "DataSource", barcodeEncodingDtos);
         builder.AddAttribute(88, "Value", setup.BarcodeEncodingId);
         // The selected Id is written straight into the row being edited by the dialog.
         builder.AddAttribute(89, "ValueChanged", EventCallback.Factory.Create<byte>(this, value => setup.BarcodeEncodingId = value));
