@@ -347,7 +347,7 @@ public class AllConcilReport : ComponentBase
             grid.AddAttribute(63, "ChildContent", (RenderFragment)(edit =>
             {
                 edit.OpenComponent<GridFilterSettings>(64);
-                edit.AddAttribute(65, "Operators", (object)Operator.Contains);
+                edit.AddAttribute(65, "Operators", Operator.Contains);
                 edit.AddAttribute(66, "Mode", FilterBarMode.Immediate);
                 edit.AddAttribute(67, "ImmediateModeDelay", 100);
                 edit.CloseComponent();
@@ -516,7 +516,7 @@ public class AllConcilReport : ComponentBase
             grid.AddAttribute(164, "ChildContent", (RenderFragment)(edit =>
             {
                 edit.OpenComponent<GridFilterSettings>(165);
-                edit.AddAttribute(166, "Operators", (object)Operator.Contains);
+                edit.AddAttribute(166, "Operators", Operator.Contains);
                 edit.AddAttribute(167, "Mode", FilterBarMode.Immediate);
                 edit.AddAttribute(168, "ImmediateModeDelay", 100);
                 edit.CloseComponent();

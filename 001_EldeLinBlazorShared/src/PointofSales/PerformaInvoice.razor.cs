@@ -313,7 +313,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                 content.CloseElement();
                 // The dropdown's value is the bool "status" field of the selected Status row.
                 content.OpenComponent<SfDropDownList<bool, Status>>(89);
-                content.AddAttribute(90, "DataSource", (IEnumerable<Status>)DeliveryStatus);
+                content.AddAttribute(90, "DataSource", DeliveryStatus);
                 content.AddAttribute(91, "Enabled", UPDATE);
                 content.AddAttribute(92, "Value", CurrentStatus);
                 // ValueChanged keeps CurrentStatus in sync with the dropdown. The ValueChange

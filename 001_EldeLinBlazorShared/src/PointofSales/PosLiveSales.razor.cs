@@ -187,7 +187,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             // The category key is the clicked row's Id, the hidden primary-key column of the
             // category grid. The shift is whatever the drop-down holds now, which can differ from
             // the shift the grid was loaded for if the selection changed without retrieving.
-            MoreSalesGridData = await posLiveSalesService.GetLiveSalesDetails(SelectShiftValue, (recordClickEventArgs as RecordClickEventArgs<PosLivesalesView>).RowData.Id);
+            MoreSalesGridData = await posLiveSalesService.GetLiveSalesDetails(SelectShiftValue, recordClickEventArgs.RowData.Id);
 
 
             // Re-renders first so the dialog grid receives the new DataSource before it is

@@ -238,9 +238,9 @@ namespace EldeLin.Blazor.Shared.PointofSales
             builder.CloseComponent();
 
             builder.OpenComponent<ScreenExplantionComp>(5);
-            builder.AddAttribute(6, "Screenid", (object)242);
-            builder.AddAttribute(7, "Customid", (object)(int?)324);
-            builder.AddAttribute(8, "CallerId", (object)5);
+            builder.AddAttribute(6, "Screenid", 242);
+            builder.AddAttribute(7, "Customid", (int?)324);
+            builder.AddAttribute(8, "CallerId", 5);
             builder.CloseComponent();
 
             builder.AddMarkupContent(9, PageStyle);
@@ -381,7 +381,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             builder.CloseComponent();
 
             builder.OpenComponent<GridEditSettings>(82);
-            builder.AddAttribute(83, "Mode", (object)EditMode.Dialog);
+            builder.AddAttribute(83, "Mode", EditMode.Dialog);
             // Adding and deleting are always off. Editing follows canEdit, and the command column
             // below also shows the edit button only when canEdit is true.
             builder.AddAttribute(84, "AllowAdding", false);
@@ -435,12 +435,12 @@ namespace EldeLin.Blazor.Shared.PointofSales
                 // cell in the other language.
                 columns.AddAttribute(110, "Field", _languageHelper.IsRTL ? "ForeignPermName" : "PermName");
                 columns.AddAttribute(111, "ValidationRules", new ValidationRules { Required = true });
-                columns.AddAttribute(112, "TextAlign", (object)(_languageHelper.IsRTL ? TextAlign.Right : TextAlign.Left));
+                columns.AddAttribute(112, "TextAlign", _languageHelper.IsRTL ? TextAlign.Right : TextAlign.Left);
                 columns.CloseComponent();
 
                 columns.OpenComponent<GridColumn>(113);
                 columns.AddAttribute(114, "Field", "Roles");
-                columns.AddAttribute(115, "TextAlign", (object)(_languageHelper.IsRTL ? TextAlign.Right : TextAlign.Left));
+                columns.AddAttribute(115, "TextAlign", _languageHelper.IsRTL ? TextAlign.Right : TextAlign.Left);
                 columns.AddAttribute(116, "HeaderText", langDictionary["Roles"]);
                 columns.AddAttribute(117, "Template", (RenderFragment<object>)(context => cell =>
                 {
@@ -468,7 +468,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                         if (canEdit)
                         {
                             commands.OpenComponent<GridCommandColumn>(128);
-                            commands.AddAttribute(129, "Type", (object)CommandButtonType.Edit);
+                            commands.AddAttribute(129, "Type", CommandButtonType.Edit);
                             commands.AddAttribute(130, "ButtonOption", new CommandButtonOptions { IconCss = "e-icons e-edit", CssClass = "e-flat" });
                             commands.CloseComponent();
                         }
@@ -504,7 +504,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             builder.AddAttribute(153, "ChildContent", (RenderFragment)(combo =>
             {
                 combo.OpenComponent<Syncfusion.Blazor.Data.SfDataManager>(154);
-                combo.AddAttribute(155, "Adaptor", (object)Syncfusion.Blazor.Adaptors.CustomAdaptor);
+                combo.AddAttribute(155, "Adaptor", Syncfusion.Blazor.Adaptors.CustomAdaptor);
                 combo.AddAttribute(156, "ChildContent", (RenderFragment)(manager =>
                 {
                     manager.OpenComponent<CustomAdaptor<PosRoleView>>(157);

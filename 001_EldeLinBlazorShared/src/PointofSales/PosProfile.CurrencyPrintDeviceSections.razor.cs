@@ -74,7 +74,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                 builder9.AddAttribute(660, "Enabled", EDIT);
                 // OnChange fires once per committed edit, so ChangeHasOccured is not called on
                 // each keystroke for these two fields.
-                builder9.AddAttribute(661, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, () => this.ChangeHasOccured()));
+                builder9.AddAttribute(661, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => this.ChangeHasOccured()));
                 builder9.AddAttribute(662, "CssClass", "e-outline");
                 // The maxlength of 100 is only enforced by the browser input; any limit in storage
                 // has to be checked separately.
@@ -93,7 +93,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                 builder9.AddAttribute(671, "class", "d-flex flex-column gap-4 flex-grow-1");
                 builder9.OpenComponent<SfTextBox>(672);
                 builder9.AddAttribute(673, "Enabled", EDIT);
-                builder9.AddAttribute(674, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, () => this.ChangeHasOccured()));
+                builder9.AddAttribute(674, "OnChange", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => this.ChangeHasOccured()));
                 builder9.AddAttribute(675, "CssClass", "e-outline");
                 builder9.AddAttribute(676, "maxlength", "100");
                 builder9.AddAttribute(677, "Placeholder", Dictionary["TRN"]);
@@ -144,7 +144,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                     // The device fields use OnInput rather than OnChange, so ChangeHasOccured
                     // fires on every keystroke here, while the seller name and TRN fields above
                     // only report a change when the box loses focus or Enter is pressed.
-                    builder9.AddAttribute(717, "OnInput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, () => this.ChangeHasOccured()));
+                    builder9.AddAttribute(717, "OnInput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => this.ChangeHasOccured()));
                     builder9.AddAttribute(718, "CssClass", "e-outline");
                     builder9.AddAttribute(719, "maxlength", "100");
                     builder9.AddAttribute(720, "Placeholder", Dictionary["Device Name"]);
@@ -162,7 +162,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                     builder9.AddAttribute(727, "class", "d-flex flex-column gap-4 flex-grow-1");
                     builder9.OpenComponent<SfTextBox>(728);
                     builder9.AddAttribute(729, "Enabled", EDIT);
-                    builder9.AddAttribute(730, "OnInput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>((object)this, () => this.ChangeHasOccured()));
+                    builder9.AddAttribute(730, "OnInput", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, () => this.ChangeHasOccured()));
                     builder9.AddAttribute(731, "CssClass", "e-outline");
                     builder9.AddAttribute(732, "maxlength", "100");
                     builder9.AddAttribute(733, "Placeholder", Dictionary["Device Ip Address"]);
@@ -197,7 +197,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             builder.AddAttribute(107, "OnLabel", DictionaryExtension.GetValueOrDefault(Dictionary, "YES"));
             // ValueChange only flags that the profile has changed; the new value itself reaches
             // policy.IsActive through CheckedChanged below.
-            builder.AddAttribute(108, "ValueChange", EventCallback.Factory.Create<Syncfusion.Blazor.Buttons.ChangeEventArgs<bool>>((object)this, () => this.ChangeHasOccured()));
+            builder.AddAttribute(108, "ValueChange", EventCallback.Factory.Create<Syncfusion.Blazor.Buttons.ChangeEventArgs<bool>>(this, () => this.ChangeHasOccured()));
             builder.AddAttribute(109, "Checked", policy.IsActive);
             builder.AddAttribute(110, "CheckedChanged", EventCallback.Factory.Create<bool>(this, __value => policy.IsActive = __value));
             builder.AddAttribute(111, "CheckedExpression", (Expression<Func<bool>>)(() => policy.IsActive));
@@ -216,7 +216,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             builder.AddAttribute(138, "Disabled", IsDisabled);
             builder.AddAttribute(139, "OffLabel", DictionaryExtension.GetValueOrDefault(Dictionary, "NO"));
             builder.AddAttribute(140, "OnLabel", DictionaryExtension.GetValueOrDefault(Dictionary, "YES"));
-            builder.AddAttribute(141, "ValueChange", EventCallback.Factory.Create<Syncfusion.Blazor.Buttons.ChangeEventArgs<bool>>((object)this, () => this.ChangeHasOccured()));
+            builder.AddAttribute(141, "ValueChange", EventCallback.Factory.Create<Syncfusion.Blazor.Buttons.ChangeEventArgs<bool>>(this, () => this.ChangeHasOccured()));
             builder.AddAttribute(142, "Checked", policy.IsActive);
             builder.AddAttribute(143, "CheckedChanged", EventCallback.Factory.Create<bool>(this, __value => policy.IsActive = __value));
             builder.AddAttribute(144, "CheckedExpression", (Expression<Func<bool>>)(() => policy.IsActive));

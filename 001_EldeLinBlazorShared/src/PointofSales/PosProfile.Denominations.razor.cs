@@ -35,7 +35,7 @@ public partial class PosProfile : PosProfileBase
             content.OpenElement(9, "caption");
             content.AddContent(10, Dictionary["Total Opening Balance"]);
             content.AddContent(11, ": ");
-            content.AddContent(12, string.Format(numberFormat, (object)TotalOpeningBalance));
+            content.AddContent(12, string.Format(numberFormat, TotalOpeningBalance));
             content.AddContent(13, " ");
             content.AddContent(14, CompanyCurrencyDenominations?.CurrencyName);
             content.CloseElement();
@@ -59,7 +59,7 @@ public partial class PosProfile : PosProfileBase
             // reuses 24–47. New numbers must stay unique and increasing in source order.
             foreach (PosOpeningBalanceByDenominationView currency in DenominationCount)
             {
-                string denominationText = string.Format(numberFormat, (object)currency.DenominationValue);
+                string denominationText = string.Format(numberFormat, currency.DenominationValue);
 
                 content.OpenElement(24, "tr");
                 content.OpenElement(25, "td");
@@ -90,7 +90,7 @@ public partial class PosProfile : PosProfileBase
                 {
                     CountDenomination();
                 })));
-                content.AddAttribute(40, "Placeholder", (string)Dictionary["Count"]);
+                content.AddAttribute(40, "Placeholder", Dictionary["Count"]);
                 // Min 0 stops a negative count from being entered.
                 content.AddAttribute(41, "Min", 0);
                 content.AddAttribute(42, "Value", currency.Count);

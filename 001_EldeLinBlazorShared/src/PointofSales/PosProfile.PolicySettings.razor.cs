@@ -38,9 +38,9 @@ namespace EldeLin.Blazor.Shared.PointofSales
             // InvoiceDesigner. Policies in NoShow appear in none of the three grids.
             AddPolicyGrid(__builder3, 3,
                 posProfile.PosProfilePolicies
-                    .Where(v => !Configration.Contains((int)v.PolicyId)
-                                && !NoShow.Contains((int)v.PolicyId)
-                                && !InvoiceDesigner.Contains((int)v.PolicyId))
+                    .Where(v => !Configration.Contains(v.PolicyId)
+                                && !NoShow.Contains(v.PolicyId)
+                                && !InvoiceDesigner.Contains(v.PolicyId))
                     .OrderBy(v => v.PolicyName),
                 Dictionary["Polices"], EDIT, IsDisabled);
 
@@ -48,13 +48,13 @@ namespace EldeLin.Blazor.Shared.PointofSales
             // grid and in the invoice designer grid.
             AddPolicyGrid(__builder3, 4,
                 posProfile.PosProfilePolicies
-                    .Where(v => Configration.Contains((int)v.PolicyId))
+                    .Where(v => Configration.Contains(v.PolicyId))
                     .OrderBy(v => v.PolicyName),
                 Dictionary["Technical Configuration Settings for the Point of Sale Layout"], EDIT, IsDisabled);
 
             AddPolicyGrid(__builder3, 5,
                 posProfile.PosProfilePolicies
-                    .Where(v => InvoiceDesigner.Contains((int)v.PolicyId))
+                    .Where(v => InvoiceDesigner.Contains(v.PolicyId))
                     .OrderBy(v => v.PolicyName),
                 DictionaryExtension.GetValueOrDefault(Dictionary, "Invoice Designer"), EDIT, IsDisabled);
 

@@ -612,7 +612,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                                 builder5.AddAttribute(133, "Toolbar", new List<string> { "Add" });
                                 // The grid is bound to the live detail list. Changes made in code
                                 // show only after Grid.Refresh or SetRowDataAsync.
-                                builder5.AddAttribute(134, "DataSource", (IEnumerable<PosQuotationDetailView>)POSQuotation.PosQuotationDetails);
+                                builder5.AddAttribute(134, "DataSource", POSQuotation.PosQuotationDetails);
                                 builder5.AddAttribute(135, "Width", "auto");
                                 builder5.AddAttribute(136, "EnableStickyHeader", true);
                                 builder5.AddAttribute(137, "AllowResizing", true);

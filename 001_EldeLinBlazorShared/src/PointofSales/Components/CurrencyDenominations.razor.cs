@@ -422,7 +422,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             builder.OpenElement(43, "div");
             builder.AddAttribute(44, "class", " d-flex justify-content-between");
             builder.OpenComponent<SfGrid<CurrencyView>>(45);
-            builder.AddAttribute(46, "DataSource", (IEnumerable<CurrencyView>)PosCurrencies);
+            builder.AddAttribute(46, "DataSource", PosCurrencies);
             builder.AddAttribute(47, "Height", "100%");
             builder.AddAttribute(48, "AllowPaging", true);
             builder.AddAttribute(49, "ChildContent", (RenderFragment)(grid =>
@@ -610,7 +610,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
                 builder.OpenElement(139, "div");
                 builder.AddAttribute(140, "class", "col-5");
                 builder.OpenComponent<SfDropDownList<string, CurrencyLabel>>(141);
-                builder.AddAttribute(142, "DataSource", (IEnumerable<CurrencyLabel>)CurrencyLabelData);
+                builder.AddAttribute(142, "DataSource", CurrencyLabelData);
                 builder.AddAttribute(143, "Value", currency.DenominationUnit);
                 builder.AddAttribute(144, "ValueChanged", EventCallback.Factory.Create<string>(this, value => currency.DenominationUnit = value));
                 builder.AddAttribute(145, "ValueExpression", (Expression<Func<string>>)(() => currency.DenominationUnit));

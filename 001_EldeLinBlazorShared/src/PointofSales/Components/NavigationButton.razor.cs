@@ -44,11 +44,11 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<MdButton>(0);
-            __builder.AddAttribute(1, "FontSize", (object)2.0);
-            __builder.AddAttribute(2, "Color", (object)MdButton.Colors.White);
+            __builder.AddAttribute(1, "FontSize", 2.0);
+            __builder.AddAttribute(2, "Color", MdButton.Colors.White);
             __builder.AddAttribute(3, "IconClass", (object)this.FontAwesomeIconClass);
             // The callback targets this component, so it re-renders after a click.
-            __builder.AddAttribute(4, "OnClick", (object)EventCallback.Factory.Create((object)this, new System.Action(this.GoToPage)));
+            __builder.AddAttribute(4, "OnClick", (object)EventCallback.Factory.Create(this, new System.Action(this.GoToPage)));
             __builder.CloseComponent();
             __builder.AddMarkupContent(5, "\n\n\n");
             // These rules style the back-button class, which this component never sets on the

@@ -147,8 +147,8 @@ public partial class PosConcilReportUser
                     OpeningBalnaceBydenomination = true;
                 }
                 foreach (var item in CashHandoverRecord
-                    .Where(v => v.PaymentTypeId == (int)PaymentType.Local ||
-                          v.PaymentTypeId == (int)PaymentType.ThirdCurrency))
+                    .Where(v => v.PaymentTypeId == PaymentType.Local ||
+                          v.PaymentTypeId == PaymentType.ThirdCurrency))
                 {
                     // When counting by denomination the actual value starts at 0 because every
                     // count starts at 0. Otherwise it is prefilled with the book value, so the
@@ -167,7 +167,7 @@ public partial class PosConcilReportUser
                                                                         {
                                                                             Id = 0,
                                                                             UserReconciliationId = item.Id,
-                                                                            PosCurrenciesId = (byte)item.CurrencyId.Value,
+                                                                            PosCurrenciesId = item.CurrencyId.Value,
                                                                             PosCurrencyDenominationsId = v.Id,
                                                                             DenominationValue = v.DenominationValue,
                                                                             DenominationUnit = v.DenominationUnit,
@@ -180,8 +180,8 @@ public partial class PosConcilReportUser
             }
 
             ConcilReportData = await concilReportService.GetUserConcilreport(ShiftId, Id, ShiftUserId);
-            TotalDiscount = Math.Round(ConcilReportData.Discount, (int)CompanyInfo.DecimalPlaces);
-            TotalReturns = Math.Round(ConcilReportData.Returns, (int)CompanyInfo.DecimalPlaces);
+            TotalDiscount = Math.Round(ConcilReportData.Discount, CompanyInfo.DecimalPlaces);
+            TotalReturns = Math.Round(ConcilReportData.Returns, CompanyInfo.DecimalPlaces);
 
             IsRender = true;
             // The snapshot taken here is the state that Discard restores.
@@ -295,12 +295,12 @@ public partial class PosConcilReportUser
         // A Local row without an exchange rate is compared against report cash plus opening
         // balance, not against BookValue. Example: Cash 500, OpeningBalance 100, actual 620 gives
         // GainLoss 20.
-        if (CashHandoverRecord[i].PaymentTypeId == (int)PaymentType.Local && CashHandoverRecord[i].ExchangeRate == null)
+        if (CashHandoverRecord[i].PaymentTypeId == PaymentType.Local && CashHandoverRecord[i].ExchangeRate == null)
         {
             CashHandoverRecord[i].GainLoss = CashHandoverRecord[i].ActualValue -
                                              (ConcilReportData.Cash + ConcilReportData.OpeningBalance);
         }
-        else if (CashHandoverRecord[i].PaymentTypeId == (int)PaymentType.Local &&
+        else if (CashHandoverRecord[i].PaymentTypeId == PaymentType.Local &&
                  CashHandoverRecord[i].ExchangeRate != null)
         {
             CashHandoverRecord[i].GainLoss = CashHandoverRecord[i].ActualValue -
@@ -314,7 +314,7 @@ public partial class PosConcilReportUser
 
         TotalGainLossCalculation();
         // Only this path rounds the total. Load and discard leave it unrounded.
-        TotalGainLoss = Math.Round(TotalGainLoss, (int)CompanyInfo.DecimalPlaces);
+        TotalGainLoss = Math.Round(TotalGainLoss, CompanyInfo.DecimalPlaces);
         ChangeOccured = true;
     }
 
@@ -323,7 +323,7 @@ public partial class PosConcilReportUser
         TotalGainLoss = 0;
         foreach (var item in CashHandoverRecord)
         {
-            if (item.PaymentTypeId == (int)PaymentType.ThirdCurrency)
+            if (item.PaymentTypeId == PaymentType.ThirdCurrency)
             {
                 // The ?? applies to the whole product, so a third-currency row with no exchange
                 // rate adds 0. Example: GainLoss -10 at rate 3.75 adds -37.5 in local currency.

@@ -168,7 +168,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             builder.AddAttribute(24, "Height", "100%");
             builder.AddAttribute(25, "AllowResizing", true);
             // An empty ShiftUsers list simply shows an empty grid.
-            builder.AddAttribute(26, "DataSource", (object)(IEnumerable<ShiftUserView>)shift.ShiftUsers);
+            builder.AddAttribute(26, "DataSource", shift.ShiftUsers);
             builder.AddAttribute(27, "EnableRtl", _languageHelper.IsRTL);
             builder.AddAttribute(28, "EnableAdaptiveUI", true);
             builder.AddAttribute(29, "AdaptiveUIMode", AdaptiveMode.Mobile);
@@ -177,7 +177,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             {
                 gridBuilder.OpenComponent<GridPageSettings>(32);
                 // "All" lets the user show every shift user on one page.
-                gridBuilder.AddAttribute(33, "PageSizes", (object)new string[] { "10", "20", "50", "70", "90", "All" });
+                gridBuilder.AddAttribute(33, "PageSizes", new string[] { "10", "20", "50", "70", "90", "All" });
                 gridBuilder.AddAttribute(34, "PageSize", pageSize);
                 gridBuilder.CloseComponent();
                 gridBuilder.AddMarkupContent(35, "\n                         ");

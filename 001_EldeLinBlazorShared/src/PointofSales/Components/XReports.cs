@@ -105,7 +105,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
             builder.AddAttribute(9, "ShowDialogBox", ShowShiftXReport);
             // When the dialog closes, the flag is written back to false. Without this, the next
             // double-click would set true over true and pass no change.
-            builder.AddAttribute(10, "ShowDialogBoxChanged", EventCallback.Factory.Create<bool>(this, (Action<bool>)(value => ShowShiftXReport = value)));
+            builder.AddAttribute(10, "ShowDialogBoxChanged", EventCallback.Factory.Create<bool>(this, value => ShowShiftXReport = value));
             builder.CloseComponent();
         }
 

@@ -173,7 +173,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
             // off, so only per-cell amounts show.
             pivot.AddAttribute(14, "ExpandAll", true);
             pivot.AddAttribute(15, "EnableSorting", true);
-            pivot.AddAttribute(16, "DataSource", (IEnumerable<PosUserRecocilationsView>)Data);
+            pivot.AddAttribute(16, "DataSource", Data);
             pivot.AddAttribute(17, "ShowColumnGrandTotals", false);
             pivot.AddAttribute(18, "ShowRowGrandTotals", false);
             pivot.AddAttribute(19, "ChildContent", (RenderFragment)(settings =>
@@ -235,7 +235,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Reports
             panel.AddAttribute(52, "ChildContent", (RenderFragment)(field =>
             {
                 field.OpenComponent<SfDropDownList<byte, ViewModels.InventoryQuavoto.Reports.Operator>>(53);
-                field.AddAttribute(54, "DataSource", (IEnumerable<ViewModels.InventoryQuavoto.Reports.Operator>)FilterBy);
+                field.AddAttribute(54, "DataSource", FilterBy);
                 field.AddAttribute(55, "Value", ReportParameters.FilterBy);
                 // Setting FilterBy triggers a re-render, which switches which of the shift and
                 // date inputs is enabled.
