@@ -114,7 +114,7 @@ namespace EldeLin.Blazor.Shared.Components
             builder.AddAttribute(15, "class", " p-2 d-flex flex-column gap-4");
 
             builder.OpenComponent<SfComboBox<string, ModuleViewModel>>(16);
-            builder.AddAttribute(17, "DataSource", (IEnumerable<ModuleViewModel>)ParentModules);
+            builder.AddAttribute(17, "DataSource", ParentModules);
             builder.AddAttribute(18, "Autofill", true);
             builder.AddAttribute(19, "AllowFiltering", true);
             builder.AddAttribute(20, "FloatLabelType", Syncfusion.Blazor.Inputs.FloatLabelType.Always);
@@ -153,7 +153,7 @@ namespace EldeLin.Blazor.Shared.Components
             builder.AddMarkupContent(44, "\n                ");
 
             builder.OpenComponent<SfComboBox<int?, ScreenViewModel>>(45);
-            builder.AddAttribute(46, "DataSource", (IEnumerable<ScreenViewModel>)Screens);
+            builder.AddAttribute(46, "DataSource", Screens);
             builder.AddAttribute(47, "Autofill", true);
             builder.AddAttribute(48, "AllowFiltering", true);
             builder.AddAttribute(49, "FloatLabelType", Syncfusion.Blazor.Inputs.FloatLabelType.Always);

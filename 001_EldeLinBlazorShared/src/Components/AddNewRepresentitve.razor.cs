@@ -113,7 +113,7 @@ namespace EldeLin.Blazor.Shared.Components
 
             // Reloads the list for this partner type and hands it to the parent so its view
             // reflects the new representative.
-            EmployeeViewModels = await EmployeeService.GetEmployees((byte)1, (byte)CallerId);
+            EmployeeViewModels = await EmployeeService.GetEmployees(1, (byte)CallerId);
 
             await EmployeeViewModelsParameter.InvokeAsync(EmployeeViewModels);
 

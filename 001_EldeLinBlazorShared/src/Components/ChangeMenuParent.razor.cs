@@ -105,7 +105,7 @@ namespace EldeLin.Blazor.Shared.Components
                     content.AddAttribute(12, "class", " p-2 d-flex flex-column gap-4");
 
                     content.OpenComponent<SfComboBox<int, ModuleMenuViewModel>>(13);
-                    content.AddAttribute(14, "DataSource", (IEnumerable<ModuleMenuViewModel>)ModuleMenus);
+                    content.AddAttribute(14, "DataSource", ModuleMenus);
                     content.AddAttribute(15, "Autofill", true);
                     content.AddAttribute(16, "AllowFiltering", true);
                     content.AddAttribute(17, "FloatLabelType", FloatLabelType.Always);

@@ -14,7 +14,7 @@ namespace EldeLin.Blazor.Shared.Components
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<SfComboBox<int?, AccountChartDto>>(0);
-            builder.AddAttribute(1, "DataSource", (IEnumerable<AccountChartDto>)ChartList);
+            builder.AddAttribute(1, "DataSource", ChartList);
             builder.AddAttribute(2, "Enabled", Enabled);
             builder.AddAttribute(3, "Autofill", true);
             builder.AddAttribute(4, "Placeholder", "Search Accounts By Code/name");

@@ -105,7 +105,7 @@ namespace EldeLin.Blazor.Shared.Components
                         uploaderBuilder.AddAttribute(27, "SaveUrl", UrlSave);
                         // Files larger than 500000 bytes are sent to SaveUrl in pieces of that
                         // size.
-                        uploaderBuilder.AddAttribute(28, "ChunkSize", (object)500000d);
+                        uploaderBuilder.AddAttribute(28, "ChunkSize", 500000d);
                         uploaderBuilder.CloseComponent();
                         uploaderBuilder.OpenComponent<UploaderEvents>(29);
                         uploaderBuilder.AddAttribute(30, "BeforeUpload", EventCallback.Factory.Create<Syncfusion.Blazor.Inputs.BeforeUploadEventArgs>(this, BeforeUploadHandler));

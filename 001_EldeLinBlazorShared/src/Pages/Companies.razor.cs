@@ -317,13 +317,13 @@ namespace EldeLin.Blazor.Shared.Pages
                                 var company = context as CompaniesView;
                                 locations.OpenComponent<SfGrid<LocationsView>>(134);
                                 locations.AddAttribute(135, "ID", "Locations");
-                                locations.AddAttribute(136, "DataSource", (IEnumerable<LocationsView>)LocationsViewModel);
+                                locations.AddAttribute(136, "DataSource", LocationsViewModel);
                                 // Every expanded company row receives the whole
                                 // LocationsViewModel, and this Query narrows it to rows whose
                                 // CompanyId equals the company's Id, with no case or accent
                                 // folding. If the row context is not a CompaniesView, the filter
                                 // falls back to 0.
-                                locations.AddAttribute(137, "Query", new Syncfusion.Blazor.Data.Query().Where("CompanyId", "equal", company?.Id ?? (byte)0, false, false));
+                                locations.AddAttribute(137, "Query", new Syncfusion.Blazor.Data.Query().Where("CompanyId", "equal", company?.Id ?? 0, false, false));
                                 locations.AddAttribute(138, "EnableRtl", _languageHelper.IsRTL);
                                 locations.AddAttribute(139, "ChildContent", (RenderFragment)(locationGrid =>
                                 {
@@ -342,12 +342,12 @@ namespace EldeLin.Blazor.Shared.Pages
                                         var location = DepartmentsContext as LocationsView;
                                         departments.OpenComponent<SfGrid<DepartmentsView>>(144);
                                         departments.AddAttribute(145, "ID", "Departments");
-                                        departments.AddAttribute(146, "DataSource", (IEnumerable<DepartmentsView>)DepartmentsViewModel);
+                                        departments.AddAttribute(146, "DataSource", DepartmentsViewModel);
                                         // Each expanded location gets the whole
                                         // DepartmentsViewModel, narrowed to rows whose LocationId
                                         // equals the location's Id. A context that is not a
                                         // LocationsView falls back to filtering on 0.
-                                        departments.AddAttribute(147, "Query", new Syncfusion.Blazor.Data.Query().Where("LocationId", "equal", location?.Id ?? (short)0, false, false));
+                                        departments.AddAttribute(147, "Query", new Syncfusion.Blazor.Data.Query().Where("LocationId", "equal", location?.Id ?? 0, false, false));
                                         departments.AddAttribute(148, "EnableRtl", _languageHelper.IsRTL);
                                         departments.AddAttribute(149, "ChildContent", (RenderFragment)(departmentGrid =>
                                         {

@@ -72,7 +72,7 @@ namespace EldeLin.Blazor.Shared.Pages
         {
             SelectedCompany = Args.Data.CompanyName;
             // Holds the selected company's Id, not its position in the grid.
-            RowIndex = (int?)Args.Data.Id;
+            RowIndex = Args.Data.Id;
         }
 
         /// <summary>

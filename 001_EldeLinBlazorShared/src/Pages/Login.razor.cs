@@ -127,7 +127,7 @@ namespace EldeLin.Blazor.Shared.Pages
             builder.AddMarkupContent(7, "<img class=\"logo\" src=\"/GalneZaLogo/GalnezaLogo.png\" b-h099r7k4m8>\n\n        ");
 
             builder.OpenComponent<EditForm>(8);
-            builder.AddAttribute(9, "Model", (object)LogInRequestDto);
+            builder.AddAttribute(9, "Model", LogInRequestDto);
             builder.AddAttribute(10, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, Log));
             // The form's child content runs BuildFormContent on each render. Its text therefore
             // follows the current ChosenDictionary and ErrorMessage.

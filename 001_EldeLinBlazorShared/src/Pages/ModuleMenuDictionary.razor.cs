@@ -135,7 +135,7 @@ namespace EldeLin.Blazor.Shared.Pages
         public async Task OrdinalUp(ModuleMenuViewModel parent)
         {
             ModuleMenuDictionaryGrid.PreventRender(false);
-            var UpperModule = Modules.FirstOrDefault(b => b.ParentId == parent.ParentId && (int?)b.Ordinal == (int?)parent.Ordinal - 1);
+            var UpperModule = Modules.FirstOrDefault(b => b.ParentId == parent.ParentId && b.Ordinal == parent.Ordinal - 1);
             if (UpperModule != null)
             {
                 UpperModule.Ordinal = parent.Ordinal;
@@ -158,7 +158,7 @@ namespace EldeLin.Blazor.Shared.Pages
         public async Task OrdinalDown(ModuleMenuViewModel parent)
         {
             ModuleMenuDictionaryGrid.PreventRender(false);
-            var LowerModule = Modules.FirstOrDefault(b => b.ParentId == parent.ParentId && (int?)b.Ordinal == (int?)parent.Ordinal + 1);
+            var LowerModule = Modules.FirstOrDefault(b => b.ParentId == parent.ParentId && b.Ordinal == parent.Ordinal + 1);
             if (LowerModule != null)
             {
                 LowerModule.Ordinal = parent.Ordinal;
@@ -209,7 +209,7 @@ namespace EldeLin.Blazor.Shared.Pages
         /// </summary>
         public async Task ChangeValueForScreen(ScreenViewModel screen, ModuleMenuViewModel menu)
         {
-            NewScreenId = (int)screen.Id;
+            NewScreenId = screen.Id;
             menu.ScreenName = screen.ScreenName;
         }
 

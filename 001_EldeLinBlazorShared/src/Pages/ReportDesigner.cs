@@ -29,7 +29,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.AddAttribute(5, "class", "col-6");
                 builder.OpenComponent<Syncfusion.Blazor.DropDowns.SfComboBox<int?, ViewModels.ReportsView>>(6);
                 builder.AddAttribute(7, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(DictionaryExtension.GetValueOrDefault(PDictionary,"Select a Report") ));
-                builder.AddAttribute(8, "DataSource", (object)Reports);
+                builder.AddAttribute(8, "DataSource", Reports);
                 builder.AddAttribute(9, "AllowFiltering", (object)true);
                 // AllowCustom is off, so only reports present in Reports can be chosen; typed text
                 // serves only as a filter.
@@ -39,7 +39,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     // Picking a report calls GetTemplate, which loads that report's templates; the
                     // combo box has no two-way value binding, so the chosen report is only known
                     // through this event and ReportDropDown.
-                    builder2.AddAttribute(13, "ValueChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int?, ViewModels.ReportsView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int?, ViewModels.ReportsView>>(this, (global::System.Func<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int?, EldeLin.Blazor.Shared.ViewModels.ReportsView>,System.Threading.Tasks.Task>)(GetTemplate))));
+                    builder2.AddAttribute(13, "ValueChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int?, ViewModels.ReportsView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int?, ViewModels.ReportsView>>(this, GetTemplate)));
                     builder2.CloseComponent();
                     builder2.AddMarkupContent(14, "\n                 ");
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.ComboBoxFieldSettings>(15);
@@ -59,7 +59,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.AddAttribute(21, "class", "col-6 d-flex gap-3");
                 builder.OpenComponent<Syncfusion.Blazor.DropDowns.SfDropDownList<int, EldeLin.Blazor.Shared.ViewModels.ReportTemplatePrintView>>(22);
                 builder.AddAttribute(23, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(DictionaryExtension.GetValueOrDefault(PDictionary, "Select a Template") ));
-                builder.AddAttribute(24, "DataSource", (object)ReportTemplates);
+                builder.AddAttribute(24, "DataSource", ReportTemplates);
                 // TemplateSelected is an int, not nullable, so an empty selection is read as 0.
                 builder.AddAttribute(25, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(TemplateSelected));
                 builder.AddAttribute(26, "ValueChanged",Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>( Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => TemplateSelected = __value, TemplateSelected))));
@@ -68,7 +68,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListEvents<int, EldeLin.Blazor.Shared.ViewModels.ReportTemplatePrintView>>(29);
                     // The value binding above and this ValueChange event both fire on selection;
                     // GetFieldHidden loads the fields for the chosen template.
-                    builder2.AddAttribute(30, "ValueChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.ReportTemplatePrintView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.ReportTemplatePrintView>>(this, (global::System.Func<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.ReportTemplatePrintView>,System.Threading.Tasks.Task>)(GetFieldHidden))));
+                    builder2.AddAttribute(30, "ValueChange", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.ReportTemplatePrintView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.ChangeEventArgs<int, EldeLin.Blazor.Shared.ViewModels.ReportTemplatePrintView>>(this, GetFieldHidden)));
                     builder2.CloseComponent();
                     builder2.AddMarkupContent(31, "\n                 ");
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(32);
@@ -127,7 +127,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.AddMarkupContent(65, "\n            ");
                 builder.OpenComponent<Syncfusion.Blazor.DropDowns.SfListBox<string[], EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(66);
                 builder.AddAttribute(67, "id", "Field");
-                builder.AddAttribute(68, "DataSource", (object)ReportFields);
+                builder.AddAttribute(68, "DataSource", ReportFields);
                 // Both list boxes share the Scope "combined-list", which lets items be dragged
                 // from one list into the other; the Dropped handlers are where the field sets
                 // change.
@@ -147,7 +147,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.ListBoxEvents<string[], EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(76);
                     // Change is called when an item is dropped on the visible list, and
                     // ChangeHidden when one is dropped on the hidden list.
-                    builder2.AddAttribute(77, "Dropped", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(this, (global::System.Func<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>,System.Threading.Tasks.Task>)(Change))));
+                    builder2.AddAttribute(77, "Dropped", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(this, Change)));
                     builder2.CloseComponent();
                 }));
                 builder.AddComponentReferenceCapture(78, (object __value) => {
@@ -166,7 +166,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.OpenComponent<Syncfusion.Blazor.DropDowns.SfListBox<string[], EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(86);
                 builder.AddAttribute(87, "id", "Hidden");
                 builder.AddAttribute(88, "Scope", "combined-list");
-                builder.AddAttribute(89, "DataSource", (object)ReportFieldsHidden);
+                builder.AddAttribute(89, "DataSource", ReportFieldsHidden);
                 builder.AddAttribute(90, "SortOrder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.DropDowns.SortOrder>(Syncfusion.Blazor.DropDowns.SortOrder.Descending));
                 builder.AddAttribute(91, "Enabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!IsFactory));
                 // Both list boxes set AllowDragAndDrop explicitly, alongside the shared scope.
@@ -177,7 +177,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     builder2.CloseComponent();
                     builder2.AddMarkupContent(96, "\n             ");
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.ListBoxEvents<string[], EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(97);
-                    builder2.AddAttribute(98, "Dropped", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(this, (global::System.Func<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>,System.Threading.Tasks.Task>)(ChangeHidden))));
+                    builder2.AddAttribute(98, "Dropped", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.DropDowns.DropEventArgs<EldeLin.Blazor.Shared.ViewModels.ReportFieldView>>(this, ChangeHidden)));
                     builder2.CloseComponent();
                 }));
                 builder.AddComponentReferenceCapture(99, (object __value) => {

@@ -61,7 +61,7 @@ namespace EldeLin.Blazor.Shared.Pages
         {
             try
             {
-                await UserLocationAccessService.SetDefaultLocation((short)location.LocationId);
+                await UserLocationAccessService.SetDefaultLocation(location.LocationId);
                 // forceLoad makes a full browser reload instead of client-side navigation. This
                 // discards component state and re-reads the new default. It runs only after
                 // SetDefaultLocation returns without throwing.

@@ -534,7 +534,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
                         buttons.AddAttribute(139, "Content", Translate("PRINT"));
                         // This skips the default-printer step in PrintButtonClicked. The dialog is
                         // only opened from there, after a printer has been resolved.
-                        buttons.AddAttribute(140, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, (Func<MouseEventArgs, Task>)(async (MouseEventArgs e) => { try { await Print(); } catch (Exception ex) { await Error.ProcessError(ex, _languageHelper.IsRTL); } })));
+                        buttons.AddAttribute(140, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async (MouseEventArgs e) => { try { await Print(); } catch (Exception ex) { await Error.ProcessError(ex, _languageHelper.IsRTL); } }));
                         buttons.CloseComponent();
                     }));
                     dialog.CloseComponent();

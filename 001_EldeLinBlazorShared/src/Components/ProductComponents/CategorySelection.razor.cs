@@ -67,7 +67,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
                     content.OpenComponent<SfComboBox<int, SearchCategories>>(2);
                     content.AddAttribute(3, "ID", "ParentCategoriesList");
                     content.AddAttribute(4, "Placeholder", TranslateTxt("Search Categories By Name"));
-                    content.AddAttribute(5, "DataSource", (IEnumerable<SearchCategories>)ParentCategories);
+                    content.AddAttribute(5, "DataSource", ParentCategories);
                     content.AddAttribute(6, "AllowCustom", false);
                     content.AddAttribute(7, "AllowFiltering", true);
                     content.AddAttribute(8, "FilterType", Syncfusion.Blazor.DropDowns.FilterType.Contains);
@@ -112,7 +112,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
                     content.CloseComponent();
                     content.OpenComponent<SfComboBox<int, SearchCategories>>(7);
                     content.AddAttribute(8, "Enabled", EnableSubCategory);
-                    content.AddAttribute(9, "DataSource", (IEnumerable<SearchCategories>)SubCategories);
+                    content.AddAttribute(9, "DataSource", SubCategories);
                     content.AddAttribute(10, "Placeholder", TranslateTxt("Select Sub-Category"));
                     content.AddAttribute(11, "Query", SubCategoryQuery);
                     content.AddAttribute(12, "AllowCustom", false);

@@ -159,7 +159,7 @@ namespace EldeLin.Blazor.Shared.Components.ProductComponents
                         // The default page size of 10 is one of the entries in PageSizes.
                         // PageCount sets how many page numbers the pager shows at once.
                         gridBuilder.AddAttribute(46, "PageSize", 10);
-                        gridBuilder.AddAttribute(47, "PageSizes", (object)new string[] { "5", "10", "20", "50" });
+                        gridBuilder.AddAttribute(47, "PageSizes", new string[] { "5", "10", "20", "50" });
                         gridBuilder.CloseComponent();
                         gridBuilder.AddMarkupContent(48, "\n                ");
                         gridBuilder.OpenComponent<GridEvents<ProductHistory>>(49);

@@ -52,7 +52,7 @@ namespace EldeLin.Blazor.Shared.Components.Utilities
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<SfDropDownList<short?, UserLocationAccessView>>(0);
-            builder.AddAttribute(1, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+            builder.AddAttribute(1, "DataSource", UserLocations);
             builder.AddAttribute(2, "Value", LocationId);
             // Picking a value only updates the local field. The parent is told through
             // ChangesInLocation instead.

@@ -150,8 +150,8 @@ namespace EldeLin.Blazor.Shared.Pages.Explanation
                 // GridQuery is null until the first search. After that it carries an "Id"
                 // parameter that the WebApiAdaptor sends with each data request, and the filtering
                 // is done on the server.
-                page.AddAttribute(30, "Query", (object)GridQuery);
-                page.AddAttribute(31, "Toolbar", (object)ToolbarAdd);
+                page.AddAttribute(30, "Query", GridQuery);
+                page.AddAttribute(31, "Toolbar", ToolbarAdd);
                 page.AddAttribute(32, "ChildContent", (RenderFragment)(grid =>
                 {
                     grid.OpenComponent<SfDataManager>(33);
@@ -206,7 +206,7 @@ namespace EldeLin.Blazor.Shared.Pages.Explanation
                         edit.AddContent(55, SEDictionary["Screen"]);
                         edit.CloseElement();
                         edit.OpenComponent<SfComboBox<int?, ScreenViewModel>>(56);
-                        edit.AddAttribute(57, "DataSource", (IEnumerable<ScreenViewModel>)screens);
+                        edit.AddAttribute(57, "DataSource", screens);
                         edit.AddAttribute(58, "Autofill", true);
                         edit.AddAttribute(59, "AllowFiltering", true);
                         // The screen can only be chosen with ADD or EDIT. A user who has only
@@ -303,7 +303,7 @@ namespace EldeLin.Blazor.Shared.Pages.Explanation
                     // default number of rows. "All" lets the user show every row on one page.
                     grid.AddAttribute(106, "PageCount", 5);
                     grid.AddAttribute(107, "PageSize", 10);
-                    grid.AddAttribute(108, "PageSizes", (object)new string[] { "5", "10", "15", "20", "50", "All" });
+                    grid.AddAttribute(108, "PageSizes", new string[] { "5", "10", "15", "20", "50", "All" });
                     grid.CloseComponent();
 
                     grid.OpenComponent<GridEvents<ScreenExplanationView>>(109);

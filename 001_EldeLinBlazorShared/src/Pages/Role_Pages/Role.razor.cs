@@ -159,7 +159,7 @@ public class Role : RoleBase
     private void BuildSearchForm(RenderTreeBuilder builder)
     {
         builder.OpenComponent<EditForm>(0);
-        builder.AddAttribute(1, "Model", (object)pagination);
+        builder.AddAttribute(1, "Model", pagination);
         // Search text is stored on the same pagination model that drives paging, so a new search
         // works against the current paging state.
         builder.AddAttribute(2, "ChildContent", (RenderFragment<EditContext>)(context => form =>
@@ -185,7 +185,7 @@ public class Role : RoleBase
         // Sequence numbers inside each builder method are local to that fragment. Keep them
         // constant per call site so the diffing can match frames between renders.
         builder.OpenComponent<SfGrid<DetailedRoleDto>>(5);
-        builder.AddAttribute(6, "DataSource", (IEnumerable<DetailedRoleDto>)Roles);
+        builder.AddAttribute(6, "DataSource", Roles);
         builder.AddAttribute(7, "AllowPaging", true);
         builder.AddAttribute(8, "AllowTextWrap", true);
         builder.AddAttribute(9, "EnableAdaptiveUI", true);
@@ -320,7 +320,7 @@ public class Role : RoleBase
     {
         builder.OpenComponent<EditForm>(0);
         builder.AddAttribute(1, "class", "form");
-        builder.AddAttribute(2, "Model", (object)createRoleRequestDto);
+        builder.AddAttribute(2, "Model", createRoleRequestDto);
         builder.AddAttribute(3, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, ConfirmRoleCreation));
         builder.AddAttribute(4, "ChildContent", (RenderFragment<EditContext>)(context => form =>
         {

@@ -56,7 +56,7 @@ public class UserRoles : UserRolesBase
             // The grid's sequence numbers run on into the column and template builders (18 to 41),
             // so a new frame needs a number not already in use.
             __builder.OpenComponent<SfGrid<RoleDto>>(10);
-            __builder.AddAttribute(11, "DataSource", (IEnumerable<RoleDto>)Roles);
+            __builder.AddAttribute(11, "DataSource", Roles);
             __builder.AddAttribute(12, "AllowPaging", true);
             __builder.AddAttribute(13, "AllowTextWrap", true);
             __builder.AddAttribute(14, "EnableAdaptiveUI", true);
@@ -159,7 +159,7 @@ public class UserRoles : UserRolesBase
             content.OpenComponent<SfMultiSelect<List<RoleDto>, RoleDto>>(59);
             content.AddAttribute(60, "AllowFiltering", true);
             content.AddAttribute(61, "ShowDropDownIcon", true);
-            content.AddAttribute(62, "DataSource", (IEnumerable<RoleDto>)NonUserRoles);
+            content.AddAttribute(62, "DataSource", NonUserRoles);
             content.AddAttribute(63, "Placeholder", DictionaryExtension.GetValueOrDefault(langDict, "Please Select Roles From The List."));
             content.AddAttribute(64, "Value", NewNonUserRoles);
             content.AddAttribute(65, "ValueChanged", EventCallback.Factory.Create<List<RoleDto>>(this, (List<RoleDto> value) => { NewNonUserRoles = value; }));

@@ -109,7 +109,7 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
         {
             builder.OpenComponent<SfMultiSelect<List<int>, BrandDto>>(0);
             builder.AddAttribute(1, "Placeholder", Translate("Select a Brand"));
-            builder.AddAttribute(2, "DataSource", (IEnumerable<BrandDto>)BrandData);
+            builder.AddAttribute(2, "DataSource", BrandData);
             builder.AddAttribute(3, "ChildContent", (RenderFragment)(childBuilder =>
             {
                 childBuilder.OpenComponent<MultiSelectFieldSettings>(4);

@@ -92,7 +92,7 @@ namespace EldeLin.Blazor.Shared.Components.ReportComponents.FilterComponents
         {
             builder.OpenComponent<SfMultiSelect<List<int>, SearchCategories>>(0);
             builder.AddAttribute(1, "Placeholder", Translate("Select a Categories"));
-            builder.AddAttribute(2, "DataSource", (IEnumerable<SearchCategories>)CategoryData);
+            builder.AddAttribute(2, "DataSource", CategoryData);
             builder.AddAttribute(3, "ChildContent", (RenderFragment)(childBuilder =>
             {
                 childBuilder.OpenComponent<MultiSelectFieldSettings>(4);

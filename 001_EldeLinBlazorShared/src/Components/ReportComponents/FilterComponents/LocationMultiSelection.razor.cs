@@ -42,7 +42,7 @@ public class LocationMultiSelection:ComponentBase
         builder.AddAttribute(1, "Enabled", enable.Value);
         builder.AddAttribute(2, "Placeholder", Translate("Select a Locations"));
         // Local data loaded in OnParametersSetAsync. The chips show only what that list holds.
-        builder.AddAttribute(3, "DataSource", (IEnumerable<UserLocationAccessView>)UserLocations);
+        builder.AddAttribute(3, "DataSource", UserLocations);
         builder.AddAttribute(4, "ChildContent", (RenderFragment)(content =>
         {
             content.OpenComponent<MultiSelectFieldSettings>(5);

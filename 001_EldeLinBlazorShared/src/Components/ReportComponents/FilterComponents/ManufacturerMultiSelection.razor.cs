@@ -30,7 +30,7 @@ public class ManufacturerMultiSelection:ComponentBase
     {
         builder.OpenComponent<SfMultiSelect<List<short>, ManufacturersDto>>(0);
         builder.AddAttribute(1, "Placeholder", Translate("Select a Manufacturer"));
-        builder.AddAttribute(2, "DataSource", (IEnumerable<ManufacturersDto>)ManufacturerData);
+        builder.AddAttribute(2, "DataSource", ManufacturerData);
         builder.AddAttribute(3, "ChildContent", (RenderFragment)(content =>
         {
             content.OpenComponent<MultiSelectFieldSettings>(4);
