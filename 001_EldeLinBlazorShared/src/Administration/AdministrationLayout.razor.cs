@@ -131,7 +131,7 @@ public partial class AdministrationLayout : LayoutComponentBase
             builder.AddAttribute(1, "ModuleName", "ACC");
             // Attribute values are assigned to component parameters by type, so the boxed type
             // must match the parameter's declared type.
-            builder.AddAttribute(2, "SideBarId", (object)(byte)8);
+            builder.AddAttribute(2, "SideBarId", (byte)8);
             builder.AddAttribute(3, "MainMenuColor", "linear-gradient(to bottom right, #1D2671, #f80759)");
             builder.AddAttribute(4, "MainMenu", new RenderFragment(menu =>
             {

@@ -268,7 +268,7 @@ namespace EldeLin.Blazor.Shared.Administration
             builder.AddAttribute(9, "AllowResizing", true);
             builder.AddAttribute(10, "DataSource", countryViews);
             builder.AddAttribute(11, "AllowPaging", true);
-            builder.AddAttribute(12, "Toolbar", (object)ToolbarAdd);
+            builder.AddAttribute(12, "Toolbar", ToolbarAdd);
             builder.AddAttribute(13, "ChildContent", (RenderFragment)(gridBuilder => BuildGridContent(gridBuilder, Perms, canEdit)));
             // Capture index 147 replaces the initial SfGrid instance with the rendered one, so
             // Refresh and UpdateRowAsync in the action handler act on the live grid.
@@ -292,7 +292,7 @@ namespace EldeLin.Blazor.Shared.Administration
             // listed sizes or All.
             builder.AddAttribute(120, "PageCount", 5);
             builder.AddAttribute(121, "PageSize", 10);
-            builder.AddAttribute(122, "PageSizes", (object)new string[] { "5", "10", "20", "50", "All" });
+            builder.AddAttribute(122, "PageSizes", new string[] { "5", "10", "20", "50", "All" });
             builder.CloseComponent();
             builder.AddMarkupContent(123, "\n        ");
             builder.OpenComponent<GridEvents<CountryView>>(124);
@@ -359,7 +359,7 @@ namespace EldeLin.Blazor.Shared.Administration
                 // Countries already in the grid are excluded by a case-insensitive name match, so
                 // the same country cannot be added twice from this picker. An empty grid offers
                 // the whole list.
-                builder.AddAttribute(47, "DataSource", (object)countryService.CountriesList.Where(a => !countryViews.Any(b => b.CountryName.ToUpper() == a.Name.ToUpper())).ToList());
+                builder.AddAttribute(47, "DataSource", countryService.CountriesList.Where(a => !countryViews.Any(b => b.CountryName.ToUpper() == a.Name.ToUpper())).ToList());
                 builder.AddAttribute(48, "Value", country.CountryName);
                 builder.AddAttribute(49, "ValueChanged", EventCallback.Factory.Create<string>(this, (string newValue) => { country.CountryName = newValue; }));
                 builder.AddAttribute(50, "ValueExpression", (Expression<Func<string>>)(() => country.CountryName));
@@ -424,8 +424,8 @@ namespace EldeLin.Blazor.Shared.Administration
             // Each field is enabled by its own permission, so a user with only one edit permission
             // can open the dialog and change just that part.
             builder.AddAttribute(86, "Enabled", Perms.ContainsKey("EditCurrencyRate"));
-            builder.AddAttribute(87, "Min", (object)(decimal?)0m);
-            builder.AddAttribute(88, "Value", (object)country.Rate);
+            builder.AddAttribute(87, "Min", (decimal?)0m);
+            builder.AddAttribute(88, "Value", country.Rate);
             builder.AddAttribute(89, "ValueChanged", EventCallback.Factory.Create<decimal?>(this, (decimal? newValue) => { country.Rate = newValue; }));
             builder.AddAttribute(90, "ValueExpression", (Expression<Func<decimal?>>)(() => country.Rate));
             builder.CloseComponent();

@@ -287,7 +287,7 @@ public class MessageCredentials : ComponentBase
                 content.AddAttribute(49, "AllowTextWrap", true);
                 // The grid is bound to the live CompanyPolicies list, so the switches below change
                 // the objects that Save sends.
-                content.AddAttribute(50, "DataSource", (IEnumerable<MessageCompanyPolicyView>)CompanyPolicies);
+                content.AddAttribute(50, "DataSource", CompanyPolicies);
                 content.AddAttribute(51, "EnableRtl", _languageHelper.IsRTL);
                 content.AddAttribute(52, "ChildContent", (RenderFragment)(grid =>
                 {

@@ -224,7 +224,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
         {
             builder.OpenComponent<SfGrid<EmailBodySentenceView>>(39);
             // This is the same list instance until BeforeBatchSaveHandler replaces it.
-            builder.AddAttribute(40, "DataSource", (IEnumerable<EmailBodySentenceView>)EmailBodySentences);
+            builder.AddAttribute(40, "DataSource", EmailBodySentences);
             builder.AddAttribute(41, "ShowColumnChooser", true);
             builder.AddAttribute(42, "AllowTextWrap", true);
             builder.AddAttribute(43, "AllowSorting", true);
@@ -233,7 +233,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
             builder.AddAttribute(46, "RowRenderingMode", RowDirection.Vertical);
             builder.AddAttribute(47, "AllowFiltering", true);
             builder.AddAttribute(48, "AllowPaging", true);
-            builder.AddAttribute(49, "Toolbar", (object)ToolbarAdd);
+            builder.AddAttribute(49, "Toolbar", ToolbarAdd);
             builder.AddAttribute(50, "ChildContent", new RenderFragment(settingsBuilder =>
             {
                 settingsBuilder.OpenComponent<GridSortSettings>(51);
@@ -350,7 +350,7 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships
                 if (context is EmailBodySentenceView sentence)
                 {
                     editBuilder.OpenComponent<Syncfusion.Blazor.DropDowns.SfComboBox<int, EmailTypesView>>(110);
-                    editBuilder.AddAttribute(111, "DataSource", (IEnumerable<EmailTypesView>)EmailTypes);
+                    editBuilder.AddAttribute(111, "DataSource", EmailTypes);
                     editBuilder.AddAttribute(112, "ShowClearButton", false);
                     editBuilder.AddAttribute(113, "Autofill", true);
                     editBuilder.AddAttribute(114, "AllowFiltering", true);

@@ -20,9 +20,9 @@ public class EComCurrencydenominations : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<ScreenExplantionComp>(0);
-        __builder.AddAttribute(1, "Screenid", (object)(int)307);
-        __builder.AddAttribute(2, "Customid", (object)(int?)357);
-        __builder.AddAttribute(3, "CallerId", (object)(int)8);
+        __builder.AddAttribute(1, "Screenid", 307);
+        __builder.AddAttribute(2, "Customid", (int?)357);
+        __builder.AddAttribute(3, "CallerId", 8);
         __builder.CloseComponent();
         __builder.AddMarkupContent(4, "\n");
         __builder.OpenComponent<EldeLin.Blazor.Shared.PointofSales.Components.CurrencyDenominations>(5);

@@ -22,9 +22,9 @@ public class ECommerceCustomers : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(3, "\n");
         __builder.OpenComponent<ScreenExplantionComp>(4);
-        __builder.AddAttribute(5, "Screenid", (object)(int)1332);
-        __builder.AddAttribute(6, "Customid", (object)(int?)351);
-        __builder.AddAttribute(7, "CallerId", (object)(int)8);
+        __builder.AddAttribute(5, "Screenid", 1332);
+        __builder.AddAttribute(6, "Customid", (int?)351);
+        __builder.AddAttribute(7, "CallerId", 8);
         __builder.CloseComponent();
         __builder.AddMarkupContent(8, "\n\n\n");
         // This style element sits in the page's markup, so its rules apply to the whole document

@@ -163,10 +163,10 @@ namespace EldeLin.Blazor.Shared.FixedAssets
                 // debits still add up to the full amount. With centres at 60 and 30, summary is
                 // 10, then 0.10, giving a 100 line from a 1000 account total. If the centres add
                 // up to 100 or more, no such line is added.
-                var summary = (decimal)100 - bill.VoucherCostCenters.Sum(VC => VC.Percentage);
+                var summary = 100 - bill.VoucherCostCenters.Sum(VC => VC.Percentage);
                 if(summary>0)
                 {
-                    summary=summary/(decimal)100;
+                    summary=summary/100;
 
                     foreach (var accountGroup in groupedAccounts)
                     {
@@ -272,8 +272,8 @@ namespace EldeLin.Blazor.Shared.FixedAssets
         public VoucherDetail GetCreditDetail(BillHeader bill, List<VoucherDetail> details)
         {
 
-            var BillAmount = (decimal)details.Sum(V => V.Debit);
-            var BillAmountFx = (decimal)details.Sum(V => Math.Abs(V.FxAmount));
+            var BillAmount = details.Sum(V => V.Debit);
+            var BillAmountFx = details.Sum(V => Math.Abs(V.FxAmount));
 
 
             return new VoucherDetail

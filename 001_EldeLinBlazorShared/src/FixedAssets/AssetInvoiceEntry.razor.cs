@@ -232,7 +232,7 @@ public class AssetInvoiceEntry:ComponentBase
         };
         // Tax is credited to the company's sales account, not to a separate tax account.
         Taxdetail.FxAmount = ClientUsesFxCurrency(bill)?TotalTaxes:0;
-        Taxdetail.Credit = ClientUsesFxCurrency(bill)?TotalTaxes * (decimal)bill.Rate:TotalTaxes;
+        Taxdetail.Credit = ClientUsesFxCurrency(bill)?TotalTaxes * bill.Rate:TotalTaxes;
         Console.WriteLine(settings.SalesAccountName);
         return Taxdetail;
     }
@@ -257,7 +257,7 @@ public class AssetInvoiceEntry:ComponentBase
             PartnerId = bill.PartnerId,
             Description = $"bill payment for vendor {bill.PartnerName}",
             FxAmount =ClientUsesFxCurrency(bill)?fxCredit:0,
-            Debit =ClientUsesFxCurrency(bill)? fxCredit * (decimal)bill.Rate:credit,
+            Debit =ClientUsesFxCurrency(bill)? fxCredit * bill.Rate:credit,
         };
         return BillDetail;
     }

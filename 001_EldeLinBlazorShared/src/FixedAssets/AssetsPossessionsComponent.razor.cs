@@ -31,7 +31,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<SfGrid<AssetPositionView>>(0);
-            builder.AddAttribute(1, "DataSource", (IEnumerable<AssetPositionView>)AssetPossisions);
+            builder.AddAttribute(1, "DataSource", AssetPossisions);
             builder.AddAttribute(2, "ChildContent", (RenderFragment)(gridBuilder =>
             {
                 gridBuilder.OpenComponent<GridColumns>(3);

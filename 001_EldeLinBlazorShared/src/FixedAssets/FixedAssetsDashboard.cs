@@ -99,7 +99,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets
 					// The pivot takes columns by CategoryName, rows by LocationName and sums
 					// Value, so each PivotTableView needs those three properties under exactly
 					// these names.
-					pivot.AddAttribute(3, "DataSource", (IEnumerable<PivotTableView>)DataSource);
+					pivot.AddAttribute(3, "DataSource", DataSource);
 					pivot.AddAttribute(4, "ChildContent", (RenderFragment)(settings =>
 					{
 						settings.OpenComponent<PivotViewColumns>(0);
@@ -161,7 +161,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets
 				builder.AddContent(62, Localize("Document Type"));
 				builder.CloseElement();
 				builder.OpenComponent<SfDropDownList<byte, DocumentTypeView>>(63);
-				builder.AddAttribute(64, "DataSource", (IEnumerable<DocumentTypeView>)DocumentTypeData);
+				builder.AddAttribute(64, "DataSource", DocumentTypeData);
 				builder.AddAttribute(65, "Value", DocumentTypeSelected);
 				// Two-way binding: ValueChanged stores the pick, and ValueExpression lets the
 				// component identify the bound field. The separate ValueChange event below runs
@@ -187,7 +187,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets
 				builder.AddContent(73, Localize("Status"));
 				builder.CloseElement();
 				builder.OpenComponent<SfDropDownList<byte, DocumentStatus>>(74);
-				builder.AddAttribute(75, "DataSource", (IEnumerable<DocumentStatus>)StatusData);
+				builder.AddAttribute(75, "DataSource", StatusData);
 				builder.AddAttribute(76, "Value", StatusSelected);
 				// Same two-way binding as for document type; the Change handler below runs on each
 				// new status.

@@ -93,7 +93,7 @@ namespace EldeLin.Blazor.Shared.HelpandSupport
             langDictionary = await dictionaryService.GetDictionary(315);
             // Closed share of all tickets in percent, one decimal; a zero total gives 0 instead of
             // dividing by zero. Example: 7 closed of 20 gives 35.
-            ClosedPercentage = CardData.TotalLevelTicket == 0 ? 0 : Math.Round(((double)CardData.ClosedTickets * 100) / (double)CardData.TotalLevelTicket, 1);
+            ClosedPercentage = CardData.TotalLevelTicket == 0 ? 0 : Math.Round(((double)CardData.ClosedTickets * 100) / CardData.TotalLevelTicket, 1);
             ClosedPercentageString = $"{ClosedPercentage}%";
             // Percent mapped onto the 360-degree donut: 35% becomes 126deg. The conic gradient
             // ends the first colour band and starts the remaining colour at this same angle, so

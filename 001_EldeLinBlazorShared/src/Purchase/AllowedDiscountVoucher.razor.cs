@@ -225,7 +225,7 @@ public partial class AllowedDiscountVoucher : ComponentBase
 		voucherHeader.PartnerName = supplierDTO.SupplierName;
 		// The partner's accounts are needed by GetDetails to build the journal lines; PartnerId
 		// itself comes from the binding.
-		PartnerAccount = await PartnerAccountService.GetPartnerAccount((int)supplierDTO.Id);
+		PartnerAccount = await PartnerAccountService.GetPartnerAccount(supplierDTO.Id);
 	}
 	public bool PartnerUsesFxCurrency()
 	{

@@ -76,7 +76,7 @@ namespace EldeLin.Blazor.Shared.Shared
 
         public async Task CompanySwitched(CompaniesView companiesView)
         {
-            await sharedAuthService.SwitchCompanies((byte)companiesView.Id);
+            await sharedAuthService.SwitchCompanies(companiesView.Id);
             // A forced reload to the root makes every component reload its data under the newly
             // active company.
             navigationManager.NavigateTo("/", true);

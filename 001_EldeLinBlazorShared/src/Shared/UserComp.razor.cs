@@ -71,7 +71,7 @@ namespace EldeLin.Blazor.Shared.Shared
                     __builder2.AddMarkupContent(31, "\n                    ");
                     __builder2.OpenElement(32, "div");
                     __builder2.AddAttribute(33, "class", "option");
-                    __builder2.AddAttribute(34, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new System.Func<System.Threading.Tasks.Task>(Logout)));
+                    __builder2.AddAttribute(34, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new System.Func<System.Threading.Tasks.Task>(Logout)));
                     __builder2.AddAttribute(35, "b-h8ak5wnwic");
                     // The label switches between Arabic and English by the language helper's
                     // right-to-left flag on each render.
@@ -81,7 +81,7 @@ namespace EldeLin.Blazor.Shared.Shared
                     __builder2.AddMarkupContent(38, "\n                    ");
                     __builder2.OpenElement(39, "div");
                     __builder2.AddAttribute(40, "class", "option");
-                    __builder2.AddAttribute(41, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new System.Action(ChangePassword)));
+                    __builder2.AddAttribute(41, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new System.Action(ChangePassword)));
                     __builder2.AddAttribute(42, "b-h8ak5wnwic");
                     __builder2.AddContent(43, lang.IsRTL ? "تغيير كلمة المرور" : "Change Password");
                     __builder2.AddMarkupContent(44, "\n                        ");

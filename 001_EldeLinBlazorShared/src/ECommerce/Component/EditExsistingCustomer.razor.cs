@@ -311,7 +311,7 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
                         content.AddAttribute(44, "AllowFiltering", (object)true);
                         content.AddAttribute(45, "FilterType", Syncfusion.Blazor.DropDowns.FilterType.Contains);
                         content.AddAttribute(46, "Placeholder", OPDictionary.GetValueOrDefault("Select Country"));
-                        content.AddAttribute(47, "DataSource", (IEnumerable<Countries>)countryService.CountriesList);
+                        content.AddAttribute(47, "DataSource", countryService.CountriesList);
                         content.AddAttribute(48, "Value", ActiveCustomer.CountryCode);
                         content.AddAttribute(49, "ValueChanged", EventCallback.Factory.Create<string>(this, value => { ActiveCustomer.CountryCode = value; }));
                         content.AddAttribute(50, "ValueExpression", (Expression<Func<string>>)(() => ActiveCustomer.CountryCode));

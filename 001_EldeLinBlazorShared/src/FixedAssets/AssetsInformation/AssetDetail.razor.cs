@@ -687,7 +687,7 @@ public class AssetDetail: ComponentBase
             builder.AddAttribute(1, "class", "text-info");
             // Item-wise shows DepreciationYears, category-wise shows CategoryUsefulLife. A null
             // value renders as empty text, leaving just " Years".
-            builder.AddContent(2, !AssetMaster.IsGroupWiseDepreciation ? AssetMaster.DepreciationYears : (byte?)AssetMaster.CategoryUsefulLife);
+            builder.AddContent(2, !AssetMaster.IsGroupWiseDepreciation ? AssetMaster.DepreciationYears : AssetMaster.CategoryUsefulLife);
             builder.AddContent(3, " Years");
             builder.CloseElement();
             return;

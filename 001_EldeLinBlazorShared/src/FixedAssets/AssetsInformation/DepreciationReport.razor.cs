@@ -147,7 +147,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets.AssetsInformation
                 page.AddAttribute(13, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenComponent<SfGrid<AssetDepreciationReportView>>(14);
-                    content.AddAttribute(15, "DataSource", (IEnumerable<AssetDepreciationReportView>)Assets);
+                    content.AddAttribute(15, "DataSource", Assets);
                     content.AddAttribute(16, "AllowResizing", true);
                     content.AddAttribute(17, "ChildContent", (RenderFragment)(grid =>
                     {

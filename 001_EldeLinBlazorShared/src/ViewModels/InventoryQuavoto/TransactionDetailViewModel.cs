@@ -62,7 +62,7 @@ public class AssetsDocumentHeaderView : TransactionHeaderParentView
     /// <summary>
     /// Never null despite the nullable type, since the list is never null by default.
     /// </summary>
-    public int? RowCount => (int?)DocumentDetails.Count();
+    public int? RowCount => DocumentDetails.Count();
 
     public string TargetLocationName { get; set; }
     public string SupplierName { get; set; }
