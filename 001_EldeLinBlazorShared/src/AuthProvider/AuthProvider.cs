@@ -56,8 +56,7 @@ namespace EldeLin.Blazor.Shared.AuthProvider
                         // The response body becomes the exception message.
                         throw new Exception(await response.Content.ReadAsStringAsync());
                     }
-                    var UserScreenPerms = await response.Content.ReadFromJsonAsync<Dictionary<string, string>>();
-                    return UserScreenPerms;
+                    return await response.Content.ReadFromJsonAsync<Dictionary<string, string>>();
                     
                 }
                 catch (Exception ex )
@@ -75,8 +74,7 @@ namespace EldeLin.Blazor.Shared.AuthProvider
                     {
                         throw new Exception(await response.Content.ReadAsStringAsync());
                     }
-                    var UserScreenPerms = await response.Content.ReadFromJsonAsync<Dictionary<string, string>>();
-                    return UserScreenPerms;
+                    return await response.Content.ReadFromJsonAsync<Dictionary<string, string>>();
 
                 }
                 catch (Exception ex)
@@ -98,8 +96,7 @@ namespace EldeLin.Blazor.Shared.AuthProvider
                     {
                         throw new Exception(await response.Content.ReadAsStringAsync());
                     }
-                    List<UserMenuViewModel> responseData = await response.Content.ReadFromJsonAsync<List<UserMenuViewModel>>();
-                    return responseData;
+                    return await response.Content.ReadFromJsonAsync<List<UserMenuViewModel>>();
 
                 }
                 catch (Exception ex)
@@ -204,8 +201,7 @@ namespace EldeLin.Blazor.Shared.AuthProvider
             {
                 try
                 {
-                    bool IsAdmin = await httpClientHelper.Get<bool>("api/Auth/IsAdmin");
-                    return IsAdmin;
+                    return await httpClientHelper.Get<bool>("api/Auth/IsAdmin");
                 }
                 catch (Exception ex )
                 {

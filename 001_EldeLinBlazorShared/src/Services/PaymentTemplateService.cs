@@ -27,9 +27,7 @@ namespace EldeLin.Blazor.Shared.Services
             // the base address, and the body is read as the saved template.
             var result = await _httpClient.PostAsJsonAsync($"/api/PaymentTemplate?IsSupplier={IsSupplier}", paymentTemplateView);
             result.EnsureSuccessStatusCode();
-            var res = await result.Content.ReadFromJsonAsync<PaymentTemplateView>();
-
-            return res;
+            return await result.Content.ReadFromJsonAsync<PaymentTemplateView>();
         }
 
         public async Task DeletePaymentTemplateById(byte id)

@@ -31,8 +31,7 @@ namespace EldeLin.Blazor.Shared.Services
 		{
 			try
 			{
-				var response = await httpClientHelper.Get<List<ScreenDto>>($"api/Permission/RolePerms?Id={RoleId}&SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
-				return response;
+				return await httpClientHelper.Get<List<ScreenDto>>($"api/Permission/RolePerms?Id={RoleId}&SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
 			}
 			catch (Exception)
 			{

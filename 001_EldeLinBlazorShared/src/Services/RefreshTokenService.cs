@@ -44,9 +44,7 @@ namespace EldeLin.Blazor.Shared.Services
 				{
 					// Reached with 90 seconds left (1.5 minutes). An expired token gives a
 					// negative difference and lands here too.
-					var refreshToken = await _authService.Refresh();
-
-					return refreshToken;
+					return await _authService.Refresh();
 				}
 				return string.Empty;
 			}

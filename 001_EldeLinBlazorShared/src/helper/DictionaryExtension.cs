@@ -31,8 +31,7 @@ public static class DictionaryExtension
         // On a miss the key is returned with its {sN} markers, so refilling them restores the
         // original message.
         var value = dictionary.GetValueOrDefault(replaceTxt.Value);
-        var translatedTxt = ReplacePlaceholders(value, replaceTxt.PlaceHolders ?? new());
-        return translatedTxt;
+        return ReplacePlaceholders(value, replaceTxt.PlaceHolders ?? new());
     }
     /// <summary>
     /// This works the same way with [ ] as delimiters.
@@ -41,8 +40,7 @@ public static class DictionaryExtension
     {
         var replaceTxt = ReplacePlaceholderStrings(message, '[', ']');
         var value = dictionary.GetValueOrDefault(replaceTxt.Value);
-        var translatedTxt = ReplacePlaceholders(value, replaceTxt.PlaceHolders ?? new(), '[', ']');
-        return translatedTxt;
+        return ReplacePlaceholders(value, replaceTxt.PlaceHolders ?? new(), '[', ']');
     }
 
     #region Private Functions

@@ -94,17 +94,13 @@ namespace EldeLin.Blazor.Shared.Services.AccountingServices
             // while "/api/..." resolves from the host root.
             var response = await _httpClient.PostAsJsonAsync("api/Bank", bank);
 
-            var Bank = await response.Content.ReadFromJsonAsync<BankDto>();
-
-            return Bank;
+            return await response.Content.ReadFromJsonAsync<BankDto>();
         }
         public async Task<BankDto> UpdateBank(BankDto bank)
         {
             var response = await _httpClient.PutAsJsonAsync($@"/api/Bank/{bank.Id}", bank);
 
-            var Bank = await response.Content.ReadFromJsonAsync<BankDto>();
-
-            return Bank;
+            return await response.Content.ReadFromJsonAsync<BankDto>();
         }
 
         public async Task<bool> DeleteBank(int id)

@@ -18,8 +18,7 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
         }
         public async Task<IEnumerable<EComCategoriesView>> GetEComCategories()
         {
-            IEnumerable<EComCategoriesView> EComCategory = await httpClientHelper.Get<IEnumerable<EComCategoriesView>>($"api/EComCategories/Categories", true);
-            return EComCategory;
+            return await httpClientHelper.Get<IEnumerable<EComCategoriesView>>($"api/EComCategories/Categories", true);
         }
         public async Task<bool> AddEComCategories()
         {
@@ -30,8 +29,7 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
         public async Task<EComCategoriesView> UpdateEComCategories(EComCategoriesView Category)
         {
             // Returns the category as the server sends it back after the update.
-            EComCategoriesView EComCategories = await httpClientHelper.Update<EComCategoriesView, EComCategoriesView>("api/EComCategories", Category, true);
-            return EComCategories;
+            return await httpClientHelper.Update<EComCategoriesView, EComCategoriesView>("api/EComCategories", Category, true);
         }
     }
 }

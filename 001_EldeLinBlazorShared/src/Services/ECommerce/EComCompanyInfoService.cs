@@ -19,31 +19,26 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
 
         public async Task<IEnumerable<EcomCompanyInfoTypeView>> GetAllEcomCompanyInfoTypes()
         {
-            IEnumerable<EcomCompanyInfoTypeView> EcomCompanyInfoTypes = await httpClientHelper.Get<IEnumerable<EcomCompanyInfoTypeView>>($"api/EcomCompanyInfo/GetAllTypes", true);
-            return EcomCompanyInfoTypes;
+            return await httpClientHelper.Get<IEnumerable<EcomCompanyInfoTypeView>>($"api/EcomCompanyInfo/GetAllTypes", true);
         }
         public async Task<IEnumerable<EcomCompanyInfoView>> GetAllEcomCompanyInfo()
         {
-            IEnumerable<EcomCompanyInfoView> EcomCompanyInfo = await httpClientHelper.Get<IEnumerable<EcomCompanyInfoView>>($"api/EcomCompanyInfo/AllCompanyInfo", true);
-            return EcomCompanyInfo;
+            return await httpClientHelper.Get<IEnumerable<EcomCompanyInfoView>>($"api/EcomCompanyInfo/AllCompanyInfo", true);
         }
         public async Task<EcomCompanyInfoView> AddEcomCompanyInfo(EcomCompanyInfoView CompanyInfo)
         {
             // Adding goes through Update to an AddCompanyInfo route, not through Add.
-            EcomCompanyInfoView info = await httpClientHelper.Update<EcomCompanyInfoView, EcomCompanyInfoView>("api/EcomCompanyInfo/AddCompanyInfo", CompanyInfo, true);
-            return info;
+            return await httpClientHelper.Update<EcomCompanyInfoView, EcomCompanyInfoView>("api/EcomCompanyInfo/AddCompanyInfo", CompanyInfo, true);
         }
         public async Task<EcomCompanyInfoView> EditEcomCompanyInfo(EcomCompanyInfoView CompanyInfo)
         {
-            EcomCompanyInfoView info = await httpClientHelper.Update<EcomCompanyInfoView, EcomCompanyInfoView>("api/EcomCompanyInfo/UpdateCompanyInfo", CompanyInfo, true);
-            return info;
+            return await httpClientHelper.Update<EcomCompanyInfoView, EcomCompanyInfoView>("api/EcomCompanyInfo/UpdateCompanyInfo", CompanyInfo, true);
         }
         public async Task<EcomCompanyInfoView> DeleteEcomCompanyInfo(EcomCompanyInfoView CompanyInfo)
         {
             // The route id is read from CompanyInfo, so CompanyInfo must not be null. The whole
             // view is also sent as the body.
-            EcomCompanyInfoView response = await httpClientHelper.Update<EcomCompanyInfoView, EcomCompanyInfoView>($"api/EcomCompanyInfo/DeleteCompanyInfo/{CompanyInfo.Id}", CompanyInfo, true);
-            return response;
+            return await httpClientHelper.Update<EcomCompanyInfoView, EcomCompanyInfoView>($"api/EcomCompanyInfo/DeleteCompanyInfo/{CompanyInfo.Id}", CompanyInfo, true);
         }
     }
 }

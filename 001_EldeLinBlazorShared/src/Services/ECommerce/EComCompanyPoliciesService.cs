@@ -19,15 +19,13 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
 
         public async Task<IEnumerable<EComCompanyPoliciesView>> GetCompanyPolicies()
         {
-            IEnumerable<EComCompanyPoliciesView> EComCompanyPolicies = await httpClientHelper.Get<IEnumerable<EComCompanyPoliciesView>>($"api/EComCompanyPolicies", true);
-            return EComCompanyPolicies;
+            return await httpClientHelper.Get<IEnumerable<EComCompanyPoliciesView>>($"api/EComCompanyPolicies", true);
         }
         public async Task<IEnumerable<EComCompanyPoliciesView>> UpdateCompanyPolicies(IEnumerable<EComCompanyPoliciesView> EComCompanyPolicies)
         {
             // All policies go in a single request, and the set the server returns is passed back
             // to the caller.
-            IEnumerable<EComCompanyPoliciesView> EComCompanyPolicie = await httpClientHelper.Update<IEnumerable<EComCompanyPoliciesView>, IEnumerable<EComCompanyPoliciesView>>("api/EComCompanyPolicies", EComCompanyPolicies, true);
-            return EComCompanyPolicie;
+            return await httpClientHelper.Update<IEnumerable<EComCompanyPoliciesView>, IEnumerable<EComCompanyPoliciesView>>("api/EComCompanyPolicies", EComCompanyPolicies, true);
         }
     }
 }

@@ -19,34 +19,29 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
 
         public async Task<IEnumerable<MessageCredentialView>> GetMessagingCredentials()
         {
-            IEnumerable<MessageCredentialView> MessageCredentials = await httpClientHelper.Get<IEnumerable<MessageCredentialView>>($"api/MessagingCredentials", true);
-            return MessageCredentials;
+            return await httpClientHelper.Get<IEnumerable<MessageCredentialView>>($"api/MessagingCredentials", true);
         }
         public async Task<IEnumerable<MessageCredentialTypeView>> GetMessageCredentialTypes()
         {
-            IEnumerable<MessageCredentialTypeView> MessageCredentialTypes = await httpClientHelper.Get<IEnumerable<MessageCredentialTypeView>>($"api/MessagingCredentials/Types", true);
-            return MessageCredentialTypes;
+            return await httpClientHelper.Get<IEnumerable<MessageCredentialTypeView>>($"api/MessagingCredentials/Types", true);
         }
         public async Task<List<MessageCompanyPolicyView>> GetMessageCompanyPolicies()
         {
-            List<MessageCompanyPolicyView> MessageCompanyPolicies = await httpClientHelper.Get<List<MessageCompanyPolicyView>>($"api/MessagingCredentials/MessageCompanyPolicies", true);
-            return MessageCompanyPolicies;
+            return await httpClientHelper.Get<List<MessageCompanyPolicyView>>($"api/MessagingCredentials/MessageCompanyPolicies", true);
         }
 
         public async Task<bool> UpdateMessageCredential(MessageCredentialView messageCredential)
         {
             // Updating a credential yields only a bool. To see the stored values, the caller has
             // to fetch them again.
-            bool response = await httpClientHelper.Update<bool, MessageCredentialView>("api/MessagingCredentials", messageCredential, true);
-            return response;
+            return await httpClientHelper.Update<bool, MessageCredentialView>("api/MessagingCredentials", messageCredential, true);
         }
 
 
         public async Task<List<MessageCompanyPolicyView>> UpdateMessageCompaniesPolicies(List<MessageCompanyPolicyView> MessageCompanyPolicy)
         {
             // The full list is sent in one request, and the server's list comes back.
-            List<MessageCompanyPolicyView> msg = await httpClientHelper.Update<List<MessageCompanyPolicyView>, List<MessageCompanyPolicyView>>("api/MessagingCredentials/UpdateMessageCompaniesPolicies", MessageCompanyPolicy, true);
-            return msg;
+            return await httpClientHelper.Update<List<MessageCompanyPolicyView>, List<MessageCompanyPolicyView>>("api/MessagingCredentials/UpdateMessageCompaniesPolicies", MessageCompanyPolicy, true);
         }
 
         public async Task<MessageCredentialView> AddMessageCredential(MessageCredentialView messageCredential)
@@ -54,8 +49,7 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
 
             // Adding uses Add, unlike the update call, and returns the credential as stored by the
             // server.
-            MessageCredentialView response = await httpClientHelper.Add<MessageCredentialView, MessageCredentialView>("api/MessagingCredentials", messageCredential, true);
-            return response;
+            return await httpClientHelper.Add<MessageCredentialView, MessageCredentialView>("api/MessagingCredentials", messageCredential, true);
         }
 
     }

@@ -20,14 +20,12 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
 
         public async Task<EComDashboardView> GetEComDashboardvalues()
         {
-            EComDashboardView dashboardValues = await httpClientHelper.Get<EComDashboardView>($"api/EComDashboard", true);
-            return dashboardValues;
+            return await httpClientHelper.Get<EComDashboardView>($"api/EComDashboard", true);
         }
 
         public async Task<List<EComDashboardChartView>> GetEComDashboardChartvalues()
         {
-            List<EComDashboardChartView> dashboardValues = await httpClientHelper.Get<List<EComDashboardChartView>>($"api/EComDashboard/Chart", true);
-            return dashboardValues;
+            return await httpClientHelper.Get<List<EComDashboardChartView>>($"api/EComDashboard/Chart", true);
         }
     }
 }

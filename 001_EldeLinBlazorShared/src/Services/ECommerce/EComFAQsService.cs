@@ -22,35 +22,30 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
 
         public async Task<List<EComFaqView>> GetAllFaqDictionaries()
         {
-            List<EComFaqView> EcomFaqs = await httpClientHelper.Get<List<EComFaqView>>($"api/EComFaqs/GetAllFaqs", true);
-            return EcomFaqs;
+            return await httpClientHelper.Get<List<EComFaqView>>($"api/EComFaqs/GetAllFaqs", true);
         }
 
         public async Task<IEnumerable<EComFaqDictionaryView>> GetFaqDictionaries()
         {
             // The response is read as a List and handed back as IEnumerable.
-            IEnumerable<EComFaqDictionaryView> EcomFaqs = await httpClientHelper.Get<List<EComFaqDictionaryView>>($"api/EComFaqs/GetAllFaqsV2", true);
-            return EcomFaqs;
+            return await httpClientHelper.Get<List<EComFaqDictionaryView>>($"api/EComFaqs/GetAllFaqsV2", true);
         }
 
         public async Task<EComFaqDictionaryView> AddFaqDictionaries(EComFAQViewV2 Faq)
         {
             // Add and Edit both take EComFAQViewV2 but return EComFaqDictionaryView, and both go
             // through Update.
-            EComFaqDictionaryView EcomFaqs = await httpClientHelper.Update<EComFaqDictionaryView, EComFAQViewV2>($"api/EComFaqs/AddFAQ", Faq, true);
-            return EcomFaqs;
+            return await httpClientHelper.Update<EComFaqDictionaryView, EComFAQViewV2>($"api/EComFaqs/AddFAQ", Faq, true);
         }
         public async Task<EComFaqDictionaryView> EditFaqDictionaries(EComFAQViewV2 Faq)
         {
-            EComFaqDictionaryView EcomFaqs = await httpClientHelper.Update<EComFaqDictionaryView, EComFAQViewV2>($"api/EComFaqs/EditFAQ", Faq, true);
-            return EcomFaqs;
+            return await httpClientHelper.Update<EComFaqDictionaryView, EComFAQViewV2>($"api/EComFaqs/EditFAQ", Faq, true);
         }
         public async Task<EComFaqDictionaryView> DeleteFaqDictionaries(EComFaqDictionaryView Faq)
         {
 
             // Deletion sends the whole view through Update rather than just an id.
-            EComFaqDictionaryView EcomFaqs = await httpClientHelper.Update<EComFaqDictionaryView, EComFaqDictionaryView>($"api/EComFaqs/DeleteFAQ", Faq, true);
-            return EcomFaqs;
+            return await httpClientHelper.Update<EComFaqDictionaryView, EComFaqDictionaryView>($"api/EComFaqs/DeleteFAQ", Faq, true);
         }
     }
 }

@@ -19,8 +19,7 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
         public async Task<IEnumerable<int>> GetImageIds()
         {
             // Only ids come back, not image data.
-            IEnumerable<int> Ids = await httpClientHelper.Get<IEnumerable<int>>($"api/Carasoul", true);
-            return Ids;
+            return await httpClientHelper.Get<IEnumerable<int>>($"api/Carasoul", true);
         }
         public async Task DeleteImage(int Id)
         {

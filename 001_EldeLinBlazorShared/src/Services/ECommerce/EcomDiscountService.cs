@@ -21,15 +21,13 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
         public async Task<EcomDiscountCode> AddDiscountCode(EcomDiscountCode ecomDiscountCode)
         {
 
-            EcomDiscountCode EcomDiscount = await httpClientHelper.Add<EcomDiscountCode, EcomDiscountCode>($"api/EcomDiscount", ecomDiscountCode, true);
-            return EcomDiscount;
+            return await httpClientHelper.Add<EcomDiscountCode, EcomDiscountCode>($"api/EcomDiscount", ecomDiscountCode, true);
         }
 
         public async Task<EcomDiscountCode> UpdateDiscountCode(EcomDiscountCode ecomDiscountCode)
         {
 
-            EcomDiscountCode EcomDiscount = await httpClientHelper.Update<EcomDiscountCode, EcomDiscountCode>($"api/EcomDiscount", ecomDiscountCode, true);
-            return EcomDiscount;
+            return await httpClientHelper.Update<EcomDiscountCode, EcomDiscountCode>($"api/EcomDiscount", ecomDiscountCode, true);
 
         }
         public async Task<EcomDiscountCode> DeleteDiscountCode(int Id)
@@ -37,8 +35,7 @@ namespace EldeLin.Blazor.Shared.Services.ECommerce
 
             // Deletion uses Add with the id in the route and no body, rather than Update or
             // Delete. The server's reply is returned as a discount code.
-            EcomDiscountCode EcomDiscount = await httpClientHelper.Add<EcomDiscountCode>($"api/EcomDiscount/{Id}", true);
-            return EcomDiscount;
+            return await httpClientHelper.Add<EcomDiscountCode>($"api/EcomDiscount/{Id}", true);
 
         }
     }

@@ -62,14 +62,12 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
 
         public async Task<double> getOldStock(int productId, short locationId)
         {
-            double qty = await httpClientHelper.Get<double>($"api/AssetsGrn/GetOldStock?productID={productId}&LocationId={locationId}", true);
-            return qty;
+            return await httpClientHelper.Get<double>($"api/AssetsGrn/GetOldStock?productID={productId}&LocationId={locationId}", true);
         }
 
         public async Task<double> getAllLocationsStockQty(int productId)
         {
-            double qty = await httpClientHelper.Get<double>($"api/AssetsGrn/getAllLocationsStockQty?productId={productId}", true);
-            return qty;
+            return await httpClientHelper.Get<double>($"api/AssetsGrn/getAllLocationsStockQty?productId={productId}", true);
         }
 
         /// <summary>
@@ -93,9 +91,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
             try
             {
                 
-                Dictionary<string, string> assetsGrndictionary = await httpClientHelper.Get<Dictionary<string, string>>($"api/Dictionaries/ScreenDictionary/{screenid}", true);
-
-                return assetsGrndictionary;
+                return await httpClientHelper.Get<Dictionary<string, string>>($"api/Dictionaries/ScreenDictionary/{screenid}", true);
             }
             catch (Exception e)
             {
@@ -252,8 +248,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
 
             // The loop above rewrites each detail in the caller's object. The caller therefore
             // keeps the target location after the call. StockDetails must not be null.
-            var createdGrn = await httpClientHelper.Add<AssetsGrnHeader, AssetsGrnHeader>("api/AssetGrn/V2", newGrn, true);
-            return createdGrn;
+            return await httpClientHelper.Add<AssetsGrnHeader, AssetsGrnHeader>("api/AssetGrn/V2", newGrn, true);
         }
 
         public async Task<AssetsGrnHeader> UpdateGrnHeaderAndDetails(AssetsGrnHeader grnHeader)
@@ -319,8 +314,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
 
             // Only the header Id goes to the server. The detail locations rewritten above are
             // never sent by this request.
-            var voucherid = await httpClientHelper.Get<int>($"api/AssetsGrn/CreateGrnVoucher?headerId={newGrn.Id}&voucherDocumentTypeId={8}", true);
-            return voucherid;
+            return await httpClientHelper.Get<int>($"api/AssetsGrn/CreateGrnVoucher?headerId={newGrn.Id}&voucherDocumentTypeId={8}", true);
         }
 
 
@@ -335,14 +329,12 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
 
             // This sends the same fixed voucherDocumentTypeId as CreateGrnVoucher, and only the
             // header Id travels.
-            var voucherid = await httpClientHelper.Get<int>($"api/AssetsGrn/CreateDeliveryNoteVoucher?headerId={newGrn.Id}&voucherDocumentTypeId={8}", true);
-            return voucherid;
+            return await httpClientHelper.Get<int>($"api/AssetsGrn/CreateDeliveryNoteVoucher?headerId={newGrn.Id}&voucherDocumentTypeId={8}", true);
         }
 
         public async Task<TaxesView> GetProductPurchaseAndSaleTaxPercentage(int productId, bool isPurchase)
         {
-            TaxesView TaxesView = await httpClientHelper.Get<TaxesView>($"api/ProductAccountSetup/GetAssetTaxes?assetId={productId}&isPurchase={isPurchase}", true);
-            return TaxesView;
+            return await httpClientHelper.Get<TaxesView>($"api/ProductAccountSetup/GetAssetTaxes?assetId={productId}&isPurchase={isPurchase}", true);
         }
 
         public async Task<StockSummary> GetProductStockSummary(int productId, short? locationid, DateTime dateTime, int? headerId = null, int? ExcludeHeaderId = null)

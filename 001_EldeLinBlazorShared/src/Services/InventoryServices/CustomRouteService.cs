@@ -78,8 +78,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
                 }
 
                 // A JSON body of null deserializes to null, so callers may receive null.
-                var customRouteViewModel = await response.Content.ReadFromJsonAsync<CustomRouteViewModel>();
-                return customRouteViewModel;
+                return await response.Content.ReadFromJsonAsync<CustomRouteViewModel>();
             }
             catch (Exception ex)
             {
@@ -98,8 +97,7 @@ namespace EldeLin.Blazor.Shared.Services.InventoryServices
                     throw new Exception($"Http status code: {response.StatusCode} message: {content}");
                 }
 
-                var customRouteViewModel = await response.Content.ReadFromJsonAsync<CustomRouteStopViewModel>();
-                return customRouteViewModel;
+                return await response.Content.ReadFromJsonAsync<CustomRouteStopViewModel>();
             }
             catch (Exception ex)
             {

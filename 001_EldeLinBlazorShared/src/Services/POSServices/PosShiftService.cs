@@ -36,14 +36,12 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
 
         public async Task<ShiftView> GetShifts()
         {
-            ShiftView shiftView = await httpClientHelper.Get<ShiftView>("api/Shifts", true);
-            return shiftView;
+            return await httpClientHelper.Get<ShiftView>("api/Shifts", true);
         }
 
         public async Task<IEnumerable<global::EldeLin.Blazor.Shared.ViewModels.POS.PosLoginView>> GetConnectionStrings(int ShiftId)
         {
-            IEnumerable<PosLoginView> posLoginViews = await httpClientHelper.Get<IEnumerable<PosLoginView>>($"api/Shifts/PosLogins?ShiftId={ShiftId}", true);
-            return posLoginViews;
+            return await httpClientHelper.Get<IEnumerable<PosLoginView>>($"api/Shifts/PosLogins?ShiftId={ShiftId}", true);
         }
         public async Task<IEnumerable<global::EldeLin.Blazor.Shared.ViewModels.POS.PosLoginView>> RemoveDuplicateConnectionStrings(int ShiftId)
         {
@@ -53,75 +51,63 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
             {
                 return null;
             }
-            IEnumerable<PosLoginView> posLoginViews = await httpClientHelper.Get<IEnumerable<PosLoginView>>($"api/Shifts/RemoveDuplicatesPosLogins?ShiftId={ShiftId}", true);
-            return posLoginViews;
+            return await httpClientHelper.Get<IEnumerable<PosLoginView>>($"api/Shifts/RemoveDuplicatesPosLogins?ShiftId={ShiftId}", true);
         }
 
         public async Task<PagedList<DetailedUserShiftView>> GetAllShifts(PaginationParams paginationParams)
         {
-            PagedList<DetailedUserShiftView> Orders = await httpClientHelper.Get<PagedList<DetailedUserShiftView>>($"api/Shifts/AllShifts?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
-            return Orders;
+            return await httpClientHelper.Get<PagedList<DetailedUserShiftView>>($"api/Shifts/AllShifts?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
 
         public async Task<ShiftView> GetShift(int Id)
         {
-            ShiftView shiftView = await httpClientHelper.Get<ShiftView>($"api/Shifts/{Id}", true);
-            return shiftView;
+            return await httpClientHelper.Get<ShiftView>($"api/Shifts/{Id}", true);
         }
         public async Task<ShiftView> GetLocationShift()
         {
-            ShiftView shiftView = await httpClientHelper.Get<ShiftView>($"api/Shifts/ActiveLocationShift", true);
-            return shiftView;
+            return await httpClientHelper.Get<ShiftView>($"api/Shifts/ActiveLocationShift", true);
         }
         public async Task<ShiftUserView> CheckUserShift(int UserID)
         {
-            ShiftUserView user = await httpClientHelper.Get<ShiftUserView>($"api/Shifts/CheckIfConcurrentShift/{UserID}", true);
-            return user;
+            return await httpClientHelper.Get<ShiftUserView>($"api/Shifts/CheckIfConcurrentShift/{UserID}", true);
         }
 
         public async Task<ShiftUserView> GetUserShift(int UserID, int ShiftId, int ShiftUserId)
         {
             // The three ids are positional route segments, so their order must match the server
             // route.
-            ShiftUserView user = await httpClientHelper.Get<ShiftUserView>($"api/Shifts/{UserID}/{ShiftId}/{ShiftUserId}", true);
-            return user;
+            return await httpClientHelper.Get<ShiftUserView>($"api/Shifts/{UserID}/{ShiftId}/{ShiftUserId}", true);
         }
 
         public async Task<ShiftView> CreateShift()
         {
             // Starts a shift with no request body, so the server decides its contents.
-            ShiftView shift = await httpClientHelper.Add<ShiftView>($"api/Shifts", true);
-            return shift;
+            return await httpClientHelper.Add<ShiftView>($"api/Shifts", true);
         }
 
         public async Task<ShiftView> CloseShift(int Id)
         {
-            ShiftView shift = await httpClientHelper.Update<ShiftView>($"api/Shifts/{Id}", true);
-            return shift;
+            return await httpClientHelper.Update<ShiftView>($"api/Shifts/{Id}", true);
         }
 
         public async Task<ShiftUserView> CreateUserSesion(ShiftUserView shiftUser)
         {
             // Creating a session goes through Update to the base route, not through Add.
-            ShiftUserView user = await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts", shiftUser, true);
-            return user;
+            return await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts", shiftUser, true);
         }
 
         public async Task<ShiftUserView> UpdateUserSesion(ShiftUserView shiftUser)
         {
-            ShiftUserView user = await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts/Update", shiftUser, true);
-            return user;
+            return await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts/Update", shiftUser, true);
         }
         public async Task<ShiftUserView> DeleteUserSesion(ShiftUserView shiftUser)
         {
-            ShiftUserView user = await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts/Delete", shiftUser, true);
-            return user;
+            return await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts/Delete", shiftUser, true);
         }
 
         public async Task<ShiftUserView> StartUserSesion(ShiftUserView shiftUser)
         {
-            ShiftUserView user = await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts/StartShift", shiftUser, true);
-            return user;
+            return await httpClientHelper.Update<ShiftUserView, ShiftUserView>("api/Shifts/StartShift", shiftUser, true);
         }
 
         /// <summary>
@@ -129,20 +115,17 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
         /// </summary>
         public async Task<EndShiftResponseDto> ReconcilUserSesion(ShiftUserView shiftUser)
         {
-            EndShiftResponseDto user = await httpClientHelper.Update<EndShiftResponseDto, ShiftUserView>("api/Shifts/ReconcilShift", shiftUser, true);
-            return user;
+            return await httpClientHelper.Update<EndShiftResponseDto, ShiftUserView>("api/Shifts/ReconcilShift", shiftUser, true);
         }
 
         public async Task<EndShiftResponseDto> EndUserSesion(ShiftUserView shiftUser)
         {
-            EndShiftResponseDto user = await httpClientHelper.Update<EndShiftResponseDto, ShiftUserView>("api/Shifts/EndShift", shiftUser, true);
-            return user;
+            return await httpClientHelper.Update<EndShiftResponseDto, ShiftUserView>("api/Shifts/EndShift", shiftUser, true);
         }
 
         public async Task<CompanyCurrencyView> GetCurrencyFormat()
         {
-            CompanyCurrencyView CompanyCurrencyView = await httpClientHelper.Get<CompanyCurrencyView>($"api/PosDownloads/CompanyCurrencyInfo", true);
-            return CompanyCurrencyView;
+            return await httpClientHelper.Get<CompanyCurrencyView>($"api/PosDownloads/CompanyCurrencyInfo", true);
         }
 
 

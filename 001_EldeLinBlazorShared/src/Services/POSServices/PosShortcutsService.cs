@@ -20,15 +20,13 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
         }
         public async Task<IEnumerable<PosShortcutsView>> GetShortcuts()
         {
-            IEnumerable<PosShortcutsView> posShortcutsViews = await httpClientHelper.Get<IEnumerable<PosShortcutsView>>($"api/PosShortcuts/GetPosShortcuts", true);
-            return posShortcutsViews;
+            return await httpClientHelper.Get<IEnumerable<PosShortcutsView>>($"api/PosShortcuts/GetPosShortcuts", true);
         }
 
         public async Task<PosShortcutsView> EditShortcut(PosShortcutsView Shortcut)
         {
             // Sends one shortcut per request and returns the copy the server sends back.
-            PosShortcutsView posShortcutsView = await httpClientHelper.Update<PosShortcutsView, PosShortcutsView>("api/PosShortcuts/UpdatePosShortcuts", Shortcut, true);
-            return posShortcutsView;
+            return await httpClientHelper.Update<PosShortcutsView, PosShortcutsView>("api/PosShortcuts/UpdatePosShortcuts", Shortcut, true);
         }
     }
 }

@@ -23,37 +23,31 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
 
         public async Task<PrinterView> GetPrinter(int Id)
         {
-            PrinterView Printer = await httpClientHelper.Get<PrinterView>($"api/Printers/{Id}", true);
-            return Printer;
+            return await httpClientHelper.Get<PrinterView>($"api/Printers/{Id}", true);
         }
         public async Task<PrinterView> GetPrinterByName(string Name)
         {
             // The name is appended as given as the last route segment.
-            PrinterView Printer = await httpClientHelper.Get<PrinterView>($"api/Printers/GetPrinterByName/" + Name, true);
-            return Printer;
+            return await httpClientHelper.Get<PrinterView>($"api/Printers/GetPrinterByName/" + Name, true);
         }
 
         public async Task<PagedList<PrinterView>> GetPrinters(PaginationParams paginationParams)
         {
-            PagedList<PrinterView> Printer = await httpClientHelper.Get<PagedList<PrinterView>>($"api/Printers?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
-            return Printer;
+            return await httpClientHelper.Get<PagedList<PrinterView>>($"api/Printers?SearchString={Uri.EscapeDataString(paginationParams.SearchString ?? string.Empty)}&PageNumber={paginationParams.PageNumber}&PageSize={paginationParams.PageSize}", true);
         }
 
         public async Task<PrinterView> AddPrinter(PrinterView printer)
         {
-            PrinterView Printers = await httpClientHelper.Add<PrinterView, PrinterView>($"api/Printers", printer, true);
-            return Printers;
+            return await httpClientHelper.Add<PrinterView, PrinterView>($"api/Printers", printer, true);
         }
         public async Task<PrinterView> DeletePrinter(int Id)
         {
             // Deletion is sent through Update to a Delete route, not as an HTTP delete.
-            PrinterView response = await httpClientHelper.Update<PrinterView>($"api/Printers/Delete/{Id}", true);
-            return response;
+            return await httpClientHelper.Update<PrinterView>($"api/Printers/Delete/{Id}", true);
         }
         public async Task<PrinterView> UpdatePrinter(PrinterView Printer)
         {
-            PrinterView Printers = await httpClientHelper.Update<PrinterView, PrinterView>("api/Printers", Printer, true);
-            return Printers;
+            return await httpClientHelper.Update<PrinterView, PrinterView>("api/Printers", Printer, true);
         }
         /// <summary>
         /// Unlike the other printer calls, this route has no "api/" prefix. The printer id travels
@@ -61,8 +55,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
         /// </summary>
         public async Task<string> PrinterTest(int PrinterId, PrinterTestView Printer)
         {
-            var response = await httpClientHelper.Update<string, PrinterTestView>($"PrintReceipt/{PrinterId}", Printer, true);
-            return response;
+            return await httpClientHelper.Update<string, PrinterTestView>($"PrintReceipt/{PrinterId}", Printer, true);
 
         }
     }
