@@ -100,9 +100,7 @@ namespace EldeLin.Blazor.Shared.FixedAssets
                 => !(this.company.MainCurrencyId == bill.CurrencyId);
         public async Task<BillHeader> Save(BillHeader bill)
         {
-            var response = await AssetbillService.CreateBill(bill);
-     
-            return response;
+            return await AssetbillService.CreateBill(bill);
         }
         public async Task<BillHeader> Update(BillHeader bill)
         {

@@ -38,8 +38,7 @@ public class UserPermsBase : ComponentBase
             // HasAllPermsChanged still updates every type.
             if (!ShowAllClaimTypes)
                 return ClaimsSummary.Types.Take(4);
-            IEnumerable<ClaimTypeDto> v = ClaimsSummary.Types;
-            return v;
+            return ClaimsSummary.Types;
         }
     }
 

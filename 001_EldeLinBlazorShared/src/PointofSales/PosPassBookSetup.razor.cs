@@ -114,8 +114,7 @@ public partial class PosPassBookSetup
         // makes the double division yield Infinity or NaN, not an exception.
         var temp = Math.Round((double)LoyaltyPgrmSettings.BaseDenominationValue / LoyaltyPgrmSettings.CurrencyEquivBase, 3);
         var converted = temp.ToString(CompanyCurrency.DecimalPlacesString);
-        var result = $"{LoyaltyPgrmSettings.BasePoint} {langDictionary.GetValueOrDefault("Point")} = {converted} {LoyaltyPgrmSettings.Currencylabel}";
-        return result;
+        return $"{LoyaltyPgrmSettings.BasePoint} {langDictionary.GetValueOrDefault("Point")} = {converted} {LoyaltyPgrmSettings.Currencylabel}";
     }
     public string CalcualteRedeemablePoints()
     {
@@ -124,7 +123,6 @@ public partial class PosPassBookSetup
         // 100.
         var temp = Math.Round((double)LoyaltyPgrmSettings.BaseDenominationValue / LoyaltyPgrmSettings.CurrencyEquivBase, 3) * LoyaltyPgrmSettings.MinRedeemLimit;
         var converted = temp.ToString(CompanyCurrency.DecimalPlacesString);
-        var result = $"{LoyaltyPgrmSettings.MinRedeemLimit} {langDictionary.GetValueOrDefault("Point")} = {converted} {LoyaltyPgrmSettings.Currencylabel}";
-        return result;
+        return $"{LoyaltyPgrmSettings.MinRedeemLimit} {langDictionary.GetValueOrDefault("Point")} = {converted} {LoyaltyPgrmSettings.Currencylabel}";
     }
 }

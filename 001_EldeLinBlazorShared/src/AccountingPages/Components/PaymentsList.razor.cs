@@ -35,8 +35,7 @@ public class PaymentsList : ComponentBase
     public async Task<PagedList<Payment>> GetReceipts(PaginationParams paginationParams)
     {
 
-        var fetch = await GetPayments(paginationParams);
-        return fetch;
+        return await GetPayments(paginationParams);
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)

@@ -240,9 +240,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Setup
         public List<AccountsTree> AccountList = new List<AccountsTree>();
         private async Task<List<AccountsTree>> GetDataAsync()
         {
-            List<AccountsTree> Trees = await HttpClientHelper.Get<List<AccountsTree>>("api/ChartOfAccounts/AccountsV3", true);
-
-            return Trees;
+            return await HttpClientHelper.Get<List<AccountsTree>>("api/ChartOfAccounts/AccountsV3", true);
 
         }
         protected override async Task OnInitializedAsync()

@@ -94,14 +94,12 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers
 
         public async Task<BillHeader> Save(BillHeader bill)
         {
-            BillHeader BillRes = await BillReturnsService.CreateBill(bill);
-            return BillRes;
+            return await BillReturnsService.CreateBill(bill);
             
         }
         public async Task<BillHeader> Update(BillHeader bill)
         {
-            BillHeader BillRes = await BillReturnsService.UpdateBill(bill);
-            return BillRes;
+            return await BillReturnsService.UpdateBill(bill);
            
         }
 
@@ -112,8 +110,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Suppliers
 
         public async Task<BillHeader> Pay(PaymentRequestDto paymentRequestDto)
         {
-            BillHeader bill = await paymentReturnService.PayBill(paymentRequestDto);
-            return bill;
+            return await paymentReturnService.PayBill(paymentRequestDto);
         }
 
         /// <summary>

@@ -96,8 +96,7 @@ public partial class SelectProductsModal {
         // shows the unfiltered server list.
         filterData = WhereFilter.And(filters);
 
-        Query filterQuery = new Query().Where(filterData);
-        return filterQuery;
+        return new Query().Where(filterData);
     }
     /// <summary>
     /// The host decides acceptance and reports back through ValidationResultDisplay; this method

@@ -82,9 +82,7 @@ public partial class RoleUsers : ComponentBase
 
     public async Task<PagedList<UserDto>> GetUsers(PaginationParams paginationParams)
     {
-        var data = await UserService.GetUsers(paginationParams);
-
-        return data;
+        return await UserService.GetUsers(paginationParams);
     }
     public void HandleCancelClicked()
     {

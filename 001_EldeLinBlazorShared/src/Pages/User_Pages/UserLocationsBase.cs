@@ -45,8 +45,7 @@ namespace EldeLin.Blazor.Shared.Pages.User_Pages
         {
             try
             {
-                var v = await locationsService.GetLocationsV2(paginationParams);
-                return v;
+                return await locationsService.GetLocationsV2(paginationParams);
             }
             catch (Exception)
             {

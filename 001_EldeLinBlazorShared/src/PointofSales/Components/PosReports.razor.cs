@@ -221,8 +221,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
                 CalendarWeekRule myCWR = ciCurr.DateTimeFormat.CalendarWeekRule;
                 DayOfWeek myFirstDOW = ciCurr.DateTimeFormat.FirstDayOfWeek;
 
-                int weekNumber = myCal.GetWeekOfYear((DateTime)date, myCWR, myFirstDOW);
-                return weekNumber;
+                return myCal.GetWeekOfYear((DateTime)date, myCWR, myFirstDOW);
             }
             else
             {

@@ -145,8 +145,7 @@ namespace EldeLin.Blazor.Shared.PointofSales.Components
                 Calendar calendar = currentCulture.Calendar;
                 CalendarWeekRule weekRule = currentCulture.DateTimeFormat.CalendarWeekRule;
                 DayOfWeek firstDayOfWeek = currentCulture.DateTimeFormat.FirstDayOfWeek;
-                int weekNumber = calendar.GetWeekOfYear((DateTime)date, weekRule, firstDayOfWeek);
-                return weekNumber;
+                return calendar.GetWeekOfYear((DateTime)date, weekRule, firstDayOfWeek);
             }
             return -1;
         }

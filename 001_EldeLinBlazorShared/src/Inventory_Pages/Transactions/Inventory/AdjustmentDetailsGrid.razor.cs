@@ -375,8 +375,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory
             }
             else
             {
-               var totalCost = Math.Abs(PODetail.UnitCost * PODetail.Qty);
-                return totalCost;
+               return Math.Abs(PODetail.UnitCost * PODetail.Qty);
             }
 
         }
