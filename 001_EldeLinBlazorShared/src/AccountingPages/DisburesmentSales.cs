@@ -44,13 +44,13 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             // to. A change made in a filter combo therefore reaches the list through this
             // reference.
             builder.OpenComponent<PagedListTemplate<DisburesmentVoucher>>(4);
-            builder.AddAttribute(5, "Title", (object)"Receipt Vouchers");
-            builder.AddAttribute(6, "ScreenCode", (object)"ZDOIM");
+            builder.AddAttribute(5, "Title", "Receipt Vouchers");
+            builder.AddAttribute(6, "ScreenCode", "ZDOIM");
             builder.AddAttribute(7, "ScreenId", 230);
-            builder.AddAttribute(8, "Route", (object)"DisburesmentSales");
-            builder.AddAttribute(9, "DataRoute", (object)"api/DisburesmentSales");
+            builder.AddAttribute(8, "Route", "DisburesmentSales");
+            builder.AddAttribute(9, "DataRoute", "api/DisburesmentSales");
             builder.AddAttribute(10, "CustomFilters", Filter);
-            builder.AddAttribute(11, "AllowPagination", (object)true);
+            builder.AddAttribute(11, "AllowPagination", true);
             // The column fragment gets the language dictionary from the template, so header texts
             // are looked up at render time instead of being fixed here.
             builder.AddAttribute(12, "PlGridColumns", (RenderFragment<Dictionary<string, string>>)GridColumns);
@@ -79,7 +79,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             builder.AddMarkupContent(32, "\n\t\t");
 
             builder.OpenComponent<GridColumn>(33);
-            builder.AddAttribute(34, "Field", (object)"DocumentTypeId");
+            builder.AddAttribute(34, "Field", "DocumentTypeId");
             builder.AddAttribute(35, "HeaderText", (object)DictionaryExtension.GetValueOrDefault(langDictionary, "Type"));
             // Only document type 33 shows as Manual with the posted style. Every other type,
             // including any value that is not recognised, shows as Generated with the draft style.
@@ -114,8 +114,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 filterBuilder.AddAttribute(49, "ChildContent", (RenderFragment)(fieldsBuilder =>
                 {
                     fieldsBuilder.OpenComponent<ComboBoxFieldSettings>(50);
-                    fieldsBuilder.AddAttribute(51, "Text", (object)"DocumentName");
-                    fieldsBuilder.AddAttribute(52, "Value", (object)"Id");
+                    fieldsBuilder.AddAttribute(51, "Text", "DocumentName");
+                    fieldsBuilder.AddAttribute(52, "Value", "Id");
                     fieldsBuilder.CloseComponent();
                 }));
                 filterBuilder.CloseComponent();
@@ -124,7 +124,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             builder.AddMarkupContent(53, "\n\t\t");
 
             builder.OpenComponent<GridColumn>(54);
-            builder.AddAttribute(55, "Field", (object)"StatusId");
+            builder.AddAttribute(55, "Field", "StatusId");
             builder.AddAttribute(56, "HeaderText", (object)DictionaryExtension.GetValueOrDefault(langDictionary, "Status"));
             builder.AddAttribute(57, "Template", (RenderFragment<object>)(context => statusBuilder =>
             {
@@ -134,7 +134,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
                 // when no entry exists.
                 statusBuilder.AddAttribute(59, "StatusName", (object)DictionaryExtension.GetValueOrDefault(langDictionary, voucher.StatusName));
                 statusBuilder.AddAttribute(60, "StatusId", voucher.StatusId);
-                statusBuilder.AddAttribute(61, "ModuleCode", (object)"ACC");
+                statusBuilder.AddAttribute(61, "ModuleCode", "ACC");
                 statusBuilder.CloseComponent();
             }));
             builder.AddAttribute(62, "FilterTemplate", (RenderFragment<object>)(context => filterBuilder =>

@@ -49,10 +49,10 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<Disburesment>(0);
-            builder.AddAttribute(1, "PartnerIsVendor", (object)true);
+            builder.AddAttribute(1, "PartnerIsVendor", true);
             builder.AddAttribute(2, "ScreenCode", (object)ScreenCode);
             builder.AddAttribute(3, "VoucherName", (object)Title);
-            builder.AddAttribute(4, "IsPurchase", (object)true);
+            builder.AddAttribute(4, "IsPurchase", true);
             builder.AddAttribute(5, "Id", Id);
             builder.AddAttribute(6, "BackLink", (object)BaseRoute);
             builder.AddAttribute(7, "DocumentType", (byte)32);

@@ -26,6 +26,6 @@ public class EComCurrencydenominations : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(4, "\n");
         __builder.OpenComponent<EldeLin.Blazor.Shared.PointofSales.Components.CurrencyDenominations>(5);
-        __builder.AddAttribute(6, "Module", (object)"ECOM");
+        __builder.AddAttribute(6, "Module", "ECOM");
         __builder.CloseComponent();
     }}

@@ -17,8 +17,8 @@ public class ECommerceCustomers : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<EldeLin.Blazor.Shared.PointofSales.Components.Customers>(0);
-        __builder.AddAttribute(1, "Module", (object)"ECom");
-        __builder.AddAttribute(2, "ScreenCode", (object)"SWTCL");
+        __builder.AddAttribute(1, "Module", "ECom");
+        __builder.AddAttribute(2, "ScreenCode", "SWTCL");
         __builder.CloseComponent();
         __builder.AddMarkupContent(3, "\n");
         __builder.OpenComponent<ScreenExplantionComp>(4);

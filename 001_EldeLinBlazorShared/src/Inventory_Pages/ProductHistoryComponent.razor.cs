@@ -9,12 +9,12 @@ public class ProductHistoryComponent<TItem>:ProductHistoryComponentBase<TItem>
 	protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
 	{
 		__builder.OpenComponent<global::Syncfusion.Blazor.Popups.SfDialog>(0);
-		__builder.AddAttribute(1, "EnableResize", (object)true);
+		__builder.AddAttribute(1, "EnableResize", true);
 		__builder.AddAttribute(2, "AllowDragging", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-		__builder.AddAttribute(3, "Width", (object)"1300");
-		__builder.AddAttribute(4, "Height", (object)"835");
-		__builder.AddAttribute(5, "ShowCloseIcon", (object)true);
-		__builder.AddAttribute(6, "IsModal", (object)true);
+		__builder.AddAttribute(3, "Width", "1300");
+		__builder.AddAttribute(4, "Height", "835");
+		__builder.AddAttribute(5, "ShowCloseIcon", true);
+		__builder.AddAttribute(6, "IsModal", true);
 		// Show is two-way bound through VisibleChanged, so closing the dialog with its close icon
 		// writes false back into Show.
 		__builder.AddAttribute(7, "Visible", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Show));

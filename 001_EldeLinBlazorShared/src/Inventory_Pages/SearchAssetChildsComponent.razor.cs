@@ -19,12 +19,12 @@ public class SearchAssetChildsComponent:ComponentBase
 	protected override void BuildRenderTree(RenderTreeBuilder __builder)
 	{
 		__builder.OpenComponent<SfDialog>(0);
-		__builder.AddAttribute(1, "EnableResize", (object)true);
-		__builder.AddAttribute(2, "ShowCloseIcon", (object)true);
-		__builder.AddAttribute(3, "IsModal", (object)true);
+		__builder.AddAttribute(1, "EnableResize", true);
+		__builder.AddAttribute(2, "ShowCloseIcon", true);
+		__builder.AddAttribute(3, "IsModal", true);
 		__builder.AddAttribute(4, "AllowDragging", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-		__builder.AddAttribute(5, "Width", (object)"1368");
-		__builder.AddAttribute(6, "Height", (object)"835");
+		__builder.AddAttribute(5, "Width", "1368");
+		__builder.AddAttribute(6, "Height", "835");
 		__builder.AddAttribute(7, "Visible", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Show));
 		__builder.AddAttribute(8, "VisibleChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<bool>(this, (__value) => { Show = __value; }, Show))));
 		__builder.AddAttribute(9, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
@@ -60,13 +60,13 @@ public class SearchAssetChildsComponent:ComponentBase
 				}
 				__builder3.OpenComponent<SfGrid<AssetView>>(31);
 				__builder3.AddAttribute(32, "AllowPaging", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-				__builder3.AddAttribute(33, "AllowResizing", (object)true);
-				__builder3.AddAttribute(34, "Height", (object)"100%");
+				__builder3.AddAttribute(33, "AllowResizing", true);
+				__builder3.AddAttribute(34, "Height", "100%");
 				__builder3.AddAttribute(35, "Toolbar", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.List<string>>(new System.Collections.Generic.List<string>()
 				{
 					"ColumnChooser"
 				}));
-				__builder3.AddAttribute(36, "ShowColumnChooser", (object)true);
+				__builder3.AddAttribute(36, "ShowColumnChooser", true);
 				__builder3.AddAttribute(37, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 					__builder4.OpenComponent<GridPageSettings>(38);
 					__builder4.AddAttribute(39, "PageCount", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(5));
@@ -85,11 +85,11 @@ public class SearchAssetChildsComponent:ComponentBase
 						// AssetMasterId and SearchString, so a render followed by Grid.Refresh is
 						// what applies a new search.
 						__builder5.OpenComponent<CustomAdapterV2<AssetView>>(49);
-						__builder5.AddAttribute(50, "ExtraParamsIncluded", (object)true);
-						__builder5.AddAttribute(51, "UseExternalSearchString", (object)true);
+						__builder5.AddAttribute(50, "ExtraParamsIncluded", true);
+						__builder5.AddAttribute(51, "UseExternalSearchString", true);
 						// The search text travels inside Url, so the external search string stays
 						// empty here.
-						__builder5.AddAttribute(52, "ExternalSearchString", (object)"");
+						__builder5.AddAttribute(52, "ExternalSearchString", "");
 						__builder5.AddAttribute(53, "URl", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Url));
 						__builder5.CloseComponent();
 					}));

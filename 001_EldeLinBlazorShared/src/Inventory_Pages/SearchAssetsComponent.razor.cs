@@ -23,12 +23,12 @@ public class SearchAssetsComponent : ComponentBase
         if (Show)
         {
             __builder.OpenComponent<SfDialog>(0);
-            __builder.AddAttribute(1, "EnableResize", (object)true);
+            __builder.AddAttribute(1, "EnableResize", true);
             __builder.AddAttribute(2, "AllowDragging", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-            __builder.AddAttribute(3, "Width", (object)"1368");
-            __builder.AddAttribute(4, "Height", (object)"835");
-            __builder.AddAttribute(5, "IsModal", (object)true);
-            __builder.AddAttribute(6, "ShowCloseIcon", (object)true);
+            __builder.AddAttribute(3, "Width", "1368");
+            __builder.AddAttribute(4, "Height", "835");
+            __builder.AddAttribute(5, "IsModal", true);
+            __builder.AddAttribute(6, "ShowCloseIcon", true);
             __builder.AddAttribute(7, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<DialogTemplates>(8);
                 __builder2.AddAttribute(9, "Header", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {

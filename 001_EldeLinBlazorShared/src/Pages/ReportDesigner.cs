@@ -30,7 +30,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.OpenComponent<Syncfusion.Blazor.DropDowns.SfComboBox<int?, ViewModels.ReportsView>>(6);
                 builder.AddAttribute(7, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(DictionaryExtension.GetValueOrDefault(PDictionary,"Select a Report") ));
                 builder.AddAttribute(8, "DataSource", Reports);
-                builder.AddAttribute(9, "AllowFiltering", (object)true);
+                builder.AddAttribute(9, "AllowFiltering", true);
                 // AllowCustom is off, so only reports present in Reports can be chosen; typed text
                 // serves only as a filter.
                 builder.AddAttribute(10, "AllowCustom", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
@@ -138,7 +138,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 // Both field lists are disabled together whenever IsFactory is set, so factory
                 // templates cannot have their visible or hidden fields rearranged.
                 builder.AddAttribute(71, "Enabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!IsFactory));
-                builder.AddAttribute(71, "AllowDragAndDrop", (object)true);
+                builder.AddAttribute(71, "AllowDragAndDrop", true);
                 builder.AddAttribute(72, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((builder2) => {
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.ListBoxFieldSettings>(73);
                     builder2.AddAttribute(74, "Text", "FieldName");
@@ -170,7 +170,7 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.AddAttribute(90, "SortOrder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.DropDowns.SortOrder>(Syncfusion.Blazor.DropDowns.SortOrder.Descending));
                 builder.AddAttribute(91, "Enabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!IsFactory));
                 // Both list boxes set AllowDragAndDrop explicitly, alongside the shared scope.
-                builder.AddAttribute(92, "AllowDragAndDrop", (object)true);
+                builder.AddAttribute(92, "AllowDragAndDrop", true);
                 builder.AddAttribute(93, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((builder2) => {
                     builder2.OpenComponent<Syncfusion.Blazor.DropDowns.ListBoxFieldSettings>(94);
                     builder2.AddAttribute(95, "Text", "FieldName");
@@ -187,9 +187,9 @@ namespace EldeLin.Blazor.Shared.Pages
                 builder.CloseElement();
                 builder.CloseElement();
                 builder.OpenComponent<Syncfusion.Blazor.Popups.SfDialog>(100);
-                builder.AddAttribute(101, "ShowCloseIcon", (object)true);
-                builder.AddAttribute(102, "AllowDragging", (object)true);
-                builder.AddAttribute(103, "IsModal", (object)true);
+                builder.AddAttribute(101, "ShowCloseIcon", true);
+                builder.AddAttribute(102, "AllowDragging", true);
+                builder.AddAttribute(103, "IsModal", true);
                 // The create dialog is 25% wide and the settings dialog 15%, both relative to the
                 // viewport, so on narrow screens their content can wrap.
                 builder.AddAttribute(104, "Width", "25%");
@@ -216,7 +216,7 @@ namespace EldeLin.Blazor.Shared.Pages
                     }));
                     builder2.AddAttribute(119, "FooterTemplate", (Microsoft.AspNetCore.Components.RenderFragment)((builder3) => {
                         builder3.OpenComponent<Syncfusion.Blazor.Buttons.SfButton>(120);
-                        builder3.AddAttribute(121, "IsPrimary", (object)true);
+                        builder3.AddAttribute(121, "IsPrimary", true);
                         builder3.AddAttribute(122, "Content", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(DictionaryExtension.GetValueOrDefault(PDictionary,"Add") ));
                         // Save and Cancel receive the click's MouseEventArgs; they are responsible
                         // for closing the dialog and resetting NewTemplate.
@@ -232,9 +232,9 @@ namespace EldeLin.Blazor.Shared.Pages
                 }));
                 builder.CloseComponent();
                 builder.OpenComponent<Syncfusion.Blazor.Popups.SfDialog>(128);
-                builder.AddAttribute(129, "ShowCloseIcon", (object)true);
-                builder.AddAttribute(130, "AllowDragging", (object)true);
-                builder.AddAttribute(131, "IsModal", (object)true);
+                builder.AddAttribute(129, "ShowCloseIcon", true);
+                builder.AddAttribute(130, "AllowDragging", true);
+                builder.AddAttribute(131, "IsModal", true);
                 builder.AddAttribute(132, "Width", "15%");
                 builder.AddAttribute(133, "Height", "fit-content");
                 builder.AddAttribute(134, "Visible", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(SettingsDialog));
@@ -260,7 +260,7 @@ namespace EldeLin.Blazor.Shared.Pages
                             builder3.OpenComponent<EldeLin.Blazor.Shared.Components.inputs.MdButton>(145);
                             builder3.AddAttribute(146, "IconClass", "fa-solid fa-trash");
                             builder3.AddAttribute(147, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EldeLin.Blazor.Shared.Components.inputs.MdButton.Colors>(EldeLin.Blazor.Shared.Components.inputs.MdButton.Colors.Red));
-                            builder3.AddAttribute(148, "Confirm", (object)true);
+                            builder3.AddAttribute(148, "Confirm", true);
                             // The lambda captures the loop variable, and C# foreach gives each
                             // iteration its own copy, so each delete button passes the Id of its
                             // own row.

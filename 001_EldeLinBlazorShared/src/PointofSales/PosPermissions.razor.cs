@@ -229,7 +229,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<Perm>(0);
-            builder.AddAttribute(1, "Redirect", (object)true);
+            builder.AddAttribute(1, "Redirect", true);
             builder.AddAttribute(2, "RedirectRoute", "/");
             builder.AddAttribute(3, "ScreenCode", "WCQAC");
             // Edit rights mean only that the dictionary Perm supplies contains the key "EDIT". The

@@ -29,7 +29,7 @@ public class AccountTypes : AccountTypesBase
             // Perm is given the screen code and passes the permissions it finds to the child
             // content as a dictionary; only the keys are checked here.
             __builder.OpenComponent<EldeLin.Blazor.Shared.Components.Utilities.Perm>(0);
-            __builder.AddAttribute(1, "ScreenCode", (object)"AAT");
+            __builder.AddAttribute(1, "ScreenCode", "AAT");
             __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<System.Collections.Generic.Dictionary<string, string>>)((Perms) => (__builder2) => {
                 __builder2.OpenComponent<EldeLin.Blazor.Shared.Components.ScreenExplantionComp>(3);
                 __builder2.AddAttribute(4, "Screenid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(screenid));

@@ -25,7 +25,7 @@ public class ImportChart : ComponentBase
     {
         __builder.OpenComponent<Syncfusion.Blazor.Inputs.SfUploader>(0);
         __builder.AddAttribute(1, "AutoUpload", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
-        __builder.AddAttribute(2, "AllowedExtensions", (object)".xls, .xlsx");
+        __builder.AddAttribute(2, "AllowedExtensions", ".xls, .xlsx");
         __builder.AddAttribute(3, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.OpenComponent<Syncfusion.Blazor.Inputs.UploaderEvents>(4);
             __builder2.AddAttribute(5, "ValueChange", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Syncfusion.Blazor.Inputs.UploadChangeEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Syncfusion.Blazor.Inputs.UploadChangeEventArgs>(this, new System.Action<Syncfusion.Blazor.Inputs.UploadChangeEventArgs>(OnChange))));

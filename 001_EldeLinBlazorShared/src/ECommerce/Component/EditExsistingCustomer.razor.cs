@@ -306,9 +306,9 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
                         content.OpenComponent<SfDropDownList<string, Countries>>(41);
                         // The country cannot be changed here. It only shows the prefix taken from
                         // the stored number, but AddProRef still requires it to be set.
-                        content.AddAttribute(42, "Enabled", (object)false);
+                        content.AddAttribute(42, "Enabled", false);
                         content.AddAttribute(43, "ID", "CountryListBox");
-                        content.AddAttribute(44, "AllowFiltering", (object)true);
+                        content.AddAttribute(44, "AllowFiltering", true);
                         content.AddAttribute(45, "FilterType", Syncfusion.Blazor.DropDowns.FilterType.Contains);
                         content.AddAttribute(46, "Placeholder", OPDictionary.GetValueOrDefault("Select Country"));
                         content.AddAttribute(47, "DataSource", countryService.CountriesList);
@@ -376,7 +376,7 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
                     {
                         buttons.OpenComponent<DialogButton>(88);
                         buttons.AddAttribute(89, "IconCss", "fa-solid fa-save");
-                        buttons.AddAttribute(90, "IsPrimary", (object)true);
+                        buttons.AddAttribute(90, "IsPrimary", true);
                         buttons.AddAttribute(91, "CssClass", "Confirm-button");
                         // The button captions are fixed in two languages instead of coming from
                         // OPDictionary.

@@ -73,7 +73,7 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                     // This is the same endpoint as print and the grid, so the exported rows come
                     // from the same server query.
                     __builder2.AddAttribute(10, "URL", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("api/InventoryReports/TurnnoverReport"));
-                    __builder2.AddAttribute(11, "FileName", (object)"TurnnoverReport");
+                    __builder2.AddAttribute(11, "FileName", "TurnnoverReport");
                     __builder2.CloseComponent();
                 }));
                 __builder.CloseComponent();
@@ -86,19 +86,19 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 // classes put it after the side panel on small screens and before it from medium
                 // up.
                 __builder.OpenComponent<Syncfusion.Blazor.Grids.SfGrid<EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto.Reports.TurnnoverReportView>>(17);
-                __builder.AddAttribute(18, "Width", (object)"auto");
-                __builder.AddAttribute(19, "EnableAltRow", (object)true);
-                __builder.AddAttribute(20, "AllowResizing", (object)true);
-                __builder.AddAttribute(21, "AllowPaging", (object)true);
+                __builder.AddAttribute(18, "Width", "auto");
+                __builder.AddAttribute(19, "EnableAltRow", true);
+                __builder.AddAttribute(20, "AllowResizing", true);
+                __builder.AddAttribute(21, "AllowPaging", true);
                 __builder.AddAttribute(22, "ShowColumnChooser", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                __builder.AddAttribute(23, "AllowGrouping", (object)true);
+                __builder.AddAttribute(23, "AllowGrouping", true);
                 // The toolbar holds only the column-chooser button. Print and Excel are rendered
                 // separately in the header above.
                 __builder.AddAttribute(24, "Toolbar", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(new string[] {
             "ColumnChooser"}));
-                __builder.AddAttribute(25, "AllowExcelExport", (object)true);
+                __builder.AddAttribute(25, "AllowExcelExport", true);
                 __builder.AddAttribute(26, "ClipMode", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.ClipMode>((Syncfusion.Blazor.Grids.ClipMode)2));
-                __builder.AddAttribute(27, "EnableAdaptiveUI", (object)true);
+                __builder.AddAttribute(27, "EnableAdaptiveUI", true);
                 __builder.AddAttribute(28, "AdaptiveUIMode", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.AdaptiveMode>((Syncfusion.Blazor.Grids.AdaptiveMode)1));
                 __builder.AddAttribute(29, "RowRenderingMode", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.Grids.RowDirection>((Syncfusion.Blazor.Grids.RowDirection)1));
                 __builder.AddAttribute(30, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
@@ -305,8 +305,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.AddAttribute(132, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
                             __builder4.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(133);
-                            __builder4.AddAttribute(134, "Value", (object)"Id");
-                            __builder4.AddAttribute(135, "Text", (object)"Type");
+                            __builder4.AddAttribute(134, "Value", "Id");
+                            __builder4.AddAttribute(135, "Text", "Type");
                             __builder4.CloseComponent();
                         }));
                         __builder3.CloseComponent();
@@ -327,8 +327,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.AddAttribute(145, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
                             __builder4.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(146);
-                            __builder4.AddAttribute(147, "Value", (object)"Id");
-                            __builder4.AddAttribute(148, "Text", (object)"Type");
+                            __builder4.AddAttribute(147, "Value", "Id");
+                            __builder4.AddAttribute(148, "Text", "Type");
                             __builder4.CloseComponent();
                         }));
                         __builder3.CloseComponent();
@@ -398,8 +398,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.AddAttribute(187, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
                             __builder4.OpenComponent<Syncfusion.Blazor.DropDowns.DropDownListFieldSettings>(188);
-                            __builder4.AddAttribute(189, "Value", (object)"Id");
-                            __builder4.AddAttribute(190, "Text", (object)"Type");
+                            __builder4.AddAttribute(189, "Value", "Id");
+                            __builder4.AddAttribute(190, "Text", "Type");
                             __builder4.CloseComponent();
                         }));
                         __builder3.CloseComponent();
@@ -416,10 +416,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.AddAttribute(198, "Label", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Lang.GetValueOrDefault("Descending")));
                         // Both radio buttons share the name "options", so they form one group and
                         // only one can be picked at a time.
-                        __builder3.AddAttribute(199, "Name", (object)"options");
+                        __builder3.AddAttribute(199, "Name", "options");
                         // The values are the strings "true" and "false", which the bool radio
                         // button converts back to IsDescending.
-                        __builder3.AddAttribute(200, "Value", (object)"true");
+                        __builder3.AddAttribute(200, "Value", "true");
                         __builder3.AddAttribute(201, "Checked", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(ReportParameters.IsDescending));
                         __builder3.AddAttribute(202, "CheckedChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<bool>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.IsDescending = __value, ReportParameters.IsDescending))));
                         __builder3.AddAttribute(203, "CheckedExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<bool>>>(() => ReportParameters.IsDescending));
@@ -427,8 +427,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                         __builder3.AddMarkupContent(204, "\n                    ");
                         __builder3.OpenComponent<Syncfusion.Blazor.Buttons.SfRadioButton<bool>>(205);
                         __builder3.AddAttribute(206, "Label", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Lang.GetValueOrDefault("Ascending")));
-                        __builder3.AddAttribute(207, "Name", (object)"options");
-                        __builder3.AddAttribute(208, "Value", (object)"false");
+                        __builder3.AddAttribute(207, "Name", "options");
+                        __builder3.AddAttribute(208, "Value", "false");
                         __builder3.AddAttribute(209, "Checked", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(ReportParameters.IsDescending));
                         __builder3.AddAttribute(210, "CheckedChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<bool>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ReportParameters.IsDescending = __value, ReportParameters.IsDescending))));
                         __builder3.AddAttribute(211, "CheckedExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<bool>>>(() => ReportParameters.IsDescending));
@@ -476,8 +476,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                                 __builder3.OpenComponent<EldeLin.Blazor.Shared.Components.inputs.MdButton>(229);
                                 // actionbtnclose is defined in the same inline style block, and it
                                 // uses !important to override the button's default look.
-                                __builder3.AddAttribute(230, "CssClass", (object)"e-small actionbtnclose");
-                                __builder3.AddAttribute(231, "IconClass", (object)"fa-solid fa-times");
+                                __builder3.AddAttribute(230, "CssClass", "e-small actionbtnclose");
+                                __builder3.AddAttribute(231, "IconClass", "fa-solid fa-times");
                                 __builder3.AddAttribute(232, "FontSize", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(1d));
                                 // The lambda captures the loop variable. In C#, each foreach
                                 // iteration gets a fresh variable, so every Remove button passes

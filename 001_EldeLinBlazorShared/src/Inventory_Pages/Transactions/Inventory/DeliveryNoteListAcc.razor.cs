@@ -26,9 +26,9 @@ public class DeliveryNoteListAcc:ComponentBase
         // Accounting is passed explicitly as the caller, so InvStockHeaders does not fall back to
         // any store-side default.
         __builder.AddAttribute(7, "CallerId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)CallerClSl.Accounting));
-        __builder.AddAttribute(8, "ScreenCode", (object)"DLVN");
+        __builder.AddAttribute(8, "ScreenCode", "DLVN");
         // Must equal the page route without its leading slash.
-        __builder.AddAttribute(9, "BaseRoute", (object)"Acc/DeliveryNote");
+        __builder.AddAttribute(9, "BaseRoute", "Acc/DeliveryNote");
         __builder.CloseComponent();
     }
 }

@@ -25,8 +25,8 @@ public class DeliveryOrderDetails:ComponentBase
         __builder.OpenComponent<PurchaseOrdersDetailsBatch>(0);
         __builder.AddAttribute(1, "DocumentTypeId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DeliveryOrders));
         __builder.AddAttribute(2, "POId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(POId));
-        __builder.AddAttribute(3, "BaseRoute", (object)"DeliveryOrders");
-        __builder.AddAttribute(4, "ScreenCode", (object)"IDO");
+        __builder.AddAttribute(3, "BaseRoute", "DeliveryOrders");
+        __builder.AddAttribute(4, "ScreenCode", "IDO");
         __builder.CloseComponent();
         // The two branches use separate sequence numbers (5–7 and 8–10), so switching between new
         // and existing replaces the explanation component instead of updating it in place.

@@ -18,8 +18,8 @@ public class DeliveryOrders:ComponentBase
         // No CallerId is passed, so DocHeaders uses its Store default.
         __builder.OpenComponent<DocHeaders>(0);
         __builder.AddAttribute(1, "DocumentTypeId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.DeliveryOrders));
-        __builder.AddAttribute(2, "BaseRoute", (object)"DeliveryOrders");
-        __builder.AddAttribute(3, "ScreenCode", (object)"IDO");
+        __builder.AddAttribute(2, "BaseRoute", "DeliveryOrders");
+        __builder.AddAttribute(3, "ScreenCode", "IDO");
         __builder.CloseComponent();
         __builder.AddMarkupContent(4, "\n  ");
         __builder.OpenComponent<ScreenExplantionComp>(5);

@@ -18,8 +18,8 @@ public class GrnsListAcc:ComponentBase
         __builder.AddAttribute(1, "DocumentTypeId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<byte>((byte)EnumDocumentTypes.Grn));
         // Accounting is the list's caller.
         __builder.AddAttribute(2, "CallerId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((int)CallerClSl.Accounting));
-        __builder.AddAttribute(3, "BaseRoute", (object)"Acc/Grns");
-        __builder.AddAttribute(4, "ScreenCode", (object)"PGRN");
+        __builder.AddAttribute(3, "BaseRoute", "Acc/Grns");
+        __builder.AddAttribute(4, "ScreenCode", "PGRN");
         __builder.CloseComponent();
         __builder.AddMarkupContent(5, "\n");
         __builder.OpenComponent<ScreenExplantionComp>(6);

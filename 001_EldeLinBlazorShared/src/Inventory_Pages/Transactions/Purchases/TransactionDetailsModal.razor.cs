@@ -65,8 +65,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
             if (Show)
             {
                 __builder.OpenComponent<SfDialog>(0);
-                __builder.AddAttribute(1, "ShowCloseIcon", (object)true);
-                __builder.AddAttribute(2, "IsModal", (object)true);
+                __builder.AddAttribute(1, "ShowCloseIcon", true);
+                __builder.AddAttribute(2, "IsModal", true);
                 __builder.AddAttribute(3, "Visible", (object)Show);
                 // This two-way binding is what sets Show back to false when the dialog hides
                 // itself, for example through its close icon. The guard at the top then drops the
@@ -105,17 +105,17 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                     case DocumentType.AssetsPO:
                                         __builder3.OpenComponent<AssetsPOBatch>(11);
                                         __builder3.AddAttribute(12, "POId", POId);
-                                        __builder3.AddAttribute(13, "BaseRoute", (object)"AssetsPO");
+                                        __builder3.AddAttribute(13, "BaseRoute", "AssetsPO");
                                         __builder3.AddAttribute(14, "DocumentTypeId", (byte)2);
-                                        __builder3.AddAttribute(15, "ScreenCode", (object)"KZODT");
+                                        __builder3.AddAttribute(15, "ScreenCode", "KZODT");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.PurchaseInvoice:
                                         __builder3.OpenComponent<AssetsGrnDetails>(16);
                                         __builder3.AddAttribute(17, "DocumentTypeId", (byte)3);
                                         __builder3.AddAttribute(18, "POId", POId);
-                                        __builder3.AddAttribute(19, "ScreenCode", (object)"PGRN");
-                                        __builder3.AddAttribute(20, "BaseRoute", (object)"AssetsReceipts");
+                                        __builder3.AddAttribute(19, "ScreenCode", "PGRN");
+                                        __builder3.AddAttribute(20, "BaseRoute", "AssetsReceipts");
                                         __builder3.CloseComponent();
                                         break;
                                     // The asset quotation and sales-order cases reuse
@@ -124,20 +124,20 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                     // pass ModuleCode "FA", which the PO case omits.
                                     case DocumentType.AssetsSalesQuotation:
                                         __builder3.OpenComponent<AssetsPOBatch>(21);
-                                        __builder3.AddAttribute(22, "BaseRoute", (object)"AssetsSaleQoutation");
-                                        __builder3.AddAttribute(23, "ScreenCode", (object)"NYJUN");
+                                        __builder3.AddAttribute(22, "BaseRoute", "AssetsSaleQoutation");
+                                        __builder3.AddAttribute(23, "ScreenCode", "NYJUN");
                                         __builder3.AddAttribute(24, "DocumentTypeId", (byte)21);
                                         __builder3.AddAttribute(25, "POId", POId);
-                                        __builder3.AddAttribute(26, "ModuleCode", (object)"FA");
+                                        __builder3.AddAttribute(26, "ModuleCode", "FA");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.AssetsSalesOrder:
                                         __builder3.OpenComponent<AssetsPOBatch>(27);
                                         __builder3.AddAttribute(28, "DocumentTypeId", (byte)25);
-                                        __builder3.AddAttribute(29, "BaseRoute", (object)"AssetsSalesOrders");
+                                        __builder3.AddAttribute(29, "BaseRoute", "AssetsSalesOrders");
                                         __builder3.AddAttribute(30, "POId", POId);
-                                        __builder3.AddAttribute(31, "ScreenCode", (object)"LLHXC");
-                                        __builder3.AddAttribute(32, "ModuleCode", (object)"FA");
+                                        __builder3.AddAttribute(31, "ScreenCode", "LLHXC");
+                                        __builder3.AddAttribute(32, "ModuleCode", "FA");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.AssetsDelivery:
@@ -147,10 +147,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                         // Of the asset views, only the delivery view sets
                                         // IsReturn. It is also the only one opened through
                                         // AssetsGrnDetails with a ModuleCode.
-                                        __builder3.AddAttribute(36, "IsReturn", (object)true);
-                                        __builder3.AddAttribute(37, "ModuleCode", (object)"FA");
-                                        __builder3.AddAttribute(38, "ScreenCode", (object)"VUAFV");
-                                        __builder3.AddAttribute(39, "BaseRoute", (object)"/AssetsDeliveryNote");
+                                        __builder3.AddAttribute(36, "IsReturn", true);
+                                        __builder3.AddAttribute(37, "ModuleCode", "FA");
+                                        __builder3.AddAttribute(38, "ScreenCode", "VUAFV");
+                                        __builder3.AddAttribute(39, "BaseRoute", "/AssetsDeliveryNote");
                                         __builder3.CloseComponent();
                                         break;
                                 }
@@ -186,8 +186,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                     case DocumentType.AdjustmentsAdd:
                                         __builder3.OpenComponent<OpeningBalanceDetailsComp>(40);
                                         __builder3.AddAttribute(41, "POId", POId);
-                                        __builder3.AddAttribute(42, "ScreenCode", (object)"IOP");
-                                        __builder3.AddAttribute(43, "BaseRoute", (object)"OpeningBalance");
+                                        __builder3.AddAttribute(42, "ScreenCode", "IOP");
+                                        __builder3.AddAttribute(43, "BaseRoute", "OpeningBalance");
                                         __builder3.AddAttribute(44, "DocumentTypeId", (byte)13);
                                         __builder3.CloseComponent();
                                         break;
@@ -195,32 +195,32 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                         __builder3.OpenComponent<GrnDetailsComponent>(45);
                                         __builder3.AddAttribute(46, "DocumentTypeId", (byte)3);
                                         __builder3.AddAttribute(47, "POId", POId);
-                                        __builder3.AddAttribute(48, "ScreenCode", (object)"PGRN");
-                                        __builder3.AddAttribute(49, "BaseRoute", (object)"Grns");
+                                        __builder3.AddAttribute(48, "ScreenCode", "PGRN");
+                                        __builder3.AddAttribute(49, "BaseRoute", "Grns");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.SalesDelivery:
                                         __builder3.OpenComponent<GrnDetailsComponent>(50);
                                         __builder3.AddAttribute(51, "DocumentTypeId", (byte)27);
                                         __builder3.AddAttribute(52, "POId", POId);
-                                        __builder3.AddAttribute(53, "ScreenCode", (object)"DLVN");
-                                        __builder3.AddAttribute(54, "BaseRoute", (object)"DeliveryNote");
+                                        __builder3.AddAttribute(53, "ScreenCode", "DLVN");
+                                        __builder3.AddAttribute(54, "BaseRoute", "DeliveryNote");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.PurchaseReturn:
                                         __builder3.OpenComponent<GrnDetailsComponent>(55);
                                         __builder3.AddAttribute(56, "DocumentTypeId", (byte)19);
                                         __builder3.AddAttribute(57, "POId", POId);
-                                        __builder3.AddAttribute(58, "BaseRoute", (object)"PurchaseReturn");
-                                        __builder3.AddAttribute(59, "ScreenCode", (object)"PPR");
+                                        __builder3.AddAttribute(58, "BaseRoute", "PurchaseReturn");
+                                        __builder3.AddAttribute(59, "ScreenCode", "PPR");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.ReturnNote:
                                         __builder3.OpenComponent<GrnDetailsComponent>(60);
                                         __builder3.AddAttribute(61, "DocumentTypeId", (byte)30);
                                         __builder3.AddAttribute(62, "POId", POId);
-                                        __builder3.AddAttribute(63, "BaseRoute", (object)"SReturns");
-                                        __builder3.AddAttribute(64, "ScreenCode", (object)"SRTN");
+                                        __builder3.AddAttribute(63, "BaseRoute", "SReturns");
+                                        __builder3.AddAttribute(64, "ScreenCode", "SRTN");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.AdjustmentsSubtract:
@@ -230,8 +230,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                         __builder3.OpenComponent<EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Inventory.AdjustmentsDetailsComp>(65);
                                         __builder3.AddAttribute(66, "DocumentTypeId", (byte)14);
                                         __builder3.AddAttribute(67, "POId", POId);
-                                        __builder3.AddAttribute(68, "ScreenCode", (object)"IIA");
-                                        __builder3.AddAttribute(69, "BaseRoute", (object)"Adjustments");
+                                        __builder3.AddAttribute(68, "ScreenCode", "IIA");
+                                        __builder3.AddAttribute(69, "BaseRoute", "Adjustments");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.Transfer:
@@ -246,8 +246,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                         __builder3.OpenComponent<GrnDetails_Transfer>(70);
                                         __builder3.AddAttribute(71, "DocumentTypeId", (byte)12);
                                         __builder3.AddAttribute(72, "POId", POId);
-                                        __builder3.AddAttribute(73, "ScreenCode", (object)"IIT");
-                                        __builder3.AddAttribute(74, "BaseRoute", (object)"TransfersReturn");
+                                        __builder3.AddAttribute(73, "ScreenCode", "IIT");
+                                        __builder3.AddAttribute(74, "BaseRoute", "TransfersReturn");
                                         __builder3.CloseComponent();
                                         break;
                                     // Point-of-sale documents get their own PosDetails view, with
@@ -256,8 +256,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                         __builder3.OpenComponent<PosDetails>(75);
                                         __builder3.AddAttribute(76, "DocumentTypeId", (byte)44);
                                         __builder3.AddAttribute(77, "POId", POId);
-                                        __builder3.AddAttribute(78, "BaseRoute", (object)"PoSInvoices");
-                                        __builder3.AddAttribute(79, "ScreenCode", (object)"SPOS");
+                                        __builder3.AddAttribute(78, "BaseRoute", "PoSInvoices");
+                                        __builder3.AddAttribute(79, "ScreenCode", "SPOS");
                                         __builder3.CloseComponent();
                                         break;
                                     // Five order and quotation types share
@@ -268,48 +268,48 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions.Purchases
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(80);
                                         __builder3.AddAttribute(81, "DocumentTypeId", (byte)2);
                                         __builder3.AddAttribute(82, "POId", POId);
-                                        __builder3.AddAttribute(83, "BaseRoute", (object)"PurchaseOrders");
-                                        __builder3.AddAttribute(84, "ScreenCode", (object)"PPO");
+                                        __builder3.AddAttribute(83, "BaseRoute", "PurchaseOrders");
+                                        __builder3.AddAttribute(84, "ScreenCode", "PPO");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.PlannedPurchaseOrder:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(85);
                                         __builder3.AddAttribute(86, "DocumentTypeId", (byte)28);
                                         __builder3.AddAttribute(87, "POId", POId);
-                                        __builder3.AddAttribute(88, "ScreenCode", (object)"PPPO");
-                                        __builder3.AddAttribute(89, "BaseRoute", (object)"PlannedPurchaseOrders");
+                                        __builder3.AddAttribute(88, "ScreenCode", "PPPO");
+                                        __builder3.AddAttribute(89, "BaseRoute", "PlannedPurchaseOrders");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.SalesOrder:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(90);
                                         __builder3.AddAttribute(91, "DocumentTypeId", (byte)25);
                                         __builder3.AddAttribute(92, "POId", POId);
-                                        __builder3.AddAttribute(93, "BaseRoute", (object)"SalesOrders");
-                                        __builder3.AddAttribute(94, "ScreenCode", (object)"SORD");
+                                        __builder3.AddAttribute(93, "BaseRoute", "SalesOrders");
+                                        __builder3.AddAttribute(94, "ScreenCode", "SORD");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.SaleQoutation:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(95);
                                         __builder3.AddAttribute(96, "DocumentTypeId", (byte)21);
                                         __builder3.AddAttribute(97, "POId", POId);
-                                        __builder3.AddAttribute(98, "ScreenCode", (object)"SQOT");
-                                        __builder3.AddAttribute(99, "BaseRoute", (object)"SaleQoutation");
+                                        __builder3.AddAttribute(98, "ScreenCode", "SQOT");
+                                        __builder3.AddAttribute(99, "BaseRoute", "SaleQoutation");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.PurchaseOrderRequest:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(100);
                                         __builder3.AddAttribute(101, "DocumentTypeId", (byte)31);
                                         __builder3.AddAttribute(102, "POId", POId);
-                                        __builder3.AddAttribute(103, "ScreenCode", (object)"PRR");
-                                        __builder3.AddAttribute(104, "BaseRoute", (object)"PurchaseOrderRequests");
+                                        __builder3.AddAttribute(103, "ScreenCode", "PRR");
+                                        __builder3.AddAttribute(104, "BaseRoute", "PurchaseOrderRequests");
                                         __builder3.CloseComponent();
                                         break;
                                     case DocumentType.RequestForQoutation:
                                         __builder3.OpenComponent<PurchaseOrdersDetailsBatch>(105);
                                         __builder3.AddAttribute(106, "DocumentTypeId", (byte)1);
                                         __builder3.AddAttribute(107, "POId", POId);
-                                        __builder3.AddAttribute(108, "BaseRoute", (object)"RequestForQoutation");
-                                        __builder3.AddAttribute(109, "ScreenCode", (object)"PQR");
+                                        __builder3.AddAttribute(108, "BaseRoute", "RequestForQoutation");
+                                        __builder3.AddAttribute(109, "ScreenCode", "PQR");
                                         __builder3.CloseComponent();
                                         break;
                                 }
