@@ -51,6 +51,21 @@ public class StandInScreensTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_movement_reports_show_the_header_of_the_dates_in_their_link()
+    {
+        // Header figures kept for January alone: a report finds them only by asking for the link's dates.
+        var store = host.Services.GetRequiredService<EldeLin.Api.JsonStore>();
+        store.Add("InventoryReports/ProductMovementHeader", new JsonObject { ["sku"] = "RICE-5", ["locationId"] = 1, ["dateFrom"] = "2026-01-01", ["dateTo"] = "2026-01-31", ["productName"] = "Basmati Rice 5kg in January" });
+        store.Add("InventoryReports/AssetMovementHeader", new JsonObject { ["assetId"] = 1, ["locationId"] = 1, ["dateFrom"] = "2026-01-01", ["dateTo"] = "2026-01-31", ["productName"] = "Office Laptop in January" });
+        using var context = host.SignedIn();
+
+        var products = context.Open("/ProductMovementReport?SKU=RICE-5&LocationId=1&DateFrom=2026-01-01&DateTo=2026-01-31");
+        products.WaitForAssertion(() => Assert.Contains("Basmati Rice 5kg in January", products.Markup), Wait);
+        var assets = context.Open("/AssetProductMovementReport?AssetId=1&LocationId=1&DateFrom=2026-01-01&DateTo=2026-01-31");
+        assets.WaitForAssertion(() => Assert.Contains("Office Laptop in January", assets.Markup), Wait);
+    }
+
+    [Fact]
     public void A_saved_purchase_order_is_listed_with_its_reference_names_line_count_and_total()
     {
         var order = Post("api/PurchaseOrder/CreatDocumentHeaderWithDetails", new

@@ -72,13 +72,12 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports
                 ReportParameters.LocationId = UserLocations.FirstOrDefault(x => x.IsDefault == true)?.LocationId;
             }
 
-            // The header is fetched before DateFrom and DateTo are copied from the query, so this
-            // first call uses the parameter object's initial dates.
-            ProductMovementHeader = await ReportsService.GetAssetMovementReportHeader(AssetId, ReportParameters.LocationId, ReportParameters.DateFrom, ReportParameters.DateTo);
             DateFormat = SharedAuthService.ActiveCompany.DateFormat;
 
             ReportParameters.DateFrom = DateFrom;
             ReportParameters.DateTo = DateTo;
+            // The header is fetched once the query's dates are in, so it covers the same range as the grid.
+            ProductMovementHeader = await ReportsService.GetAssetMovementReportHeader(AssetId, ReportParameters.LocationId, ReportParameters.DateFrom, ReportParameters.DateTo);
 
             Render = true;
         }

@@ -50,11 +50,6 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
             // LocationId must be in the query. If it is missing, short.Parse gets an empty string
             // and throws.
             ReportParameters.LocationId = short.Parse(LocationId ?? "");
-            // The header is loaded here, before DateFrom and DateTo are set below, so this first
-            // call uses whatever defaults ReportParameters has for its dates, not the company
-            // period or the dates in the URL.
-            ProductMovementReportHeaderView headerResponse = await ReportsService.GetProductMovementReportHeader(SKU ?? "", ReportParameters.LocationId, ReportParameters.DateFrom, ReportParameters.DateTo);
-            ProductMovementHeader = headerResponse;
             DateFormat = SharedAuthService.ActiveCompany.DateFormat
                          ;
             // The company period is the default range. Both query dates must be present to replace
@@ -68,6 +63,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Reports.ReportComponets
                 ReportParameters.DateFrom = DateTime.Parse(DateFrom);
                 ReportParameters.DateTo = DateTime.Parse(DateTo);
             }
+            // The header is loaded once the dates are set, so its totals cover the grid's range.
+            ProductMovementReportHeaderView headerResponse = await ReportsService.GetProductMovementReportHeader(SKU ?? "", ReportParameters.LocationId, ReportParameters.DateFrom, ReportParameters.DateTo);
+            ProductMovementHeader = headerResponse;
             Render = true;
         }
 
