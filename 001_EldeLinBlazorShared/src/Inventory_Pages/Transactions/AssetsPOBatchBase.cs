@@ -812,10 +812,11 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
                 }
 
                 // The source document is turned into a new draft of this page's type. Clearing the
-                // header and line Ids makes the next save create new records, and the source's
-                // reference is kept as DocumentRefNumber.
+                // header and line Ids and marking the page new makes the next save create new
+                // records, and the source's reference is kept as DocumentRefNumber.
                 POHeader = res;
                 POHeader.Id = 0;
+                isNew = true;
                 POHeader.ReferenceNumber = null;
                 POHeader.DocumentStatusId = 1;
                 POHeader.DocumentDate = DateTime.Now;

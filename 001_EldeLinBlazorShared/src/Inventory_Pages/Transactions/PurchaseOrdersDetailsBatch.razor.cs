@@ -328,12 +328,13 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
                 Header.SupplierId = res.SupplierId;
 
                 // The referenced document is cloned into a new unsaved document. Ids and reference
-                // number are reset so saving creates new rows, and its reference number is
-                // recorded as DocumentRefNumber.
+                // number are reset and the page marked new so saving creates new rows, and its
+                // reference number is recorded as DocumentRefNumber.
                 Header = new();
                 Header = res.GetClone();
                 Header.DocumentTypeId = DocumentTypeId;
                 Header.Id = 0;
+                isNew = true;
                 Header.ReferenceNumber = null;
                 Header.DocumentStatusId = (byte)DocumentStatus.Created;
                 Header.DocumentDate = DateTime.Now;
