@@ -138,9 +138,9 @@ public class AssetsGrnHeader: TransactionHeaderParentView
     {
         try
         {
-            // A line matching the unit is returned as is, so the OrderedQty write below changes
-            // the stored line. Only the fallback first line for the product is cloned.
-            var copied = StockDetails.FirstOrDefault(x => x.ProductId == productId && x.UnitOfMeasuresId == UOMId) ?? StockDetails.First(x => x.ProductId == productId).GetClone();
+            // The matching line, or else the first line for the product, is cloned, so the
+            // OrderedQty write below leaves the stored line unchanged.
+            var copied = StockDetails.FirstOrDefault(x => x.ProductId == productId && x.UnitOfMeasuresId == UOMId)?.GetClone() ?? StockDetails.First(x => x.ProductId == productId).GetClone();
             copied.OrderedQty = copied.Qty;
             return copied;
         }

@@ -165,10 +165,9 @@ namespace EldeLin.Blazor.Shared.ViewModels.InventoryQuavoto
         {
             try
             {
-                // An exact product-and-unit match is returned as the note's own line, so setting
-                // OrderedQty changes that line. The fallback takes any line of the same product
-                // and clones it, which leaves the stored line untouched.
-                var detail = StockDetails.FirstOrDefault(x => x.ProductId == productId && x.ProductUnitId == productUnitId) ?? StockDetails.First(x => x.ProductId == productId).GetClone();
+                // An exact product-and-unit match, or else any line of the same product, is
+                // cloned, so setting OrderedQty leaves the stored line untouched.
+                var detail = StockDetails.FirstOrDefault(x => x.ProductId == productId && x.ProductUnitId == productUnitId)?.GetClone() ?? StockDetails.First(x => x.ProductId == productId).GetClone();
                 detail.OrderedQty = detail.Qty;
                 return detail;
             }
