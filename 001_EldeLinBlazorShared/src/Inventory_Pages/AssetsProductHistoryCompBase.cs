@@ -260,9 +260,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             await Grid.Refresh(); //needed to work
         }
 
-        public async void FilterByLocationId(short locationId)
+        public async Task FilterByLocationId(short locationId)
         {
-            await Grid.FilterByColumnAsync("ProductName", "contains", "مزيل");
+            await Grid.FilterByColumnAsync("LocationId", "equal", locationId);
             StateHasChanged();
         }
 

@@ -213,10 +213,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages
             await Grid.Refresh();
 
         }
-        public async void FilterByLocationId(short locationId)
+        public async Task FilterByLocationId(short locationId)
         {
 
-            await Grid.FilterByColumnAsync("ProductName", "contains", "مزيل", null, null, null, null, null, null);
+            await Grid.FilterByColumnAsync("LocationId", "equal", locationId, null, null, null, null, null, null);
             StateHasChanged();
         }
         public string ValidateQty(double qty)
