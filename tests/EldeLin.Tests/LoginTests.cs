@@ -51,6 +51,16 @@ public class LoginTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_registration_forms_password_recovery_link_says_so()
+    {
+        using var context = host.CreateContext();
+
+        var register = context.Render<Register>();
+
+        Assert.Equal("Forgot Password?", register.Find("a[href=ForgotPassword]").TextContent);
+    }
+
+    [Fact]
     public async Task A_new_password_changed_after_its_confirmation_is_not_sent()
     {
         (await host.CreateClient().PostAsJsonAsync("api/Auth/Register", new { Email = "sara@sample.example", UserName = "sara", Password = "Pass@1234" })).EnsureSuccessStatusCode();

@@ -149,7 +149,7 @@ namespace EldeLin.Blazor.Shared.Pages
 
             builder.OpenElement(11, "a");
             builder.AddAttribute(12, "href", "ForgotPassword");
-            builder.AddContent(13, ChosenDictionary["Change Language"]);
+            builder.AddContent(13, ChosenDictionary["Forgot Password"]);
             // Arabic text takes the Arabic question mark, and English text takes the Latin one.
             builder.AddContent(14, LanguageService.LoginIsEnglish ? "?" : "؟");
             builder.CloseElement();
@@ -330,6 +330,7 @@ namespace EldeLin.Blazor.Shared.Pages
            { "Select Location", "Select Company" }, 
            { "Select Department", "Select Department" }, 
            { "Change Language", "Change Language" },  
+           { "Forgot Password", "Forgot Password" },
            { "Already have an account", "Already have an account" },
            { "LogIn", "LogIn" },
            { "Submit", "Submit" },
@@ -348,6 +349,7 @@ namespace EldeLin.Blazor.Shared.Pages
            { "Select Location", "اختر موقعا" },
            { "Select Department", "حدد القسم" },
            { "Change Language", "تغيير اللغة" },
+           { "Forgot Password", "نسيت كلمة المرور" },
            { "LogIn", "تسجيل الدخول" },
            { "Already have an account", "لديك حساب بالفعل" },
             { "Submit", "إرسال" },
