@@ -483,6 +483,19 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_tab_picked_on_a_posted_landing_cost_stays_when_the_page_redraws()
+    {
+        int id = (int)JsonNode.Parse(host.CreateClient().PostAsJsonAsync("api/AdditionalCost", new { StatusId = 8, StatusName = "Posted", Remarks = "Freight for two pallets" }).Result.Content.ReadAsStringAsync().Result)!["id"]!;
+        using var context = SignedIn();
+        var page = context.Open($"/BatchAdditionalCost/{id}");
+
+        page.Act(() => page.FindAll(".sub-menu > div").FirstOrDefault(d => d.TextContent == "Voucher Details"), d => d.Click());
+        page.Act(() => page.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Edit"), b => b.Click());
+
+        Assert.Equal("Voucher Details", page.Find(".sub-menu > .active").TextContent);
+    }
+
+    [Fact]
     public void An_asset_category_with_a_two_letter_code_is_stored_and_a_longer_code_is_refused()
     {
         using var context = SignedIn();

@@ -22,12 +22,12 @@ namespace EldeLin.Blazor.Shared.Components.Cards
         [Inject] public LanguageHelper languageHelper { get; set; }
 
         /// <summary>
-        /// Runs whenever parameters are set, so any parent re-render resets ActiveTab to the first
-        /// tab and drops the user's choice. An empty list leaves ActiveTab unchanged.
+        /// Runs whenever parameters are set. The user's tab stays while Tabs still lists it; else
+        /// ActiveTab becomes the first tab. An empty list leaves ActiveTab unchanged.
         /// </summary>
         protected override void OnParametersSet()
         {
-            if (Tabs.Count > 0)
+            if (Tabs.Count > 0 && !Tabs.Contains(ActiveTab))
             {
                 ActiveTab = Tabs[0];
             }
