@@ -162,8 +162,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages
             voucherHeader.IsBank = account?.IsBank ?? true;
             voucherHeader.CurrencyId = account?.CurrencyId ?? company.MainCurrencyId;
             voucherHeader.CurrencyName = account?.CurrencyName ?? string.Empty;
-            // With no account, DecimalPlaces takes the main currency id as its fallback value.
-            voucherHeader.DecimalPlaces = account?.DecimalPlaces ?? company.MainCurrencyId;
+            // With no account, DecimalPlaces takes the company's own decimal places.
+            voucherHeader.DecimalPlaces = account?.DecimalPlaces ?? (byte)company.DecimalPlaces;
         }
 
         public void SupplierChosen(SupplierDTO supplierDto)
