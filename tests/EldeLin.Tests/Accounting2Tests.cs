@@ -639,6 +639,22 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void Discarding_an_edit_on_an_assets_page_brings_back_what_it_showed_before()
+    {
+        using var context = SignedIn();
+        var screen = Screen<AssetDetail>(context, p => p.Add(a => a.Id, 1));
+        Func<AngleSharp.Dom.IElement> Button(string text) => () => screen.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == text);
+
+        screen.Act(Button("Edit"), b => b.Click());
+        screen.Act(".pagecontent input", i => i.Change("Laptop 15in"));
+        screen.Act(Button("Discard"), b => b.Click());
+
+        screen.WaitForAssertion(() => Assert.NotNull(Button("Edit")()), Wait);
+        Assert.Contains("Laptop 14in", screen.Markup);
+        Assert.DoesNotContain("Laptop 15in", screen.Markup);
+    }
+
+    [Fact]
     public void A_new_depreciation_type_is_listed_with_its_months_and_one_without_its_arabic_name_is_not_stored()
     {
         using var context = SignedIn();

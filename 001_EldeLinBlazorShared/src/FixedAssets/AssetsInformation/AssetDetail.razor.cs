@@ -124,7 +124,7 @@ public class AssetDetail: ComponentBase
             RenderPage = true;
 
             AssetMaster = master;
-            CopyAssetMaster = master;
+            CopyAssetMaster = Copy(master);
             PurchaseInformation = await AssetService.GetPurchaseInformation(Id);
             
         }
@@ -154,6 +154,7 @@ public class AssetDetail: ComponentBase
     public async void CancelEdit()
     {
         EditState = false;
+        AssetMaster = Copy(CopyAssetMaster);
         await AssetMasterChanged.InvokeAsync(CopyAssetMaster);
         StateHasChanged();
     }
@@ -168,7 +169,7 @@ public class AssetDetail: ComponentBase
             await AssetsGrid.EndEditAsync();
             var result = await AssetService.UpdateAsset(AssetMaster);
             await AssetMasterChanged.InvokeAsync(result);
-            CopyAssetMaster = AssetMaster;
+            CopyAssetMaster = Copy(AssetMaster);
             
             EditState = false;
             StateHasChanged();
@@ -179,6 +180,8 @@ public class AssetDetail: ComponentBase
             throw;
         }
     }
+
+    private static AssetMasterView Copy(AssetMasterView master) => JsonSerializer.Deserialize<AssetMasterView>(JsonSerializer.Serialize(master));
 
     public async Task GenerateAssetBarcode(AssetView asset)
     {
