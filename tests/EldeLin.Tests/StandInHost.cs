@@ -39,11 +39,12 @@ public class StandInHost : WebApplicationFactory<Program>
 
     /// <summary>
     /// A context signed in as the stand-in's user: the token stored and sent, and the active company
-    /// loaded as the layout loads it at sign-in.
+    /// loaded as the layout loads it at sign-in. The services can be changed before that.
     /// </summary>
-    public BunitContext SignedIn()
+    public BunitContext SignedIn(Action<IServiceCollection> services = null)
     {
         var context = CreateContext();
+        services?.Invoke(context.Services);
         var reply = CreateClient().PostAsJsonAsync("api/Auth/Login", new { Email = "admin", Password = "Admin@123" }).Result;
         string token = (string)JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!["token"]!;
         context.JSInterop.Setup<string>("localStorage.getItem", "token").SetResult(JsonSerializer.Serialize(token));

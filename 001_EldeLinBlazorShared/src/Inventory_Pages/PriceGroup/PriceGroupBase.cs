@@ -88,25 +88,35 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.PriceGroup
 
         /// <summary>
         /// Handles the grid's own edit pipeline. A save runs the service call, then reloads the
-        /// list, then refreshes the grid, so the grid always shows server state.
+        /// list, then refreshes the grid, so the grid always shows server state; a failed call is
+        /// shown as an error, and the reloaded list is drawn again.
         /// </summary>
         public async void ActionBeginHandler(ActionEventArgs<PriceGroups> Args)
         {
             if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Save)
             {
-                if (Args.Action == "Add")
+                try
                 {
-                    await PriceGroupService.AddPriceGroupsAsync(Args.Data);
-                    await GetPriceGroupDto();
-                    await PriceGroupGrid!.Refresh();
-                    toastService.ShowSuccess(TranslateTxt("Record is added successfully"));
+                    if (Args.Action == "Add")
+                    {
+                        await PriceGroupService.AddPriceGroupsAsync(Args.Data);
+                        await GetPriceGroupDto();
+                        await PriceGroupGrid!.Refresh();
+                        toastService.ShowSuccess(TranslateTxt("Record is added successfully"));
+                    }
+                    else
+                    {
+                        await PriceGroupService.ChangePriceGroupAsync(Args.Data);
+                        await GetPriceGroupDto();
+                        await PriceGroupGrid!.Refresh();
+                        toastService.ShowSuccess(TranslateTxt("Record is updated successfully"));
+                    }
                 }
-                else
+                catch (Exception error)
                 {
-                    await PriceGroupService.ChangePriceGroupAsync(Args.Data);
+                    await Error.ProcessError(error, _languageHelper.IsRTL);
                     await GetPriceGroupDto();
-                    await PriceGroupGrid!.Refresh();
-                    toastService.ShowSuccess(TranslateTxt("Record is updated successfully"));
+                    StateHasChanged();
                 }
             }
             else if (Args.RequestType == Syncfusion.Blazor.Grids.Action.Delete)
