@@ -609,11 +609,11 @@ namespace EldeLin.Blazor.Shared.Pages.HR
                         // Moves the browser to the saved record's own address without forcing a
                         // reload.
                         navManager?.NavigateTo($"ACC/AttendanceRecords/{Id}", false, false);
+						shouldRender = true;
                         await InvokeAsync(() =>
 						{
 							StateHasChanged();
 						});
-						shouldRender = true;
 					}
 					else
 					{
