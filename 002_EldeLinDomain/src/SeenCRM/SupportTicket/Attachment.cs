@@ -5,11 +5,11 @@ namespace EldeLin.Domain.SeenCRM.SupportTicket;
 /// </summary>
 public class Attachment
 {
-    public byte Id { get; set; }
-    public byte SupportTicketId { get; set; }
+    public int Id { get; set; }
+    public int SupportTicketId { get; set; }
     /// <summary>
     /// Null means the file belongs to the ticket itself rather than to a comment.
     /// </summary>
-    public byte? CommentId { get; set; }
+    public int? CommentId { get; set; }
     public string? AttachmentPath { get; set; }
 }

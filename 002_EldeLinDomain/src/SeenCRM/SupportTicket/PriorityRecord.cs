@@ -4,9 +4,9 @@ namespace EldeLin.Domain.SeenCRM.SupportTicket;
 /// </summary>
 public class PriorityRecord
 {
-    public byte Id { get; set; }
+    public int Id { get; set; }
     public int AgentId { get; set; }
-    public byte SupportTicketTimelineId { get; set; }
+    public int SupportTicketTimelineId { get; set; }
     /// <summary>
     /// Both priority ids are byte, matching the byte key of SupportTicketPriorityStatus.
     /// </summary>

@@ -4,8 +4,8 @@ namespace EldeLin.Domain.SeenCRM.SupportTicket;
 /// </summary>
 public class SupportAgentRating
 {
-    public byte Id { get; set; }
-    public byte SupportTicketId { get; set; }
+    public int Id { get; set; }
+    public int SupportTicketId { get; set; }
     public int Agentid { get; set; }
     /// <summary>
     /// Null means no rating was given; for example 4 of 5 stores 4 and 5.

@@ -8,10 +8,7 @@ namespace EldeLin.Domain.SeenCRM.SupportTicket;
 public class SupportTicket
 {
 
-    /// <summary>
-    /// Byte key limits tickets to 255 rows, and all child tables use the same byte type.
-    /// </summary>
-    public byte Id { get; set; }
+    public int Id { get; set; }
     public int Userid { get; set; }
     public string? UserName { get; set; }
     public string? UserEmail { get; set; }

@@ -4,7 +4,7 @@ namespace EldeLin.Domain.SeenCRM.SupportTicket;
 /// </summary>
 public class SupportTicketComment
 {
-    public byte Id { get; set; }
+    public int Id { get; set; }
     public string? Title { get; set; }
     public string? Description { get; set; }
     /// <summary>
@@ -12,7 +12,7 @@ public class SupportTicketComment
     /// </summary>
     public bool? CommentByAgent { get; set; }
     public int? AgentId { get; set; }
-    public byte SupportTicketTimelineId { get; set; }
+    public int SupportTicketTimelineId { get; set; }
     /// <summary>
     /// HasAttachment is stored separately and must be kept in step with Attachments.
     /// </summary>

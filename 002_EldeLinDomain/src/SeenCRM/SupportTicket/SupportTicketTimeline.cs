@@ -4,8 +4,8 @@ namespace EldeLin.Domain.SeenCRM.SupportTicket;
 /// </summary>
 public class SupportTicketTimeline
 {
-    public byte Id { get; set; }
-    public byte SupportTicketid { get; set; }
+    public int Id { get; set; }
+    public int SupportTicketid { get; set; }
     public byte TimelineStatusId { get; set; }
     /// <summary>
     /// Nullable, so entries without a date have no place in time ordering.
