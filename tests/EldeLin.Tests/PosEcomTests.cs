@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -10,6 +11,7 @@ using EldeLin.Blazor.Shared.ECommerce;
 using EldeLin.Blazor.Shared.HelpandSupport;
 using ScreensPage = EldeLin.Blazor.Shared.Pages.Dictionaries.Screens;
 using EldeLin.Blazor.Shared.PointofSales;
+using EldeLin.Blazor.Shared.Services.POSServices;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels;
 using Microsoft.AspNetCore.Components;
@@ -307,6 +309,49 @@ public class PosEcomTests : IClassFixture<StandInHost>
         Click(customers, "Yes", "#EcoDialogeBox");
 
         Steps.Eventually(() => Assert.Contains(Stored("api/PosCustomer?PageSize=100")["list"]!.AsArray(), c => (string)c!["name"] == "Huda Karim" && (string)c["contact"] == "+971501234567"));
+    }
+
+    [Fact]
+    public void A_supervisors_name_and_password_for_cancelling_holding_or_voiding_go_in_headers_not_the_address()
+    {
+        using var own = new StandInHost();
+        var wire = new Wire(own.Server.CreateHandler());
+        using var context = Wired(own, wire);
+        var invoices = context.Services.GetRequiredService<PosInvoiceService>();
+        var supervisor = new userAuth { Username = "supervisor", Password = "S3cret&1" };
+        var invoice = Task.Run(() => invoices.GetInvoice(1)).Result;
+
+        Task.Run(() => invoices.CancelInvoice(invoice, supervisor)).Wait();
+        Task.Run(() => invoices.HoldInvoice(invoice, supervisor)).Wait();
+        Task.Run(() => invoices.VoidDetail(invoice.InvoiceDetails[0], supervisor)).Wait();
+
+        var sent = wire.Sent.Skip(1).ToList();
+        Assert.Equal(new[] { "/api/PosInvoices/Cancel", "/api/PosInvoices/Hold", "/api/PosInvoices/VoidDetail" }, sent.Select(r => r.RequestUri!.PathAndQuery));
+        Assert.All(sent, r => Assert.Equal(("supervisor", "S3cret&1"), (r.Headers.GetValues("UserName").Single(), r.Headers.GetValues("Password").Single())));
+    }
+
+    // A context whose services reach the stand-in through the wire.
+    private static BunitContext Wired(StandInHost stand, Wire wire)
+    {
+        var context = stand.CreateContext();
+        context.Services.AddScoped(_ => new HttpClient(wire, false) { BaseAddress = stand.Server.BaseAddress });
+        return context;
+    }
+
+    // Passes the app's requests on to the stand-in and keeps each one; a post under the route named to fail is answered with a server error.
+    private sealed class Wire(HttpMessageHandler standIn, string failing = null) : DelegatingHandler(standIn)
+    {
+        public List<HttpRequestMessage> Sent { get; } = new();
+
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+        {
+            lock (Sent)
+            {
+                Sent.Add(request);
+            }
+            return failing != null && request.Method == HttpMethod.Post && request.RequestUri!.AbsolutePath.StartsWith("/" + failing)
+                ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError)) : base.SendAsync(request, token);
+        }
     }
 
     [Fact]

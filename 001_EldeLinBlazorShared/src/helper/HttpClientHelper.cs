@@ -5,7 +5,8 @@ namespace EldeLin.Blazor.Shared.helper
     /// <summary>
     /// Sends JSON requests to the API through the injected HttpClient and reads the reply as T.
     /// Add posts, Update puts, Delete deletes. With needAuth the stored sign-in token goes along as
-    /// a bearer Authorization header. A 204 or an empty body gives default(T).
+    /// a bearer Authorization header; Update also sends the headers it is given. A 204 or an empty
+    /// body gives default(T).
     /// A rejected request (400, 409, 422) throws an ApplicationException whose message is the
     /// server's text, which screens look up in their dictionaries; any other failed status throws
     /// an Exception with the server's text. Network failures reach the caller as the
@@ -51,9 +52,13 @@ namespace EldeLin.Blazor.Shared.helper
             return await Send<T>(request);
         }
 
-        public async Task<TResult> Update<TResult, TBody>(string url, TBody body, bool needAuth = false)
+        public async Task<TResult> Update<TResult, TBody>(string url, TBody body, bool needAuth = false, IDictionary<string, string> headers = null)
         {
             using var request = await CreateRequest(HttpMethod.Put, url, JsonBody(body), needAuth);
+            foreach (var (name, value) in headers ?? new Dictionary<string, string>())
+            {
+                request.Headers.Add(name, value);
+            }
             return await Send<TResult>(request);
         }
 

@@ -34,9 +34,11 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
             return await httpClientHelper.Add<InvoiceHeaderView, InvoiceHeaderView>($"api/PosInvoices", invoice, true);
         }
 
+        private static Dictionary<string, string> Credentials(userAuth userAuth) => new() { ["UserName"] = userAuth.Username ?? "", ["Password"] = userAuth.Password ?? "" };
+
         public async Task<InvoiceHeaderView> CancelInvoice(InvoiceHeaderView invoice, userAuth userAuth)
         {
-            return await httpClientHelper.Update<InvoiceHeaderView, InvoiceHeaderView>("api/PosInvoices/Cancel" + "?UserName=" + Uri.EscapeDataString(userAuth.Username ?? "") + "&Password=" + Uri.EscapeDataString(userAuth.Password ?? ""), invoice, true);
+            return await httpClientHelper.Update<InvoiceHeaderView, InvoiceHeaderView>("api/PosInvoices/Cancel", invoice, true, Credentials(userAuth));
         }
 
         public async Task CancelInvoice(int UserId)
@@ -49,7 +51,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
         }
         public async Task<InvoiceHeaderView> HoldInvoice(InvoiceHeaderView invoice, userAuth userAuth)
         {
-            return await httpClientHelper.Update<InvoiceHeaderView, InvoiceHeaderView>("api/PosInvoices/Hold" + "?UserName=" + Uri.EscapeDataString(userAuth.Username ?? "") + "&Password=" + Uri.EscapeDataString(userAuth.Password ?? ""), invoice, true);
+            return await httpClientHelper.Update<InvoiceHeaderView, InvoiceHeaderView>("api/PosInvoices/Hold", invoice, true, Credentials(userAuth));
         }
 
         public async Task<InvoiceDetailView> CreateDetail(InvoiceDetailView invoiceDetail)
@@ -63,7 +65,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
         }
         public async Task<InvoiceDetailView> VoidDetail(InvoiceDetailView invoiceDetail, userAuth userAuth)
         {
-            return await httpClientHelper.Update<InvoiceDetailView, InvoiceDetailView>("api/PosInvoices/VoidDetail" + "?UserName=" + Uri.EscapeDataString(userAuth.Username ?? "") + "&Password=" + Uri.EscapeDataString(userAuth.Password ?? ""), invoiceDetail, true);
+            return await httpClientHelper.Update<InvoiceDetailView, InvoiceDetailView>("api/PosInvoices/VoidDetail", invoiceDetail, true, Credentials(userAuth));
         }
 
         public async Task<InvoicePaymentView> AddPayment(InvoicePaymentView invoiceDetail)
