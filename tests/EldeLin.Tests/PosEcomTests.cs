@@ -146,6 +146,22 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void Discarding_a_delivery_notes_edited_address_shows_the_address_it_had_each_time()
+    {
+        using var context = SignedIn();
+        var note = Screen<PerformaInvoice>(context, p => p.Add(s => s.Id, 1));
+        foreach (var road in new[] { "Olaya St", "Tahlia St" })
+        {
+            note.Act(() => note.FindAll("#Delivery td").FirstOrDefault(td => td.TextContent == "King Fahd Rd"), td => td.Click());
+            note.Act("#Delivery td input", i => i.Change(road));
+            note.Act("#Delivery td input", i => i.KeyDown(Key.Enter));
+            note.WaitForAssertion(() => Assert.Contains(road, note.Find("#Delivery").TextContent), Wait);
+            Click(note, "Discard");
+            note.WaitForAssertion(() => Assert.Contains("King Fahd Rd", note.Find("#Delivery").TextContent), Wait);
+        }
+    }
+
+    [Fact]
     public void The_delivery_notes_breadcrumb_opens_the_point_of_sale_downloads_history()
     {
         using var context = SignedIn();

@@ -27,10 +27,12 @@ namespace EldeLin.Blazor.Shared.PointofSales
     {
         public InvoiceHeaderView Invoice { get; set; } = new InvoiceHeaderView();
         /// <summary>
-        /// This is the state that Discard and CellSavedHandler fall back to. Save points it at the
-        /// current Invoice again.
+        /// This is a copy of the saved state that Discard and CellSavedHandler fall back to. Save
+        /// copies the current Invoice into it again.
         /// </summary>
         public InvoiceHeaderView DuplicateInvoice { get; set; } = new InvoiceHeaderView();
+
+        private static InvoiceHeaderView Copy(InvoiceHeaderView invoice) => JsonSerializer.Deserialize<InvoiceHeaderView>(JsonSerializer.Serialize(invoice));
 
         [Inject]
         public IDictionaryService? dictionaryService { get; set; }
@@ -91,7 +93,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         protected override async Task OnInitializedAsync()
         {
             Invoice = await posInvoiceService.GetInvoice(Id);
-            DuplicateInvoice = Invoice;
+            DuplicateInvoice = Copy(Invoice);
             // This assumes the invoice has at least one delivery line and that the first line's
             // IsDelivered has a value. Otherwise this line throws.
             CurrentStatus = Invoice.InvoiceDeliveryDetail.FirstOrDefault().IsDelivered.Value;
@@ -114,7 +116,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             // InvoiceDeliveryDetail are left as they are.
             Invoice.InvoiceDeliveryDetail.FirstOrDefault().IsDelivered = CurrentStatus;
             posInvoiceService.UpdatedeliveryLine(Invoice.InvoiceDeliveryDetail.FirstOrDefault());
-            DuplicateInvoice = Invoice;
+            DuplicateInvoice = Copy(Invoice);
             ChangeOccured = false;
         }
 
@@ -124,7 +126,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         /// </summary>
         public async void Discard()
         {
-            Invoice = DuplicateInvoice;
+            Invoice = Copy(DuplicateInvoice);
             ChangeOccured = false;
             CurrentStatus = Invoice.InvoiceDeliveryDetail.FirstOrDefault().IsDelivered.Value;
             // InvoiceDeliverysGrid must already be captured, meaning the page has rendered with
@@ -148,7 +150,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
             {
                 // An unchanged cell puts Invoice back to the saved state and hides Save/Discard.
                 // This happens only when no other change is pending.
-                Invoice = DuplicateInvoice;
+                Invoice = Copy(DuplicateInvoice);
                 ChangeOccured = false;
             }
             else
