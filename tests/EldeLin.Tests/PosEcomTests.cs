@@ -8,6 +8,7 @@ using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
 using EldeLin.Blazor.Shared.CustomerRelationships;
 using EldeLin.Blazor.Shared.ECommerce;
+using EldeLin.Blazor.Shared.ECommerce.Component;
 using EldeLin.Blazor.Shared.HelpandSupport;
 using ScreensPage = EldeLin.Blazor.Shared.Pages.Dictionaries.Screens;
 using EldeLin.Blazor.Shared.PointofSales;
@@ -325,6 +326,32 @@ public class PosEcomTests : IClassFixture<StandInHost>
         Click(customers, "Yes", "#EcoDialogeBox");
 
         Steps.Eventually(() => Assert.Contains(Stored("api/PosCustomer?PageSize=100")["list"]!.AsArray(), c => (string)c!["name"] == "Huda Karim" && (string)c["contact"] == "+971501234567"));
+    }
+
+    [Fact]
+    public void A_customer_the_server_refuses_to_add_or_update_is_not_reported_as_saved()
+    {
+        var reply = host.CreateClient().PostAsJsonAsync("api/PosCustomer/AddCustomer", new { name = "Omar Nasser", contact = "+966507654321" }).Result;
+        int id = (int)JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!["id"]!;
+        var wire = new Wire(host.Server.CreateHandler(), "api/PosCustomer/");
+        using var context = Wired(host, wire);
+        var toasts = new List<ToastLevel>();
+        context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => toasts.Add(level);
+
+        var add = Screen<AddNewCustomer>(context, p => p.Add(s => s.IsVisible, true));
+        Type(add, "Name", "Layla Hassan");
+        Pick(add, "Select Country", "Saudi Arabia");
+        Type(add, "Contact", "50 111 2233");
+        Click(add, "Save", "#AddNewCustomer");
+        Click(add, "Yes", "#EcoDialogeBox");
+        var edit = Screen<EditExsistingCustomer>(context, p => p.Add(s => s.CustomerId, id).Add(s => s.IsVisible, true));
+        edit.WaitForAssertion(() => Assert.Equal("Omar Nasser", Field(edit, "Name").GetAttribute("value")), Wait);
+        Type(edit, "Email", "omar@sample.example");
+        Click(edit, "Save", "#AddNewCustomer");
+        Click(edit, "Yes", "#EcoDialogeBox");
+
+        Steps.Eventually(() => Assert.Equal(2, wire.Sent.Count(r => r.Method == HttpMethod.Post)));
+        Assert.DoesNotContain(ToastLevel.Success, toasts);
     }
 
     [Fact]

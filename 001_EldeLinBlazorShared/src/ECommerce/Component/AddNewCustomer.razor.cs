@@ -178,8 +178,8 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
             // example, with parts 372 and 15 and a contact ending in 4567, the barcode is
             // "372456715PB01".
             ActiveCustomer.Barcode = $"{random.Next(random.Next(1000, 10000))}{ActiveCustomer.Contact.Substring(ActiveCustomer.Contact.Length - 4)}{random.Next(random.Next(1000, 10000))}PB01";
-            ToastService.ShowSuccess(OPDictionary.GetValueOrDefault("Customer was added successfully."));
             var Customer = await posCustomersService.AddCustomers(ActiveCustomer);
+            ToastService.ShowSuccess(OPDictionary.GetValueOrDefault("Customer was added successfully."));
             IsVisible = false;
             // The saved customer returned by the service, not the local draft, is what gets passed
             // back to the caller.

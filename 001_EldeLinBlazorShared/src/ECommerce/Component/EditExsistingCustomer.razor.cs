@@ -143,11 +143,8 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
                 CustomerErrorMessage = OPDictionary.GetValueOrDefault("Customer With following details already exsists");
                 return;
             }
-            // The success toast is shown before the update call is awaited. It appears even if
-            // UpdateMinimalCustomerDetails later throws.
-            ToastService.ShowSuccess(OPDictionary.GetValueOrDefault("Customer Details are saved successfully"));
-
             var CustomerDetails = await posCustomersService.UpdateMinimalCustomerDetails(ActiveCustomer);
+            ToastService.ShowSuccess(OPDictionary.GetValueOrDefault("Customer Details are saved successfully"));
             // Setting IsVisible here resets ActiveCustomer to a blank instance. That is why the
             // saved result is assigned afterwards and not before.
             IsVisible = false;
