@@ -370,7 +370,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
 
         var sent = wire.Sent.Skip(1).ToList();
         Assert.Equal(new[] { "/api/PosInvoices/Cancel", "/api/PosInvoices/Hold", "/api/PosInvoices/VoidDetail" }, sent.Select(r => r.RequestUri!.PathAndQuery));
-        Assert.All(sent, r => Assert.Equal(("supervisor", "S3cret&1"), (r.Headers.GetValues("UserName").Single(), r.Headers.GetValues("Password").Single())));
+        Assert.All(sent, r => Assert.Equal(("supervisor", "S3cret&1"), (Uri.UnescapeDataString(r.Headers.GetValues("UserName").Single()), Uri.UnescapeDataString(r.Headers.GetValues("Password").Single()))));
     }
 
     // A context whose services reach the stand-in through the wire.

@@ -34,7 +34,7 @@ namespace EldeLin.Blazor.Shared.Services.POSServices
             return await httpClientHelper.Add<InvoiceHeaderView, InvoiceHeaderView>($"api/PosInvoices", invoice, true);
         }
 
-        private static Dictionary<string, string> Credentials(userAuth userAuth) => new() { ["UserName"] = userAuth.Username ?? "", ["Password"] = userAuth.Password ?? "" };
+        private static Dictionary<string, string> Credentials(userAuth userAuth) => new() { ["UserName"] = Uri.EscapeDataString(userAuth.Username ?? ""), ["Password"] = Uri.EscapeDataString(userAuth.Password ?? "") };
 
         public async Task<InvoiceHeaderView> CancelInvoice(InvoiceHeaderView invoice, userAuth userAuth)
         {
