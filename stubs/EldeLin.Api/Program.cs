@@ -68,6 +68,13 @@ app.MapPost("api/Logs", (JsonArray entries, JsonStore data, ILogger<Program> log
     }
     return Results.Ok();
 });
+// A customer's details are taken when another stored customer has the same contact, or the same email where one is given.
+app.MapGet("api/PosCustomer/CheckCustomerById/{contact}/{id}/{email?}", (string contact, string id, string? email, JsonStore data) =>
+{
+    string Text(JsonObject customer, string name) => JsonStore.FieldName(customer, name) is string f ? JsonStore.IdText(customer[f]) : "";
+    return StoreEndpoint.Json(JsonValue.Create(data.All("PosCustomer").Any(c => Text(c, "Id") != id
+        && (Text(c, "Contact") == contact || !string.IsNullOrEmpty(email) && Text(c, "Email").Equals(email, StringComparison.OrdinalIgnoreCase)))));
+});
 // The culture fallback the client navigates to when it cannot set the culture in the browser.
 app.MapGet("Culture/SetCulture", (HttpContext context, string? culture, string? redirectUri) =>
 {
