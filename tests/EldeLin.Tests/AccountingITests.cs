@@ -15,6 +15,7 @@ using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
+using CostCenterView = EldeLin.Blazor.Shared.ViewModels.Accounting.CostCenterView;
 using TaxDeclarationPage = EldeLin.Blazor.Shared.AccountingPages.TaxDeclaration.TaxDeclaration;
 
 namespace EldeLin.Tests;
@@ -251,6 +252,20 @@ public class AccountingITests : IClassFixture<StandInHost>
         // The save refuses a voucher without lines; the page keeps what was entered rather than opening voucher 0.
         toasts.WaitForAssertion(() => Assert.Contains("the voucher must have atleast 2 lines", toasts.Markup), Wait);
         Assert.EndsWith("/JournalEntries/New", navigation.Uri);
+    }
+
+    [Fact]
+    public void A_cost_centre_box_for_locations_only_starts_on_the_first_location_it_lists()
+    {
+        using var context = SignedIn();
+        int? chosen = null;
+        var box = context.Render<CostCenterComboBox>(p => p
+            .Add(c => c.IsLocationOnly, true)
+            .Add(c => c.costCenters, new List<CostCenterView> { new() { Id = 7, CostCentreName = "Projects Unit", DivisionId = 2 }, new() { Id = 2, CostCentreName = "City Shop", DivisionId = 1 } })
+            .Add(c => c.ValueChanged, v => chosen = v));
+
+        box.WaitForAssertion(() => Assert.Equal(2, chosen), Wait);
+        Assert.Equal("City Shop", box.Find("input").GetAttribute("value"));
     }
 
     [Fact]

@@ -102,16 +102,16 @@ public class CostCenterComboBox : ComponentBase
         }
 
 
+        if (IsLocationOnly)
+        {
+            // This filter runs first, so the default value below is one that the list shows.
+            costCenters = costCenters.Where(v => v.DivisionId == 1).ToList();
+        }
+
         // Both 0 and null count as "no value". If the list is empty, Value stays null.
         if ((Value == 0 || Value == null) && UseDefaultValue)
         {
             Value = costCenters.FirstOrDefault()?.Id;
-        }
-
-        if (IsLocationOnly)
-        {
-            // This filter runs after the default value has been picked.
-            costCenters = costCenters.Where(v => v.DivisionId == 1).ToList();
         }
     }
 
