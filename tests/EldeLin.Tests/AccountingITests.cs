@@ -10,11 +10,13 @@ using EldeLin.Blazor.Shared.AccountingPages.Reports;
 using EldeLin.Blazor.Shared.AccountingPages.Setup;
 using EldeLin.Blazor.Shared.AuthProvider;
 using EldeLin.Blazor.Shared.Components;
+using EldeLin.Blazor.Shared.Components.Modals;
 using EldeLin.Blazor.Shared.Pages;
 using EldeLin.Blazor.Shared.Shared;
 using EldeLin.Blazor.Shared.ViewModels.Accounting.Reports;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
+using AccountChartDto = EldeLin.Blazor.Shared.ViewModels.Accounting.AccountChartDto;
 using CostCenterView = EldeLin.Blazor.Shared.ViewModels.Accounting.CostCenterView;
 using TaxDeclarationPage = EldeLin.Blazor.Shared.AccountingPages.TaxDeclaration.TaxDeclaration;
 
@@ -252,6 +254,38 @@ public class AccountingITests : IClassFixture<StandInHost>
         // The save refuses a voucher without lines; the page keeps what was entered rather than opening voucher 0.
         toasts.WaitForAssertion(() => Assert.Contains("the voucher must have atleast 2 lines", toasts.Markup), Wait);
         Assert.EndsWith("/JournalEntries/New", navigation.Uri);
+    }
+
+    [Fact]
+    public void The_account_dialog_brings_each_page_once_also_when_opened_again_after_a_pick()
+    {
+        // A stand-in of its own, as the accounts added to fill three pages of the dialog must reach no other test.
+        using var own = new StandInHost();
+        for (int i = 1; i <= 30; i++)
+        {
+            own.CreateClient().PostAsJsonAsync("api/ChartOfAccounts", new { accountCode = $"59{i:00}", accountName = $"Sundry Expense {i}", isGroup = false, accountTypeId = 5 }).Result.EnsureSuccessStatusCode();
+        }
+        using var context = own.SignedIn();
+        var picked = new List<AccountChartDto>();
+        var dialog = context.Render<TableModal<AccountChartDto>>(p => p
+            .Add(m => m.ApiRoute, "api/ChartOfAccounts/Leaves/V2")
+            .Add(m => m.OnAccountSelected, a => picked.Add(a))
+            .Add(m => m.Table, b => { b.OpenComponent<Syncfusion.Blazor.Grids.GridColumn>(0); b.AddAttribute(1, "Field", "AccountCode"); b.CloseComponent(); }));
+        List<string> Rows() => dialog.FindAll("tr.e-row").Select(r => r.TextContent.Trim()).ToList();
+        void Open() { dialog.InvokeAsync(dialog.Instance.Open).Wait(); dialog.Render(); }
+
+        Open();
+        dialog.WaitForAssertion(() => Assert.Equal(20, Rows().Count), Wait);
+        // The bottom of the list scrolls into view: the next page comes.
+        dialog.InvokeAsync(dialog.Instance.GetNextSet).Wait();
+        dialog.WaitForAssertion(() => Assert.Equal(40, Rows().Count), Wait);
+        dialog.Act("tr.e-row", r => r.Click());
+        Assert.Single(picked);
+
+        Open();
+        dialog.InvokeAsync(dialog.Instance.GetNextSet).Wait();
+        dialog.WaitForAssertion(() => Assert.Equal(44, Rows().Count), Wait);
+        Assert.Equal(44, Rows().Distinct().Count());
     }
 
     [Fact]

@@ -101,6 +101,7 @@ namespace EldeLin.Blazor.Shared.Components.Grid
 
         public PaginationParams Params { get; set; } = new PaginationParams()
         {
+            PageNumber = 1,
             PageSize = 30
         };
 

@@ -42,7 +42,7 @@ namespace EldeLin.Blazor.Shared.Components.Layouts
         [Parameter] public bool AllowPagination { get; set; } = false;
         [Parameter] public bool AllowDeleting { get; set; }
         [Parameter] public bool AllowInfiniteScroll { get; set; } = true;
-        public PaginationParams Params { get; set; } = new() { PageSize = 30};
+        public PaginationParams Params { get; set; } = new() { PageNumber = 1, PageSize = 30};
         public List<TValue> Items { get; set; }
         public MetaData metaData { get; set; } = new MetaData();
         public Dictionary<string, string> langDictionary { get; set; } = new();

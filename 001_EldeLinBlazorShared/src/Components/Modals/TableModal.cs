@@ -134,7 +134,7 @@ namespace EldeLin.Blazor.Shared.Components.Modals
 		/// </summary>
 		public PaginationParams SearchString { get; set; } = new PaginationParams()
 		{
-
+			PageNumber = 1,
 			PageSize = 20
 		};
 
@@ -201,9 +201,8 @@ namespace EldeLin.Blazor.Shared.Components.Modals
 
 		public void OnRecordclicked(RecordClickEventArgs<TItem> args)
 		{
-			// Resets the page so a later search or load starts from the top. The rows already
-			// loaded stay in the list.
-			SearchString.PageNumber = 1;
+			// The rows already loaded stay in the list with their page, so the dialog opens again
+			// where it was and the next fetch brings the page after them.
 			OnAccountSelected.InvokeAsync(args.RowData);
 			Close();
 		}
