@@ -211,7 +211,7 @@ public static class DataManagerQuery
             return Compare(left, op, right);
         }
 
-        /// <summary>A field (the record's value), a quoted text or a plain literal (its text).</summary>
+        /// <summary>A field (the record's value), a quoted text, a datetime literal or a plain literal (its text).</summary>
         private (JsonNode? field, string? text) Operand()
         {
             string token = tokens[at++];
@@ -221,6 +221,11 @@ public static class DataManagerQuery
                 var inner = Operand();
                 at++;
                 return inner;
+            }
+            if (token.Equals("datetime", StringComparison.OrdinalIgnoreCase) && Peek.StartsWith('\''))
+            {
+                // An OData datetime literal, datetime'2026-03-01T00:00:00.000Z': the quoted date.
+                return Operand();
             }
             if (token.StartsWith('\''))
             {

@@ -303,6 +303,29 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_purchase_products_reports_export_keeps_to_the_suppliers_rows_its_grid_is_filtered_on()
+    {
+        host.CreateClient().PostAsJsonAsync("api/Bill", new
+        {
+            documentTypeId = 8, statusId = 2, statusName = "Posted", voucherCode = "BIL-0301", voucherDate = new DateTime(2026, 3, 9), partnerId = 3, partnerName = "Desert Foods Supply", total = 120m,
+        }).Result.EnsureSuccessStatusCode();
+        using var context = SignedIn();
+        var report = Screen<BillProductsReport>(context);
+        report.Act(() => report.FindAll("th").First(h => h.TextContent.Contains("Supplier")).QuerySelector("button.e-filtermenudiv"), b => b.Click());
+        report.Act(".e-filter-popup select.e-filter-operator", s => s.Change("equal"));
+        report.Act(".e-filter-popup input.e-filter-value", i => i.Change("Global Packaging Ltd"));
+        report.Act(() => report.FindAll(".e-filter-popup button").First(b => b.TextContent.Trim() == "Filter"), b => b.Click());
+
+        report.Act(() => report.FindAll("button").First(b => b.QuerySelector("i.fa-file-excel") != null), b => b.Click());
+
+        // The export hands on what the stand-in answered for the grid's filter.
+        report.WaitForAssertion(() => Assert.Contains(context.JSInterop.Invocations, i => i.Identifier == "saveAs"), Wait);
+        var exported = JsonNode.Parse((string)context.JSInterop.Invocations.Last(i => i.Identifier == "saveAs").Arguments[1]!)!["Items"]!.AsArray();
+        Assert.NotEmpty(exported);
+        Assert.All(exported, b => Assert.Equal("Global Packaging Ltd", (string)b!["partnerName"]));
+    }
+
+    [Fact]
     public void The_trial_balance_totals_the_posting_accounts_and_shows_it_balanced()
     {
         using var context = SignedIn();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using EldeLin.Application.Shared.Extensions;
 using EldeLin.Blazor.Shared;
 
@@ -10,8 +11,9 @@ namespace EldeLin.Blazor.Shared.Extensions;
 public static class SfGridExtensions
 {
     /// <summary>
-    /// Builds an OData-style "$filter=...&amp;" fragment from the grid's current filter columns. A
-    /// null delegate gives an empty string; a grid with no filters still gives "$filter=&amp;".
+    /// Builds an OData-style "$filter=...&amp;" fragment, the expression URL-encoded, from the grid's
+    /// current filter columns. A null delegate gives an empty string; a grid with no filters still
+    /// gives "$filter=&amp;".
     /// </summary>
     public static string GetFilterString<TValue>(this Func<SfGrid<TValue>> GetGrid)
     {
@@ -25,16 +27,18 @@ public static class SfGridExtensions
         foreach (var item in Columns)
         {
             var Cond = item.Operator.ToString();
-            // A DateTime filter value is shifted back one day and rewritten as a tagged string.
-            // This changes the column's stored Value in place, so a second call sees a string and
-            // skips the shift.
+            // A text value is quoted with its own quotes doubled and keeps its case; a number or
+            // flag stays bare, written in the invariant culture.
+            var Value = item.Value is string ? $"'{item.Value.ToString().Replace("'", "''")}'" : Convert.ToString(item.Value, CultureInfo.InvariantCulture)?.ToLower();
+            // A DateTime filter value is shifted back one day and written as an OData datetime
+            // literal. The column's stored Value is left as it is.
             if(item.Value is DateTime)
             {
                 DateTime dateTime = (DateTime)item.Value;
                 DateTime modifiedDateTime = dateTime.AddDays(-1);
 
-                string formattedDateTime = modifiedDateTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
-                item.Value = $"datetime\\ {formattedDateTime} \\";
+                string formattedDateTime = modifiedDateTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture);
+                Value = $"datetime'{formattedDateTime}'";
             }
             // Only the six comparison operators are mapped to short codes; any other operator
             // keeps its enum name as Cond.
@@ -63,9 +67,9 @@ public static class SfGridExtensions
                 Predicate += $"(substringof('{item.Value?.ToString()?.ToLower()?.Replace("'", "''")}',tolower({item.Field})))";
             
             else
-                Predicate += $"({item.Field} {Cond} {item.Value?.ToString()?.ToLower()})";
+                Predicate += $"({item.Field} {Cond} {Value})";
         }
 
-        return $"$filter={Predicate}&";
+        return $"$filter={Uri.EscapeDataString(Predicate)}&";
     }
 }
