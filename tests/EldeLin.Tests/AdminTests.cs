@@ -17,6 +17,7 @@ using EldeLin.Blazor.Shared.Project;
 using EldeLin.Blazor.Shared.ResponseDto;
 using EldeLin.Blazor.Shared.Services;
 using EldeLin.Blazor.Shared.ViewModels;
+using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Role = EldeLin.Blazor.Shared.Pages.Role_Pages.Role;
@@ -414,6 +415,19 @@ public class AdminTests : IClassFixture<StandInHost>
         Steps.Eventually(() => Assert.Contains(Stored("api/CompanyAccount/2"), a => (int)a!["accountSetupTypeId"]! == 4 && (int?)a["accountId"] == 14));
         var again = Open();
         again.WaitForAssertion(() => Assert.Equal("3101 - Capital", again.FindAll("h4 + div input")[3].GetAttribute("value")), Wait);
+    }
+
+    [Fact]
+    public void A_logo_chosen_for_a_company_whose_logo_name_is_unknown_is_uploaded_and_stored()
+    {
+        using var context = SignedIn();
+        var logo = context.Render<UploadCompanyLogo>(p => p.Add(u => u.CompanyId, (byte)1).Add(u => u.CompanyLogo, null));
+
+        logo.Act("figure", f => f.Click());
+        logo.WaitForAssertion(() => Assert.NotEmpty(logo.FindComponents<InputFile>()), Wait);
+        logo.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, "brand.png", contentType: "image/png"));
+
+        Steps.Eventually(() => Assert.Equal("brand.png", (string)JsonNode.Parse(host.CreateClient().GetStringAsync("api/Company/1").Result)!["companyLogo"]));
     }
 
     [Fact]

@@ -137,17 +137,17 @@ namespace EldeLin.Blazor.Shared.Components
             try
             {
                 Id = Convert.ToInt32(CompanyId);
+                // ApiAddress is joined without a separator, so it must end with a slash. With Id 3
+                // the path ends in api/Company/SaveCompanyLogo/3. It is set before the logo is
+                // fetched, so uploads have their address even when that fetch fails.
+                UrlSave = $"{ApiAddress}api/Company/SaveCompanyLogo/{Id}";
+
                 // A null CompanyLogo throws here. The catch only writes the message to the
                 // console, so Pic keeps its previous image.
                 if (CompanyLogo.Trim().Length > 0)
                 {
                     Pic = (await CompanyService.GetBase64Logo(CompanyLogo, CompanyId)).Base64;
                 }
-
-                // ApiAddress is joined without a separator, so it must end with a slash. With Id 3
-                // the path ends in api/Company/SaveCompanyLogo/3. If an earlier step throws,
-                // UrlSave keeps its previous value.
-                UrlSave = $"{ApiAddress}api/Company/SaveCompanyLogo/{Id}";
             }
             catch (Exception e)
             {

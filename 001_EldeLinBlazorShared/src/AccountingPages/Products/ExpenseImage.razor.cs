@@ -132,12 +132,16 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Products
 
         protected override async Task OnInitializedAsync()
         {
-            // A failure anywhere here only writes to the console; Pic then keeps the placeholder
-            // and UrlSave stays empty.
+            // A failure anywhere here only writes to the console; Pic then keeps the placeholder,
+            // and UrlSave stays empty only when the company could not be read.
             try
             {
                 var managedCompany = await sharedAuthService.GetActiveUserCompany();
                 var companyId = managedCompany.Id;
+
+                // The save URL carries the active company id in the query string, while the
+                // expense id travels in the form data added in OnFileSelect.
+                UrlSave = $"{ApiAddress}api/ExpenseProduct/SaveExpenseImage?companyid={companyId}";
 
                 ExpenseProduct? result = await ExpenseService.GetExpense(ExpenseId);
                 ImagePath = result.ImagePath ?? string.Empty;
@@ -145,10 +149,6 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Products
                 // stored path is appended to ApiAddress as is, so ApiAddress needs its trailing
                 // slash.
                 Pic = ImagePath == null || ImagePath == string.Empty ? "PlaceholderImages/NoImage.jpg" : ApiAddress + ImagePath;
-
-                // The save URL carries the active company id in the query string, while the
-                // expense id travels in the form data added in OnFileSelect.
-                UrlSave = $"{ApiAddress}api/ExpenseProduct/SaveExpenseImage?companyid={companyId}";
             }
             catch (Exception ex)
             {
