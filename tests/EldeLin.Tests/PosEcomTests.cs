@@ -285,6 +285,34 @@ public class PosEcomTests : IClassFixture<StandInHost>
         Assert.Equal(("Harbour Foods Co.", "harbour"), ((string)stored["businessName"], (string)stored["name"]));
     }
 
+    [Fact]
+    public void A_connection_string_added_to_a_tenant_and_edited_before_saving_is_kept_once_as_edited()
+    {
+        using var context = SignedIn();
+        var tenants = Screen<CrmTenants>(context);
+        tenants.Act(() => tenants.FindAll("tr").First(r => r.TextContent.Contains("Harbour Foods")).QuerySelectorAll("button").First(b => b.QuerySelector("i.fa-pencil") != null), b => b.Click());
+        AngleSharp.Dom.IElement Box() => tenants.FindAll(".e-dialog").Last(d => d.TextContent.Contains("Connection Configration"));
+        void Server(string name)
+        {
+            tenants.Act(() => Box().QuerySelector("input[placeholder='Server']"), i => { i.Input(name); i.Change(name); });
+            tenants.Act(() => Box().QuerySelectorAll("button").First(b => b.TextContent.Trim() == "Save"), b => b.Click());
+        }
+
+        tenants.Act(() => tenants.FindAll("#MachineInfo button").LastOrDefault(b => b.TextContent.Trim() == "Add"), b => b.Click());
+        tenants.Act(() => Box().QuerySelector("input.e-dropdownlist"), i => i.Click());
+        tenants.Act(() => tenants.FindAll("li.e-list-item").First(li => li.TextContent.Trim() == "InventoryConnectionString"), li => li.MouseDown());
+        Server("srv1");
+        // The entry, not saved yet, is opened again from its row and pointed at another server.
+        tenants.Act(() => tenants.FindAll("#MachineInfo #Tenants tr").First(r => r.TextContent.Contains("Server=srv1")).QuerySelector("button"), b => b.Click());
+        Server("srv2");
+
+        tenants.WaitForAssertion(() => Assert.Single(tenants.FindAll("#MachineInfo #Tenants tr"), r => r.TextContent.Contains("InventoryConnectionString")), Wait);
+        Assert.Contains("Server=srv2", tenants.Find("#MachineInfo #Tenants").TextContent);
+        Click(tenants, "Save", "#MachineInfo");
+        Steps.Eventually(() => Assert.Equal("InventoryConnectionString Server=srv2", string.Join(",", Stored("api/ClientArea/2")["sqlServerSettings"]!.AsArray()
+            .Select(c => $"{c!["connectionStringName"]} {((string)c["connectionString"]!).Split(';')[0]}"))));
+    }
+
     // Typed, then left: the box keeps its value as the field is left.
     private static void Type(IRenderedComponent<Error> screen, string label, string text)
     {

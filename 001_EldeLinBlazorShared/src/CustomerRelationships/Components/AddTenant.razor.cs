@@ -394,7 +394,8 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 
         public void AddOrEditConnectionString(SqlServerSettingView? SqlServerSetting = null)
         {
-            // ID 0 marks a new entry; AddProRef uses it to choose between adding and replacing.
+            // ID 0 marks an entry not saved yet. The mapping keeps the entry's TempKey, by which
+            // AddProRef chooses between adding and replacing.
             SelectedConnectionString = new SqlServerSettingViewV2();
             if (SqlServerSetting == null)
             {
@@ -418,9 +419,9 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
         {
             var selectedConnectionStringName = ConnectionStringTypes.Where(v => v.ID == SelectedConnectionString.ConnectionStringNameId).FirstOrDefault() ?? new ConnectionStringType();
             SelectedConnectionString.ConnectionStringName = selectedConnectionStringName.Name;
-            // Only new entries (ID 0) are checked for a duplicate name. The comparison ignores
-            // case.
-            if (SelectedConnectionString.ID == 0 && TenantInfo.SqlServerSettings.Any(v => v.ConnectionStringName.ToLower() == SelectedConnectionString.ConnectionStringName.ToLower()))
+            // Only entries not saved yet (ID 0) are checked for a duplicate name, against the
+            // other entries. The comparison ignores case.
+            if (SelectedConnectionString.ID == 0 && TenantInfo.SqlServerSettings.Any(v => v.TempKey != SelectedConnectionString.TempKey && v.ConnectionStringName.ToLower() == SelectedConnectionString.ConnectionStringName.ToLower()))
             {
                 Errormessage = Translate("The connection string with same name already exsists");
                 return;
@@ -432,17 +433,16 @@ namespace EldeLin.Blazor.Shared.CustomerRelationships.Components
 
 
             var mappedSqlServerSetting = MapSqlServerSettingToV1(SelectedConnectionString);
-            if (SelectedConnectionString.ID == 0)
+            if (!TenantInfo.SqlServerSettings.Any(v => v.TempKey == SelectedConnectionString.TempKey))
             {
 
                 TenantInfo.SqlServerSettings.Add(mappedSqlServerSetting);
             }
             else
             {
-                // The old entry is removed and the mapped one appended, so an edited row moves to
-                // the end of the grid. If no entry has this ID, Remove is given a fresh instance
-                // and the list is unchanged.
-                var alreadyExistsSqlServerSetting = TenantInfo.SqlServerSettings.Where(v => v.ID == SelectedConnectionString.ID).FirstOrDefault();
+                // The old entry, saved or not, is removed and the mapped one appended, so an edited
+                // row moves to the end of the grid.
+                var alreadyExistsSqlServerSetting = TenantInfo.SqlServerSettings.Where(v => v.TempKey == SelectedConnectionString.TempKey).FirstOrDefault();
                 TenantInfo.SqlServerSettings.Remove(alreadyExistsSqlServerSetting ?? new SqlServerSettingView());
                 TenantInfo.SqlServerSettings.Add(mappedSqlServerSetting);
             }
