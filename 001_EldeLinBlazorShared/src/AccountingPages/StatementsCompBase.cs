@@ -22,7 +22,7 @@ namespace EldeLin.Blazor.Shared.AccountingPages
         public string partnerType { get; set; } = string.Empty;
         [Parameter]
         public string ScreenCode { get; set; } = string.Empty;
-        public PaginationParams paginationParams { get; set; } = new();
+        public PaginationParams paginationParams { get; set; } = new() { PageNumber = 1 };
 
         [CascadingParameter]
         public EldeLin.Blazor.Shared.Shared.Error error { get; set; }

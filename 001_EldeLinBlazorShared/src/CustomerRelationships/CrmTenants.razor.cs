@@ -40,7 +40,7 @@ public partial class CrmTenants : ComponentBase
         // A missing key returns null, so that text renders empty.
         return langDictionary.GetValueOrDefault(key);
     }
-    public PaginationParams pagination { get; set; } = new PaginationParams();
+    public PaginationParams pagination { get; set; } = new PaginationParams() { PageNumber = 1 };
     public MetaData metaData { get; set; } = new MetaData();
     public bool isRender { get; set; }
     public bool ShowConnectionDialogBox { get; set; }

@@ -74,7 +74,7 @@ public partial class ECommerceHomepage : ComponentBase
     public int FieldsCount { get; set; }
     public Dictionary<string, string> langDictionary { get; set; } = new();
     public MetaData metaData { get; set; } = new MetaData();
-    public PaginationParams Params { get; set; } = new PaginationParams();
+    public PaginationParams Params { get; set; } = new PaginationParams() { PageNumber = 1 };
     public SfGrid<EComHomepageHeadersView> HeadersGrid { get; set; } = new SfGrid<EComHomepageHeadersView>();
     protected override async Task OnInitializedAsync()
     {

@@ -59,7 +59,7 @@ namespace EldeLin.Blazor.Shared.ECommerce
 			{ 7, "#808080" }
 		};
 		public MetaData metaData { get; set; } = new MetaData();
-		public PaginationParams Params { get; set; } = new PaginationParams();
+		public PaginationParams Params { get; set; } = new PaginationParams() { PageNumber = 1 };
 		public SfGrid<EComInvoiceHeaderView> InvoicesGrid { get; set; } = new SfGrid<EComInvoiceHeaderView>();
 		protected override async Task OnInitializedAsync()
 		{

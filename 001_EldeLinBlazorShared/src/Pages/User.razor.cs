@@ -32,7 +32,7 @@ namespace EldeLin.Blazor.Shared.Pages
         public IToastService toastService { get; set; }
 
         public MetaData metaData { get; set; } = new MetaData();
-        public PaginationParams userParams { get; set; } = new PaginationParams();
+        public PaginationParams userParams { get; set; } = new PaginationParams() { PageNumber = 1 };
 
         public string SearchString { get; set; } = string.Empty;
 

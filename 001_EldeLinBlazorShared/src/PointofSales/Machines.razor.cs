@@ -46,7 +46,7 @@ public partial class Machines : ComponentBase
     public MetaData metaData { get; set; } = new MetaData();
 
     public AllowedMachinesView AllowedMachines { get; set; } = new AllowedMachinesView();
-    public PaginationParams pagination { get; set; } = new PaginationParams();
+    public PaginationParams pagination { get; set; } = new PaginationParams() { PageNumber = 1 };
 
 
     public bool ShowAlertDialogBox { get; set; } = false;

@@ -91,7 +91,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         /// </summary>
         public List<PosPermissionView> Permissions { get; set; } = new List<PosPermissionView>() { new() };
         public MetaData metaData { get; set; } = new();
-        public PaginationParams Params { get; set; } = new();
+        public PaginationParams Params { get; set; } = new() { PageNumber = 1 };
 
         public bool IsRender { get; set; }
         /// <summary>

@@ -63,7 +63,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
         public Dictionary<string, string> AdminPermissions { get; set; } = new();
         public List<PosRoleView> posRoles { get; set; } = new();
         public MetaData metaData { get; set; } = new();
-        public PaginationParams Params { get; set; } = new();
+        public PaginationParams Params { get; set; } = new() { PageNumber = 1 };
         #endregion
         #region Copy Object for Edit
         public PosRoleView Copy { get; set; } = new();

@@ -24,7 +24,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
     {
         public Dictionary<string, string> langDictionary { get; set; } = new();
         public List<PrinterView> printers { get; set; } = new List<PrinterView>();
-        public PaginationParams pagination { get; set; } = new PaginationParams();
+        public PaginationParams pagination { get; set; } = new PaginationParams() { PageNumber = 1 };
         public MetaData metaData { get; set; } = new MetaData();
         [Inject] public PrinterService PrinterService { get; set; }
         [Inject] public NavigationManager navigationManager { get; set; }

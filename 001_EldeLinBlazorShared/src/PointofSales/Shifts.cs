@@ -51,7 +51,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
 
         public MetaData metaData { get; set; } = new();
 
-        public PaginationParams pagination { get; set; } = new();
+        public PaginationParams pagination { get; set; } = new() { PageNumber = 1 };
 
         public List<PaymentType> paymentTypes { get; set; } = new();
 

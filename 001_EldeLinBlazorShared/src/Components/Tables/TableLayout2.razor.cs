@@ -24,7 +24,7 @@ namespace EldeLin.Blazor.Shared.Components.Tables
 
         [Inject] public HttpClientHelper httpClientHelper { get; set; } = default!;
         public MetaData? metaData { get; set; } = null;
-        public PaginationParams paginationParams { get; set; } = new();
+        public PaginationParams paginationParams { get; set; } = new() { PageNumber = 1 };
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {

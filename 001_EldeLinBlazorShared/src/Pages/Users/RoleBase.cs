@@ -32,7 +32,7 @@ namespace EldeLin.Blazor.Shared.Pages.Users
         public CreateRoleRequestDto createRoleRequestDto { get; set; }
         public List<DetailedRoleDto> Roles { get; set; } = new();
         public Dictionary<string, string> Perms { get; set; } = new();
-        public PaginationParams pagination { get; set; } = new();
+        public PaginationParams pagination { get; set; } = new() { PageNumber = 1 };
         public string ErrorMessage { get; set; } = string.Empty;
         public SfGrid<DetailedRoleDto> Grid { get; set; } = new();
         public bool ShowUsersDialog { get; set; }
