@@ -362,9 +362,12 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var reply = host.CreateClient().PostAsJsonAsync("api/PosCustomer/AddCustomer", new { name = "Omar Nasser", contact = "+966507654321" }).Result;
         int id = (int)JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!["id"]!;
         var wire = new Wire(host.Server.CreateHandler(), "api/PosCustomer/");
+        // Each form has its own renderer, so the refused add's exception is not raised again in the edit form's waits.
         using var context = Wired(host, wire);
+        using var editContext = Wired(host, wire);
         var toasts = new List<ToastLevel>();
         context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => toasts.Add(level);
+        editContext.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => toasts.Add(level);
 
         var add = Screen<AddNewCustomer>(context, p => p.Add(s => s.IsVisible, true));
         Type(add, "Name", "Layla Hassan");
@@ -372,7 +375,7 @@ public class PosEcomTests : IClassFixture<StandInHost>
         Type(add, "Contact", "50 111 2233");
         Click(add, "Save", "#AddNewCustomer");
         Click(add, "Yes", "#EcoDialogeBox");
-        var edit = Screen<EditExsistingCustomer>(context, p => p.Add(s => s.CustomerId, id).Add(s => s.IsVisible, true));
+        var edit = Screen<EditExsistingCustomer>(editContext, p => p.Add(s => s.CustomerId, id).Add(s => s.IsVisible, true));
         edit.WaitForAssertion(() => Assert.Equal("Omar Nasser", Field(edit, "Name").GetAttribute("value")), Wait);
         Type(edit, "Email", "omar@sample.example");
         Click(edit, "Save", "#AddNewCustomer");
