@@ -198,7 +198,7 @@ public class InventoryITests : IClassFixture<StandInHost>
     [Fact]
     public void A_price_group_the_server_refuses_is_shown_as_an_error_and_not_listed()
     {
-        using var context = host.SignedIn(services => services.AddScoped(_ => host.CreateDefaultClient(new RefusedAdd("/api/PriceGroup"))));
+        using var context = host.SignedIn(services => services.AddScoped(_ => new HttpClient(new Wire(host.Server.CreateHandler(), "api/PriceGroup"), false) { BaseAddress = host.Server.BaseAddress }));
         var toasts = new List<ToastLevel>();
         context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => toasts.Add(level);
         var groups = Screen<Blazor.Shared.Inventory_Pages.PriceGroup.PriceGroup>(context);
@@ -211,14 +211,5 @@ public class InventoryITests : IClassFixture<StandInHost>
         Steps.Eventually(() => Assert.Contains(ToastLevel.Error, toasts));
         groups.WaitForAssertion(() => Assert.DoesNotContain("Silver Tier", groups.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Retail", groups.Markup);
-    }
-
-    /// <summary>Answers a post to the route with a server error, as a server that can't store the record.</summary>
-    private sealed class RefusedAdd(string route) : DelegatingHandler
-    {
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
-            request.Method == HttpMethod.Post && request.RequestUri!.AbsolutePath == route
-                ? Task.FromResult(new HttpResponseMessage(System.Net.HttpStatusCode.InternalServerError) { Content = new StringContent("The record could not be stored.") })
-                : base.SendAsync(request, cancellationToken);
     }
 }

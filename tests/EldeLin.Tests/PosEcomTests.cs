@@ -1,4 +1,3 @@
-using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -410,22 +409,6 @@ public class PosEcomTests : IClassFixture<StandInHost>
         var context = stand.CreateContext();
         context.Services.AddScoped(_ => new HttpClient(wire, false) { BaseAddress = stand.Server.BaseAddress });
         return context;
-    }
-
-    // Passes the app's requests on to the stand-in and keeps each one; a post under the route named to fail is answered with a server error.
-    private sealed class Wire(HttpMessageHandler standIn, string failing = null) : DelegatingHandler(standIn)
-    {
-        public List<HttpRequestMessage> Sent { get; } = new();
-
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
-        {
-            lock (Sent)
-            {
-                Sent.Add(request);
-            }
-            return failing != null && request.Method == HttpMethod.Post && request.RequestUri!.AbsolutePath.StartsWith("/" + failing)
-                ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError)) : base.SendAsync(request, token);
-        }
     }
 
     [Fact]

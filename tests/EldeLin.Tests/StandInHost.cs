@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -122,5 +123,21 @@ public static class Steps
                 Thread.Sleep(100);
             }
         }
+    }
+}
+
+/// <summary>Passes the app's requests on to the stand-in and keeps each one; a post under the route named to fail is answered with a server error.</summary>
+public sealed class Wire(HttpMessageHandler standIn, string failing = null) : DelegatingHandler(standIn)
+{
+    public List<HttpRequestMessage> Sent { get; } = new();
+
+    protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+    {
+        lock (Sent)
+        {
+            Sent.Add(request);
+        }
+        return failing != null && request.Method == HttpMethod.Post && request.RequestUri!.AbsolutePath.StartsWith("/" + failing)
+            ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError)) : base.SendAsync(request, token);
     }
 }
