@@ -257,6 +257,45 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void Lines_imported_into_a_draft_journal_entry_that_the_server_refuses_keep_the_import_dialog_open_and_are_reported()
+    {
+        var reply = host.CreateClient().PostAsJsonAsync("api/Voucher", new
+        {
+            voucherDescription = "Opening cash", voucherDate = new DateTime(2026, 12, 1), documentTypeId = 7, currencyId = 1, statusId = 1, statusName = "Draft", isDraft = true,
+            voucherDetails = Array.Empty<object>(),
+        }).Result;
+        int id = (int)JsonNode.Parse(reply.Content.ReadAsStringAsync().Result)!["id"]!;
+        using var context = host.SignedIn(services => services.AddScoped(_ => new HttpClient(new Wire(host.Server.CreateHandler(), "api/Voucher/Validate"), false) { BaseAddress = host.Server.BaseAddress }));
+        var shown = new List<Blazored.Toast.Services.ToastLevel>();
+        context.Services.GetRequiredService<Blazored.Toast.Services.IToastService>().OnShow += (level, _, _) => shown.Add(level);
+        // No column choice is saved for the dialog; the browser answers once the dialog's columns are declared.
+        var savedColumns = context.JSInterop.Setup<string>("localStorage.getItem", "Misc-voucher-excel-import");
+        var entry = Screen<JournalEntry>(context, p => p.Add(j => j.Id, id));
+        entry.Act(() => entry.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Import Excel"), b => b.Click());
+        entry.InvokeAsync(() => savedColumns.SetResult(null)).Wait();
+
+        // Account, debit, credit and currency, read by position.
+        var workbook = new NPOI.XSSF.UserModel.XSSFWorkbook();
+        var sheet = workbook.CreateSheet("Lines");
+        foreach (var (account, debit, credit, r) in new[] { ("Main Cash Box", 250d, 0d, 0), ("Capital", 0d, 250d, 1) })
+        {
+            var row = sheet.CreateRow(r);
+            row.CreateCell(0).SetCellValue(account);
+            row.CreateCell(1).SetCellValue(debit);
+            row.CreateCell(2).SetCellValue(credit);
+            row.CreateCell(3).SetCellValue("SAR");
+        }
+        using var file = new MemoryStream();
+        workbook.Write(file, true);
+        entry.WaitForAssertion(() => Assert.NotEmpty(entry.FindComponents<Microsoft.AspNetCore.Components.Forms.InputFile>()), Wait);
+        entry.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "lines.xlsx"));
+        entry.Act(() => entry.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Save Items"), b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(Blazored.Toast.Services.ToastLevel.Error, shown));
+        Assert.Contains(entry.FindAll("button"), b => b.TextContent.Trim() == "Save Items");
+    }
+
+    [Fact]
     public void The_account_dialog_brings_each_page_once_also_when_opened_again_after_a_pick()
     {
         // A stand-in of its own, as the accounts added to fill three pages of the dialog must reach no other test.

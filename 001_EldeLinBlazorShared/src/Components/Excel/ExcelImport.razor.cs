@@ -248,9 +248,19 @@ public partial class ExcelImport<TItem> : ComponentBase
 		ColumnsList.Add(excelColumn);
 		StateHasChanged();
 	}
-	public void OnSaveHandler()
+	public async Task OnSaveHandler()
 	{
-		OnSave.InvokeAsync(Items);
+		try
+		{
+			// Awaited, so the dialog closes only once the parent's save has ended; a save that
+			// throws is reported through Error and leaves the dialog open.
+			await OnSave.InvokeAsync(Items);
+		}
+		catch (Exception e)
+		{
+			await Error.ProcessError(e, _languageHelper.IsRTL);
+			return;
+		}
 		if (!PreventSave)
 		{
 			ShowDialog = false;
