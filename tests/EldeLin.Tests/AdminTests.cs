@@ -431,6 +431,17 @@ public class AdminTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void The_logo_picker_shows_the_companys_logo_at_the_apps_api_address()
+    {
+        using var context = SignedIn();
+        string api = context.Services.GetRequiredService<HttpClient>().BaseAddress!.AbsoluteUri;
+
+        var picker = context.Render<EldeLin.Blazor.Shared.Components.Utilities.LogoUpload>(p => p.Add(u => u.CompanyLogo, "brand.png"));
+
+        picker.WaitForAssertion(() => Assert.Equal(api + "brand.png", picker.Find(".col-md-9 img.upload-image").GetAttribute("src")), Wait);
+    }
+
+    [Fact]
     public void The_screens_page_lists_the_stored_screens_with_their_module_and_type_names()
     {
         host.CreateClient().PostAsJsonAsync("api/Dictionaries/AddNewScreen", new ScreenViewModel { ScreenCode = "RCPT", ScreenName = "Receipts", ModuleCode = "ACC", ScreenTypeId = 2 }).Wait();

@@ -55,7 +55,12 @@ public class LogoUpload : ComponentBase
     [Parameter]
     public int Id { get; set; }
     public IConfiguration config { get; set; }
-    public string ApiAddress { get; set; } =string.Empty;
+    [Inject]
+    public HttpClient httpClient { get; set; }
+    /// <summary>
+    /// The app's API address, ending with "/"; the setter discards any value.
+    /// </summary>
+    public string ApiAddress { get => httpClient.BaseAddress.AbsoluteUri; set { } }
     private List<fileInfo> files = new();
     public CompaniesView company { get; set; } = new CompaniesView();
 
@@ -98,8 +103,8 @@ public class LogoUpload : ComponentBase
             uploaderBuilder.AddAttribute(16, "Template", (RenderFragment<Syncfusion.Blazor.Inputs.FileInfo>)(context => templateBuilder =>
             {
                 templateBuilder.OpenElement(17, "div");
-                // With ApiAddress "api" and CompanyLogo "logo.png" this ends in "/api/logo.png".
-                string logoUrl = "https://localhost:7181/" + ApiAddress + "/" + CompanyLogo;
+                // With ApiAddress "http://host/" and CompanyLogo "logo.png" this is "http://host/logo.png".
+                string logoUrl = ApiAddress + CompanyLogo;
                 if (files.Count > 0)
                 {
                     templateBuilder.OpenElement(18, "img");
@@ -148,7 +153,7 @@ public class LogoUpload : ComponentBase
         builder.OpenElement(41, "div");
         builder.AddAttribute(42, "class", "col-md-9");
         builder.OpenElement(43, "div");
-        string currentLogoUrl = "https://localhost:7181/" + ApiAddress + "/" + CompanyLogo;
+        string currentLogoUrl = ApiAddress + CompanyLogo;
         if (currentLogoUrl != null)
         {
             builder.OpenElement(44, "img");
@@ -177,8 +182,8 @@ public class LogoUpload : ComponentBase
             files.Add(new fileInfo { Path = "data:image/" + file.FileInfo.Type + ";base64," + base64, Name = file.FileInfo.Name, Size = file.FileInfo.Size });
 
                 // DisplayUrl is cleared above, so only addresses from the latest selection are in
-                // the list. There is no separator between ApiAddress and PathFromParameter: "api" +
-                // "/img" + "/" + "a.png" gives "api/img/a.png".
+                // the list. There is no separator between ApiAddress and PathFromParameter: "http://host/" +
+                // "img" + "/" + "a.png" gives "http://host/img/a.png".
                 DisplayUrl.Add(ApiAddress+PathFromParameter + "/" + file.FileInfo.Name);
         }
 
