@@ -97,6 +97,25 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_printer_added_after_the_list_was_scrolled_to_its_end_is_listed_with_the_others()
+    {
+        using var context = SignedIn();
+        var printers = Screen<Printers>(context);
+        printers.WaitForAssertion(() => Assert.Contains("Kitchen printer", printers.Markup), Wait);
+        // The end of the list scrolled into view twice: each time the list asks for its next page.
+        var list = printers.FindComponent<Printers>();
+        list.InvokeAsync(() => list.Instance.GetNextSet()).Wait();
+        list.InvokeAsync(() => list.Instance.GetNextSet()).Wait();
+
+        Click(printers, "Add New Printer");
+        printers.Act(() => Field(printers, "Printer Name"), i => i.Input("Bar printer"));
+        Click(printers, "Save", "#PrinterInfo");
+
+        printers.WaitForAssertion(() => Assert.Contains("Bar printer", printers.Find("#Grid tbody").TextContent), Wait);
+        Assert.Contains("Receipt printer", printers.Find("#Grid tbody").TextContent);
+    }
+
+    [Fact]
     public void The_cash_handover_counts_the_difference_against_cash_sales_and_opening_balance_and_saves_it()
     {
         using var context = SignedIn();

@@ -74,9 +74,7 @@ public partial class Machines : ComponentBase
             // initialisation.
             if (value == false && IsRendered)
             {
-                // Closing the dialog clears the list and reloads a single page one step back, so
-                // page 3 reloads page 2; page 1 stays at 1.
-                pagination.PageNumber = pagination.PageNumber > 1 ? pagination.PageNumber - 1 : pagination.PageNumber;
+                // Closing the dialog reloads, with the list cleared, every page loaded so far.
                 RefreshGrid(true);
             }
 
@@ -134,8 +132,15 @@ public partial class Machines : ComponentBase
     }
     public async Task RefreshGrid(bool IsRefresh = false)
     {
-
+        // Pages 1 to the last one loaded, so the same rows come back.
+        var lastPage = pagination.PageNumber;
+        pagination.PageNumber = 1;
         await GetMachines(IsRefresh);
+        while (pagination.PageNumber < lastPage)
+        {
+            pagination.PageNumber++;
+            await GetMachines();
+        }
         StateHasChanged();
     }
     public async Task HandleSearch()

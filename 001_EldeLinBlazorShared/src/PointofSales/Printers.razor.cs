@@ -48,9 +48,7 @@ namespace EldeLin.Blazor.Shared.PointofSales
                 // Before the first load finishes, closing the dialog triggers no reload.
                 if (value == false && IsRendered)
                 {
-                    // Closing the dialog steps the page number back one, never below 1, then
-                    // reloads with the list cleared, so only that page's rows remain.
-                    pagination.PageNumber = pagination.PageNumber > 1 ? pagination.PageNumber - 1 : pagination.PageNumber;
+                    // Closing the dialog reloads, with the list cleared, every page loaded so far.
                     RefreshGrid(true);
                 }
             }
@@ -96,7 +94,15 @@ namespace EldeLin.Blazor.Shared.PointofSales
 
         public async Task RefreshGrid(bool IsRefresh = false)
         {
+            // Pages 1 to the last one loaded, so the same rows come back.
+            var lastPage = pagination.PageNumber;
+            pagination.PageNumber = 1;
             await GetPrinters(IsRefresh);
+            while (pagination.PageNumber < lastPage)
+            {
+                pagination.PageNumber++;
+                await GetPrinters();
+            }
         }
 
         public async Task HandleSearch()
