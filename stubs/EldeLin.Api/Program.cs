@@ -75,6 +75,30 @@ app.MapGet("api/PosCustomer/CheckCustomerById/{contact}/{id}/{email?}", (string 
     return StoreEndpoint.Json(JsonValue.Create(data.All("PosCustomer").Any(c => Text(c, "Id") != id
         && (Text(c, "Contact") == contact || !string.IsNullOrEmpty(email) && Text(c, "Email").Equals(email, StringComparison.OrdinalIgnoreCase)))));
 });
+// A delivery location is kept in its country's list, under the store's settings or a courier: an update changes it there.
+app.MapPut("api/EComSettings/UpdateLocation", (JsonObject location, JsonStore data) =>
+{
+    string Text(JsonObject record, string name) => JsonStore.FieldName(record, name) is string f ? JsonStore.IdText(record[f]) : "";
+    foreach (string list in new[] { "EComSettings", "courier" })
+    {
+        foreach (JsonObject owner in data.All(list))
+        {
+            JsonObject? kept = owner.Select(p => p.Value).OfType<JsonArray>().SelectMany(countries => countries.OfType<JsonObject>())
+                .SelectMany(country => country[JsonStore.FieldName(country, "ECommerceLocations") ?? "eCommerceLocations"] as JsonArray ?? new JsonArray())
+                .OfType<JsonObject>().FirstOrDefault(l => Text(l, "Id") == Text(location, "Id"));
+            if (kept is not null)
+            {
+                foreach (var (name, value) in location)
+                {
+                    kept[JsonStore.FieldName(kept, name) ?? name] = value?.DeepClone();
+                }
+                data.Upsert(list, owner);
+                return StoreEndpoint.Json(kept.DeepClone());
+            }
+        }
+    }
+    return Results.NotFound($"No delivery location has id {Text(location, "Id")}.");
+});
 // The culture fallback the client navigates to when it cannot set the culture in the browser.
 app.MapGet("Culture/SetCulture", (HttpContext context, string? culture, string? redirectUri) =>
 {

@@ -116,6 +116,17 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_couriers_delivery_location_given_a_new_fee_keeps_it()
+    {
+        using var context = SignedIn();
+        var settings = context.Services.GetRequiredService<EldeLin.Blazor.Shared.Services.ECommerce.EComSettingsService>();
+
+        Task.Run(() => settings.UpdateLocation(new EldeLin.Blazor.Shared.ViewModels.ECommerce.EComLocationsView { Id = 4, EComCountryId = 2, Code = "SA##Dammam", Name = "Dammam", DeliveryFee = 40 })).Wait();
+
+        Assert.Equal(new[] { 25d, 40d }, Stored("api/courier/1")["countries"]![0]!["eCommerceLocations"]!.AsArray().Select(l => (double)l!["deliveryFee"]!));
+    }
+
+    [Fact]
     public void The_cash_handover_counts_the_difference_against_cash_sales_and_opening_balance_and_saves_it()
     {
         using var context = SignedIn();

@@ -63,7 +63,7 @@ public class EComSettingsService
     {
         // This uses the Update overload with one type argument, so no result comes back to the
         // caller.
-        await httpClientHelper.Update<EComLocationsView>("api/EComSettings/AddLocation", NewLocation);
+        await httpClientHelper.Update<EComLocationsView>("api/EComSettings/UpdateLocation", NewLocation);
     }
 
 }
