@@ -289,6 +289,29 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         Assert.Contains("8360", cells);
     }
 
+    [Fact]
+    public async Task An_asset_sales_order_whose_approval_the_server_refuses_stays_a_draft()
+    {
+        var order = await Store("api/AssetsDocument/CreatDocumentHeaderWithDetails", new
+        {
+            DocumentTypeId = 25, SupplierId = 1, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, TaxType = 2,
+            DocumentDetails = new[]
+            {
+                new { ProductId = 1, ProductCode = "AST-LAP", ProductName = "Laptop", Qty = 2, UnitCost = 2400, Price = 2600, PrevStock = 5 },
+                new { ProductId = 2, ProductCode = "AST-DSK", ProductName = "Office Desk", Qty = 3, UnitCost = 650, Price = 800, PrevStock = 8 },
+            },
+        });
+        using var context = host.SignedIn(services => services.AddScoped(_ => new HttpClient(new Wire(host.Server.CreateHandler(), "api/AssetsDocument/updateHeaderAndDetails", "PUT"), false) { BaseAddress = host.Server.BaseAddress }));
+        var page = context.Open($"/SAL/AssetsSalesOrders/{order["id"]}");
+        page.WaitForAssertion(() => Assert.Contains("AST-DSK", page.Find(".e-grid tbody").TextContent), Wait);
+
+        await Press(page, "Approve");
+
+        // Still a draft: offered for approval again, not for unapproval.
+        page.WaitForAssertion(() => Assert.DoesNotContain(page.FindAll("button"), b => b.TextContent.Trim() == "UnApprove"), Wait);
+        Assert.Contains(page.FindAll("button"), b => b.TextContent.Trim() == "Approve");
+    }
+
     private async Task<JsonNode> Store(string route, object record)
     {
         var reply = await host.CreateClient().PostAsJsonAsync(route, record);

@@ -126,8 +126,8 @@ public static class Steps
     }
 }
 
-/// <summary>Passes the app's requests on to the stand-in and keeps each one; a post under the route named to fail is answered with a server error.</summary>
-public sealed class Wire(HttpMessageHandler standIn, string failing = null) : DelegatingHandler(standIn)
+/// <summary>Passes the app's requests on to the stand-in and keeps each one; a post (or the method named) under the route named to fail is answered with a server error.</summary>
+public sealed class Wire(HttpMessageHandler standIn, string failing = null, string method = "POST") : DelegatingHandler(standIn)
 {
     public List<HttpRequestMessage> Sent { get; } = new();
 
@@ -137,7 +137,7 @@ public sealed class Wire(HttpMessageHandler standIn, string failing = null) : De
         {
             Sent.Add(request);
         }
-        return failing != null && request.Method == HttpMethod.Post && request.RequestUri!.AbsolutePath.StartsWith("/" + failing)
+        return failing != null && request.Method.Method == method && request.RequestUri!.AbsolutePath.StartsWith("/" + failing)
             ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError)) : base.SendAsync(request, token);
     }
 }

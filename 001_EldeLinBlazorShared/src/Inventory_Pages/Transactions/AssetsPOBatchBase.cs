@@ -259,8 +259,8 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         }
 
         /// <summary>
-        /// Returns false on any validation failure, leaving the document unsaved. Approve and
-        /// UnApprove rely on this to roll back the status they set beforehand.
+        /// Returns false on any validation failure or failed save, leaving the document unsaved.
+        /// Approve and UnApprove rely on this to roll back the status they set beforehand.
         /// </summary>
         public async Task<bool> SaveBatchHandler()
         {
@@ -352,9 +352,9 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             catch (Exception refe)
             {
                 _ToastService.ShowWarning(refe.Message);
-                // The error is shown and also rethrown, so callers see an exception rather than
-                // false.
-                throw;
+                // The error is shown and false returned, so Approve and UnApprove roll back the
+                // status they set.
+                return false;
             }
             _ToastService.ShowSuccess(TranslateTxt("Document Saved"));
             ShowSaveButton = false;
@@ -415,11 +415,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
 
         }
         /// <summary>
-        /// Status 2 is set before saving so it is stored with the document. If validation fails it
-        /// goes back to 1. Because this is async void, an exception from the save is not observed
-        /// by the caller.
+        /// Status 2 is set before saving so it is stored with the document. If validation or the
+        /// save fails it goes back to 1.
         /// </summary>
-        public async void Approve()
+        public async Task Approve()
         {
             POHeader.DocumentStatusId = 2;
             if (await SaveBatchHandler())
