@@ -312,6 +312,41 @@ public class InventoryTransactionsTests : IClassFixture<StandInHost>
         Assert.Contains(page.FindAll("button"), b => b.TextContent.Trim() == "Approve");
     }
 
+    [Fact]
+    public async Task A_reorder_from_an_asset_sale_quotation_takes_each_line_less_its_own_stock()
+    {
+        // The same asset in two units; the second line has no stock recorded.
+        var quotation = await Store("api/AssetsDocument/CreatDocumentHeaderWithDetails", new
+        {
+            DocumentTypeId = 21, SupplierId = 1, TargetLocationId = 1, CurrencyId = 1, DocumentDate = DateTime.Today, TaxType = 2,
+            DocumentDetails = new object[]
+            {
+                new { ProductId = 1, ProductCode = "AST-LAP", ProductName = "Laptop", UnitOfMeasuresId = 1, Qty = 2, UnitCost = 2400, Price = 2600, PrevStock = 5 },
+                new { ProductId = 1, ProductCode = "AST-LAP", ProductName = "Laptop", UnitOfMeasuresId = 2, Qty = 1, UnitCost = 2400, Price = 2600 },
+            },
+        });
+        using var context = await SignedIn();
+        var page = context.Open($"/SAL/AssetsSaleQoutation/{quotation["id"]}");
+        page.WaitForAssertion(() => Assert.Contains("AST-LAP", page.Find(".e-grid tbody").TextContent), Wait);
+        AngleSharp.Dom.IElement QtyCell() => page.FindAll(".e-grid tbody tr.e-row").First(r => r.QuerySelector("td.e-rowcell") != null).QuerySelectorAll("td.e-rowcell:not(.e-hide)")[3];
+
+        // More than the stock of 5 is refused first, then the first line is saved at 5 and approved.
+        foreach (var qty in new[] { "9", "5" })
+        {
+            page.Act(QtyCell, c => c.Click());
+            page.Act(() => QtyCell().QuerySelector("input"), i => i.Change(qty));
+            page.Act("textarea", t => t.Change("For the client " + qty));
+            await Press(page, "Save");
+        }
+        await Press(page, "Approve");
+        await Press(page, "RE-ORDER");
+
+        var navigation = context.Services.GetRequiredService<NavigationManager>();
+        page.WaitForAssertion(() => Assert.Matches(@"/PurchaseOrders/\d+", navigation.Uri), Wait);
+        var reorder = JsonNode.Parse(await host.CreateClient().GetStringAsync("api/AssetsDocument/Header/" + navigation.Uri.Split('/').Last()))!;
+        Assert.Equal(new[] { 0.0, 1.0 }, reorder["documentDetails"]!.AsArray().Select(l => (double)l!["qty"]!));
+    }
+
     private async Task<JsonNode> Store(string route, object record)
     {
         var reply = await host.CreateClient().PostAsJsonAsync(route, record);

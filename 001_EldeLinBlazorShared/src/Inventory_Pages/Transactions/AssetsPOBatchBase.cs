@@ -892,9 +892,10 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
         #region Open PO
 
         /// <summary>
-        /// Creates a type 31 document with supplier 1, then copies the lines with Qty reduced by
-        /// PrevStock, so a line can end up with zero or negative quantity. The line objects are
-        /// shared with the current document and have their Id and header changed in place.
+        /// Creates a type 31 document with supplier 1, then copies the lines with each Qty reduced
+        /// by its own PrevStock (none counts as 0), so a line can end up with zero or negative
+        /// quantity. The copies get the new Id and header; the current document's lines stay as
+        /// they are.
         /// </summary>
         public async Task NewPOFromSQ()
         {
@@ -908,15 +909,13 @@ namespace EldeLin.Blazor.Shared.Inventory_Pages.Transactions
             NewPOHeader = await PurchaseOrderService.CreatePurchaseOrderHeader(NewPOHeader);
             foreach (var detail in POHeader.DocumentDetails)
             {
-                NewPOHeader.DocumentDetails.Add(detail);
+                NewPOHeader.DocumentDetails.Add(JsonConvert.DeserializeObject<AssetsDocumentDetailView>(JsonConvert.SerializeObject(detail)));
             }
             foreach (var detail in NewPOHeader.DocumentDetails)
             {
                 detail.Id = 0;
                 detail.DocumentHeaderId = NewPOHeader.Id;
-                // Looking up by ProductId takes the first matching line, so two lines with the
-                // same product in different units both get the first line's values.
-                detail.Qty = POHeader.DocumentDetails.FirstOrDefault(b => b.ProductId == detail.ProductId).Qty - POHeader.DocumentDetails.FirstOrDefault(b => b.ProductId == detail.ProductId).PrevStock.Value;
+                detail.Qty = detail.Qty - (detail.PrevStock ?? 0);
             }
             NewPOHeader = await PurchaseOrderService.UpdatePOHeaderAndDetails(NewPOHeader);
             NavigationManager.NavigateTo("/PurchaseOrders/" + NewPOHeader.Id, false);

@@ -679,20 +679,19 @@ public class PurchaseOrdersDetailsBatchBase : CommonTransactionFunctions<Purchas
 
         purchaseOrder = await PurchaseOrderService.CreatePurchaseOrderHeader(purchaseOrder);
 
-        // The same detail instances from the current header are moved over, and their Id and
-        // header id are overwritten in the loop below.
+        // Copies of the current header's lines are moved over, and their Id and header id are
+        // overwritten in the loop below; the current header's lines stay as they are.
         foreach (PurchaseOrderDetail detail in Header.DocumentDetails)
         {
-            purchaseOrder.DocumentDetails.Add(detail);
+            purchaseOrder.DocumentDetails.Add(Newtonsoft.Json.JsonConvert.DeserializeObject<PurchaseOrderDetail>(Newtonsoft.Json.JsonConvert.SerializeObject(detail)));
         }
         foreach (var detail in purchaseOrder.DocumentDetails)
         {
             detail.Id = 0;
             detail.DocumentHeaderId = purchaseOrder.Id;
-            // The new request quantity is the sales quantity minus the stock at location. A
-            // product without PrevStock throws here. Because the detail objects are shared with
-            // Header, the lookup reads the same line being changed.
-            detail.Qty = Header.DocumentDetails.FirstOrDefault(b => b.ProductId == detail.ProductId)!.Qty - Header.DocumentDetails.FirstOrDefault(b => b.ProductId == detail.ProductId)!.PrevStock!.Value;
+            // The new request quantity is the line's sales quantity minus its stock at location;
+            // a line without PrevStock counts no stock.
+            detail.Qty = detail.Qty - (detail.PrevStock ?? 0);
         }
         purchaseOrder = await PurchaseOrderService.UpdatePOHeaderAndDetails(purchaseOrder);
         NavigationManager.NavigateTo("/PurchaseOrders/" + purchaseOrder.Id, false);
