@@ -119,11 +119,13 @@ public class PosEcomTests : IClassFixture<StandInHost>
     public void A_couriers_delivery_location_given_a_new_fee_keeps_it()
     {
         using var context = SignedIn();
-        var settings = context.Services.GetRequiredService<EldeLin.Blazor.Shared.Services.ECommerce.EComSettingsService>();
+        var couriers = Screen<Couriers>(context);
+        // The courier's row, then its country's row, opened.
+        couriers.Act(() => couriers.Find(".child-content button.e-detailicon"), b => b.Click());
+        couriers.Act(() => couriers.Find(".child-content .e-detailrow button.e-detailicon"), b => b.Click());
+        couriers.Act(() => couriers.FindAll("table.location-table tbody tr").First(r => r.TextContent.Contains("Dammam")).QuerySelector("input.e-numerictextbox")!, i => { i.Input("4"); i.Input("40"); i.Change("40"); });
 
-        Task.Run(() => settings.UpdateLocation(new EldeLin.Blazor.Shared.ViewModels.ECommerce.EComLocationsView { Id = 4, EComCountryId = 2, Code = "SA##Dammam", Name = "Dammam", DeliveryFee = 40 })).Wait();
-
-        Assert.Equal(new[] { 25d, 40d }, Stored("api/courier/1")["countries"]![0]!["eCommerceLocations"]!.AsArray().Select(l => (double)l!["deliveryFee"]!));
+        Steps.Eventually(() => Assert.Equal(new[] { 25d, 40d }, Stored("api/courier/1")["countries"]![0]!["eCommerceLocations"]!.AsArray().Select(l => (double)l!["deliveryFee"]!)));
     }
 
     [Fact]

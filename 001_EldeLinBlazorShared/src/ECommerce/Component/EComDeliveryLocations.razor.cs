@@ -85,7 +85,7 @@ namespace EldeLin.Blazor.Shared.ECommerce.Component
 		}
 
 		/// <summary>
-		/// Runs on every input event of a fee box, so each edit is sent to the service at once.
+		/// Runs when a fee box's value changes, so each edit is sent to the service with its new value.
 		/// </summary>
 		public async void ChangeHasOccured(EComLocationsView comLocationsView)
 		{
