@@ -467,6 +467,24 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_new_attendance_record_posted_on_its_page_offers_no_more_post_edit_or_delete()
+    {
+        using var context = SignedIn();
+        var screen = Screen<EldeLin.Blazor.Shared.HumanResources.AttendanceRecord>(context);
+        screen.Act("td input.e-dropdownlist", i => i.Click());
+        screen.Act(() => screen.FindAll("li.e-list-item").FirstOrDefault(li => li.TextContent.Contains("City Shop")), li => li.MouseDown());
+        screen.WaitForAssertion(() => Assert.Contains("Omar Hassan", screen.Markup), Wait);
+
+        screen.Act(() => screen.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Post"), b => b.Click());
+        screen.Act(() => screen.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Yes"), b => b.Click());
+
+        // The record is saved already posted, so the page shows it as posted and offers no status change.
+        screen.WaitForAssertion(() => Assert.Matches(@"ATT-\d+", screen.Markup), Wait);
+        screen.WaitForAssertion(() => Assert.Contains("Posted", screen.Markup), Wait);
+        Assert.DoesNotContain(screen.FindAll("button"), b => b.TextContent.Trim() is "Post" or "Edit" or "Delete");
+    }
+
+    [Fact]
     public void A_pos_reconciliation_takes_its_amount_from_the_chosen_invoice_reference()
     {
         using var context = SignedIn();

@@ -647,7 +647,14 @@ namespace EldeLin.Blazor.Shared.Pages.HR
 			if (IsOld == false)
 			{
 				await Save(2);
-				ChangeSubmtion = true;
+				// Only a record that was saved is shown posted, as an existing one is below.
+				if (IsOld)
+				{
+					Message = AttendanceView.StatusName;
+					ChangeSubmtion = true;
+					StatusId = 2;
+					await InvokeAsync(StateHasChanged);
+				}
 			}
 			else
 			{
