@@ -416,6 +416,23 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_payroll_account_the_server_refuses_on_the_payroll_setup_page_is_reported_and_not_shown_saved()
+    {
+        using var context = host.SignedIn(services => services.AddScoped(_ => new HttpClient(new Wire(host.Server.CreateHandler(), "api/PayrollAccountSetup"), false) { BaseAddress = host.Server.BaseAddress }));
+        var toasts = context.Render<Blazored.Toast.BlazoredToasts>();
+        var screen = Screen<SetUpHR>(context);
+        screen.Act(() => screen.FindAll("div").FirstOrDefault(d => d.TextContent == "Salaries Expense Account")?.NextElementSibling?.QuerySelector(".e-ddl-icon"), i => i.MouseDown());
+        // Account 9 is 5101 - Rent.
+        screen.Act("li.e-list-item[data-value='9']", li => li.MouseDown());
+
+        screen.Act(() => screen.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Save"), b => b.Click());
+
+        // The save waits for the accounts, so the server's refusal is shown and no success is claimed.
+        toasts.WaitForAssertion(() => Assert.Contains("InternalServerError", toasts.Markup), Wait);
+        Assert.DoesNotContain("Changes saved successfully", toasts.Markup);
+    }
+
+    [Fact]
     public void A_payslip_deducts_the_absent_hours_from_the_salary()
     {
         using var context = SignedIn();

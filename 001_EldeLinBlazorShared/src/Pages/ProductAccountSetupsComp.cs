@@ -427,7 +427,7 @@ public class ProductAccountSetupsComp : ComponentBase
     }
 
 
-    public async void SavePayroll()
+    public async Task SavePayroll()
     {
         foreach (var item in PayrollAccountSetupViews)
         {

@@ -89,7 +89,8 @@ namespace EldeLin.Blazor.Shared.Pages.HR
                     }
                     // The reference is set only when the markup renders the accounts section,
                     // which happens for CallerId 1, so other callers skip this.
-                    accountSetupsComp?.SavePayroll();
+                    if (accountSetupsComp != null)
+                        await accountSetupsComp.SavePayroll();
                     toastService.ShowSuccess(CDictionary["Changes saved successfully"]);
                 }
             }
