@@ -9,6 +9,7 @@ namespace EldeLin.Blazor.Shared.ViewModels.Accounting
         public string BalanceAndCurrency { get; set; }
         public int? AccountTypeId { get; set; }
         public string CodeAndName { get; set; }
+        public string CodeAndName2 { get; set; }
         public int CurrencyId { get; set; }
         public string CurrencyName { get; set; }
         public decimal CurrencyRate { get; set; }
