@@ -69,6 +69,27 @@ public class Accounting2Tests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_partner_group_saved_twice_before_the_server_answers_is_stored_once()
+    {
+        using var context = SignedIn();
+        var screen = Screen<PartnerGroupAcc>(context, p => p.Add(g => g.PartnerTypeId, 1));
+        screen.WaitForAssertion(() => Assert.Contains("Wholesale clients", screen.Markup), Wait);
+        screen.Act("#Groups_add", b => b.Click());
+        screen.Act("#Groups tr.e-addedrow input", i => i.Change("Harbour Traders"));
+
+        // Enter pressed twice on the new row in one turn: the second press comes while the first save waits for the server.
+        screen.InvokeAsync(() =>
+        {
+            screen.Find("#Groups tr.e-addedrow").KeyDown(Key.Enter);
+            screen.Find("#Groups tr.e-addedrow").KeyDown(Key.Enter);
+        }).Wait();
+
+        screen.WaitForAssertion(() => Assert.Contains("Harbour Traders", screen.Find("#Groups tbody").TextContent), Wait);
+        Thread.Sleep(1000);
+        Assert.Single(Stored("api/PartnerGroup").AsArray(), g => (string)g!["partnerGroupName"] == "Harbour Traders");
+    }
+
+    [Fact]
     public void A_supplier_is_not_saved_without_a_currency()
     {
         using var context = SignedIn();

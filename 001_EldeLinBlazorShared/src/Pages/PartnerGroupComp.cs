@@ -264,7 +264,7 @@ namespace EldeLin.Blazor.Shared.Pages
         /// and Delete is redirected through the confirmation modal. Translated warnings come from
         /// ApplicationException messages used as dictionary keys.
         /// </summary>
-        public async void GroupAction(ActionEventArgs<PartnerGroupView> Args)
+        public async Task GroupAction(ActionEventArgs<PartnerGroupView> Args)
         {
             try
             {
