@@ -527,6 +527,27 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void Deleting_a_bank_account_leaves_the_clicked_account_of_the_bank_stored_and_listed()
+    {
+        foreach (var (code, name) in new[] { ("CE1", "Cedar Payroll"), ("CE2", "Cedar Savings") })
+        {
+            Task.Run(() => host.CreateClient().PostAsJsonAsync("api/BankAcc", new { bankId = 2, shortCode = code, bankAccName = name, currencyId = 1, hasTransaction = false })).Wait();
+        }
+        using var context = SignedIn();
+        var screen = Screen<BankAndCash>(context);
+        screen.Act(() => screen.FindAll("tr.e-row").FirstOrDefault(r => r.TextContent.Contains("Cedar Commercial Bank"))?.QuerySelector(".e-detailicon"), b => b.Click());
+
+        screen.Act(() => screen.FindAll("#BankAccounts tr.e-row").FirstOrDefault(r => r.TextContent.Contains("CE1"))?.QuerySelector("td"), td => td.Click());
+        screen.Act(() => screen.FindAll("#BankAccounts tr.e-row").FirstOrDefault(r => r.TextContent.Contains("CE2"))?.QuerySelector("button[title=Delete]"), b => b.Click());
+
+        screen.WaitForAssertion(() => Assert.DoesNotContain("CE2", screen.Find("#BankAccounts tbody").TextContent), Wait);
+        Steps.Eventually(() => Assert.DoesNotContain(Stored("api/BankAcc"), a => (string)a!["shortCode"] == "CE2"));
+        Thread.Sleep(500);
+        Assert.Contains(Stored("api/BankAcc"), a => (string)a!["shortCode"] == "CE1");
+        Assert.Contains("CE1", screen.Find("#BankAccounts tbody").TextContent);
+    }
+
+    [Fact]
     public void A_bank_with_bank_accounts_stays_listed_when_it_is_deleted()
     {
         using var context = SignedIn();

@@ -324,11 +324,14 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Bank_BankAcc
                     }
                     else
                     {
+                        // The grid's own delete is cancelled; the row goes when the reloaded
+                        // list is rendered.
+                        args.Cancel = true;
                         var success = await BankAccService.DeleteBankAccount(args.Data.Id);
                         if (success)
                         {
                             BankAccDtos = (await BankAccService.GetBankAccounts()).ToList();
-                            await this.BankAccGrid.DeleteRecordAsync();
+                            StateHasChanged();
                             await BankAccGrid.Refresh();
                             toastService.ShowSuccess(CDictionary["Bank Account deleted Successfully!"]);
                         }
