@@ -548,6 +548,22 @@ public class AccountingITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_child_account_ticked_active_in_its_dialog_is_stored_active()
+    {
+        using var context = SignedIn();
+        var screen = Screen<Accounts>(context);
+        screen.Act(() => screen.FindAll("#ACGrid tr.e-row").FirstOrDefault(r => r.TextContent.Contains("11 - Cash and Banks"))?.QuerySelector("button[title='Add Child']"), b => b.Click());
+
+        screen.Act(() => screen.FindAll(".e-edit-dialog input.e-textbox")[0], i => i.Change("1109"));
+        screen.Act(() => screen.FindAll(".e-edit-dialog input.e-textbox")[1], i => i.Change("Till Float"));
+        screen.Act(() => screen.FindAll(".e-edit-dialog input[type=checkbox]").Last(), c => c.Change(true));
+        screen.Act(".e-edit-dialog button.e-primary", b => b.Click());
+
+        Steps.Eventually(() => Assert.Contains(Stored("api/ChartOfAccounts"), a => (string)a!["accountName"] == "Till Float"));
+        Assert.All(Stored("api/ChartOfAccounts").Where(a => (string)a!["accountName"] == "Till Float"), a => Assert.True((bool)a!["isActive"]!));
+    }
+
+    [Fact]
     public void A_bank_with_bank_accounts_stays_listed_when_it_is_deleted()
     {
         using var context = SignedIn();

@@ -301,10 +301,10 @@ public partial class Accounts : ComponentBase
     }
 
     /// <summary>
-    /// The Active checkbox is not two-way bound, so this writes the value into RowDetails and
-    /// relabels it Active or Blocked.
+    /// The Active checkbox is not two-way bound, so this writes the value into the account open
+    /// in the dialog and relabels it Active or Blocked.
     /// </summary>
-    public void ValueChanged(Microsoft.AspNetCore.Components.ChangeEventArgs args)
+    public void ValueChanged(Microsoft.AspNetCore.Components.ChangeEventArgs args, AccountChartDto account)
     {
         isChecked = (bool)args.Value;
         if (isChecked)
@@ -315,7 +315,7 @@ public partial class Accounts : ComponentBase
         {
             AccountStatus = "Blocked";
         }
-        RowDetails.IsActive = isChecked;
+        account.IsActive = isChecked;
     }
 
     internal async Task PDFExport()
