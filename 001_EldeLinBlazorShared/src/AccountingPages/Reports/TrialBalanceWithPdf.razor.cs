@@ -40,8 +40,8 @@ namespace EldeLin.Blazor.Shared.AccountingPages.Reports
                 CompanyName = await SharedAuthService.GetCompanyName(),
             };
 
-            // Only the first two cost centers are loaded into the selector.
-            CostCenters = await CostCenterSevice.GetFirstNCostCentersAsync(2);
+            // Every cost center is loaded into the selector.
+            CostCenters = await CostCenterSevice.GetCostCenters();
             // The report template is applied to ReportParameters before the first fetch, so the
             // initial report uses its settings.
             await ReportTemplateService.GetReportTemplate("TrialBalance", ReportParameters);
