@@ -560,7 +560,7 @@ public class AccountingITests : IClassFixture<StandInHost>
         screen.Act(".e-edit-dialog button.e-primary", b => b.Click());
 
         Steps.Eventually(() => Assert.Contains(Stored("api/ChartOfAccounts"), a => (string)a!["accountName"] == "Till Float"));
-        Assert.All(Stored("api/ChartOfAccounts").Where(a => (string)a!["accountName"] == "Till Float"), a => Assert.True((bool)a!["isActive"]!));
+        Assert.True((bool)Assert.Single(Stored("api/ChartOfAccounts"), a => (string)a!["accountName"] == "Till Float")!["isActive"]!);
     }
 
     [Fact]

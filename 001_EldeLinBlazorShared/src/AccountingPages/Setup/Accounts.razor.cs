@@ -217,11 +217,15 @@ public partial class Accounts : ComponentBase
             if (args.Action == "Add")
             {
                 // The new account is attached under the row whose Add Child command was clicked
-                // and inherits its root account.
+                // and inherits its root account. The grid's own insert is cancelled, as the
+                // service stores it.
+                args.Cancel = true;
                 args.Data.ParentId = RowDetails.Id;
                 args.Data.ParentCode = RowDetails.AccountCode;
                 args.Data.RootAccountId = RowDetails.RootAccountId;
                 await ChartOfAccountsService.AddAccount(args.Data);
+                await AccountChartGrid.CloseEditAsync();
+                await AccountChartGrid.RefreshAsync();
             }
             else
             {
