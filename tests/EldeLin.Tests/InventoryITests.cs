@@ -180,6 +180,34 @@ public class InventoryITests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public async Task Products_read_from_an_excel_sheet_whose_units_cannot_be_loaded_are_reported()
+    {
+        using var context = host.SignedIn(services => services.AddScoped(_ => new HttpClient(new Wire(host.Server.CreateHandler(), "api/UnitsOfMeasure/Units", "GET"), false) { BaseAddress = host.Server.BaseAddress }));
+        var shown = new List<ToastLevel>();
+        context.Services.GetRequiredService<IToastService>().OnShow += (level, _, _) => shown.Add(level);
+        var import = Screen<ProductsFromExcelV2>(context);
+        import.WaitForAssertion(() => Assert.NotEmpty(import.FindComponents<InputFile>()), TimeSpan.FromSeconds(10));
+
+        // The product and category names, the two required columns, are chosen from the start.
+        var workbook = new XSSFWorkbook();
+        var sheet = workbook.CreateSheet("Products");
+        foreach (var (product, category, r) in new[] { ("Green Tea", "Beverages", 0), ("Goat Cheese", "Dairy", 1) })
+        {
+            var row = sheet.CreateRow(r);
+            row.CreateCell(0).SetCellValue(product);
+            row.CreateCell(1).SetCellValue(category);
+        }
+        using var file = new MemoryStream();
+        workbook.Write(file, true);
+
+        import.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file.ToArray(), "products.xlsx"));
+        import.WaitForAssertion(() => Assert.Contains("Goat Cheese", import.Markup), TimeSpan.FromSeconds(10));
+        await import.ActAsync(() => import.FindAll("button").First(b => b.TextContent.Contains("Save Items")), b => b.ClickAsync(new MouseEventArgs()));
+
+        Steps.Eventually(() => Assert.Contains(ToastLevel.Error, shown));
+    }
+
+    [Fact]
     public async Task A_location_with_transactions_stays_listed_when_its_delete_is_refused()
     {
         using var context = await SignedIn();

@@ -260,9 +260,17 @@ public partial class InventoryExcelImport<TItem> : ComponentBase
 		}
 	}
 
-	public void SaveImportedItems()
+	public async Task SaveImportedItems()
 	{
-		OnSave.InvokeAsync(ExcelItems);
+		try
+		{
+			// Awaited, so a save of the parent's that throws is reported through Error.
+			await OnSave.InvokeAsync(ExcelItems);
+		}
+		catch (Exception ex)
+		{
+			await Error.ProcessError(ex, _languageHelper.IsRTL);
+		}
 	}
 
 	public void Refresh()
