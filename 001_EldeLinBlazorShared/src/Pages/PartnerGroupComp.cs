@@ -38,6 +38,8 @@ namespace EldeLin.Blazor.Shared.Pages
 
         [Inject] public IDictionaryService DictionaryService { get; set; }
 
+        [Inject] public IAuthService AuthService { get; set; }
+
 
         /// <summary>
         /// Selects which module the breadcrumb links back to. Values 1 to 4 map to a module path,
@@ -243,7 +245,9 @@ namespace EldeLin.Blazor.Shared.Pages
            
                 #region Toolbar Settings
 
-                // Adds the toolbar Add button only when the permission map holds an "ADD" key.
+                // Adds the toolbar Add button only when the permission map holds an "ADD" key. Perm
+                // hands the map over when it renders; it is asked for here if Perm has not yet.
+                CPerms ??= await AuthService.GetUserScreenPerms("VCHCC");
                 if (CPerms.ContainsKey("ADD"))
                 {
                     ToolbarItems.Add("Add");
