@@ -272,6 +272,7 @@ public class AccountingITests : IClassFixture<StandInHost>
         var savedColumns = context.JSInterop.Setup<string>("localStorage.getItem", "Misc-voucher-excel-import");
         var entry = Screen<JournalEntry>(context, p => p.Add(j => j.Id, id));
         entry.Act(() => entry.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Import Excel"), b => b.Click());
+        entry.WaitForAssertion(() => Assert.NotEmpty(entry.FindComponents<EldeLin.Blazor.Shared.Components.Excel.ExcelImport<EldeLin.Blazor.Shared.ViewModels.Accounting.VoucherDetail>>()), Wait);
         entry.InvokeAsync(() => savedColumns.SetResult(null)).Wait();
 
         // Account, debit, credit and currency, read by position.

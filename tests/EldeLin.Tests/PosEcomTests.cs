@@ -107,7 +107,13 @@ public class PosEcomTests : IClassFixture<StandInHost>
         list.InvokeAsync(() => list.Instance.GetNextSet()).Wait();
         list.InvokeAsync(() => list.Instance.GetNextSet()).Wait();
 
+        // The printer dialog loads a new printer as the screen opens and again as it is opened: the name is
+        // typed once the second load has replaced the first one's printer.
+        var dialog = printers.FindComponent<EldeLin.Blazor.Shared.PointofSales.Components.Printer>();
+        printers.WaitForAssertion(() => Assert.True(dialog.Instance.IsRender), Wait);
+        var first = dialog.Instance.printer;
         Click(printers, "Add New Printer");
+        printers.WaitForAssertion(() => Assert.NotSame(first, dialog.Instance.printer), Wait);
         printers.Act(() => Field(printers, "Printer Name"), i => i.Input("Bar printer"));
         Click(printers, "Save", "#PrinterInfo");
 
