@@ -99,6 +99,45 @@ app.MapPut("api/EComSettings/UpdateLocation", (JsonObject location, JsonStore da
     }
     return Results.NotFound($"No delivery location has id {Text(location, "Id")}.");
 });
+// A country is added to the store's settings (EComSettingsId) or to its courier (CourierId), a location to its country
+// (EComCountryId), each with an id that no other country, or location, holds; a delete takes it from where it is kept.
+app.MapMethods("api/EComSettings/{action:regex(^(AddCountry|AddLocation|DeleteCountry|DeleteLocation)$)}/{id?}", new[] { "POST", "PUT" }, (string action, string? id, JsonObject sent, JsonStore data) =>
+{
+    string Text(JsonObject record, string name) => JsonStore.FieldName(record, name) is string f ? JsonStore.IdText(record[f]) : "";
+    JsonArray Rows(JsonObject record, string name) => record[JsonStore.FieldName(record, name) ?? name] as JsonArray ?? (JsonArray)(record[JsonStore.FieldName(record, name) ?? name] = new JsonArray());
+    bool country = action.EndsWith("Country");
+    // The lists of countries (under a store's settings or a courier) or of locations (under a country), with the record that keeps them.
+    var lists = new[] { ("EComSettings", "eCommerceCountries"), ("courier", "countries") }
+        .SelectMany(l => data.All(l.Item1).Select(owner => (List: l.Item1, Owner: owner, Parent: owner, Rows: Rows(owner, l.Item2))))
+        .SelectMany(l => country ? new[] { l } : l.Rows.OfType<JsonObject>().Select(c => (l.List, l.Owner, Parent: c, Rows: Rows(c, "eCommerceLocations"))))
+        .ToList();
+    bool add = action.StartsWith("Add");
+    string parent = !country ? "EComCountryId" : Text(sent, "CourierId") is "" or "null" ? "EComSettingsId" : "CourierId";
+    var (list, owner, _, rows) = add
+        ? lists.FirstOrDefault(l => (!country || (parent == "CourierId") == (l.List == "courier")) && Text(l.Parent, "Id") == Text(sent, parent))
+        : lists.FirstOrDefault(l => l.Rows.OfType<JsonObject>().Any(r => Text(r, "Id") == id));
+    if (owner is null)
+    {
+        return Results.NotFound(add ? $"No record has {parent} {Text(sent, parent)}." : $"No {(country ? "country" : "delivery location")} has id {id}.");
+    }
+    JsonObject kept = add ? sent : rows.OfType<JsonObject>().First(r => Text(r, "Id") == id);
+    if (add)
+    {
+        sent[JsonStore.FieldName(sent, "Id") ?? "id"] = lists.SelectMany(l => l.Rows.OfType<JsonObject>()).Select(r => long.TryParse(Text(r, "Id"), out long v) ? v : 0).DefaultIfEmpty(0).Max() + 1;
+        // A new country comes with an empty list of locations, as the screens list them.
+        if (country)
+        {
+            Rows(sent, "eCommerceLocations");
+        }
+        rows.Add(sent);
+    }
+    else
+    {
+        rows.Remove(kept);
+    }
+    data.Upsert(list, owner);
+    return StoreEndpoint.Json(kept.DeepClone());
+});
 // The culture fallback the client navigates to when it cannot set the culture in the browser.
 app.MapGet("Culture/SetCulture", (HttpContext context, string? culture, string? redirectUri) =>
 {

@@ -229,6 +229,18 @@ public class PosEcomTests : IClassFixture<StandInHost>
     }
 
     [Fact]
+    public void A_delivery_location_deleted_on_the_store_settings_is_gone_from_its_country()
+    {
+        using var context = SignedIn();
+        var settings = Screen<ECommerceSettings>(context);
+        settings.Act("button.e-detailicon", b => b.Click());
+        settings.Act(() => settings.FindAll("table.location-table tbody tr").First(r => r.TextContent.Contains("Jeddah")).QuerySelector("button")!, b => b.Click());
+        Click(settings, "Yes");
+
+        Steps.Eventually(() => Assert.Equal(new[] { "Riyadh" }, Stored("api/EComSettings")["eCommerceCountries"]![0]!["eCommerceLocations"]!.AsArray().Select(l => (string)l!["name"]!)));
+    }
+
+    [Fact]
     public void A_screen_added_on_the_screens_page_is_saved_with_its_view_add_edit_and_delete_claims()
     {
         using var context = SignedIn();
