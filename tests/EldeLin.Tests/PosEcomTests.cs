@@ -132,6 +132,15 @@ public class PosEcomTests : IClassFixture<StandInHost>
         couriers.Act(() => couriers.FindAll("table.location-table tbody tr").First(r => r.TextContent.Contains("Dammam")).QuerySelector("input.e-numerictextbox")!, i => { i.Input("4"); i.Input("40"); i.Change("40"); });
 
         Steps.Eventually(() => Assert.Equal(new[] { 25d, 40d }, Stored("api/courier/1")["countries"]![0]!["eCommerceLocations"]!.AsArray().Select(l => (double)l!["deliveryFee"]!)));
+
+        // A city added to the courier's country is coded with that country.
+        Click(couriers, "Add New Location");
+        couriers.Act("#CityListBox input", i => i.Click());
+        couriers.Act(() => couriers.FindAll("li.e-list-item").First(li => li.TextContent.Trim() == "Mecca"), li => li.MouseDown());
+        couriers.Act("#AddNewLocation input.e-numerictextbox", i => i.Change("12"));
+        Click(couriers, "Save", "#AddNewLocation");
+        Click(couriers, "Yes");
+        Steps.Eventually(() => Assert.Contains(Stored("api/courier/1")["countries"]![0]!["eCommerceLocations"]!.AsArray(), l => (string)l!["code"] == "SA##Mecca"));
     }
 
     [Fact]
