@@ -75,33 +75,9 @@ app.MapGet("api/PosCustomer/CheckCustomerById/{contact}/{id}/{email?}", (string 
     return StoreEndpoint.Json(JsonValue.Create(data.All("PosCustomer").Any(c => Text(c, "Id") != id
         && (Text(c, "Contact") == contact || !string.IsNullOrEmpty(email) && Text(c, "Email").Equals(email, StringComparison.OrdinalIgnoreCase)))));
 });
-// A delivery location is kept in its country's list, under the store's settings or a courier: an update changes it there.
-app.MapPut("api/EComSettings/UpdateLocation", (JsonObject location, JsonStore data) =>
-{
-    string Text(JsonObject record, string name) => JsonStore.FieldName(record, name) is string f ? JsonStore.IdText(record[f]) : "";
-    foreach (string list in new[] { "EComSettings", "courier" })
-    {
-        foreach (JsonObject owner in data.All(list))
-        {
-            JsonObject? kept = owner.Select(p => p.Value).OfType<JsonArray>().SelectMany(countries => countries.OfType<JsonObject>())
-                .SelectMany(country => country[JsonStore.FieldName(country, "ECommerceLocations") ?? "eCommerceLocations"] as JsonArray ?? new JsonArray())
-                .OfType<JsonObject>().FirstOrDefault(l => Text(l, "Id") == Text(location, "Id"));
-            if (kept is not null)
-            {
-                foreach (var (name, value) in location)
-                {
-                    kept[JsonStore.FieldName(kept, name) ?? name] = value?.DeepClone();
-                }
-                data.Upsert(list, owner);
-                return StoreEndpoint.Json(kept.DeepClone());
-            }
-        }
-    }
-    return Results.NotFound($"No delivery location has id {Text(location, "Id")}.");
-});
 // A country is added to the store's settings (EComSettingsId) or to its courier (CourierId), a location to its country
-// (EComCountryId), each with an id that no other country, or location, holds; a delete takes it from where it is kept.
-app.MapMethods("api/EComSettings/{action:regex(^(AddCountry|AddLocation|DeleteCountry|DeleteLocation)$)}/{id?}", new[] { "POST", "PUT" }, (string action, string? id, JsonObject sent, JsonStore data) =>
+// (EComCountryId), each with an id that no other country, or location, holds; an update or delete changes it where it is kept.
+app.MapMethods("api/EComSettings/{action:regex(^(AddCountry|AddLocation|UpdateLocation|DeleteCountry|DeleteLocation)$)}/{id?}", new[] { "POST", "PUT" }, (string action, string? id, JsonObject sent, JsonStore data) =>
 {
     string Text(JsonObject record, string name) => JsonStore.FieldName(record, name) is string f ? JsonStore.IdText(record[f]) : "";
     JsonArray Rows(JsonObject record, string name) => record[JsonStore.FieldName(record, name) ?? name] as JsonArray ?? (JsonArray)(record[JsonStore.FieldName(record, name) ?? name] = new JsonArray());
@@ -112,6 +88,7 @@ app.MapMethods("api/EComSettings/{action:regex(^(AddCountry|AddLocation|DeleteCo
         .SelectMany(l => country ? new[] { l } : l.Rows.OfType<JsonObject>().Select(c => (l.List, l.Owner, Parent: c, Rows: Rows(c, "eCommerceLocations"))))
         .ToList();
     bool add = action.StartsWith("Add");
+    id ??= Text(sent, "Id");
     string parent = !country ? "EComCountryId" : Text(sent, "CourierId") is "" or "null" ? "EComSettingsId" : "CourierId";
     var (list, owner, _, rows) = add
         ? lists.FirstOrDefault(l => (!country || (parent == "CourierId") == (l.List == "courier")) && Text(l.Parent, "Id") == Text(sent, parent))
@@ -130,6 +107,13 @@ app.MapMethods("api/EComSettings/{action:regex(^(AddCountry|AddLocation|DeleteCo
             Rows(sent, "eCommerceLocations");
         }
         rows.Add(sent);
+    }
+    else if (action.StartsWith("Update"))
+    {
+        foreach (var (name, value) in sent)
+        {
+            kept[JsonStore.FieldName(kept, name) ?? name] = value?.DeepClone();
+        }
     }
     else
     {
