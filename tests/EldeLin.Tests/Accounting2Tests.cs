@@ -65,7 +65,7 @@ public class Accounting2Tests : IClassFixture<StandInHost>
         screen.Act(() => screen.FindAll(".e-footer-content button").First(b => b.TextContent.Trim() == "Add"), b => b.Click());
 
         screen.WaitForAssertion(() => Assert.Contains("Palm Bakery", screen.Markup), Wait);
-        Assert.Contains(Stored("api/Customer").AsArray(), c => (string)c!["customerName"] == "Palm Bakery" && (int)c["currencyId"]! == 1);
+        Steps.Eventually(() => Assert.Contains(Stored("api/Customer").AsArray(), c => (string)c!["customerName"] == "Palm Bakery" && (int)c["currencyId"]! == 1));
     }
 
     [Fact]

@@ -474,6 +474,8 @@ public class AdminTests : IClassFixture<StandInHost>
         companies.WaitForAssertion(() => Assert.Contains("Locations", Section().TextContent), Wait);
         Press("Next");
         Press("Next");
+        // The accounts step shows a box for each account the company keeps.
+        companies.WaitForAssertion(() => Assert.Equal(4, Section().QuerySelectorAll("input[placeholder='Search Accounts By Code/name']").Length), Wait);
         Press("Submit");
 
         Steps.Eventually(() => Assert.Contains(Stored("api/Company"), c => (string)c!["companyName"] == "Harbour Foods"));

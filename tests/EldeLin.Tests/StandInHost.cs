@@ -29,12 +29,12 @@ public class StandInHost : WebApplicationFactory<Program>
         context.JSInterop.Mode = JSRuntimeMode.Loose;
         HttpClient client = CreateClient();
         context.Services.RegisterServices(new ApplicationSettings { BaseAddress = client.BaseAddress.ToString() });
-        context.Services.AddScoped(_ => CreateClient());
+        context.Services.AddScoped(_ => new HttpClient(new Wire(Server.CreateHandler()), false) { BaseAddress = client.BaseAddress });
         // The program's host gives the components its configuration too (the barcode's print button injects it).
         context.Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
         // The typed clients the services register (AddHttpClient) reach the in-process stand-in too.
         context.Services.ConfigureAll<HttpClientFactoryOptions>(options =>
-            options.HttpMessageHandlerBuilderActions.Add(builder => builder.PrimaryHandler = Server.CreateHandler()));
+            options.HttpMessageHandlerBuilderActions.Add(builder => builder.PrimaryHandler = new Wire(Server.CreateHandler())));
         return context;
     }
 
@@ -126,18 +126,22 @@ public static class Steps
     }
 }
 
-/// <summary>Passes the app's requests on to the stand-in and keeps each one; a post (or the method named) under the route named to fail is answered with a server error.</summary>
+/// <summary>
+/// Passes the app's requests on to the stand-in and keeps each one; a post (or the method named) under the route named to fail is answered with a server error.
+/// As a browser's fetch, it never answers in the turn that sent the request (the in-process stand-in can, on a busy machine).
+/// </summary>
 public sealed class Wire(HttpMessageHandler standIn, string failing = null, string method = "POST") : DelegatingHandler(standIn)
 {
     public List<HttpRequestMessage> Sent { get; } = new();
 
-    protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+    protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
     {
         lock (Sent)
         {
             Sent.Add(request);
         }
+        await Task.Yield();
         return failing != null && request.Method.Method == method && request.RequestUri!.AbsolutePath.StartsWith("/" + failing)
-            ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError)) : base.SendAsync(request, token);
+            ? new HttpResponseMessage(HttpStatusCode.InternalServerError) : await base.SendAsync(request, token);
     }
 }
